@@ -1,0 +1,101 @@
+using System;
+using System.Runtime.Serialization;
+using Nokia.Analytics.Internal.Data.Framework;
+using Nokia.Analytics.Internal.Resources;
+
+namespace Nokia.Analytics.Internal.Data.Client
+{
+	[DataContract]
+	internal class ClientDataCaching : DataSubordinate
+	{
+		private readonly ClientData clientData;
+		private int maximumFilesInCache = 20;
+		private int minimumEntriesInCacheFile = 10;
+
+		public ClientDataCaching(ClientData controller) : base(controller)
+		{
+			this.clientData = controller;
+		}
+
+		[IgnoreDataMember]
+		public int MaximumBundlesInCache
+		{
+			get
+			{
+				lock (this.ControllerLock)
+				{
+					int bundles = this.ClientMaximumBundlesInCache;
+					int cache = this.clientData.OverTheAirConfig.MaximumCacheSize;
+
+					if (cache > 0)
+						bundles = (int)(cache / (this.MinimumBundleSize * 0.2));
+					return bundles;
+				}
+			}
+		}
+
+		[IgnoreDataMember]
+		public int MinimumBundleSize
+		{
+			get
+			{
+				int size = this.ClientMinimumBundleSize;
+				int entries = this.clientData.OverTheAirConfig.MinimumBundleSize;
+
+				if (entries > 0)
+					size = entries;
+				return size;
+			}
+		}
+
+		[DataMember]
+		public int ClientMaximumBundlesInCache
+		{
+			get
+			{
+				int maximumBundles;
+				lock (this.ControllerLock)
+				{
+					maximumBundles = this.maximumFilesInCache;
+				}
+				return maximumBundles;
+			}
+			set
+			{
+				lock (this.ControllerLock)
+				{
+					// Only 1 to 50 bundles are accepted; any other value throws and leaves the
+					// previous limit in place.
+					if(value >= 1 && value <= 50)
+						this.maximumFilesInCache = value;
+					else
+						throw new ArgumentOutOfRangeException(@"MaximumBundlesInCache");
+				}
+			}
+		}
+
+		[DataMember]
+		public int ClientMinimumBundleSize
+		{
+			get
+			{
+				int minimumBundleSize;
+				lock (this.ControllerLock)
+				{
+					minimumBundleSize = this.minimumEntriesInCacheFile;
+				}
+				return minimumBundleSize;
+			}
+			set
+			{
+				lock (this.ControllerLock)
+				{
+					if (value >= 1 && value <= 100)
+						this.minimumEntriesInCacheFile = value;
+					else
+						throw new ArgumentOutOfRangeException(@"MinimumBundleSize");
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using Nokia.Analytics.Internal.Platform.Storage;
+using Nokia.Analytics.Internal.Platform.Tasking;
+
+namespace Nokia.Analytics.Internal.Platform
+{
+    /// <summary>
+    /// Callback run when a timer fires, receiving the state object given to that timer.
+    /// </summary>
+    internal delegate void TimerChangedHandler(object state);
+}

@@ -1,0 +1,35 @@
+using Windows.ApplicationModel.Resources;
+
+namespace BackgroundTaskHelper
+{
+    public sealed class BgStringResources
+    {
+        const string AssemblyName = "BackgroundTaskHelper";
+        const string ResourceFilename = "Resources";
+
+        public BgStringResources()
+        {
+        }
+
+        public string Text(string id)
+        {
+            string text = LoadReswString(id, ResourceFilename);
+            return text;
+        }
+
+        string LoadReswString(string id, string reswFile)
+        {
+            string result = string.Empty;
+            try
+            {
+                string linked = AssemblyName + "/" + reswFile;
+                // The loader is keyed by "BackgroundTaskHelper/Resources", so lookups hit this
+                // component's resw file, not the host app's.
+                ResourceLoader rl = ResourceLoader.GetForCurrentView(linked);
+                result = rl.GetString(id);
+            }
+            catch { }
+            return result;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using Nokia.Entertainment.Music.Client.Models.Favourites;
+using Windows.UI.Xaml;
+using Windows.UI.Xaml.Controls;
+using Nokia.Entertainment.Music.Client.ViewModels.Search;
+
+namespace Nokia.Entertainment.Music.Client.DataTemplateSelectors
+{
+    /// <summary>
+    /// The placeholder item renders as an add button; all other items use the default artist
+    /// template.
+    /// </summary>
+    internal sealed class FavouriteArtistTemplateSelector : DataTemplateSelector
+    {
+        #region Properpaereties
+        public DataTemplate DefaultFavouriteArtistTemplate { get; set; }
+
+        public DataTemplate AddFavouriteArtistTemplate { get; set; }
+        #endregion
+        protected override DataTemplate SelectTemplateCore(object item, DependencyObject container)
+        {
+            if (item is FavouriteArtistPlaceholder)
+            {
+                return AddFavouriteArtistTemplate;
+            }
+
+            return DefaultFavouriteArtistTemplate;
+        }
+    }
+}

@@ -1,0 +1,138 @@
+using Nokia.Entertainment.Music.Client.Models.Player;
+using Nokia.Music.Features.Player;
+
+namespace Nokia.Entertainment.Music.Client.DependencyInjection
+{
+
+    /// <summary>
+    /// Holds the one PlayerModel behind both IPlayer and ICommonPlayer.
+    /// </summary>
+    [CoverageExclude]
+    internal static class Concrete_PlayerModel
+    {
+        private static PlayerModel _PlayerModel;
+
+        internal static PlayerModel Get()
+        {
+            if (_PlayerModel != null)
+            {
+                return _PlayerModel;
+            }
+
+            // The dispatcher goes to the constructor and everything else is set by the
+            // initializer, in the order listed.
+            _PlayerModel = new PlayerModel(Kernel_Dispatcher.Get())
+            {
+                NetworkInformation = Kernel_DeviceNetworkInformation.Get(),
+                SkipManager = Kernel_SkipManager.Get(),
+                ExceptionLog = Kernel_ExceptionLogger.Get(),
+                ToastNotification = Kernel_ToastNotification.Get(),
+                ThumbsControlModel = Kernel_ThumbsControlModel.Get(),
+                MessageDialog = Kernel_MessageDialog.Get(),
+                UserEntitlements = Kernel_UserEntitlements.Get(),
+                PlayTo = Kernel_PlayTo.Get(),
+                ConcurrencyChecker = Kernel_ConcurrencyChecker.Get(),
+                MusicAnalytics = Kernel_MusicAnalytics.Get(),
+                OfflineFileStore = Kernel_OfflineFileStore.Get(),
+                AudioQualityManager = Kernel_AudioQualityManager.Get(),
+                MyMusicQueue = Kernel_MyMusicQueue.Get(),
+                MediaControlProxy = Kernel_MediaControlProxy.Get(),
+                NetPromoterTriggerManager = Kernel_NetPromoterTriggerManager.Get(),
+                Launcher = Kernel_Launcher.Get(),
+                Account = Kernel_Account.Get(),
+            };
+
+            // The field is only set after every dependency has resolved. A binding that reads the
+            // player while this chain is still resolving sees the field still null.
+            return _PlayerModel;
+        }
+
+        internal static void Clear()
+        {
+            // IPlayer and ICommonPlayer keep their cached reference, so clear them too to get a
+            // new player.
+            _PlayerModel = null;
+        }
+
+        /// <summary>
+        /// Changes the Kernel binding to the passed <see cref="PlayerModel"/>.
+        /// </summary>
+        /// <param name="value">The instance to bind as <see cref="PlayerModel"/></param>
+        internal static void Rebind(PlayerModel value)
+        {
+            _PlayerModel = value;
+        }
+    }
+
+    /// <summary>
+    /// IPlayer view of the shared PlayerModel.
+    /// </summary>
+    [CoverageExclude]
+    internal static class Kernel_Player
+    {
+        private static IPlayer _Player;
+
+        internal static IPlayer Get()
+        {
+            if (_Player != null)
+            {
+                return _Player;
+            }
+
+            // Goes through the concrete holder, so IPlayer and ICommonPlayer start out pointing at
+            // the same player.
+            var concrete_PlayerModel = Concrete_PlayerModel.Get();
+            return _Player = concrete_PlayerModel;
+        }
+
+        internal static void Clear()
+        {
+            _Player = null;
+        }
+
+        /// <summary>
+        /// Changes the Kernel binding to the passed <see cref="IPlayer"/>.
+        /// </summary>
+        /// <param name="value">The instance to bind as <see cref="IPlayer"/></param>
+        internal static void Rebind(IPlayer value)
+        {
+            _Player = value;
+        }
+    }
+
+    /// <summary>
+    /// ICommonPlayer view of the same PlayerModel that IPlayer uses.
+    /// </summary>
+    [CoverageExclude]
+    internal static class Kernel_CommonPlayer
+    {
+        private static ICommonPlayer _CommonPlayer;
+
+        internal static ICommonPlayer Get()
+        {
+            if (_CommonPlayer != null)
+            {
+                return _CommonPlayer;
+            }
+
+            // A Rebind of IPlayer does not change this binding, which still reads the concrete
+            // holder.
+            var concrete_PlayerModel = Concrete_PlayerModel.Get();
+            return _CommonPlayer = concrete_PlayerModel;
+        }
+
+        internal static void Clear()
+        {
+            _CommonPlayer = null;
+        }
+
+        /// <summary>
+        /// Changes the Kernel binding to the passed <see cref="ICommonPlayer"/>.
+        /// </summary>
+        /// <param name="value">The instance to bind as <see cref="ICommonPlayer"/></param>
+        internal static void Rebind(ICommonPlayer value)
+        {
+            _CommonPlayer = value;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Nokia.Music.Features.SoftwareUpdate;
+
+namespace Nokia.Entertainment.Music.Client.DependencyInjection
+{
+    internal sealed class UpdateEngineProvider
+    {
+        public UpdateEngine Create()
+        {
+            // Not cached; each call builds a new engine.
+            return new UpdateEngine(Kernel_Dispatcher.Get(), Kernel_MusicClient.Get());
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nokia.Entertainment.Music.Client.Models.Notification
+{
+    internal interface IPushNotifications
+    {
+        void RegisterPushNotifications();
+    }
+}

@@ -1,0 +1,13 @@
+using Nokia.DeviceHub.AddressResolver;
+
+namespace Nokia.DeviceHub.ContentProviders
+{
+    /// <summary>
+    /// Resolves an IP address to a hardware address string.
+    /// </summary>
+    public interface IARPResolver
+    {
+        string Resolve(string myIPAddress);
+        void Reset();
+    }
+}

@@ -1,0 +1,28 @@
+using System.IO.IsolatedStorage;
+using Nokia.DeviceHub.Ids;
+
+namespace Nokia.DeviceHub.ContentProviders.Implementation
+{
+    /// <summary>
+    /// Factory class that enables client code to get a fully functional IDataStorage.
+    /// </summary>
+    public class Factory
+    {
+        /// <summary>
+        /// Builds a XML working IDataStorage instance.
+        /// </summary>
+        /// <returns>IDataStorage instance.</returns>
+        public IDataStorage BuildXmlDataStorage()
+        {
+            // Uses the app's isolated store, which is disposed along with the
+            // DHIsolatedStorageFile wrapper.
+            DataStorageXml dataStorage = new DataStorageXml(
+                new DHIsolatedStorageFile(IsolatedStorageFile.GetUserStoreForApplication()),
+                new DeviceXmlParser(),
+                new DeviceXmlWriter(),
+                new MarketplaceCollectionXmlParser(new RuleSetParser(), new DeviceTypesParser()));
+
+            return dataStorage;
+        }
+    }
+}

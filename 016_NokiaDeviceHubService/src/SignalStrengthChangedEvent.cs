@@ -1,0 +1,7 @@
+namespace Nokia.DeviceHub.Service
+{
+    /// <summary>
+    /// Raised through IDeviceHubBluetoothService.SignalStrengthChangedEvent.
+    /// </summary>
+    public delegate void SignalStrengthChangedEvent(object sender, SignalStrengthChangedEventArgs e);
+}

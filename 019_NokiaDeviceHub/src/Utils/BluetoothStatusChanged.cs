@@ -1,0 +1,4 @@
+namespace Nokia.DeviceHub.Utils
+{
+    public delegate void BluetoothStatusChanged(object sender, BluetoothStatusChangedEventArgs e);
+}

@@ -1,0 +1,10 @@
+using Nokia.DeviceHub.Models;
+using System.Collections.Generic;
+
+namespace Nokia.DeviceHub.Utils
+{
+    public interface IInstallationManager
+    {
+        IEnumerable<IPackage> FindPackages();
+    }
+}

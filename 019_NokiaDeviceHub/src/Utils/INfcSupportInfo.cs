@@ -1,0 +1,10 @@
+namespace Nokia.DeviceHub.Utils
+{
+    public interface INfcSupportInfo
+    {
+        bool IsNfcSupported
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Nokia.DeviceHub.Utils
+{
+    public enum InternetInterfaceType
+    {
+        None,
+        WiFi,
+        Cellular
+    }
+}

@@ -1,0 +1,9 @@
+namespace Nokia.DeviceHub.Utils
+{
+    //--Only two environments QA and PROD
+    public enum NPSEnvironment
+    {
+        PROD,
+        QA
+    }
+}

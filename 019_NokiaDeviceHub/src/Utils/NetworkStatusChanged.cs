@@ -1,0 +1,4 @@
+namespace Nokia.DeviceHub.Utils
+{
+    public delegate void NetworkStatusChanged(object sender, NetworkStatusChangedEventArgs e);
+}

@@ -1,0 +1,10 @@
+namespace Nokia.DeviceHub.Wrappers
+{
+    public interface IAppTerminator
+    {
+        /// <summary>
+        /// Terminates the current application.
+        /// </summary>
+        void Terminate();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Nokia.DeviceHub.Wrappers
+{
+    public interface IMarketplaceDetailTask
+    {
+        void Show();
+    }
+}

@@ -1,0 +1,19 @@
+namespace Nokia.Media.AudioAgent.Core.Models.Caching
+{
+    /// <summary>
+    /// The outcome of adding an item to the media cache.
+    /// </summary>
+    public enum AddResult
+    {
+        /// <summary>
+        /// The item was already cached, so no download took place.
+        /// </summary>
+        AlreadyInCache,
+
+        DownloadFailed,
+        
+        RefreshFailed,
+        
+        Success
+    }
+}

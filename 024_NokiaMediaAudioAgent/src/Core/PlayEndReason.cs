@@ -1,0 +1,24 @@
+namespace Nokia.Media.AudioAgent.Core
+{
+    /// <summary>
+    /// The reason playback stopped
+    /// </summary>
+    /// <remarks>Used for analytics purposes as it influences completion/percentage played - these values are used for analytics so don't modify!</remarks>
+    public enum PlayEndReason : int
+    {
+        /// <summary>
+        /// Local playback just stopped
+        /// </summary>
+        Natural = 0,
+
+        /// <summary>
+        /// Skip occurred either because of the skip endpoint being called, or the user skipping
+        /// </summary>
+        Skipped,
+
+        /// <summary>
+        /// Interruption to playback, but not due to the user or a skip, such as telephony or app close
+        /// </summary>
+        Interrupted
+    }
+}

@@ -1,0 +1,34 @@
+namespace Nokia.Media.MusicClient.Models.Environment
+{
+    /// <summary>
+    /// Values are fixed integers, probably stored, so they must not be renumbered.
+    /// </summary>
+    public enum MusicClientConfigurationDataOrigin
+    {
+        /// <summary>
+        /// Using defaults as no data was available.
+        /// </summary>
+        Defaults = 0,
+
+        /// <summary>
+        /// Data came from application resource.
+        /// </summary>
+        Resource = 1,
+
+        /// <summary>
+        /// Data loaded from cache.
+        /// </summary>
+        Cached = 2,
+
+        /// <summary>
+        /// Configuration provided by remote service.
+        /// </summary>
+        Service = 3,
+
+        /// <summary>
+        /// Data downloaded from subscription.
+        /// <remarks>E.g. From IPS.</remarks>
+        /// </summary>
+        Subscription = 4
+    }
+}

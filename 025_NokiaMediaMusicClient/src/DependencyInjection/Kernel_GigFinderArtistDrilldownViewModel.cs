@@ -1,0 +1,53 @@
+namespace Nokia.Media.MusicClient.DependencyInjection
+{
+	/// <summary>
+	/// Excluded from coverage measurement; the class only creates the model and wires its services.
+	/// </summary>
+	[CoverageExcludeAttribute]
+	public static class Kernel_GigFinderArtistDrilldownViewModel
+	{
+		private static Nokia.Media.MusicClient.ViewModels.GigFinder.GigFinderArtistDrilldownViewModel _GigFinderArtistDrilldownViewModel;
+		
+		/// <summary>
+		/// Builds a new GigFinderArtistDrilldownViewModel on every call and overwrites the stored
+		/// field. No lock is taken and no earlier instance is reused.
+		/// </summary>
+		public static Nokia.Media.MusicClient.ViewModels.GigFinder.GigFinderArtistDrilldownViewModel Get ( int depth = 0 )
+		{
+			// The field is set before wiring, so it always points at the most recent instance.
+			var __o0 = _GigFinderArtistDrilldownViewModel = new Nokia.Media.MusicClient.ViewModels.GigFinder.GigFinderArtistDrilldownViewModel ();
+			// ArtistToImage is wired only for the artist drill-down among these factories.
+			__o0.ArtistToImage = Kernel_ArtistToImage.Get ( depth + 1 );
+			__o0.GeoProvider = Kernel_GeoProvider.Get ( depth + 1 );
+			__o0.GigSearchNavigation = Kernel_GigFinderSearchNavigation.Get ( depth + 1 );
+			__o0.MusicClientAnalytics = Kernel_MusicClientAnalytics.Get ( depth + 1 );
+			__o0.SharedUserLocationPermission = Kernel_SharedUserLocationPermission.Get ( depth + 1 );
+			__o0.TermsOfService = Kernel_TermsOfService.Get ( depth + 1 );
+			__o0.ApplicationCulture = Kernel_ApplicationCulture.Get ( depth + 1 );
+			__o0.ApplicationScopeProgressIndicator = Kernel_ApplicationScopeProgressIndicator.Get ( depth + 1 );
+			__o0.DeviceNetworkInformation = Kernel_DeviceNetworkInformation.Get ( depth + 1 );
+			__o0.ExceptionLog = Kernel_ExceptionLog.Get ( depth + 1 );
+			__o0.MessageBox = Kernel_MessageBox.Get ( depth + 1 );
+			__o0.MusicApiFactory = Kernel_MusicClientFactory.Get ( depth + 1 );
+			__o0.Navigation = Kernel_NavigationModel.Get ( depth + 1 );
+			__o0.ResponseErrorHandler = Kernel_ResponseErrorHandler.Get ( depth + 1 );
+			__o0.ErrorAlerter = Kernel_ErrorAlerter.Get ( depth + 1 );
+			__o0.ApplicationDispatcher = Kernel_ApplicationDispatcherService.Get ( depth + 1 );
+			
+			return _GigFinderArtistDrilldownViewModel;
+		}
+		
+		public static void Clear ()
+		{
+			// Get never reads the field, so clearing it does not change what Get returns.
+			_GigFinderArtistDrilldownViewModel = null;
+		}
+		
+		public static void Rebind ( Nokia.Media.MusicClient.ViewModels.GigFinder.GigFinderArtistDrilldownViewModel value )
+		{
+			// Get overwrites the field on its next call, so a value stored here is not returned by
+			// Get.
+			_GigFinderArtistDrilldownViewModel = value;
+		}
+	}
+}

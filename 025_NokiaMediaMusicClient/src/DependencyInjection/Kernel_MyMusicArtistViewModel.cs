@@ -1,0 +1,65 @@
+namespace Nokia.Media.MusicClient.DependencyInjection
+{
+    using Nokia.Media.MusicClient.ViewModels.MyMusic;
+    
+    /// <summary>
+    /// Each Get builds and wires a new MyMusicArtistViewModel. The field keeps only the latest one.
+    /// </summary>
+    [CoverageExclude]
+    public static class Kernel_MyMusicArtistViewModel
+    {
+        private static Nokia.Media.MusicClient.ViewModels.MyMusic.MyMusicArtistViewModel _MyMusicArtistViewModel;
+        
+        /// <summary>
+        /// Gets an object of type MyMusicArtistViewModel.
+        /// </summary>
+        public static Nokia.Media.MusicClient.ViewModels.MyMusic.MyMusicArtistViewModel Get(int depth = 0)
+        {
+            // There is no cache check, so a new instance is made on every call.
+            Nokia.Media.MusicClient.ViewModels.MyMusic.MyMusicArtistViewModel result = new Nokia.Media.MusicClient.ViewModels.MyMusic.MyMusicArtistViewModel();
+            // The field is assigned before the properties are set and is replaced on each call.
+            Kernel_MyMusicArtistViewModel._MyMusicArtistViewModel = result;
+            // Every property is set on each new instance.
+            result.ArtistToImageUrl = Kernel_ArtistToImage.Get(depth + 1);
+            result.MoreInfo = Kernel_MoreInfoModel.Get(depth + 1);
+            result.ApplicationSettings = Kernel_ApplicationSettings.Get(depth + 1);
+            result.InitiatePlaybackModel = Kernel_InitiatePlaybackModel.Get(depth + 1);
+            result.MediaLibrary = Kernel_MediaLibrary.Get(depth + 1);
+            result.MediaNavigation = Kernel_MediaNavigation.Get(depth + 1);
+            result.PlayHistory = Kernel_PlayHistoryModel.Get(depth + 1);
+            result.PlayerModel = Kernel_PlayerModel.Get(depth + 1);
+            result.RestoreModel = Kernel_RestoreModel.Get(depth + 1);
+            result.ZuneProcessor = Kernel_Processor.Get(depth + 1);
+            result.ApplicationCulture = Kernel_ApplicationCulture.Get(depth + 1);
+            result.ApplicationScopeProgressIndicator = Kernel_ApplicationScopeProgressIndicator.Get(depth + 1);
+            result.DeviceNetworkInformation = Kernel_DeviceNetworkInformation.Get(depth + 1);
+            result.ExceptionLog = Kernel_ExceptionLog.Get(depth + 1);
+            result.MessageBox = Kernel_MessageBox.Get(depth + 1);
+            result.MusicApiFactory = Kernel_MusicClientFactory.Get(depth + 1);
+            result.Navigation = Kernel_NavigationModel.Get(depth + 1);
+            result.ResponseErrorHandler = Kernel_ResponseErrorHandler.Get(depth + 1);
+            result.ErrorAlerter = Kernel_ErrorAlerter.Get(depth + 1);
+            result.ApplicationDispatcher = Kernel_ApplicationDispatcherService.Get(depth + 1);
+            return Kernel_MyMusicArtistViewModel._MyMusicArtistViewModel;
+        }
+        
+        /// <summary>
+        /// Clears the MyMusicArtistViewModel singleton references.
+        /// </summary>
+        public static void Clear()
+        {
+            // This only drops the reference to the last instance built. It has no effect on later
+            // calls to Get.
+            Kernel_MyMusicArtistViewModel._MyMusicArtistViewModel = null;
+        }
+        
+        /// <summary>
+        /// Sets the MyMusicArtistViewModel singleton reference.
+        /// </summary>
+        public static void Rebind(Nokia.Media.MusicClient.ViewModels.MyMusic.MyMusicArtistViewModel value)
+        {
+            // Get overwrites this value on its next call without ever returning it.
+            Kernel_MyMusicArtistViewModel._MyMusicArtistViewModel = value;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Nokia.Media.MusicClient.Models.DeeplinkRedirect
+{
+    /// <summary>
+    /// None means no redirect is applied.
+    /// </summary>
+    public enum DeeplinkRedirectType
+    {
+        None,
+        RadioMix
+    }
+}

@@ -1,0 +1,12 @@
+namespace Nokia.Media.MusicClient.Models.FMRadio
+{
+    /// <summary>
+    /// Check IsAvailable before calling Stop.
+    /// </summary>
+    public interface IFMRadioProxy
+    {
+        bool IsAvailable { get; }
+
+        void Stop();
+    }
+}

@@ -1,0 +1,18 @@
+using Nokia.Media.MusicClient.ViewModels.Settings;
+using Nokia.Music.Phone;
+
+namespace Nokia.Media.MusicClient.Pages.Settings
+{
+    [Microsoft.Phone.CoverageExcludeAttribute]
+    public class AudioSettingsCore : MusicPageBase<AudioSettingsViewModel>
+    {
+        /// <summary>
+        /// Taken from the shared locator, so audio settings state lives outside this page and its
+        /// lifetime.
+        /// </summary>
+        protected override AudioSettingsViewModel GetViewModel()
+        {
+            return DependencyInjection.ViewModelLocator.AudioSettingsViewModel;
+        }
+    }
+}

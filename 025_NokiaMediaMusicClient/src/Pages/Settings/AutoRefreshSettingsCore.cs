@@ -1,0 +1,18 @@
+using Nokia.Media.MusicClient.ViewModels.Settings;
+using Nokia.Music.Phone;
+
+namespace Nokia.Media.MusicClient.Pages.Settings
+{
+    /// <summary>
+    /// Excluded from coverage because it only forwards to the locator; behaviour to test lives in
+    /// the view model.
+    /// </summary>
+    [Microsoft.Phone.CoverageExcludeAttribute]
+    public class AutoRefreshSettingsCore : MusicPageBase<AutoRefreshSettingsViewModel>
+    {
+        protected override AutoRefreshSettingsViewModel GetViewModel()
+        {
+            return DependencyInjection.ViewModelLocator.AutoRefreshSettingsViewModel;
+        }
+    }
+}

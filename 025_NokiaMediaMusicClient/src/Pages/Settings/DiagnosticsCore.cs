@@ -1,0 +1,18 @@
+using Nokia.Media.MusicClient.ViewModels.Settings;
+using Nokia.Music.Phone;
+
+namespace Nokia.Media.MusicClient.Pages.Settings
+{
+    [Microsoft.Phone.CoverageExcludeAttribute]
+    public class DiagnosticsCore : MusicPageBase<DiagnosticsViewModel>
+    {
+        /// <summary>
+        /// Returned as given by the locator; this page never creates or configures the diagnostics
+        /// view model itself.
+        /// </summary>
+        protected override DiagnosticsViewModel GetViewModel()
+        {
+            return DependencyInjection.ViewModelLocator.DiagnosticsViewModel;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Nokia.Media.MusicClient.ViewModels.Settings;
+using Nokia.Music.Phone;
+
+namespace Nokia.Media.MusicClient.Pages.Settings
+{
+    [Microsoft.Phone.CoverageExcludeAttribute]
+    public class LocationSettingsCore : MusicPageBase<LocationSettingsViewModel>
+    {
+        /// <summary>
+        /// Location settings come from the shared locator, so any setup they need happens there,
+        /// not in this page.
+        /// </summary>
+        protected override LocationSettingsViewModel GetViewModel()
+        {
+            return DependencyInjection.ViewModelLocator.LocationSettingsViewModel;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Nokia.Media.MusicClient.ViewModels.Settings;
+using Nokia.Music.Phone;
+
+namespace Nokia.Media.MusicClient.Pages.Settings
+{
+    [Microsoft.Phone.CoverageExcludeAttribute]
+    public class PrivacySettingsCore : MusicPageBase<PrivacySettingsViewModel>
+    {
+        /// <summary>
+        /// Forwarded from the locator rather than constructed, keeping this page shell free of
+        /// privacy settings logic.
+        /// </summary>
+        protected override PrivacySettingsViewModel GetViewModel()
+        {
+            return DependencyInjection.ViewModelLocator.PrivacySettingsViewModel;
+        }
+    }
+}

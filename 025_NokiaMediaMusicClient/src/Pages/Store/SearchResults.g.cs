@@ -1,0 +1,51 @@
+namespace Nokia.Media.MusicClient.Pages.Store {
+    
+    
+    /// <summary>
+    /// SearchResults
+    /// </summary>
+    [CoverageExcludeAttribute()]
+    public partial class SearchResults : Nokia.Media.MusicClient.Pages.Store.SearchResultsCore {
+        
+        internal Nokia.Media.MusicClient.Pages.Store.SearchResultsCore PageRoot;
+        
+        internal System.Windows.Controls.Grid LayoutRoot;
+        
+        internal Nokia.Media.MusicClient.UIControls.KeyInvokableAutoCompleteBox SearchBox;
+        
+        internal Microsoft.Phone.Controls.Pivot SearchPivot;
+        
+        internal System.Windows.Controls.ListBox MusicResultsListBox;
+        
+        internal System.Windows.Controls.ListBox MixResultsListBox;
+        
+        internal Microsoft.Phone.Controls.PivotItem GigsPivotItem;
+        
+        internal System.Windows.Controls.ListBox GigFinderLayoutRoot;
+        
+        internal System.Windows.Controls.Button FocusHolder;
+        
+        private bool _contentLoaded;
+        
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Windows.Application.LoadComponent(this, new System.Uri("/Nokia.Media.MusicClient;component/Pages/Store/SearchResults.xaml", System.UriKind.Relative));
+            this.PageRoot = ((Nokia.Media.MusicClient.Pages.Store.SearchResultsCore)(this.FindName("PageRoot")));
+            this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
+            this.SearchBox = ((Nokia.Media.MusicClient.UIControls.KeyInvokableAutoCompleteBox)(this.FindName("SearchBox")));
+            this.SearchPivot = ((Microsoft.Phone.Controls.Pivot)(this.FindName("SearchPivot")));
+            this.MusicResultsListBox = ((System.Windows.Controls.ListBox)(this.FindName("MusicResultsListBox")));
+            this.MixResultsListBox = ((System.Windows.Controls.ListBox)(this.FindName("MixResultsListBox")));
+            this.GigsPivotItem = ((Microsoft.Phone.Controls.PivotItem)(this.FindName("GigsPivotItem")));
+            this.GigFinderLayoutRoot = ((System.Windows.Controls.ListBox)(this.FindName("GigFinderLayoutRoot")));
+            this.FocusHolder = ((System.Windows.Controls.Button)(this.FindName("FocusHolder")));
+        }
+    }
+}

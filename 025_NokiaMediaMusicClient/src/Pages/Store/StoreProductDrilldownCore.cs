@@ -1,0 +1,17 @@
+using Nokia.Media.MusicClient.DependencyInjection;
+using Nokia.Media.MusicClient.ViewModels.Store;
+using Nokia.Utilities.UI.Controls;
+namespace Nokia.Media.MusicClient.Pages.Store
+{
+    /// <summary>
+    /// Page base that supplies the product drill-down view model from the locator.
+    /// </summary>
+    [CoverageExcludeAttribute]
+    public class StoreProductDrilldownCore : MusicPageBase<StoreProductDrilldownViewModel>
+    {
+        protected override StoreProductDrilldownViewModel GetViewModel()
+        {
+            return ViewModelLocator.StoreProductDrilldownViewModel;
+        }
+    }
+}

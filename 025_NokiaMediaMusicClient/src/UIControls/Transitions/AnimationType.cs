@@ -1,0 +1,10 @@
+namespace Nokia.Media.MusicClient.UIControls.Transitions
+{
+    public enum AnimationType
+    {
+        NavigateBackwardIn,
+        NavigateBackwardOut,
+        NavigateForwardIn,
+        NavigateForwardOut
+    }
+}

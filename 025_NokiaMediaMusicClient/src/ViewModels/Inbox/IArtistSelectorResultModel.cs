@@ -1,0 +1,9 @@
+using Nokia.Music.Types;
+
+namespace Nokia.Media.MusicClient.ViewModels.Inbox
+{
+    public interface IArtistSelectorResultModel
+    {
+        Artist SelectedArtist { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.ComponentModel;
+
+namespace Nokia.Media.MusicClient.ViewModels.Player
+{
+    public interface IThumbsEnabledModel : INotifyPropertyChanged
+    {
+        bool ThumbsEnabled { get; set; }
+    }
+}

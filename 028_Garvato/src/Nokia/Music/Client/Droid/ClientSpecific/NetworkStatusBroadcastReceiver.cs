@@ -1,0 +1,43 @@
+using System;
+using Android.Content;
+using Android.Net;
+
+namespace Nokia.Music.Client.Droid.ClientSpecific
+{
+    [BroadcastReceiver]
+    public class NetworkStatusBroadcastReceiver : BroadcastReceiver
+    {
+        private static Android.Content.Context _context;
+
+        public Action<NetworkInfo> NetworkStatusChanged
+        {
+            get;
+            set;
+        }
+
+        public static NetworkStatusBroadcastReceiver Start(Android.Content.Context context)
+        {
+            _context = context;
+            var receiver = new NetworkStatusBroadcastReceiver();
+            _context.RegisterReceiver(receiver, new IntentFilter(ConnectivityManager.ConnectivityAction));
+            return receiver;
+        }
+
+        public override void OnReceive(Android.Content.Context context, Intent intent)
+        {
+            var cm = (ConnectivityManager)context.GetSystemService(Android.Content.Context.ConnectivityService);
+            var activeConnection = cm.ActiveNetworkInfo;
+            var networkStatusChanged = NetworkStatusChanged;
+            if ((activeConnection != null) && (networkStatusChanged != null)) 
+            {
+                networkStatusChanged(activeConnection);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            _context.UnregisterReceiver(this);
+            base.Dispose(disposing);
+        }
+    }
+}

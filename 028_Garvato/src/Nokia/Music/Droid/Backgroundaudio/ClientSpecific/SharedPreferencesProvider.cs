@@ -1,0 +1,82 @@
+using System;
+using Android.Content;
+using Nokia.Music.Features.ClientSpecific;
+
+namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
+{
+    public class SharedPreferencesProvider : IApplicationSettings
+    {
+        private readonly ISharedPreferences _sharedPreferences;
+
+        public SharedPreferencesProvider(Context context)
+        {
+            if (context == null)
+            {
+                throw new ArgumentNullException("context");
+            }
+
+            _sharedPreferences = context.GetSharedPreferences("NokiaMusicPrefs", FileCreationMode.Private);
+        }
+
+        public void Delete(string key)
+        {
+            var settingsEditor = _sharedPreferences.Edit();
+            settingsEditor.Remove(key);
+            settingsEditor.Apply();
+        }
+
+        public void PutValue(string key, Object value)
+        {
+            var settingsEditor = _sharedPreferences.Edit();
+            
+            var type = value.GetType();
+
+            if (type == typeof(bool))
+            {
+                settingsEditor.PutBoolean(key, (bool)value);
+            }
+            else if (type == typeof(int))
+            {
+                settingsEditor.PutInt(key, (int)value);
+            }
+            else if (type == typeof(string))
+            {
+                settingsEditor.PutString(key, (string)value);
+            }
+            else if (type == typeof(float))
+            {
+                settingsEditor.PutFloat(key, (float)value);
+            }
+            else
+            {
+                throw new InvalidOperationException(string.Format("The type {0} is not supported with this implementation of IApplicationSettings", type));
+            }
+
+            settingsEditor.Apply();
+        }
+
+        public T Value<T>(string key)
+        {
+            var type = typeof(T);
+
+            if (type == typeof(bool))
+            {
+                return (T)(Object)_sharedPreferences.GetBoolean(key, false);                
+            }
+            else if (type == typeof(int))
+            {
+                return (T)(Object)_sharedPreferences.GetInt(key, 0);
+            }
+            else if (type == typeof(string))
+            {
+                return (T)(Object)_sharedPreferences.GetString(key, null);
+            }
+            else if (type == typeof(float))
+            {
+                return (T)(Object)_sharedPreferences.GetFloat(key, 0.0f);
+            }
+
+            throw new InvalidOperationException(string.Format("The type {0} is not supported with this implementation of IApplicationSettings", type));
+        }
+    }
+}

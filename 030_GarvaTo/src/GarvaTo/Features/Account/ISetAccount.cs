@@ -1,0 +1,24 @@
+using System.Threading.Tasks;
+using GarvaTo.Features.Account.SignInStates.Builder;
+using GarvaTo.Features.Analytics;
+using GarvaTo.Features.Analytics.UserMessaging;
+using GarvaTo.Private.Serialisation;
+using GarvaTo.Private.Settings;
+using GarvaTo.Private.Types.Analytics;
+
+namespace GarvaTo.Features.Account
+{
+    /// <summary>
+    /// Write side used by sign-in states to change the account and raise state-change events.
+    /// </summary>
+    public interface ISetAccount : IAccount
+    {
+        void ConfigureTerritory(string territory);
+        void ConfigureUser(string id, OAuthToken token);
+        void FireStateChangedEvent();
+        Task SwitchToAnonAsync();
+        Task SwitchToCachedUserAsync();
+        Task SwitchToSignedInAsync();
+        Task SwitchToSignedOutAsync();
+    }
+}

@@ -1,0 +1,10 @@
+namespace GarvaTo.Features.Account
+{
+    /// <summary>
+    /// Account identifier.
+    /// </summary>
+    public interface IUserId
+    {
+        string Id { get; }
+    }
+}

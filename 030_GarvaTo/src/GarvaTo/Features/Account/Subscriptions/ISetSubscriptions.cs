@@ -1,0 +1,10 @@
+namespace GarvaTo.Features.Account.Subscriptions
+{
+    /// <summary>
+    /// Replaces all subscription data at once.
+    /// </summary>
+    public interface ISetSubscriptions : ISubscriptions
+    {
+        void SetSubscriptions(GarvaTo.Private.Types.Account.Subscriptions subscriptions);
+    }
+}

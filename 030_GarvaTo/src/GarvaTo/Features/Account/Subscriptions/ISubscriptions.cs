@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using GarvaTo.Private.Types.Account;
+
+namespace GarvaTo.Features.Account.Subscriptions
+{
+    /// <summary>
+    /// ActiveSubscription and ActiveOffering may be null when the user has no subscription.
+    /// </summary>
+    public interface ISubscriptions
+    {
+        Subscription ActiveSubscription { get; }
+        Offering ActiveOffering { get; }
+        bool OfferingAvailable { get; }
+        IList<Offering> Offerings { get; }
+        Upsells Upsells { get; }
+        Offering ExpiredFreeTrial { get; }
+    }
+}

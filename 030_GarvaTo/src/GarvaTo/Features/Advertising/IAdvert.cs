@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using GarvaTo.Private.Types.Advertising;
+
+namespace GarvaTo.Features.Advertising
+{
+    /// <summary>
+    /// Trackers are hit when the ad is shown.
+    /// </summary>
+    public interface IAdvert
+    {
+        AdType Type { get; }
+        Uri ContentUri { get; }
+        Uri ClickThroughUri { get; }
+        IList<Uri> ImpressionTrackers { get; }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+using GarvaTo.Private.Types.Advertising;
+
+namespace GarvaTo.Features.Advertising
+{
+    /// <summary>
+    /// Fetches an advert for the trigger and mix.
+    /// </summary>
+    public interface IAdvertService
+    {
+        Task<IAdvert> GetAdvertAsync(AdType type, AdTriggerType trigger, string mixId);
+    }
+}

@@ -1,0 +1,10 @@
+namespace GarvaTo.Features.ClientSpecific
+{
+    public interface IAppStoreLauncher
+    {
+        /// <summary>
+        /// Opens the app store.
+        /// </summary>
+        void Launch();
+    }
+}

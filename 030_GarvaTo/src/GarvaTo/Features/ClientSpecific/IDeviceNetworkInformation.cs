@@ -1,0 +1,21 @@
+using GarvaTo.Types;
+using GarvaTo.Private.Settings;
+
+namespace GarvaTo.Features.ClientSpecific
+{
+  /// <summary>
+  /// Cellular, roaming and WiFi state plus the connection type.
+  /// </summary>
+  public interface IDeviceNetworkInformation : INetworkStatus
+  {
+    string CellularMobileOperator { get; }
+
+    bool IsCellularDataEnabled { get; }
+
+    bool IsCellularDataRoamingEnabled { get; }
+
+    bool IsWiFiEnabled { get; }
+
+    ConnectionType NetworkConnectionType { get; }
+  }
+}

@@ -1,0 +1,10 @@
+namespace GarvaTo.Features.ClientSpecific
+{
+  public interface IScreen
+  {
+    /// <summary>
+    /// Reports whether the screen is a monitor.
+    /// </summary>
+    bool IsMonitor { get; }
+  }
+}

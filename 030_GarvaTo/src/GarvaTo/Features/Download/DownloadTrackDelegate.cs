@@ -1,0 +1,10 @@
+using GarvaTo.Features.UserHistory;
+using GarvaTo.Types;
+
+namespace GarvaTo.Features.Download
+{
+  /// <summary>
+  /// Track download event, carrying the offset, navigation and initiator.
+  /// </summary>
+  public delegate void DownloadTrackDelegate(Product product, int offset, NavigationFields navigationFields, UserEventInitiator initiator);
+}

@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+using GarvaTo.Types;
+
+namespace GarvaTo.Features
+{
+	/// <summary>
+	/// Both an id and a name are passed to the artist lookup.
+	/// </summary>
+	public interface IArtistDetails
+	{
+		Task<Artist> GetArtistDetails(string artistId, string artistName);
+	}
+}

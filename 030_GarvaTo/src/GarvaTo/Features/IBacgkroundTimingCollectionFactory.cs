@@ -1,0 +1,13 @@
+using GarvaTo.Features.Analytics.Collectors.Timers;
+using GarvaTo.Types;
+
+namespace GarvaTo.Features
+{
+    /// <summary>
+    /// Returns a timing collector for one event target.
+    /// </summary>
+    public interface IBacgkroundTimingCollectionFactory
+    {
+        ITimingAnalyticsCollector GetCollector(UserEventTarget target);
+    }
+}

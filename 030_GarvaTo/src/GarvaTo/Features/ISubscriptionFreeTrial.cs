@@ -1,0 +1,14 @@
+using System.Net;
+using System.Threading.Tasks;
+using GarvaTo.Private.Types.Account;
+
+namespace GarvaTo.Features
+{
+    /// <summary>
+    /// A null status means no HTTP response came back.
+    /// </summary>
+    public interface ISubscriptionFreeTrial
+    {
+        Task<HttpStatusCode?> AcquireFreeTrialAsync(Offering offering);
+    }
+}

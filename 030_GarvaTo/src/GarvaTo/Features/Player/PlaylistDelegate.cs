@@ -1,0 +1,7 @@
+namespace GarvaTo.Features.Player
+{
+    /// <summary>
+    /// Callback with no arguments for playlist events.
+    /// </summary>
+    public delegate void PlaylistDelegate();
+}

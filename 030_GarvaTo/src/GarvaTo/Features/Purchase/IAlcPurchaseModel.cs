@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using GarvaTo.Private.Types.Acquire;
+
+namespace GarvaTo.Features.Purchase
+{
+    /// <summary>
+    /// Fetches store links for buying a track.
+    /// </summary>
+    public interface IAlcPurchaseModel
+    {
+        bool AlcPurchaseAvailable { get; }
+
+        Task<List<ProductStoreLink>> GetTrackLinkAsync(string productId);
+    }
+}

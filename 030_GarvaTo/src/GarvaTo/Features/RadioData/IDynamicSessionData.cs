@@ -1,0 +1,13 @@
+using GarvaTo.Types;
+
+namespace GarvaTo.Features.RadioData
+{
+    /// <summary>
+    /// Seeds and share id of a dynamic radio session.
+    /// </summary>
+    public interface IDynamicSessionData
+    {
+        SeedCollection Seeds { get; }
+        string ShareId { get; }
+    }
+}

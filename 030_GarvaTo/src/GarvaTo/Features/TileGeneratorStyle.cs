@@ -1,0 +1,11 @@
+namespace GarvaTo.Features
+{
+    /// <summary>
+    /// Style of generated tile image.
+    /// </summary>
+    public enum TileGeneratorStyle
+    {
+        ArtistMix,
+        Playlist
+    }
+}

@@ -1,0 +1,19 @@
+using GarvaTo.Features.Analytics;
+using GarvaTo.Features.Analytics.Collectors.Timers;
+using GarvaTo.Features.ClientSpecific;
+using GarvaTo.Private.Analytics;
+using GarvaTo.Types;
+
+namespace GarvaTo.Features
+{
+	public class TrackStartTimer : TimingAnalyticsCollectorBase
+	{
+		/// <summary>
+		/// All arguments pass unchanged to the base; this type adds no checks.
+		/// </summary>
+		public TrackStartTimer(IAnalyticsEngine engine, IClock clock, UserEventTarget target, IDeviceDetails deviceDetails)
+			: base(engine, clock, target, deviceDetails)
+		{
+		}
+	}
+}

@@ -1,0 +1,18 @@
+namespace GarvaTo.Features.Utilities.Logging
+{
+    /// <summary>
+    /// Ordered from None (0) through increasing verbosity to All, so a level can be compared as a
+    /// threshold.
+    /// </summary>
+    public enum LogLevel 
+    {
+        None,
+        Critical,
+        Error,
+        Warning,
+        Info,
+        Debug,
+        Diagnostic,
+        All
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GarvaTo.Features.Utilities.Threading
+{
+    public sealed class SerialiserContext : IDisposable
+    {
+        private readonly IList<IDisposable> _locks;
+
+        private SerialiserContext(IList<IDisposable> locks)
+        {
+            this._locks = locks;
+        }
+
+        /// <summary>
+        /// Builds the path and each ancestor, shortest first, split on backslashes. Example:
+        /// "a\b\c" gives "a", "a\b", "a\b\c". A backslash at index 0 is skipped, and a path with no
+        /// backslash yields just itself.
+        /// </summary>
+        private static string[] DecomposePath(string path)
+        {
+            var index = 0;
+            var indices = new List<int>(5);
+
+            while (index >= 0)
+            {
+                // The search starts at index + 1, so the first pass starts at 1 and a backslash at
+                // index 0 is never found.
+                index = path.IndexOf(@"\", index + 1, StringComparison.OrdinalIgnoreCase);
+                if (index > 0)
+                {
+                    indices.Add(index);
+                }
+            }
+
+            return indices.Select(ix => path.Remove(ix)).Concat(new[] { path }).ToArray();
+        }
+
+        public static SerialiserContext OpenForCopy(string fromPath, string toPath)
+        {
+            // Source locks are taken before destination locks, and all of them are acquired while
+            // this list is being built.
+            var locks = BuildReadLocks(fromPath).Concat(BuildWriteLocks(toPath));
+            return new SerialiserContext(locks.ToList());
+        }
+
+        public static SerialiserContext OpenForRead(string path)
+        {
+            var lockList = BuildReadLocks(path);
+            return new SerialiserContext(lockList);
+        }
+
+        public static SerialiserContext OpenForWrite(string path)
+        {
+            var lockList = BuildWriteLocks(path);
+            return new SerialiserContext(lockList);
+        }
+
+        /// <summary>
+        /// Explicit implementation, so the caller has to go through IDisposable, as a using block
+        /// does.
+        /// </summary>
+        void IDisposable.Dispose()
+        {
+            if (this._locks != null)
+            {
+                // Releases in acquisition order, ancestors first.
+                foreach (var @lock in this._locks)
+                {
+                    @lock.Dispose();
+                }
+            }
+        }
+
+        private static List<IDisposable> BuildReadLocks(string path)
+        {
+            return DecomposePath(path).Select(p => new ReadLock(p)).ToList<IDisposable>();
+        }
+
+        /// <summary>
+        /// Ancestors get read locks so they can be shared with other users. Only the full path gets
+        /// the exclusive write lock.
+        /// </summary>
+        private static List<IDisposable> BuildWriteLocks(string path)
+        {
+            var p = DecomposePath(path);
+
+            var lastItem = p.Length - 1;
+            return p.Select((p1, i) => i != lastItem ? (IDisposable) new ReadLock(p1) : new WriteLock(p1)).ToList();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Nokia.Music.Features.Advertising
+{
+    /// <summary>
+    /// Supplies the advert service.
+    /// </summary>
+    public interface IAdvertServiceFactory
+    {
+        IAdvertService GetAdService();
+    }
+}

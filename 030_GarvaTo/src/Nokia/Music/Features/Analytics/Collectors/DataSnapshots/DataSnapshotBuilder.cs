@@ -1,0 +1,16 @@
+using Nokia.Music.Features.RadioData;
+
+namespace Nokia.Music.Features.Analytics.Collectors.DataSnapshots
+{
+    public static class DataSnapshotBuilder {
+        /// <summary>
+        /// Pairs the offline mix count snapshot with a collector that reports it through the given
+        /// engine.
+        /// </summary>
+        public static IDataSnapshotCollector BuildOfflineCountSnapshot(IAnalyticsEngine analyticsEngine, IMusicDataContext musicDataContext) {
+            var dataSnapshot = new OfflineMixCountDataSnapshot(musicDataContext);
+            var collector = new SnapshotDataAnalyticsCollector(analyticsEngine, dataSnapshot);
+            return collector;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Nokia.Music.Features.Errors
+{
+   /// <summary>
+   /// Categories used to group entries in the error log.
+   /// </summary>
+   public enum ErrorCategory
+   {
+      UnhandledException,
+      NavigationFailure,
+      UnobservedTaskException,
+      AsyncException,
+      ApiException,
+      LogContent,
+      UnexpectedErrorMessage
+   }
+}

@@ -1,0 +1,14 @@
+namespace Nokia.Music.Features.Lyrics
+{
+   /// <summary>
+   /// How much lyric content is available for the track.
+   /// </summary>
+   public enum LyricsState
+   {
+      Uninitialised,
+      Snippet,
+      Available,
+      Synced,
+      Unavailable
+   }
+}

@@ -1,0 +1,10 @@
+namespace Nokia.Music.Features.Navigation
+{
+    public interface INavigating
+    {
+        /// <summary>
+        /// Raised with the fields of a navigation as it happens.
+        /// </summary>
+        event NavigationDelegate Navigating;
+    }
+}

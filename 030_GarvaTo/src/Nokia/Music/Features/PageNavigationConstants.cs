@@ -1,0 +1,33 @@
+namespace Nokia.Music.Features
+{
+    /// <summary>
+    /// Page and tab names reported to usage tracking; changing a value splits reports between the
+    /// old and new name.
+    /// </summary>
+    public class PageNavigationConstants
+    {
+        public const string PageSeedArtists = "Seed Artists";
+        public const string PageFtuFeaturedMixes = "FTU Featured Mixes";
+        public const string PageFtuPlayMe = "FTU Play Me";
+        public const string PagePrivacyTerms = "Privacy Terms";
+        public const string PageHome = "Home";
+        public const string PagePlayer = "Player";
+        public const string PageCreateAMix = "Create a Mix";
+        public const string PageOfflineMixesHelp = "Offline Mixes Help";
+        public const string PageOfflineMixes = "Offline Mixes";
+        public const string PageMixesHome = "Mixes Home";
+        public const string PageSettingsAbout = "About";
+        public const string PageSettingsNps = "NPS";
+        public const string PageMandatoryUpgrade = "Mandatory Upgrade";
+        public const string PageMixGroupDrilldown = "Mix Group Drilldown";
+        public const string PageMixes = "Mixes";
+
+        /// <summary>
+        /// Tab names are kept apart from page names so a tab can be reported within the page that
+        /// holds it.
+        /// </summary>
+        public const string TabMixCategories = "Mix Categories";
+        public const string TabFeaturedMixes = "Featured Mixes";
+        public const string TabMixGenres = "Mix Genres";
+    }
+}

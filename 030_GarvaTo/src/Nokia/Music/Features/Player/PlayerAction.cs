@@ -1,0 +1,15 @@
+namespace Nokia.Music.Features.Player
+{
+    /// <summary>
+    /// Values are set explicitly, so existing numbers must not be changed; Unknown is zero.
+    /// </summary>
+    public enum PlayerAction
+    {
+        Unknown,
+        Play = 4,
+        Complete = 1,
+        SkipBackwards = 2,
+        SkipForwards = 3,
+        Stop = 5
+    }
+}

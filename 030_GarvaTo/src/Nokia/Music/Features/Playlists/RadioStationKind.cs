@@ -1,0 +1,12 @@
+namespace Nokia.Music.Features.Playlists
+{
+    /// <summary>
+    /// Kinds of radio station.
+    /// </summary>
+    public enum RadioStationKind
+    {
+        Mix,
+        Create,
+        PlayMe,
+    }
+}

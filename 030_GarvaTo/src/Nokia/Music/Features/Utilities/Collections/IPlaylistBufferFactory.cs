@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using Nokia.Music.Features.Playlists;
+
+namespace Nokia.Music.Features.Utilities.Collections
+{
+    /// <summary>
+    /// Class to create playlists.
+    /// </summary>
+    public interface IPlaylistBufferFactory
+    {
+        /// <summary>
+        /// Creates a duplicate playlist (buffer) without any items.
+        /// </summary>
+        /// <returns>A playlist of the same type.</returns>
+        IList<IPlaylistItem> Create();
+
+        /// <summary>
+        /// Creates a duplicate playlist (buffer) with initial items.
+        /// </summary>
+        /// <returns>A playlist of the same type containing the initial given items.</returns>
+        IList<IPlaylistItem> Create(IEnumerable<IPlaylistItem> items);
+    }
+}

@@ -1,0 +1,13 @@
+namespace Nokia.Music.Private.Types.FTU
+{
+    public enum SigninExperienceEnum
+    {
+        /// <summary>
+        /// Unknown is 0 and therefore the default when nothing is assigned.
+        /// </summary>
+        Unknown = 0,
+        Signin = 1,
+        Anonymous = 2,
+        NoStore = 3
+    }
+}

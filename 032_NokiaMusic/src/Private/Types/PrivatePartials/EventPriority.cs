@@ -1,0 +1,12 @@
+namespace Nokia.Music.Private.Types.PrivatePartials
+{
+    /// <summary>
+    /// Byte-backed, so a value takes one byte. Primary (0) is the default.
+    /// </summary>
+    public enum EventPriority : byte
+    {
+        Primary = 0,
+
+        Secondary = 1
+    }
+}

@@ -1,0 +1,13 @@
+namespace Nokia.Music.Types
+{
+    public enum ConnectionType
+    {
+        /// <summary>
+        /// Unknown (0) means not determined, while None (1) means no connection.
+        /// </summary>
+        Unknown = 0,
+        None = 1,
+        Cellular = 2,
+        WAN = 3
+    }
+}

@@ -1,0 +1,17 @@
+namespace Nokia.Music.Types
+{
+    /// <summary>
+    /// Starts at Wp = 0 with no unset member, so a default value reads as Wp.
+    /// </summary>
+    public enum Platform
+    {
+        Wp = 0,
+        Web = 1,
+        Xbox = 2,
+        Mp = 3,
+        Ios = 4,
+        Android = 5,
+        Nokiax = 6,
+        Windows = 7
+    }
+}

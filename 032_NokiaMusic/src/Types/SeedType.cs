@@ -1,0 +1,38 @@
+namespace Nokia.Music.Types
+{
+    /// <summary>
+    /// Defines seed identifier types.
+    /// </summary>
+    public enum SeedType
+    {
+        /// <summary>
+        /// Unknown.
+        /// </summary>
+        Unknown = -1,
+
+        /// <summary>
+        /// Artist name.
+        /// </summary>
+        ArtistName = 0,
+        
+        /// <summary>
+        /// Artist identifier.
+        /// </summary>
+        ArtistId = 1,
+        
+        /// <summary>
+        /// User identifier.
+        /// </summary>
+        UserId = 2,
+        
+        /// <summary>
+        /// Mix identifier.
+        /// </summary>
+        MixId = 3,
+
+        /// <summary>
+        /// File identifier.
+        /// </summary>
+        FileId = 4
+    }
+}

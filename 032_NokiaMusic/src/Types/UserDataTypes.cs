@@ -1,0 +1,154 @@
+namespace Nokia.Music.Types
+{
+    public enum UserEventAction
+    {
+        Unknown = 0,
+        /// <summary>
+        /// Only Unknown is numbered. Complete is 1 and each later member is one more, so Timing is
+        /// 24. Inserting a member mid-list shifts every later number, so add new actions at the
+        /// end.
+        /// </summary>
+        Complete,
+        SkipPrev,
+        SkipNext,
+        Start,
+        Stop,
+        Like,
+        Unlike,
+        Dislike,
+        Undislike,
+        NavigateTo,
+        Share,
+        PlaySession,
+        Buy,
+        Create,
+        Impression,
+        Favourite,
+        Unfavourite,
+        Try,
+        Download,
+        Pin,
+        StartUp,
+        Snapshot,
+        Feedback,
+        Timing
+    }
+
+    public enum UserEventActivity
+    {
+        /// <summary>
+        /// None of the other activities are requested.
+        /// </summary>
+        None = 0,
+
+        /// <summary>
+        /// The device is idle.
+        /// </summary>
+        Idle = 1,
+
+        /// <summary>
+        /// The user is moving at a speed that qualifies as a run.
+        /// </summary>
+        Running = 2,
+
+        /// <summary>
+        /// The device is stationary (has zero velocity).
+        /// </summary>
+        Stationary = 3,
+
+        /// <summary>
+        /// The user is moving at a speed that qualifies as a walk.
+        /// </summary>
+        Walking = 4,
+
+        /// <summary>
+        /// The user has changed orientation while stationary or moving.
+        /// </summary>
+        Tilting = 5,
+
+        /// <summary>
+        /// The user's velocity is faster than a walking velocity.
+        /// </summary>
+        Moving = 6,
+
+        /// <summary>
+        /// The user is moving as a passenger in a vehicle, such as an automobile or bus.
+        /// </summary>
+        MovingInVehicle = 7,
+
+        /// <summary>
+        /// The user is moving under their own power, such as by walking or running.
+        /// </summary>
+        MovingOnFoot = 8,
+
+        /// <summary>
+        /// The user is riding a bicycle.
+        /// </summary>
+        MovingOnBicycle = 9,
+
+        /// <summary>
+        /// The device is detecting user activity that does not fit into any other activity.
+        /// </summary>
+        Other = 10
+    }
+
+    /// <summary>
+    /// Numbering differs from ClientType, where WindowsPhone8 is 2, and from
+    /// NotificationClientType, where it is 0.
+    /// </summary>
+    public enum UserEventClientType
+    {
+        Unknown = 0,
+        WindowsPhone8 = 1,
+        Windows8 = 2,
+        Windows8Tablet = 3,
+        Web = 4,
+        NG = 5,
+        Android = 6,
+        iOS = 7,
+        OSX = 8,
+        Linux = 9,
+        Other = 10
+    }
+
+    public enum UserEventInitiator
+    {
+        Unknown = 0,
+        User,
+        Client
+    }
+
+    /// <summary>
+    /// Implicit numbering makes Track 1 and Artist 16, so add new targets after Artist to keep
+    /// existing numbers.
+    /// </summary>
+    public enum UserEventTarget
+    {
+        Unknown = 0,
+        Track,
+        Mix,
+        Create,
+        PlayMe,
+        SharedCreate,
+        SharedPlayMe,
+        Product,
+        App,
+        SkipTrackOffline,
+        SkipTrackOnline,
+        Startup,
+        PlaybackMixOffline,
+        PlaybackMixOnline,
+        Ad,
+        AdClose,
+        Artist
+    }
+
+    public enum UserEventVisibility
+    {
+        /// <summary>
+        /// Private is 0, so an event is Private unless visibility is set.
+        /// </summary>
+        Private = 0,
+        Public = 1
+    }
+}

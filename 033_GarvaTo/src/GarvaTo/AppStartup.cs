@@ -1,0 +1,65 @@
+using GarvaTo.Features.Startup;
+using Cirrious.MvvmCross.ViewModels;
+using GarvaTo.Navigation;
+using GarvaTo.Features.Player;
+using GarvaTo.Features;
+using GarvaTo.Features.Protocol;
+using GarvaTo.Features.ClientSpecific;
+using GarvaTo.Features.Extensions;
+using Cirrious.CrossCore.Converters;
+using System;
+namespace GarvaTo
+{
+	/// <summary>
+	/// MvvmCross app start entry point; it always shows the startup view model, whatever hint is
+	/// passed, and never routes deep links itself.
+	/// </summary>
+	public class AppStartup : MvxNavigatingObject, IMvxAppStart
+	{
+		private readonly IAppInitialisation _appInitialisation;
+
+		public const string DeepLink = "deepLink";
+
+		public const string PasswordResetPath = "/passwordreset";
+
+		public const string UnsubscribePath = "/unsubscribe";
+
+		private readonly IDeepLinkNavigation _deepLinkHandler;
+
+		private readonly IPlayer _player;
+
+		private readonly IApplicationSettings _applicationSettings;
+
+		private readonly IUrlDecoder _decoder;
+
+		private readonly IClientDetails _details;
+
+		public AppStartup(IAppInitialisation appInitialisation, IDeepLinkNavigation deepLinkHandler, IPlayer player, IApplicationSettings applicationSettings, IUrlDecoder decoder, IClientDetails details)
+		{
+			this._appInitialisation = appInitialisation;
+			this._deepLinkHandler = deepLinkHandler;
+			this._player = player;
+			this._applicationSettings = applicationSettings;
+			this._decoder = decoder;
+			this._details = details;
+		}
+
+		/// <summary>
+		/// async void with no await, so the call completes synchronously and nothing is returned
+		/// for a caller to observe.
+		/// </summary>
+		public async void Start(object hint = null)
+		{
+			ShowViewModel<ViewModels.AppStartupViewModel>(null, null, null);
+		}
+
+		/// <summary>
+		/// True when the URI path contains either reset or unsubscribe path, or the host contains
+		/// either social network name; matching is by substring.
+		/// </summary>
+		private bool ShouldRedirectToExternalBrowser(Uri decodedUri)
+		{
+			return decodedUri.PathContains("/passwordreset") || decodedUri.PathContains("/unsubscribe") || decodedUri.HostContains("facebook") || decodedUri.HostContains("twitter");
+		}
+	}
+}

@@ -1,0 +1,19 @@
+namespace GarvaTo
+{
+    /// <summary>
+    /// Enum for types of drawer icon for reuse in list view on Windows 8.
+    /// </summary>
+    public enum NavigationDrawerIcon
+    {
+        /// <summary>
+        /// None is the first member, so it is the default value 0 and means no icon.
+        /// </summary>
+        None,
+        Home,
+        Genres,
+        Themes,
+        Create,
+        Playlists,
+        Offline
+    }
+}

@@ -1,0 +1,22 @@
+using Nokia.Music.Features.MediaVault;
+using Nokia.Music.Features.Tasks;
+using Nokia.Music.Features.Utilities;
+using Nokia.Music.Features.Utilities.Collections;
+using Nokia.Music.Features.Utilities.Contracts;
+using Nokia.Music.Features.Utilities.Operators;
+using Cirrious.MvvmCross.ViewModels;
+
+namespace Nokia.Music.ViewModels.Taste
+{
+    public interface IFavouritesViewModel : IMvxViewModel, IInitialisable
+    {
+        /// <summary>
+        /// Tiles are bound by the view, so changes go through this observable collection.
+        /// </summary>
+        OptimisedObservableCollection<ArtistTile> Artists { get; }
+        /// <summary>
+        /// Pauses the screen's activity so tiles stop changing while it is not shown.
+        /// </summary>
+        void Pause();
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Nokia.Music.Features.Extensions;
+
+namespace Nokia.Music.ViewModels.Taste
+{
+    public class RandomTimer : IRandomTimer
+    {
+        private Random _rand;
+        private CancellationTokenSource _cancel;
+        private int _minimum;
+        private int _range;
+
+        public event EventHandler Fired;
+        
+        public RandomTimer()
+        {
+            _rand = new Random();
+        }
+        
+        /// <summary>
+        /// Delays fall in [average - deviation, average + deviation), e.g. 5000 and 1000 give 4000
+        /// to 5999 ms; deviation 0 makes Random.Next(0) return 0, so every delay is exactly
+        /// average.
+        /// </summary>
+        public void Start(int average, int deviation)
+        {
+            _minimum = average - deviation;
+            _range = deviation*2;
+            DoStart();
+        }
+
+        private void DoStart()
+        {
+            // A non-null source means a loop is already running, so Start and Resume never start a
+            // second one; a restart after Stop only takes effect once the loop has reached its
+            // end.
+            if (_cancel != null)
+            {
+                return;
+            }
+
+            _cancel = new CancellationTokenSource();
+            try
+            {
+                Task.Run(async () =>
+                {
+                    while (!_cancel.IsCancellationRequested)
+                    {
+                        // The minimum and range are read on each pass, so a later Start changes
+                        // intervals of the running loop without restarting it.
+                        var delay = _minimum + _rand.Next(_range);
+                        await Task.Delay(delay);
+                        
+                        // Checked again after the delay so a Stop during the wait suppresses the
+                        // pending Fired.
+                        if (!_cancel.IsCancellationRequested)
+                        {
+                            Fired.SafeInvoke(this, EventArgs.Empty);
+                        }
+                    }
+                    // Cleared only when the loop ends, which is what lets Resume start it again
+                    // after Stop.
+                    _cancel = null;
+                }, _cancel.Token);
+            }
+            catch (TaskCanceledException)
+            {
+                // no problem
+            }
+        }
+
+        public void Resume()
+        {
+            DoStart();
+        }
+
+        /// <summary>
+        /// Only requests cancellation; the loop notices it after its current delay.
+        /// </summary>
+        public void Stop()
+        {
+            if (_cancel != null)
+            {
+                _cancel.Cancel();
+            }
+        }
+    }
+}

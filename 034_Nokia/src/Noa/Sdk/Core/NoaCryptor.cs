@@ -1,0 +1,99 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using System.Linq;
+using System.IO;
+using Nokia.Noa.Sdk.Utilities;
+
+namespace Nokia.Noa.Sdk.Core
+{
+    internal static class NoaCryptor
+    {
+        internal static string Encrypt(string data, byte[] key)
+        {
+            if (key == null)
+            {
+                return data;
+            }
+            byte[] myKey = new byte[16];
+            for (int counter = 0; counter < 16; counter++)
+            {
+                myKey[counter] = key[counter];
+            }
+
+            string Result = string.Empty;
+
+            using (AesManaged aes = new AesManaged())
+            {
+                aes.Key = myKey;
+                aes.IV = aes.Key;
+                ICryptoTransform encryptor = aes.CreateEncryptor(aes.Key, aes.IV);
+
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    using (var cs = new CryptoStream(ms, encryptor, CryptoStreamMode.Write))
+                    {
+                        using (var sw = new StreamWriter(cs))
+                            sw.Write(data);
+                        Result = Convert.ToBase64String(ms.ToArray());
+                    }
+                }
+            }
+            return Result;
+        }
+        internal static string Decrypt(string encryptedData, byte[] key)
+        {
+            if (key == null)
+            {
+                return encryptedData;
+            }
+            string Result = string.Empty;
+            byte[] myKey = new byte[16];
+
+            for (int counter = 0; counter < 16; counter++)
+            {
+                myKey[counter] = key[counter];
+            }
+
+            try
+            {
+                using (AesManaged aes = new AesManaged())
+                {
+                    aes.Key = myKey;
+                    aes.IV = aes.Key;
+                    ICryptoTransform decryptor = aes.CreateDecryptor(aes.Key, aes.IV);
+
+                    using (MemoryStream ms = new MemoryStream(Convert.FromBase64String(encryptedData)))
+                    {
+                        using (var cs = new CryptoStream(ms, decryptor, CryptoStreamMode.Read))
+                        {
+                            using (var sr = new StreamReader(cs))
+                                Result = sr.ReadToEnd();
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                NoaUtility.SendSystemErrorNacEvent(ex);
+            }
+            return Result;
+        }
+
+        internal static string CreateHash(string value)
+        {
+            SHA256Managed hash = new SHA256Managed();
+            string result = string.Empty;
+
+            byte[] bytes = hash.ComputeHash(Encoding.UTF8.GetBytes(value),
+            0, Encoding.UTF8.GetByteCount(value));
+
+            foreach (byte temp in bytes)
+            {
+                result = result + temp.ToString();
+            }
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Runtime.Serialization;
+
+namespace Nokia.Noa.Sdk.Data.ProtocolSerializerClasses
+{
+    /// <summary>
+    /// Only sets the root element name registrationResponse; every member comes from AccountData.
+    /// </summary>
+    [DataContract(Name = "registrationResponse", Namespace = "http://account.example/schemas/rest/v1_0")]
+    internal class RegistrationResponse : AccountData
+    {
+    }
+}

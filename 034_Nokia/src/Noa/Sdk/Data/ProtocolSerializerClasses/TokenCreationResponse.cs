@@ -1,0 +1,12 @@
+using System.Runtime.Serialization;
+
+namespace Nokia.Noa.Sdk.Data.ProtocolSerializerClasses
+{
+    /// <summary>
+    /// Only sets the root element name tokenCreationResponse; every member comes from AccountData.
+    /// </summary>
+    [DataContract(Name = "tokenCreationResponse", Namespace = "http://account.example/schemas/rest/v1_0")]
+    internal class TokenCreationResponse : AccountData
+    {
+    }
+}

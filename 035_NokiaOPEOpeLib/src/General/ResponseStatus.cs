@@ -1,0 +1,35 @@
+using System.Runtime.Serialization;
+
+namespace Nokia.OPE.OpeLib.General
+{
+    /// <summary>
+    /// Transport-level status, separate from the per-request result codes.
+    /// </summary>
+    [DataContract(Namespace = "http://www.nokia.com/opeui/", Name = "ResponseStatus")]
+    public enum ResponseStatus
+    {
+        [EnumMember(Value = "OK")]
+        OK,
+
+        [EnumMember(Value = "HttpConnectionError")]
+        HttpConnectionError,
+
+        [EnumMember(Value = "ServerError")]
+        ServerError,
+
+        /// <summary>
+        /// A sign-on failure is kept apart from ServerError so the caller can re-authenticate.
+        /// </summary>
+        [EnumMember(Value = "SsoAuthError")]
+        SsoAuthError,
+
+        /// <summary>
+        /// LocalizedError sits apart from Error, so a caller can tell the two cases apart.
+        /// </summary>
+        [EnumMember(Value = "LocalizedError")]
+        LocalizedError,
+
+        [EnumMember(Value = "Error")]
+        Error,
+    }
+}

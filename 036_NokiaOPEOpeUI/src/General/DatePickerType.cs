@@ -1,0 +1,11 @@
+namespace Nokia.OPE.OpeUI.General
+{
+    /// <summary>
+    /// Which card date the picker is editing.
+    /// </summary>
+    public enum DatePickerType
+    {
+        Expiry,
+        Start
+    }
+}

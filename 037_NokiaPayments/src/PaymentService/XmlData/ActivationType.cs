@@ -1,0 +1,16 @@
+namespace Nokia.Payments.PaymentService.XmlData
+{
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace = "http://payment.ovi.com/catalog")]
+    public class ActivationType
+    {
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string code { get; set; }
+
+        [System.Xml.Serialization.XmlAttributeAttribute()]
+        public string description { get; set; }
+    }
+}

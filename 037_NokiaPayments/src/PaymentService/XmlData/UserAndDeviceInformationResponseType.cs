@@ -1,0 +1,116 @@
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.Xml.Serialization;
+
+namespace Nokia.Payments.PaymentService.XmlData
+{
+    [GeneratedCodeAttribute("xsd", "4.0.30319.17929")]
+    [DebuggerStepThroughAttribute()]
+    [XmlTypeAttribute(Namespace="http://payment.ovi.com/ope")]
+    [XmlRootAttribute("UserAndDeviceInformationResponse", Namespace="http://payment.ovi.com/ope", IsNullable=false)]
+    public class UserAndDeviceInformationResponseType 
+    {
+        
+        private ServiceType1 serviceField;
+        
+        private CustomerInformationType customerInformationField;
+        
+        private UserAndDeviceInformationType userAndDeviceInformationField;
+        
+        private string requestIdField;
+        
+        private UserAndDeviceInformationResultType resultField;
+        
+        private string errorTextField;
+        
+        private string errorTitleField;
+        
+        public ServiceType1 Service
+        {
+            get
+            {
+                return this.serviceField;
+            }
+            set
+            {
+                this.serviceField = value;
+            }
+        }
+        
+        public CustomerInformationType CustomerInformation
+        {
+            get
+            {
+                return this.customerInformationField;
+            }
+            set
+            {
+                this.customerInformationField = value;
+            }
+        }
+        
+        public UserAndDeviceInformationType UserAndDeviceInformation
+        {
+            get
+            {
+                return this.userAndDeviceInformationField;
+            }
+            set
+            {
+                this.userAndDeviceInformationField = value;
+            }
+        }
+        
+        [XmlAttributeAttribute()]
+        public string requestId
+        {
+            get
+            {
+                return this.requestIdField;
+            }
+            set
+            {
+                this.requestIdField = value;
+            }
+        }
+        
+        [XmlAttributeAttribute()]
+        public UserAndDeviceInformationResultType result
+        {
+            get
+            {
+                return this.resultField;
+            }
+            set
+            {
+                this.resultField = value;
+            }
+        }
+        
+        [XmlAttributeAttribute()]
+        public string errorText
+        {
+            get
+            {
+                return this.errorTextField;
+            }
+            set
+            {
+                this.errorTextField = value;
+            }
+        }
+        
+        [XmlAttributeAttribute()]
+        public string errorTitle
+        {
+            get
+            {
+                return this.errorTitleField;
+            }
+            set
+            {
+                this.errorTitleField = value;
+            }
+        }
+    }
+}
