@@ -13,6 +13,11 @@ namespace Nokia.Music.Types
         Album = 2,
         Single = 4,
         Track = 8,
-        RadioStation = 16
+        RadioStation = 16,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Mix = 32,
+        CuratedMix = 64,
+        Song = 128,
+        Box = 256
     }
 }

@@ -8,6 +8,8 @@ namespace Nokia.Music.Types
         Unknown = 0,
         None = 1,
         Cellular = 2,
-        WAN = 3
+        WAN = 3,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Wifi = 4
     }
 }

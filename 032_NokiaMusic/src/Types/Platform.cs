@@ -12,6 +12,13 @@ namespace Nokia.Music.Types
         Ios = 4,
         Android = 5,
         Nokiax = 6,
-        Windows = 7
+        Windows = 7,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        WP = Wp,
+        iOS = Ios,
+        WindowsPhone = 8,
+        WindowsStore = 9,
+        Windows81 = 10,
+        Wow = 11
     }
 }

@@ -33,6 +33,10 @@ namespace Nokia.Music.Types
         /// <summary>
         /// File identifier.
         /// </summary>
-        FileId = 4
+        FileId = 4,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        PlayMe = 5,
+        Playme = PlayMe,
+        User = 6
     }
 }

@@ -31,7 +31,31 @@ namespace Nokia.Music.Types
         StartUp,
         Snapshot,
         Feedback,
-        Timing
+        Timing,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        None = 25,
+        Play = 26,
+        View = 27,
+        Navigation = 28,
+        Nav = 29,
+        Load = 30,
+        Exit = 31,
+        Delete = 32,
+        Save = 33,
+        Preview = 34,
+        Random = 35,
+        Shuffle = 36,
+        Thumb = 37,
+        SmartSkip = 38,
+        SessionStart = 39,
+        MixDownloaded = 40,
+        TransferComplete = 41,
+        NpsSubmit = 42,
+        DataSessionSnapshot = 43,
+        WebLike = 44,
+        WebDislike = 45,
+        WebUnlike = 46,
+        WebUndislike = 47
     }
 
     public enum UserEventActivity
@@ -115,7 +139,10 @@ namespace Nokia.Music.Types
     {
         Unknown = 0,
         User,
-        Client
+        Client,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        App = 3,
+        System = 4
     }
 
     /// <summary>
@@ -140,7 +167,19 @@ namespace Nokia.Music.Types
         PlaybackMixOnline,
         Ad,
         AdClose,
-        Artist
+        Artist,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        DisplayAd = 17,
+        MixShared = 18,
+        OfflinePlayback = 19,
+        OnlinePlayback = 20,
+        OfflineSkip = 21,
+        OnlineSkip = 22,
+        ItemSkippedInOffline = 23,
+        ItemSkippedInStreaming = 24,
+        ItemSkippedInOfflineSessionManual = 25,
+        ItemSkippedInStreamingSessionManual = 26,
+        StartAppResume = 27
     }
 
     public enum UserEventVisibility
@@ -149,6 +188,9 @@ namespace Nokia.Music.Types
         /// Private is 0, so an event is Private unless visibility is set.
         /// </summary>
         Private = 0,
-        Public = 1
+        Public = 1,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Anonymous = 2,
+        Opt_Out_Obfuscate = 3
     }
 }

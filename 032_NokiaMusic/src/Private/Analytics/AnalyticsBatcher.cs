@@ -171,7 +171,7 @@ namespace Nokia.Music.Private.Analytics
       {
          if (!this._initialised)
          {
-            bool cacheExists = await this._serializer.ExistsAsync(FgCacheFileName, encrypted: false);
+            bool cacheExists = await this._serializer.ExistsAsync(FgCacheFileName, isExternalStorage: false);
 
             if (cacheExists)
             {

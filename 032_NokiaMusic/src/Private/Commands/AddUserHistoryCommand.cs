@@ -63,7 +63,7 @@ namespace Nokia.Music.Private.Commands
                 {
                     throw new ArgumentNullException("DeviceId", "A device ID must be supplied");
                 }
-                if (userEvent.Action == UserEventType.None)
+                if (userEvent.Action == UserEventAction.Unknown)
                 {
                     throw new ArgumentNullException("Action", "An action must be supplied");
                 }

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Nokia.Music.Commands;
 using Nokia.Music.Internal;
 using Nokia.Music.Private.Internal;
-using Nokia.Music.Private.Services;
 using Nokia.Music.Types;
 
 namespace Nokia.Music.Private.Commands

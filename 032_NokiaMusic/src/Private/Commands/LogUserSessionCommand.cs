@@ -41,7 +41,7 @@ namespace Nokia.Music.Private.Commands
         {
             // Both checks run before anything is appended, so an invalid command never yields a
             // partial path.
-            if (DeviceType == DeviceType.None)
+            if (DeviceType == DeviceType.NotSet)
             {
                 throw new ArgumentException ("DeviceType must be set.");
             }

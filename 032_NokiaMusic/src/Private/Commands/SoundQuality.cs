@@ -10,6 +10,10 @@ namespace Nokia.Music.Private.Commands
     {
         Low = 1,
         High = 2,
-        Clip = 4
+        Clip = 4,
+        Medium = 8,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Normal = 16,
+        Auto = 32
     }
 }

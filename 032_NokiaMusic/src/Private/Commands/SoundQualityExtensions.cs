@@ -30,9 +30,15 @@ namespace Nokia.Music.Private.Commands
 
                 case SoundQuality.Clip:
                     return "clip";
+                case SoundQuality.Medium:
+                    return "medium";
+                case SoundQuality.Normal:
+                    return "normal";
+                case SoundQuality.Auto:
+                    return "auto";
 
                 default:
-                    // Reached for any value other than Low, High or Clip, including a combination
+                    // Reached for any value other than a single quality, including a combination
                     // of flags.
                     throw new ArgumentOutOfRangeException("soundQuality");
             }
@@ -63,6 +69,21 @@ namespace Nokia.Music.Private.Commands
             if (soundQuality.HasFlag(SoundQuality.Clip))
             {
                 pairs.Add(new KeyValuePair<string, string>("quality", "clip"));
+            }
+
+            if (soundQuality.HasFlag(SoundQuality.Medium))
+            {
+                pairs.Add(new KeyValuePair<string, string>("quality", "medium"));
+            }
+
+            if (soundQuality.HasFlag(SoundQuality.Normal))
+            {
+                pairs.Add(new KeyValuePair<string, string>("quality", "normal"));
+            }
+
+            if (soundQuality.HasFlag(SoundQuality.Auto))
+            {
+                pairs.Add(new KeyValuePair<string, string>("quality", "auto"));
             }
 
             // An input with none of these flags set yields an empty array.

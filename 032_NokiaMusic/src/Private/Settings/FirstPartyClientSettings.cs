@@ -13,12 +13,12 @@ namespace Nokia.Music.Private.Settings
         /// <summary>
         /// the API base URL without transport or trailing slash.
         /// </summary>
-        public string ApiBaseUrl { get; set; }
+        public string ApiBaseUrl { get { return MusicServiceEndpoint.BaseUrl ?? this._apiBaseUrl; } set { this._apiBaseUrl = value; } }
 
         /// <summary>
         /// the secure API base URL without transport or trailing slash.
         /// </summary>
-        public string SecureApiBaseUrl { get; set; }
+        public string SecureApiBaseUrl { get { return MusicServiceEndpoint.BaseUrl ?? this._secureApiBaseUrl; } set { this._secureApiBaseUrl = value; } }
 
         /// <summary>
         /// Supplied by each platform subclass.
@@ -28,7 +28,7 @@ namespace Nokia.Music.Private.Settings
         /// <summary>
         /// the client token for internal First Party enterprise access
         /// </summary>
-        public string EntApiClientToken { get; set; }
+        public string EntApiClientToken { get { return MusicServiceEndpoint.ClientToken ?? this._entApiClientToken; } set { this._entApiClientToken = value; } }
 
         /// <summary>
         /// Returns the App's culture country code, e.g. "uk" or "us".
@@ -132,5 +132,11 @@ namespace Nokia.Music.Private.Settings
         protected abstract string GetCurrentLanguage();
 
         private IClientLogger _logger;
+
+        private string _apiBaseUrl;
+
+        private string _secureApiBaseUrl;
+
+        private string _entApiClientToken;
     }
 }

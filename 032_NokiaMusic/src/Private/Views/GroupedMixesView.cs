@@ -4,7 +4,6 @@ using System.Net.Http;
 using Newtonsoft.Json.Linq;
 using Nokia.Music.Commands;
 using Nokia.Music.Internal.Parsing;
-using Nokia.Music.Internal.ServiceActions;
 using Nokia.Music.Private.Internal;
 using Nokia.Music.Private.Types.Views;
 using Nokia.Music.Types;

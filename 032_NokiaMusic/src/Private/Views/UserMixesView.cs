@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using Nokia.Music.Commands;
-using Nokia.Music.Http;
-using Nokia.Music.Net;
-using Nokia.Music.Tasks;
 using Nokia.Music.Types;
 
 namespace Nokia.Music.Private.Views

@@ -7,5 +7,10 @@ namespace Nokia.Music.Private.Commands.Inbox
     {
         WindowsPhone8 = 0,
         Windows8 = 1,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Sapphire = 2,
+        Wppc30 = 3,
+        Mobile = 4,
+        Android = 5,
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
 using Nokia.Music.Commands;
-using Nokia.Music.Private.Services;
 using Newtonsoft.Json.Linq;
 
 namespace Nokia.Music.Private.Commands.Inbox

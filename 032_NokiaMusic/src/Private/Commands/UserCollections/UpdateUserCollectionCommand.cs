@@ -9,7 +9,6 @@ using Newtonsoft.Json.Linq;
 using Nokia.Music.Private.Types;
 using Nokia.Music.Commands;
 using Nokia.Music.Types;
-using Nokia.Music.Internal.Serialization;
 
 namespace Nokia.Music.Private.Commands.UserCollections
 {

@@ -92,7 +92,13 @@ namespace Nokia.Music.Private.Types.Account
         /// <summary>
         /// The subscription has been terminated.
         /// </summary>
-        Terminated = 6
+        Terminated = 6,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Subscribed = 7,
+        AdFreeTrial = 8,
+        SystemGrace = 9,
+        EvaluationDisabled = 10,
+        CmgActivationPending = 11
     }
 
     /// <summary>

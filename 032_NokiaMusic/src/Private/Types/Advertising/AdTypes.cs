@@ -9,6 +9,8 @@ namespace Nokia.Music.Private.Types.Advertising
     public enum AdTriggerType
     {
         PlayMix = 0,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Present = 1
     }
 
     public enum AdType

@@ -7,6 +7,8 @@ namespace Nokia.Music.Private.Types.ClientLogs
         /// </summary>
         Fatal,
         Error,
-        Warning
+        Warning,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Info = 3
     }
 }

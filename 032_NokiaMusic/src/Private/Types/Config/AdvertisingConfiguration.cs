@@ -1,7 +1,6 @@
 using Newtonsoft.Json.Linq;
 using Nokia.Music.Internal.Parsing;
 using Nokia.Music.Private.Types.Advertising;
-using Nokia.Music.Private.Types.Advertising.AdFill;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json.Linq;
-using Nokia.Music.Private.Types.Internal;
 using System.Linq;
 
 namespace Nokia.Music.Private.Types.Config

@@ -8,6 +8,11 @@ namespace Nokia.Music.Private.Types.FTU
         Unknown = 0,
         Signin = 1,
         Anonymous = 2,
-        NoStore = 3
+        NoStore = 3,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        anonymous = Anonymous,
+        Sso = 4,
+        Classic = 5,
+        none = 6
     }
 }

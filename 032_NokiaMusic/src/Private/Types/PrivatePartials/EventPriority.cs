@@ -7,6 +7,9 @@ namespace Nokia.Music.Private.Types.PrivatePartials
     {
         Primary = 0,
 
-        Secondary = 1
+        Secondary = 1,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        High = 2,
+        Discardable = 3
     }
 }

@@ -14,6 +14,10 @@ namespace Nokia.Music.Private.Types.Relationships
         Skip = 3,
         Seed = 4,
         Scan = 5,
-        Buy = 6
+        Buy = 6,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Allow = 7,
+        Deny = 8,
+        UserLikesArtist = 9
     }
 }

@@ -6,6 +6,9 @@ namespace Nokia.Music.Private.Types.Views
         /// GenreRadioStation is 0, so an unset value reads as a genre station.
         /// </summary>
         GenreRadioStation = 0,
-        GeneralRadioStation = 1
+        GeneralRadioStation = 1,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        AllGroups = 2,
+        SmartDisplay = 3
     }
 }

@@ -1,0 +1,16 @@
+namespace Nokia.Music.Private.Types.Home
+{
+    /// <summary>
+    /// The kind of tile on the home screen.
+    /// </summary>
+    public enum HomeItemType
+    {
+        Unknown,
+        MyMix,
+        ArtistMix,
+        GenreMix,
+        Mix,
+        Artists,
+        GenreSelection,
+    }
+}

@@ -1,0 +1,297 @@
+// Stand-in for the music service: its catalogue, read from the catalogue.json it ships.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+
+namespace MusicService
+{
+    /// <summary>
+    /// The invented catalogue (genres, artists, albums and their tracks, mixes, mix groups, gigs,
+    /// lyrics, offerings, users) and the JSON the service writes for each kind of item.
+    /// </summary>
+    public sealed class Catalogue
+    {
+        private readonly JObject _data;
+        private readonly Func<string> _baseAddress;
+
+        public Catalogue(JObject data, Func<string> baseAddress)
+        {
+            this._data = data;
+            this._baseAddress = baseAddress;
+            this.Tracks = new List<JObject>();
+            foreach (JObject album in this.Albums)
+            {
+                var sequence = 1;
+                foreach (JObject track in (JArray)album["tracks"])
+                {
+                    track["album"] = album["id"];
+                    track["artist"] = album["artist"];
+                    track["genre"] = album["genre"];
+                    track["released"] = album["released"];
+                    track["sequence"] = sequence++;
+                    this.Tracks.Add(track);
+                }
+            }
+        }
+
+        public static Catalogue Load(Func<string> baseAddress)
+        {
+            using (var stream = typeof(Catalogue).Assembly.GetManifestResourceStream("MusicService.catalogue.json"))
+            using (var reader = new StreamReader(stream))
+            {
+                return new Catalogue(JObject.Parse(reader.ReadToEnd()), baseAddress);
+            }
+        }
+
+        public JObject Data
+        {
+            get { return this._data; }
+        }
+
+        public IEnumerable<string> Territories
+        {
+            get { return this._data["territories"].Values<string>(); }
+        }
+
+        public IEnumerable<JObject> Genres
+        {
+            get { return this._data["genres"].Cast<JObject>(); }
+        }
+
+        public IEnumerable<JObject> Languages
+        {
+            get { return this._data["languages"].Cast<JObject>(); }
+        }
+
+        public IEnumerable<JObject> Artists
+        {
+            get { return this._data["artists"].Cast<JObject>(); }
+        }
+
+        public IEnumerable<JObject> Albums
+        {
+            get { return this._data["albums"].Cast<JObject>(); }
+        }
+
+        public List<JObject> Tracks { get; private set; }
+
+        public IEnumerable<JObject> Mixes
+        {
+            get { return this._data["mixes"].Cast<JObject>(); }
+        }
+
+        public IEnumerable<JObject> MixGroups
+        {
+            get { return this._data["mixgroups"].Cast<JObject>(); }
+        }
+
+        public IEnumerable<JObject> Gigs
+        {
+            get { return this._data["gigs"].Cast<JObject>(); }
+        }
+
+        public JObject Find(IEnumerable<JObject> items, string id)
+        {
+            return items.FirstOrDefault(i => string.Equals((string)i["id"], id, StringComparison.OrdinalIgnoreCase));
+        }
+
+        public JObject FindArtistByName(string name)
+        {
+            return this.Artists.FirstOrDefault(a => string.Equals((string)a["name"], name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>
+        /// An album, single or track by id.
+        /// </summary>
+        public JObject FindProduct(string id)
+        {
+            return this.Find(this.Albums, id) ?? this.Find(this.Tracks, id);
+        }
+
+        public IEnumerable<JObject> TracksOf(string artistId)
+        {
+            return this.Tracks.Where(t => (string)t["artist"] == artistId);
+        }
+
+        public IEnumerable<string> GenresOf(JObject artist)
+        {
+            return artist["genres"].Values<string>();
+        }
+
+        public JObject Thumbnails(string id)
+        {
+            var thumbs = new JObject();
+            foreach (var size in new[] { "50x50", "100x100", "120x120", "200x200", "320x320" })
+            {
+                thumbs[size] = this._baseAddress() + "images/" + id + "/" + size + ".png";
+            }
+
+            return thumbs;
+        }
+
+        public JObject GenreJson(string genreId)
+        {
+            var genre = this.Find(this.Genres, genreId);
+            return new JObject { { "id", genreId }, { "name", genre == null ? genreId : (string)genre["name"] } };
+        }
+
+        public JObject ArtistJson(JObject artist, bool full = true)
+        {
+            var json = new JObject
+            {
+                { "type", "musicartist" },
+                { "id", artist["id"] },
+                { "name", artist["name"] },
+                { "thumbnails", this.Thumbnails((string)artist["id"]) }
+            };
+            if (full)
+            {
+                json["country"] = artist["country"];
+                json["description"] = artist["description"];
+                json["genres"] = new JArray(this.GenresOf(artist).Select(g => this.GenreJson(g)));
+                var origin = (JObject)artist["origin"];
+                json["origin"] = new JObject
+                {
+                    { "name", origin["name"] },
+                    { "location", new JObject { { "lat", origin["lat"] }, { "lng", origin["lng"] } } }
+                };
+            }
+
+            return json;
+        }
+
+        private JObject Performers(string artistId)
+        {
+            var artist = this.Find(this.Artists, artistId);
+            return new JObject { { "performers", new JArray(this.ArtistJson(artist, false)) } };
+        }
+
+        /// <summary>
+        /// An album or single with its tracks, or a track with the album it is taken from.
+        /// </summary>
+        public JObject ProductJson(JObject product, bool withTracks = true)
+        {
+            var isTrack = product["album"] != null;
+            var json = new JObject
+            {
+                { "type", isTrack ? "musictrack" : "musiccollection" },
+                { "id", product["id"] },
+                { "name", product["name"] },
+                { "category", isTrack ? "track" : product["category"] },
+                { "thumbnails", this.Thumbnails(isTrack ? (string)product["album"] : (string)product["id"]) },
+                { "genres", new JArray(this.GenreJson((string)product["genre"])) },
+                { "creators", this.Performers((string)product["artist"]) },
+                { "streetreleasedate", product["released"] }
+            };
+            if (isTrack)
+            {
+                json["duration"] = product["duration"];
+                json["sequence"] = product["sequence"];
+                json["bpm"] = product["bpm"];
+                json["takenfrom"] = this.ProductJson(this.Find(this.Albums, (string)product["album"]), false);
+                json["price"] = new JObject { { "value", 0.99 }, { "currency", "GBP" } };
+            }
+            else
+            {
+                json["label"] = product["label"];
+                json["trackcount"] = ((JArray)product["tracks"]).Count;
+                json["price"] = new JObject { { "value", product["price"] }, { "currency", "GBP" } };
+                if (withTracks)
+                {
+                    json["tracks"] = new JArray(((JArray)product["tracks"]).Select(t => this.ProductJson((JObject)t, false)));
+                }
+            }
+
+            return json;
+        }
+
+        /// <summary>
+        /// A track as a play session or radio station plays it, with its stream addresses.
+        /// </summary>
+        public JObject PlayableTrackJson(JObject track, int stationIndex)
+        {
+            var json = this.ProductJson(track, false);
+            json["stationtrackindex"] = stationIndex;
+            json["sources"] = new JObject
+            {
+                { "standard", this._baseAddress() + "streams/" + track["id"] + "/standard.mp3" },
+                { "high", this._baseAddress() + "streams/" + track["id"] + "/high.mp3" }
+            };
+            return json;
+        }
+
+        public JObject MixJson(JObject mix, bool featuredArtists)
+        {
+            var seeds = mix["seeds"].Values<string>().ToList();
+            var json = new JObject
+            {
+                { "type", "mix" },
+                { "id", mix["id"] },
+                { "name", mix["name"] },
+                { "description", mix["description"] },
+                { "parentaladvisory", mix["parentaladvisory"] ?? false },
+                { "thumbnails", this.Thumbnails((string)mix["id"]) },
+                { "seeds", new JArray(seeds.Select(s => new JObject { { "type", "artistid" }, { "id", s } })) },
+                { "trackcount", seeds.Sum(s => this.TracksOf(s).Count()) }
+            };
+            if (featuredArtists)
+            {
+                json["featuredartists"] = new JArray(seeds.Select(s => this.ArtistJson(this.Find(this.Artists, s), false)));
+            }
+
+            return json;
+        }
+
+        public JObject MixGroupJson(JObject group)
+        {
+            return new JObject
+            {
+                { "type", "mixgroup" },
+                { "id", group["id"] },
+                { "name", group["name"] },
+                { "isfeatured", group["isfeatured"] ?? false },
+                { "isrecommended", group["isrecommended"] ?? false },
+                { "mixcount", ((JArray)group["mixes"]).Count },
+                { "thumbnails", this.Thumbnails((string)group["id"]) }
+            };
+        }
+
+        public JObject VenueJson(JObject venue, double? distanceKm)
+        {
+            var json = new JObject
+            {
+                { "id", venue["id"] },
+                { "type", "venue" },
+                { "name", venue["name"] },
+                { "address", venue["address"] },
+                { "city", venue["city"] },
+                { "country", venue["country"] },
+                { "postalcode", venue["postalcode"] },
+                { "latitude", venue["latitude"] },
+                { "longitude", venue["longitude"] },
+                { "images", new JArray() }
+            };
+            if (distanceKm != null)
+            {
+                json["distance"] = (int)Math.Round(distanceKm.Value);
+            }
+
+            return json;
+        }
+
+        /// <summary>
+        /// Distance in kilometres between two points (haversine).
+        /// </summary>
+        public static double DistanceKm(double lat1, double lng1, double lat2, double lng2)
+        {
+            const double EarthRadius = 6371.0;
+            var dLat = (lat2 - lat1) * Math.PI / 180;
+            var dLng = (lng2 - lng1) * Math.PI / 180;
+            var a = Math.Sin(dLat / 2) * Math.Sin(dLat / 2)
+                + Math.Cos(lat1 * Math.PI / 180) * Math.Cos(lat2 * Math.PI / 180) * Math.Sin(dLng / 2) * Math.Sin(dLng / 2);
+            return EarthRadius * 2 * Math.Atan2(Math.Sqrt(a), Math.Sqrt(1 - a));
+        }
+    }
+}

@@ -1,0 +1,49 @@
+// Stand-in for the music service: one user's account and data.
+using System.Collections.Generic;
+using Newtonsoft.Json.Linq;
+
+namespace MusicService
+{
+    /// <summary>
+    /// A signed-in or anonymous user and what the service keeps for them.
+    /// </summary>
+    public sealed class UserAccount
+    {
+        public UserAccount()
+        {
+            this.History = new List<JObject>();
+            this.Relationships = new List<KeyValuePair<string, string>>();
+            this.Preferences = new JObject();
+            this.Sessions = new Dictionary<string, PlaySession>();
+            this.FavouriteUsers = new List<string>();
+        }
+
+        public string Id { get; set; }
+
+        public string Name { get; set; }
+
+        public string Territory { get; set; }
+
+        public bool Anonymous { get; set; }
+
+        public List<JObject> History { get; private set; }
+
+        /// <summary>
+        /// (relationship type, artist id) pairs.
+        /// </summary>
+        public List<KeyValuePair<string, string>> Relationships { get; private set; }
+
+        /// <summary>
+        /// {group: {name: value}}
+        /// </summary>
+        public JObject Preferences { get; private set; }
+
+        public bool InboxRead { get; set; }
+
+        public Dictionary<string, PlaySession> Sessions { get; private set; }
+
+        public List<string> FavouriteUsers { get; private set; }
+
+        public int CollectionItems { get; set; }
+    }
+}
