@@ -609,6 +609,13 @@ public bool AnonymousMode
     }
 }
 
+/// <summary>
+/// Address of the configuration service that tells the library where to upload (scheme, host and
+/// port are used). Null means the built-in address for the server release type. The host sets
+/// it, for example to a local collector.
+/// </summary>
+public static Uri ConfigurationServiceUri { get; set; }
+
 [Obsolete("See AnalyticsHandle.Configuration.ApplicationLanguage")]
 public static string ApplicationLanguage
 {

@@ -10,6 +10,7 @@ namespace Nokia.DeviceHub
     using Nokia.DeviceHub.Models.AccessWrappers;
     using Nokia.DeviceHub.Models.Implementation;
     using Nokia.DeviceHub.Utils;
+    using DeviceProperties = Nokia.DeviceHub.ContentProviders.DeviceProperties;
 
     /// <summary>
     /// Rewrites launch URIs before navigation so each entry point (tile, toast, NFC tag, setup

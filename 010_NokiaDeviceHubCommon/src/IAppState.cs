@@ -5,7 +5,7 @@ namespace Nokia.DeviceHub.Common
     /// </summary>
     public enum AppState
     {
-        Foreground, Background
+        Foreground, Background, Updating
     }
 
     public interface IAppState

@@ -5,7 +5,7 @@ using Nokia_DeviceHub_ServiceWinPRT;
 
 namespace Nokia.DeviceHub.Common
 {
-  public enum TRACE_ZONE { ALL, BT_DISCOVER, UPNP_DISCOVER, NAC, EXCEPTION }
+  public enum TRACE_ZONE { ALL, BT_DISCOVER, UPNP_DISCOVER, NAC, EXCEPTION, RPC, ERROR, Error, INFORMATION, Info, VERBOSE, SERVICE, UTIL, SERVER, UI, TRACE_ERROR, DEVICE_DETECT, DEVICE_ERROR, CONTENTPROVIDERS_ZONE }
 
   /// <summary>
   /// Traces from BT_DISCOVER, NAC and UPNP_DISCOVER return early and are never written.

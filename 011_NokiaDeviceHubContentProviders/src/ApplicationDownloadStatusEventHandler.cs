@@ -19,7 +19,9 @@ namespace Nokia.DeviceHub.ContentProviders
         PromotedAppsDownloaded,
         Failed,
         Canceling,
-        Cancelled
+        Cancelled,
+        AppsDownloadingStarted = Downloading,
+        AppsDownloadingInProgress = Downloading
     }
 
     public enum AppsDownloadType

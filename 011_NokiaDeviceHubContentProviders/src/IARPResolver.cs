@@ -1,4 +1,4 @@
-using Nokia.DeviceHub.AddressResolver;
+using Nokia_DeviceHub_AddressResolver;
 
 namespace Nokia.DeviceHub.ContentProviders
 {

@@ -30,6 +30,8 @@ namespace Nokia.DeviceHub.ContentProviders
     public enum DiscoverySpeed
     {
         HighSpeed,
-        LowSpeed
+        LowSpeed,
+        FAST = HighSpeed,
+        SLOW = LowSpeed
     }
 }

@@ -9,7 +9,7 @@ namespace Nokia.DeviceHub.ContentProviders
     /// </summary>
     public interface ILastSeenInfoUpdater
     {
-        Task Update(Implementation.DeviceList devices);
+        Task Update(Models.Implementation.DeviceList devices);
         void Update(IDevice dev);
     }
 }

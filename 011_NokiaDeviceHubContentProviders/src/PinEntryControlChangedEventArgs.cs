@@ -29,7 +29,14 @@ namespace Nokia.DeviceHub.ContentProviders
         {
             Cancelled,
             Accepted,
-            TryAgain
+            TryAgain,
+            Ok = Accepted,
+            Confirmed = Accepted,
+            SUCCESS = Accepted,
+            ResultPinCodeOK = Accepted,
+            Retry = TryAgain,
+            ResultPinCodeRetry = TryAgain,
+            Cancel = Cancelled
         }
 
     }

@@ -9,6 +9,8 @@ namespace Nokia.DeviceHub.Discovery
         /// The two discovery modes callers can ask a discoverer for.
         /// </summary>
         Periodic,
-        Continuous
+        Continuous,
+        NetworkBased = Periodic,
+        BlueTooth = Continuous
     };
 }

@@ -9,7 +9,7 @@ namespace Nokia.DeviceHub.Discovery
     {
         bool IsRunning { get; }
 
-        bool Start(Action<Object> callback, int expireAfter, Object userState);
+        bool Start(Action<Object> callback, int expireAfter, Object userState = null);
 
         void Stop();
     }

@@ -11,6 +11,12 @@ namespace Nokia.DeviceHub.Models
         Ws,
         Bluetooth,
         BLE,
-        NFC
+        NFC,
+        Bluetooth_Classic = Bluetooth,
+        BluetoothClassic = Bluetooth,
+        BTClassic = Bluetooth,
+        Bluetooth_BLE = BLE,
+        Ble = BLE,
+        BTLE = BLE
     }
 }

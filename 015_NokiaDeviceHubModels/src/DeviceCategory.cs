@@ -12,6 +12,14 @@ namespace Nokia.DeviceHub.Models
         GameConsoles,
         Displays,
         Printers,
-        Other
+        Other,
+        Headsets,
+        Headphones,
+        Speakers,
+        Keyboards,
+        CarKits,
+        Fitness,
+        Chargers,
+        Others
     }
 }

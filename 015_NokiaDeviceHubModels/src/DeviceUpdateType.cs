@@ -8,6 +8,12 @@ namespace Nokia.DeviceHub.Models
         Discovery,
         AvailabilityOfExisting,
         NameChange,
-        BLEDataChange
+        BLEDataChange,
+        DiscoveryUpdate = Discovery,
+        MajorUpdate = Discovery,
+        DetailsUpdate = AvailabilityOfExisting,
+        ServiceUpdate = AvailabilityOfExisting,
+        Name = NameChange,
+        Data = BLEDataChange
     }
 }

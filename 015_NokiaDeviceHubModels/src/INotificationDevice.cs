@@ -64,6 +64,8 @@ namespace Nokia.DeviceHub.Models
     public enum TimeType
     {
         StartTime,
-        EndTime
+        EndTime,
+        NightModeStartTime = StartTime,
+        NightModeEndTime = EndTime
     }
 }

@@ -10,6 +10,12 @@ namespace Nokia.DeviceHub.Models
         /// </summary>
         eClientDeviceStateChanged = 0,
         eSignalStrengthChanged,
-        eAdvertisingDataChanged
+        eAdvertisingDataChanged,
+        Classic = eClientDeviceStateChanged,
+        PairedDevice = eClientDeviceStateChanged,
+        SignalStrength = eSignalStrengthChanged,
+        BluetoothLe = eAdvertisingDataChanged,
+        Advertising = eAdvertisingDataChanged,
+        AdvertisementBle = eAdvertisingDataChanged
     }
 }

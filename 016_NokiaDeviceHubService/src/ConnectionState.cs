@@ -18,7 +18,8 @@ namespace Nokia.DeviceHub.Service
         /// <summary>
         /// Connection failed
         /// </summary>
-        ConnectionFailed
+        ConnectionFailed,
+        STATE_DEVICE_CONNECTING = Connecting
     }
 
     /// <summary>
@@ -34,6 +35,7 @@ namespace Nokia.DeviceHub.Service
         /// <summary>
         /// Fail
         /// </summary>
-        Fail
+        Fail,
+        STATUS_FAILURE = Fail
     }
 }

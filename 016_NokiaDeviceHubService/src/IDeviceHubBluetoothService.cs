@@ -74,5 +74,7 @@ namespace Nokia.DeviceHub.Service
         void RegisterServer();
 
         void UnregisterServer();
+
+        int PrepareForUnload();
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Nokia.DeviceHub.Common.Enums;
 using Nokia.DeviceHub.Models;
 
 namespace Nokia.DeviceHub.Service

@@ -4,11 +4,6 @@ using Nokia.DeviceHub.Service.Implementation;
 namespace Nokia.DeviceHub.Service
 {
     /// <summary>
-    /// Passes both the old and new value so listeners can react to the change itself.
-    /// </summary>
-    public delegate void DeviceRegistryChangedEvent(string address, DevicePropertyType property, string oldValue, string newValue);
-
-    /// <summary>
     /// Device properties are stored per address; values are written as object, but read back as
     /// strings.
     /// </summary>

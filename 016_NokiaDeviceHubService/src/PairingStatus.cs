@@ -9,6 +9,9 @@ namespace Nokia.DeviceHub.Service
 
         Failure,
 
-        Cancelled
+        Cancelled,
+        PAIRING_SUCCESS = Success,
+        PAIRING_FAILED = Failure,
+        Fail = Failure
     }
 }

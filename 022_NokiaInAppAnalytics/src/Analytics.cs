@@ -4,12 +4,10 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Threading;
 using Nokia.InAppAnalytics.Internal.API;
-using Nokia.InAppAnalytics.Internal.Completion;
 using Nokia.InAppAnalytics.Internal.Data;
 using Nokia.InAppAnalytics.Internal.Data.Client;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
 using Nokia.InAppAnalytics.Internal.Enums;
-using Nokia.InAppAnalytics.Internal.Json;
 using Nokia.InAppAnalytics.Internal.Logging;
 using Nokia.InAppAnalytics.Internal.Metrics;
 using Nokia.InAppAnalytics.Internal.Queue;
@@ -552,6 +550,13 @@ namespace Nokia.InAppAnalytics
                 ApiInstanceManager.Handle.BeginBroadcastLanguageChanged(value);
             }
         }
+
+        /// <summary>
+        /// Address of the configuration service that tells the library where to upload (scheme, host
+        /// and port are used). Null means the built-in address for the server release type. The
+        /// host sets it, for example to a local collector.
+        /// </summary>
+        public static Uri ConfigurationServiceUri { get; set; }
 
         /// <summary>
         /// Presents the client information unique to this instance

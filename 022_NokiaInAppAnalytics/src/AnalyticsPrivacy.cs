@@ -83,7 +83,7 @@ namespace Nokia.InAppAnalytics
           // Persistent global data is shared across the process, so it is read under its lock.
           lock (DataManager.ProcessGlobalData.Lock)
           {
-            GlobalPersistentData analyticsSettings = DataManager.ProcessGlobalData.Persistent;
+            GlobalDataPersistent analyticsSettings = DataManager.ProcessGlobalData.Persistent;
             returnValue = analyticsSettings.ApplicationSpecificConsentStatus;
           }
         }
@@ -138,7 +138,7 @@ namespace Nokia.InAppAnalytics
       GlobalData globalData = DataManager.ProcessGlobalData;
       lock (globalData.Lock)
       {
-        GlobalPersistentData analyticsSettings = globalData.Persistent;
+        GlobalDataPersistent analyticsSettings = globalData.Persistent;
         AnalyticsConsentStatus analyticsConsent = analyticsSettings.ApplicationSpecificConsentStatus;
         // Setting the current value again saves settings but skips the identifier reset and the
         // broadcast.
@@ -168,7 +168,7 @@ namespace Nokia.InAppAnalytics
       AnalyticsSettingsStore.SaveGlobalSettings();
       if (savedSettings)
       {
-        AnalyticsApiHandle apiHandle = ApiInstanceManager.Handle;
+        ApiInstanceManager apiHandle = ApiInstanceManager.Handle;
         // Listeners are told only when the stored consent actually changed.
         apiHandle.BeginBroadcastLoggingStateChanged(newConsentProposal);
       }

@@ -5,10 +5,8 @@ using System.Linq;
 using System.Text;
 using System.Reflection;
 using Microsoft.Phone.Info;
-using Nokia.InAppAnalytics.Settings;
-using Nokia.InAppAnalytics.Compression;
-using Nokia.InAppAnalytics.Settings.Migration.Framework;
-using Nokia.InAppAnalytics.Serialization;
+using Ionic.Zlib;
+using Nokia.InAppAnalytics.Internal.Serialization;
 
 namespace Nokia.InAppAnalytics
 {

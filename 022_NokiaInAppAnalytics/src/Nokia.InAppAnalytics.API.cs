@@ -5,27 +5,14 @@ using Nokia.InAppAnalytics.Internal.Data.Framework;
 using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Storage;
 using Nokia.InAppAnalytics.Internal.Enums;
-using Nokia.InAppAnalytics.Internal.Glue;
-using Nokia.InAppAnalytics.Internal.Glue.Framework;
-using Nokia.InAppAnalytics.Internal.Data.Managed;
 using Nokia.InAppAnalytics.Internal.Data.Client;
 using Nokia.InAppAnalytics.Internal.Serialization.Json;
-using Nokia.InAppAnalytics.Internal.Glue.Managed;
 using Nokia.InAppAnalytics.Internal.Communication;
-using Nokia.InAppAnalytics.Internal.Network.Framework;
-using Nokia.InAppAnalytics.Internal.Metrics.Framework;
-using Nokia.InAppAnalytics.Internal.Network.Responses.Framework;
 using Nokia.InAppAnalytics.Internal.Validation;
 using Nokia.InAppAnalytics.Internal.Metrics;
-using Nokia.InAppAnalytics.Internal.Storage.Framework;
 using Nokia.InAppAnalytics.Internal.Queue;
 using Nokia.InAppAnalytics.Internal.Queue.Framework;
-using Nokia.InAppAnalytics.Internal.Data.Rules;
 using Nokia.InAppAnalytics.Internal;
-using Nokia.InAppAnalytics.External.Rules.Framework;
-using Nokia.InAppAnalytics.Internal.Worker;
-using Nokia.InAppAnalytics.External.Rules.Session;
-using Nokia.InAppAnalytics.Internal.Data.Timers;
 
 namespace Nokia.InAppAnalytics
 {

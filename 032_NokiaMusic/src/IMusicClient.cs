@@ -262,7 +262,7 @@ namespace Nokia.Music
         /// Get anonymous access token with default preferences
         /// </summary>
         Task<Response<TokenResponse>> GetAnonAccountAsync(Scope scopes, AnonUserRequestParameters parameters,
-            bool? allowPostMergeUsage = null, CancellationToken? cancellationToken = null);
+            bool? allowPostMergeUsage = null, bool ignoreScopesForRefresh = false, CancellationToken? cancellationToken = null);
 
         /// <summary>
         /// The synchronous image members return a bare Uri. The Async counterparts wrap the Uri in
@@ -461,5 +461,58 @@ namespace Nokia.Music
         /// Get the account profile for the owner for the App Token supplied
         /// </summary>
         Task<Response<Private.Types.Account.Profile>> GetMyProfileAsync(CancellationToken? cancellationToken = null);
+
+        // Members the Android app's feature layer calls.
+
+        /// <summary>
+        /// Logs a music session for the client platform (instead of a device type).
+        /// </summary>
+        Task<Response<bool>> LogUserSessionAsync(Platform platform, CancellationToken? cancellationToken = null);
+
+        /// <summary>
+        /// Acquires a subscription to an offering package from the given platform; freeTrial
+        /// takes the offering's free trial.
+        /// </summary>
+        Task<Response<Private.Types.Account.AcquireSubscriptionResponse>> AcquireSubscriptionAsync(string offeringId, Platform platform, bool freeTrial,
+            string packageId = null, string mcc = null, string mnc = null, Private.Types.Payments.Flow flow = Private.Types.Payments.Flow.Normal,
+            CancellationToken? cancellationToken = null);
+
+        /// <summary>
+        /// Starts the payment of an acquired package through a provider; hash is the one the
+        /// acquire answer carried, requestId a fresh id of this attempt.
+        /// </summary>
+        Task<Response<Private.Types.Payments.StartPaymentResponse>> StartPaymentAsync(string offeringId, Platform platform, string mnc,
+            Private.Types.Payments.ProviderId providerId, string hash, string requestId, string mcc, string packageId, bool isMobileDataConnection,
+            string manufacturer, CancellationToken? cancellationToken = null);
+
+        Task<Response<Private.Types.Payments.TransactionStatus>> PaymentTransactionStatusAsync(string transactionId, CancellationToken? cancellationToken = null);
+
+        Task<Response<Private.Types.Home.HomeResponse>> GetHomescreenAsync(Private.Types.Home.HomeRequest request, CancellationToken? cancellationToken = null);
+
+        /// <summary>
+        /// Stream or download addresses of the given tracks in the given quality.
+        /// </summary>
+        Task<Response<Private.Types.Media.MediaLinksResponse>> GetMediaLinksAsync(SoundQuality quality, string[] ids, CancellationToken? cancellationToken = null);
+
+        Task<Response<List<Private.Types.Relationships.GenreRelationship>>> GetGenreRelationshipsAsync(CancellationToken? cancellationToken = null);
+
+        /// <summary>
+        /// Replaces the user's genre relationships with the ones given.
+        /// </summary>
+        Task<Response<List<Private.Types.Relationships.GenreRelationship>>> UpdateGenreRelationshipsAsync(IEnumerable<Private.Types.Relationships.GenreRelationship> relationships,
+            CancellationToken? cancellationToken = null);
+
+        Task<Response<Private.Types.Terms.TermsAndConditions>> GetTsAndCsAsync(CancellationToken? cancellationToken = null);
+
+        /// <summary>
+        /// A token for the client itself, with no user, for the given scopes.
+        /// </summary>
+        Task<Response<TokenResponse>> GetClientTokenAsync(Scope scopes, CancellationToken? cancellationToken = null);
+
+        /// <summary>
+        /// Registers the device for push notifications.
+        /// </summary>
+        Task<Response> RegisterDeviceAsync(Platform platform, string deviceId, string timeZone, string language, string registrationId,
+            CancellationToken? cancellationToken = null);
     }
 }

@@ -13,13 +13,14 @@ namespace Nokia.OPE.OpeUI
     using Nokia.OPE.OpeLib.General;
     using Nokia.OPE.OpeLib.Models;
     using Nokia.OPE.OpeLib.Models.DataTypes.NPS;
-    using Nokia.OPE.OpeLib.Models.DataTypes.Sci;
+    using Nokia.OPE.OpeLib.Models.DataTypes.Catalog;
     using Nokia.OPE.OpeLib.RequestInfo;
     using Nokia.OPE.OpeLib.Utilities;
     using Nokia.OPE.OpeUI;
     using Nokia.OPE.OpeUI.Localization;
     using Nokia.OPE.OpeUI.Models;
     using Nokia.Payments.Deprecated.Provider;
+    using PaymentStatus = Nokia.Payments.Deprecated.Provider.PaymentStatus;
     using Nokia.Payments.Deprecated.Subscription;
     using Nokia.OPE.OpeUI.ViewModels;
     using Nokia.Utilities.Network;
@@ -149,7 +150,7 @@ namespace Nokia.OPE.OpeUI
             {
                 // Get operator billing payment method related to product and carrier
                 NpsPaymentMethodInformation paymentMethod = response.PaymentMethodInformations
-                    .FirstOrDefault(x => x.Type != null && x.Type.Value == PaymentMethodType.OperatorBilling);
+                    .FirstOrDefault(x => x.Category != null && x.Category.Value == PaymentMethodCategory.OperatorBilling);
 
                 if (paymentMethod != null
                     && paymentMethod.AuthorizationAmounts != null
@@ -226,7 +227,7 @@ namespace Nokia.OPE.OpeUI
 
             switch (status)
             {
-                case ResponseStatus.Success:
+                case ResponseStatus.OK:
 
                     // Get the operator billing payment method to which the authentication test belongs
                     // and do authentication test for it
@@ -262,11 +263,11 @@ namespace Nokia.OPE.OpeUI
 
                     switch (status)
                     {
-                        case ResponseStatus.ConnectionError:
+                        case ResponseStatus.HttpConnectionError:
                             title = OpeLocalizationStrings.Error_General_Connection_Title;
                             text = OpeLocalizationStrings.Error_General_Connection_Text;
                             break;
-                        case ResponseStatus.SessionExpired:
+                        case ResponseStatus.SsoAuthError:
                             title = OpeLocalizationStrings.Error_General_SessionExpired_Title;
                             text = OpeLocalizationStrings.Error_General_SessionExpired_Text;
                             result = new Models.PurchaseProductResponse

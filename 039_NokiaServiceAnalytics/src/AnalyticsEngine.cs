@@ -15,6 +15,7 @@ namespace Nokia.Service.Analytics
     {
         private const string ImeiKey = "IMEI";
         private const string TerritoryKey = "Territory";
+        private const string ClientName = "Nokia.Service.Analytics";
         private readonly IApplicationCulture _applicationCulture;
         private readonly IDeviceIdentifiers _deviceIdentifiers;
         private readonly IAnalyticsCollectorSettings _settings;
@@ -53,6 +54,14 @@ namespace Nokia.Service.Analytics
         }
 
         /// <summary>
+        /// The library's instance for this application's key and version (one per key, name and version).
+        /// </summary>
+        private Analytics Client
+        {
+            get { return Analytics.Instance(_settings.Key, ClientName, _settings.Version); }
+        }
+
+        /// <summary>
         /// Gets or sets a value indicating whether event logging is enabled.
         /// </summary>
         /// <value>
@@ -62,12 +71,12 @@ namespace Nokia.Service.Analytics
         {
             get
             {
-                return Analytics.LoggingEnabled;
+                return Client.LoggingEnabled;
             }
 
             set
             {
-                Analytics.LoggingEnabled = value;
+                Client.LoggingEnabled = value;
             }
         }
 
@@ -90,7 +99,7 @@ namespace Nokia.Service.Analytics
             // Activate does nothing until Launch or a restored state has supplied an instance.
             if (this._analytics != null)
             {
-                this._analytics.Activate(screen);
+                Analytics.Activate(screen);
             }
         }
 
@@ -115,11 +124,11 @@ namespace Nokia.Service.Analytics
         /// <param name="screen">The screen.</param>
         public void Deactivate(string screen)
         {
-            // Exceptions are swallowed, including the one thrown when Launch never ran and the
-            // field is null, so suspending the app never fails here.
+            // Exceptions are swallowed, so suspending the app never fails here. When Launch never
+            // ran, the stored state is null and a later Activate restores nothing.
             try
             {
-                this._analytics.Deactivate(screen);
+                Analytics.Deactivate(screen);
                 // The instance is stored under the same "Analytics" key that Activate reads after
                 // tombstoning.
                 PhoneApplicationService.Current.State["Analytics"] = this._analytics;
@@ -153,9 +162,9 @@ namespace Nokia.Service.Analytics
             string networkProviderMcc = _deviceIdentifiers.NetworkMcc;
 
 
-            this._analytics = Analytics.Instance();
+            this._analytics = Client;
             // Initialize takes MCC before MNC, the reverse of the order the values are read above.
-            this._analytics.Initialize(this._settings.Key, this._settings.Version, customProperties, mcc, mnc, networkProviderMcc, networkProviderMnc);
+            this._analytics.Initialize(customProperties, mcc, mnc, networkProviderMcc, networkProviderMnc);
             // Launch must run before LogEvent, Close or Deactivate can reach the analytics
             // instance.
             this._analytics.Start(screenName, null);
@@ -182,7 +191,7 @@ namespace Nokia.Service.Analytics
 
             // The event type is converted by Parse, so every EventTypes name must exist in
             // Analytics.EventTypes.
-            Analytics.EventTypes eventType = analyticsLogEvent.Type.Parse<Analytics.EventTypes>();
+            Analytics.EventTypes eventType = (Analytics.EventTypes)Enum.Parse(typeof(Analytics.EventTypes), analyticsLogEvent.Type.ToString());
             this._analytics.LogEvent(eventType, analyticsLogEvent.ViewName, analyticsLogEvent.EventName, analyticsLogEvent.CustomProperties);
         }
     }

@@ -3,6 +3,7 @@ namespace Nokia.Utilities
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Net;
 
     /// <summary>
     /// Uri helper methods

@@ -1,6 +1,5 @@
 namespace Nokia.DeviceHub.ViewModels
 {
-    using Nokia.DeviceHub.Commands;
     using Nokia.DeviceHub.ContentProviders;
     using Nokia.DeviceHub.ContentProviders.DeviceProperties;
     using Nokia.DeviceHub.ContentProviders.Implementation;

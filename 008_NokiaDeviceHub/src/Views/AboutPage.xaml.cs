@@ -17,7 +17,7 @@ namespace Nokia.DeviceHub.Views
             // this page.
             this.LayoutRoot.FlowDirection = ((App)Application.Current).Flow;
 
-            PageUtils pageUtils = Factory.CreatePageUtilsFor(this, App.RootFrame);
+            PageUtils pageUtils = DeviceHub.Utils.Factory.CreatePageUtilsFor(this, App.RootFrame);
             IDeviceHubService deviceHubService = ((App)Application.Current).ContentService.DeviceHubService;
 
             // The page's application bar comes from the page utilities, the same object the view

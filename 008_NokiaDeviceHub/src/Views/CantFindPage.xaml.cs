@@ -24,8 +24,8 @@ namespace Nokia.DeviceHub.Views
             // The view model gets page utilities for this page and the root frame, NFC support
             // info, and a launcher and service built on the same DeviceHubService instance.
             ViewModels.CantFindViewModel cvm = new ViewModels.CantFindViewModel(
-                Utils.Factory.CreatePageUtilsFor(this, App.RootFrame),
-                new Utils.NfcSupportInfo(),
+                DeviceHub.Utils.Factory.CreatePageUtilsFor(this, App.RootFrame),
+                new DeviceHub.Utils.NfcSupportInfo(),
                 new Wrappers.DHLauncher(((App)Application.Current).ContentService.DeviceHubService),
                 ((App)Application.Current).ContentService.DeviceHubService);
             // It is stored as the base page's ViewModel, as the binding context, and in a field so

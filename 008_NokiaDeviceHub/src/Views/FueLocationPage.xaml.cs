@@ -24,7 +24,7 @@ namespace Nokia.DeviceHub.Views
             this.LayoutRoot.FlowDirection = ((App)Application.Current).Flow;
             // The page utils must exist before the view model, which takes them along with the
             // stored data and the hub service. The application bar comes from the same utils.
-            var pageUtils = Utils.Factory.CreatePageUtilsFor(this, App.RootFrame);
+            var pageUtils = DeviceHub.Utils.Factory.CreatePageUtilsFor(this, App.RootFrame);
             this.ApplicationBar = pageUtils.ApplicationBar;
             var cs = ((App)Application.Current).ContentService;
             this.lvm = new LocationViewModel(pageUtils, cs.DataStorage, cs.DeviceHubService);

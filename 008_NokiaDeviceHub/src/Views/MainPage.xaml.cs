@@ -33,7 +33,7 @@ namespace Nokia.DeviceHub.Views
         {
             this.ApplicationBar = (((App)Application.Current).ContentService).ApplicationBar();
 
-            var pageUtils = Factory.CreatePageUtilsFor(this, App.RootFrame);
+            var pageUtils = DeviceHub.Utils.Factory.CreatePageUtilsFor(this, App.RootFrame);
             var discoverer = ((App)Application.Current).ContentService.Discoverer;
             var deviceManager = ((App)Application.Current).ContentService.DeviceManager;
             var applicationManager = ((App)Application.Current).ContentService.ApplicationManager;

@@ -31,7 +31,7 @@ namespace Nokia.DeviceHub.Views
             InitializeComponent();
 
             this.LayoutRoot.FlowDirection = ((App)Application.Current).Flow;	
-            var pageUtils = Factory.CreatePageUtilsFor(this, App.RootFrame);
+            var pageUtils = DeviceHub.Utils.Factory.CreatePageUtilsFor(this, App.RootFrame);
             this.ApplicationBar = pageUtils.ApplicationBar;
             ContentService contentService = (((App)Application.Current).ContentService);
             IDeviceManager deviceManager = ((App)Application.Current).ContentService.DeviceManager;

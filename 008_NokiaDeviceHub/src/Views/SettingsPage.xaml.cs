@@ -19,7 +19,7 @@ namespace Nokia.DeviceHub.Views
         {
             // The view model and application bar are set up before InitializeComponent here, the
             // reverse of FueLocationPage, though both build the same LocationViewModel.
-            var pageUtils = Utils.Factory.CreatePageUtilsFor(this, App.RootFrame);
+            var pageUtils = DeviceHub.Utils.Factory.CreatePageUtilsFor(this, App.RootFrame);
             this.ApplicationBar = pageUtils.ApplicationBar;
             var cs = ((App)Application.Current).ContentService;
             this.lvm = new LocationViewModel(pageUtils, cs.DataStorage, cs.DeviceHubService);

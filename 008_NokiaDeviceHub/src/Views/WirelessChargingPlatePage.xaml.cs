@@ -10,7 +10,6 @@ using Nokia.DeviceHub.L10n.Resx;
 using Nokia.DeviceHub.Models;
 using Nokia.DeviceHub.Models.AccessWrappers;
 using Nokia.DeviceHub.Models.Implementation;
-using Nokia.DeviceHub.Service.Entities.Serializable;
 using Nokia.DeviceHub.Utils;
 using Nokia.DeviceHub.Views.Utils;
 using Nokia.DeviceHub.WirelessChargingPlate;

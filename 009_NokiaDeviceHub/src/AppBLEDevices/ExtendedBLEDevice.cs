@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Windows.Devices.Bluetooth.GenericAttributeProfile;
-using Nokia.DeviceHub.AppModels;
 using Nokia.DeviceHub.BackgroundBLEDevices;
 using Nokia.DeviceHub.Common;
 using Nokia.DeviceHub.Models.Implementation;

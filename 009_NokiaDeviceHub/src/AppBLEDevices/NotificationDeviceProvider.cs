@@ -3,6 +3,7 @@ using Nokia.DeviceHub.Common;
 using Nokia.DeviceHub.Models;
 using Nokia.DeviceHub.Models.AccessWrappers;
 using Nokia.DeviceHub.Utils;
+using INotificationDevice = Nokia.DeviceHub.Models.INotificationDevice;
 using Nokia_DeviceHub_BackgroundTasks;
 using Nokia_DeviceHub_ServiceWinPRT;
 using System;

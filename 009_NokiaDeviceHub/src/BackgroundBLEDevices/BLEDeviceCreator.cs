@@ -1,7 +1,6 @@
 using System;
 using Windows.Devices.Bluetooth;
 using Nokia.DeviceHub.BackgroundBLEDevices;
-using Nokia.DeviceHub.Utils.Interfaces;
 
 namespace Nokia.DeviceHub.BackgroundBLEDevices
 {

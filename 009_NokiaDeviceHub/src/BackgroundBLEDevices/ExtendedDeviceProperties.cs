@@ -1,6 +1,5 @@
 using System;
 
-using Nokia.DeviceHub.Utils.Interfaces;
 
 
 namespace Nokia.DeviceHub.BackgroundBLEDevices

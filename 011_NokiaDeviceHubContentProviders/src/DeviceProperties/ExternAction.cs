@@ -19,6 +19,9 @@ namespace Nokia.DeviceHub.ContentProviders.DeviceProperties
             NoExternActionType,
             ProjectMyScreenLaunch,
             DedicatedAppLaunch,
+            AppId = DedicatedAppLaunch,
+            APPSTORE = DedicatedAppLaunch,
+            Marketplace = DedicatedAppLaunch
         }
     }
 }

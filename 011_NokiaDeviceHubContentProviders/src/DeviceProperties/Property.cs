@@ -23,5 +23,10 @@ namespace Nokia.DeviceHub.ContentProviders.DeviceProperties
         public CtrlToggleDependency CtrlToggleDependency { get; set; }
 
         public Handle Handle { get; set; }
+
+        /// <summary>
+        /// The control the details page built for this property.
+        /// </summary>
+        public object UIControl { get; set; }
     }
 }

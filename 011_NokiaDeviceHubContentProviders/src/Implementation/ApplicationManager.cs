@@ -3,6 +3,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
     using Nokia.DeviceHub.Common;
     using System;
     using System.Threading;
+    using ITimer = Nokia.DeviceHub.Discovery.ITimer;
     using System.Threading.Tasks;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Threading.Tasks;
 
 using Nokia.DeviceHub.Common;
-using Nokia.DeviceHub.ContentProviders.Enums;
 using Nokia.DeviceHub.ContentProviders.DeviceProperties;
 using Nokia.DeviceHub.Discovery.Bluetooth;
 using Nokia.DeviceHub.Discovery.Bluetooth.Implementation;
@@ -13,7 +12,6 @@ using Nokia.DeviceHub.Discovery.Common;
 using Nokia.DeviceHub.Models;
 using Nokia.DeviceHub.Models.AccessWrappers;
 using Nokia.DeviceHub.Models.Implementation;
-using Nokia.DeviceHub.Models.Localization;
 using Nokia.DeviceHub.Service;
 using Nokia.DeviceHub.Service.Implementation;
 using Nokia.DeviceHub.Utils;

@@ -1,5 +1,4 @@
 using System.IO.IsolatedStorage;
-using Nokia.DeviceHub.Ids;
 
 namespace Nokia.DeviceHub.ContentProviders.Implementation
 {

@@ -1,5 +1,6 @@
 using Nokia.DeviceHub.Common;
 using Nokia.DeviceHub.Models;
+using Nokia.DeviceHub.Models.Implementation;
 using Nokia.DeviceHub.Service;
 using System;
 using System.Collections.Generic;

@@ -3,6 +3,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
     using System;
     using Nokia.DeviceHub.Common;
     using Nokia.DeviceHub.Discovery.Common;
+    using Nokia.DeviceHub.Models;
 
     public class MarketplaceCollectionDownloader : IMarketplaceCollectionDownloader
     {

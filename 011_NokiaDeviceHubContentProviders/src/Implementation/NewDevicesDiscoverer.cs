@@ -36,7 +36,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
 
         public bool IsDiscovering
         {
-            get { return discoverer.IsDiscovering; }
+            get { return discoverer != null && discoverer.IsDiscovering; }
         }
 
         public void SetDiscoverySpeed(DiscoverySpeed speed)

@@ -63,5 +63,10 @@ namespace Nokia.DeviceHub.Models.Implementation
                 propertyChanged(this, new PropertyChangedEventArgs(property));
             }
         }
+
+        protected void NotifyPropertyChanged<T>(Expression<Func<T>> propertyExpression)
+        {
+            NotifyPropertyChanged(GetPropertyName(propertyExpression));
+        }
     }
 }

@@ -3,7 +3,6 @@ namespace Nokia.DeviceHub.Service.Implementation
     using System;
     using System.ComponentModel;
     using Nokia_DeviceHub_AppRpcServer;
-    using Nokia.DeviceHub.Models.Extensions;
     using Nokia.DeviceHub.Models.AccessWrappers;
     using Nokia.DeviceHub.Common;
 

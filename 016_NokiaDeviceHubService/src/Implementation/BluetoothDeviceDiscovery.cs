@@ -150,7 +150,7 @@ namespace Nokia.DeviceHub.Service.Implementation
                 Type = ServiceType.PairedDevice,
                 Name = e.FriendlyName,
                 BluetoothAddress = e.Address,
-                ClassOfDevice = (uint)e.ClassOfDevice,
+                ClassOfDevice = e.ClassOfDevice,
                 ServiceReportedState = e.State
             };
 

@@ -143,7 +143,7 @@ namespace Nokia.DeviceHub.Service.Implementation
             // at once can each construct an instance and the last one assigned wins.
             if (null == self)
             {
-                Factory btcmFactory = new Factory();
+                NokiaDeviceHubBtcmWinPRT.Factory btcmFactory = new NokiaDeviceHubBtcmWinPRT.Factory();
                 // The public constructor remains available, so other instances can exist alongside
                 // this one.
                 self = new DeviceHubRpcClient(new DeviceHubRpcClientComponent(), new DeviceHubRpcServerComponent(), btcmFactory.GetBtcmHandler());
@@ -909,9 +909,8 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// </summary>
         public void Dispose()
         {
-            // Dispose(true) binds to the private Dispose(IDisposable) overload through boxing of
-            // the bool; the bool is not IDisposable, so nothing is disposed here.
-            Dispose(true);
+            // Releases the Bluetooth core manager handler where it holds resources.
+            Dispose(btcmHandler as IDisposable);
             GC.SuppressFinalize(this);
         }
 

@@ -6,9 +6,7 @@ using System.Threading.Tasks;
 using Nokia.DeviceHub.Common;
 using Nokia.DeviceHub.Models;
 using Nokia.DeviceHub.Models.AccessWrappers;
-using Nokia.DeviceHub.MRDDevice;
 using Nokia.DeviceHub.Service;
-using Nokia.DeviceHub.Utilities;
 
 namespace Nokia.DeviceHub.Service.Implementation
 {

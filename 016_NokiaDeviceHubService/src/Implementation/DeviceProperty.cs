@@ -1,5 +1,4 @@
 using System;
-using Nokia.DeviceHub.MRDDevice;
 using Nokia.DeviceHub.Service;
 
 namespace Nokia.DeviceHub.Service.Implementation

@@ -112,6 +112,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// <summary>
         /// specifies if the device doesnt require pin for devices.
         /// </summary>
-        NoPin
+        NoPin,
+        LastSeenLocationSource,
+        DEVICE_NICKNAME,
+        ProfilesList,
+        DEVICE_TYPE,
+        DEVICE_GUID_KEY
     }
 }

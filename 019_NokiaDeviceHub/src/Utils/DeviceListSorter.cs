@@ -25,10 +25,10 @@ namespace Nokia.DeviceHub.Utils
 
         public override int Compare(IDevice x, IDevice y)
         {
-            // A status missing from statusTypeMapping makes the indexer throw
-            // KeyNotFoundException, which aborts the whole sort.
-            SorterBuckets statusOfX = statusTypeMapping[x.Status];
-            SorterBuckets statusOfY = statusTypeMapping[y.Status];
+            // A status missing from statusTypeMapping sorts with the last bucket.
+            SorterBuckets statusOfX, statusOfY;
+            if (!statusTypeMapping.TryGetValue(x.Status, out statusOfX)) statusOfX = SorterBuckets.Bucket4;
+            if (!statusTypeMapping.TryGetValue(y.Status, out statusOfY)) statusOfY = SorterBuckets.Bucket4;
 
             // Buckets compare by enum order, so Bucket1 sorts before Bucket4.
             if (statusOfX.CompareTo(statusOfY) != 0)

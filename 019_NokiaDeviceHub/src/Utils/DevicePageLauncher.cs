@@ -5,8 +5,6 @@ namespace Nokia.DeviceHub.Utils
     using Nokia.DeviceHub.ViewModels;
     using Nokia.DeviceHub.Wrappers;
     using Nokia.DeviceHub.Models;
-    using Nokia.DeviceHub.ViewModels.Tracking;
-    using Nokia.DeviceHub.ViewModels.RawAccessories;
     using System.Collections.Generic;
 using Nokia.DeviceHub.Models.AccessWrappers;
 

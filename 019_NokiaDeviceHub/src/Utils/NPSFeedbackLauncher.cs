@@ -1,6 +1,7 @@
 namespace Nokia.DeviceHub.Utils
 {
     using System;
+    using System.Net;
     using Nokia.DeviceHub.Wrappers;
 
     /// <summary>

@@ -23,7 +23,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
         /// <summary>
         /// Same group and port as the WsConstants multicast values.
         /// </summary>
-        private static readonly IPEndPoint WS_SEARCH_REMOTE_ENDPOINT = new IPEndPoint(IPAddress.Parse("239.255.255.250"), 3702);
+        private static readonly IPEndPoint WS_SEARCH_REMOTE_ENDPOINT = DiscoverySettings.Endpoint("239.255.255.250", 3702);
 
 
         private IWebClient webClient;

@@ -14,7 +14,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
         public IChannelListener BuildWsChannelListener()
         {
             ILogger logger = new DebugLogger();
-            IUdpAnySourceMulticastClient wsUdpClient = new DHUdpAnySourceMulticastClient(WsConstants.WS_UDP_MULTICAST_IP, WsConstants.WS_UDP_MULTICAST_PORT);
+            IUdpAnySourceMulticastClient wsUdpClient = new DHUdpAnySourceMulticastClient(DiscoverySettings.GroupAddress(WsConstants.WS_UDP_MULTICAST_IP), DiscoverySettings.Port(WsConstants.WS_UDP_MULTICAST_PORT));
 
             IChannelListener wsChannelListener =
                 new ChannelListener(logger, wsUdpClient, new WsChannelMessageParser(new WsMessageParser(logger)), "Ws", 8000);

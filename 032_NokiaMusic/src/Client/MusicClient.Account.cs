@@ -104,7 +104,7 @@ namespace Nokia.Music
             return command.ExecuteAsync(cancellationToken);
         }
 
-        public Task<Response<TokenResponse>> GetAnonAccountAsync(Scope scopes, AnonUserRequestParameters parameters, bool? allowPostMergeUsage = null, CancellationToken? cancellationToken = null)
+        public Task<Response<TokenResponse>> GetAnonAccountAsync(Scope scopes, AnonUserRequestParameters parameters, bool? allowPostMergeUsage = null, bool ignoreScopesForRefresh = false, CancellationToken? cancellationToken = null)
         {
             var firstParty = this.FirstParty;
             var command = new GetAnonAccountCommand
@@ -113,6 +113,7 @@ namespace Nokia.Music
                 Parameters = parameters,
                 Scopes = scopes,
                 AllowPostMergeUsage = allowPostMergeUsage,
+                IgnoreScopesForRefresh = ignoreScopesForRefresh,
                 RefreshToken = parameters == null ? null : parameters.RefreshToken
             };
             this.Prepare(command);

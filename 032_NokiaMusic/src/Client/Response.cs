@@ -58,6 +58,12 @@ namespace Nokia.Music
         /// </summary>
         public bool? FoundGarvaToHeader { get; internal set; }
 
+        /// <summary>
+        /// The body the service answered, as text (a successful JSON answer), so a caller can
+        /// cache it and parse it again later.
+        /// </summary>
+        public string RawResponse { get; internal set; }
+
         public bool Succeeded
         {
             get { return this.Error == null; }

@@ -290,7 +290,7 @@ namespace Nokia.Music.Commands
                 && rawResponse.Result != null && this.IsValidContentType(rawResponse))
             {
                 var item = converter(rawResponse.Result, this.ClientSettings);
-                return new Response<T>(rawResponse.StatusCode, rawResponse.ContentType, item, this.RequestId) { ServerUtcTime = rawResponse.ServerUtcTime, FoundGarvaToHeader = rawResponse.FoundGarvaToHeader };
+                return new Response<T>(rawResponse.StatusCode, rawResponse.ContentType, item, this.RequestId) { ServerUtcTime = rawResponse.ServerUtcTime, FoundGarvaToHeader = rawResponse.FoundGarvaToHeader, RawResponse = rawResponse.Result.ToString(Newtonsoft.Json.Formatting.None) };
             }
 
             return this.ItemErrorResponseHandler<T>(rawResponse);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
@@ -28,6 +29,16 @@ namespace Nokia.Music.Types
         public string Description { get; set; }
 
         public string WikipediaUrl { get; set; }
+
+        /// <summary>
+        /// The artist's biography text, when the service has one.
+        /// </summary>
+        public string Biography { get; set; }
+
+        /// <summary>
+        /// The wide (panorama) pictures of the artist, in the service's order.
+        /// </summary>
+        public List<Uri> PanoramaImageUriList { get; set; }
 
         /// <summary>
         /// How often the user played the artist, in user charts.
@@ -72,9 +83,12 @@ namespace Nokia.Music.Types
                 Country = item.Value<string>("country"),
                 Description = item.Value<string>("description"),
                 WikipediaUrl = item.Value<string>("wikipediaurl"),
+                Biography = item.Value<string>("biography"),
                 PlayCount = item.Value<int?>("playcount") ?? 0
             };
             artist.ReadCommon(item);
+            var panoramas = item["panoramaimages"] as JArray;
+            artist.PanoramaImageUriList = panoramas == null ? new List<Uri>() : panoramas.Select(u => ParseHelper.ParseUri(u.Type == JTokenType.Object ? u.Value<string>("uri") : u.Value<string>())).Where(u => u != null).ToList();
             artist.Genres = new ArrayJsonProcessor().ParseList(item["genres"], null, Genre.FromJToken, settings).ToArray();
             var origin = item["origin"];
             if (origin != null && origin.Type == JTokenType.Object)

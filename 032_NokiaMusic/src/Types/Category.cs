@@ -18,6 +18,8 @@ namespace Nokia.Music.Types
         Mix = 32,
         CuratedMix = 64,
         Song = 128,
-        Box = 256
+        Box = 256,
+        Ep = 512,
+        Playlist = 1024
     }
 }

@@ -10,6 +10,10 @@ namespace Nokia.Music.Types
         Cellular = 2,
         WAN = 3,
         // Members the callers name that this enum lacked, added after the existing ones.
-        Wifi = 4
+        Wifi = 4,
+        Mobile = Cellular,
+        NoNetwork = None,
+        Wan = WAN,
+        WiFi = Wifi
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using Nokia.Music.Internal;
 
@@ -21,6 +22,11 @@ namespace Nokia.Music.Types
         public string Id { get; set; }
 
         public string Name { get; set; }
+
+        /// <summary>
+        /// The languages (ISO codes) the genre's music is sung in, when the service lists them.
+        /// </summary>
+        public string[] Languages { get; set; }
 
         public override bool Equals(object obj)
         {
@@ -50,7 +56,11 @@ namespace Nokia.Music.Types
                 return null;
             }
 
-            return new Genre(item.Value<string>("id"), item.Value<string>("name"));
+            var languages = item["languages"] as JArray;
+            return new Genre(item.Value<string>("id"), item.Value<string>("name"))
+            {
+                Languages = languages == null ? new string[0] : languages.Select(l => l.Value<string>()).Where(l => !string.IsNullOrEmpty(l)).ToArray()
+            };
         }
     }
 }

@@ -46,6 +46,11 @@ namespace Nokia.Music.Types
 
         public System.Uri Thumb640Uri { get; set; }
 
+        /// <summary>
+        /// True for a mix of music not yet released, which may be played but not taken offline.
+        /// </summary>
+        public bool IsPreReleaseContent { get; set; }
+
         public override bool Equals(object obj)
         {
             var other = obj as Mix;
@@ -156,11 +161,15 @@ namespace Nokia.Music.Types
         /// <summary>
         /// The mix as stored and sent; withFeaturedArtists keeps the featured artists too.
         /// </summary>
-        internal JObject ToJToken(bool withFeaturedArtists)
+        public JObject ToJToken(bool withFeaturedArtists)
         {
             var json = new JObject();
             this.WriteCommon(json, true);
             json.Add("parentaladvisory", this.ParentalAdvisory);
+            if (this.IsPreReleaseContent)
+            {
+                json.Add("prerelease", true);
+            }
             if (this.Description != null)
             {
                 json.Add("description", this.Description);
@@ -169,6 +178,10 @@ namespace Nokia.Music.Types
             if (this.Seeds != null)
             {
                 this.Seeds.WriteTo(json, true);
+                if (this.Seeds.ParameterHash != null)
+                {
+                    json.Add("paramhash", this.Seeds.ParameterHash);
+                }
             }
 
             if (withFeaturedArtists && this.FeaturedArtists != null && this.FeaturedArtists.Count > 0)
@@ -204,11 +217,16 @@ namespace Nokia.Music.Types
             var mix = new Mix
             {
                 ParentalAdvisory = item.Value<bool?>("parentaladvisory") ?? false,
+                IsPreReleaseContent = item.Value<bool?>("prerelease") ?? false,
                 Description = item.Value<string>("description"),
                 TrackCount = item.Value<int?>("trackcount") ?? 0,
                 Seeds = SeedCollection.FromJToken(item["seeds"])
             };
             mix.ReadCommon(item);
+            if (mix.Seeds != null && mix.Seeds.ParameterHash == null)
+            {
+                mix.Seeds.ParameterHash = item.Value<string>("paramhash");
+            }
             mix.Thumb640Uri = ParseHelper.ParseUri(ParseHelper.GetString(item["thumbnails"], "640x640"));
             mix.FeaturedArtists = new ArrayJsonProcessor().ParseList(item["featuredartists"], null, Artist.FromJTokenPerformer, settings);
             if (item["items"] is JArray)

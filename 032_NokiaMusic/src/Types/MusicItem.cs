@@ -22,6 +22,12 @@ namespace Nokia.Music.Types
         public Uri Thumb320Uri { get; set; }
 
         /// <summary>
+        /// Every size of the item's artwork the service sent (with its focal point), null when it
+        /// sent none.
+        /// </summary>
+        public ThumbnailSet ThumbnailSet { get; set; }
+
+        /// <summary>
         /// Reads the thumbnail set {"50x50": uri, "100x100": uri, "200x200": uri, "320x320": uri};
         /// a missing size gives null.
         /// </summary>
@@ -43,6 +49,7 @@ namespace Nokia.Music.Types
             this.Thumb100Uri = t100;
             this.Thumb200Uri = t200;
             this.Thumb320Uri = t320;
+            this.ThumbnailSet = ThumbnailSet.FromJToken(item["thumbnails"]);
         }
 
         internal void WriteCommon(JObject json, bool withThumbs)
@@ -59,7 +66,8 @@ namespace Nokia.Music.Types
 
             if (withThumbs)
             {
-                var thumbs = new JObject();
+                // The full set (640 size, focal point) is kept when the service sent one.
+                var thumbs = this.ThumbnailSet != null ? this.ThumbnailSet.ToJToken() : new JObject();
                 AddUri(thumbs, "50x50", this.Thumb50Uri);
                 AddUri(thumbs, "100x100", this.Thumb100Uri);
                 AddUri(thumbs, "200x200", this.Thumb200Uri);
@@ -75,7 +83,7 @@ namespace Nokia.Music.Types
         {
             if (uri != null)
             {
-                json.Add(name, uri.AbsoluteUri);
+                json[name] = uri.AbsoluteUri;
             }
         }
 

@@ -19,6 +19,14 @@ namespace Nokia.Music.Types
         WindowsPhone = 8,
         WindowsStore = 9,
         Windows81 = 10,
-        Wow = 11
+        Wow = 11,
+        Win8 = 12,
+        WindowsPhone8 = 13,
+        WindowsPhone81 = 14,
+        winSL = 15,
+        winStore = 16,
+        XamarinAndroid = 17,
+        AndroidHandset = 18,
+        GarvaToAndroidBAP = 19
     }
 }

@@ -26,6 +26,12 @@ namespace Nokia.Music.Types
         public Artist[] Performers { get; set; }
 
         /// <summary>
+        /// The actors of a video or spoken-word product; used as its artists when it has no
+        /// performers.
+        /// </summary>
+        public Artist[] Actors { get; set; }
+
+        /// <summary>
         /// The album a track is taken from.
         /// </summary>
         public Product TakenFrom { get; set; }
@@ -108,6 +114,14 @@ namespace Nokia.Music.Types
         /// The product as the service reads it; minimalJson writes only id, name, category and
         /// performers, includeDetails adds thumbnails, genres, album and duration.
         /// </summary>
+        /// <summary>
+        /// The product with all its details, as stored and read back by FromJTokenPrivate.
+        /// </summary>
+        public JObject ToJToken()
+        {
+            return this.ToJToken(false, true);
+        }
+
         internal JObject ToJToken(bool minimalJson, bool includeDetails)
         {
             var json = new JObject();
@@ -116,6 +130,13 @@ namespace Nokia.Music.Types
             if (this.Performers != null && this.Performers.Length > 0)
             {
                 json.Add("creators", new JObject { { "performers", new JArray(this.Performers.Select(p => p.ToJToken())) } });
+            }
+
+            if (this.Actors != null && this.Actors.Length > 0)
+            {
+                var creators = json["creators"] as JObject ?? new JObject();
+                creators["actors"] = new JArray(this.Actors.Select(a => a.ToJToken()));
+                json["creators"] = creators;
             }
 
             if (!minimalJson && includeDetails)
@@ -173,6 +194,7 @@ namespace Nokia.Music.Types
             if (creators != null && creators.Type == JTokenType.Object)
             {
                 product.Performers = new ArrayJsonProcessor().ParseList(creators["performers"], null, Artist.FromJTokenPerformer, settings).ToArray();
+                product.Actors = new ArrayJsonProcessor().ParseList(creators["actors"], null, Artist.FromJTokenPerformer, settings).ToArray();
             }
 
             var sources = item["sources"];

@@ -60,6 +60,9 @@ namespace Nokia.Music.Types
         /// <summary>
         /// Grant permission to download unlimited music
         /// </summary>
-        DownloadUnlimitedMusic = 1 << 22
+        DownloadUnlimitedMusic = 1 << 22,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        ClientServerToken = 1 << 23,
+        AllAnonScopes = UsageData | PlayMix | ReadUserTasteProfile | WriteUserHistory | WriteLocation | WriteUserTasteProfile | ReceiveNotifications
     }
 }

@@ -17,7 +17,8 @@ namespace Nokia.Music.Types
             var names = new List<string>();
             foreach (Scope scope in Enum.GetValues(typeof(Scope)))
             {
-                if (scope != Scope.None && scopes.HasFlag(scope))
+                // Single scopes only: a combined member such as AllAnonScopes is named by its parts.
+                if (scope != Scope.None && ((long)scope & ((long)scope - 1)) == 0 && scopes.HasFlag(scope))
                 {
                     names.Add(scope.ToString().ToLowerInvariant());
                 }

@@ -7,12 +7,18 @@ namespace Nokia.Music.Types
         /// </summary>
         Relevance = 0,
         Name = 1,
-        ReleaseDate = 2
+        ReleaseDate = 2,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Relevant = Relevance,
+        Popularity = 3,
+        Default = 4
     }
 
     public enum SortOrder
     {
         Ascend = 0,
-        Descend = 1
+        Descend = 1,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Descending = Descend
     }
 }

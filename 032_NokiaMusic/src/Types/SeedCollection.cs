@@ -28,6 +28,23 @@ namespace Nokia.Music.Types
         /// <summary>
         /// Adds the "seeds" array to json; withNames also writes the names of id seeds.
         /// </summary>
+        /// <summary>
+        /// The service's hash of the seed parameters, which names the same station across
+        /// sessions; null when unknown.
+        /// </summary>
+        public string ParameterHash { get; set; }
+
+        /// <summary>
+        /// The seeds' JSON exactly as the service sent it (Parse reads it back); null for seeds
+        /// built on the device.
+        /// </summary>
+        public string RawParameters { get; set; }
+
+        /// <summary>
+        /// Options sent with the seeds when a play session is started from them.
+        /// </summary>
+        public Nokia.Music.Private.Types.Radio.PlaySessionOptions Options { get; set; }
+
         public void WriteTo(JObject json, bool withNames = true)
         {
             var array = new JArray();
@@ -43,6 +60,10 @@ namespace Nokia.Music.Types
             }
 
             json.Add("seeds", array);
+            if (this.Options != null)
+            {
+                json.Add("options", this.Options.ToJToken());
+            }
         }
 
         /// <summary>
@@ -76,8 +97,13 @@ namespace Nokia.Music.Types
                 return null;
             }
 
+            var raw = token.ToString(Formatting.None);
+            string hash = null;
+            Nokia.Music.Private.Types.Radio.PlaySessionOptions options = null;
             if (token.Type == JTokenType.Object)
             {
+                hash = token.Value<string>("paramhash");
+                options = Nokia.Music.Private.Types.Radio.PlaySessionOptions.FromJToken(token["options"]);
                 token = token["seeds"];
             }
 
@@ -87,7 +113,7 @@ namespace Nokia.Music.Types
                 return null;
             }
 
-            return new SeedCollection(array.Select(Seed.FromJToken).Where(s => s != null));
+            return new SeedCollection(array.Select(Seed.FromJToken).Where(s => s != null)) { RawParameters = raw, ParameterHash = hash, Options = options };
         }
     }
 }

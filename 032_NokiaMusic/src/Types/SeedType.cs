@@ -37,6 +37,11 @@ namespace Nokia.Music.Types
         // Members the callers name that this enum lacked, added after the existing ones.
         PlayMe = 5,
         Playme = PlayMe,
-        User = 6
+        User = 6,
+        Artist = 7,
+        ArtistGarvaTo = 8,
+        DynamicStream = 9,
+        Mix = 10,
+        PersonalisedMix = 11
     }
 }

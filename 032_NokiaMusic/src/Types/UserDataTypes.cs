@@ -55,7 +55,43 @@ namespace Nokia.Music.Types
         WebLike = 44,
         WebDislike = 45,
         WebUnlike = 46,
-        WebUndislike = 47
+        WebUndislike = 47,
+        AddToPlaylist = 48,
+        AppNotificationsClicked = 49,
+        AppStart = 50,
+        Click = 51,
+        CompletePartnerDisplay = 52,
+        DataDirect = 53,
+        DownTimeError = 54,
+        End = 55,
+        EndBoundarySkip = 56,
+        FreebieTracksAvailable = 57,
+        MonetizationFtu = 58,
+        MusicSearch = 59,
+        NPSSatisfaction = 60,
+        NavigationAuxiliary = 61,
+        Pause = 62,
+        PlayEnded = 63,
+        PlaySearch = 64,
+        PlaySongResumeFullTrack = 65,
+        PlaySongResumePreview = 66,
+        PlayStarted = 67,
+        PlaybackProgress = 68,
+        Search = 69,
+        Seek = 70,
+        SignOut = 71,
+        Skip = 72,
+        Stalled = 73,
+        StartBoundarySkip = 74,
+        Startup = 75,
+        Submit = 76,
+        UserBan = 77,
+        UserFavDisable = 78,
+        UserFavEnable = 79,
+        UserFollow = 80,
+        UserSkip = 81,
+        ViewMixPanel = 82,
+        ViewSearch = 83
     }
 
     public enum UserEventActivity
@@ -132,7 +168,17 @@ namespace Nokia.Music.Types
         iOS = 7,
         OSX = 8,
         Linux = 9,
-        Other = 10
+        Other = 10,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Phone = 11,
+        AndroidHandset = 12,
+        GarvaToAndroidBAP = 13,
+        AmazonMp3 = 14,
+        WindowsMarketplace = 15,
+        WindowsMarketplaceTest = 16,
+        AndroidMobile = 17,
+        HeroApp = 18,
+        Mixr = 19
     }
 
     public enum UserEventInitiator
@@ -142,7 +188,9 @@ namespace Nokia.Music.Types
         Client,
         // Members the callers name that this enum lacked, added after the existing ones.
         App = 3,
-        System = 4
+        System = 4,
+        Application = 5,
+        Native = 6
     }
 
     /// <summary>
@@ -179,7 +227,24 @@ namespace Nokia.Music.Types
         ItemSkippedInStreaming = 24,
         ItemSkippedInOfflineSessionManual = 25,
         ItemSkippedInStreamingSessionManual = 26,
-        StartAppResume = 27
+        StartAppResume = 27,
+        Advertisement = 28,
+        AppNotification = 29,
+        Application = 30,
+        Location = 31,
+        NotSpecified = 32,
+        OfflinePlayerSkip = 33,
+        OnlinePlayerSkip = 34,
+        PartnerDisplay = 35,
+        PlayerTrackStart = 36,
+        PlayerTrackStartOffline = 37,
+        PlaylistFullTrack = 38,
+        PlaylistInternalSong = 39,
+        PlaylistMixOffline = 40,
+        PlaylistMixStreaming = 41,
+        PlaylistTrack = 42,
+        StreamingTrack = 43,
+        URL = 44
     }
 
     public enum UserEventVisibility
@@ -191,6 +256,10 @@ namespace Nokia.Music.Types
         Public = 1,
         // Members the callers name that this enum lacked, added after the existing ones.
         Anonymous = 2,
-        Opt_Out_Obfuscate = 3
+        Opt_Out_Obfuscate = 3,
+        Anon = 4,
+        Full = 5,
+        None = 6,
+        PrivateAndAggregate = 7
     }
 }

@@ -283,6 +283,55 @@ namespace Nokia.Music.Types
         public Dictionary<string, string> Variants { get; set; }
 
         /// <summary>
+        /// The device's advertising id.
+        /// </summary>
+        public string AdId { get; set; }
+
+        /// <summary>
+        /// The store the app was installed from, and whether it came preinstalled.
+        /// </summary>
+        public string AppStoreName { get; set; }
+
+        public bool? IsPreload { get; set; }
+
+        /// <summary>
+        /// The sound quality of the track the event is about.
+        /// </summary>
+        public Nokia.Music.Private.Commands.SoundQuality? AudioQuality { get; set; }
+
+        public UserEventPlayType? PlayType { get; set; }
+
+        public string PlaylistId { get; set; }
+
+        public string SubscriptionId { get; set; }
+
+        /// <summary>
+        /// The id of the item the action was on (an offering, a package, a list entry).
+        /// </summary>
+        public string TargetId { get; set; }
+
+        /// <summary>
+        /// The position of the tapped item in its list.
+        /// </summary>
+        public int? SourceIndex { get; set; }
+
+        /// <summary>
+        /// The push-notification job and run the event answers.
+        /// </summary>
+        public string JobRef { get; set; }
+
+        public string RunRef { get; set; }
+
+        /// <summary>
+        /// A search: its term, whether it was a suggestion, and how many results of each kind.
+        /// </summary>
+        public string SearchTerm { get; set; }
+
+        public bool? FromSuggestion { get; set; }
+
+        public Dictionary<UserEventCount, int> ResultCounts { get; set; }
+
+        /// <summary>
         /// Reads the properties from the UserEvent and returns a JToken.
         /// </summary>
         /// <param name="minimalJson">True for truncated json, false for more information.</param>
@@ -462,6 +511,50 @@ namespace Nokia.Music.Types
             if (this.AdType != null)
             {
                 AddIfNotNull(json, "adtype", this.AdType.ToLowerInvariant());
+            }
+
+            AddIfNotNull(json, "adid", this.AdId, 50);
+            AddIfNotNull(json, "appstore", this.AppStoreName, 50);
+            if (this.IsPreload != null)
+            {
+                json.Add("preload", this.IsPreload.Value);
+            }
+
+            if (this.AudioQuality != null)
+            {
+                json.Add("audioquality", this.AudioQuality.Value.ToString().ToLowerInvariant());
+            }
+
+            if (this.PlayType != null)
+            {
+                json.Add("playtype", this.PlayType.Value.ToString().ToLowerInvariant());
+            }
+
+            AddIfNotNull(json, "playlistid", this.PlaylistId, 50);
+            AddIfNotNull(json, "subscriptionid", this.SubscriptionId, 50);
+            AddIfNotNull(json, "targetid", this.TargetId, 100);
+            if (this.SourceIndex != null)
+            {
+                json.Add("sourceindex", this.SourceIndex.Value);
+            }
+
+            AddIfNotNull(json, "jobref", this.JobRef, 50);
+            AddIfNotNull(json, "runref", this.RunRef, 50);
+            AddIfNotNull(json, "searchterm", this.SearchTerm, 100);
+            if (this.FromSuggestion != null)
+            {
+                json.Add("fromsuggestion", this.FromSuggestion.Value);
+            }
+
+            if (this.ResultCounts != null)
+            {
+                var counts = new JObject();
+                foreach (var count in this.ResultCounts)
+                {
+                    counts.Add(count.Key.ToString().ToLowerInvariant(), count.Value);
+                }
+
+                json.Add("resultcounts", counts);
             }
 
             if (this.Variants != null)

@@ -8,7 +8,6 @@ using GarvaTo.Features.Cloud;
 using GarvaTo.Features.Download;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.Errors;
-using GarvaTo.Features.Phone;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Types.Dialog;
 using GarvaTo.Features.Upsell;
@@ -16,15 +15,16 @@ using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Collections;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Navigation;
-using GarvaTo.Private.Settings;
+using Nokia.Music.Private.Settings;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.Features.Helpers;
 using GarvaTo.ViewModels;
 using GarvaTo.ViewModels.Library;
 using GarvaTo.ViewModels.Search;
 using GarvaTo.Features.Library;
 using GarvaTo.Features.Library.Types;
+using Nokia.Music;
 
 namespace GarvaTo
 {
@@ -446,7 +446,7 @@ namespace GarvaTo
         private async Task OnRemoveDownload(ProductWrapper failedProduct)
         {
             // Anything that is not an album is deleted as a song. Details must not be null here.
-            if (failedProduct.Details.Category == Category.Albums)
+            if (failedProduct.Details.Category == Category.Album)
             {
                 await _librarian.DeleteAlbum(Album.FromProduct(failedProduct.Details));
             }
@@ -470,7 +470,7 @@ namespace GarvaTo
             {
                 failedProduct.DownloadStatus = DownloadStatus.Queing;
 
-                var result = failedProduct.Details.Category == Category.Tracks
+                var result = failedProduct.Details.Category == Category.Track
                     ? await _librarian.RetryAddSong(Song.FromProduct(failedProduct.Details, 0, false))
                     : await _librarian.RetryAddAlbum(failedProduct.Details);
 
@@ -591,11 +591,11 @@ namespace GarvaTo
                 case AlbumItemsKey:
                     // The first page starts at offset 0. Albums are sorted by popularity,
                     // descending.
-                    itemsResponse = await MusicClient.GetArtistProductsAsync(id, Category.Albums, OrderBy.Popularity, SortOrder.Descending, 0, PageSize);
+                    itemsResponse = await MusicClient.GetArtistProductsAsync(id, Category.Album, OrderBy.Popularity, SortOrder.Descending, 0, PageSize);
                     break;
 
                 case TrackItemsKey:
-                    itemsResponse = await MusicClient.GetArtistProductsAsync(id, Category.Tracks, OrderBy.Default, SortOrder.Descending, 0, PageSize);
+                    itemsResponse = await MusicClient.GetArtistProductsAsync(id, Category.Track, OrderBy.Default, SortOrder.Descending, 0, PageSize);
                     offlinedIds = _librarian.FetchSongIds();
                     break;
             }
@@ -632,13 +632,13 @@ namespace GarvaTo
                 case AlbumItemsKey:
                     // The offset is page times 20, so page 2 asks for items 40 to 59. The sort
                     // must match the first load or pages would overlap or skip items.
-                    itemsResponse = await MusicClient.GetArtistProductsAsync(id, Category.Albums, OrderBy.Popularity, SortOrder.Descending, page * PageSize, PageSize);
+                    itemsResponse = await MusicClient.GetArtistProductsAsync(id, Category.Album, OrderBy.Popularity, SortOrder.Descending, page * PageSize, PageSize);
                     break;
 
                 case TrackItemsKey:
                     // Tracks use the default order here just as the first load does, so the paging
                     // stays consistent.
-                    itemsResponse = await MusicClient.GetArtistProductsAsync(id, Category.Tracks, OrderBy.Default, SortOrder.Descending, page * PageSize, PageSize);
+                    itemsResponse = await MusicClient.GetArtistProductsAsync(id, Category.Track, OrderBy.Default, SortOrder.Descending, page * PageSize, PageSize);
                     // The ids of songs already stored offline are fetched for each page so the new
                     // wrappers can be marked as offline.
                     offlinedIds = _librarian.FetchSongIds();

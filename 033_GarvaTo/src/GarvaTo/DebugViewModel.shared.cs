@@ -9,7 +9,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using GarvaTo.Features.Library;
 using GarvaTo.Features.UserHistory.Schema;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Account.Subscriptions;
 using GarvaTo.ViewModels;

@@ -7,16 +7,14 @@ using GarvaTo.Features.Database;
 using GarvaTo.Features.Database.RadioData;
 using GarvaTo.Features.Download;
 using GarvaTo.Features.Playlists;
-using GarvaTo.Internal.Authorization;
-using GarvaTo.Internal.Request;
-using GarvaTo.Internal.Serialisation;
-using GarvaTo.Private.Analytics;
-using GarvaTo.Private.Internal;
-using GarvaTo.Private.Networking;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Private.Settings;
+using Nokia.Music.Internal.Authorization;
+using Nokia.Music.Internal.Request;
+using Nokia.Music.Private.Analytics;
+using Nokia.Music.Private.Internal;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Private.Settings;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.ViewModels;
 using GarvaTo.ViewModels.Create;
 using GarvaTo.ViewModels.FTU;
@@ -62,6 +60,7 @@ using GarvaTo.Features.Utilities;
 using GarvaTo.Features.NPS;
 using GarvaTo.Features.Startup;
 using GarvaTo.Features.Utilities.Timers;
+using Nokia.Music;
 
 
 namespace GarvaTo

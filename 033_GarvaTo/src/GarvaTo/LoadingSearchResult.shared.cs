@@ -1,6 +1,6 @@
 using GarvaTo.Features;
 using GarvaTo.Models;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo {
     /// <summary>

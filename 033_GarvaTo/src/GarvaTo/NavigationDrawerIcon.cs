@@ -14,6 +14,12 @@ namespace GarvaTo
         Themes,
         Create,
         Playlists,
-        Offline
+        Offline,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        GoOffline = 7,
+        MyLibrary = 8,
+        MyPlaylists = 9,
+        Search = 10,
+        Settings = 11
     }
 }

@@ -36,5 +36,15 @@ namespace Nokia.OPE.OpeLib.General
         /// OpeLib OpeException logger component specific prefix string
         /// </summary>
         public const String LoggerPathOpeException = "OpeLib/OpeException-> ";
+
+        /// <summary>
+        /// XML namespace of the OPE request and response documents
+        /// </summary>
+        public const String OPE_NAMESPACE_URI = OpeConfig.OpeNamespace;
+
+        /// <summary>
+        /// XML namespace of the NPS elements inside OPE documents
+        /// </summary>
+        public const String NPS_NAMESPACE_URI = OpeConfig.NpsNamespace;
     }
 }

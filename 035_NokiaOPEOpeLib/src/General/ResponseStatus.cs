@@ -31,5 +31,17 @@ namespace Nokia.OPE.OpeLib.General
 
         [EnumMember(Value = "Error")]
         Error,
+
+        /// <summary>
+        /// The service answered with a failed result and its own error title and text.
+        /// </summary>
+        [EnumMember(Value = "OpeError")]
+        OpeError,
+
+        /// <summary>
+        /// The service answered with a failed result but gave no error title or text.
+        /// </summary>
+        [EnumMember(Value = "UnspecifiedError")]
+        UnspecifiedError,
     }
 }

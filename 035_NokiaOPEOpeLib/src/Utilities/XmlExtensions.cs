@@ -12,7 +12,7 @@ namespace Nokia.OPE.OpeLib.Utilities
 		/// Matches by the EnumMember value, falling back to the member name, and returns null when
 		/// nothing matches.
 		/// </summary>
-		public static object EnumValueOf<T>(this string value)
+		public static T? EnumValueOf<T>(this string value) where T : struct
 		{
 			var match = Enum.GetNames(typeof(T))
 				.Select(name => Enum.Parse(typeof(T), name))
@@ -22,7 +22,7 @@ namespace Nokia.OPE.OpeLib.Utilities
 			if (match == null)
 				BreakIntoDebugger();
 
-			return match;
+			return (T?)(object)match;
 		}
 
 		/// <summary>
@@ -35,7 +35,7 @@ namespace Nokia.OPE.OpeLib.Utilities
 			var attributes = (EnumMemberAttribute[])fi.GetCustomAttributes(typeof(EnumMemberAttribute), false);
 
 			if (attributes.Length > 0)
-				return attributes[0].Value;
+				return attributes[0].Value ?? value.ToString();
 
 			return value.ToString();
 		}

@@ -1,6 +1,7 @@
 using System.Text;
 using Nokia.OPE.OpeLib.Models.DataTypes.AddCard;
 using Nokia.OPE.OpeLib.Models.DataTypes.OPE;
+using PaymentMethod = Nokia.OPE.OpeLib.Models.DataTypes.AddCard.PaymentMethod;
 using Nokia.OPE.OpeUI.Localization;
 
 namespace Nokia.OPE.OpeUI.General

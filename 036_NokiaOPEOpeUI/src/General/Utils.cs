@@ -128,7 +128,7 @@ namespace Nokia.OPE.OpeUI.General
             }
         }
 
-        public static string GetDigitsOnly(string text)
+        public static string GetDigitsOnly(this string text)
         {
             var builder = new StringBuilder();
 

@@ -775,7 +775,7 @@ namespace Nokia.OPE.OpeUI.Models
         {
             // Modes other than Checksum skip the test entirely; no mode at all falls through to
             // the standard mod 10 test.
-            if (mode.HasValue && mode != CardValidationMode.Checksum)
+            if (mode.HasValue && mode != CardValidationMode.Luhn)
             {
                 return true;
             }
@@ -807,7 +807,7 @@ namespace Nokia.OPE.OpeUI.Models
 
             // DivideBy5 uses the same digit sum but only needs it to be divisible by 5 instead of
             // by 10.
-            if (mode == CardValidationMode.DivideBy5)
+            if (mode == CardValidationMode.Luhn5)
             {
                 return sum % 5 == 0;
             }

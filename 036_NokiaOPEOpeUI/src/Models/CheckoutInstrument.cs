@@ -374,22 +374,22 @@ namespace Nokia.OPE.OpeUI.Models
 
             switch (status)
             {
-                case ResponseStatus.NetworkProblem:
+                case ResponseStatus.HttpConnectionError:
                     this.IsDeleting = false;
                     Kernel.MessageBox.BeginShow(OpeLocalizationStrings.NetworkUnavailableErrorTitle, OpeLocalizationStrings.NetworkUnavailableErrorText, null);
                     break;
-                case ResponseStatus.ServiceError:
+                case ResponseStatus.UnspecifiedError:
                     this.IsDeleting = false;
                     Kernel.MessageBox.BeginShow(OpeLocalizationStrings.ServiceErrorTitle, OpeLocalizationStrings.ServiceErrorText, null);            
                     break;
-                case ResponseStatus.ValidationError:
+                case ResponseStatus.OpeError:
                     this.IsDeleting = false;
                     // The response is only read here for validation errors, where the service
                     // message is shown to the buyer.
                     Kernel.MessageBox.BeginShow(response.ErrorTitle, response.ErrorText, null);
                     break; 
                 // Parse errors clear the deleting flag without showing a message.
-                case ResponseStatus.ParseError:
+                case ResponseStatus.ServerError:
                     this.IsDeleting = false;                  
                     break;              
             }

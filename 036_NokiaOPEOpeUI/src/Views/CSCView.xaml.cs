@@ -9,7 +9,7 @@ namespace Nokia.OPE.OpeUI.Views
     using Nokia.OPE.OpeUI.Localization;
     using Nokia.OPE.OpeUI.ViewModels;
 
-    using OpeUI.General;
+    using Nokia.OPE.OpeUI.General;
 
     public partial class CSCView : PhoneApplicationPage
     {

@@ -163,22 +163,22 @@ namespace Nokia.OPE.OpeUI.Views
             // hide the bar.
             switch (this.viewModel.CurrentState)
             {
-                case State.Normal:
-                case State.Loading:
+                case General.State.Normal:
+                case General.State.Loading:
                     ApplicationBar.IsVisible = false;
                     break;
-                case State.FullscreenFatalError:
+                case General.State.FullscreenFatalError:
                     this.RemoveAppBarButtons();
                     this.AddOkButton();
                     ApplicationBar.IsVisible = true;
                     break;
-                case State.FullscreenTransientError:
+                case General.State.FullscreenTransientError:
                     this.RemoveAppBarButtons();
                     this.AddTryAgainButton();
                     this.AddCloseButton();
                     ApplicationBar.IsVisible = true;
                     break;
-                case State.FullscreenNonTransientError:
+                case General.State.FullscreenNonTransientError:
                     this.RemoveAppBarButtons();
                     this.AddCloseButton();
                     ApplicationBar.IsVisible = true;

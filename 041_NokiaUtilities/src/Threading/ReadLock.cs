@@ -43,7 +43,6 @@ namespace Nokia.Utilities.Threading
                 // Returns the single slot taken in the constructor. Dispose must run exactly once
                 // per lock.
                 _semaphore.Release();
-                _semaphore.Dispose();
             }
         }
     }

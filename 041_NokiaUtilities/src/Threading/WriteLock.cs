@@ -55,7 +55,6 @@ namespace Nokia.Utilities.Threading
             {
                 // Returns all slots in one call, matching the count taken in the constructor.
                 this._semaphore.Release(MoreThanMaxNumberOfReadersEver);
-                this._semaphore.Dispose();
             }
         }
     }

@@ -49,21 +49,21 @@ namespace Nokia.Utilities.Phone.LiveTiles
         /// <param name="launchUri">Live Tile navigation path. Used to match live tiles. Relative Uri.</param>
         /// <param name="tileData">Data with which to create/update the live tile. See the friendly constructor for this class for details.</param>
         /// <param name="supportsWideTile">(in DEPRECATED wide tiles will be removed) for windows phone 7.8 only - App supports wider tiles (large)</param>
-        bool RequestLiveTile(Uri launchUri, StandardTileData tileData, bool supportsWideTile);
+        bool RequestLiveTile(Uri launchUri, ShellTileData tileData, bool supportsWideTile);
 
         /// <summary>
         /// Create/Update a Live Tile.
         /// </summary>
         /// <param name="launchUri">Live Tile navigation path. Used to match live tiles. Relative Uri.</param>
         /// <param name="tileData">Data with which to create/update the live tile. See the friendly constructor for this class for details.</param>
-        bool RequestLiveTile(Uri launchUri, StandardTileData tileData);
+        bool RequestLiveTile(Uri launchUri, ShellTileData tileData);
             
         /// <summary>
         /// Update a Live Tile.
         /// </summary>
         /// <param name="launchUri">Live Tile navigation path. Used to match live tiles. Relative Uri.</param>
         /// <param name="tileData">Data with which to create/update the live tile. See the friendly constructor for this class for details.</param>
-        bool UpdateLiveTile(Uri launchUri, StandardTileData tileData);
+        bool UpdateLiveTile(Uri launchUri, ShellTileData tileData);
 
         /// <summary>
         /// Updates the count shown on the Live Tile.

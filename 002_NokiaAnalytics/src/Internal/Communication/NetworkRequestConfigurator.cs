@@ -3,7 +3,6 @@ using System.Text;
 using System.Net;
 
 using Nokia.Analytics.Internal.Data.Client;
-using Nokia.Analytics.Internal.Diagnostics;
 using Nokia.Analytics.Internal.Metrics;
 using Nokia.Analytics.Internal.Requests;
 using Nokia.Analytics.Internal.Exceptions;
@@ -131,7 +130,12 @@ namespace Nokia.Analytics.Internal.Communication
         {
             StringBuilder sb = new StringBuilder();
 
-            switch (TheServerType)
+            // The configured service address where one is set, else by server type
+            if (AnalyticsHandle.ConfigurationServiceUri != null)
+            {
+                sb.Append(AnalyticsHandle.ConfigurationServiceUri.GetLeftPart(UriPartial.Authority));
+            }
+            else switch (TheServerType)
             {
                 case ConfigurationServerReleaseType.Production:
                     sb.Append("https://config-service.example");

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 
 using Nokia.Analytics.Internal.Data.Client;
-using Nokia.Analytics.Internal.Diagnostics;
 using Nokia.Analytics.Internal.Exceptions;
 using Nokia.Analytics.Internal.Metrics;
 using Nokia.Analytics.Internal.Storage;

@@ -161,7 +161,7 @@ namespace Nokia.Analytics.Internal.Communication
 					compressedData = PlatformCompression.Deflate(data);
 					if (compressedData == null)
 					{
-						return;
+						throw new System.IO.IOException("Unable to compress the upload");
 					}
 					webRequest.SetRequestBody(asynchronousResult, compressedData);
 					webRequest.BeginGetResponse(HandleResponseReady);

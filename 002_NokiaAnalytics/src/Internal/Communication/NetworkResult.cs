@@ -102,9 +102,8 @@ namespace Nokia.Analytics.Internal.Communication
         }
         else
         {
-          // A missing status code reads as 400 through StatusCode, so client-side failures with no
-          // HTTP response fall into the purge branch.
-          switch (this.StatusCode)
+          // A failure with no HTTP response (no status code) is kept for a retry, like a timeout.
+          switch (this.statusCodeOrNull ?? HttpStatusCode.ServiceUnavailable)
           {
             /*
              * HTTP Status code matched, so cache will be purged since the request reached the end of the upload-fetch-process 

@@ -1,5 +1,4 @@
 using Nokia.Analytics.Internal.Platform.Storage;
-using Nokia.Analytics.Internal.Platform.Tasking;
 
 namespace Nokia.Analytics.Internal.Platform
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Nokia.Analytics.Internal.Data.Framework;
-using Nokia.Analytics.Internal.Data.Entity;
 using Nokia.Analytics.Internal.Queue.Framework;
 using Nokia.Analytics.Internal.Queue.Tasks;
 using Nokia.Analytics.Internal.Queue.Private;

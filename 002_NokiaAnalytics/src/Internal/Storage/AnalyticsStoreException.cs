@@ -1,6 +1,5 @@
 using System;
 using Nokia.Analytics.Internal.Exceptions;
-using Nokia.Analytics.Internal.Resources;
 
 namespace Nokia.Analytics.Internal.Storage
 {

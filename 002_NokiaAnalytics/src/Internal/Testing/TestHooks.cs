@@ -11,8 +11,6 @@ using Nokia.Analytics.Internal.Enums;
 using Nokia.Analytics.Internal.Logging;
 using Nokia.Analytics.Internal.Common;
 using Nokia.Analytics.Internal.Platform;
-using Nokia.Analytics.Internal.Platform.Configuration;
-using Nokia.Analytics.Internal.Platform.Device;
 using Nokia.Analytics.Internal.Privacy.Consent.Framework;
 using Nokia.Analytics.Internal.Queue;
 using Nokia.Analytics.Internal.Storage;

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Nokia.DeviceHub;
 using Nokia.DeviceHub.Common;
 using Nokia.DeviceHub.Models;
-using Nokia.DeviceHub.Service.WMAppPRT.Device;
 using Nokia.DeviceHub.ContentProviders.DeviceProperties;
 
 

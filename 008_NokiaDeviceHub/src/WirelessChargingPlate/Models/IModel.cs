@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Nokia.DeviceHub.Models;
-using Nokia.DeviceHub.Service.Device;
-using Nokia.DeviceHub.Service.WMAppPRT.Device;
 
 namespace Nokia.DeviceHub.WirelessChargingPlate.Models
 {

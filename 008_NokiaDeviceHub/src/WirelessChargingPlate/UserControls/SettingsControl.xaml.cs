@@ -5,7 +5,6 @@ using System.Windows;
 using Microsoft.Phone.Controls;
 using Nokia.DeviceHub.Views.Controls;
 using Nokia.DeviceHub.WirelessChargingPlate.ViewModels;
-using Nokia.DeviceHub.Devices;
 using Nokia.DeviceHub.WirelessChargingPlate.Models;
 
 namespace Nokia.DeviceHub.WirelessChargingPlate.UserControls

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Net.NetworkInformation;
 using System.Windows;
 using Nokia.InAppAnalytics.Internal.Data.Client;
-using Nokia.InAppAnalytics.Internal.Data.DataManager;
+using static Nokia.InAppAnalytics.Internal.Data.DataManager;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
 using Nokia.InAppAnalytics.Internal.Exceptions;
 using Nokia.InAppAnalytics.Internal.Logging;
@@ -195,7 +195,7 @@ namespace Nokia.InAppAnalytics.Internal.API
                 // will be done by migration management later.
                 // NOTE: In migration scenario, this is likely a redundant call, as it would have been called already when
                 // the client API was created.
-                if (clientInfo.Type == ClientType.App)
+                if (clientInfo.Type == ClientType.Application)
                 {
                     // Let the framework know that the app type has been instantiated, so it can send any waiting device data
                     // which may not have been sent yet.
@@ -271,7 +271,7 @@ namespace Nokia.InAppAnalytics.Internal.API
             {
                 // Migration to latest settings layout version (should not be user visible)
                 clientType = clientData.Info.ClientType;
-                if (clientType == ClientType.App)
+                if (clientType == ClientType.Application)
                 {
                     MigrationManager.MigrateAnyPendingAppData(clientData);
                     appEnvelopeInfo = clientData.Info.Clone();
@@ -285,7 +285,7 @@ namespace Nokia.InAppAnalytics.Internal.API
             }
 
             // This code can be simplified later on, but for now keep clients separated
-            if (clientType == ClientType.App)
+            if (clientType == ClientType.Application)
             {
                 // Some day we might have a different roll for Developer Platform Clients update common fields
                 BeginBroadcastAppPresence(appEnvelopeInfo);
@@ -513,7 +513,7 @@ namespace Nokia.InAppAnalytics.Internal.API
         private void CheckForMultipleAppInstances(ClientInfo clientInfo)
         {
             // Quick check for 2nd app instantiation
-            if (clientInfo.Type == ClientType.App)
+            if (clientInfo.Type == ClientType.Application)
             {
                 // At this point, if clientInfo.Type == app, then this must be the FIRST app instance.
                 // This is called by RegisterInstance, which is called by the app's OnApplicationLaunching event.

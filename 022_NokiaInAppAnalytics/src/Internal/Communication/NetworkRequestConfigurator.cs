@@ -4,7 +4,6 @@ using System.Text;
 
 using Nokia.InAppAnalytics.Internal.Logging;
 using Nokia.InAppAnalytics.Internal.Data.Client;
-using Nokia.InAppAnalytics.Internal.Data.HighLoad;
 using Nokia.InAppAnalytics.Internal.Requests;
 using Nokia.InAppAnalytics.Internal.Metrics;
 
@@ -112,8 +111,12 @@ namespace Nokia.InAppAnalytics.Internal.Communication
         {
             StringBuilder urlBuilder = new StringBuilder();
 
-            // Base URL - check for server type
-            switch (TheServerType)
+            // Base URL - the configured service address where one is set, else by server type
+            if (Analytics.ConfigurationServiceUri != null)
+            {
+                urlBuilder.Append(Analytics.ConfigurationServiceUri.GetLeftPart(UriPartial.Authority));
+            }
+            else switch (TheServerType)
             {
                 case ConfigurationServerReleaseType.Production:
                 // Any unrecognised value falls back to the Production host.
@@ -129,7 +132,7 @@ namespace Nokia.InAppAnalytics.Internal.Communication
 
             // Request content - fundamental
             urlBuilder.AppendFormat("protocolVersion={0}&device={1}&appName={2}&appVersion={3}&appType={4}&nacVersion={5}&platformType={6}&platformVersion={7}",
-                /* protocolVersion */    Uri.EscapeDataString(CONST_CONFIG_SERVER_PROTOCOL_VERSION.ToString()), // this is always 2 for this revision
+                /* protocolVersion */    Uri.EscapeDataString(Constants.ConfigServiceConstants.CCS_PROTOCOL_VERSION.ToString()), // this is always 2 for this revision
                 /* device */             Uri.EscapeDataString(envelope.CommonFields.DeviceType),
                 /* appName */            Uri.EscapeDataString(envelope.Header.ApplicationKey),
                 /* appVersion */         Uri.EscapeDataString(envelope.CommonFields.ClientVersion),

@@ -95,9 +95,8 @@ namespace Nokia.InAppAnalytics.Internal.Communication
             postData = Common.Common.Deflate(jsonUTF8StringBytes);
             if (null == postData)
             {
-              // This return skips the failure report, so the parent gets no completion for this
-              // upload.
-              return;
+              // Reported below as a failed upload, so the parent still gets a completion.
+              throw new IOException("Unable to compress the upload");
             }
 
             usesCompression = "YES";

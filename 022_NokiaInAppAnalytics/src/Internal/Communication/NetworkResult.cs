@@ -147,10 +147,10 @@ namespace Nokia.InAppAnalytics.Internal.Communication
                 }
                 else
                 {
-                    switch (StatusCode)
+                    // A failure with no status code (no answer from the server) is kept for a
+                    // retry, like a timeout.
+                    switch (statusCodeOrNull ?? HttpStatusCode.ServiceUnavailable)
                     {
-                        // This also covers failures with no status code, because StatusCode falls
-                        // back to BadRequest. This includes the exception constructor.
                         case HttpStatusCode.BadRequest:
                             response = CacheResponseType.Purge;
                             break;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Nokia.InAppAnalytics.Internal.Utilities;
-using Nokia.InAppAnalytics.Internal.Metrics.Framework;
 
 namespace Nokia.InAppAnalytics.Internal.Constants
 {

@@ -373,7 +373,7 @@ namespace Nokia.InAppAnalytics.Internal.Logging
             }
 
             // Turns HTML entities such as "&amp;" back into plain characters.
-            messageOut = HttpUtility.HtmlDecode(messageOut);
+            messageOut = System.Net.WebUtility.HtmlDecode(messageOut);
             // Runs of blank lines set the exception report apart from the surrounding log lines.
             LogMessage(category, LogLevel.Critical, "\n\n\n\n\n");
 

@@ -6,7 +6,6 @@ namespace Nokia.InAppAnalytics.Internal.Metrics
     using API;
     using Data.Framework;
     using Enums;
-    using Extensions;
     using Logging;
     using Nokia.InAppAnalytics.Internal.Queue;
     using Nokia.InAppAnalytics.Internal.Storage;
@@ -157,7 +156,7 @@ namespace Nokia.InAppAnalytics.Internal.Metrics
         {
             LoggingManager.InfoEntry(LogCategory.Metrics, "state: {0}, client: {1}", state, client);
 
-            if (queueEvent == WorkQueueEvent.Empty)
+            if (queueEvent == WorkQueueEvent.QueueEmpty)
             {
                 bool isMetricsCallback = MetricUtils.IsMetrics(client.Type, client.Key);
 

@@ -1,5 +1,4 @@
 using Nokia.InAppAnalytics.Internal.Data.Framework;
-using Nokia.InAppAnalytics.Internal.Metrics.Framework;
 
 namespace Nokia.InAppAnalytics.Internal.Queue
 {

@@ -6,7 +6,6 @@ using Nokia.InAppAnalytics.Internal.Logging;
 using Nokia.InAppAnalytics.Internal.Queue.Framework;
 using Nokia.InAppAnalytics.Internal.Queue.Private;
 using Nokia.InAppAnalytics.Internal.Queue.Tasks;
-using Nokia.InAppAnalytics.Internal.Network.Framework;
 
 namespace Nokia.InAppAnalytics.Internal.Queue
 {

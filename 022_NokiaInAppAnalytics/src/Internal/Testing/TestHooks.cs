@@ -2,15 +2,11 @@ using System.Net;
 using Nokia.InAppAnalytics.Internal.Communication;
 using Nokia.InAppAnalytics.Internal.Logging;
 using Nokia.InAppAnalytics.Internal.Metrics;
-using Nokia.InAppAnalytics.Internal.Metrics.Framework;
 using Nokia.InAppAnalytics.Internal.Queue;
 using Nokia.InAppAnalytics.Internal.Queue.Private;
 using Nokia.InAppAnalytics.Internal.Data;
 using Nokia.InAppAnalytics.Internal.Data.Client;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
-using Nokia.InAppAnalytics.Internal.Data.Managed;
-using Nokia.InAppAnalytics.Internal.Glue;
-using Nokia.InAppAnalytics.Internal.Storage.Framework;
 
 namespace Nokia.InAppAnalytics.Internal.Testing
 {

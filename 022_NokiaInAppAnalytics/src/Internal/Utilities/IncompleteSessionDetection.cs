@@ -117,7 +117,7 @@ namespace Nokia.InAppAnalytics.Internal.Utilities
                 // otherwise it is discarded without producing an event.
                 if (tombstoneRecord != null
                     && (!string.IsNullOrEmpty(tombstoneRecord.SessionId))
-                    && (tombstoneRecord.SessionState != ClientDataSession.SessionState.NoSession))
+                    && (tombstoneRecord.SessionState != ClientDataSession.SessionState.Inactive))
                 {
                     incompleteEvent = new IncompleteEvent(tombstoneRecord.SessionId,
                         InternalEventType.SessionStopEvent, "deactivatedSession", "deactivatedSession");

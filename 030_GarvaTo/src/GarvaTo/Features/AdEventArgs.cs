@@ -1,7 +1,7 @@
 namespace GarvaTo.Features
 {
     using System;
-    using GarvaTo.Private.Types.Advertising;
+    using Nokia.Music.Private.Types.Advertising;
 
     /// <summary>
     /// Arguments for an ad event.

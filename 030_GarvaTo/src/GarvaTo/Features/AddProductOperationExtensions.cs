@@ -1,7 +1,8 @@
 using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Types;
+using Nokia.Music.Types;
+using Nokia.Music;
 
 namespace GarvaTo.Features
 {

@@ -13,6 +13,15 @@ namespace GarvaTo.Features
         DiskFullError = 5,
         AccessDenied = 6,
         AgeRestricted = 7,
-        AlreadyDownloaded = 8
+        AlreadyDownloaded = 8,
+        Success = 9,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        AlbumAlreadyAdded = 10,
+        AlbumAlreadyExists = 11,
+        AlreadyAvailableOffline = AlreadyDownloaded,
+        MigrationDataUpgradeSuccessful = 12,
+        NoResponse = 13,
+        ProductAlreadyAdded = 14,
+        SongAlreadyAdded = 15
     }
 }

@@ -2,7 +2,7 @@ using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.Offline;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,10 @@
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using System;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using GarvaTo.Private.Views;
+using Nokia.Music.Private.Views;
 using GarvaTo.Features.Utilities;
+using Nokia.Music;
 
 namespace GarvaTo.Features
 {

@@ -1,13 +1,13 @@
 using GarvaTo.Features.Cloud;
 using GarvaTo.Features.Library;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Private.Utilities;
-using GarvaTo.Private.Views;
-using GarvaTo.Types;
+using Nokia.Music.Private.Views;
+using Nokia.Music.Types;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Nokia.Music;
 
 namespace GarvaTo.Features
 {

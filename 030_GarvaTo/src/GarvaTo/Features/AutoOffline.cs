@@ -5,7 +5,7 @@ using GarvaTo.Features.Taste;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -1,8 +1,8 @@
 using GarvaTo.Features.Analytics;
 using GarvaTo.Features.Analytics.Collectors.Timers;
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Private.Analytics;
-using GarvaTo.Types;
+using Nokia.Music.Private.Analytics;
+using Nokia.Music.Types;
 using System;
 
 namespace GarvaTo.Features

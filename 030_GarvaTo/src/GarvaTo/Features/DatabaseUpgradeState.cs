@@ -8,6 +8,7 @@ namespace GarvaTo.Features
         NotSet,
         NoDatabase,
         NoUpgradeRequired,
-        UpgradeRequired
+        UpgradeRequired,
+        NoPreviousDatabase = NoDatabase,
     }
 }

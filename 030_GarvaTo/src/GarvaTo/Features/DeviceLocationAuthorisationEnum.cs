@@ -6,6 +6,8 @@ namespace GarvaTo.Features
     public enum DeviceLocationAuthorisationEnum
     {
         Restricted,
-        Authorized
+        Authorized,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Enabled = Authorized
     }
 }

@@ -4,7 +4,8 @@ namespace GarvaTo.Features
     using System.Threading.Tasks;
     using GarvaTo.Features.Advertising;
     using GarvaTo.Features.Utilities.Logging;
-    using GarvaTo.Private.Types.Advertising;
+    using Nokia.Music.Private.Types.Advertising;
+    using Nokia.Music;
 
     /// <summary>
     /// Implements visual ad requesting.

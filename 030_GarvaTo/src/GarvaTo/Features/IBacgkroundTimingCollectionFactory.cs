@@ -1,5 +1,5 @@
 using GarvaTo.Features.Analytics.Collectors.Timers;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features
 {

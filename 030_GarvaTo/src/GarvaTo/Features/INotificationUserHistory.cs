@@ -1,5 +1,5 @@
 using System;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features
 {

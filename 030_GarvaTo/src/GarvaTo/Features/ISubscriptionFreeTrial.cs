@@ -1,6 +1,6 @@
 using System.Net;
 using System.Threading.Tasks;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 
 namespace GarvaTo.Features
 {

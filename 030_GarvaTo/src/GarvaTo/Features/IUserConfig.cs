@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 
 namespace GarvaTo.Features
 {

@@ -14,7 +14,6 @@ using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Thumbs;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,7 +1,7 @@
 namespace GarvaTo.Features
 {
     using GarvaTo.Features.Advertising;
-    using GarvaTo.Private.Types.Advertising;
+    using Nokia.Music.Private.Types.Advertising;
     using System.Threading.Tasks;
 
     /// <summary>

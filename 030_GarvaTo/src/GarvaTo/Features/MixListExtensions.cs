@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using GarvaTo.Features.Mixes;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features
 {

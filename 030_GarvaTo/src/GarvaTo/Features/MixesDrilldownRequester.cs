@@ -1,14 +1,15 @@
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Internal;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Types;
+using Nokia.Music.Internal;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Types;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Nokia.Music;
 
 namespace GarvaTo.Features
 {

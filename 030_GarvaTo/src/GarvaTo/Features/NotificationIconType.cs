@@ -8,6 +8,11 @@ namespace GarvaTo.Features
         Ike,
         Heart_Empty,
         Heart_Full,
-        Star
+        Star,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Bell = 4,
+        Bolt = 5,
+        None = 6,
+        XmasTree = 7
     }
 }

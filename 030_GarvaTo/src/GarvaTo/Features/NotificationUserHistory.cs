@@ -1,5 +1,5 @@
 using System;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Newtonsoft.Json.Linq;
 
 namespace GarvaTo.Features

@@ -1,5 +1,5 @@
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Private.Serialisation;
+using Nokia.Music.Private.Serialisation;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features
 {

@@ -1,5 +1,6 @@
 using GarvaTo.Features.Playlists.Types;
 using Newtonsoft.Json.Linq;
+using GarvaTo.Features.Playlists.PlaylistProviders;
 
 namespace GarvaTo.Features
 {

@@ -1,5 +1,5 @@
 using GarvaTo.Features.Extensions;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features
 {

@@ -2,7 +2,7 @@ using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Library.Types;
 using GarvaTo.Features.Mixes;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,6 +1,6 @@
 using GarvaTo.Features.Mixes;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features
 {

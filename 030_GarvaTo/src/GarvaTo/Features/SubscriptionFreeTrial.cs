@@ -2,10 +2,11 @@ using GarvaTo.Features.Account.Subscriptions;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 using System;
 using System.Net;
 using System.Threading.Tasks;
+using Nokia.Music;
 
 namespace GarvaTo.Features
 {

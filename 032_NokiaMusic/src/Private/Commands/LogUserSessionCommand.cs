@@ -35,13 +35,18 @@ namespace Nokia.Music.Private.Commands
         public DeviceType DeviceType { get; set; }
 
         /// <summary>
+        /// The client platform, named in the path instead of DeviceType when set.
+        /// </summary>
+        public Nokia.Music.Types.Platform? Platform { get; set; }
+
+        /// <summary>
         /// Appends the URI path.
         /// </summary>
         internal override void AppendUriPath(StringBuilder uri)
         {
             // Both checks run before anything is appended, so an invalid command never yields a
             // partial path.
-            if (DeviceType == DeviceType.NotSet)
+            if (DeviceType == DeviceType.NotSet && Platform == null)
             {
                 throw new ArgumentException ("DeviceType must be set.");
             }
@@ -51,7 +56,7 @@ namespace Nokia.Music.Private.Commands
             }
             // The device type enum name is lowercased into the path, for example
             // "users/42/sessions/phone/music/".
-            uri.AppendFormat("users/{0}/sessions/{1}/music/",this.UserId, DeviceType.ToString().ToLowerInvariant());
+            uri.AppendFormat("users/{0}/sessions/{1}/music/",this.UserId, (Platform != null ? Platform.Value.ToString() : DeviceType.ToString()).ToLowerInvariant());
         }
 
         /// <summary>

@@ -14,6 +14,7 @@ namespace Nokia.Music.Private.Commands
         Medium = 8,
         // Members the callers name that this enum lacked, added after the existing ones.
         Normal = 16,
-        Auto = 32
+        Auto = 32,
+        NonCellular = 64
     }
 }

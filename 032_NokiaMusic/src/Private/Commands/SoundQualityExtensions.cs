@@ -36,6 +36,8 @@ namespace Nokia.Music.Private.Commands
                     return "normal";
                 case SoundQuality.Auto:
                     return "auto";
+                case SoundQuality.NonCellular:
+                    return "noncellular";
 
                 default:
                     // Reached for any value other than a single quality, including a combination
@@ -84,6 +86,11 @@ namespace Nokia.Music.Private.Commands
             if (soundQuality.HasFlag(SoundQuality.Auto))
             {
                 pairs.Add(new KeyValuePair<string, string>("quality", "auto"));
+            }
+
+            if (soundQuality.HasFlag(SoundQuality.NonCellular))
+            {
+                pairs.Add(new KeyValuePair<string, string>("quality", "noncellular"));
             }
 
             // An input with none of these flags set yields an empty array.

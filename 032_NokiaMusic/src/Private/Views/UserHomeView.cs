@@ -23,6 +23,16 @@ namespace Nokia.Music.Private.Views
         public List<Relationship> TasteFavourites { get; set; }
         public List<KeyValuePair<string, string>> Variants { get; set; }
 
+        /// <summary>
+        /// The features the signed-in user has now, the territory the service placed them in,
+        /// their profile, the subscription offerings and the payment providers of that territory.
+        /// </summary>
+        public FeatureConfiguration ActiveFeatures { get; set; }
+        public string Territory { get; set; }
+        public Profile Profile { get; set; }
+        public Subscriptions Subscriptions { get; set; }
+        public Nokia.Music.Private.Types.Payments.AvailableProviders AvailableProviders { get; set; }
+
         public bool IdentifyTerritory { get; set; }
         public string Manufacturer { get; set; }
         public string Model { get; set; }
@@ -47,7 +57,12 @@ namespace Nokia.Music.Private.Views
                 { "premiumofferings", token => PremiumOfferings = Types.Account.PremiumOfferings.FromJToken(token) },
                 { "config", token => Configuration = MusicClientConfiguration.FromJToken(token) },
                 { "tasteFavorites", token => TasteFavourites = this.ParseNamedList<Relationship>(token, Relationship.FromJToken, "items") },
-                { "variants", token => Variants = ParseVariantsJToken(token) }
+                { "variants", token => Variants = ParseVariantsJToken(token) },
+                { "activefeatures", token => ActiveFeatures = FeatureConfiguration.FromJToken(token) },
+                { "territory", token => Territory = token.Type == JTokenType.Object ? token.Value<string>("territory") : token.Value<string>() },
+                { "profile", token => Profile = Profile.FromJToken(token, null) },
+                { "subscriptions", token => Subscriptions = Types.Account.Subscriptions.FromJToken(token) },
+                { "availableproviders", token => AvailableProviders = Types.Payments.AvailableProviders.FromJToken(token) }
             };
         }
 

@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Linq;
 using Cirrious.CrossCore.Converters;
 using Cirrious.MvvmCross.Plugins.Visibility;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.Strings;
 
 namespace GarvaTo.Converters

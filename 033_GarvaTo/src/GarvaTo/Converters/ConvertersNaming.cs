@@ -6,23 +6,15 @@ using System.Text;
 using Cirrious.CrossCore.Converters;
 using Cirrious.CrossCore.UI;
 using Cirrious.MvvmCross.Plugins.Visibility;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.Features;
-using GarvaTo.Features.Collection;
 using GarvaTo.Features.Types;
 using GarvaTo.Strings;
-using GarvaTo.Features.Types.Download;
 using GarvaTo.Features.Types.Radio;
-using Stateful = GarvaTo.Features.Stateful;
-using UserContent = GarvaTo.Private.Types.UserContent;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Features.Assets;
 using Cirrious.CrossCore;
-using GarvaTo.Features.Images;
-using GarvaTo.Private.Types.Home;
-using GarvaTo.Features.Utilities.Concurrency;
-using GarvaTo.Private.Types;
-using GarvaTo.Private.Types.Charts;
+using Nokia.Music.Private.Types.Home;
+using Nokia.Music.Private.Types;
 
 namespace GarvaTo.Converters
 {

@@ -1,8 +1,7 @@
 using System;
 using System.Globalization;
 using Cirrious.CrossCore.Converters;
-using GarvaTo.Private.Types.Home;
-using GarvaTo.Private.Types.Charts;
+using Nokia.Music.Private.Types.Home;
 using Cirrious.CrossCore.UI;
 using Cirrious.MvvmCross.Plugins.Visibility;
 using GarvaTo.Strings;

@@ -1,7 +1,7 @@
 using GarvaTo.Features;
 using GarvaTo.Features.Download;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Models
 {

@@ -8,7 +8,7 @@ using GarvaTo.Features.Player;
 using GarvaTo.Features.Protocol;
 using GarvaTo.Features.Types.Dialog;
 using GarvaTo.ViewModels;
-using GarvaTo.Private.Types.FTU;
+using Nokia.Music.Private.Types.FTU;
 using GarvaTo.Features;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;

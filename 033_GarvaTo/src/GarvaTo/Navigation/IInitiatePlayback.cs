@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using GarvaTo.Features.Library.Types;
 using GarvaTo.Features.Playables;
 using GarvaTo.Features.Types.Dialog;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Navigation
 {
@@ -32,7 +32,7 @@ namespace GarvaTo.Navigation
         /// <param name="mix">The mix to play.</param>
         /// <param name="onSuccess">Callback method to be invoked on success.</param>
         /// <returns>Awaitable task.</returns>
-        Task PlayMix(Types.Mix mix, Action onSuccess = null);
+        Task PlayMix(Nokia.Music.Types.Mix mix, Action onSuccess = null);
 
         /// <summary>
         /// Plays an album, starting at the first track in the product list.
@@ -71,7 +71,7 @@ namespace GarvaTo.Navigation
         /// <param name="mix">Mix to play.</param>
         /// <param name="navigation">If true, then the player view will be navigated to.</param>
         /// <returns>A task containing whether the mix was successfully played or not.</returns>
-        Task<bool> OfflineMix(Types.Mix mix, bool navigation);
+        Task<bool> OfflineMix(Nokia.Music.Types.Mix mix, bool navigation);
 
         /// <summary>
         /// Attempts to prefetch my mix if a valid access token exists. 

@@ -31,6 +31,7 @@ using GarvaTo.ViewModels.Radio;
 using Newtonsoft.Json;
 using NavigationControl = GarvaTo.Features.UserHistory.Schema.NavigationControl;
 using GarvaTo.Features.Cache;
+using Nokia.Music;
 using NavigationSubPage = GarvaTo.Features.UserHistory.Schema.NavigationSubPage;
 
 namespace GarvaTo.Navigation
@@ -91,7 +92,7 @@ namespace GarvaTo.Navigation
             }
         }
 
-        public async Task<bool> OfflineMix(Types.Mix mix, bool navigate)
+        public async Task<bool> OfflineMix(Nokia.Music.Types.Mix mix, bool navigate)
         {
             return await this.OfflineMix(mix.ToPlayable(), navigate);
         }
@@ -203,7 +204,7 @@ namespace GarvaTo.Navigation
             await PlayAndNavigate(new StoredMediaPlayable(song) { OfflinePlayArtistCollection = offlinePlayArtistCollection }, false);
         }
 
-        public async Task Play(Types.Product startProduct, Types.Product[] productList = null)
+        public async Task Play(Nokia.Music.Types.Product startProduct, Nokia.Music.Types.Product[] productList = null)
         {
             // Without a list, the cache holds just the start product. It is saved before playback
             // so the on-demand playable can find its queue.
@@ -212,7 +213,7 @@ namespace GarvaTo.Navigation
             await PlayAndNavigate(playable, false);
         }
 
-        public async Task PlayAlbum(Types.Product album)
+        public async Task PlayAlbum(Nokia.Music.Types.Product album)
         {
             // The full product is fetched so the album tracks are known. On failure an error is
             // shown and playback is not started.
@@ -239,7 +240,7 @@ namespace GarvaTo.Navigation
         /// onSuccess replaces the default navigation to the player. It is skipped when a dialog is
         /// shown instead.
         /// </summary>
-        public async Task PlayMix(Types.Mix mix, Action onSuccess = null)
+        public async Task PlayMix(Nokia.Music.Types.Mix mix, Action onSuccess = null)
         {
             // An expired offline mix is never played. The user can only ask for a refresh, and
             // playback does not start after it.
@@ -275,12 +276,12 @@ namespace GarvaTo.Navigation
         /// Bypasses the expiry and network checks in PlayMix. seedOnly picks Contemporary mode,
         /// otherwise Discover mode.
         /// </summary>
-        public Task PlayArtist(Types.Artist artist, bool seedOnly = false, Action onSuccess = null)
+        public Task PlayArtist(Nokia.Music.Types.Artist artist, bool seedOnly = false, Action onSuccess = null)
         {
-            return DoPlayMix(new Types.Mix
+            return DoPlayMix(new Nokia.Music.Types.Mix
                   {
                       Name = artist.Name,
-                      Seeds = new Types.SeedCollection(Types.Seed.FromArtistId(artist.Id)) { Options = new Private.Types.Radio.PlaySessionOptions { Mode = seedOnly ? Private.Types.Radio.PlaySessionDiscoveryMode.Contemporary : Private.Types.Radio.PlaySessionDiscoveryMode.Discover } }
+                      Seeds = new Nokia.Music.Types.SeedCollection(Nokia.Music.Types.Seed.FromArtistId(artist.Id)) { Options = new Nokia.Music.Private.Types.Radio.PlaySessionOptions { Mode = seedOnly ? Nokia.Music.Private.Types.Radio.PlaySessionDiscoveryMode.Contemporary : Nokia.Music.Private.Types.Radio.PlaySessionDiscoveryMode.Discover } }
                   }, onSuccess);
         }
 
@@ -306,7 +307,7 @@ namespace GarvaTo.Navigation
             _account.UserAccountUpdated += obj => _player.PrefetchPlaylist(NewPlayMePlayable());
         }
 
-        private async Task DoPlayMix(Types.Mix mix, Action onSuccess = null)
+        private async Task DoPlayMix(Nokia.Music.Types.Mix mix, Action onSuccess = null)
         {
             var playable = mix.ToPlayable();
             
@@ -322,18 +323,18 @@ namespace GarvaTo.Navigation
             await _adTracker.LogEvent("PlayMix");
         }
 
-        private Types.Mix NewPlaymeMix()
+        private Nokia.Music.Types.Mix NewPlaymeMix()
         {
-            return new Types.Mix
+            return new Nokia.Music.Types.Mix
             {
                 Name = Translation.C_PlayMeButton,
-                Seeds = new Types.SeedCollection(Types.Seed.FromUserId(_account.Id))
+                Seeds = new Nokia.Music.Types.SeedCollection(Nokia.Music.Types.Seed.FromUserId(_account.Id))
             };
         }
 
         private RadioPlayable NewPlayMePlayable()
         {
-            return new RadioPlayable(Translation.C_PlayMeButton, new Types.SeedCollection(Types.Seed.FromUserId(_account.Id)));
+            return new RadioPlayable(Translation.C_PlayMeButton, new Nokia.Music.Types.SeedCollection(Nokia.Music.Types.Seed.FromUserId(_account.Id)));
         }
 
         /// <summary>

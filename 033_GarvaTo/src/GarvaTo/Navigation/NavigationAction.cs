@@ -5,7 +5,6 @@ using GarvaTo.Features.Protocol;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Utilities;
 using GarvaTo.ViewModels;
-using GarvaTo.ViewModels.Homepage;
 
 namespace GarvaTo.Navigation
 {

@@ -5,7 +5,7 @@ using GarvaTo.Converters;
 using GarvaTo.Features.Playables;
 using GarvaTo.Features.Playlists;
 using GarvaTo.Features.Protocol;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Navigation
 {

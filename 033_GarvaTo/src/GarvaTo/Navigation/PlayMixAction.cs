@@ -4,7 +4,7 @@ using Cirrious.CrossCore.Exceptions;
 using GarvaTo.Features.Playables;
 using GarvaTo.Features.Playlists;
 using GarvaTo.Features.Protocol;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Navigation
 {

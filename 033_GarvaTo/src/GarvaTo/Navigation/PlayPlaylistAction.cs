@@ -7,7 +7,6 @@ using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Strings;
 using GarvaTo.Utilities;
 using GarvaTo.ViewModels;
-using GarvaTo.ViewModels.Homepage;
 
 namespace GarvaTo.Navigation
 {

@@ -6,7 +6,7 @@ using GarvaTo.Features.Playlists;
 using GarvaTo.Features.Playlists.PlaylistProviders;
 using GarvaTo.Features.Protocol;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.ViewModels.Player;
 
 namespace GarvaTo.Navigation

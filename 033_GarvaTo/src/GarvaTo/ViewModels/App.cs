@@ -18,7 +18,7 @@ using GarvaTo.Features.Types.Dialog;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Navigation;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using MvvmCross = Cirrious.CrossCore.Mvx;
 
 namespace GarvaTo.ViewModels

@@ -13,7 +13,7 @@ using GarvaTo.Features.TermsAndConditions;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.ViewModels
 {

@@ -9,7 +9,8 @@ using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Offline;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Settings;
+using Nokia.Music.Private.Settings;
+using Nokia.Music;
 
 namespace GarvaTo.ViewModels
 {

@@ -7,5 +7,8 @@ namespace GarvaTo.ViewModels
     {
         FullArtist,
         ScaledUpPackshot,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Recommendation = 2,
+        Resource = 3
     }
 }

@@ -20,11 +20,11 @@ using GarvaTo.Features.Upsell;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Navigation;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.ViewModels.Player;
 using GarvaTo.ViewModels.Search;
 using GarvaTo.ViewModels.Settings;
-using Nokia.Music.ViewModels;
+using Nokia.Music;
 
 namespace GarvaTo.ViewModels
 {

@@ -9,7 +9,6 @@ using GarvaTo.Features.Analytics;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Diagnostics;
 using GarvaTo.Features.Environment;
-using GarvaTo.Features.DataManager;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features;
 using Cirrious.MvvmCross.Plugins.WebBrowser;

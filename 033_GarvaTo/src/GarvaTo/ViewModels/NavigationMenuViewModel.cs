@@ -10,7 +10,7 @@ using GarvaTo.Features.Database;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Collections;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.ViewModels.Home;
 using GarvaTo.ViewModels.Library;
 using GarvaTo.ViewModels.Playlists;

@@ -11,7 +11,6 @@ using GarvaTo.ViewModels.Taste;
 using Cirrious.MvvmCross.ViewModels;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Account.Taste;
-using GarvaTo.Features.OAuth.Services;
 
 namespace GarvaTo.ViewModels
 {

@@ -22,8 +22,8 @@ using GarvaTo.Features;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Library;
 using GarvaTo.Features.Library.Types;
-using GarvaTo.Private.Commands;
-using GarvaTo.Types;
+using Nokia.Music.Private.Commands;
+using Nokia.Music.Types;
 using GarvaTo.Utilities;
 namespace GarvaTo.ViewModels
 {

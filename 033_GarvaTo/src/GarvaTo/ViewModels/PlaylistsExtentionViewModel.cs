@@ -9,7 +9,7 @@ using GarvaTo.Features.Library;
 using GarvaTo.Features.Library.Types;
 using GarvaTo.Features.Playables;
 using GarvaTo.Features.Upsell;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.Utilities;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Notifications;

@@ -6,7 +6,7 @@ using GarvaTo.Features.Errors;
 using GarvaTo.Features.Types.Dialog;
 using GarvaTo.Navigation;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.ViewModels
 {

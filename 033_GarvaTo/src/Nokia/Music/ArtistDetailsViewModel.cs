@@ -187,14 +187,14 @@ namespace Nokia.Music
         private void DoFavouriteArtist()
         {
             // The favouritizer toggles, so a second tap clears the like; the dialog appears only
-            // when the result is Favourited.
+            // when the result is Like.
             ArtistLikeState = _favouritizer.ToggleArtistLike(Artist);
 
-            if (ArtistLikeState == ArtistLikeState.Favourited)
+            if (ArtistLikeState == ArtistLikeState.Like)
             {
                 ErrorService.ShowDialog(new MessageBoxInfo
                 {
-                    MessageType = MessageBoxType.Information,
+                    MessageType = MessageBoxType.BasicMessage,
                     MessageTitle = Translation.C_ArtistLikedHeading, 
                     MessageBody = new[] { Translation.C_ArtistLikedBody },
                     SubPageName = NavigationSubPage.ArtistPage,
@@ -211,11 +211,11 @@ namespace Nokia.Music
             // As with liking, this toggles; the warning shows only when the new state is Disliked.
             ArtistLikeState = _favouritizer.ToggleArtistDislike(Artist);
 
-            if (ArtistLikeState == ArtistLikeState.Disliked)
+            if (ArtistLikeState == ArtistLikeState.Dislike)
             {
                 ErrorService.ShowDialog(new MessageBoxInfo
                 {
-                    MessageType = MessageBoxType.Warning,
+                    MessageType = MessageBoxType.BasicMessage,
                     MessageTitle = Translation.C_ArtistDislikedHeading,
                     MessageBody = new[] { Translation.C_ArtistDislikedBody },
                     SubPageName = NavigationSubPage.ArtistDislikedPage,
@@ -231,13 +231,13 @@ namespace Nokia.Music
         {
             switch (artistLikeState)
             {
-                case ArtistLikeState.Favourited:
-                    return ThumbState.Up;
-                case ArtistLikeState.Disliked:
-                    return ThumbState.Down;
-                // Any state other than Favourited or Disliked shows no thumb.
+                case ArtistLikeState.Like:
+                    return ThumbState.Liked;
+                case ArtistLikeState.Dislike:
+                    return ThumbState.Disliked;
+                // Any state other than Like or Dislike shows no thumb.
                 default:
-                    return ThumbState.None;
+                    return ThumbState.Neutral;
             }
         }
 

@@ -104,7 +104,7 @@ namespace Nokia.Music
 
             // Registers the type under each interface it implements. Every one of those interfaces
             // resolves to the same lazily created instance.
-            new[] { typeof(AccountInfo) }.AsInterfaces().RegisterAsLazySingleton();
+            new[] { typeof(Features.Environment.AccountInfo) }.AsInterfaces().RegisterAsLazySingleton();
             new[] { typeof(CurrentStoreConfiguration) }.AsInterfaces().RegisterAsLazySingleton();
             new[] { typeof(Variants) }.AsInterfaces().RegisterAsLazySingleton();
             // New TimedEvent on every resolve; callers must not expect shared state.
@@ -159,8 +159,8 @@ namespace Nokia.Music
             Mvx.RegisterType<IEnhancedLoggingLogSender, EnhancedLoggingLogSender>();
             Mvx.RegisterType<IMixGroupsModel, MixGroupsModel>();
 
-            // A type registration with a factory, so each resolve builds a new UserConfig with
-            // logging turned off.
+            // A type registration with a factory, so each resolve builds a new UserConfig for the
+            // foreground app (not the background process).
             Mvx.RegisterType<IUserConfig>(() => new UserConfig(
                                                       Mvx.Resolve<IMusicClient>(),
                                                       Mvx.Resolve<IDeviceDetails>(),
@@ -169,7 +169,7 @@ namespace Nokia.Music
                                                       Mvx.Resolve<IDispatcher>(),
                                                       Mvx.Resolve<ISetTasteProfile>(),
                                                       Mvx.Resolve<ISetVariants>(),
-                                                      enableLogging: false));
+                                                      isBackgroundProcess: false));
 
             Mvx.LazyConstructAndRegisterSingleton<IAppInitialisation, AppInitialisation>();
 
@@ -221,7 +221,7 @@ namespace Nokia.Music
 
             Mvx.LazyConstructAndRegisterSingleton<IUpdateEngine, UpdateEngine>();
             Mvx.LazyConstructAndRegisterSingleton<IOfflineMixesModel, OfflineMixesModel>();
-            Mvx.LazyConstructAndRegisterSingleton<IThumbs, ThumbsModel>();
+            Mvx.LazyConstructAndRegisterSingleton<Features.Thumbs.IThumbs, ThumbsModel>();
 
             // Register player model
             Mvx.LazyConstructAndRegisterSingleton<IPlayerTimer, PlayerTimer>();

@@ -1,7 +1,6 @@
 namespace Nokia.Music
 {
     using System;
-    using Nokia.Music.Features.Utilities.Conversion;
 
     /// <summary>
     /// A helper which converts a <see cref="TimeSpan"/> to a human readable duration string.

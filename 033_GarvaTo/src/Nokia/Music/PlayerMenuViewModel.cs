@@ -20,7 +20,6 @@ using Nokia.Music.Private.Types;
 using Nokia.Music.Strings;
 using Nokia.Music.Types;
 using Nokia.Music.ViewModels;
-using Nokia.Mvvm.Messaging;
 using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -172,7 +171,7 @@ namespace Nokia.Music
             // A null link is treated as no connection and shown as an error instead of sharing.
             if (sharingLink == null)
             {
-                _errorDisplayer.ShowGarvaToError(ErrorState.SharingNoInternetConnection, "SMM2");
+                _errorDisplayer.ShowGarvaToError(ErrorState.NotConnected, "SMM2");
                 return;
             }
 

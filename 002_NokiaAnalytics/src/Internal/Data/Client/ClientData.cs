@@ -1,12 +1,9 @@
 using System.Runtime.Serialization;
-using Nokia.Analytics.Internal.Analysis;
 using Nokia.Analytics.Internal.Core;
 using Nokia.Analytics.Internal.Data.Framework;
 using Nokia.Analytics.Internal.Privacy.Rules;
-using Nokia.Analytics.Internal.Resources;
 using Nokia.Analytics.Internal.Storage;
 using Nokia.Analytics.Internal.Validation;
-using Constants = Nokia.Analytics.Internal.Resources.AnalyticsConstants;
 
 namespace Nokia.Analytics.Internal.Data.Client
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using Nokia.Analytics.Internal.Data.Framework;
-using Nokia.Analytics.Internal.Resources;
 
 namespace Nokia.Analytics.Internal.Data.Client
 {

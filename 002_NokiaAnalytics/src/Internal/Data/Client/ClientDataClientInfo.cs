@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using Nokia.Analytics.Internal.Data.Framework;
-using Nokia.Analytics.Internal.Resources;
 
 namespace Nokia.Analytics.Internal.Data.Client
 {

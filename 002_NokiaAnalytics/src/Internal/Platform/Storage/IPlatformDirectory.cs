@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Nokia.Analytics.Internal.Platform.Tasking;
 
 namespace Nokia.Analytics.Internal.Platform.Storage
 {

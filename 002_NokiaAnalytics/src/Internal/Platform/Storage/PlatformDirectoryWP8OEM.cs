@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.IO;
 using Nokia.Analytics.Internal.Storage;
-using Nokia.Analytics.Internal.Configuration;
 
 namespace Nokia.Analytics.Internal.Platform.Storage
 {

@@ -1,7 +1,6 @@
-using Nokia.Analytics.Internal.Client;
 using Nokia.Analytics.Internal.Core;
 using Nokia.Analytics.Internal.Data.Client;
-using Nokia.Analytics.Internal.Data.DataManager;
+using static Nokia.Analytics.Internal.Data.DataManager;
 using Nokia.Analytics.Internal.Queue.Framework;
 using Nokia.Analytics.Internal.Metrics;
 

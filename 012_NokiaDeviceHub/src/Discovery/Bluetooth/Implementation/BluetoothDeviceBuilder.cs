@@ -5,7 +5,7 @@ using System.Runtime.InteropServices.WindowsRuntime;
 using System.Text;
 using Windows.Networking.Proximity;
 using Nokia.DeviceHub.BackgroundBLEDevices;
-using Nokia.DeviceHub.BluetoothRegistryManager;
+using Nokia_DeviceHub_BluetoothRegistryManager;
 using Nokia.DeviceHub.Common;
 using Nokia.DeviceHub.Models;
 using Nokia.DeviceHub.Models.DeviceProperties;
@@ -321,7 +321,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                                 precColor = BLEProperties.PRECIOUS_COLORS[data[i + 3] - 3];
                             }
 
-                            if (ProductCustomization.SupportedProducts.IsMyrskySupported)
+                            if (Nokia_DeviceHub_BackgroundTasks.ProductCustomization.SupportedProducts.IsMyrskySupported)
                             {
                                 // start is the first payload byte and end is one past the last, so
                                 // end - start is the payload size.

@@ -1,7 +1,7 @@
 #define TRACE
 namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
 {
-    using Common;
+    using Nokia.DeviceHub.Common;
     using Models;
     using Models.Implementation;
     using System;

@@ -26,8 +26,8 @@ namespace Nokia.InAppAnalytics.Internal.BusinessLogic.Rules
             JSONAnalyticsEvent UIServEvent = sourceData.Envelope.Events[0];
             JSONAnalyticsEvent sinkEvent = mergeSink.Envelope.Events[eventCount - 1];
 
-            if (sinkEvent.EventType == EventType.AppEvt
-                && UIServEvent.EventType == EventType.UilEvt
+            if (sinkEvent.EventType == (int)Enums.InternalEventType.ActivityEvent
+                && UIServEvent.EventType == (int)Enums.InternalEventType.SessionStopEvent
                 && string.Equals(UIServEvent.SessionId, sinkEvent.SessionId)
                 && String.Equals(UIServEvent.EventName, "deactivatedSession")
                 && String.Equals(UIServEvent.ScreenName, "deactivatedSession")
@@ -35,7 +35,7 @@ namespace Nokia.InAppAnalytics.Internal.BusinessLogic.Rules
             {
               // The sink event takes the source event's type, so the pair becomes one session-end
               // event.
-              sinkEvent.EventType = EventType.UilEvt;
+              sinkEvent.EventType = (int)Enums.InternalEventType.SessionStopEvent;
 
               if (UIServEvent.CustomParameters.ContainsKey("aac.session.duration"))
               {

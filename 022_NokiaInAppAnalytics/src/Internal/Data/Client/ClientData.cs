@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using System.Threading;
 using Nokia.InAppAnalytics.Internal.Storage;
 using Nokia.InAppAnalytics.Internal.Logging;
-using Nokia.InAppAnalytics.Internal.Helpers;
 using Nokia.InAppAnalytics.Internal.Validation;
 
 namespace Nokia.InAppAnalytics.Internal.Data.Client

@@ -6,7 +6,6 @@ using Nokia.InAppAnalytics.Internal.Data.Framework;
 using Nokia.InAppAnalytics.Internal.Exceptions;
 using Nokia.InAppAnalytics.Internal.Logging;
 using Nokia.InAppAnalytics.Internal.Storage;
-using Nokia.InAppAnalytics.Internal.Helpers;
 
 namespace Nokia.InAppAnalytics.Internal.Data.Client
 {

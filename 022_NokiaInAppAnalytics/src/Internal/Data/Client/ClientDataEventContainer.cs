@@ -12,12 +12,9 @@ using Microsoft.Phone.Info;
 
 using Nokia.InAppAnalytics.Internal.Common;
 using Nokia.InAppAnalytics.Internal.Logging;
-using Nokia.InAppAnalytics.Internal.Marshalling;
 using Nokia.InAppAnalytics.Internal.Metrics;
 using Nokia.InAppAnalytics.Internal.Storage;
-using Nokia.InAppAnalytics.Internal.Transmission;
 using Nokia.InAppAnalytics.Internal.Utilities;
-using Nokia.InAppAnalytics.Internal.Utilities.Checking;
 
 namespace Nokia.InAppAnalytics.Internal.Data.Client
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Runtime.Serialization;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
-using Nokia.InAppAnalytics.Internal.Diagnostics;
 using Nokia.InAppAnalytics.Internal.Enums;
 using Nokia.InAppAnalytics.Internal.Logging;
-using Nokia.InAppAnalytics.Internal.Service;
 
 // ReSharper disable InconsistentlySynchronizedField
 namespace Nokia.InAppAnalytics.Internal.Data.Client
@@ -273,7 +271,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
 		public void CaptureStartSessionEvent(JSONAnalyticsEvent eventObject)
 		{
 			// Other event types are ignored; a null eventObject throws before the check.
-			if (eventObject.EventType == EventTypes.StartSession)
+			if (eventObject.EventType == (int)InternalEventType.SessionStartEvent)
 			{
 				lock (this.ControllerLock)
 				{
@@ -340,7 +338,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
 
 			// Only Common clients publish their session id to the process-wide app info; an empty
 			// id means that no session is open.
-			if (this.clientData.Info.ClientType == ClientType.Common)
+			if (this.clientData.Info.ClientType == ClientType.Application)
 			{
 				DataManager.ProcessGlobalData.AppInfo.HandleParentAppSessionIdChanged(newId);
 			}
@@ -377,7 +375,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
                 this.TimingInfo.HandleSessionEnded();
             }
 
-			if (this.clientData.Info.ClientType == ClientType.Common)
+			if (this.clientData.Info.ClientType == ClientType.Application)
 			{
 				DataManager.ProcessGlobalData.AppInfo.HandleParentAppSessionIdChanged(string.Empty);
 			}

@@ -52,7 +52,7 @@ namespace Nokia.InAppAnalytics.Internal.Queue.Tasks
                 // Only a session in the NoSession state can be started; a second start request for
                 // a running session is logged and otherwise ignored, so no second start event is
                 // recorded.
-                if (clientData.Session.State != ClientDataSession.SessionState.NoSession)
+                if (clientData.Session.State != ClientDataSession.SessionState.Inactive)
                 {
                     LoggingManager.Warn("Session is already started -> nothing to do");
                 }

@@ -605,7 +605,7 @@ namespace Nokia.InAppAnalytics.Internal.Storage.Private
             LoggingManager.InfoEntry(LogCategory.Store, "");
             // Only legacy-client stores migrate files. Other store types do nothing here apart
             // from logging.
-            if (Configuration.Type == StoreType.LegacyClient)
+            if (Configuration.Type == StoreConfiguration.StoreType.Client)
             {
                 lock (TheStorageLock)
                 {
@@ -797,7 +797,7 @@ namespace Nokia.InAppAnalytics.Internal.Storage.Private
             string fileName = string.Empty;
             // Legacy clients get a new timestamped file for every write. Other stores reuse a
             // single fixed name per template parameter.
-            if (Configuration.Type == StoreType.LegacyClient)
+            if (Configuration.Type == StoreConfiguration.StoreType.Client)
             {
                 fileName = GetClientIsolatedStorageFilename();
             }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Nokia.InAppAnalytics.Settings.Migration.Framework
+namespace Nokia.InAppAnalytics.Internal.Settings.Migration.Framework
 {
     /// <summary>
     /// Base class
@@ -58,5 +58,13 @@ namespace Nokia.InAppAnalytics.Settings.Migration.Framework
 
             return result;
         }
+    }
+
+    /// <summary>
+    /// Marks the migration operation used when no version-specific operation matches.
+    /// </summary>
+    [AttributeUsageAttribute(AttributeTargets.Class, Inherited = true)]
+    internal class MigrationDefaultHandlerAttribute : MigrationAttributeBase
+    {
     }
 }

@@ -1,4 +1,4 @@
-namespace Nokia.InAppAnalytics.Settings.Migration.Framework
+namespace Nokia.InAppAnalytics.Internal.Settings.Migration.Framework
 {
     using System;
     using System.Collections.Generic;
@@ -7,6 +7,7 @@ namespace Nokia.InAppAnalytics.Settings.Migration.Framework
     using System.IO;
     using System.IO.IsolatedStorage;
     using System.Reflection;
+    using Common = Nokia.InAppAnalytics.Common;
 
     /// <summary>
     /// Helper operations used by the migration steps to update the stored
@@ -104,7 +105,7 @@ namespace Nokia.InAppAnalytics.Settings.Migration.Framework
                             = new List<string>(isoStoreFile.GetFileNames(Path.Combine(ANALYTICS_FOLDER_NAME, ANALYTICS_EVENT_DATA_FILE_PREFIX_SEARCH)));
 
                         // And remove the files
-                        Analytics.RemoveFilesFromIsolatedStorage(filesInIsoStorage);
+                        filesInIsoStorage.ForEach(file => isoStoreFile.DeleteFile(Path.Combine(ANALYTICS_FOLDER_NAME, file)));
                     }
                 }
             }

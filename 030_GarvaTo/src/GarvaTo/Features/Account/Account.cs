@@ -6,7 +6,7 @@ using GarvaTo.Features.Account.SignInStates.Builder;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.Errors;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types;
+using Nokia.Music.Private.Types;
 
 namespace GarvaTo.Features.Account
 {

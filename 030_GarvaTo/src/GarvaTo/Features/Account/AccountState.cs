@@ -9,6 +9,18 @@ namespace GarvaTo.Features.Account
         Anonymous,
         FullAccount,
         Cached,
-        SignInRequired
+        SignInRequired,
+        Anon = Anonymous,
+        NotSignedIn = Anonymous,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Authenticated = FullAccount,
+        External = 5,
+        Local = 6,
+        LoggedIn = FullAccount,
+        LoggedOut = Anonymous,
+        NotAuthenticated = Anonymous,
+        SignedIn = FullAccount,
+        SignedOut = Anonymous,
+        Subscriber = 7
     }
 }

@@ -8,6 +8,17 @@ namespace GarvaTo.Features.Account
         Anonymous,
         SignedOut,
         SilentSignIn,
-        SignIn
+        SignIn,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Account = Anonymous,
+        AnonymouslySignedIn = Anonymous,
+        Authenticated = SignIn,
+        LoggedIn = SignIn,
+        LoggedOut = SignedOut,
+        RegisteredAndSignedIn = SignIn,
+        SignedIn = SignIn,
+        SignedInAndKeepMeSignedIn = SignIn,
+        Silent = SilentSignIn,
+        Subscriber = SignIn
     }
 }

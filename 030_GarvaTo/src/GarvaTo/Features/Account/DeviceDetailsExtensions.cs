@@ -1,5 +1,5 @@
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Private.Types.AnonAccount;
+using Nokia.Music.Private.Types.AnonAccount;
 
 namespace GarvaTo.Features.Account
 {

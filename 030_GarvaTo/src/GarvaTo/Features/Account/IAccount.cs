@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using GarvaTo.Features.Analytics;
-using GarvaTo.Features.Analytics.UserMessaging;
 
 namespace GarvaTo.Features.Account
 {

@@ -1,10 +1,8 @@
 using System.Threading.Tasks;
 using GarvaTo.Features.Account.SignInStates.Builder;
 using GarvaTo.Features.Analytics;
-using GarvaTo.Features.Analytics.UserMessaging;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Private.Settings;
-using GarvaTo.Private.Types.Analytics;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Private.Settings;
 
 namespace GarvaTo.Features.Account
 {

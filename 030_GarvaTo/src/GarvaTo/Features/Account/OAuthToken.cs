@@ -1,6 +1,7 @@
 using System;
-using GarvaTo.Private.Types;
+using Nokia.Music.Private.Types;
 using GarvaTo.Features.Utilities.Timers;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.Features.Account
 {

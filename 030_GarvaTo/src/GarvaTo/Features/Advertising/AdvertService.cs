@@ -5,8 +5,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using GarvaTo.Features.Account;
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Private.Commands.Custom;
-using GarvaTo.Private.Types.Advertising;
+using Nokia.Music.Private.Commands.Custom;
+using Nokia.Music.Private.Types.Advertising;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Advertising
 {
@@ -73,7 +74,7 @@ namespace GarvaTo.Features.Advertising
                 // Adverts are fetched only when the account reaches the Authenticated state;
                 // otherwise the cache is left unchanged.
                 var authResult = await _account.ToStateAsync(AccountStateRequirement.Anonymous);
-                if (authResult.Status == AuthResultStatus.Authenticated)
+                if (authResult.Status == AuthStatus.Ok)
                 {
                     var adParameters = await GetParametersAsync(type, trigger, mixId).ConfigureAwait(false);
                     var result = await _apiClient.GetAdsAsync(adParameters).ConfigureAwait(false);
@@ -113,10 +114,10 @@ namespace GarvaTo.Features.Advertising
             return new AdRequestParameters
             {
                 Id = id,
-                AndroidId = _clientDetails.Platform == GarvaTo.Types.Platform.Android ? id : null,
-                Idfa = _clientDetails.Platform == GarvaTo.Types.Platform.iOS ? id : null,
-                Wuid = _clientDetails.Platform == GarvaTo.Types.Platform.WindowsPhone8 ? id : null,
-                Waid = _clientDetails.Platform == GarvaTo.Types.Platform.WindowsPhone8 ? id : null,
+                AndroidId = _clientDetails.Platform == Nokia.Music.Types.Platform.Android ? id : null,
+                Idfa = _clientDetails.Platform == Nokia.Music.Types.Platform.iOS ? id : null,
+                Wuid = _clientDetails.Platform == Nokia.Music.Types.Platform.WindowsPhone8 ? id : null,
+                Waid = _clientDetails.Platform == Nokia.Music.Types.Platform.WindowsPhone8 ? id : null,
                 AdType = adType,
                 Height = adType == AdType.Overlay ? OverlayHeight : BannerHeight,
                 Width = adType == AdType.Overlay ? OverlayWidth : BannerWidth,

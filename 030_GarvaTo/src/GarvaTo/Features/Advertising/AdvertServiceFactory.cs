@@ -2,6 +2,7 @@ namespace GarvaTo.Features.Advertising
 {
     using GarvaTo.Features.Account;
     using GarvaTo.Features.ClientSpecific;
+    using Nokia.Music;
 
     /// <summary>
     /// Creates one AdvertService on first request and returns the same instance afterwards.
@@ -38,9 +39,9 @@ namespace GarvaTo.Features.Advertising
             {
                 if (_service == null)
                 {
-                    // Only the platform is taken from the client details, read when the service is
-                    // first built.
-                    _service = new AdvertService(_apiClient, _deviceDetails, _account, _clientDetails.Platform, _deviceLocation);
+                    // The service is built on first use, with the client details it reads the
+                    // platform from.
+                    _service = new AdvertService(_apiClient, _deviceDetails, _account, _clientDetails, _deviceLocation);
                 }
             }
 

@@ -5,10 +5,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using GarvaTo.Private.Types.Advertising.Vast;
-using Creative = GarvaTo.Private.Types.Advertising.Vast.Creative;
-using TrackingEvent = GarvaTo.Private.Types.Advertising.Vast.TrackingEvent;
-using TrackingEventType = GarvaTo.Private.Types.Advertising.Vast.TrackingEventType;
+using Nokia.Music.Private.Types.Advertising.Vast;
+using Nokia.Music;
+using Creative = Nokia.Music.Private.Types.Advertising.Vast.Creative;
+using TrackingEvent = Nokia.Music.Private.Types.Advertising.Vast.TrackingEvent;
+using TrackingEventType = Nokia.Music.Private.Types.Advertising.Vast.TrackingEventType;
 
 namespace GarvaTo.Features.Advertising
 {
@@ -130,7 +131,7 @@ namespace GarvaTo.Features.Advertising
         {
             // Recurring every 500 ms, so a timed event goes out up to half a second after its
             // trigger point.
-            _playbackTimer.Start(TimeSpan.FromMilliseconds(500), ExecuteTrackingEventsAsync, recurring: true);
+            _playbackTimer.Start(TimeSpan.FromMilliseconds(500), ExecuteTrackingEventsAsync, looping: true);
         }
 
         private void StopPolling()

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GarvaTo.Private.Types.Advertising;
+using Nokia.Music.Private.Types.Advertising;
 
 namespace GarvaTo.Features.Advertising
 {

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using GarvaTo.Private.Types.Advertising;
+using Nokia.Music.Private.Types.Advertising;
 
 namespace GarvaTo.Features.Advertising
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using GarvaTo.Private.Types.Advertising;
+using Nokia.Music.Private.Types.Advertising;
 using System.Threading.Tasks;
 
 namespace GarvaTo.Features.Advertising

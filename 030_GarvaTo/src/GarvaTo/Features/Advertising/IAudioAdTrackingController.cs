@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using GarvaTo.Features.Player;
-using GarvaTo.Private.Types.Advertising.Vast;
+using Nokia.Music.Private.Types.Advertising.Vast;
 
 namespace GarvaTo.Features.Advertising
 {

@@ -3,7 +3,7 @@ using System;
 namespace GarvaTo.Features.Advertising
 {
     using GarvaTo.Features.Player;
-    using GarvaTo.Private.Types.Advertising.Vast;
+    using Nokia.Music.Private.Types.Advertising.Vast;
     using System.Collections.Generic;
     using System.Threading.Tasks;
 

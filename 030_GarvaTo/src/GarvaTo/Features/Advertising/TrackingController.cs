@@ -3,10 +3,11 @@ namespace GarvaTo.Features.Advertising
     using System;
     using GarvaTo.Features.Player;
     using GarvaTo.Features.Utilities.Timers;
-    using GarvaTo.Private.Types.Advertising.Vast;
+    using Nokia.Music.Private.Types.Advertising.Vast;
     using System.Collections.Generic;
     using System.Linq;
     using System.Threading.Tasks;
+    using Nokia.Music;
 
     /// <summary>
     /// Sends audio advert tracking calls: impressions once per song, progress events when playback

@@ -1,5 +1,6 @@
 using System;
-using GarvaTo.Private.Commands.Custom;
+using Nokia.Music.Private.Commands.Custom;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Advertising
 {

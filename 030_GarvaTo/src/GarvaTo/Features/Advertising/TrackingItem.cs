@@ -1,5 +1,5 @@
 using System;
-using GarvaTo.Private.Types.Advertising.Vast;
+using Nokia.Music.Private.Types.Advertising.Vast;
 
 namespace GarvaTo.Features.Advertising
 {

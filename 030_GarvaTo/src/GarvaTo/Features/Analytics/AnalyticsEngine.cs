@@ -11,9 +11,9 @@ using GarvaTo.Features.UserHistory;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Private.Analytics;
-using GarvaTo.Private.Types.PrivatePartials;
-using GarvaTo.Types;
+using Nokia.Music.Private.Analytics;
+using Nokia.Music.Private.Types.PrivatePartials;
+using Nokia.Music.Types;
 using Newtonsoft.Json;
 
 namespace GarvaTo.Features.Analytics

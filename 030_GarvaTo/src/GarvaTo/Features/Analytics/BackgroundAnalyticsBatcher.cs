@@ -3,9 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Private.Analytics;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Types;
+using Nokia.Music.Private.Analytics;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Analytics
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using GarvaTo.Features.Extensions;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Analytics
 {

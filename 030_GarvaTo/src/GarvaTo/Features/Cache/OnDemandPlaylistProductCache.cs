@@ -1,5 +1,5 @@
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Types;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Types;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;

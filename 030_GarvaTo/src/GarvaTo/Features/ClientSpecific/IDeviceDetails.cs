@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Private.Settings;
+using Nokia.Music.Private.Settings;
 using System.Collections.Generic;
 
 namespace GarvaTo.Features.ClientSpecific

@@ -1,5 +1,5 @@
-using GarvaTo.Types;
-using GarvaTo.Private.Settings;
+using Nokia.Music.Types;
+using Nokia.Music.Private.Settings;
 
 namespace GarvaTo.Features.ClientSpecific
 {

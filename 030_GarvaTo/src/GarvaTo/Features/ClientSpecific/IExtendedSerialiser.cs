@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using GarvaTo.Private.Serialisation;
+using Nokia.Music.Private.Serialisation;
 
 namespace GarvaTo.Features.ClientSpecific
 {

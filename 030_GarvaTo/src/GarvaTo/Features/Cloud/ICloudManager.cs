@@ -16,6 +16,8 @@ namespace GarvaTo.Features.Cloud
         LimitedNetwork,
         SslError,
         ServiceError,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Full = LimitReached
     }
 
     public interface ICloudManager : IInitialisable

@@ -1,7 +1,7 @@
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types.ClientLogs;
+using Nokia.Music.Private.Types.ClientLogs;
 using System;
 using System.IO;
 using System.Text;

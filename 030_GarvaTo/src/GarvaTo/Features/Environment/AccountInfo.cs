@@ -5,7 +5,8 @@ using GarvaTo.Features.Account;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Internal.Authorization;
+using Nokia.Music.Internal.Authorization;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.Features.Environment
 {

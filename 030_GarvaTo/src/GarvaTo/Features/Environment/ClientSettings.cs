@@ -1,5 +1,5 @@
-using GarvaTo.Private.Commands;
-using GarvaTo.Private.Settings;
+using Nokia.Music.Private.Commands;
+using Nokia.Music.Private.Settings;
 using System.Globalization;
 
 namespace GarvaTo.Features.Environment
@@ -33,7 +33,7 @@ namespace GarvaTo.Features.Environment
             AuthLoginUrl = "https://sapi.streamapp.example/1.x/authorize";
             AuthRedirectUrl = "streamapp-auth://login/complete";
             // Default low profile; SoundQualitySelector falls back to this whenever it downgrades.
-            LowQualityProfile = SoundQuality.Quality_Low;
+            LowQualityProfile = SoundQuality.Low;
         }
 
         protected override string GetCurrentCountryCode()

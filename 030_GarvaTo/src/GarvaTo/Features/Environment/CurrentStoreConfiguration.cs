@@ -1,7 +1,7 @@
 using System;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types.Config;
-using GarvaTo.Private.Types.FTU;
+using Nokia.Music.Private.Types.Config;
+using Nokia.Music.Private.Types.FTU;
 
 namespace GarvaTo.Features.Environment
 {
@@ -100,6 +100,12 @@ namespace GarvaTo.Features.Environment
             // The ?? also covers a feature configuration whose OnDemandSettings is null, so
             // callers never get null here.
             get { return NullCheck(() => _storeConfig.FeatureConfiguration.OnDemandSettings, new OnDemandSettings()) ?? new OnDemandSettings(); }
+        }
+
+        public TrackSaveSettings TrackSaveSettings
+        {
+            // Like OnDemandSettings: a missing configuration gives settings that allow no saves.
+            get { return NullCheck(() => _storeConfig.FeatureConfiguration.TrackSaveSettings, new TrackSaveSettings()) ?? new TrackSaveSettings(); }
         }
 
         public AdvertisingSettings AdConfig

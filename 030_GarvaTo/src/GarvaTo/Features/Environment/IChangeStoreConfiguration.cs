@@ -1,7 +1,7 @@
 using System;
-using GarvaTo.Private.Commands;
-using GarvaTo.Private.Types.Config;
-using GarvaTo.Private.Types.FTU;
+using Nokia.Music.Private.Commands;
+using Nokia.Music.Private.Types.Config;
+using Nokia.Music.Private.Types.FTU;
 
 namespace GarvaTo.Features.Environment
 {

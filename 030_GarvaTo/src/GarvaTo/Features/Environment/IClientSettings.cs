@@ -1,4 +1,4 @@
-using GarvaTo.Private.Commands;
+using Nokia.Music.Private.Commands;
 
 namespace GarvaTo.Features.Environment
 {

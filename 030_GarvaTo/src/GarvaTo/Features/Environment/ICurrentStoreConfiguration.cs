@@ -1,6 +1,6 @@
 using System;
-using GarvaTo.Private.Types.Config;
-using GarvaTo.Private.Types.FTU;
+using Nokia.Music.Private.Types.Config;
+using Nokia.Music.Private.Types.FTU;
 
 namespace GarvaTo.Features.Environment
 {
@@ -44,6 +44,8 @@ namespace GarvaTo.Features.Environment
         SkipSettings SkipSettings { get; }
 
         OnDemandSettings OnDemandSettings { get; }
+
+        TrackSaveSettings TrackSaveSettings { get; }
 
         /// <summary>
         /// Maximum number of offline stations.

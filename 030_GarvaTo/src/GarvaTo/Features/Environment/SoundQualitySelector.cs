@@ -1,8 +1,8 @@
 using System;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Commands;
-using GarvaTo.Types;
+using Nokia.Music.Private.Commands;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Environment
 {
@@ -38,7 +38,7 @@ namespace GarvaTo.Features.Environment
                     return LowQuality;
                 }
 
-                return SoundQuality.Quality_High;
+                return SoundQuality.High;
             }
         }
 
@@ -58,7 +58,7 @@ namespace GarvaTo.Features.Environment
         {
             // Only an exact High value is adjusted; a combined value such as High|Low passes
             // through unchanged.
-            if (initialQuality == SoundQuality.Quality_High)
+            if (initialQuality == SoundQuality.High)
             {
                 if (_deviceDetails.NetworkConnectionType == ConnectionType.Mobile && !_applicationSettings.UseHighQualityOverCellular)
                 {

@@ -1,7 +1,7 @@
 namespace GarvaTo.Features.Errors
 {
     using GarvaTo.Features.Utilities.Logging;
-    using GarvaTo.Private.Settings;
+    using Nokia.Music.Private.Settings;
     using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;
@@ -10,6 +10,7 @@ namespace GarvaTo.Features.Errors
     using System.Net;
     using System.Net.Http;
     using System.Text.RegularExpressions;
+    using Nokia.Music;
 
     /// <summary>
     /// Stores API exceptions, except failures matched below as expected; those return early and are

@@ -12,5 +12,12 @@ namespace GarvaTo.Features.Errors
     ApiException,
     LogContent,
     UnexpectedErrorMessage,
+    // Members the callers name that this enum lacked, added after the existing ones.
+    Client = 7,
+    Data = 8,
+    Ios = 9,
+    ServiceError = 10,
+    TaskException = 11,
+    Warning = 12
   }
 }

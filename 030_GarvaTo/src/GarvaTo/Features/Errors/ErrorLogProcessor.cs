@@ -1,10 +1,11 @@
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types.ClientLogs;
+using Nokia.Music.Private.Types.ClientLogs;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Errors
 {

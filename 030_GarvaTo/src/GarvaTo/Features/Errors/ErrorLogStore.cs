@@ -11,7 +11,7 @@ namespace GarvaTo.Features.Errors
     using GarvaTo.Features.Utilities;
     using GarvaTo.Features.Utilities.Logging;
     using GarvaTo.Features.Utilities.Timers;
-    using GarvaTo.Private.Types.ClientLogs;
+    using Nokia.Music.Private.Types.ClientLogs;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;
@@ -19,6 +19,7 @@ namespace GarvaTo.Features.Errors
     using System.Linq;
     using System.Text;
     using System.Threading.Tasks;
+    using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
     /// <summary>
     /// Keeps each error or info report as one serialised file under ErrorSubmissions.
@@ -129,7 +130,7 @@ namespace GarvaTo.Features.Errors
         /// Info items get Information severity and no hash. There is no try/catch here, unlike
         /// LogAsync, so failures reach the caller.
         /// </summary>
-        public async Task LogInfoAsync(string information, ErrorCategory category, string stackTrace, params KeyValuePair<string, string>[] otherInfoItems)
+        public async Task LogInfoAsync(string information, ErrorCategory category, string stackTrace = null, params KeyValuePair<string, string>[] otherInfoItems)
         {
             string timeStampOfLogItem = DateTime.UtcNow.ToString("u");
 

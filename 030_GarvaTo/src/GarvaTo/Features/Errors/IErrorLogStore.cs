@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using GarvaTo.Private.Types.ClientLogs;
+using Nokia.Music.Private.Types.ClientLogs;
 
 namespace GarvaTo.Features.Errors
 {
@@ -15,7 +15,7 @@ namespace GarvaTo.Features.Errors
         /// </summary>
         Task LogAsync( Exception ex, ErrorCategory category, bool fatal, params KeyValuePair<string, string>[] otherInfo );
 
-        Task LogInfoAsync( string information, ErrorCategory category, string stackTrace, params KeyValuePair<string, string>[] otherInfo );
+        Task LogInfoAsync( string information, ErrorCategory category, string stackTrace = null, params KeyValuePair<string, string>[] otherInfo );
 
         Task<IList<ClientLogItem>> ReadStoredErrorsAsync();
 

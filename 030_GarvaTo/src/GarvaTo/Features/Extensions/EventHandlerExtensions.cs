@@ -15,4 +15,12 @@ public static class EventHandlerExtensions
     {
         eventHandler?.Invoke(sender, eventArgs);
     }
+
+    /// <summary>
+    /// Raises the handler, when there is one, with this object as the sender.
+    /// </summary>
+    public static void SafeInvoke(this object sender, EventHandler eventHandler, EventArgs eventArgs)
+    {
+        eventHandler?.Invoke(sender, eventArgs);
+    }
 }

@@ -1,5 +1,5 @@
 using GarvaTo.Features.Playables;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using System.Linq;
 
 namespace GarvaTo.Features.Extensions;

@@ -1,5 +1,5 @@
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Extensions;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using GarvaTo.Features.Purchase;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 
 namespace GarvaTo.Features.Extensions;
 

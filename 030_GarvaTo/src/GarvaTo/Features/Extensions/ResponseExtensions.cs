@@ -1,5 +1,6 @@
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Utilities.Timers;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Extensions;
 

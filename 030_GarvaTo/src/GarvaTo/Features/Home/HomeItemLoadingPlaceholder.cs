@@ -1,4 +1,4 @@
-using GarvaTo.Private.Types.Home;
+using Nokia.Music.Private.Types.Home;
 
 namespace GarvaTo.Features.Home
 {

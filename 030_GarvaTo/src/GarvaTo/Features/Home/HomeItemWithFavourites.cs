@@ -1,5 +1,5 @@
 using GarvaTo.Features.Taste;
-using GarvaTo.Private.Types.Home;
+using Nokia.Music.Private.Types.Home;
 
 namespace GarvaTo.Features.Home
 {

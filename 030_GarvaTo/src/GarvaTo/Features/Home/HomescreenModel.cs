@@ -14,11 +14,13 @@ using GarvaTo.Features.Utilities.Collections;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Features.Utilities.Random;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Private.Types.Home;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Private.Types.Home;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Newtonsoft.Json.Linq;
+using Nokia.Music;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.Features.Home
 {

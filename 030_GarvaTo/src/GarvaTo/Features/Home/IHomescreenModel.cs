@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using GarvaTo.Features.Mixes;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Collections;
-using GarvaTo.Private.Types.Home;
+using Nokia.Music.Private.Types.Home;
 
 namespace GarvaTo.Features.Home
 {

@@ -1,7 +1,7 @@
 using System;
 using GarvaTo.Features.Library.Types;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using System.Threading.Tasks;
 using GarvaTo.Features.Utilities.Collections;
 

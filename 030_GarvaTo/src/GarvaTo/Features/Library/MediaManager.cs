@@ -10,8 +10,9 @@ using GarvaTo.Features.Library.Types;
 using GarvaTo.Features.Offline;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Commands;
-using GarvaTo.Private.Types.Media;
+using Nokia.Music.Private.Commands;
+using Nokia.Music.Private.Types.Media;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Library
 {

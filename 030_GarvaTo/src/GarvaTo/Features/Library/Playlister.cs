@@ -9,8 +9,9 @@ using System.Collections.Generic;
 using System.Linq;
 using GarvaTo.Features.Utilities.Collections;
 using System.Threading.Tasks;
-using GarvaTo.Private.Types;
-using GarvaTo.Types;
+using Nokia.Music.Private.Types;
+using Nokia.Music.Types;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.Features.Library
 {
@@ -224,7 +225,7 @@ namespace GarvaTo.Features.Library
             {
                 Action = UserEventAction.AddToPlaylist,
                 Target = UserEventTarget.Product,
-                Priority = Private.Types.PrivatePartials.EventPriority.Normal,
+                Priority = Nokia.Music.Private.Types.PrivatePartials.EventPriority.Normal,
                 Product = new Product
                 {
                     // the catalog service id for a song product is the song id

@@ -1,4 +1,4 @@
-using GarvaTo.Private.Types.Lyrics;
+using Nokia.Music.Private.Types.Lyrics;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

@@ -1,8 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Private.Types.Lyrics;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Private.Types.Lyrics;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Lyrics
 {

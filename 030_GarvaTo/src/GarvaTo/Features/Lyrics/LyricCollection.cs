@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using GarvaTo.Features.Utilities.Collections;
-using GarvaTo.Private.Types.Lyrics;
+using Nokia.Music.Private.Types.Lyrics;
 
 namespace GarvaTo.Features.Lyrics
 {

@@ -1,7 +1,7 @@
 using GarvaTo.Features.Library.Types;
 using GarvaTo.Features.Lyrics;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Private.Types.Lyrics;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Private.Types.Lyrics;
 using System;
 using System.ComponentModel;
 using System.Threading.Tasks;

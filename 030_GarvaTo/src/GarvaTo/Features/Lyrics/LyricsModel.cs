@@ -4,8 +4,9 @@ using System.Threading.Tasks;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Private.Types.Lyrics;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Private.Types.Lyrics;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Lyrics
 {

@@ -1,12 +1,10 @@
 namespace GarvaTo.Features.Lyrics
 {
     using System;
-    using GarvaTo.Features.Utilities.Extensions;
     using GarvaTo.Features.Utilities.Logging;
-    using GarvaTo.Private;
-    using GarvaTo.Private.Types.Lyrics;
+    using Nokia.Music.Private;
+    using Nokia.Music.Private.Types.Lyrics;
     using Newtonsoft.Json;
-    using Xamarin;
 
     public sealed class LyricsRequest
     {

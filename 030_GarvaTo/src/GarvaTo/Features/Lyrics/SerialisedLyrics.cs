@@ -1,7 +1,8 @@
 namespace GarvaTo.Features.Lyrics
 {
-    using GarvaTo.Private.Types.Lyrics;
+    using Nokia.Music.Private.Types.Lyrics;
     using Newtonsoft.Json;
+    using Nokia.Music;
 
     /// <summary>
     /// Pairs a lookup request with its response so a stored result can be matched to the track it

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Mixes
 {

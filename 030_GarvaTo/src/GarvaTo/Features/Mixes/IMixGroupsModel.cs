@@ -1,6 +1,6 @@
 using GarvaTo.Features.Utilities;
-using GarvaTo.Private.Types.Views;
-using GarvaTo.Types;
+using Nokia.Music.Private.Types.Views;
+using Nokia.Music.Types;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 namespace GarvaTo.Features.Mixes

@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using GarvaTo.Private.Types;
+using Nokia.Music.Private.Types;
 
 namespace GarvaTo.Features.MusicScanner
 {

@@ -7,8 +7,9 @@ namespace GarvaTo.Features.MusicScanner
     using System.Linq;
     using System.Threading.Tasks;
     using GarvaTo;
-    using GarvaTo.Private.Types;
-    using GarvaTo.Types;
+    using Nokia.Music.Private.Types;
+    using Nokia.Music.Types;
+    using Nokia.Music;
 
     #endregion
 
@@ -187,9 +188,9 @@ namespace GarvaTo.Features.MusicScanner
         ///     Get batch information form Batch Endpoint
         /// </summary>
         /// <returns></returns>
-        private async Task<UserCollection.BatchUploadInfo> GetScanBatchInfo()
+        private async Task<Nokia.Music.Private.Types.UserCollection.BatchUploadInfo> GetScanBatchInfo()
         {
-            Response<UserCollection.BatchUploadInfo> response = await _apiClient.BrowseUserCollectionAsync();
+            Response<Nokia.Music.Private.Types.UserCollection.BatchUploadInfo> response = await _apiClient.BrowseUserCollectionAsync();
             // Result may be null; the caller then uses the default batch size and delay.
             return response.Result;
         }

@@ -1,8 +1,9 @@
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Private.Commands.Custom;
+using Nokia.Music.Private.Commands.Custom;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
+using Nokia.Music;
 
 namespace GarvaTo.Features.NPS
 {

@@ -1,5 +1,6 @@
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Utilities.Logging;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Notifications
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using GarvaTo.Private.Types.Inbox;
+using Nokia.Music.Private.Types.Inbox;
 using System;
 
 namespace GarvaTo.Features.Notifications

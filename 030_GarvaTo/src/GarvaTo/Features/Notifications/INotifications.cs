@@ -11,6 +11,11 @@ namespace GarvaTo.Features.Notifications
     public enum NotificationType
     {
         AddedToPlaylistToast = 500,
-        TrackSavedToast = 2000
+        TrackSavedToast = 2000,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        AddingSongToPlaylist = 2001,
+        Info = 2002,
+        TrackSaved = TrackSavedToast,
+        TracksAddedToPlaylistConfirmation = AddedToPlaylistToast
     }
 }

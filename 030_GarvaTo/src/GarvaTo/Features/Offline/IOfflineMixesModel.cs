@@ -1,7 +1,7 @@
 using GarvaTo.Features.Playables;
 using GarvaTo.Features.Types.Radio;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.ObjectModel;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using GarvaTo.Features.Download;
 using GarvaTo.Features.Playlists.Types;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using System.Threading.Tasks;
 
 namespace GarvaTo.Features.Offline

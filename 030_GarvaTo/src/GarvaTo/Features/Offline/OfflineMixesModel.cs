@@ -20,10 +20,11 @@ using GarvaTo.Features.Types.Radio;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Private.Commands;
-using GarvaTo.Private.Types.Advertising;
-using GarvaTo.Private.Types.Radio;
-using GarvaTo.Types;
+using Nokia.Music.Private.Commands;
+using Nokia.Music.Private.Types.Advertising;
+using Nokia.Music.Private.Types.Radio;
+using Nokia.Music.Types;
+using Nokia.Music;
 using ClientSpecific = GarvaTo.Features.ClientSpecific;
 
 namespace GarvaTo.Features.Offline

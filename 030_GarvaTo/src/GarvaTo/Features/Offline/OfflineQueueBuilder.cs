@@ -10,6 +10,9 @@ namespace GarvaTo.Features.Offline
     using Playlists.Types;
     using RadioData;
     using Types;
+    using Nokia.Music;
+    using Nokia.Music.Types;
+    using GarvaTo.Features.Playlists.Types;
 
     /// <summary>
     /// Collects downloads for one mix; every item is tagged with the mix's offline id and targets
@@ -81,7 +84,7 @@ namespace GarvaTo.Features.Offline
                 serviceUri,
                 artistpath.TemporaryPath,
                 artistpath.Path,
-                downloadTarget: OfflineDownloadTarget.Mix));
+                target: OfflineDownloadTarget.Mix));
 
             return TaskUtility.NoOperation();
         }
@@ -105,7 +108,7 @@ namespace GarvaTo.Features.Offline
                             resolvedUri,
                             path.TemporaryPath,
                             path.Path,
-                            downloadTarget: OfflineDownloadTarget.Mix));
+                            target: OfflineDownloadTarget.Mix));
                     }
                 }
             }
@@ -126,14 +129,14 @@ namespace GarvaTo.Features.Offline
                 playlistItem.Source,
                 trackpath.TemporaryPath,
                 trackpath.Path,
-                downloadTarget: OfflineDownloadTarget.Mix));
+                target: OfflineDownloadTarget.Mix));
 
             _queue.Add(new OfflineItemDownload(
                 _offlineMixId,
                 playlistItem.Artwork,
                 artworkpath.TemporaryPath,
                 artworkpath.Path,
-                downloadTarget: OfflineDownloadTarget.Mix));
+                target: OfflineDownloadTarget.Mix));
 
             return TaskUtility.NoOperation();
         }

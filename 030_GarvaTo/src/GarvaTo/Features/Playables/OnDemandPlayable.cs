@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Newtonsoft.Json.Linq;
 using GarvaTo.Features.Player;
 

@@ -159,7 +159,7 @@ namespace GarvaTo.Features.Playables
             return !(a == b);
         }
 
-        internal Uri SafeUriCreate(object jsonObj, UriKind uriKind)
+        internal Uri SafeUriCreate(object jsonObj, UriKind uriKind = UriKind.Absolute)
         {
             var tempStr = jsonObj.NullOrValue(o => o.ToString());
 

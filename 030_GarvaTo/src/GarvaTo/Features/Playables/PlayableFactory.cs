@@ -21,7 +21,7 @@ namespace GarvaTo.Features.Playables
             // read.
             var handler = Playable<Object>.PeekHandler(json);
 
-            if (handler == typeof (GarvaTo.Types.SeedCollection).Name)
+            if (handler == typeof (Nokia.Music.Types.SeedCollection).Name)
             {
                 return new RadioPlayable(json);
             }
@@ -31,7 +31,7 @@ namespace GarvaTo.Features.Playables
                 return new StoredMediaPlayable(json);
             }
 
-            if (handler == typeof (GarvaTo.Types.Product).Name)
+            if (handler == typeof (Nokia.Music.Types.Product).Name)
             {
                 return new OnDemandPlayable(json);
             }

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using GarvaTo.Features.Library.Types;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Newtonsoft.Json.Linq;
 using GarvaTo.Features.Player;
 using GarvaTo.Strings;

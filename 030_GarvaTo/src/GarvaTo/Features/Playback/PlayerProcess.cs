@@ -13,13 +13,12 @@ namespace GarvaTo.Features.Playback
     using GarvaTo.Features.Playlists.PlaylistProviders;
     using GarvaTo.Features.Thumbs;
     using GarvaTo.Features.Utilities.Logging;
-    using GarvaTo.Private.Commands;
+    using Nokia.Music.Private.Commands;
     using GarvaTo.Features.ClientSpecific;
     using GarvaTo.Features.Playlists;
-    using GarvaTo.Types;
+    using Nokia.Music.Types;
     using GarvaTo.Features.Playlists.Types;
     using Newtonsoft.Json.Linq;
-    using Xamarin;
 
     public class PlayerProcess
     {

@@ -1,9 +1,9 @@
 namespace GarvaTo.Features.Player
 {
     using System;
-    using GarvaTo.Private.Commands;
-    using GarvaTo.Private.Types.Advertising.Vast;
-    using GarvaTo.Types;
+    using Nokia.Music.Private.Commands;
+    using Nokia.Music.Private.Types.Advertising.Vast;
+    using Nokia.Music.Types;
     using Newtonsoft.Json;
 
     /// <summary>

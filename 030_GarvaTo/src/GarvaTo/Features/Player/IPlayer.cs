@@ -49,7 +49,7 @@ namespace GarvaTo.Features.Player
         /// </summary>
         void PrefetchPlaylist(Features.Playables.IPlayable playable);
         Features.Playables.IPlayable CurrentPlayable { get; }
-        GarvaTo.Types.Mix CurrentMix { get; }
+        Nokia.Music.Types.Mix CurrentMix { get; }
         string CurrentMixId { get; }
         /// <summary>
         /// Call this when the playback source changes.

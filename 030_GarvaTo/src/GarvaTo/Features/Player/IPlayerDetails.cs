@@ -1,8 +1,8 @@
 using System;
 using System.ComponentModel;
-using GarvaTo.Private.Types.Advertising.Vast;
-using GarvaTo.Types;
-using GarvaTo.Private.Commands;
+using Nokia.Music.Private.Types.Advertising.Vast;
+using Nokia.Music.Types;
+using Nokia.Music.Private.Commands;
 
 namespace GarvaTo.Features.Player
 {

@@ -1,7 +1,7 @@
 using System;
-using GarvaTo.Private.Commands;
-using GarvaTo.Private.Types.Advertising.Vast;
-using GarvaTo.Types;
+using Nokia.Music.Private.Commands;
+using Nokia.Music.Private.Types.Advertising.Vast;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Player
 {

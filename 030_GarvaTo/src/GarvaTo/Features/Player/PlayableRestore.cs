@@ -6,7 +6,7 @@ using GarvaTo.Features.Playables;
 using GarvaTo.Features.Playlists.PlaylistProviders;
 using GarvaTo.Features.Playlists.Types;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Serialisation;
+using Nokia.Music.Private.Serialisation;
 using Newtonsoft.Json.Linq;
 
 namespace GarvaTo.Features.Player

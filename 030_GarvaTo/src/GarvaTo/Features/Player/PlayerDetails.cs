@@ -6,8 +6,8 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Private.Commands;
-using GarvaTo.Private.Types.Advertising.Vast;
+using Nokia.Music.Private.Commands;
+using Nokia.Music.Private.Types.Advertising.Vast;
 
 namespace GarvaTo.Features.Player
 {
@@ -272,9 +272,9 @@ namespace GarvaTo.Features.Player
             set { SetProperty(ref _advert, value, "Advert"); }
         }
 
-        private GarvaTo.Types.Product _product; 
+        private Nokia.Music.Types.Product _product; 
         [JsonConverter(typeof(ProductJsonConverter))]
-        public GarvaTo.Types.Product Product
+        public Nokia.Music.Types.Product Product
         {
             get { return _product; }
             // No change notification is raised for Product.
@@ -405,11 +405,11 @@ namespace GarvaTo.Features.Player
                     value = VastAd.FromJToken(data.Value);
                 }
             }
-            else if (prop.PropertyType == typeof(GarvaTo.Types.Product))
+            else if (prop.PropertyType == typeof(Nokia.Music.Types.Product))
             {
                 if (data.Value.HasValues)
                 {
-                    value = JsonConvert.DeserializeObject<GarvaTo.Types.Product>(data.Value.ToString(Formatting.None));
+                    value = JsonConvert.DeserializeObject<Nokia.Music.Types.Product>(data.Value.ToString(Formatting.None));
                 }
             }
             else

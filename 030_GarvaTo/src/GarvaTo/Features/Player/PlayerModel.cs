@@ -119,7 +119,7 @@ namespace GarvaTo.Features.Player
         /// <summary>
         /// The current mix. Null if we're not currently listening to a mix (or these details haven't been fetched yet).
         /// </summary>
-        public Types.Mix CurrentMix
+        public Nokia.Music.Types.Mix CurrentMix
         {
             get
             {
@@ -148,12 +148,12 @@ namespace GarvaTo.Features.Player
                 var currentMix = CurrentMix;
                 if (currentMix != null)
                 {
-                    Types.Seed seed = null;
+                    Nokia.Music.Types.Seed seed = null;
                     if (currentMix.Seeds != null)
                     {
                         // SingleOrDefault throws InvalidOperationException if a mix has more than
                         // one Mix-type seed.
-                        seed = currentMix.Seeds.SingleOrDefault(x => x.Type == Types.SeedType.Mix);
+                        seed = currentMix.Seeds.SingleOrDefault(x => x.Type == Nokia.Music.Types.SeedType.Mix);
                     }
 
                     // Never returns null. A missing mix, missing seeds or an empty seed id all

@@ -12,6 +12,13 @@ namespace GarvaTo.Features.Player
         Playing,
         Paused,
         Stopped,
-        Error
+        Error,
+        Null = NotInitialized,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Idle = 8,
+        PreBuffering = 9,
+        Preparing = 10,
+        Ready = 11,
+        Starting = 12
     }
 }

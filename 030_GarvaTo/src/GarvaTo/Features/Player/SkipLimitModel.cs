@@ -2,7 +2,7 @@ using System;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.RadioData;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types.Config;
+using Nokia.Music.Private.Types.Config;
 
 namespace GarvaTo.Features.Player
 {

@@ -1,5 +1,5 @@
 using GarvaTo.Features.Environment;
-using GarvaTo.Private.Types.Config;
+using Nokia.Music.Private.Types.Config;
 
 namespace GarvaTo.Features.Player
 {

@@ -1,7 +1,7 @@
 namespace GarvaTo.Features.Player
 {
     using System;
-    using GarvaTo.Private.Types.Advertising.Vast;
+    using Nokia.Music.Private.Types.Advertising.Vast;
     using Newtonsoft.Json;
 
     /// <summary>

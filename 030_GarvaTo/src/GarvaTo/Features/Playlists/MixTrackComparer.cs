@@ -1,7 +1,7 @@
 namespace GarvaTo.Features.Playlists
 {
     using System.Collections.Generic;
-    using GarvaTo.Types;
+    using Nokia.Music.Types;
 
     /// <summary>
     /// Treats two products as the same mix track when their station track index matches, whatever

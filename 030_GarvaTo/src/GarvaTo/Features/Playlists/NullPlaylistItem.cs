@@ -1,8 +1,9 @@
 namespace GarvaTo.Features.Playlists
 {
     using System;
-    using GarvaTo.Private.Commands;
+    using Nokia.Music.Private.Commands;
     using Newtonsoft.Json.Linq;
+    using GarvaTo.Features.Playlists.Types;
 
     /// <summary>
     /// Singleton placeholder used where a playlist item is required but none exists; it reports
@@ -111,6 +112,18 @@ namespace GarvaTo.Features.Playlists
                 return null;
             }
         }
+
+        public Uri NextArtwork { get; set; }
+
+        public bool IsStreaming
+        {
+            get
+            {
+                // The placeholder has no source to stream.
+                return false;
+            }
+        }
+
         public bool IsValid
         {
             get
@@ -125,7 +138,7 @@ namespace GarvaTo.Features.Playlists
         {
             get
             {
-                return SoundQuality.Standard;
+                return SoundQuality.Normal;
             }
         }
 

@@ -5,9 +5,10 @@ using GarvaTo.Features.Cache;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.Playables;
 using GarvaTo.Features.Playlists.PlaylistProviders;
-using GarvaTo.Private.Types.PrivatePartials;
+using Nokia.Music.Private.Types.PrivatePartials;
 using GarvaTo.Features.Playlists.Types;
 using GarvaTo.Features.Utilities.Collections;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Playlists
 {

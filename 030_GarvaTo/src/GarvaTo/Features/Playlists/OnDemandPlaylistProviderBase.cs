@@ -9,12 +9,13 @@ using GarvaTo.Features.Player;
 using GarvaTo.Features.Playlists.Types;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Environment;
-using GarvaTo.Private.Commands;
-using GarvaTo.Private.Types.Media;
-using GarvaTo.Private.Types.PrivatePartials;
-using GarvaTo.Types;
+using Nokia.Music.Private.Commands;
+using Nokia.Music.Private.Types.Media;
+using Nokia.Music.Private.Types.PrivatePartials;
+using Nokia.Music.Types;
 using GarvaTo.Features.Utilities.Collections;
 using GarvaTo.Features.Utilities.Logging;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Playlists
 {

@@ -4,7 +4,7 @@ namespace GarvaTo.Features.Playlists
     using GarvaTo.Features.Extensions;
     using GarvaTo.Features.Playables;
     using GarvaTo.Features.Playlists.PlaylistProviders;
-    using GarvaTo.Types;
+    using Nokia.Music.Types;
     using Newtonsoft.Json.Linq;
 
     /// <summary>

@@ -5,7 +5,9 @@ using GarvaTo.Features.Library;
 using GarvaTo.Features.Playables;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Collections;
-using GarvaTo.Private.Types.PrivatePartials;
+using Nokia.Music.Private.Types.PrivatePartials;
+using Nokia.Music;
+using GarvaTo.Features.Playlists.Types;
 
 namespace GarvaTo.Features.Playlists
 {

@@ -5,8 +5,9 @@ using System.Threading.Tasks;
 using GarvaTo.Features.Account;
 using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Types;
-using GarvaTo.Private.Types.Preferences;
+using Nokia.Music.Types;
+using Nokia.Music.Private.Types.Preferences;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Preferences
 {

@@ -26,6 +26,14 @@ namespace GarvaTo.Features.Protocol
         ShowSubscriptions,
         ShowTasteProfileBuilder,
         PlayPlaylist,
-        ShowPlaylist
+        ShowPlaylist,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        FtuGenres = ShowTasteProfileBuilder,
+        Main = ShowMain,
+        MixesByGenreList = ShowGenres,
+        MixesByThemeList = ShowThemes,
+        None = Unknown,
+        Payment = ShowSubscriptions,
+        Player = ShowPlayer
     }
 }

@@ -5,8 +5,9 @@ using System.Threading.Tasks;
 using GarvaTo.Features.Account.Subscriptions;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Environment;
-using GarvaTo.Private.Types.Acquire;
-using GarvaTo.Private.Types.Config;
+using Nokia.Music.Private.Types.Acquire;
+using Nokia.Music.Private.Types.Config;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Purchase
 {
@@ -23,22 +24,22 @@ namespace GarvaTo.Features.Purchase
 
 #if WINDOWS_PHONE
 			// Don't Resharper this. Platform is cross compiled
-			if (clientDetails.ClientType == GarvaTo.Types.UserEventClientType.WindowsMarketplace)
+			if (clientDetails.ClientType == Nokia.Music.Types.UserEventClientType.WindowsMarketplace)
 				_platform = ProductStoreLinkPlatform.WindowsMarketplace;
 	#if DEPLOYMENT						
-			if (clientDetails.ClientType == GarvaTo.Types.UserEventClientType.WindowsMarketplaceTest)
+			if (clientDetails.ClientType == Nokia.Music.Types.UserEventClientType.WindowsMarketplaceTest)
 				_platform = ProductStoreLinkPlatform.WindowsMarketplace;
 	#else
-			if (clientDetails.ClientType == GarvaTo.Types.UserEventClientType.WindowsMarketplaceTest)
+			if (clientDetails.ClientType == Nokia.Music.Types.UserEventClientType.WindowsMarketplaceTest)
 				_platform = ProductStoreLinkPlatform.WindowsMarketplaceTest;
 	#endif
 #endif
 
 #if ANDROID
-			if (clientDetails.ClientType == GarvaTo.Types.UserEventClientType.Android)
+			if (clientDetails.ClientType == Nokia.Music.Types.UserEventClientType.Android)
 				_platform = ProductStoreLinkPlatform.Android;
 
-            if (clientDetails.ClientType == GarvaTo.Types.UserEventClientType.AmazonMp3)
+            if (clientDetails.ClientType == Nokia.Music.Types.UserEventClientType.AmazonMp3)
 				_platform = ProductStoreLinkPlatform.Amazon;
 #endif
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using GarvaTo.Private.Types.Acquire;
+using Nokia.Music.Private.Types.Acquire;
 
 namespace GarvaTo.Features.Purchase
 {

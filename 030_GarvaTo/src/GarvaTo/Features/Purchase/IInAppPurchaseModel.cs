@@ -1,6 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using System;
 
 namespace GarvaTo.Features.Purchase

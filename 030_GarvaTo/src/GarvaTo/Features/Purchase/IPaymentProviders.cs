@@ -1,4 +1,4 @@
-using GarvaTo.Private.Types.Payments;
+using Nokia.Music.Private.Types.Payments;
 using System.Collections.Generic;
 
 namespace GarvaTo.Features.Purchase

@@ -1,4 +1,4 @@
-using GarvaTo.Private.Types.Payments;
+using Nokia.Music.Private.Types.Payments;
 
 namespace GarvaTo.Features.Purchase
 {

@@ -6,8 +6,8 @@ using System.Text.RegularExpressions;
 
 using GarvaTo.Features.Account.Subscriptions;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Private.Types.Account;
-using GarvaTo.Private.Types.Payments;
+using Nokia.Music.Private.Types.Account;
+using Nokia.Music.Private.Types.Payments;
 
 namespace GarvaTo.Features.Purchase
 {

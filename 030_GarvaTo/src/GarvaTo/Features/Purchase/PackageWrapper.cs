@@ -1,7 +1,7 @@
 using System.Globalization;
 
 using GarvaTo.Features.Utilities;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 
 namespace GarvaTo.Features.Purchase
 {

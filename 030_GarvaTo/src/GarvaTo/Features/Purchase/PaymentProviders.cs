@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GarvaTo.Private.Types.Payments;
+using Nokia.Music.Private.Types.Payments;
 
 namespace GarvaTo.Features.Purchase
 {

@@ -6,6 +6,8 @@ namespace GarvaTo.Features.Purchase
     public enum PollingStatus
     {
         NotRunning,
-        Running
+        Running,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Polling = Running
     }
 }

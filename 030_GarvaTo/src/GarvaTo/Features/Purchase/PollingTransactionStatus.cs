@@ -3,7 +3,8 @@ namespace GarvaTo.Features.Purchase
     using System;
     using GarvaTo.Features.Utilities;
     using GarvaTo.Features.Utilities.Logging;
-    using GarvaTo.Private.Types.Payments;
+    using Nokia.Music.Private.Types.Payments;
+    using Nokia.Music;
 
     /// <summary>
     /// Polls the store on a timer until the transaction leaves Pending or the timer times out, then

@@ -4,7 +4,7 @@ using GarvaTo.Features.Account;
 using GarvaTo.Features.Offline.Types;
 using GarvaTo.Features.Playlists.Types;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.RadioData
 {

@@ -2,7 +2,7 @@ namespace GarvaTo.Features.SoftwareUpdate
 {
     using System;
     using System.Collections.Generic;
-    using GarvaTo.Private.Types.Update;
+    using Nokia.Music.Private.Types.Update;
 
     public class ClientVersionComparer : IComparer<ClientVersion>    
     {

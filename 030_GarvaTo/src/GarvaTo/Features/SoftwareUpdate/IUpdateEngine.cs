@@ -10,7 +10,8 @@ namespace GarvaTo.Features.SoftwareUpdate
     {
         None,
         Optional,
-        Mandatory
+        Mandatory,
+        Forced = Mandatory,
     }
 
     /// <summary>

@@ -4,10 +4,10 @@ namespace GarvaTo.Features.SoftwareUpdate
     using System.Linq;
     using System.Threading.Tasks;
     using GarvaTo.Features.Utilities;
-    using GarvaTo.Features.Utilities.Extensions;
     using GarvaTo.Features.Utilities.Logging;
-    using GarvaTo.Private;
-    using GarvaTo.Private.Types.Update;
+    using Nokia.Music.Private;
+    using Nokia.Music.Private.Types.Update;
+    using Nokia.Music;
 
     /// <summary>
     /// Initialisation runs through the lock base, so the version query result is decided by

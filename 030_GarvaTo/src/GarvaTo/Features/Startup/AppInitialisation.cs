@@ -6,10 +6,10 @@ using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Types;
-using GarvaTo.Private.Types.FTU;
-using GarvaTo.Private.Types.PrivatePartials;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Types;
+using Nokia.Music.Private.Types.FTU;
+using Nokia.Music.Private.Types.PrivatePartials;
 
 namespace GarvaTo.Features.Startup
 {

@@ -13,7 +13,8 @@ namespace GarvaTo.Features.Startup
         Ok,
         GoToSignIn,
         NoStore,
-        Error
+        Error,
+        Success = Ok,
     }
 
     /// <summary>

@@ -15,10 +15,13 @@ using GarvaTo.Features.Taste;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Private.Types.Account;
-using GarvaTo.Private.Types.Config;
-using GarvaTo.Private.Views;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Private.Types.Account;
+using Nokia.Music.Private.Types.Config;
+using Nokia.Music.Private.Views;
+using Nokia.Music;
+using Nokia.Music.Private.Types.Payments;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.Features.Startup
 {
@@ -277,7 +280,7 @@ namespace GarvaTo.Features.Startup
             return false;
 		}
 
-		private void SetSubscriptions(Subscriptions subscriptions)
+		private void SetSubscriptions(Nokia.Music.Private.Types.Account.Subscriptions subscriptions)
 		{
 			if (subscriptions != null)
 			{

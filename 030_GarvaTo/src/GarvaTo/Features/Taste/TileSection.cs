@@ -15,5 +15,10 @@ namespace GarvaTo.Features.Taste
         TopRight = (int)TileRow.Top | (int)TileColumn.Right,
         BottomLeft = (int)TileRow.Bottom | (int)TileColumn.Left,
         BottomRight = (int)TileRow.Bottom | (int)TileColumn.Right,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Landscape = 32,
+        QuadTopRight = 64,
+        QuadBottomLeft = 128,
+        QuadBottomRight = 256
     }
 }

@@ -3,6 +3,7 @@ namespace GarvaTo.Features.TermsAndConditions
     using GarvaTo.Features.Utilities;
     using System;
     using System.Threading.Tasks;
+    using Nokia.Music;
 
     /// <summary>
     /// Manager for Terms and Conditions.

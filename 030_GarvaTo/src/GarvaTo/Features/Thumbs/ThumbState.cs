@@ -7,6 +7,13 @@ namespace GarvaTo.Features.Thumbs
     {
         Neutral,
         Liked,
-        Disliked
+        Disliked,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Dislike = Disliked,
+        Down = Disliked,
+        Like = Liked,
+        None = Neutral,
+        On = Liked,
+        Up = Liked
     }
 }

@@ -11,7 +11,7 @@ namespace GarvaTo.Features.Upsell
     using GarvaTo.Features.Purchase;
     using GarvaTo.Features.Types.Dialog;
     using GarvaTo.Features.UserHistory.Schema;
-    using GarvaTo.Private.Types.Account;
+    using Nokia.Music.Private.Types.Account;
     using GarvaTo.Strings;
     using NavigationSubPage = GarvaTo.Features.UserHistory.Schema.NavigationSubPage;
 
@@ -64,7 +64,7 @@ namespace GarvaTo.Features.Upsell
         /// <value>
         /// The <see cref="GarvaTo.Private.Types.Account.Subscription"/> instance.
         /// </value>
-        public GarvaTo.Private.Types.Account.Subscription ActiveSubscription
+        public Nokia.Music.Private.Types.Account.Subscription ActiveSubscription
         {
             get { return Subscriptions.ActiveSubscription; }
         }

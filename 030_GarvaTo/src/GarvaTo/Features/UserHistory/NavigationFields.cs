@@ -1,4 +1,4 @@
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.Features.UserHistory.Schema;
 
 namespace GarvaTo.Features.UserHistory;

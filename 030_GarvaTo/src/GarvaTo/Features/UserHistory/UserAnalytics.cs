@@ -4,15 +4,15 @@ using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.MotionMonitor;
 using GarvaTo.Features.Player;
-using GarvaTo.Features.Search;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Private.Types.PrivatePartials;
-using GarvaTo.Types;
+using Nokia.Music.Private.Types.PrivatePartials;
+using Nokia.Music.Types;
 using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.Features.UserHistory
 {
@@ -81,7 +81,7 @@ namespace GarvaTo.Features.UserHistory
             // The event is built and sent on a background thread, so this handler returns before
             // any motion or account awaits complete; only the clone is captured, never the live
             // details.
-            this._dispatcher.ToBackground(() => this.CreateEventWithPlaybackPropertiesAsync(playerDetailsClone, time, playerAction));
+            this._dispatcher.ToBackground(() => this.CreateEventWithPlaybackPropertiesAsync(playerDetailsClone, time, playerAction.ToUserHistoryAction()));
         }
 
         private async Task CreateEventWithPlaybackPropertiesAsync(IPlayerDetailsBase playerDetails, TimeSpan time, UserEventAction action)

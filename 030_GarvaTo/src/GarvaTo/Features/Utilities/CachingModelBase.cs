@@ -4,7 +4,7 @@ using System.IO;
 using System.Threading.Tasks;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Serialisation;
+using Nokia.Music.Private.Serialisation;
 using GarvaTo.Features.Utilities.Threading;
 using Newtonsoft.Json;
 

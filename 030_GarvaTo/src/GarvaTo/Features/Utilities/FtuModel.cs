@@ -6,10 +6,11 @@ using GarvaTo.Features.Environment;
 using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Features.Utilities.Threading;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Private.Types.FTU;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Private.Types.FTU;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Utilities
 {
@@ -209,7 +210,7 @@ namespace GarvaTo.Features.Utilities
         private bool IgnoreVariant(string key)
         {
             // The "FTU" key is dropped, ignoring case, only on iOS.
-            return String.Equals(key, FtuVariantKey, StringComparison.OrdinalIgnoreCase) && _clientDetails.Platform == Types.Platform.iOS;
+            return String.Equals(key, FtuVariantKey, StringComparison.OrdinalIgnoreCase) && _clientDetails.Platform == Nokia.Music.Types.Platform.iOS;
         }
 
         private class FtuDataSeriazation

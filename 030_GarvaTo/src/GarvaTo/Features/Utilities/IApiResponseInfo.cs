@@ -1,4 +1,5 @@
-using GarvaTo.Private;
+using Nokia.Music.Private;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Utilities
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using GarvaTo.Features.Player;
-using GarvaTo.Private.Types.FTU;
+using Nokia.Music.Private.Types.FTU;
 
 namespace GarvaTo.Features.Utilities
 {

@@ -1,6 +1,6 @@
 using System;
 using GarvaTo.Features.Library.Types;
-using GarvaTo.Private.Types.Collection;
+using Nokia.Music.Private.Types.Collection;
 using Newtonsoft.Json;
 using SQLite.Net.Attributes;
 

@@ -7,6 +7,7 @@ using GarvaTo.Features.Library;
 using GarvaTo.Features.Library.Types;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Timers;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.Features.Database
 {
@@ -209,7 +210,7 @@ namespace GarvaTo.Features.Database
             // LEFT OUTER JOIN keeps the artist even when it has no metadata row; in that case the
             // metadata columns map to their defaults.
             return PerformDatabaseRead<IArtist>(() =>
-                this.SqlConnection.Query<Library.Types.Artist>(@"SELECT 
+                this.SqlConnection.Query<Library.Types.LibraryArtist>(@"SELECT 
                         a.*, arm.* FROM Artist a 
                         LEFT OUTER JOIN MetadataItem AS arm ON a.Id = arm.Id 
                         WHERE a.Id = ?", artistId)
@@ -337,7 +338,7 @@ namespace GarvaTo.Features.Database
             // songs on albums whose metadata ArtistId is this artist. Artists that have no album
             // with songs are left out.
             return PerformDatabaseRead<IArtist[]>(() =>
-                this.SqlConnection.Query<Library.Types.Artist>(@"SELECT
+                this.SqlConnection.Query<Library.Types.LibraryArtist>(@"SELECT
                 a.*, arm.*, count(*) AS TrackCount FROM Artist a
                 LEFT OUTER JOIN MetadataItem AS arm ON a.Id = arm.Id
                 INNER JOIN (SELECT al.Id, alm.ArtistId FROM Album al INNER JOIN MetadataITem AS alm ON al.Id = alm.Id) AS alb ON alb.ArtistId = a.Id

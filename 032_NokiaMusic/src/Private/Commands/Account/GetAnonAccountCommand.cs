@@ -26,6 +26,11 @@ namespace Nokia.Music.Private.Commands.Account
 
         internal bool? AllowPostMergeUsage { get; set; }
 
+        /// <summary>
+        /// With a refresh token at hand, ask only for a refresh and leave the scopes out.
+        /// </summary>
+        internal bool IgnoreScopesForRefresh { get; set; }
+
         internal override string GrantType
         {
             get
@@ -40,7 +45,7 @@ namespace Nokia.Music.Private.Commands.Account
 
             // With no scope only a refresh grant is built, carrying the grant type and refresh
             // token and none of the device parameters.
-            if (Scopes == Scope.None)
+            if (Scopes == Scope.None || (IgnoreScopesForRefresh && !string.IsNullOrEmpty(RefreshToken)))
             {
                 fields = new List<KeyValuePair<string, string>>
                     {

@@ -64,7 +64,7 @@ namespace Nokia.Music.Private.Commands.Advertising
         /// <summary>
         /// Gets or sets the mix Id.
         /// </summary>
-        public int? MixId { get; set; }
+        public string MixId { get; set; }
 
         /// <summary>
         /// Gets or sets the mobile country code.
@@ -201,9 +201,9 @@ namespace Nokia.Music.Private.Commands.Advertising
                 queryParms.Add(parm);
             }
 
-            if (this.MixId != null)
+            if (!string.IsNullOrEmpty(this.MixId))
             {
-                var parm = new KeyValuePair<string, string>("mixid", this.MixId.Value.ToString());
+                var parm = new KeyValuePair<string, string>("mixid", this.MixId);
                 queryParms.Add(parm);
             }
             

@@ -20,6 +20,22 @@ namespace Nokia.Music.Private.Commands.Subscriptions
         public int CurrentSubscriptionLength { get; set; }
 
         /// <summary>
+        /// For a purchase through a payment provider: the client's platform, whether the free
+        /// trial is taken, the package and the network codes, and the purchase flow.
+        /// </summary>
+        public Nokia.Music.Types.Platform? Platform { get; set; }
+
+        public bool FreeTrial { get; set; }
+
+        public string PackageId { get; set; }
+
+        public string Mcc { get; set; }
+
+        public string Mnc { get; set; }
+
+        public Nokia.Music.Private.Types.Payments.Flow? Flow { get; set; }
+
+        /// <summary>
         /// Gets the method this uri content should be posted with.
         /// </summary>
         internal override HttpMethod HttpMethod { get { return HttpMethod.Post; } }
@@ -57,6 +73,16 @@ namespace Nokia.Music.Private.Commands.Subscriptions
             
             // See AcquireSubscriptionByDeviceCommand for the DeviceId
             body.Add(new JProperty("paymentmodel", "device"));
+
+            if (this.Platform != null)
+            {
+                body.Add(new JProperty("platform", this.Platform.Value.ToString().ToLowerInvariant()));
+                body.Add(new JProperty("freetrial", this.FreeTrial));
+                body.Add(new JProperty("packageid", this.PackageId));
+                body.Add(new JProperty("mcc", this.Mcc));
+                body.Add(new JProperty("mnc", this.Mnc));
+                body.Add(new JProperty("flow", (this.Flow ?? Nokia.Music.Private.Types.Payments.Flow.Normal).ToString().ToLowerInvariant()));
+            }
 
             return body.ToString();
         }

@@ -1,8 +1,13 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 using Nokia.Music.Commands;
 using Nokia.Music.Private.Types.Account;
 using Nokia.Music.Internal;
 using Nokia.Music.Internal.Parsing;
+using Nokia.Music.Private.Types.Config;
+using Nokia.Music.Private.Types.Payments;
 
 namespace Nokia.Music.Private.Types.Account
 {
@@ -20,12 +25,39 @@ namespace Nokia.Music.Private.Types.Account
         public int PreviousSubscriptionLength { get; set; }
 
         /// <summary>
+        /// For a payment: the hash the payment start must carry, the providers that can take it
+        /// and the address the provider returns to when done.
+        /// </summary>
+        public string Hash { get; set; }
+
+        public List<PaymentProvider> PaymentProviders { get; set; }
+
+        public Uri CompleteUrl { get; set; }
+
+        /// <summary>
+        /// The features the account has once the subscription is taken (a free trial starts at
+        /// once); null when the reply does not say.
+        /// </summary>
+        public FeatureConfiguration ActiveFeatures { get; set; }
+
+        /// <summary>
         /// Fields are filled according to "type". An unknown type leaves PaymentProductId,
         /// TransactionId and ConflictType at their defaults.
         /// </summary>
         internal static AcquireSubscriptionResponse FromDefaultJToken(JToken response, IMusicClientSettings settings)
         {
             var ret = new AcquireSubscriptionResponse();
+            ret.Hash = response.Value<string>("hash");
+            ret.CompleteUrl = ParseHelper.ParseUri(response.Value<string>("completeurl"));
+            var providers = response["paymentproviders"] as JArray;
+            ret.PaymentProviders = providers == null
+                ? new List<PaymentProvider>()
+                : providers.Select(PaymentProvider.FromJToken).Where(p => p != null).ToList();
+            var features = response["activefeatures"];
+            if (features != null && features.Type == JTokenType.Object)
+            {
+                ret.ActiveFeatures = FeatureConfiguration.FromJToken(features);
+            }
 
             var type = response.Value<string>("type");
 

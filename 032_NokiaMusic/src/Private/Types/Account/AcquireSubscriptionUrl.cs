@@ -134,6 +134,13 @@ namespace Nokia.Music.Private.Types.Account
         public string Locale { get; set; }
 
         /// <summary>
+        /// The user's picture and the sign-in provider the account belongs to.
+        /// </summary>
+        public System.Uri Image { get; set; }
+
+        public string Provider { get; set; }
+
+        /// <summary>
         /// Creates from j token.
         /// </summary>
         /// <param name="token">The token.</param>
@@ -154,6 +161,8 @@ namespace Nokia.Music.Private.Types.Account
                 profile.EmailAddress = items.Value<string>("email");
                 profile.Gender = items.Value<string>("gender");
                 profile.Locale = items.Value<string>("locale");
+                profile.Image = Nokia.Music.Internal.Parsing.ParseHelper.ParseUri(items.Value<string>("image"));
+                profile.Provider = items.Value<string>("provider");
             }
             
             return profile;

@@ -22,6 +22,13 @@ namespace Nokia.Music.Private.Types.Account
 
         public string Name { get; set; }
 
+        /// <summary>
+        /// The product name shown to the user, and the description the app shows for it.
+        /// </summary>
+        public string ProductName { get; set; }
+
+        public string ClientDescription { get; set; }
+
         public SubscriptionType Type { get; set; }
 
         public FeatureConfiguration Features { get; set; }
@@ -46,6 +53,8 @@ namespace Nokia.Music.Private.Types.Account
             {
                 Id = token.Value<string>("id"),
                 Name = token.Value<string>("name"),
+                ProductName = token.Value<string>("productname") ?? token.Value<string>("name"),
+                ClientDescription = token.Value<string>("clientdescription"),
                 Type = ParseHelper.ParseEnumOrDefault<SubscriptionType>(token.Value<string>("type"), SubscriptionType.Unknown),
                 Features = features != null && features.Type == JTokenType.Object ? FeatureConfiguration.FromJToken(features) : null,
                 Subscriptions = subscriptions != null ? subscriptions.Select(s => Subscription.FromJToken(s, settings)).Where(s => s != null).ToList() : null,

@@ -41,6 +41,13 @@ namespace Nokia.Music.Private.Types.Account
         public float CreditValue { get; set; }
 
         /// <summary>
+        /// The offering package the subscription was bought as, and who takes its payments.
+        /// </summary>
+        public string PackageId { get; set; }
+
+        public string PaymentsProcessor { get; set; }
+
+        /// <summary>
         /// Unknown "type" and "status" strings map to Unknown and None. Every nested block is
         /// optional.
         /// </summary>
@@ -54,7 +61,9 @@ namespace Nokia.Music.Private.Types.Account
                                     Status =
                                         ParseHelper.ParseEnumOrDefault(token.Value<string>("status"), SubscriptionStatus.None),
                                     Domain = token.Value<string>("domain"),
-                                    FreeTrial = token.Value<bool>("freetrial")
+                                    FreeTrial = token.Value<bool>("freetrial"),
+                                    PackageId = token.Value<string>("packageid"),
+                                    PaymentsProcessor = token.Value<string>("paymentsprocessor")
                                 };
             var durationRootToken = token.SelectToken("duration");
             // With no "duration" block the subscription counts as non repeating.

@@ -98,7 +98,11 @@ namespace Nokia.Music.Private.Types.Account
         AdFreeTrial = 8,
         SystemGrace = 9,
         EvaluationDisabled = 10,
-        CmgActivationPending = 11
+        CmgActivationPending = 11,
+        NotSubscribed = 12,
+        Overridden = 13,
+        SubscribedFromTrial = 14,
+        Trial = 15
     }
 
     /// <summary>
@@ -128,7 +132,10 @@ namespace Nokia.Music.Private.Types.Account
         /// Changing the numbers of existing members would change the meaning of any value already
         /// stored or exchanged as a number, so add new types after Credit.
         /// </summary>
-        Credit = 3
+        Credit = 3,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        RadioPlusAccess = 4,
+        RadioPlusUnlimited = 5
     }
 
     /// <summary>

@@ -4,7 +4,11 @@ namespace Nokia.Music.Private.Types.Acquire
     {
         Android,
         Ios,
-        Windows
+        Windows,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Amazon,
+        WindowsMarketplace,
+        WindowsMarketplaceTest
     }
 
     /// <summary>

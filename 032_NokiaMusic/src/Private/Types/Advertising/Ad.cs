@@ -41,6 +41,11 @@ namespace Nokia.Music.Private.Types.Advertising
         public Uri TrackingUri { get; set; }
 
         /// <summary>
+        /// The addresses to call when the ad has been shown (an empty list when there are none).
+        /// </summary>
+        public System.Collections.Generic.List<Uri> ImpressionTrackers { get; set; }
+
+        /// <summary>
         /// Creates from json token.
         /// </summary>
         /// <param name="item">The item.</param>
@@ -71,8 +76,22 @@ namespace Nokia.Music.Private.Types.Advertising
                 Type = adType,
                 ContentUri = content,
                 ClickThroughUri = clickThrough,
-                TrackingUri = tracking
+                TrackingUri = tracking,
+                ImpressionTrackers = new System.Collections.Generic.List<Uri>()
             };
+
+            var impressions = item["impressiontrackers"] as JArray;
+            if (impressions != null)
+            {
+                foreach (var impression in impressions)
+                {
+                    Uri impressionUri;
+                    if (Uri.TryCreate(impression.Value<string>(), UriKind.Absolute, out impressionUri))
+                    {
+                        ad.ImpressionTrackers.Add(impressionUri);
+                    }
+                }
+            }
 
             return ad;
         }

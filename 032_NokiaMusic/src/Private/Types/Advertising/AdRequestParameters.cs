@@ -84,7 +84,7 @@ namespace Nokia.Music.Private.Types.Advertising
         /// <value>
         /// The mix ID.
         /// </value>
-        public int? MixId { get; set; }
+        public string MixId { get; set; }
 
         /// <summary>
         /// Gets or sets the Mobile Country Code of the last known handset location. (The value was

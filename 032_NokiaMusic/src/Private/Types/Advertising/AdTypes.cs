@@ -10,7 +10,9 @@ namespace Nokia.Music.Private.Types.Advertising
     {
         PlayMix = 0,
         // Members the callers name that this enum lacked, added after the existing ones.
-        Present = 1
+        Present = 1,
+        None = 2,
+        Timer = 3
     }
 
     public enum AdType
@@ -24,5 +26,8 @@ namespace Nokia.Music.Private.Types.Advertising
         Banner = 3,
         Audio = 4,
         Video = 5,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        PlayerAudio = 6,
+        OverlayView = 7
     }
 }

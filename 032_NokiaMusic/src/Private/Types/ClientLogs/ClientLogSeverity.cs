@@ -9,6 +9,8 @@ namespace Nokia.Music.Private.Types.ClientLogs
         Error,
         Warning,
         // Members the callers name that this enum lacked, added after the existing ones.
-        Info = 3
+        Info = 3,
+        Information = Info,
+        Handled = 4
     }
 }

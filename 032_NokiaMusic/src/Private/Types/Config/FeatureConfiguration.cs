@@ -55,6 +55,38 @@ namespace Nokia.Music.Private.Types.Config
         public bool IsUnlimitedStreamingEnabled { get; set; }
 
         /// <summary>
+        /// Whether explicit-content (parental advisory) marks are shown, vouchers can be
+        /// redeemed, tracks can be thumbed up or down, and an artist mix may be seed-only.
+        /// </summary>
+        public bool ParentalAdvisory { get; set; }
+
+        public bool AreVouchersEnabled { get; set; }
+
+        public bool IsTrackThumbsEnabled { get; set; }
+
+        public bool IsSeedOnlyArtistMixAllowed { get; set; }
+
+        /// <summary>
+        /// How single tracks are obtained for saving ("api" or "store"); None when not offered.
+        /// </summary>
+        public TrackDownloadMechanism TrackDownloadMechanism { get; set; }
+
+        /// <summary>
+        /// The limits of on-demand play and of saving tracks to the device.
+        /// </summary>
+        public OnDemandSettings OnDemandSettings { get; set; }
+
+        public TrackSaveSettings TrackSaveSettings { get; set; }
+
+        /// <summary>
+        /// The high-quality audio default for Wi-Fi and for cellular; null when the service
+        /// leaves it to the app.
+        /// </summary>
+        public bool? IsHighQualityAudioDefaultOverWifi { get; set; }
+
+        public bool? IsHighQualityAudioDefaultOverCellular { get; set; }
+
+        /// <summary>
         /// Create a feature set from a JToken configuration item
         /// </summary>
         internal static FeatureConfiguration FromJToken(JToken content)
@@ -88,6 +120,15 @@ namespace Nokia.Music.Private.Types.Config
                 featureSet.IsUnlimitedStreamingEnabled = content.Value<bool>("unlimitedstreaming");
                 featureSet.IsGarvaToTiedToNmu = content.Value<bool>("tiegarvatotonmu");
                 featureSet.Advertising = AdvertisingSettings.FromJToken(content.SelectToken("advertising"));
+                featureSet.ParentalAdvisory = content.Value<bool?>("parentaladvisory") ?? false;
+                featureSet.AreVouchersEnabled = content.Value<bool?>("vouchersenabled") ?? false;
+                featureSet.IsTrackThumbsEnabled = content.Value<bool?>("trackthumbsenabled") ?? false;
+                featureSet.IsSeedOnlyArtistMixAllowed = content.Value<bool?>("seedonlyartistmix") ?? false;
+                featureSet.TrackDownloadMechanism = ParseHelper.ParseEnumOrDefault(content.Value<string>("trackdownloadmechanism"), TrackDownloadMechanism.None);
+                featureSet.OnDemandSettings = OnDemandSettings.FromJToken(content.SelectToken("ondemand"));
+                featureSet.TrackSaveSettings = TrackSaveSettings.FromJToken(content.SelectToken("tracksave"));
+                featureSet.IsHighQualityAudioDefaultOverWifi = content.Value<bool?>("hqaudiodefaultwifi");
+                featureSet.IsHighQualityAudioDefaultOverCellular = content.Value<bool?>("hqaudiodefaultcellular");
 
                 // When "offlinestations" is absent the limit stays zero.
                 var offeringLimit = content.SelectToken("offlinestations");
@@ -171,7 +212,14 @@ namespace Nokia.Music.Private.Types.Config
                 || this.IsTwoGDownloadsEnabled != features.IsTwoGDownloadsEnabled
                 || this.UnlimitedDownloadsStatus != features.UnlimitedDownloadsStatus
                 || this.IsGarvaToTiedToNmu != features.IsGarvaToTiedToNmu
-                || this.IsUnlimitedStreamingEnabled != features.IsUnlimitedStreamingEnabled;
+                || this.IsUnlimitedStreamingEnabled != features.IsUnlimitedStreamingEnabled
+                || this.ParentalAdvisory != features.ParentalAdvisory
+                || this.AreVouchersEnabled != features.AreVouchersEnabled
+                || this.IsTrackThumbsEnabled != features.IsTrackThumbsEnabled
+                || this.IsSeedOnlyArtistMixAllowed != features.IsSeedOnlyArtistMixAllowed
+                || this.TrackDownloadMechanism != features.TrackDownloadMechanism
+                || this.IsHighQualityAudioDefaultOverWifi != features.IsHighQualityAudioDefaultOverWifi
+                || this.IsHighQualityAudioDefaultOverCellular != features.IsHighQualityAudioDefaultOverCellular;
 
             return hasSettingChanged;
         }

@@ -13,6 +13,14 @@ namespace Nokia.Music.Private.Types.Config
         public PremiumOfferings ClientOfferings { get; set; }
 
         /// <summary>
+        /// The territory the configuration is for, and the exclusive markets whose content the
+        /// client may show.
+        /// </summary>
+        public string Territory { get; set; }
+
+        public string[] Exclusivity { get; set; }
+
+        /// <summary>
         /// A null argument counts as changed. The three parts of this instance must be non null.
         /// Checking stops at the first part that differs.
         /// </summary>
@@ -23,15 +31,21 @@ namespace Nokia.Music.Private.Types.Config
                 return true;
             }
 
-            if (MusicClientConfiguration.HasChangedRelativeTo(storeConfiguration.MusicClientConfiguration))
+            // A part either side lacks (a configuration built from the user view has no client
+            // configuration or offerings) counts as changed only when the other side has it.
+            if (MusicClientConfiguration == null ? storeConfiguration.MusicClientConfiguration != null : MusicClientConfiguration.HasChangedRelativeTo(storeConfiguration.MusicClientConfiguration))
             {
                 return true;
             }
-            if (FeatureConfiguration.HasChangedRelativeTo(storeConfiguration.FeatureConfiguration))
+            if (FeatureConfiguration == null ? storeConfiguration.FeatureConfiguration != null : FeatureConfiguration.HasChangedRelativeTo(storeConfiguration.FeatureConfiguration))
             {
                 return true;
             }
-            if (ClientOfferings.HasChangedRelativeTo(storeConfiguration.ClientOfferings))
+            if (ClientOfferings == null ? storeConfiguration.ClientOfferings != null : ClientOfferings.HasChangedRelativeTo(storeConfiguration.ClientOfferings))
+            {
+                return true;
+            }
+            if (Territory != storeConfiguration.Territory)
             {
                 return true;
             }

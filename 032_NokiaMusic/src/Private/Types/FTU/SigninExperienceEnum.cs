@@ -13,6 +13,11 @@ namespace Nokia.Music.Private.Types.FTU
         anonymous = Anonymous,
         Sso = 4,
         Classic = 5,
-        none = 6
+        none = 6,
+        None = none,
+        AnonymousOrSso = 7,
+        DownloadPath = 8,
+        Username = 9,
+        LogInAsAnonymous = 10
     }
 }

@@ -12,5 +12,7 @@ namespace Nokia.Music.Private.Types.Home
         Mix,
         Artists,
         GenreSelection,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        PersonalMix
     }
 }

@@ -10,6 +10,9 @@ namespace Nokia.Music.Private.Types.PrivatePartials
         Secondary = 1,
         // Members the callers name that this enum lacked, added after the existing ones.
         High = 2,
-        Discardable = 3
+        Discardable = 3,
+        Normal = Secondary,
+        Default = Secondary,
+        Debug = 4
     }
 }

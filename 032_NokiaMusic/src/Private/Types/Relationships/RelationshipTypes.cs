@@ -18,6 +18,7 @@ namespace Nokia.Music.Private.Types.Relationships
         // Members the callers name that this enum lacked, added after the existing ones.
         Allow = 7,
         Deny = 8,
-        UserLikesArtist = 9
+        UserLikesArtist = 9,
+        Like = 10
     }
 }

@@ -9,6 +9,10 @@ namespace Nokia.Music.Private.Types.Views
         GeneralRadioStation = 1,
         // Members the callers name that this enum lacked, added after the existing ones.
         AllGroups = 2,
-        SmartDisplay = 3
+        SmartDisplay = 3,
+        Genre = 4,
+        MixCollection = 5,
+        Mixgenre = 6,
+        Theme = 7
     }
 }

@@ -5,12 +5,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using GarvaTo.Features.Errors;
 using GarvaTo.Features.Progress;
-using GarvaTo.Features.Properties;
 using GarvaTo.Features.Search;
 using GarvaTo.Features.Utilities.Collections;
 using Cirrious.MvvmCross.ViewModels;
 using Cirrious.CrossCore;
-using GarvaTo.Types;
+using Nokia.Music.Types;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Search
 {

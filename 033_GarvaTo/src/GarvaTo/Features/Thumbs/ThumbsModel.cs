@@ -2,9 +2,9 @@ using GarvaTo.Features.Analytics;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Cirrious.MvvmCross.ViewModels;
-using GarvaTo.Private.Types.PrivatePartials;
+using Nokia.Music.Private.Types.PrivatePartials;
 
 namespace GarvaTo.Features.Thumbs
 {

@@ -7,29 +7,17 @@ using Cirrious.MvvmCross.Plugins.Messenger;
 using GarvaTo.Commands;
 using GarvaTo.Features.Advertising;
 using GarvaTo.Features.Analytics.Collectors;
-using GarvaTo.Features.AppMigration;
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Features.Connection;
 using GarvaTo.Features.Errors;
-using GarvaTo.Features.Monitoring;
 using GarvaTo.Features.Player;
-using GarvaTo.Features.Settings;
-using GarvaTo.Features.Tracking;
-using GarvaTo.Features.Tracking.Dto;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Messages;
-using GarvaTo.Private.Settings;
-using GarvaTo.Private.Types.Advertising;
-using GarvaTo.Private.Types.Advertising.Vast;
-using GarvaTo.ViewModels.Folders;
+using Nokia.Music.Private.Settings;
+using Nokia.Music.Private.Types.Advertising;
+using Nokia.Music.Private.Types.Advertising.Vast;
 using GarvaTo.ViewModels.Mixes;
 using GarvaTo.ViewModels.Search;
-using GarvaTo.ViewModels.Shared;
-using GarvaTo.ViewModels.Shell;
-using GarvaTo.ViewModels.Tiles;
-using GarvaTo.ViewModels.Title;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.ViewModels.Advertising
 {

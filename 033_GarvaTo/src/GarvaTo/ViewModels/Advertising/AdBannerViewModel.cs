@@ -7,12 +7,11 @@ using GarvaTo.Features.Advertising;
 using GarvaTo.Features.Analytics.Collectors;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Player;
-using GarvaTo.Features.Properties;
 using GarvaTo.Features.Startup;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Private.Settings;
-using GarvaTo.Private.Types.Advertising;
+using Nokia.Music.Private.Settings;
+using Nokia.Music.Private.Types.Advertising;
 
 namespace GarvaTo.ViewModels.Advertising
 {

@@ -1,19 +1,11 @@
 using GarvaTo.Commands;
 using GarvaTo.Features.Advertising;
-using GarvaTo.Features.Advertising.Areas;
 using GarvaTo.Features.Analytics.Collectors;
-using GarvaTo.Features.AppMigration;
-using GarvaTo.Features.Monitoring;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Settings;
-using GarvaTo.Private.Types.Advertising.Configuration;
+using Nokia.Music.Private.Settings;
 using GarvaTo.ViewModels.Mixes;
-using GarvaTo.ViewModels.Shell;
-using GarvaTo.ViewModels.Tiles;
-using GarvaTo.ViewModels.Shared;
-using GarvaTo.ViewModels.Title;
 
 namespace GarvaTo.ViewModels.Advertising
 {

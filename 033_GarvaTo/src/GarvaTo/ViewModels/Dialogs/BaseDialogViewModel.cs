@@ -16,6 +16,7 @@ using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Strings;
 using GarvaTo.Features;
 using GarvaTo.Features.Account;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.ViewModels.Dialogs
 {
@@ -202,7 +203,7 @@ namespace GarvaTo.ViewModels.Dialogs
         
 		private bool HasNetworkConnection()
 		{
-            return DeviceDetails.NetworkConnectionType != Types.ConnectionType.None;
+            return DeviceDetails.NetworkConnectionType != Nokia.Music.Types.ConnectionType.None;
 		}
 
 		/// <summary>

@@ -6,23 +6,17 @@ using System.Threading.Tasks;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
 using GarvaTo.Commands;
-using GarvaTo.Features.AppMigration;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Extensions;
-using GarvaTo.Features.Monitoring;
-using GarvaTo.Features.Monitoring.Services;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Search;
-using GarvaTo.Features.Settings;
-using GarvaTo.Features.Tracking;
 using GarvaTo.Features.UserHistory;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Settings;
+using Nokia.Music.Private.Settings;
 using GarvaTo.ViewModels.Mixes;
-using GarvaTo.ViewModels.Shell;
-using GarvaTo.ViewModels.Tiles;
-using GarvaTo.Types;
+using Nokia.Music.Types;
+using Nokia.Music;
 
 namespace GarvaTo.ViewModels.FTU
 {

@@ -9,10 +9,11 @@ using GarvaTo.Features.Player;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Collections;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Private.Types.Preferences;
-using GarvaTo.Private.Types.Relationships;
-using GarvaTo.Types;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Private.Types.Preferences;
+using Nokia.Music.Private.Types.Relationships;
+using Nokia.Music.Types;
+using Nokia.Music;
 
 namespace GarvaTo.ViewModels.FTU
 {

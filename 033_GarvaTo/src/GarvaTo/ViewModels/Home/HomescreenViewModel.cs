@@ -13,7 +13,7 @@ using GarvaTo.Features.Mixes;
 using GarvaTo.Features.Offline;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Navigation;
-using GarvaTo.Private.Types.Home;
+using Nokia.Music.Private.Types.Home;
 using GarvaTo.ViewModels.FTU;
 
 namespace GarvaTo.ViewModels.Home
@@ -298,7 +298,7 @@ namespace GarvaTo.ViewModels.Home
                 {
                     NavigationAnalyticsCollector.RegisterTargetId(wrapper.Item.Mix.Id);
                 }
-                else if (wrapper.Item.Mix.Seeds.AnySafe(s => s.Type == Types.SeedType.Artist))
+                else if (wrapper.Item.Mix.Seeds.AnySafe(s => s.Type == Nokia.Music.Types.SeedType.Artist))
                 {
                     NavigationAnalyticsCollector.RegisterTargetId("artistseededmix");
                 }

@@ -2,7 +2,6 @@ using System;
 using GarvaTo.Features.Analytics;
 using GarvaTo.Features.Library;
 using GarvaTo.Features.UserHistory.Schema;
-using GarvaTo.ViewModels.RecentlyPlayed;
 
 namespace GarvaTo.ViewModels.Library
 {

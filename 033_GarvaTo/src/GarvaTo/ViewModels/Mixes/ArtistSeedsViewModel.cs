@@ -6,7 +6,7 @@ using GarvaTo.Features.RadioData;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Navigation;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -14,6 +14,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using GarvaTo.Features.Playlists;
 using GarvaTo.Features.Playlists.Types;
+using Nokia.Music;
 using RadioPlayable = GarvaTo.Features.Playables.RadioPlayable;
 
 namespace GarvaTo.ViewModels.Mixes

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 
 using GarvaTo.Features.Utilities.Collections;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.ViewModels.Mixes
 {

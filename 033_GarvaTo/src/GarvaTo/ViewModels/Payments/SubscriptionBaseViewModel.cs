@@ -12,9 +12,9 @@ using GarvaTo.Features.Account;
 using GarvaTo.Features.Account.Subscriptions;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Environment;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 using GarvaTo.Features.Extensions;
-using SubscriptionType = GarvaTo.Private.Types.Account.SubscriptionType;
+using SubscriptionType = Nokia.Music.Private.Types.Account.SubscriptionType;
 
 namespace GarvaTo.ViewModels.Payments
 {

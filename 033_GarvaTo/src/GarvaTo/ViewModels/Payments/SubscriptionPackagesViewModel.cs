@@ -11,11 +11,12 @@ using GarvaTo.Features.Purchase;
 using GarvaTo.Features.Types.Dialog;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types.Account;
-using GarvaTo.Private.Types.Payments;
-using GarvaTo.Types;
+using Nokia.Music.Private.Types.Account;
+using Nokia.Music.Private.Types.Payments;
+using Nokia.Music.Types;
 using GarvaTo.Features.Extensions;
 using GarvaTo.Strings;
+using Nokia.Music;
 
 namespace GarvaTo.ViewModels.Payments
 {

@@ -11,7 +11,7 @@ using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Purchase;
 using GarvaTo.Features.Types.Dialog;
 using GarvaTo.Features.UserHistory.Schema;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 using GarvaTo.Strings;
 
 namespace GarvaTo.ViewModels.Payments

@@ -1,6 +1,6 @@
 using System.Linq;
 using GarvaTo.Features;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 using GarvaTo.Features.Account;
 using GarvaTo.Features.Account.Subscriptions;
 using GarvaTo.Features.ClientSpecific;

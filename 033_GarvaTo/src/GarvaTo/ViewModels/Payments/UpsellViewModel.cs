@@ -12,7 +12,6 @@ namespace GarvaTo.ViewModels.Payments
     using Features.Utilities.Logging;
     using Newtonsoft.Json.Linq;
     using ViewModels;
-    using ViewModels.Account;
 
     /// <summary>
     /// Upsell screen whose only behaviour beyond the subscription base is refreshing user settings

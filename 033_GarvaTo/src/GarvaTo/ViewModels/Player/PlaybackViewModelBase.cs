@@ -3,21 +3,12 @@ using Cirrious.MvvmCross.Plugins.WebBrowser;
 using Cirrious.MvvmCross.Plugins.Messenger;
 using Cirrious.MvvmCross.ViewModels;
 using GarvaTo.Commands;
-using GarvaTo.Features.Artists;
-using GarvaTo.Features.Assistant;
 using GarvaTo.Features.Cloud;
-using GarvaTo.Features.Enums;
-using GarvaTo.Features.Integrations.Utilities;
-using GarvaTo.Features.OperatorBilling;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Playables;
-using GarvaTo.Features.Primitives;
-using GarvaTo.Features.RadioStations;
-using GarvaTo.Features.Tracks;
 using GarvaTo.Features.UserHistory;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Features.Utilities.LogHelper;
 using GarvaTo.Strings;
 
 namespace GarvaTo.ViewModels.Player

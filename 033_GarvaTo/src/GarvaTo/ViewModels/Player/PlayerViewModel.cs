@@ -9,7 +9,6 @@ using GarvaTo.Features.Download;
 using GarvaTo.Features.Errors;
 using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Offline;
-using GarvaTo.Features.Persistence;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Playables;
 using GarvaTo.Features.Thumbs;
@@ -19,11 +18,11 @@ using GarvaTo.Features.Types.Radio;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Timers;
 using GarvaTo.Navigation;
-using GarvaTo.Services;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Cirrious.MvvmCross.Plugins.Messenger;
 using Cirrious.MvvmCross.ViewModels;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.ViewModels.Player
 {

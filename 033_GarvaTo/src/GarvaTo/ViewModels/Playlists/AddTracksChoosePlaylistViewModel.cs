@@ -5,6 +5,7 @@ using GarvaTo.Features.Utilities.Collections;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Commands;
 using System.Threading.Tasks;
+using GarvaTo.ViewModels.Search;
 
 namespace GarvaTo.ViewModels.Playlists
 {

@@ -21,8 +21,8 @@ namespace GarvaTo.ViewModels.Radio
     using GarvaTo.Features.Utilities.Logging;
     using GarvaTo.Features.UserHistory.Schema;
     using GarvaTo.Navigation;
-    using GarvaTo.Private.Settings;
-    using GarvaTo.Types;
+    using Nokia.Music.Private.Settings;
+    using Nokia.Music.Types;
 
     /// <summary>
     /// View model for the Create Radio home page

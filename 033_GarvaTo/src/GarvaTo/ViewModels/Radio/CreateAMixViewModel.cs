@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using GarvaTo.Commands;
 using GarvaTo.Features.Errors;
 using GarvaTo.Features.Extensions;
-using GarvaTo.Features.Logging;
 using GarvaTo.Features.Playables;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Search;
@@ -15,7 +14,7 @@ using GarvaTo.Features.Types.Radio;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Models;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.ViewModels.Mixes;
 
 namespace GarvaTo.ViewModels.Radio

@@ -5,7 +5,8 @@ using GarvaTo.Features.Offline;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Navigation;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
+using Nokia.Music;
 
 namespace GarvaTo.ViewModels.Radio
 {
@@ -20,10 +21,10 @@ namespace GarvaTo.ViewModels.Radio
         private IAsyncMusicCommand _playMixCommand;
         private IAsyncMusicCommand _offlineMixCommand;
 
-        private GarvaTo.Types.Mix _mix;
+        private Nokia.Music.Types.Mix _mix;
         private string _featuredArtists;
 
-        public GarvaTo.Types.Mix Mix
+        public Nokia.Music.Types.Mix Mix
         {
             get { return _mix; }
             set { SetProperty(ref _mix, value); }
@@ -93,7 +94,7 @@ namespace GarvaTo.ViewModels.Radio
         {
             // Init must run before any image or artist property is read, because they all
             // dereference Mix.
-            Mix = Types.Mix.Deserialise(mix);
+            Mix = Nokia.Music.Types.Mix.Deserialise(mix);
             ParentNavigationPageName = parentNavigationPageName;
             UpdateFeaturedArtists();
         }

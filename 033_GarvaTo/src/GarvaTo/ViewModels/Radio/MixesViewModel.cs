@@ -16,10 +16,10 @@ using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Navigation;
-using GarvaTo.Private.Types;
-using GarvaTo.Private.Types.Views;
+using Nokia.Music.Private.Types;
+using Nokia.Music.Private.Types.Views;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.ViewModels.Mixes;
 using GarvaTo.ViewModels.Radio.MixCollectionTypes;
 

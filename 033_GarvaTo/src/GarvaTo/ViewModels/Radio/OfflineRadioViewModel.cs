@@ -14,9 +14,9 @@ using GarvaTo.Features.Analytics;
 using GarvaTo.ViewModels.Radio;
 using System.Threading.Tasks;
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Private.Types;
+using Nokia.Music.Private.Types;
 using GarvaTo.Features.Player;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.ViewModels.Radio
 {

@@ -20,9 +20,11 @@ namespace GarvaTo.ViewModels.Radio
     using GarvaTo.Features.Account.Taste;
     using GarvaTo.Features.Offline;
     using Navigation;
-    using Types;
+    using Nokia.Music.Types;
     using Strings;
-    using Private.Serialisation;
+    using Nokia.Music.Private.Serialisation;
+    using Nokia.Music;
+    using GarvaTo.Navigation;
 
     /// <summary>
     /// Screen model for one mix group. The mix list comes from one of three sources: the taste

@@ -1,6 +1,5 @@
 using System;
 using Cirrious.MvvmCross.ViewModels;
-using GarvaTo.Features.Common;
 using GarvaTo.Features.Library;
 using GarvaTo.Features.Library.Types;
 using GarvaTo.Features.Notifications;

@@ -20,13 +20,14 @@ namespace GarvaTo.ViewModels.Search
     using GarvaTo.Features.Utilities.Logging;
     using GarvaTo.Navigation;
     using GarvaTo.Strings;
-    using GarvaTo.Types;
+    using Nokia.Music.Types;
     using GarvaTo.ViewModels.Library;
     using Cirrious.MvvmCross.ViewModels;
     using GarvaTo.Converters;
     using GarvaTo.Features.Download;
     using GarvaTo.Features.Environment;
     using GarvaTo.Features.Upsell;
+    using Nokia.Music;
 
     public class AlbumDetailsViewModel : PlaylistsExtentionViewModel
     {

@@ -13,7 +13,6 @@ using GarvaTo.Features.Library.Types;
 using GarvaTo.Features.Playables;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Search;
-using GarvaTo.Features.Tracking;
 using GarvaTo.Features.Types.Dialog;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities;
@@ -21,16 +20,16 @@ using GarvaTo.Features.Utilities.Collections;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Models;
 using GarvaTo.Navigation;
-using GarvaTo.Private;
-using GarvaTo.Private.History;
-using GarvaTo.Private.Types;
+using Nokia.Music.Private;
+using Nokia.Music.Private.Types;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Nokia.Music;
 
 #endregion
 

@@ -10,16 +10,15 @@ namespace GarvaTo.ViewModels.Search
     using Features.Errors;
     using Features.Library;
     using Features.Library.Types;
-    using Features.Media;
     using Features.Notifications;
     using Features.Types.Dialog;
     using Features.UserHistory.Schema;
     using Features.Utilities.Logging;
     using Library;
-    using Messages;
     using Navigation;
     using Newtonsoft.Json.Linq;
-    using Types;
+    using Nokia.Music.Types;
+    using GarvaTo.Navigation;
 
     /// <summary>
     /// Details for a single track passed in as JSON, with play, save-to-cloud and open-library

@@ -5,7 +5,7 @@ using GarvaTo.Features;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.ViewModels.Models;
 
 namespace GarvaTo.ViewModels.Settings

@@ -7,8 +7,8 @@ namespace GarvaTo.ViewModels.Settings
     using GarvaTo.Commands;
     using GarvaTo.Features.Account.Authentication;
     using GarvaTo.Features.Account.Subscriptions;
-    using GarvaTo.Private.Types.Account;
-    using GarvaTo.Types;
+    using Nokia.Music.Private.Types.Account;
+    using Nokia.Music.Types;
 
     /// <summary>
     /// The upsell view model.

@@ -4,13 +4,13 @@ using GarvaTo.Commands;
 using GarvaTo.Features;
 using GarvaTo.Features.Account;
 using GarvaTo.Features.Errors;
-using GarvaTo.Features.Logging;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Types.Dialog;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types.Acquire;
+using Nokia.Music.Private.Types.Acquire;
 using GarvaTo.ViewModels.Home;
+using Nokia.Music;
 
 namespace GarvaTo.ViewModels.Settings
 {

@@ -1,4 +1,4 @@
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using System;
 using GarvaTo.Features.Extensions;
 

@@ -11,7 +11,7 @@ using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Collections;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.ViewModels.Taste
 {

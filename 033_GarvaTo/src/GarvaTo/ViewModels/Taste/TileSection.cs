@@ -37,5 +37,10 @@ namespace GarvaTo.ViewModels.Taste
         /// Bottom right cell.
         /// </summary>
         BottomRight = (int)TileColumn.Right | (int)TileRow.Bottom,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Top = (int)TileRow.Top,
+        Bottom = (int)TileRow.Bottom,
+        Left = (int)TileColumn.Left,
+        Right = (int)TileColumn.Right
     }
 }

@@ -10,7 +10,7 @@ namespace Nokia.Music.Commands
     /// This class is a wrapper on a async method and corroboration with IMvxCommand,
     /// so we can use it in the xaml interfaces
     /// </summary>
-    public sealed class AsyncCommand : MvxCommandBase, IAsyncMusicCommand
+    public sealed class AsyncCommand : MvxCommandBase, IAsyncMusicCommand, System.Windows.Input.ICommand
     {
         private readonly Func<bool> _canExecute;
 
@@ -70,7 +70,7 @@ namespace Nokia.Music.Commands
     /// This class is a wrapper on a async method and corroboration with IMvxCommand,
     /// so we can use it in the xaml interfaces
     /// </summary>
-    public sealed class AsyncCommand<T> : MvxCommandBase, IAsyncMusicCommand<T>
+    public sealed class AsyncCommand<T> : MvxCommandBase, IAsyncMusicCommand<T>, System.Windows.Input.ICommand
     {
         private readonly Func<T, bool> _canExecute;
 

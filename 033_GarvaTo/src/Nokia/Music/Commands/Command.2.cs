@@ -8,7 +8,7 @@ namespace Nokia.Music.Commands
     /// <summary>
     /// Basic Command
     /// </summary>
-    public class Command : MvxCommandBase, IMusicCommand
+    public class Command : MvxCommandBase, IMusicCommand, System.Windows.Input.ICommand
     {
         private readonly Func<bool> _canExecute;
 

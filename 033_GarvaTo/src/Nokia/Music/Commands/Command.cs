@@ -9,7 +9,7 @@ namespace Nokia.Music.Commands
     /// Generic command.
     /// </summary>
     /// <typeparam name="T">The paramater type</typeparam>
-    public class Command<T> : MvxCommandBase, IMusicCommand<T>
+    public class Command<T> : MvxCommandBase, IMusicCommand<T>, System.Windows.Input.ICommand
     {
         private readonly Func<T, bool> _canExecute;
 

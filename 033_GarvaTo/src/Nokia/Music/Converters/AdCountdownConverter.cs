@@ -4,8 +4,6 @@ namespace Nokia.Music.Converters
     using System.Linq;
     using Cirrious.CrossCore;
     using Cirrious.CrossCore.Converters;
-    using Nokia.Music.Features.Ads;
-    using Nokia.Music.Features.Localization;
     using Nokia.Music.Features.Player;
 
     /// <summary>
@@ -41,7 +39,7 @@ namespace Nokia.Music.Converters
                 // The int cast truncates toward zero, so -0.5 s becomes 0 and still shows. A
                 // remainder of -1 s or less, or any state but Playing or Prepared, shows nothing.
                 var showCountDown = timeInSeconds >= 0
-                                    && (details.PlayerState == PlayerState.Playing || details.PlayerState == PlayerState.Prepared);
+                                    && (details.PlayerState == PlayerState.Playing || details.PlayerState == PlayerState.Buffering);
 
                 // Returns a boxed int when showing and an empty string otherwise, so the target
                 // must accept either.

@@ -5,16 +5,14 @@ namespace Nokia.Music.Converters
     using System;
     using System.Globalization;
     using Nokia.Music.ViewModels;
-    using Nokia.Music.Features.Images;
 
     public class BackgroundImageToUrlConverter : IMvxValueConverter
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             BackgroundImage image = value as BackgroundImage;
-            // Only Url-typed images give a value. Null, other objects and other image types all
-            // map to null.
-            if (image != null && image.Type == BackgroundImageType.Url)
+            // Every background image is given by its URL; null and other objects map to null.
+            if (image != null)
             {
                 return image.Url;
             }

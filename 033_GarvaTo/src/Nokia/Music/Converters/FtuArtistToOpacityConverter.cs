@@ -3,7 +3,6 @@ namespace Nokia.Music.Converters
     using System;
     using System.Globalization;
     using Cirrious.CrossCore.Converters;
-    using Nokia.Music.Features.FirstUseExperience;
 
     public class FtuArtistToOpacityConverter : IMvxValueConverter
     {

@@ -97,13 +97,13 @@ namespace Nokia.Music.Navigation
                 return;
             }
 
-            // A mandatory sign-in experience raises the requirement to Mixmarket; any other value
-            // only needs the Default account state.
-            var states = _ftuModel.SignInExperience == SigninExperienceEnum.Mandatory ? AccountStateRequirement.Mixmarket : AccountStateRequirement.Default;
+            // The sign-in experience raises the requirement to SignIn; any other value only
+            // needs the Anonymous account state.
+            var states = _ftuModel.SignInExperience == SigninExperienceEnum.Signin ? AccountStateRequirement.SignIn : AccountStateRequirement.Anonymous;
             AuthResult result = await _account.ToStateAsync(states);
-            // Any status other than Success, including a user cancelling sign-in, drops the link
+            // Any status other than Ok, including a user cancelling sign-in, drops the link
             // and returns home.
-            if (result.Status != AuthStatus.Success)
+            if (result.Status != AuthStatus.Ok)
             {
                 Logger.Error(this, "Cannot handle deeplink because anonymous usage is disabled and user not signed in");
                 await this.DefaultNavigationAction();
@@ -130,7 +130,7 @@ namespace Nokia.Music.Navigation
             {
                 // The error callback returns home whatever the user picks in the message box, so
                 // an invalid command never leaves the app on a blank page.
-                _errorDisplayer.ShowGarvaToError(ErrorState.UriAssociationInvalidCommand, "DLN1", messageBoxResult => DefaultNavigationAction(), false);
+                _errorDisplayer.ShowGarvaToError(ErrorState.Unexpected, "DLN1", messageBoxResult => DefaultNavigationAction(), false);
             }
         }
 

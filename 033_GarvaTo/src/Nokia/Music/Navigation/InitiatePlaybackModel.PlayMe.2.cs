@@ -41,14 +41,14 @@ namespace Nokia.Music.Navigation
         {
             // Sign-in state is resolved first, since both the taste profile check and the Play Me
             // seed depend on the account.
-            var authResult = await _account.ToStateAsync();
+            var authResult = await _account.ToStateAsync(AccountStateRequirement.Anonymous);
 
             // The fallback shows the main container when the caller gives no error action. It is
             // used only for a failed sign-in.
             var action = errorAction ?? (result => this.ShowViewModel<MainContainerViewModel>());
 
             // Otherwise Play the mix...
-            if (authResult.Status == AuthStatus.Success)
+            if (authResult.Status == AuthStatus.Ok)
             {
                 // A signed-in user with no taste profile is sent to genre selection instead. The
                 // requested action is dropped, not queued, so the user must start Play Me again

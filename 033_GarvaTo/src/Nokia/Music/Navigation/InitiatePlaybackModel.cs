@@ -12,7 +12,6 @@ namespace Nokia.Music.Navigation
     using Features.Offline;
     using Features.Playables;
     using Features.Player;
-    using Features.Tracking;
     using Features.Types.Dialog;
     using Features.UserHistory.Schema;
     using Nokia.Music.Strings;
@@ -163,7 +162,7 @@ namespace Nokia.Music.Navigation
                 {
                     // The error callback does nothing, so the listener stays on the current
                     // screen.
-                    _errorDisplayer.ShowGarvaToError(ErrorState.NetworkUnavailble, "IPM4", _ => { }, false);
+                    _errorDisplayer.ShowGarvaToError(ErrorState.NotConnected, "IPM4", _ => { }, false);
                     return;
                 }
 

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Cirrious.MvvmCross.ViewModels;
-using Nokia.Music.Features.Channels;
 using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Protocol;
 using Nokia.Music.ViewModels;

@@ -1,8 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Cirrious.MvvmCross.ViewModels;
-using Nokia.Music.Features.Channels;
-using Nokia.Music.Features.Navigation;
 using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Playlists.PlaylistProviders;

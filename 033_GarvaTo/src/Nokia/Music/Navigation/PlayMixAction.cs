@@ -1,9 +1,7 @@
 using System;
 using Nokia.Music.Converters;
 using System.Threading.Tasks;
-using Nokia.Music.Features.Channels;
 using Nokia.Music.Features.Extensions;
-using Nokia.Music.Features.Navigation;
 using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Protocol;

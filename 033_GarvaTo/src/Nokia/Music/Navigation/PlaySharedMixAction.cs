@@ -1,6 +1,4 @@
 using System.Threading.Tasks;
-using Nokia.Music.Features.Channels;
-using Nokia.Music.Features.Navigation;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Protocol;
 using Nokia.Music.Types;

@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using Cirrious.MvvmCross.ViewModels;
-using Nokia.Music.Features.Channels;
 using Nokia.Music.Features.Protocol;
 using Nokia.Music.ViewModels;
 using Nokia.Music.ViewModels.Radio;

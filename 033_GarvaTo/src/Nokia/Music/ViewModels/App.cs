@@ -20,7 +20,7 @@ namespace Nokia.Music.ViewModels
     public abstract partial class App : MvxApplication
     {
         /// <summary>
-        /// Signalled by nothing in this file; it starts non-signalled.
+        /// Signalled when the start-up work begins (App.Startup.cs); it starts non-signalled.
         /// </summary>
         private readonly AutoResetEvent _initializationStarted = new AutoResetEvent(initialState: false);
 

@@ -5,7 +5,6 @@ using Cirrious.MvvmCross.Plugins.WebBrowser;
 using Cirrious.MvvmCross.ViewModels;
 using Nokia.Music.Commands;
 using Nokia.Music.Features.Account;
-using Nokia.Music.Features.Analytics.Aggregation;
 using Nokia.Music.Features.Analytics.Collectors;
 using Nokia.Music.Features.ClientSpecific;
 using Nokia.Music.Features.Player;
@@ -15,10 +14,8 @@ using Nokia.Music.Features.Utilities;
 using Nokia.Music.Features.Utilities.Logging;
 using Nokia.Music.FTU;
 using Nokia.Music.Private.Serialisation;
-using Nokia.Music.Services;
 using Nokia.Music.Strings;
 using Nokia.Music.Types;
-using Nokia.Music.Types.Serialization;
 using Nokia.Music.ViewModels.FTU;
 using Logger = Nokia.Music.Features.Utilities.Logging.Logger;
 
@@ -110,7 +107,7 @@ namespace Nokia.Music.ViewModels
 
             switch (state)
             {
-                case AppInitialisationState.InitOK:
+                case AppInitialisationState.Ok:
                     Logger.Debug(this, "App initialisation OK");
                     // The initialisation has gone well.
                     Continue();
@@ -121,7 +118,7 @@ namespace Nokia.Music.ViewModels
                     // Continue is async void and is not awaited, so the delayed initialisation can
                     // start before its navigation completes.
                     break;
-                case AppInitialisationState.GotoSignin:
+                case AppInitialisationState.GoToSignIn:
                     Logger.Debug(this, "App initialisation GoToSignIn");
                     // Navigation is requested before the delayed initialisation, so the user is
                     // not held back by it.
@@ -292,28 +289,28 @@ namespace Nokia.Music.ViewModels
 
             switch (state)
             {
-                case ErrorState.NoNetworkState:
+                case ErrorState.NotConnected:
                     ErrorTitle = Translation.C_FTUErrorHeading;
                     ErrorText = Translation.C_FTUErrorInternetNotWorking;
                     NavigationAnalyticsCollector.RegisterSubPage(NavigationSubPage.NoNetwork);
                     NavigationAnalyticsCollector.RegisterEndPoint();
                     break;
 
-                case ErrorState.MeteredNetworkState:
+                case ErrorState.LimitedConnectivity:
                     ErrorTitle = Translation.C_FTUErrorHeading;
                     ErrorText = Translation.C_FTUErrorInternetLimitedConnection;
                     NavigationAnalyticsCollector.RegisterSubPage(NavigationSubPage.MeteredNetwork);
                     NavigationAnalyticsCollector.RegisterEndPoint();
                     break;
 
-                case ErrorState.DateTimeUpToDateState:
+                case ErrorState.SslError:
                     ErrorTitle = Translation.C_FTUErrorHeading;
                     ErrorText = Translation.C_FTUErrorDateTime;
                     NavigationAnalyticsCollector.RegisterSubPage(NavigationSubPage.DateTimeOutOfDate);
                     NavigationAnalyticsCollector.RegisterEndPoint();
                     break;
 
-                case ErrorState.KillSwitch:
+                case ErrorState.ServiceIssue:
                     ErrorTitle = Translation.C_FTUErrorHeading;
                     ErrorText = Translation.C_FTUErrorTechnicalIssues;
                     NavigationAnalyticsCollector.RegisterSubPage(NavigationSubPage.KillSwitch);
@@ -322,7 +319,7 @@ namespace Nokia.Music.ViewModels
 
                 // Same text as KillSwitch, but the analytics differ: a TechnicalIssues sub-page
                 // plus the error code as source tag.
-                case ErrorState.HasClientVersionInfo:
+                case ErrorState.Unexpected:
                     ErrorTitle = Translation.C_FTUErrorHeading;
                     ErrorText = Translation.C_FTUErrorTechnicalIssues;
                     NavigationAnalyticsCollector.RegisterSubPage(NavigationSubPage.TechnicalIssues);

@@ -9,7 +9,6 @@ using Nokia.Music.Features.Extensions;
 using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Utilities.Logging;
 using Nokia.Music.Types;
-using Nokia.Music.Commands.Platform;
 using ICommand = System.Windows.Input.ICommand;
 using Nokia.Music.Features.Offline;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
@@ -144,6 +145,14 @@ namespace Nokia.Music.ViewModels
             RaisePropertyChanged(propertyName);
 
             return true;
+        }
+
+        /// <summary>
+        /// As SetProperty, with the property named by an expression (<c>() => Name</c>).
+        /// </summary>
+        protected bool SetProperty<T, TProperty>(ref T storage, T value, Expression<Func<TProperty>> property)
+        {
+            return this.SetProperty(ref storage, value, ((MemberExpression)property.Body).Member.Name);
         }
 
         protected AnalyticsCommand<T> CreateAnalyticsCommand<T>(Action<T> action, NavigationControl control, bool causesNavigate = true)
@@ -292,7 +301,7 @@ namespace Nokia.Music.ViewModels
 
             if (!HasNetworkConnection())
             {
-                ErrorService.ShowGarvaToError(ErrorState.NetworkFailure, "BVM1",
+                ErrorService.ShowGarvaToError(ErrorState.NotConnected, "BVM1",
                     result =>
                     {
                         // Offline on a primary page load leaves nothing to show, so dismissing the
@@ -324,11 +333,11 @@ namespace Nokia.Music.ViewModels
             {
                 if (response.RequestTimedOut)
                 {
-                    ErrorService.ShowGarvaToError(ErrorState.NetworkTimeout, "BVM2");
+                    ErrorService.ShowGarvaToError(ErrorState.LimitedConnectivity, "BVM2");
                 }
                 else
                 {
-                    ErrorService.ShowGarvaToError(ErrorState.ServerError, "BVM3");
+                    ErrorService.ShowGarvaToError(ErrorState.ServiceIssue, "BVM3");
                 }
             }
 

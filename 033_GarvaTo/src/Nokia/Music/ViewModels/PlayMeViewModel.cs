@@ -88,7 +88,7 @@ namespace Nokia.Music.ViewModels
                         else
                         {
                             // "PMVM1" identifies this call site in the error shown to the user.
-                            _errorService.ShowGarvaToError(ErrorState.ServiceUnavailable, "PMVM1");
+                            _errorService.ShowGarvaToError(ErrorState.ServiceIssue, "PMVM1");
                         }
                     });
             }

@@ -38,7 +38,7 @@ namespace Nokia.Music.ViewModels
         {
             get
             {
-                return new AsyncCommand(() => OnSignInCommandAsync(AuthenticationStartPoint.SignIn));
+                return new AsyncCommand(() => OnSignInCommandAsync(AuthenticationStartPoint.Login));
             }
         }
 
@@ -105,7 +105,7 @@ namespace Nokia.Music.ViewModels
             Dispatcher.ToUiLazy(
                 async () =>
                     {
-                        if (_account.AccountState == AccountState.Authenticated || _debugLoginSkipped)
+                        if (_account.AccountState == AccountState.FullAccount || _debugLoginSkipped)
                         {
                             // Need this delay to workaround issue in which the UI does not reflect that the signin dialog is closed
                             // So for example if you go through account setup page by first clicking "Sign In" then canceling, the signin still shows
@@ -135,17 +135,17 @@ namespace Nokia.Music.ViewModels
 
             NavigationAnalyticsCollector.RegisterControl(NavigationControl.ManualSignIn);
 
-            var result = await _account.ToStateAsync(AccountStateRequirement.Complete); 
+            var result = await _account.ToStateAsync(AccountStateRequirement.SignIn); 
             
             // After a cancel, IsSigningIn stays true because no handler runs.
-            if (result.Status == AuthStatus.Canceled)
+            if (result.Status == AuthStatus.Cancelled)
             {
                 return;
             }
 
             // Status Unknown is treated as success. Every other non-canceled status goes to the
             // failure handler, including any success status.
-            if (result.Status == AuthStatus.Unknown)
+            if (result.Status == AuthStatus.Ok)
             {
                 // This means that user clicked on try again button on the native panel
                 Dispatcher.ToUiLazy(HandleAuthenticationSuccess);

@@ -1,7 +1,5 @@
 using Nokia.Analytics.Internal.Data.Framework;
-using Nokia.Analytics.Internal.Data.Providers;
 using Nokia.Analytics.Internal.Logging;
-using Nokia.Analytics.Internal.Logging.Framework;
 using Nokia.Analytics.Internal.Serialization.Binary.Interfaces;
 
 namespace Nokia.Analytics.Internal.Serialization.Binary.Implementation

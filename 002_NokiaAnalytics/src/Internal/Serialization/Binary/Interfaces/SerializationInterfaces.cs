@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Nokia.Analytics.Internal.Data.Framework;
-using Nokia.Analytics.Internal.Logging.Framework;
 
 namespace Nokia.Analytics.Internal.Serialization.Binary.Interfaces
 {

@@ -1,7 +1,6 @@
 using Nokia.InAppAnalytics.Internal.Data;
 using Nokia.InAppAnalytics.Internal.Data.Client;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
-using Nokia.InAppAnalytics.Internal.Data.Identifiers;
 using Nokia.InAppAnalytics.Internal.Logging;
 using Nokia.InAppAnalytics.Internal.Settings.Migration.Framework;
 using Nokia.InAppAnalytics.Internal.Storage;
@@ -35,8 +34,8 @@ namespace Nokia.InAppAnalytics.Internal.Settings.Migration.Operations
 
                 DataManager.ProcessGlobalData.Persistent.ApplicationSpecificConsentStatus =
                     sharedData.LoggingEnabled
-                        ? AnalyticsConsentStatus.OptIn
-                        : AnalyticsConsentStatus.OptOut;
+                        ? AnalyticsConsentStatus.OptedIn
+                        : AnalyticsConsentStatus.OptedOut;
 
                 LoggingManager.Info(LogCategory.Migration, "Saving migrated global settings");
                 // Global settings are saved here, before the old keys are removed below, so

@@ -1,7 +1,6 @@
 using Nokia.InAppAnalytics.Internal.Data;
 using Nokia.InAppAnalytics.Internal.Data.Client;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
-using Nokia.InAppAnalytics.Internal.Data.Identifiers;
 using Nokia.InAppAnalytics.Internal.Logging;
 using Nokia.InAppAnalytics.Internal.Settings.Migration.Framework;
 using Nokia.InAppAnalytics.Internal.Storage;
@@ -46,8 +45,8 @@ namespace Nokia.InAppAnalytics.Internal.Settings.Migration.Operations
                 {
                     DataManager.ProcessGlobalData.Persistent.ApplicationSpecificConsentStatus =
                         persistentData.LoggingEnabled
-                            ? AnalyticsConsentStatus.OptIn
-                            : AnalyticsConsentStatus.OptOut;
+                            ? AnalyticsConsentStatus.OptedIn
+                            : AnalyticsConsentStatus.OptedOut;
 
                     DataManager.ProcessGlobalData.Persistent.ApplicationLanguage =
                         persistentData.AppLang;

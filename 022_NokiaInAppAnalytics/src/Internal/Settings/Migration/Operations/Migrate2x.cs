@@ -5,6 +5,7 @@ using Nokia.InAppAnalytics.Internal.Data.Framework;
 using Nokia.InAppAnalytics.Internal.Logging;
 using Nokia.InAppAnalytics.Internal.Settings.Migration.Framework;
 using Nokia.InAppAnalytics.Internal.Storage;
+using InAppAnalytics;
 
 namespace Nokia.InAppAnalytics.Internal.Settings.Migration.Operations
 {
@@ -47,8 +48,8 @@ namespace Nokia.InAppAnalytics.Internal.Settings.Migration.Operations
                     // > The problem here: The value stored does not tell whether the use has set
                     // > it to False or whether it is because it was the default 
                     DataManager.ProcessGlobalData.Persistent.ApplicationSpecificConsentStatus =
-                        (data.LoggingEnabled) ? AnalyticsConsentStatus.ImplicitlyGranted :
-                            AnalyticsConsentStatus.ImplicitlyDenied;
+                        (data.LoggingEnabled) ? AnalyticsConsentStatus.OptedIn :
+                            AnalyticsConsentStatus.OptedOut;
                     // The application language is copied unchanged and saved in the same locked
                     // step as the consent status.
                     DataManager.ProcessGlobalData.Persistent.ApplicationLanguage =

@@ -5,10 +5,13 @@ using System.Threading.Tasks;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Internal.Authorization;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Private.Types.AnonAccount;
-using GarvaTo.Types;
+using Nokia.Music.Internal.Authorization;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Private.Types.AnonAccount;
+using Nokia.Music.Types;
+using Nokia.Music;
+using GarvaTo.Features.Account.Accounts;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.Features.Account.Anon
 {
@@ -59,7 +62,7 @@ namespace GarvaTo.Features.Account.Anon
 				// given.
 				await GetRefreshTokenFromCacheAsync(requestParameters);
 
-				GarvaTo.Types.Scope scopeRequested = refreshOnlyRequest ? Scope.None : Scope.AllAnonScopes;
+				Nokia.Music.Types.Scope scopeRequested = refreshOnlyRequest ? Scope.None : Scope.AllAnonScopes;
 
 				Response<TokenResponse> response = await ApiClient.GetAnonAccountAsync(scopeRequested, requestParameters, ignoreScopesForRefresh: false);
 				if(response.Succeeded)

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using GarvaTo.Private.Types.AnonAccount;
+using Nokia.Music.Private.Types.AnonAccount;
 
 namespace GarvaTo.Features.Account.Anon
 {

@@ -6,10 +6,11 @@ using GarvaTo.Features.Environment;
 using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Private.Settings;
-using GarvaTo.Private.Types.Analytics.UserEvents;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Internal.Authorization;
+using Nokia.Music.Private.Settings;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Internal.Authorization;
+using Nokia.Music;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.Features.Account.Authentication
 {

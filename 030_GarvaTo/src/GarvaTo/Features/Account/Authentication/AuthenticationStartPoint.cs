@@ -6,6 +6,8 @@ namespace GarvaTo.Features.Account.Authentication
     public enum AuthenticationStartPoint
     {
         Login,
-        SignUp
+        SignUp,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        SignIn = Login
     }
 }

@@ -7,8 +7,9 @@ using GarvaTo.Features.Environment;
 using GarvaTo.Features.Errors;
 using GarvaTo.Features.Account.Subscriptions;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types.PrivatePartials;
-using GarvaTo.Types;
+using Nokia.Music.Private.Types.PrivatePartials;
+using Nokia.Music.Types;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Account.Concurrency
 {

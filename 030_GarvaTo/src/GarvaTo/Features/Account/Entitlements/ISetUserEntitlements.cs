@@ -1,4 +1,4 @@
-using GarvaTo.Private.Types.Config;
+using Nokia.Music.Private.Types.Config;
 
 namespace GarvaTo.Features.Account.Entitlements
 {

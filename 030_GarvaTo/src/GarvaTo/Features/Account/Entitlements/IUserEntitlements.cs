@@ -1,5 +1,5 @@
 using System;
-using GarvaTo.Private.Types.Config;
+using Nokia.Music.Private.Types.Config;
 
 namespace GarvaTo.Features.Account.Entitlements
 {

@@ -1,6 +1,5 @@
 using System;
-using GarvaTo.Private.Types.Config;
-using GarvaTo.Private.Types.Entitlements;
+using Nokia.Music.Private.Types.Config;
 
 namespace GarvaTo.Features.Account.Entitlements
 {

@@ -7,8 +7,9 @@ using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types;
-using GarvaTo.Private.Types.AnonAccount;
+using Nokia.Music.Private.Types;
+using Nokia.Music.Private.Types.AnonAccount;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Account.SignInStates
 {

@@ -3,9 +3,10 @@ using System.Threading.Tasks;
 
 using GarvaTo.Features.Account.Authentication;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Internal.Authorization;
-using GarvaTo.Private.Types.FTU;
-using GarvaTo.Types;
+using Nokia.Music.Internal.Authorization;
+using Nokia.Music.Private.Types.FTU;
+using Nokia.Music.Types;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Account.SignInStates
 {

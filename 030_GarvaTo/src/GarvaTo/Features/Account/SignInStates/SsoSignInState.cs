@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using GarvaTo.Features.Account.Authentication;
 using GarvaTo.Features.Analytics;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Account.SignInStates
 {

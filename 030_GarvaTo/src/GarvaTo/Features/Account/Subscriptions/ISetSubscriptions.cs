@@ -5,6 +5,6 @@ namespace GarvaTo.Features.Account.Subscriptions
     /// </summary>
     public interface ISetSubscriptions : ISubscriptions
     {
-        void SetSubscriptions(GarvaTo.Private.Types.Account.Subscriptions subscriptions);
+        void SetSubscriptions(Nokia.Music.Private.Types.Account.Subscriptions subscriptions);
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
-using GarvaTo.Private.Types.Account;
-using GarvaTo.Private.Types.Config;
+using Nokia.Music.Private.Types.Account;
+using Nokia.Music.Private.Types.Config;
 
 namespace GarvaTo.Features.Account.Subscriptions
 {

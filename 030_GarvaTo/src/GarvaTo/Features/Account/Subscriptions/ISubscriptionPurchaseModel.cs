@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 
 namespace GarvaTo.Features.Account.Subscriptions
 {
@@ -28,7 +28,7 @@ namespace GarvaTo.Features.Account.Subscriptions
         event Action NoInternetConnectionAvailable;
         event Action InAppPurchaseTerritoryConflict;
         void Initialise();
-        Task<bool> AcquireSubscriptionAsync(Offering offering, string territory, Types.Platform platform, string mnc, string packageId);
+        Task<bool> AcquireSubscriptionAsync(Offering offering, string territory, Nokia.Music.Types.Platform platform, string mnc, string packageId);
         Task<bool> CancelSubscriptionAsync(Subscription subscription);
         Task<bool> PollTransactionAsync(string transactionId);
     }

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 
 namespace GarvaTo.Features.Account.Subscriptions
 {

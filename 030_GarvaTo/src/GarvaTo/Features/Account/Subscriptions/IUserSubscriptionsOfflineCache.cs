@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 
 namespace GarvaTo.Features.Account.Subscriptions
 {

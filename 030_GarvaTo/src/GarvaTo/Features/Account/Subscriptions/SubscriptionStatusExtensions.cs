@@ -1,4 +1,4 @@
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 
 namespace GarvaTo.Features.Account.Subscriptions
 {

@@ -2,11 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using GarvaTo.Features.API;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Features.Utilities.DispatchSystem;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Account.Subscriptions
 {

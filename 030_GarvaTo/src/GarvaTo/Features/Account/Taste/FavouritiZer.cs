@@ -12,8 +12,10 @@ using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Collections;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Types;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Types;
+using Nokia.Music;
+using Nokia.Music.Private.Types.Relationships;
 
 namespace GarvaTo.Features.Account.Taste
 {
@@ -235,7 +237,7 @@ namespace GarvaTo.Features.Account.Taste
 						Id = artist.Id,
 						Name = artist.Name
 					},
-					Priority = Private.Types.PrivatePartials.EventPriority.Normal
+					Priority = Nokia.Music.Private.Types.PrivatePartials.EventPriority.Normal
 				};
 
 				// The play session is attached only while streaming.

@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Collections;
-using GarvaTo.Private.Types.Analytics.UserEvents;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Account.Taste
 {

@@ -1,7 +1,7 @@
 using System;
 using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Taste;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Account.Taste
 {

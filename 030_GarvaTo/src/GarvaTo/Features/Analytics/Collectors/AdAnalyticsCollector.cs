@@ -1,7 +1,7 @@
 using System;
-using GarvaTo.Private.Analytics;
-using GarvaTo.Private.Types.Advertising;
-using GarvaTo.Types;
+using Nokia.Music.Private.Analytics;
+using Nokia.Music.Private.Types.Advertising;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Analytics.Collectors
 {

@@ -1,8 +1,8 @@
 using System;
 using GarvaTo.Features.Analytics.Collectors.Timers;
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Private.Analytics;
-using GarvaTo.Types;
+using Nokia.Music.Private.Analytics;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Analytics.Collectors
 {

@@ -1,6 +1,6 @@
 using GarvaTo.Features.UserHistory;
-using GarvaTo.Types;
-using EventPriority = GarvaTo.Private.Types.PrivatePartials.EventPriority;
+using Nokia.Music.Types;
+using EventPriority = Nokia.Music.Private.Types.PrivatePartials.EventPriority;
 
 namespace GarvaTo.Features.Analytics.Collectors
 {

@@ -1,6 +1,6 @@
 using System;
-using GarvaTo.Private.Types.Advertising;
-using GarvaTo.Types;
+using Nokia.Music.Private.Types.Advertising;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Analytics.Collectors
 {

@@ -1,5 +1,5 @@
 using System.Linq;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Analytics.Collectors
 {

@@ -4,7 +4,7 @@ using GarvaTo.Features.Account.Authentication;
 using GarvaTo.Features.UserHistory;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Analytics.Collectors
 {

@@ -9,9 +9,9 @@ using GarvaTo.Features.Playlists.PlaylistProviders;
 using GarvaTo.Features.UserHistory;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Types;
-using ProductType = GarvaTo.Types.Product;
-using EventPriority = GarvaTo.Private.Types.PrivatePartials.EventPriority;
+using Nokia.Music.Types;
+using ProductType = Nokia.Music.Types.Product;
+using EventPriority = Nokia.Music.Private.Types.PrivatePartials.EventPriority;
 
 namespace GarvaTo.Features.Analytics.Collectors
 {
@@ -84,7 +84,7 @@ namespace GarvaTo.Features.Analytics.Collectors
                 return;
             }
 
-            _dispatcher.ToBackground(() => CreateEventWithPlaybackPropertiesAsync(playerDetailsClone, time, playerAction, playlistProvider));
+            _dispatcher.ToBackground(() => CreateEventWithPlaybackPropertiesAsync(playerDetailsClone, time, playerAction.ToPlaybackEventAction(), playlistProvider));
         }
 
         private async Task CreateEventWithPlaybackPropertiesAsync(IPlayerDetails playerDetails, TimeSpan time, UserEventAction action, IPlaylistProvider playlistProvider)

@@ -1,5 +1,5 @@
 using System.ComponentModel;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Library.Types
 {

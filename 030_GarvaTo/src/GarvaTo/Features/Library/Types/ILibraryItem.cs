@@ -1,4 +1,4 @@
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Library.Types
 {

@@ -1,7 +1,7 @@
 using System;
 using GarvaTo.Features.Download;
-using GarvaTo.Types;
-using GarvaTo.Private.Types.Playlists;
+using Nokia.Music.Types;
+using Nokia.Music.Private.Types.Playlists;
 using Newtonsoft.Json.Linq;
 
 namespace GarvaTo.Features.Library.Types

@@ -1,5 +1,5 @@
 using Nokia.Music.Features.Helpers;
-using GarvaTo.Private.Commands;
+using Nokia.Music.Private.Commands;
 using Newtonsoft.Json.Linq;
 
 namespace GarvaTo.Features.Offline.Types

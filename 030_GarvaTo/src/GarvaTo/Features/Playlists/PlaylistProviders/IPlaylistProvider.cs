@@ -3,9 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using GarvaTo.Features.Playlists.Types;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.Features.Player;
-using GarvaTo.Private.Types.PrivatePartials;
+using Nokia.Music.Private.Types.PrivatePartials;
 
 namespace GarvaTo.Features.Playlists.PlaylistProviders
 {

@@ -12,7 +12,9 @@ using GarvaTo.Features.Playlists.Types;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.RadioData;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Types;
+using Nokia.Music.Types;
+using GarvaTo.Features.Utilities;
+using Nokia.Music.Private.Types.PrivatePartials;
 
 namespace GarvaTo.Features.Playlists.PlaylistProviders
 {

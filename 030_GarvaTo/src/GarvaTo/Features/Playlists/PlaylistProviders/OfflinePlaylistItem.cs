@@ -3,8 +3,9 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
     using System;
     using GarvaTo.Features.Extensions;
     using GarvaTo.Features.Offline.Types;
-    using GarvaTo.Private.Commands;
+    using Nokia.Music.Private.Commands;
     using Newtonsoft.Json.Linq;
+    using GarvaTo.Features.Playlists.Types;
 
     /// <summary>
     /// Playlist entry for a downloaded track played from a local source, with no album or genre
@@ -116,6 +117,17 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
             get
             {
                 return _offlineTrack.ServiceId;
+            }
+        }
+
+        public Uri NextArtwork { get; set; }
+
+        public bool IsStreaming
+        {
+            get
+            {
+                // Offline tracks play from the downloaded file.
+                return false;
             }
         }
 

@@ -1,6 +1,6 @@
 using System;
 using Newtonsoft.Json.Linq;
-using GarvaTo.Private.Commands;
+using Nokia.Music.Private.Commands;
 
 namespace GarvaTo.Features.Playlists.Types
 {

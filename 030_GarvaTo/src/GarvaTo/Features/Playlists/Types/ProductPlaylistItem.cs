@@ -4,9 +4,9 @@ namespace GarvaTo.Features.Playlists.Types
     using GarvaTo.Features.Extensions;
     using Nokia.Music.Features.Helpers;
     using GarvaTo.Features.Playlists;
-    using GarvaTo.Private.Commands;
-    using GarvaTo.Private.Types.Advertising.Vast;
-    using GarvaTo.Types;
+    using Nokia.Music.Private.Commands;
+    using Nokia.Music.Private.Types.Advertising.Vast;
+    using Nokia.Music.Types;
     using Newtonsoft.Json.Linq;
 
     /// <summary>

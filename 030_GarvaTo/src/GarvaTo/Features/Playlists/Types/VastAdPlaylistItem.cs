@@ -5,9 +5,9 @@ namespace GarvaTo.Features.Playlists.Types
 
     using GarvaTo.Features.Extensions;
     using GarvaTo.Features.Playlists;
-    using GarvaTo.Private.Commands;
-    using GarvaTo.Private.Types.Advertising.Vast;
-    using GarvaTo.Types;
+    using Nokia.Music.Private.Commands;
+    using Nokia.Music.Private.Types.Advertising.Vast;
+    using Nokia.Music.Types;
     using Newtonsoft.Json.Linq;
 
     /// <summary>
@@ -154,7 +154,7 @@ namespace GarvaTo.Features.Playlists.Types
 
         public SoundQuality Quality
         {
-            get { return SoundQuality.Standard; }
+            get { return SoundQuality.Normal; }
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ namespace GarvaTo.Features.Types.Dialog
 {
     using System;
     using GarvaTo.Features.UserHistory.Schema;
-    using GarvaTo.Types;
+    using Nokia.Music.Types;
 
     /// <summary>
     /// Describes a dialog's text, buttons, navigation targets and button callbacks. It holds data

@@ -7,6 +7,15 @@ namespace GarvaTo.Features.Types.Dialog
     {
         BasicMessage,
         ThumbsUpMessage,
-        ThumbsDownMessage
+        ThumbsDownMessage,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        DownThumbInfoBox = ThumbsDownMessage,
+        Error = 3,
+        InfoBox = 4,
+        Information = 5,
+        OkCancel = 6,
+        OkOnly = 7,
+        UpThumbInfoBox = ThumbsUpMessage,
+        Warning = 8
     }
 }

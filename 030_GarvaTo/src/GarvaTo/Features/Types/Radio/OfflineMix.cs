@@ -5,7 +5,7 @@ namespace GarvaTo.Features.Types.Radio
     using GarvaTo.Features.Utilities;
     using GarvaTo.Features.Utilities.Timers;
     using GarvaTo.Strings;
-    using GarvaTo.Types;
+    using Nokia.Music.Types;
     using System.Collections.Generic;
     using DownloadStatus = GarvaTo.Features.Download.DownloadStatus;
 

@@ -176,7 +176,7 @@ namespace GarvaTo.Features.Utilities.Collections
 
         public void AddRangeRandomly(IEnumerable<T> list, int maxEntries = int.MaxValue)
         {
-            var r = new Random();
+            var r = new System.Random();
 
             if (list == null)
             {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using GarvaTo.Private.Settings;
+using Nokia.Music.Private.Settings;
 
 namespace GarvaTo.Features.Utilities.Logging
 {

@@ -1,4 +1,4 @@
-using GarvaTo.Private.Settings;
+using Nokia.Music.Private.Settings;
 
 namespace GarvaTo.Features.Utilities.Logging
 {

@@ -13,6 +13,8 @@ namespace GarvaTo.Features.Utilities.Logging
         Info,
         Debug,
         Diagnostic,
-        All
+        All,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Disabled = None
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Globalization;
-using GarvaTo.Private.Settings;
+using Nokia.Music.Private.Settings;
 
 namespace GarvaTo.Features.Utilities.Logging
 {

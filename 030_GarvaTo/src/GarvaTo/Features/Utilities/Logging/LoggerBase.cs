@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using GarvaTo.Features.Utilities.Timers;
-using GarvaTo.Private.Settings;
+using Nokia.Music.Private.Settings;
+using ServerTime = GarvaTo.Features.Utilities.Timers.ServerTime;
 
 namespace GarvaTo.Features.Utilities.Logging
 {
@@ -82,7 +83,7 @@ namespace GarvaTo.Features.Utilities.Logging
 
         private string DefaultLogFormatDelegate(LogLevel level, string callerName, string line, params object[] args)
         {
-            var ctx = Environment.CurrentManagedThreadId.ToString(CultureInfo.InvariantCulture);
+            var ctx = System.Environment.CurrentManagedThreadId.ToString(CultureInfo.InvariantCulture);
             if (args != null && args.Length > 0)
             {
                 line = string.Format(CultureInfo.InvariantCulture, line, args);

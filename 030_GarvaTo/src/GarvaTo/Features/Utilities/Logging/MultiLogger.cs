@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
-using GarvaTo.Private.Settings;
+using Nokia.Music.Private.Settings;
 
 namespace GarvaTo.Features.Utilities.Logging
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
-using GarvaTo.Internal.Request;
+using Nokia.Music.Internal.Request;
 
 namespace GarvaTo.Features.Utilities.TestHelpers
 {

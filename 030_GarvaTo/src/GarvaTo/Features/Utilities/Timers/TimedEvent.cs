@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
 using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types;
+using Nokia.Music.Private.Types;
 
 namespace GarvaTo.Features.Utilities.Timers
 {

@@ -1,6 +1,5 @@
 using System;
 using Nokia.Music.Features.Platform;
-using Nokia.Music.Features.UI;
 using Nokia.Music.Private;
 
 namespace Nokia.Music.Features.Account
@@ -8,7 +7,7 @@ namespace Nokia.Music.Features.Account
     /// <summary>
     /// Plain settable data holder for the signed-in user's identity, token, territory and language.
     /// </summary>
-    public sealed class AccountInfo : IAccountInfo
+    public sealed class AccountInfo : IAccountInfo, Platform.ICulture
     {
         public string Id { get; set; }
 
@@ -21,7 +20,7 @@ namespace Nokia.Music.Features.Account
         /// <summary>
         /// This class is populated from serialisation so we shouldn't be sending out change notifications
         /// </summary>
-        event Action ICulture.UserTerritoryChanged
+        event Action Platform.ICulture.UserTerritoryChanged
         {
             // Subscribing or unsubscribing throws, so code that listens to ICulture must not be
             // handed this DTO; setting Territory raises nothing.

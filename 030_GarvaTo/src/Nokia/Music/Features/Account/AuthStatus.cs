@@ -54,5 +54,19 @@ namespace Nokia.Music.Features.Account
         /// User age is under country age limitation
         /// </summary>
         AgeRestricted,
+
+        /// <summary>
+        /// The service reported the failure itself (an error it handled), possibly with an error
+        /// code.
+        /// </summary>
+        HandledServerSideError,
+
+        // The names the view models' error dialogs use for the statuses above.
+        FailedNetworkUnavailableNoAccessTokenAvailable = NoNetwork,
+        FailedNetworkIssueNetworkCommunicationError = LimitedNetwork,
+        InvalidSslCertificateDate = SslError,
+        FailedServerCommunicationError = ServiceError,
+        Unauthorized = AccessDenied,
+        AuthenticationFailed = Fail,
     }
 }

@@ -2,6 +2,7 @@ namespace Nokia.Music.Features.Account
 {
     using System;
     using Nokia.Music.Features.Utilities.Timers;
+    using ServerTime = Nokia.Music.Features.Utilities.Timers.ServerTime; // not System.ServerTime
 
     /// <summary>
     ///     Contains refresh and bearer token for OAuth authoirsation.

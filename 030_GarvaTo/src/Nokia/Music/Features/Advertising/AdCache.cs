@@ -99,7 +99,7 @@ namespace Nokia.Music.Features.Advertising
                 // Ads are only requested once the account is at least anonymously signed in;
                 // otherwise the call adds nothing and returns quietly.
                 var result = await _account.ToStateAsync(AccountStateRequirement.Anonymous);
-                if (result.Status == AuthResultStatus.OK)
+                if (result.Status == AuthStatus.Ok)
                 {
                     AdRequestParameters parameters = await this.GetParametersAsync(type, MinimumCachedAds, trigger).ConfigureAwait(false);
                     Response<List<Ad>> ads = await _apiClient.GetAdsAsync(parameters).ConfigureAwait(false);

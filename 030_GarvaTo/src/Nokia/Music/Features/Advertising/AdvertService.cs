@@ -10,6 +10,7 @@ using Nokia.Music.Types;
 
 namespace Nokia.Music.Features.Advertising
 {
+    using Platform = Nokia.Music.Types.Platform; // not the Nokia.Music.Features.Platform namespace
     [SuppressMessage(
         "Microsoft.Maintainability",
         "CA1506:AvoidExcessiveClassCoupling",
@@ -85,11 +86,11 @@ namespace Nokia.Music.Features.Advertising
                 // require anonymous
                 await this._semaphore.WaitAsync();
                 // The account is moved to the anonymous state before every request; adverts are
-                // only requested when the resulting status is Authenticated, otherwise nothing is
+                // only requested when the resulting status is Ok, otherwise nothing is
                 // added.
                 var authResult = await this._account.ToStateAsync(AccountStateRequirement.Anonymous);
 
-                if (authResult.Status == AuthStatus.Authenticated)
+                if (authResult.Status == AuthStatus.Ok)
                 {
                     // These awaits drop the context, while the two above it do not; the semaphore
                     // is held across all of them until the finally block.

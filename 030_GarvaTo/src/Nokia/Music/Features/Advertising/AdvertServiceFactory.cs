@@ -4,6 +4,7 @@ using Nokia.Music.Types;
 
 namespace Nokia.Music.Features.Advertising
 {
+    using Platform = Nokia.Music.Types.Platform; // not the Nokia.Music.Features.Platform namespace
     /// <summary>
     /// Holds one lazily created AdvertService, so every caller shares its cache and its
     /// one-request-at-a-time semaphore.

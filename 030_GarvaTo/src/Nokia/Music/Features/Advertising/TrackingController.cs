@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Nokia.Music.Features.CommunicationHandlers.RequestHandlers;
 using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Utilities.Logging;
 using Nokia.Music.Features.Utilities.Timers;

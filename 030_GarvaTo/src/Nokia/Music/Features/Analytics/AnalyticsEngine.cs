@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Nokia.Music.Features.Utilities;
-using Nokia.Music.Features.Utilities.Extensions;
 using Nokia.Music.Private.Analytics;
 using Nokia.Music.Features.ClientSpecific;
 using Nokia.Music.Types;
 using System.Threading;
-using Nokia.Music.Private.Utilities;
 using Nokia.Music.Features.Utilities.Logging;
 using Nokia.Music.Features.Account;
 using Nokia.Music.Features.Environment;
@@ -126,7 +124,7 @@ namespace Nokia.Music.Features.Analytics
                 // means the loop blocks until the next event arrives, so a signed-out user does
                 // not cause a busy spin. Events already queued stay in the queue and are sent with
                 // the next batch after sign-in.
-                if (this._account.AccountState == AccountState.OO1)
+                if (this._account.AccountState == AccountState.None)
                 {
                     Logger.Warning(this, "Cannot process analytics queue as user is not signed in");
                     this._resetEvent.Reset();

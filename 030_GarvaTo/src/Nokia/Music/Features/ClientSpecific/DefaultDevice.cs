@@ -1,7 +1,5 @@
 using System;
 using System.Reflection;
-using Nokia.Music.Features.Utilities.Contracts;
-using Nokia.Music.Internal.ThirdParty;
 
 namespace Nokia.Music.Features.ClientSpecific
 {

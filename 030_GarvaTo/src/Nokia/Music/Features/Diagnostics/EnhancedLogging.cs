@@ -104,7 +104,7 @@ namespace Nokia.Music.Features.Diagnostics
                     if (streamingConfig != LogLevel.None)
                     {
                         // Streaming mode in use
-                        await _configuration.SaveLogLevelAsync(EnhancedLoggingConfigSource.SubscriptionServerStreaming, streamingConfig, DateTime.UtcNow.AddYears(1));
+                        await _configuration.SaveLogLevelAsync(EnhancedLoggingConfigSource.Server, streamingConfig, DateTime.UtcNow.AddYears(1));
                     }
                     else
                     {
@@ -131,7 +131,7 @@ namespace Nokia.Music.Features.Diagnostics
             {
                 // A manual level expires after seven days; listeners are notified even if the
                 // level is unchanged.
-                await _configuration.SaveLogLevelAsync(EnhancedLoggingConfigSource.Manual, logLevel, DateTime.UtcNow.AddDays(7));
+                await _configuration.SaveLogLevelAsync(EnhancedLoggingConfigSource.Client, logLevel, DateTime.UtcNow.AddDays(7));
 
                 // Update the client with a notification to status
                 var callback = PropertyChanged;

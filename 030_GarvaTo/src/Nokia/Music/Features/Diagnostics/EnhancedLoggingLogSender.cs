@@ -63,9 +63,9 @@ namespace Nokia.Music.Features.Diagnostics
         {
             // Find out how many bytes each char is occupying
             int charSize = System.Text.Encoding.UTF8.GetByteCount("\n");
-            // The buffer is sized to Environment.NewLine; where that is "\r\n", each read takes
+            // The buffer is sized to System.Environment.NewLine; where that is "\r\n", each read takes
             // two bytes and is compared against both characters.
-            byte[] charBuffer = System.Text.Encoding.UTF8.GetBytes(Environment.NewLine);
+            byte[] charBuffer = System.Text.Encoding.UTF8.GetBytes(System.Environment.NewLine);
 
             using (var stream = await _fileOperations.ReadFileStreamAsync(path))
             {
@@ -81,7 +81,7 @@ namespace Nokia.Music.Features.Diagnostics
                     stream.Seek(-characterNumber, SeekOrigin.End);
                     stream.Read(charBuffer, 0, charBuffer.Length);
 
-                    if (System.Text.Encoding.UTF8.GetString(charBuffer, 0, charBuffer.Length) == Environment.NewLine)
+                    if (System.Text.Encoding.UTF8.GetString(charBuffer, 0, charBuffer.Length) == System.Environment.NewLine)
                     {
                         lineCount++;
 

@@ -267,8 +267,8 @@ namespace Nokia.Music.Features.Download
                 }
                 // Reached by every failure that did not return early, including an IOException
                 // that is not a full disk. LimitedNetwork is kept, and anything else becomes
-                // Failed. Progress is set to 1.0 on failure as well as on success.
-                downloadToProcess.DownloadStatus = downloadToProcess.DownloadStatus == DownloadStatus.LimitedNetwork ? DownloadStatus.LimitedNetwork : DownloadStatus.Failed;
+                // PermanentFail. Progress is set to 1.0 on failure as well as on success.
+                downloadToProcess.DownloadStatus = downloadToProcess.DownloadStatus == DownloadStatus.LimitedNetwork ? DownloadStatus.LimitedNetwork : DownloadStatus.PermanentFail;
                 downloadToProcess.Progress = 1.0;
 
                 Logger.Warning(parent, "Download failed for URL - {0}", downloadToProcess.Uri);

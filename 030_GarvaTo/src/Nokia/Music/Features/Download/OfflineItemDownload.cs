@@ -50,9 +50,9 @@ namespace Nokia.Music.Features.Download
             {
                 try
                 {
-                    // The move never overwrites; any IOException, including an existing target, is
-                    // recorded as DiskFullFail.
-                    await fileOperations.MoveFile(this.DownloadPath, this.DestinationPath, overwrite: false);
+                    // An item (unlike a track) is stored unencrypted; any IOException, including an
+                    // existing target, is recorded as DiskFullFail.
+                    await fileOperations.MoveFile(this.DownloadPath, this.DestinationPath, encrypt: false);
                 }
                 catch (IOException)
                 {

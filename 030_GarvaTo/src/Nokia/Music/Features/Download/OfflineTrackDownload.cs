@@ -65,7 +65,7 @@ namespace Nokia.Music.Features.Download
                 }
                 catch (IOException e)
                 {
-                    this.Debug("Message: {0}", e);
+                    Logger.Debug(this, "Message: {0}", e);
                     // Any IOException during the move is recorded as disk full, so it shows the
                     // disk full error even if the real cause was different.
                     DownloadStatus = DownloadStatus.DiskFullFail;

@@ -7,6 +7,7 @@ namespace Nokia.Music.Features.Environment
 	using Nokia.Music.Features.ClientSpecific;
 	using Nokia.Music.Features.Utilities.Logging;
 	using Nokia.Music.Features.Utilities.Timers;
+	using ServerTime = Nokia.Music.Features.Utilities.Timers.ServerTime; // not System.ServerTime
 	using Nokia.Music.Internal.Authorization;
 
 	/// <summary>

@@ -98,6 +98,14 @@ namespace Nokia.Music.Features.Environment
             }
         }
 
+        /// <summary>
+        /// Gets the whole configuration; null until one is set or loaded from the cache.
+        /// </summary>
+        public StoreConfiguration StoreConfiguration
+        {
+            get { return _storeConfig; }
+        }
+
         public string Territory
         {
             get

@@ -12,6 +12,7 @@ namespace Nokia.Music.Features.Environment
         : ICurrentStoreConfiguration
     {
         string Territory { get; }
+        StoreConfiguration StoreConfiguration { get; }
         Task SetConfiguration(StoreConfiguration config);
         void SetSignInExperience(SigninExperienceEnum signinExperience);
         /// <summary>

@@ -142,7 +142,7 @@ namespace Nokia.Music.Features.Errors
             otherInfo.Add(new KeyValuePair<string, string>("shorturi", cleanUriPath));
 
             // The store is created on the first error that passes every filter.
-            _errorLogStore.Value.LogAsync(exception, ErrorCategory.ApiException, obfuscate: false, otherInfoItems: otherInfo.ToArray());
+            _errorLogStore.Value.LogAsync(exception, ErrorCategory.ApiException, fatal: false, otherInfo: otherInfo.ToArray());
         } 
 
         /// <summary>

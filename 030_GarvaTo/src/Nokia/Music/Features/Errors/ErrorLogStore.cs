@@ -9,6 +9,7 @@ using Nokia.Music.Features.ClientSpecific;
 using Nokia.Music.Features.Diagnostics;
 using Nokia.Music.Features.Utilities.Logging;
 using Nokia.Music.Features.Utilities.Timers;
+using ServerTime = Nokia.Music.Features.Utilities.Timers.ServerTime; // not System.ServerTime
 using Nokia.Music.Private.Types.ClientLogs;
 
 namespace Nokia.Music.Features.Errors
@@ -95,7 +96,7 @@ namespace Nokia.Music.Features.Errors
                             builder.AppendLine();
                             builder.AppendLine();
                         }
-                        builder.AppendFormat("INNER EXCEPTION: {0} {1}{2}", iex.GetType().Name, iex.Message, Environment.NewLine);
+                        builder.AppendFormat("INNER EXCEPTION: {0} {1}{2}", iex.GetType().Name, iex.Message, System.Environment.NewLine);
                         if (iex.StackTrace != null)
                             builder.Append(iex.StackTrace);
                     }
@@ -225,7 +226,7 @@ namespace Nokia.Music.Features.Errors
             // a blank line.
             string logsContent = Logger.LoggerInstance.GetContent(25);
             if (!string.IsNullOrWhiteSpace(logsContent))
-                item.StackTrace = item.StackTrace + Environment.NewLine + Environment.NewLine + logsContent;
+                item.StackTrace = item.StackTrace + System.Environment.NewLine + System.Environment.NewLine + logsContent;
         }
 
         private ClientLogItem CreateClientLogItem(Exception exception, ErrorCategory category, bool fatal, string timeOfException, IEnumerable<KeyValuePair<string, string>> otherInfo)

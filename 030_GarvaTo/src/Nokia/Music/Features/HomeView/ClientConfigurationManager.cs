@@ -9,6 +9,7 @@ namespace Nokia.Music.Features.HomeView
     using Nokia.Music.Features.Utilities;
     using Nokia.Music.Features.Utilities.Logging;
     using Nokia.Music.Features.Utilities.Timers;
+    using ServerTime = Nokia.Music.Features.Utilities.Timers.ServerTime; // not System.ServerTime
     using Nokia.Music.Private.Types.Config;
     using Nokia.Music.Private.Views;
 
@@ -194,9 +195,7 @@ namespace Nokia.Music.Features.HomeView
             {
                 var storeConfiguration = this.CreateStoreConfigFromHomeView(response.Result);
                 
-                // A null country code is passed when the territory is being identified by the
-                // service, and the explicit country code otherwise.
-                await this._currentStoreConfiguration.SetConfiguration(storeConfiguration, this.IdentifyTerritory ? null : this._clientSettings.CountryCode);
+                await this._currentStoreConfiguration.SetConfiguration(storeConfiguration);
 
                 this.ErrorState = ErrorState.None;
 

@@ -70,9 +70,9 @@ namespace Nokia.Music.Features.Lyrics
         {
             _playPosition = playPosition;
             // With no timer supplied, a TimedEvent is built on this model's dispatcher.
-            _timer = timer ?? new TimedEvent(Dispatch);
+            _timer = timer ?? new TimedEvent(dispatcher);
             LyricCollection = new LyricCollection();
-            LyricCollection.SetDispatcher(this.Dispatch);
+            LyricCollection.SetDispatcher(dispatcher);
             
             _lyricCache = new LyricCache(apiClient);
         }

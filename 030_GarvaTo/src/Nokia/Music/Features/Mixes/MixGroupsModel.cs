@@ -93,7 +93,7 @@ namespace Nokia.Music.Features.Mixes
                     GroupType = groupType,
                     MixCount = numberOfMixes,
                     ShowFeaturedArtists = true
-                }, cancelToken: this._cancelRequest.Token);
+                }, cancellationToken: this._cancelRequest.Token);
                 var apiCalls = new List<Task>() { groupedMixesTask };
                 // Personal mixes are only requested for users with a taste profile; otherwise
                 // userMixesTask stays null and is passed on as null.

@@ -163,7 +163,7 @@ namespace Nokia.Music.Features.Mixes
                 _cancelRequest = new CancellationTokenSource();
 
                 string[] exclusivity = this._storeConfiguration.Exclusivity;
-                var response = await this._musicClient.GetViewAsync<GarvaToView>(new GarvaToView { Exclusivity = exclusivity }, cancelToken: this._cancelRequest.Token);
+                var response = await this._musicClient.GetViewAsync<GarvaToView>(new GarvaToView { Exclusivity = exclusivity }, cancellationToken: this._cancelRequest.Token);
                 // A cancelled call updates nothing and shows no error, but IsLoading is still
                 // cleared below, so the next call can retry.
                 if (!(response.Error is ApiCallCancelledException))
@@ -180,7 +180,7 @@ namespace Nokia.Music.Features.Mixes
                     else
                     {
                         // Show appropriate error and make it retryable if we could not load the mixes.
-                        this._errorService.ShowGarvaToError(response.AsGarvaToError(), messageBoxInstanceId: "MM1");
+                        this._errorService.ShowGarvaToError(response.AsGarvaToError(), errorCode: "MM1");
                     }
                 }
                 // Not reached if GetViewAsync throws instead of returning an error response.

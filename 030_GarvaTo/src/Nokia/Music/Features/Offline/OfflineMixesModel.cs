@@ -146,7 +146,7 @@ namespace Nokia.Music.Features.Offline
 
 			// The collection is bound to the UI, so removal is marshalled to the UI thread before
 			// the database row and queued downloads go.
-			await Dispatch.ToUiLazyAsync(() => OfflineMixes.Remove(offlineMix));
+			await Dispatch.ToUiLazy(() => OfflineMixes.Remove(offlineMix));
 
 			if (_offlineDownloadNotifier != null)
 			{
@@ -360,21 +360,21 @@ namespace Nokia.Music.Features.Offline
 			}
 
 			Response<AdsPlaySessionResponse> response = await this._musicClient.StartAdsPlaySessionAsync(
-				userStreamingQuota: 50,
+				pageSize: 50,
 				seeds: offlineMix.Mix.Seeds,
 				soundQuality: audioQuality,
-				supportPodcastEpisodes: true);
+				isOffline: true);
 
 			if (!response.Succeeded)
 			{
 				Logger.Error(this, "Offline session request failed");
 
 				ErrorState errorState = response.AsGarvaToError();
-				// No error or a service issue counts as a plain error; any other error state is
-				// treated as a network failure.
+				// No error or a service issue counts as a permanent failure; any other error state
+				// is treated as a network failure, which is temporary.
 				offlineMix.DownloadStatus = errorState == ErrorState.None || errorState == ErrorState.ServiceIssue
-					? DownloadStatus.Error
-					: DownloadStatus.FailedNetwork;
+					? DownloadStatus.PermanentFail
+					: DownloadStatus.TemporaryFail;
 
 				return;
 			}

@@ -14,6 +14,19 @@ namespace Nokia.Music.Features.Player
         DiskFullError,
         InvalidMix, 
         AccessDenied,
-        AgeRestricted
+        AgeRestricted,
+
+        /// <summary>
+        /// Sign-in was refused for the given credentials.
+        /// </summary>
+        AuthenticationFailed,
+
+        // The names the view models' error dialogs use for the states above.
+        NetworkIssueNoConnection = NotConnected,
+        NetworkIssueNoInternetConnection = LimitedConnectivity,
+        GeneralServerError = ServiceIssue,
+        InvalidSSLCertificateDate = SslError,
+        DiskFull = DiskFullError,
+        Unauthorized = AccessDenied
     }
 }

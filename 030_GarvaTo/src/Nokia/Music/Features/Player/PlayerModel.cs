@@ -258,11 +258,11 @@ public sealed class PlayerModel : IPlayer
     /// </summary>
     private bool IsMixAlreadyPlaying(IPlayable playable)
     {
-      // An equal playable only counts as already playing while the player is not Empty, Error or
+      // An equal playable only counts as already playing while the player is not Closed, Error or
       // Stopped, so a finished or failed item is launched again.
       return ((CurrentPlayable != null)
         && object.Equals(CurrentPlayable, playable)
-        && (_playerProcess.PlayerDetails.PlayerState != PlayerState.Empty)
+        && (_playerProcess.PlayerDetails.PlayerState != PlayerState.Closed)
         && (_playerProcess.PlayerDetails.PlayerState != PlayerState.Error)
         && (_playerProcess.PlayerDetails.PlayerState != PlayerState.Stopped));
     }

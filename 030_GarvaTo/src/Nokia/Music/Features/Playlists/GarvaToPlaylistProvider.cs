@@ -220,7 +220,7 @@ namespace Nokia.Music.Features.Playlists
             // every fetch, not just the first.
             int startIndex = _resumeIndex > -1 ? _resumeIndex : GetNextRequestIndexForStation();
 
-            bool createdNewSession = await Account.ToStateAsync(AccountStateRequirement.Anonymous);
+            bool createdNewSession = (await Account.ToStateAsync(AccountStateRequirement.Anonymous)).Status == AuthStatus.Ok;
 
             // When the account does not reach the anonymous state, no request is made and the
             // queue stays as it is.
@@ -273,7 +273,7 @@ namespace Nokia.Music.Features.Playlists
                 // as false, so a second failure goes to ErrorState instead of recursing.
                 if (ex != null && ex.StatusCode == HttpStatusCode.BadRequest && resetIfRequired)
                 {
-                    var doCallSession = await Account.ToStateAsync(AccountStateRequirement.Anonymous);
+                    var doCallSession = (await Account.ToStateAsync(AccountStateRequirement.Anonymous)).Status == AuthStatus.Ok;
 
                     if (doCallSession)
                     {
@@ -286,7 +286,7 @@ namespace Nokia.Music.Features.Playlists
                 }
                 else
                 {
-                    ErrorState = response.AsGarvaToError();
+                    ErrorState = (GarvaToErrorState)response.AsGarvaToError();
                 }
             }
         }

@@ -9,7 +9,7 @@ namespace Nokia.Music.Features.Playlists
     /// </summary>
     public interface IPlaylistProviderFactory
     {
-        IPlaylistProvider Build(JObject json);
-        IPlaylistProvider Build(IPlayable playable);
+        PlaylistProviders.IPlaylistProvider Build(JObject json);
+        PlaylistProviders.IPlaylistProvider Build(IPlayable playable);
     }
 }

@@ -493,7 +493,7 @@ namespace Nokia.Music.Features.Playlists
                     {
                         // Only the error state is recorded. The queue is not touched, so whatever
                         // tracks are still buffered can still be played.
-                        this.ErrorState = response.AsGarvaToError();
+                        this.ErrorState = (GarvaToErrorState)response.AsGarvaToError();
                     }
                 }
             }
@@ -599,7 +599,7 @@ namespace Nokia.Music.Features.Playlists
                     }
                     else
                     {
-                        ErrorState = response.AsGarvaToError();
+                        ErrorState = (GarvaToErrorState)response.AsGarvaToError();
                     }
                 }
             }

@@ -22,7 +22,7 @@ namespace Nokia.Music.Features.Playlists
             _playableFactory = playableFactory;
         }
 
-        public IPlaylistProvider Build(JObject json)
+        public PlaylistProviders.IPlaylistProvider Build(JObject json)
         {
             // A null or unrecognised JSON shape depends on the playable factory; the result is
             // passed on as is.
@@ -31,7 +31,7 @@ namespace Nokia.Music.Features.Playlists
             return Build(playable);
         }
 
-        public IPlaylistProvider Build(IPlayable playable)
+        public PlaylistProviders.IPlaylistProvider Build(IPlayable playable)
         {
             // Only seed collection handlers are supported; anything else is rejected below.
             if (playable.Handler == typeof(SeedCollection).Name)

@@ -22,6 +22,21 @@ namespace Nokia.Music.Features.Protocol
             Parameters = parameters;
         }
         
+        /// <summary>
+        /// A destination that is a page type (as UriTypeMapper finds them) rather than a
+        /// redirect type.
+        /// </summary>
+        public RedirectDestination(Type pageType, RedirectType? redirectType, INavigationParameters parameters)
+            : this(redirectType, parameters)
+        {
+            this.PageType = pageType;
+        }
+
+        /// <summary>
+        /// Gets the page to navigate to; null for destinations given by redirect type.
+        /// </summary>
+        public Type PageType { get; private set; }
+
         public RedirectType? RedirectType { get; private set; }
 
         public INavigationParameters Parameters { get; private set; }

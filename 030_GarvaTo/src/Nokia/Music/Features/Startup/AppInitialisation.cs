@@ -123,7 +123,7 @@ namespace Nokia.Music.Features.Startup
             Logger.Info(this, "Anonymous usage disabled - performing silent sign-in");
             authResult = await this._account.ToStateAsync(AccountStateRequirement.SilentSignIn);
 
-            if (authResult.Status == AuthStatus.Success)
+            if (authResult.Status == AuthStatus.Ok)
             {
                 return await this.ContinuePostSignInAsync();
             }
@@ -146,7 +146,7 @@ namespace Nokia.Music.Features.Startup
             // Even after a successful sign-in, an error held by user config turns the result into
             // Error and leaves IsAppInitialised false.
             this.IsAppInitialised = (this.ErrorState == ErrorState.None);
-            return Task.FromResult<AppInitialisationState>((this.ErrorState == ErrorState.None) ? AppInitialisationState.GoToMainPage : AppInitialisationState.Error);
+            return Task.FromResult<AppInitialisationState>((this.ErrorState == ErrorState.None) ? AppInitialisationState.Ok : AppInitialisationState.Error);
         }
 
         /// <summary>

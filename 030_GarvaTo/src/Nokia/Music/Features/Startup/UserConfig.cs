@@ -3,7 +3,6 @@ namespace Nokia.Music.Features.Startup
     using System;
     using System.Linq;
     using System.Threading.Tasks;
-    using Nokia.Music.ClientManagement.Phone;
     using Nokia.Music.Features.ClientSpecific;
     using Nokia.Music.Features.Environment;
     using Nokia.Music.Features.Extensions;
@@ -12,6 +11,7 @@ namespace Nokia.Music.Features.Startup
     using Nokia.Music.Features.Utilities;
     using Nokia.Music.Features.Utilities.Logging;
     using Nokia.Music.Features.Utilities.Timers;
+    using ServerTime = Nokia.Music.Features.Utilities.Timers.ServerTime; // not System.ServerTime
     using Nokia.Music.Private;
     using Nokia.Music.Private.Types.Config;
     using Nokia.Music.Private.Views;

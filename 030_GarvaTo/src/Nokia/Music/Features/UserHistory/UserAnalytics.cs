@@ -7,6 +7,7 @@ using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Utilities;
 using Nokia.Music.Features.Utilities.Logging;
 using Nokia.Music.Features.Utilities.Timers;
+using ServerTime = Nokia.Music.Features.Utilities.Timers.ServerTime; // not System.ServerTime
 using Nokia.Music.Private.Types.PrivatePartials;
 using Nokia.Music.Types;
 using System;
@@ -89,7 +90,7 @@ namespace Nokia.Music.Features.UserHistory
             }
 
             _dispatcher.ToBackground(
-              () => CreateEventWithPlaybackPropertiesAsync(playerDetailsClone, time, playerAction)
+              () => CreateEventWithPlaybackPropertiesAsync(playerDetailsClone, time, (UserEventAction)playerAction)
             );
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Nokia.Music.Features.ClientSpecific;
 using Nokia.Music.Features.Environment;
 using Nokia.Music.Features.Extensions;
-using Nokia.Music.FTU;
 using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Utilities.Logging;
 using Newtonsoft.Json;
@@ -13,6 +12,7 @@ using System.Threading.Tasks;
 
 namespace Nokia.Music.Features.Utilities
 {
+    using Platform = Nokia.Music.Types.Platform; // not the Nokia.Music.Features.Platform namespace
 	/// <summary>
 	/// Loads cached first-run data from disk, then refreshes it from the service; Value only
 	/// returns cached variants after initialisation has completed.

@@ -8,7 +8,7 @@ using GarvaTo.Features.Extensions;
 using GarvaTo.Features.RadioData;
 using GarvaTo.Features.Utilities;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using SQLite.Net;
 
 namespace GarvaTo.Features.Database.RadioData
@@ -444,9 +444,10 @@ namespace GarvaTo.Features.Database.RadioData
             }
 
             string seedJson = seeds?.AsJson();
+            string paramHash = seeds?.ParameterHash ?? String.Empty;
             var playSession = PerformDatabaseRead(() => SqlConnection.Table<PlaySession>().FirstOrDefault(
                                                             session => session.UserId == user.Id && session.ShareId == shareId &&
-                                                                       (session.ParamHash == (seeds?.ParameterHash ?? String.Empty)
+                                                                       (session.ParamHash == paramHash
                                                                         || session.Seeds == seedJson)));
             if (playSession == null)
             {

@@ -253,7 +253,8 @@ namespace Nokia.Music.Features.RadioData
                     }
 
                     // Find corresponding Mix that we should already have in database.
-                    var offlineMix = this.SqlConnection.Table<OfflineMixData>().SingleOrDefault(x => x.ServiceId == mix.GetServiceId());
+                    var serviceId = mix.GetServiceId(); // evaluated here: the query translator cannot call methods
+                    var offlineMix = this.SqlConnection.Table<OfflineMixData>().SingleOrDefault(x => x.ServiceId == serviceId);
 
                     if (offlineMix != null)
                     {
@@ -264,7 +265,8 @@ namespace Nokia.Music.Features.RadioData
                                 OfflineMixId = offlineMix.Id,
                                 ServiceId = track.StoreId,
                                 TrackName = track.Name,
-                                IsOfflined = false
+                                IsOfflined = false,
+                                Quality = track.Quality
                             };
 
                         this.SqlConnection.Insert(offlineTrackData);
@@ -336,9 +338,10 @@ namespace Nokia.Music.Features.RadioData
         /// <returns>The offline mix data.</returns>
         public Offline.Types.OfflineMixData FetchOfflineMixData(Mix mix)
         {
+            var serviceId = mix.GetServiceId(); // evaluated here: the query translator cannot call methods
             var data =
                 this.PerformDatabaseRead(
-                    () => this.SqlConnection.Table<OfflineMixData>().FirstOrDefault(x => x.ServiceId == mix.GetServiceId()));
+                    () => this.SqlConnection.Table<OfflineMixData>().FirstOrDefault(x => x.ServiceId == serviceId));
 
             return data == null ? null : data.ToExternalType();
         }
@@ -413,7 +416,8 @@ namespace Nokia.Music.Features.RadioData
         {
             return this.PerformDatabaseRead(() =>
             {
-                var offlineMix = this.SqlConnection.Table<OfflineMixData>().SingleOrDefault(x => x.ServiceId == mix.GetServiceId());
+                var serviceId = mix.GetServiceId(); // evaluated here: the query translator cannot call methods
+                var offlineMix = this.SqlConnection.Table<OfflineMixData>().SingleOrDefault(x => x.ServiceId == serviceId);
 
                 if (offlineMix != null)
                 {
@@ -456,12 +460,13 @@ namespace Nokia.Music.Features.RadioData
                 seeds.WriteTo(jsonSeed, true);
             }
 
+            var jsonSeedString = jsonSeed.ToString(Formatting.None);
             var returnedStation = this.PerformDatabaseRead(
                 () =>
                 this.SqlConnection.Table<PlaySession>()
                     .FirstOrDefault(
                         session =>
-                        session.UserId == user.Id && session.ShareId == shareId && session.Seeds == jsonSeed.ToString(Formatting.None)));
+                        session.UserId == user.Id && session.ShareId == shareId && session.Seeds == jsonSeedString));
 
             return returnedStation == null ? null : returnedStation.ToExternalType();
         }
@@ -506,7 +511,8 @@ namespace Nokia.Music.Features.RadioData
             // The newest history entry wins, and it must match both the station ID and the offline
             // flag of the mix. An index of -1 means no track has been recorded, and playIndex is
             // left unchanged.
-            var lastPlayedMix = this.PerformDatabaseRead(() => this.SqlConnection.Table<RecentMix>().OrderByDescending(x => x.Id)).FirstOrDefault(x => x.StationId == mix.GetServiceId() && x.IsOffline == mix.IsOffline);
+            var serviceId = mix.GetServiceId(); // evaluated here: the query translator cannot call methods
+            var lastPlayedMix = this.PerformDatabaseRead(() => this.SqlConnection.Table<RecentMix>().OrderByDescending(x => x.Id)).FirstOrDefault(x => x.StationId == serviceId && x.IsOffline == mix.IsOffline);
 
             // Update the play index if it is available.
             if (lastPlayedMix != null && lastPlayedMix.LastPlayedTrackIndex > -1)
@@ -546,7 +552,8 @@ namespace Nokia.Music.Features.RadioData
                         throw new ArgumentNullException("mix");
                     }
 
-                    var offlineMix = this.SqlConnection.Table<OfflineMixData>().SingleOrDefault(x => x.ServiceId == mix.GetServiceId());
+                    var serviceId = mix.GetServiceId(); // evaluated here: the query translator cannot call methods
+                    var offlineMix = this.SqlConnection.Table<OfflineMixData>().SingleOrDefault(x => x.ServiceId == serviceId);
 
                     if (offlineMix != null)
                     {
@@ -584,10 +591,11 @@ namespace Nokia.Music.Features.RadioData
             this.PerformDatabaseWriteAction(() =>
             {
                     // Select the last matching radio station entry from the recent radio station play history.
+                    var serviceId = mix.GetServiceId(); // evaluated here: the query translator cannot call methods
                     var lastMatchingPlayedRadioStationInHistory =
                         this.SqlConnection.Table<RecentMix>()
                             .OrderByDescending(x => x.Id)
-                            .FirstOrDefault(x => x.StationId == mix.GetServiceId() && x.IsOffline == mix.IsOffline);
+                            .FirstOrDefault(x => x.StationId == serviceId && x.IsOffline == mix.IsOffline);
 
                     // Update the track index if at least one such station was found.
                     if (lastMatchingPlayedRadioStationInHistory != null)
@@ -722,7 +730,8 @@ namespace Nokia.Music.Features.RadioData
         {
             this.PerformDatabaseWriteAction(() =>
                 {
-                    var mixData = this.SqlConnection.Table<OfflineMixData>().SingleOrDefault(x => x.ServiceId == mix.GetServiceId());
+                    var serviceId = mix.GetServiceId(); // evaluated here: the query translator cannot call methods
+                    var mixData = this.SqlConnection.Table<OfflineMixData>().SingleOrDefault(x => x.ServiceId == serviceId);
 
                     if (mixData != null)
                     {
@@ -755,7 +764,8 @@ namespace Nokia.Music.Features.RadioData
                 {
                     // This nested read takes the lock this thread already holds. A C# lock is
                     // re-entrant on the same thread, so this does not deadlock.
-                    var mixData = this.PerformDatabaseRead(() => this.SqlConnection.Table<OfflineMixData>().SingleOrDefault(x => x.ServiceId == mix.GetServiceId()));
+                    var serviceId = mix.GetServiceId(); // evaluated here: the query translator cannot call methods
+                    var mixData = this.PerformDatabaseRead(() => this.SqlConnection.Table<OfflineMixData>().SingleOrDefault(x => x.ServiceId == serviceId));
 
                     if (mixData != null)
                     {
@@ -864,6 +874,55 @@ namespace Nokia.Music.Features.RadioData
 
                 return result;
             }
+        }
+
+        /// <summary>
+        /// Fetches the recent artist (seeded) mixes as mixes.
+        /// </summary>
+        IList<Mix> IMusicDataContext.FetchRecentArtistMixes(int? numberToFetch)
+        {
+            return this.FetchRecentArtistMixes(numberToFetch).Select(x => RecentMix.ToInternalType(x).ToMix()).ToList();
+        }
+
+        /// <summary>
+        /// Adds an artist mix to the recent artist mixes by recording it as played.
+        /// </summary>
+        public void AddArtistMix(Mix mix)
+        {
+            this.RecordStationPlay(mix);
+        }
+
+        /// <summary>
+        /// Removes a created station from the history: every entry of the station is marked removed.
+        /// </summary>
+        public void RemoveCreatedStation(Mix mix)
+        {
+            string stationId = mix.GetServiceId();
+            this.PerformDatabaseWriteAction(() =>
+            {
+                foreach (var recentMix in this.SqlConnection.Table<RecentMix>().Where(x => x.StationId == stationId && x.IsRemoved == false).ToList())
+                {
+                    recentMix.IsRemoved = true;
+                    this.SqlConnection.Update(recentMix);
+                }
+            });
+        }
+
+        /// <summary>
+        /// Records the next track to play of an offline mix.
+        /// </summary>
+        public void UpdateOfflineMixNextTrackIndex(Mix mix, int index)
+        {
+            string serviceId = mix.GetServiceId();
+            this.PerformDatabaseWriteAction(() =>
+            {
+                var offlineMix = this.SqlConnection.Table<OfflineMixData>().FirstOrDefault(x => x.ServiceId == serviceId);
+                if (offlineMix != null)
+                {
+                    offlineMix.NextTrackIndex = index;
+                    this.SqlConnection.Update(offlineMix);
+                }
+            });
         }
 
         /// <summary>

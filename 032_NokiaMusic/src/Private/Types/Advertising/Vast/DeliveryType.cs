@@ -27,6 +27,13 @@ namespace Nokia.Music.Private.Types.Advertising.Vast
         Expand = 12,
         Collapse = 13,
         AcceptInvitation = 14,
-        Close = 15
+        Close = 15,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Progress = 16,
+        FullscreenStart = 17,
+        FullscreenEnd = 18,
+        ExpandStart = 19,
+        ExpandEnd = 20,
+        Error = 21
     }
 }

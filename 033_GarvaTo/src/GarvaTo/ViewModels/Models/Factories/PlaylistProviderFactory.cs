@@ -5,7 +5,7 @@ using Cirrious.CrossCore;
 using GarvaTo.Features.Playables;
 using GarvaTo.Features.Playlists;
 using GarvaTo.Features.Playlists.PlaylistProviders;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Newtonsoft.Json.Linq;
 using ISong = GarvaTo.Features.Library.Types.ISong;
 using Playlist = GarvaTo.Features.Library.Types.Playlist;

@@ -1,6 +1,6 @@
 namespace GarvaTo.ViewModels.Radio.MixCollectionTypes
 {
-    using GarvaTo.Types;
+    using Nokia.Music.Types;
 
     /// <summary>
     /// Stores a list of mixes within a mix group

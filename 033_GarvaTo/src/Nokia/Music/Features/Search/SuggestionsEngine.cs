@@ -224,7 +224,7 @@ namespace Nokia.Music.Features.Search
             var suggestionsResponse = await _musicClient.GetMusicArtistSuggestionsAsync(searchTerm, maxResults);
             if (suggestionsResponse.Succeeded)
             {
-                UpdateSuggestions(suggestionsResponse);
+                UpdateSuggestions(suggestionsResponse.Result);
             }
             else
             {

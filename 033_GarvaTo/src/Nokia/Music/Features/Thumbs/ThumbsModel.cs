@@ -64,16 +64,16 @@ namespace Nokia.Music.Features.Thumbs
         {
             // Pressing the active thumb again clears it. Pressing Up while Down is set moves
             // straight to Up and sends only a like event, with no undislike.
-            if (this.ThumbState == ThumbState.Up)
+            if (this.ThumbState == ThumbState.Liked)
             {
-                this.ThumbState = ThumbState.None;
-                OnThumbChange(ThumbAction.ThumbUnlike);
+                this.ThumbState = ThumbState.Neutral;
+                OnThumbChange(ThumbAction.Unlike);
                 Logger.Info(this, "ThumbsModel - Unliked");
             }
             else
             {
-                this.ThumbState = ThumbState.Up;
-                OnThumbChange(ThumbAction.ThumbLike);
+                this.ThumbState = ThumbState.Liked;
+                OnThumbChange(ThumbAction.Like);
                 Logger.Info(this, "ThumbsModel - Liked");
             }
         }
@@ -84,16 +84,16 @@ namespace Nokia.Music.Features.Thumbs
         public void Down()
         {
             // Mirrors Up: Down while Up is set sends only a dislike event.
-            if (this.ThumbState == ThumbState.Down)
+            if (this.ThumbState == ThumbState.Disliked)
             {
-                this.ThumbState = ThumbState.None;
-                OnThumbChange(ThumbAction.ThumbUndislike);
+                this.ThumbState = ThumbState.Neutral;
+                OnThumbChange(ThumbAction.Undislike);
                 Logger.Info(this, "ThumbsModel - Undisliked");
             }
             else
             {
-                this.ThumbState = ThumbState.Down;
-                OnThumbChange(ThumbAction.ThumbDislike);
+                this.ThumbState = ThumbState.Disliked;
+                OnThumbChange(ThumbAction.Dislike);
                 Logger.Info(this, "ThumbsModel - Disliked");
             }
         }
@@ -107,12 +107,12 @@ namespace Nokia.Music.Features.Thumbs
             // The event reflects the player at the moment of the press.
             UserEvent userEvent = new UserEvent
             {
-                Action = thumbAction,
+                Action = (UserEventAction)thumbAction,
                 Mix = BuildMix(),
                 Product = this.CreateProductFromplayerDetails(_player.PlayerDetails),
                 Offset = (int)_player.PlayerDetails.PlayPosition.TotalSeconds,
-                Target = UserEventTarget.MusicPlayer,
-                Priority = Private.Types.PrivatePartials.EventPriority.Low,
+                Target = UserEventTarget.Track,
+                Priority = Private.Types.PrivatePartials.EventPriority.Secondary,
                 PlaySessionId = _player.PlayerDetails.PlaySessionId
             };
 
@@ -186,7 +186,7 @@ namespace Nokia.Music.Features.Thumbs
         /// </summary>
         protected void ResetThumbState()
         {
-            this.ThumbState = ThumbState.None;
+            this.ThumbState = ThumbState.Neutral;
         }
 
         public bool ShowThumbs

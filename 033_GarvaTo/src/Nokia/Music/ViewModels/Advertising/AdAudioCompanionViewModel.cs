@@ -3,10 +3,8 @@ namespace Nokia.Music.ViewModels.Advertising
     using Nokia.Music.Commands;
     using Nokia.Music.Features.Advertising;
     using Nokia.Music.Features.Analytics.Collectors;
-    using Nokia.Music.Features.Channels;
     using Nokia.Music.Features.ClientSpecific;
     using Nokia.Music.Features.Errors;
-    using Nokia.Music.Features.MusicPlayback.Preview;
     using Nokia.Music.Features.Player;
     using Nokia.Music.Features.UserHistory.Schema;
     using Nokia.Music.Features.Utilities.Logging;
@@ -119,12 +117,12 @@ namespace Nokia.Music.ViewModels.Advertising
             // and a connection error is shown instead.
             if (!DeviceDetails.IsNetworkAvailable)
             {
-                ShowGarvaToConnectionError(ErrorState.GarvaToNoNetworkConnection);
+                ShowGarvaToConnectionError(ErrorState.NotConnected);
                 return;
             }
 
             // The click is recorded before the launch, so it counts even if launching fails.
-            _analyticCollector.Click(AdType.AudioCompanion, this._companionAd.ClickThrough);
+            _analyticCollector.Click(AdType.Audio, this._companionAd.ClickThrough);
             this._taskLauncher.LaunchUrl(this._companionAd.ClickThrough);
         }
 
@@ -174,7 +172,7 @@ namespace Nokia.Music.ViewModels.Advertising
         {
             // Offline changes are dropped before the tracking reset, so the previous companion
             // stays shown until a change arrives with a connection.
-            if (this.DeviceDetails.NetworkConnectionType == ConnectionType.Offline)
+            if (this.DeviceDetails.NetworkConnectionType == ConnectionType.NoNetwork)
             {
                 Logger.Debug(this, "Received player details changed. No connection to show ad");
                 return;
@@ -202,7 +200,7 @@ namespace Nokia.Music.ViewModels.Advertising
                     // Creation tracking fires each time a companion is picked, including on every
                     // resume; the reset in the change handler is what clears the controller's
                     // state between adverts.
-                    await this._trackingController.ExecuteCompanionAdTrackingEventsAsync(TrackingEventType.Creation, this._companionAd.TrackingEvents);
+                    await this._trackingController.ExecuteCompanionAdTrackingEventsAsync(TrackingEventType.CreativeView, this._companionAd.TrackingEvents);
                     RaisePropertyChanged("AdvertImageExists");
                     RaisePropertyChanged("CurrentAdvertImage");
                 }

@@ -254,7 +254,7 @@ namespace Nokia.Music.ViewModels.Advertising
 
                     this.StartRefreshTimer();
                 }
-                else if (playState == PlayerState.Paused || playState == PlayerState.Ended)
+                else if (playState == PlayerState.Paused || playState == PlayerState.Stopped)
                 {
                     Logger.Debug(this, "OnPlayerStateChanged {0}: pausing ad refresh timer", playState);
                     this.StopTimer();
@@ -272,7 +272,7 @@ namespace Nokia.Music.ViewModels.Advertising
 
             if (!DeviceDetails.IsNetworkAvailable)
             {
-                this.ShowGarvaToConnectionError(ErrorState.PlaybackInitializationErrorNotAvailableStreaming);
+                this.ShowGarvaToConnectionError(ErrorState.NotConnected);
             }
             else
             {

@@ -37,7 +37,7 @@ namespace Nokia.Music.ViewModels.Advertising
             // The errorState argument is ignored; NetworkFailure is always shown, and dismissing
             // closes the screen.
             ErrorService.ShowGarvaToError(
-                ErrorState.NetworkFailure, "BAVM1",
+                ErrorState.NotConnected, "BAVM1",
                 result =>
                 {
                     Close(this);

@@ -13,6 +13,7 @@ namespace Nokia.Music.ViewModels.Dialogs
     using Nokia.Music.Features.UserHistory.Schema;
     using Nokia.Music.Features.Utilities.Logging;
     using Nokia.Music.Features.Utilities.Timers;
+    using ServerTime = Nokia.Music.Features.Utilities.Timers.ServerTime; // not System.ServerTime
     using Nokia.Music.Strings;
     using Nokia.Music.Types;
 
@@ -195,7 +196,7 @@ namespace Nokia.Music.ViewModels.Dialogs
                         // and exceptions from the write are not observed here.
                         Task.Run(() => this.ErrorLogStore.LogInfoAsync(
                                                     "Unexpected error: " + errorCode,
-                                                    ErrorCategory.Application,
+                                                    ErrorCategory.UnexpectedErrorMessage,
                                                     Logger.LoggerInstance.GetContent()));
                     }
                     break;
@@ -387,7 +388,7 @@ namespace Nokia.Music.ViewModels.Dialogs
                 case AuthStatus.HandledServerSideError:
                     // Logs only the last 100 entries of logger content, and does so without
                     // awaiting.
-                    Task.Run(async () => await Cirrious.CrossCore.Mvx.Resolve<IErrorLogStore>().LogInfoAsync("Authentication failed", ErrorCategory.Server, Logger.LoggerInstance.GetContent(100)));
+                    Task.Run(async () => await Cirrious.CrossCore.Mvx.Resolve<IErrorLogStore>().LogInfoAsync("Authentication failed", ErrorCategory.ApiException, Logger.LoggerInstance.GetContent(100)));
 
                     // A server-supplied error code means the failure is treated as unexpected, and
                     // the code is shown to the user. Without one, it is treated as a generic

@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Nokia.Music.Commands;
-using Nokia.Music.Commands.Platform;
 using Nokia.Music.Features.Search;
 using Nokia.Music.Types;
 using Nokia.Music.ViewModels.Mixes;
@@ -112,15 +111,15 @@ namespace Nokia.Music.ViewModels.FTU
                     // their own message. Other failures with no status code show no dialog.
                     if (response == null)
                     {
-                        this.ErrorService.ShowGarvaToError(ErrorState.NONETWORK, ErroDialogContext.ArtistSeedSeach);
+                        this.ErrorService.ShowGarvaToError(ErrorState.NotConnected, ErroDialogContext.ArtistSeedSeach);
                     }
                     else if (response.RequestTimedOut || response.Error is NetworkLimitedException)
                     {
-                        this.ErrorService.ShowGarvaToError(ErrorState.NETWORKLIMITED, ErroDialogContext.ArtistSeedSeachNetworkLimited);
+                        this.ErrorService.ShowGarvaToError(ErrorState.LimitedConnectivity, ErroDialogContext.ArtistSeedSeachNetworkLimited);
                     }
                     else if (response.StatusCode.HasValue)
                     {
-                        this.ErrorService.ShowGarvaToError(ErrorState.HTTPERROR, ErroDialogContext.ArtistSeedSearchCode + response.StatusCode.Value);
+                        this.ErrorService.ShowGarvaToError(ErrorState.ServiceIssue, ErroDialogContext.ArtistSeedSearchCode + response.StatusCode.Value);
                     }
                 }
 

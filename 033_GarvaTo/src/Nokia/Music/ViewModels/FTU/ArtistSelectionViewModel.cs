@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Nokia.Music.Commands;
-using Nokia.Music.Entities;
 using Nokia.Music.Features.Extensions;
 using Nokia.Music.Features.Search;
 using Nokia.Music.Features.ClientSpecific;
@@ -16,7 +15,6 @@ using Nokia.Music.Features.Utilities.Collections;
 using Nokia.Music.Models;
 using Nokia.Music.Private.Serialisation;
 using Nokia.Music.Types;
-using Nokia.Music.ViewModels.TasteProfile;
 using Cirrious.MvvmCross.ViewModels;
 using Nokia.Music.Features.UserHistory.Schema;
 using Nokia.Music.Features.Types.Dialog;
@@ -293,7 +291,7 @@ namespace Nokia.Music.ViewModels.FTU
 
                 // Likes are recorded locally before the online call, so the local state is set
                 // even if that call fails.
-                _favouritZer.SetArtistLikeState(chosenItems, ArtistLikeState.Liked);
+                _favouritZer.SetArtistLikeState(chosenItems, ArtistLikeState.Like);
 
                 await _client.LikeArtistsAsync(chosenIds);
 
@@ -308,7 +306,7 @@ namespace Nokia.Music.ViewModels.FTU
             else
             {
                 _errorDisplayer.ShowGarvaToError(
-                ErrorState.NoInternet,
+                ErrorState.NotConnected,
                 "ASVM1",
                 (result) => { });
             }

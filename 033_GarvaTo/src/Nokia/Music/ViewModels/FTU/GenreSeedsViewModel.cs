@@ -1,8 +1,6 @@
 using System.Collections.ObjectModel;
 using Nokia.Music.ViewModels.Mixes;
-using Nokia.Music.Tasks;
 using Nokia.Music.Types;
-using Nokia.Music.Features.Databridge;
 using Nokia.Music.Features.Extensions;
 
 namespace Nokia.Music.ViewModels.FTU

@@ -1,10 +1,8 @@
 using Nokia.Music.Commands;
-using Nokia.Music.Commands.Platform;
 using Nokia.Music.Features.Search;
 using Nokia.Music.Types;
 using Nokia.Music.ViewModels.Mixes;
 using Nokia.Music.Features.Extensions;
-using Nokia.Music.Features.Databridge;
 using Nokia.Music.Features.Player;
 
 namespace Nokia.Music.ViewModels.FTU

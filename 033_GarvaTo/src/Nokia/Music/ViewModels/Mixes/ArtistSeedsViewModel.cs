@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using Nokia.Music.Commands;
 using Nokia.Music.Converters;
 using Nokia.Music.Features;
-using Nokia.Music.Features.Dispatcher;
 using Nokia.Music.Features.Extensions;
 using Nokia.Music.Features.Navigation;
 using Nokia.Music.Features.Playables;
@@ -20,7 +19,7 @@ using Nokia.Music.Strings;
 using Nokia.Music.Types;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Playlists.PlaylistProviders;
-using Nokia.Music.Features.Settings;
+using Nokia.Music.Features.Playlists.Types;
 using Nokia.Music.ViewModels;
 
 namespace Nokia.Music.ViewModels.Mixes

@@ -11,10 +11,12 @@ using Nokia.Music.Features.Errors;
 using Nokia.Music.Features.Extensions;
 using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Thumbs;
+using IThumbs = Nokia.Music.Features.Thumbs.IThumbs; // not Nokia.Music.Features.Player.IThumbs
 using Nokia.Music.Features.Types.Dialog;
 using Nokia.Music.Features.UserHistory.Schema;
 using Nokia.Music.Features.Utilities.Logging;
 using Nokia.Music.Features.Utilities.Timers;
+using ServerTime = Nokia.Music.Features.Utilities.Timers.ServerTime; // not System.ServerTime
 using Nokia.Music.Navigation;
 using Nokia.Music.Strings;
 using Cirrious.MvvmCross.ViewModels;
@@ -308,11 +310,11 @@ namespace Nokia.Music.ViewModels.Player
             UpdatePlayerDetailsFlags(PlayerModel.PlayerDetails);
             SetupViewBoundProperties();
             // An error dialog is shown on resume only while the player is in the Error state and
-            // the details are not loaded yet; a NoError state at that point shows nothing.
+            // the details are not loaded yet; a None state at that point shows nothing.
             if (PlayerModel.PlayerState == PlayerState.Error && IsLoading)
             {
                 var error = PlayerDetails.ErrorState;
-                if (error == ErrorState.NoError)
+                if (error == ErrorState.None)
                 {
                     return;
                 }
@@ -364,7 +366,7 @@ namespace Nokia.Music.ViewModels.Player
                 SeenThumbsDownMessage = true;
                 ErrorService.ShowDialog(new MessageBoxInfo
                 {
-                    MessageType = MessageBoxType.ThumbsDown,
+                    MessageType = MessageBoxType.ThumbsDownMessage,
                     MessageTitle = Translation.C_ThumbsDownDialogTitle,
                     MessageBody = new[] { Translation.C_ThumbsDownDialogText },
                     SubPageName = NavigationSubPage.ThumbsControlModalInfoTipDown,
@@ -393,7 +395,7 @@ namespace Nokia.Music.ViewModels.Player
                 SeenThumbsUpMessage = true;
                 ErrorService.ShowDialog(new MessageBoxInfo
                 {
-                    MessageType = MessageBoxType.ThumbsUp,
+                    MessageType = MessageBoxType.ThumbsUpMessage,
                     MessageTitle = Translation.C_ThumbsUpDialogTitle,
                     MessageBody = new[] { Translation.C_ThumbsUpDialogText },
                     SubPageName = NavigationSubPage.ThumbsControlModalInfoTipUp,
@@ -444,7 +446,7 @@ namespace Nokia.Music.ViewModels.Player
             // fix the date instead of seeing the underlying failure.
             if (ServerTime.UtcNow.IsCurrentDateIncorrect())
             {
-                errorState = ErrorState.DateTimeIncorrect;
+                errorState = ErrorState.SslError;
             }
 
             // Remembered so OnNetworkConnectionChanged can refuse to auto-resume after a fatal

@@ -110,7 +110,7 @@ namespace Nokia.Music.ViewModels.Radio
             }
             else
             {
-                this.errorService.ShowGarvaToError(ErrorState.NetworkOtherTimeout, "CAMHVM1");      
+                this.errorService.ShowGarvaToError(ErrorState.LimitedConnectivity, "CAMHVM1");      
             }
         }
 
@@ -142,7 +142,7 @@ namespace Nokia.Music.ViewModels.Radio
             {
                 if (this.offlineMixCommand == null)
                 {
-                    this.offlineMixCommand = new AsyncCommand<Mix>(this.DoOfflineMixCommandAsync, canExecute: true);
+                    this.offlineMixCommand = new AsyncCommand<Mix>(this.DoOfflineMixCommandAsync);
                 }
 
                 return this.offlineMixCommand;
@@ -158,7 +158,7 @@ namespace Nokia.Music.ViewModels.Radio
             {
                 if (this.playMixCommand == null)
                 {
-                    this.playMixCommand = new AsyncCommand<Mix>(this.DoPlayMixCommandAsync, canExecute: true);
+                    this.playMixCommand = new AsyncCommand<Mix>(this.DoPlayMixCommandAsync);
                 }
 
                 return this.playMixCommand;

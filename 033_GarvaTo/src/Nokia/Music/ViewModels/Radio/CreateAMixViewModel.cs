@@ -5,16 +5,12 @@ using Nokia.Music.Features.Extensions;
 using Nokia.Music.Features.Navigation;
 using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Playables;
-using Nokia.Music.Features.ApplicationVariables;
 using Nokia.Music.Features.Types.Dialog;
 using Nokia.Music.Features.Types.Radio;
 using Nokia.Music.Private.Settings;
 using Nokia.Music.Types;
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using Nokia.Music.Features.DeviceInformation;
-using Nokia.Music.Features.ViewModel.Radio;
-using Nokia.Music.Resources;
 using Nokia.Music.ViewModels.Mixes;
 using Nokia.Music.Features.Search;
 using Nokia.Music.Features.UserHistory.Schema;
@@ -375,7 +371,7 @@ namespace Nokia.Music.ViewModels.Radio
             else
             {
                 _errorService.ShowGarvaToError(
-                    ErrorState.NoNetworkShowCreateMix,
+                    ErrorState.NotConnected,
                     "CAMVM1");
             }
         }

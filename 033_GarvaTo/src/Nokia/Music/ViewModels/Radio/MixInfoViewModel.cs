@@ -1,13 +1,10 @@
 namespace Nokia.Music.ViewModels.Radio
 {
     using Cirrious.MvvmCross.ViewModels;
-    using Nokia.Music.Audio;
     using Nokia.Music.Commands;
-    using Nokia.Music.Features.Occasions;
     using Nokia.Music.Features.UserHistory.Schema;
     using Nokia.Music.Features.Utilities.Logging;
     using Nokia.Music.Navigation;
-    using Nokia.Music.Private.MyMusic;
     using Nokia.Music.Strings;
     using Nokia.Music.Types;
     using System;

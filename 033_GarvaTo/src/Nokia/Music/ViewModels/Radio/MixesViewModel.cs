@@ -8,8 +8,6 @@ namespace Nokia.Music.ViewModels.Radio
     using Commands;
     using Features;
     using Features.ClientSpecific;
-    using Features.Database.SchemaGenerated;
-    using Features.Executables;
     using Features.Extensions;
     using Features.Mixes;
     using Features.UserHistory.Schema;
@@ -22,7 +20,6 @@ namespace Nokia.Music.ViewModels.Radio
     using Nokia.Music.ViewModels.Radio.MixCollectionTypes;
     using Private.Types;
     using Types;
-    using global::ViewModels;
 
     /// <summary>
     /// Radio screen model. Phone and tablet clients fill MixCollection from MixesModel; all other
@@ -243,7 +240,7 @@ namespace Nokia.Music.ViewModels.Radio
 
             // Phone and tablet load the sectioned layout. Other clients load a flat list limited
             // by the group type and count from Init.
-            if (this._clientDetails.ClientType == UserEventClientType.Tablet || this._clientDetails.ClientType == UserEventClientType.Phone)
+            if (this._clientDetails.ClientType == UserEventClientType.Windows8Tablet || this._clientDetails.ClientType == UserEventClientType.Phone)
             {
                 await this.MixesModel.LoadMixGroups().ConfigureAwait(true);
 

@@ -262,12 +262,11 @@ namespace Nokia.Music.ViewModels.Radio
 
         private async Task DoPlayOfflineMixCommandAsync(OfflineMix mix)
         {
-            // Playback starts only for Ready and KeyApproved; any other status makes the command
-            // do nothing, with no message.
+            // Playback starts only for a completely downloaded mix; any other status makes the
+            // command do nothing, with no message.
             switch (mix.DownloadStatus)
             {
-                case DownloadStatus.Ready:
-                case DownloadStatus.KeyApproved:
+                case DownloadStatus.Complete:
                     await _initiatePlayback.PlayMix(mix.Mix);
                     break;
             }
@@ -278,9 +277,9 @@ namespace Nokia.Music.ViewModels.Radio
             // Refresh is refused only on a cellular connection; every other connection type,
             // including none, goes on to the download path. The clear of the selection below runs
             // on both branches.
-            if (DeviceDetails.NetworkConnectionType == ConnectionType.Cell)
+            if (DeviceDetails.NetworkConnectionType == ConnectionType.Cellular)
             {
-                ErrorService.ShowGarvaToError(ErrorState.NetworkDisconnected, "ORVM1");
+                ErrorService.ShowGarvaToError(ErrorState.NotConnected, "ORVM1");
             }
             else
             {

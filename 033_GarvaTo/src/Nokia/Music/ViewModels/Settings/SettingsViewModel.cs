@@ -187,13 +187,13 @@ namespace Nokia.Music.ViewModels.Settings
                 {
                     IsSigningIn = true;
 
-                    var result = await _account.ToStateAsync(AccountStateRequirement.Complete);
+                    var result = await _account.ToStateAsync(AccountStateRequirement.SignIn);
 
                     if (result.IsFailure)
                     {
                         HandleAuthenticationFailure(result);
                     }
-                    else if(result.Status != AuthStatus.Canceled)
+                    else if(result.Status != AuthStatus.Cancelled)
                     {
                         HandleAuthenticationSuccess();
                     }
@@ -210,7 +210,7 @@ namespace Nokia.Music.ViewModels.Settings
                 {
                     // Sign-out raises no ShowSignInButton or ShowSignOutButton change here, so the
                     // button visibility depends on some later notification.
-                    await _account.ToStateAsync(AccountStateRequirement.None);
+                    await _account.ToStateAsync(AccountStateRequirement.SignedOut);
                 });
             }
         }
@@ -314,7 +314,7 @@ namespace Nokia.Music.ViewModels.Settings
         {
             get
             {
-                return _account.AccountState != AccountState.Authenticated;
+                return _account.AccountState != AccountState.FullAccount;
             }
         }
 
@@ -325,7 +325,7 @@ namespace Nokia.Music.ViewModels.Settings
         {
             get
             {
-                return _account.AccountState == AccountState.Authenticated;
+                return _account.AccountState == AccountState.FullAccount;
             }
         }
 
@@ -370,7 +370,7 @@ namespace Nokia.Music.ViewModels.Settings
                 // The log level call is started and not awaited. RaiseAllPropertiesChanged can
                 // therefore run before IsEnhancedLoggingEnabled reflects the new level.
                 _enhancedLogging.SetConfiguredLogLevelAsync(
-                    value ? LogLevel.Verbose : LogLevel.Information);
+                    value ? LogLevel.Diagnostic : LogLevel.Info);
                 RaiseAllPropertiesChanged();
             }
         }

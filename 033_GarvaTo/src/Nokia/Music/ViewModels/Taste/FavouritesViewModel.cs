@@ -320,7 +320,7 @@ namespace Nokia.Music.ViewModels.Taste
                 // Timers start before the grid is filled, but their handlers are only attached
                 // once population has finished.
                 this._masterTimer.Start(2000, 300);
-                this._uiTimer.Start(1000);
+                this._uiTimer.Start(1000, 0);
 
                 // The grid is only rebuilt when no tile holds an artist, so resuming after Pause
                 // keeps the current layout.

@@ -1,9 +1,5 @@
-using Nokia.Music.Features.MediaVault;
-using Nokia.Music.Features.Tasks;
 using Nokia.Music.Features.Utilities;
 using Nokia.Music.Features.Utilities.Collections;
-using Nokia.Music.Features.Utilities.Contracts;
-using Nokia.Music.Features.Utilities.Operators;
 using Cirrious.MvvmCross.ViewModels;
 
 namespace Nokia.Music.ViewModels.Taste

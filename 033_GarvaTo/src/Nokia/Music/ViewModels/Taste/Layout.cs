@@ -35,6 +35,13 @@ namespace Nokia.Music.ViewModels.Taste
         ///  Bottom right in a quarter section
         /// </summary>
         BottomRight = 0x14,
+
+        // The single bits the quarters are made of: 0000 0010 top, 0000 0100 bottom, 0000 1000 left,
+        // 0001 0000 right.
+        Top = 0x02,
+        Bottom = 0x04,
+        Left = 0x08,
+        Right = 0x10,
         /* 0001 0100 */
     }
 

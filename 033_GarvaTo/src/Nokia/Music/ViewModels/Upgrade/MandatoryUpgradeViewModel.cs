@@ -1,10 +1,8 @@
-using Nokia.Music.Features.Upgrade;
 using Nokia.Music.Features.Environment;
 using Nokia.Music.Strings;
 using System.Threading.Tasks;
 using Cirrious.MvvmCross.ViewModels;
 using System.Windows.Input;
-using Nokia.Music.Tasks;
 using System.Runtime.CompilerServices;
 
 namespace Nokia.Music.ViewModels.Upgrade

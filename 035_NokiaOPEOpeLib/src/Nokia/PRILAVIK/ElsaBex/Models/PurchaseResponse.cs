@@ -1,14 +1,14 @@
 using System;
 using System.Xml.Serialization;
-using Nokia.PRILAVIK.ElsaBex.General;
-using Nokia.PRILAVIK.ElsaBex.Models.DataTypes.NPS;
-using Nokia.PRILAVIK.ElsaBex.Models.DataTypes.PRILAVIK;
-using Nokia.PRILAVIK.ElsaBex.Utilities;
+using Nokia.OPE.OpeLib.General;
+using Nokia.OPE.OpeLib.Models.DataTypes.NPS;
+using Nokia.OPE.OpeLib.Models.DataTypes.OPE;
+using Nokia.OPE.OpeLib.Utilities;
 using System.ComponentModel;
 
-namespace Nokia.PRILAVIK.ElsaBex.Models
+namespace Nokia.OPE.OpeLib.Models
 {
-    [XmlRoot(Namespace = "http://payment.ovi.com/prilavik")]
+    [XmlRoot(Namespace = Constants.OPE_NAMESPACE_URI)]
     public class PurchaseResponse
     {
         /// <summary>

@@ -2,11 +2,8 @@ using GarvaTo.Features.Account.SignInStates;
 using GarvaTo.Features.Account.Taste;
 using GarvaTo.Features.Analytics;
 using GarvaTo.Features.Notifications;
-using GarvaTo.Features.Purchase.Offline.Downloading;
-using GarvaTo.Features.Subscriptions;
-using GarvaTo.Private.Serialisation;
-using GarvaTo.Private.Settings;
-using GarvaTo.Private.Types.Analytics;
+using Nokia.Music.Private.Serialisation;
+using Nokia.Music.Private.Settings;
 
 namespace GarvaTo.Features.Account.SignInStates.Builder
 {

@@ -4,7 +4,8 @@ using GarvaTo.Features.Account.Anon;
 using GarvaTo.Features.Account.Authentication;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Environment;
-using GarvaTo.Types;
+using Nokia.Music.Types;
+using Nokia.Music;
 
 namespace GarvaTo.Features.Account.SignInStates.Builder
 {

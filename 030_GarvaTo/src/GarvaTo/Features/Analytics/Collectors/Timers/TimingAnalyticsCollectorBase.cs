@@ -1,9 +1,9 @@
 using System;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Analytics;
-using GarvaTo.Private.Types.PrivatePartials;
-using GarvaTo.Types;
+using Nokia.Music.Private.Analytics;
+using Nokia.Music.Private.Types.PrivatePartials;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Analytics.Collectors.Timers
 {

@@ -1,7 +1,7 @@
 using System.Threading;
 using GarvaTo.Features.Player;
-using GarvaTo.Private.Analytics;
-using GarvaTo.Types;
+using Nokia.Music.Private.Analytics;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Features.Analytics.Collectors.Timers
 {

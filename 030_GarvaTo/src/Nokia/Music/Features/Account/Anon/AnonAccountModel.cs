@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Nokia.Music.Features.Utilities.Logging;
 using Nokia.Music.Features.Utilities.Timers;
+using ServerTime = Nokia.Music.Features.Utilities.Timers.ServerTime; // not System.ServerTime
 using Nokia.Music.Internal.Authorization;
 using Nokia.Music.Private.Serialisation;
 using Nokia.Music.Private.Types.AnonAccount;

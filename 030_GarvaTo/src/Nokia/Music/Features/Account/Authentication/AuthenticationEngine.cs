@@ -9,8 +9,8 @@ using Nokia.Music.Features.Extensions;
 using Nokia.Music.Features.Utilities;
 using Nokia.Music.Features.Utilities.Logging;
 using Nokia.Music.Features.Utilities.Timers;
+using ServerTime = Nokia.Music.Features.Utilities.Timers.ServerTime; // not System.ServerTime
 using Nokia.Music.Internal.Authorization;
-using Nokia.Music.Internal.Common;
 using Nokia.Music.Private.Serialisation;
 using Nokia.Music.Private.Settings;
 using Nokia.Music.Types;

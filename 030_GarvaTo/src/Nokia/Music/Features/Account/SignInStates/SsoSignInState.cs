@@ -68,7 +68,7 @@ namespace Nokia.Music.Features.Account.SignInStates
             // Reached only when Status is not Ok, so both flags are always false here and the
             // result is always Fail.
             var signedOut = requirement == AccountStateRequirement.SignedOut && result.Status == AuthStatus.Ok;
-            var userIntentAccepted = requirement == AccountStateRequirement.UserIntend && result.Status == AuthStatus.Ok;
+            var userIntentAccepted = requirement == AccountStateRequirement.SignIn && result.Status == AuthStatus.Ok;
             return result.Status == AuthStatus.Ok || signedOut || userIntentAccepted
                 ? new AuthResult(AuthStatus.Ok, null) // Sign-out complete
                 : new AuthResult(AuthStatus.Fail, "signout_fail");

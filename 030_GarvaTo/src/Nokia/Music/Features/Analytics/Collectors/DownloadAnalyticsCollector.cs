@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Nokia.Music.Features.UserHistory;
+using Nokia.Music.Features.UserHistory.Schema;
 using Nokia.Music.Private.Types.PrivatePartials;
 using Nokia.Music.Types;
 
@@ -33,18 +34,18 @@ namespace Nokia.Music.Features.Analytics.Collectors
                 Target = UserEventTarget.Mix
             };
 
-            // NONE values and empty strings are left unset rather than sent as placeholders.
+            // Unknown values and empty strings are left unset rather than sent as placeholders.
             if (_navigation != null)
             {
-                if (_navigation.SourceControl != NavigationControl.NONE)
+                if (_navigation.SourceControl != NavigationControl.Unknown)
                 {
                     userEvent.SourceControl = _navigation.SourceControl.ToString();
                 }
-                if (_navigation.SourcePage != NavigationPage.NONE)
+                if (_navigation.SourcePage != NavigationPage.Unknown)
                 {
                     userEvent.SourcePage = _navigation.SourcePage.ToString();
                 }
-                if (_navigation.SourceSubPage != NavigationSubPage.NONE)
+                if (_navigation.SourceSubPage != NavigationSubPage.Unknown)
                 {
                     userEvent.SourceSubPage = _navigation.SourceSubPage.ToString();
                 }

@@ -71,11 +71,12 @@ namespace Nokia.Music.Features.Playlists.PlaylistProviders
                     playable.ShareId, null, playable.Name, playable.IsOfflineDownload, _errorLogStore,  _playme, _mixShareTitle, _advertistingTitle); 
             }
 
-            // Named arguments pick a different overload shape; playable.Name is passed as the
-            // seeds. The C_PlayMeButton text is passed as adsTitle, as in the share branch.
+            // The seeded constructor: playable.Name is the station name and the playable's data
+            // its seeds. The C_PlayMeButton text is passed as the PlayMe translation, as in the share
+            // branch.
             return new DynamicApiPlaylistProvider(_dispatcher, _musicDataContext, _musicClient, _account, _deviceDetails,
                 _storeConfiguration,
-                seeds: playable.Name,errorLogStore: _errorLogStore, adsTitle:_playme, mixShareTitle: _mixShareTitle, advertisingTitle: _advertistingTitle, parameters: playable.Data, thumb200Uri: playable.Thumb200Uri, advertisingController: _advertisingController);
+                localisedPlayMeName: playable.Name,errorLogStore: _errorLogStore, playmeTranslation:_playme, mixShareTitleTranslation: _mixShareTitle, advertisingTitle: _advertistingTitle, seeds: playable.Data, thumb200Uri: playable.Thumb200Uri, advertisingController: _advertisingController);
         }
     }
 }

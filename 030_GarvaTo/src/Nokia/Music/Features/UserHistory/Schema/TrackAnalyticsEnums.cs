@@ -169,6 +169,31 @@ namespace Nokia.Music.Features.UserHistory.Schema
         Artistdislikebutton,
         Wikipedialink,
         Wikipediaattributionlink,
+        // Names the Nokia.Music view models (033) report; new values go at the end (see above).
+        AddMixScreenDeleteAndReaddCancel,
+        AddMixScreenDeleteAndReaddOk,
+        AddMixScreenLimitReachedOk,
+        BackButton,
+        Cancel,
+        CreateAMix,
+        CreateAMixDeleteSeedsArtistButton,
+        CreateAMixDeleteSeedsArtistButtonBackButton,
+        DeleteCreatedMix,
+        DeleteMix,
+        DialogOk,
+        DialogSettings,
+        Dislike,
+        MiniPlayer,
+        OfflineMixDetail,
+        OfflineRadioLearnMoreTap,
+        OkButton = Okbutton,
+        PlayMix,
+        PlayerMixOffline,
+        RefreshMixFromError,
+        TrackCartBuy,
+        AppNavBarRetry,
+        ManualSignIn,
+        UserRegisteredStartListeningButton,
     };
 
     // Enum to indicate when the item was played from (from top menu, search or deep link from another app)
@@ -256,6 +281,23 @@ namespace Nokia.Music.Features.UserHistory.Schema
         /// existing code.
         /// </summary>
         Mixinfomain,
+        // Names the Nokia.Music view models (033) report; new values go at the end (see above).
+        ArtistView,
+        ArtistsPage,
+        CreateAMixHome,
+        CreateAMixHomeWithMixesList,
+        CreateAMixPage,
+        FTUArtist,
+        LanguageSelectionView,
+        MixDetails,
+        None = Unknown,
+        OfflineRadio,
+        OfflineRadioHelp,
+        PlayMe,
+        SettingsPage,
+        ShowTermsAndConditions,
+        SignInRequiredPage,
+        Startup,
     };
 
     /// <summary>
@@ -343,6 +385,30 @@ namespace Nokia.Music.Features.UserHistory.Schema
         /// <summary>
         /// This is the last member, so it is the safe place to add new ones after.
         /// </summary>
-        Dislikeartist
+        Dislikeartist,
+        // Names the Nokia.Music view models (033) report; new values go at the end (see above).
+        AddMix,
+        ArtistDislikedPage,
+        ArtistPage,
+        OfflineDeleteDialog,
+        OfflineMixExpiredDialog,
+        OfflineMixes = Offlinemixes,
+        PageErrorAuthenticationFailed,
+        PageErrorDownloadDiskFull,
+        PageErrorInvalidMix,
+        PageErrorNetworkIssue,
+        PageErrorNetworkUnavailable,
+        PageErrorServiceError,
+        PageErrorUnexpected,
+        SettingsAccountDetailsPage,
+        SkipDialog,
+        ThumbsControlModalInfoTipDown,
+        ThumbsControlModalInfoTipUp,
+        WhyAdverts,
+        DateTimeOutOfDate,
+        KillSwitch,
+        MeteredNetwork,
+        NoNetwork,
+        TechnicalIssues,
     };
 }

@@ -12,12 +12,12 @@ namespace Nokia.Music.Features.Utilities.Collections
         /// Creates a duplicate playlist (buffer) without any items.
         /// </summary>
         /// <returns>A playlist of the same type.</returns>
-        IList<IPlaylistItem> Create();
+        IPlaylistBuffer Create();
 
         /// <summary>
         /// Creates a duplicate playlist (buffer) with initial items.
         /// </summary>
         /// <returns>A playlist of the same type containing the initial given items.</returns>
-        IList<IPlaylistItem> Create(IEnumerable<IPlaylistItem> items);
+        IPlaylistBuffer Create(IEnumerable<IPlaylistItem> items);
     }
 }

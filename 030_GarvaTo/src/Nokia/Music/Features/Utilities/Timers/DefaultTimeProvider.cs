@@ -27,6 +27,14 @@ namespace Nokia.Music.Features.Utilities.Timers
             }
         }
 
+        /// <summary>
+        /// Brings UtcNow back to the device clock by dropping the offset.
+        /// </summary>
+        public void ToUTCNow()
+        {
+            this.Offset = TimeSpan.Zero;
+        }
+
         #endregion
     }
 }

@@ -6,7 +6,7 @@ namespace Nokia.Music.Features.Utilities.Timers
     /// Interface which controls the concept of time for the product, thus providing ability to 'fast-forward'
     /// the current time for testing functionality in the past etc.
     /// </summary>
-    public interface ITimeProvider
+    public partial interface ITimeProvider
     {
         /// <summary>
         /// The current time which was originally 'UTC now' plus the offset.

@@ -5,11 +5,9 @@ namespace Nokia.Music.Features.Utilities.Timers
     /// <summary>
     /// Offset is writable so ServerTime can store the server-minus-local difference.
     /// </summary>
-    public interface ITimeProvider
+    public partial interface ITimeProvider
     {
-        TimeSpan Offset { get; set; }
-        DateTime UtcNow { get; }
-
+        // UtcNow and Offset are declared in ITimeProvider.2.cs.
         void ToUTCNow();
     }
 }

@@ -1,4 +1,3 @@
-using Nokia.Music.Features.Database.DatabaseSchema;
 using Nokia.Music.Features.Database.RadioData.Internal.Types;
 
 namespace Nokia.Music.Features.RadioData.DatabaseSchema

@@ -1,9 +1,7 @@
 using System;
 using Nokia.Music.Private.Analytics;
-using Nokia.Music.Features.Activation;
 using IDeviceDetails = Nokia.Music.Features.ClientSpecific.IDeviceDetails;
 using IPlayer = Nokia.Music.Features.Player.IPlayer;
-using IServiceManager = Nokia.Music.Features.ClientSpecific.IServiceManager;
 using UserEventTarget = Nokia.Music.Types.UserEventTarget;
 
 namespace Nokia.Music.Features.Analytics.Collectors.Timers

@@ -1,7 +1,7 @@
 namespace GarvaTo.Features.Database.RadioData.Internal.Types
 {
     using System;
-    using GarvaTo.Types;
+    using Nokia.Music.Types;
     using SQLite.Net.Attributes;
 
     /// <summary>
@@ -97,13 +97,13 @@ namespace GarvaTo.Features.Database.RadioData.Internal.Types
         /// Converts to the mix type.
         /// </summary>
         /// <returns>The mix.</returns>
-        public GarvaTo.Types.Mix ToMix()
+        public Nokia.Music.Types.Mix ToMix()
         {
             // Seeds are parsed back from the stored text, either raw parameters or JSON, matching
             // what ToInternalType wrote. ParamHash and Id are not copied into the mix.
-            GarvaTo.Types.Mix mix = new Mix
+            Nokia.Music.Types.Mix mix = new Mix
             {
-                Seeds = GarvaTo.Types.SeedCollection.Parse(this.Seeds)
+                Seeds = Nokia.Music.Types.SeedCollection.Parse(this.Seeds)
             };
             mix.Name = Name;
             // A stored thumbnail string that is null or cannot be parsed comes through as null
@@ -120,7 +120,7 @@ namespace GarvaTo.Features.Database.RadioData.Internal.Types
         /// </summary>
         /// <param name="mix">The mix.</param>
         /// <returns>The internal type</returns>
-        public static ArtistMix ToInternalType(GarvaTo.Types.Mix mix)
+        public static ArtistMix ToInternalType(Nokia.Music.Types.Mix mix)
         {
             var artistMix = new ArtistMix();
             artistMix.Name = mix.Name;

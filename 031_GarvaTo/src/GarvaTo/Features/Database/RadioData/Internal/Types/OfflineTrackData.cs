@@ -1,5 +1,5 @@
 using GarvaTo.Features.Offline.Types;
-using GarvaTo.Private.Commands;
+using Nokia.Music.Private.Commands;
 using SQLite.Net.Attributes;
 
 namespace GarvaTo.Features.Database.RadioData.Internal.Types

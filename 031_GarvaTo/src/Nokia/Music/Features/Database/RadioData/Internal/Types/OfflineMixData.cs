@@ -52,6 +52,11 @@ namespace Nokia.Music.Features.Database.RadioData.Internal.Types
         public string SessionId { get; set; }
 
         /// <summary>
+        /// Gets or sets the index of the next track to play in the mix.
+        /// </summary>
+        public int NextTrackIndex { get; set; }
+
+        /// <summary>
         /// Converts the entity into a data object suitable for external use.
         /// </summary>
         /// <returns>A mix data object that represents the same data as the entity.</returns>
@@ -68,7 +73,8 @@ namespace Nokia.Music.Features.Database.RadioData.Internal.Types
                            Name = Name, 
                            ServiceId = ServiceId, 
                            Thumb = Thumb, 
-                           SessionId = SessionId
+                           SessionId = SessionId,
+                           NextTrackIndex = NextTrackIndex
                        };
         }
     }

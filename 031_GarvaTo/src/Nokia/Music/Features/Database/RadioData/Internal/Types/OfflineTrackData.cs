@@ -1,5 +1,6 @@
 using Nokia.Music.Features.Offline.Types;
 using Cirrious.MvvmCross.Plugins.Sqlite;
+using Nokia.Music.Private.Commands;
 
 namespace Nokia.Music.Features.Database.RadioData.Internal.Types
 {
@@ -46,6 +47,11 @@ namespace Nokia.Music.Features.Database.RadioData.Internal.Types
         public bool IsOfflined { get; set; }
 
         /// <summary>
+        /// Gets or sets the sound quality the track was downloaded in.
+        /// </summary>
+        public SoundQuality Quality { get; set; }
+
+        /// <summary>
         /// Converts the entity into a data object suitable for external use.
         /// </summary>
         /// <returns>A track data object that represents the same data as the entity.</returns>
@@ -58,6 +64,7 @@ namespace Nokia.Music.Features.Database.RadioData.Internal.Types
                            ArtistName = ArtistName,
                            Id = Id,
                            IsOfflined = IsOfflined,
+                           Quality = Quality,
                            OfflineMixId = OfflineMixId,
                            ServiceId = ServiceId,
                            TrackName = TrackName

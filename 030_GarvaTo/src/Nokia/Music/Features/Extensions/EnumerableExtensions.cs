@@ -1,0 +1,45 @@
+namespace Nokia.Music.Features.Extensions
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    /// <summary>
+    /// Null-safe queries over sequences.
+    /// </summary>
+    public static class EnumerableExtensions
+    {
+        /// <summary>
+        /// Tells whether the sequence has any element; false for a null sequence.
+        /// </summary>
+        public static bool AnySafe<T>(this IEnumerable<T> source)
+        {
+            return source != null && source.Any();
+        }
+
+        /// <summary>
+        /// Tells whether any element matches; false for a null sequence.
+        /// </summary>
+        public static bool AnySafe<T>(this IEnumerable<T> source, Func<T, bool> predicate)
+        {
+            return source != null && source.Any(predicate);
+        }
+
+        /// <summary>
+        /// Gets the elements in a random order.
+        /// </summary>
+        public static IList<T> Randomise<T>(this IEnumerable<T> source)
+        {
+            var random = new Random();
+            return source.OrderBy(item => random.Next()).ToList();
+        }
+
+        /// <summary>
+        /// Projects the elements; an empty sequence for a null one.
+        /// </summary>
+        public static IEnumerable<TResult> SelectSafe<T, TResult>(this IEnumerable<T> source, Func<T, TResult> selector)
+        {
+            return source == null ? Enumerable.Empty<TResult>() : source.Select(selector);
+        }
+    }
+}

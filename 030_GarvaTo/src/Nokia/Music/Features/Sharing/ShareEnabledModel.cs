@@ -1,0 +1,22 @@
+namespace Nokia.Music.Features.Sharing
+{
+    using Nokia.Music.Features.Environment;
+
+    /// <summary>
+    /// Mix sharing is offered where the store configuration of the territory enables it.
+    /// </summary>
+    public sealed class ShareEnabledModel : IShareEnabledModel
+    {
+        private readonly ICurrentStoreConfiguration _storeConfiguration;
+
+        public ShareEnabledModel(ICurrentStoreConfiguration storeConfiguration)
+        {
+            this._storeConfiguration = storeConfiguration;
+        }
+
+        public bool MixShareEnabled
+        {
+            get { return this._storeConfiguration.IsShareMixesEnabled; }
+        }
+    }
+}

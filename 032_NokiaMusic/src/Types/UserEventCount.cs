@@ -1,0 +1,12 @@
+namespace Nokia.Music.Types
+{
+    /// <summary>
+    /// The result counts a search event reports (UserEvent.ResultCounts).
+    /// </summary>
+    public enum UserEventCount
+    {
+        SearchArtistCount,
+        SearchTrackCount,
+        SearchAlbumCount
+    }
+}

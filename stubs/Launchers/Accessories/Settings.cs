@@ -1,0 +1,26 @@
+// The launcher's settings for the app: where the stand-in servers and devices of this machine answer.
+using System;
+
+namespace Accessories.Launcher
+{
+    public static class Settings
+    {
+        /// <summary>
+        /// Multicast discovery (UPnP, WS-Discovery) goes to this machine unless DEVICEHUB_DISCOVERY_ADDRESS says otherwise;
+        /// the app-highlights server is the local one (stubs/AppHighlights) unless DEVICEHUB_APPHIGHLIGHTS_URI is set.
+        /// </summary>
+        public static void ApplyDefaults()
+        {
+            Default("DEVICEHUB_DISCOVERY_ADDRESS", "127.0.0.1");
+            Default("DEVICEHUB_APPHIGHLIGHTS_URI", "http://127.0.0.1:8795/highlights-adapter-1.0/1/");
+        }
+
+        private static void Default(string name, string value)
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(name)))
+            {
+                Environment.SetEnvironmentVariable(name, value);
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for Cirrious.MvvmCross.Plugins.Sqlite.PrimaryKeyAttribute (MvvmCross Sqlite plugin). It derives from the
+// SQLite.Net attribute of the same name, which the plugin's connection reads.
+using System;
+
+namespace Cirrious.MvvmCross.Plugins.Sqlite
+{
+    [AttributeUsage(AttributeTargets.Property)]
+    public class PrimaryKeyAttribute : global::SQLite.Net.Attributes.PrimaryKeyAttribute
+    {
+    }
+}

@@ -1,0 +1,51 @@
+// Stand-in for the RPC channel between the accessories service and the app: the registered callback and the
+// pairing that waits for the user's PIN.
+using Stubs.Accessories;
+
+namespace Nokia_DeviceHub_AppRpcServer
+{
+    public static class ServiceChannel
+    {
+        private static IApplicationCallback callback;
+
+        public static IApplicationCallback Callback
+        {
+            get { return callback; }
+            set
+            {
+                if (callback == null && value != null)
+                {
+                    AccessoryWorld.AccessoryChanged += OnAccessoryChanged;
+                    AccessoryWorld.RadioChanged += OnRadioChanged;
+                }
+                else if (callback != null && value == null)
+                {
+                    AccessoryWorld.AccessoryChanged -= OnAccessoryChanged;
+                    AccessoryWorld.RadioChanged -= OnRadioChanged;
+                }
+                callback = value;
+            }
+        }
+
+        /// <summary>The accessory whose pairing waits for AcceptPairing.</summary>
+        public static SimulatedAccessory PendingPairing { get; set; }
+
+        public static DEVICE_STATE StateOf(SimulatedAccessory a)
+        {
+            if (!a.InRange) return DEVICE_STATE.DEVICE_STATE_UNAVAILABLE;
+            if (a.Connected) return DEVICE_STATE.DEVICE_STATE_CONNECTED;
+            if (a.Paired) return a.LowEnergy ? DEVICE_STATE.DEVICE_STATE_UNKNOWN_BLE : DEVICE_STATE.DEVICE_STATE_PAIRED;
+            return DEVICE_STATE.DEVICE_STATE_FOUND;
+        }
+
+        private static void OnAccessoryChanged(SimulatedAccessory a)
+        {
+            callback?.DeviceStateChanged(a.Address, a.Name, a.ClassOfDevice, StateOf(a));
+        }
+
+        private static void OnRadioChanged(bool on)
+        {
+            callback?.RadioStateChanged(on ? RADIO_STATE.RADIO_STATE_ON : RADIO_STATE.RADIO_STATE_OFF);
+        }
+    }
+}

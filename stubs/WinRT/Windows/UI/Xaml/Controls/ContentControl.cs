@@ -1,0 +1,70 @@
+// Stand-in for Windows.UI.Xaml.Controls.ContentControl (Windows Runtime) (content shown directly or through ContentTemplate).
+using System;
+using System.Collections.Generic;
+using Windows.UI.Xaml.Markup;
+using StandIn.WinRT;
+
+namespace Windows.UI.Xaml.Controls
+{
+    [ContentProperty("Content")]
+    public class ContentControl : Control
+    {
+        public static readonly DependencyProperty ContentProperty =
+            DependencyProperty.Register("Content", typeof(object), typeof(ContentControl), new PropertyMetadata(null, OnContentPropertyChanged));
+
+        public static readonly DependencyProperty ContentTemplateProperty =
+            DependencyProperty.Register("ContentTemplate", typeof(DataTemplate), typeof(ContentControl), new PropertyMetadata(null, OnContentTemplatePropertyChanged));
+
+        private readonly ContentHost _host;
+
+        public ContentControl()
+        {
+            _host = new ContentHost(this);
+        }
+
+        public object Content
+        {
+            get => GetValue(ContentProperty);
+            set => SetValue(ContentProperty, value);
+        }
+
+        public DataTemplate ContentTemplate
+        {
+            get => (DataTemplate)GetValue(ContentTemplateProperty);
+            set => SetValue(ContentTemplateProperty, value);
+        }
+
+        internal UIElement ContentVisual => _host.Visual;
+
+        internal override IEnumerable<UIElement> VisualChildren
+        {
+            get
+            {
+                foreach (var child in base.VisualChildren) yield return child;
+                if (_host.Visual != null) yield return _host.Visual;
+            }
+        }
+
+        protected virtual void OnContentChanged(object oldContent, object newContent)
+        {
+        }
+
+        protected virtual void OnContentTemplateChanged(DataTemplate oldContentTemplate, DataTemplate newContentTemplate)
+        {
+        }
+
+        private static void OnContentPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var control = (ContentControl)d;
+            control._host.Update(e.NewValue, control.ContentTemplate);
+            control.OnContentChanged(e.OldValue, e.NewValue);
+        }
+
+        private static void OnContentTemplatePropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var control = (ContentControl)d;
+            control._host.Update(control.Content, (DataTemplate)e.NewValue);
+            control.OnContentTemplateChanged((DataTemplate)e.OldValue, (DataTemplate)e.NewValue);
+        }
+    }
+}

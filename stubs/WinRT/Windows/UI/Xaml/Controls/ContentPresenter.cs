@@ -1,0 +1,51 @@
+// Stand-in for Windows.UI.Xaml.Controls.ContentPresenter. (Windows Runtime)
+using System;
+using System.Collections.Generic;
+using Windows.UI.Xaml.Markup;
+using StandIn.WinRT;
+
+namespace Windows.UI.Xaml.Controls
+{
+    [ContentProperty("Content")]
+    public class ContentPresenter : FrameworkElement
+    {
+        public static readonly DependencyProperty ContentProperty =
+            DependencyProperty.Register("Content", typeof(object), typeof(ContentPresenter), new PropertyMetadata(null, OnChanged));
+
+        public static readonly DependencyProperty ContentTemplateProperty =
+            DependencyProperty.Register("ContentTemplate", typeof(DataTemplate), typeof(ContentPresenter), new PropertyMetadata(null, OnChanged));
+
+        private readonly ContentHost _host;
+
+        public ContentPresenter()
+        {
+            _host = new ContentHost(this);
+        }
+
+        public object Content
+        {
+            get => GetValue(ContentProperty);
+            set => SetValue(ContentProperty, value);
+        }
+
+        public DataTemplate ContentTemplate
+        {
+            get => (DataTemplate)GetValue(ContentTemplateProperty);
+            set => SetValue(ContentTemplateProperty, value);
+        }
+
+        internal override IEnumerable<UIElement> VisualChildren
+        {
+            get
+            {
+                if (_host.Visual != null) yield return _host.Visual;
+            }
+        }
+
+        private static void OnChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var presenter = (ContentPresenter)d;
+            presenter._host.Update(presenter.Content, presenter.ContentTemplate);
+        }
+    }
+}

@@ -1,0 +1,208 @@
+// Stand-in for Windows.UI.Xaml.Controls.ItemsControl (Windows Runtime): Items / ItemsSource (following collection changes), one container
+// per item built from ItemTemplate with the item as DataContext.
+using System;
+using Windows.UI.Core;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using Windows.UI.Xaml.Markup;
+
+namespace Windows.UI.Xaml.Controls
+{
+    [ContentProperty("Items")]
+    public class ItemsControl : Control
+    {
+        public static readonly DependencyProperty ItemsSourceProperty =
+            DependencyProperty.Register("ItemsSource", typeof(IEnumerable), typeof(ItemsControl), new PropertyMetadata(null, OnItemsSourceChanged));
+
+        public static readonly DependencyProperty ItemTemplateProperty =
+            DependencyProperty.Register("ItemTemplate", typeof(DataTemplate), typeof(ItemsControl), new PropertyMetadata(null, (d, e) => ((ItemsControl)d).Regenerate()));
+
+        public static readonly DependencyProperty ItemTemplateSelectorProperty =
+            DependencyProperty.Register("ItemTemplateSelector", typeof(DataTemplateSelector), typeof(ItemsControl), null);
+
+        public static readonly DependencyProperty ItemsPanelProperty =
+            DependencyProperty.Register("ItemsPanel", typeof(ItemsPanelTemplate), typeof(ItemsControl), null);
+
+        public static readonly DependencyProperty DisplayMemberPathProperty =
+            DependencyProperty.Register("DisplayMemberPath", typeof(string), typeof(ItemsControl), new PropertyMetadata(null, (d, e) => ((ItemsControl)d).Regenerate()));
+
+        public static readonly DependencyProperty ItemContainerStyleProperty =
+            DependencyProperty.Register("ItemContainerStyle", typeof(Style), typeof(ItemsControl), null);
+
+        private readonly List<UIElement> _containers = new List<UIElement>();
+        private INotifyCollectionChanged _observed;
+
+        public ItemsControl()
+        {
+            Items = new ItemCollection();
+            Items.CollectionChanged += OnItemsCollectionChanged;
+            ItemContainerGenerator = new ItemContainerGenerator(this);
+        }
+
+        public ItemCollection Items { get; }
+
+        public ItemContainerGenerator ItemContainerGenerator { get; }
+
+        public IEnumerable ItemsSource
+        {
+            get => (IEnumerable)GetValue(ItemsSourceProperty);
+            set => SetValue(ItemsSourceProperty, value);
+        }
+
+        public DataTemplate ItemTemplate
+        {
+            get => (DataTemplate)GetValue(ItemTemplateProperty);
+            set => SetValue(ItemTemplateProperty, value);
+        }
+
+        public DataTemplateSelector ItemTemplateSelector
+        {
+            get => (DataTemplateSelector)GetValue(ItemTemplateSelectorProperty);
+            set => SetValue(ItemTemplateSelectorProperty, value);
+        }
+
+        public ItemsPanelTemplate ItemsPanel
+        {
+            get => (ItemsPanelTemplate)GetValue(ItemsPanelProperty);
+            set => SetValue(ItemsPanelProperty, value);
+        }
+
+        public string DisplayMemberPath
+        {
+            get => (string)GetValue(DisplayMemberPathProperty);
+            set => SetValue(DisplayMemberPathProperty, value);
+        }
+
+        public Style ItemContainerStyle
+        {
+            get => (Style)GetValue(ItemContainerStyleProperty);
+            set => SetValue(ItemContainerStyleProperty, value);
+        }
+
+        internal List<UIElement> Containers => _containers;
+
+        internal override IEnumerable<UIElement> VisualChildren
+        {
+            get
+            {
+                foreach (var child in base.VisualChildren) yield return child;
+                foreach (var container in _containers.ToArray()) yield return container;
+            }
+        }
+
+        public static ItemsControl GetItemsOwner(DependencyObject element)
+        {
+            for (var e = element as UIElement; e != null; e = e.VisualParent)
+            {
+                if (e.VisualParent is ItemsControl owner) return owner;
+            }
+            return null;
+        }
+
+        public static ItemsControl ItemsControlFromItemContainer(DependencyObject container)
+        {
+            return (container as UIElement)?.VisualParent as ItemsControl;
+        }
+
+        protected virtual DependencyObject GetContainerForItemOverride() => new ContentPresenter();
+
+        protected virtual bool IsItemItsOwnContainerOverride(object item) => item is UIElement;
+
+        protected virtual void PrepareContainerForItemOverride(DependencyObject element, object item)
+        {
+            var template = ItemTemplate;
+            if (template == null && ItemTemplateSelector != null) template = ItemTemplateSelector.SelectTemplate(item, element);
+            if (template == null && !string.IsNullOrEmpty(DisplayMemberPath)) template = DisplayMemberTemplate(DisplayMemberPath);
+            if (element is ContentPresenter presenter)
+            {
+                presenter.DataContext = item;
+                presenter.ContentTemplate = template;
+                presenter.Content = item;
+            }
+            else if (element is ContentControl control && !ReferenceEquals(element, item))
+            {
+                if (ItemContainerStyle != null && control.ReadLocalValue(StyleProperty) == DependencyProperty.UnsetValue) control.Style = ItemContainerStyle;
+                control.DataContext = item;
+                control.ContentTemplate = template;
+                control.Content = item;
+            }
+        }
+
+        protected virtual void ClearContainerForItemOverride(DependencyObject element, object item)
+        {
+        }
+
+        protected virtual void OnItemsChanged(NotifyCollectionChangedEventArgs e)
+        {
+        }
+
+        private static DataTemplate DisplayMemberTemplate(string path)
+        {
+            var template = new DataTemplate();
+            template.Factory = () =>
+            {
+                var text = new TextBlock();
+                text.SetBinding(TextBlock.TextProperty, new Data.Binding(path));
+                return text;
+            };
+            return template;
+        }
+
+        private static void OnItemsSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var control = (ItemsControl)d;
+            if (control._observed != null) control._observed.CollectionChanged -= control.OnSourceCollectionChanged;
+            control._observed = e.NewValue as INotifyCollectionChanged;
+            if (control._observed != null) control._observed.CollectionChanged += control.OnSourceCollectionChanged;
+            control.Items.Mirror((IEnumerable)e.NewValue);
+        }
+
+        private void OnSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (!Dispatcher.HasThreadAccess)
+            {
+                Dispatcher.BeginInvoke(new Action(() => Items.Mirror(ItemsSource)));
+                return;
+            }
+            Items.Mirror(ItemsSource);
+        }
+
+        private void OnItemsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            Regenerate();
+            OnItemsChanged(e);
+        }
+
+        internal void Regenerate()
+        {
+            var oldItems = new List<object>();
+            foreach (var container in _containers)
+            {
+                if (container.VisualParent == this) container.SetVisualParent(null);
+            }
+            _containers.Clear();
+            foreach (var item in Items)
+            {
+                UIElement container;
+                if (IsItemItsOwnContainerOverride(item))
+                {
+                    container = item as UIElement;
+                }
+                else
+                {
+                    container = GetContainerForItemOverride() as UIElement;
+                }
+                if (container == null) continue;
+                _containers.Add(container);
+                PrepareContainerForItemOverride(container, item);
+                container.SetVisualParent(this);
+            }
+            OnContainersRegenerated();
+        }
+
+        internal virtual void OnContainersRegenerated()
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for Windows.UI.Xaml.Data.BindingOperations. (Windows Runtime)
+using System;
+namespace Windows.UI.Xaml.Data
+{
+    public static class BindingOperations
+    {
+        public static BindingExpressionBase SetBinding(DependencyObject target, DependencyProperty dp, BindingBase binding)
+        {
+            if (target == null) throw new ArgumentNullException(nameof(target));
+            if (dp == null) throw new ArgumentNullException(nameof(dp));
+            if (!(binding is Binding b)) throw new ArgumentException("Only Binding is supported", nameof(binding));
+            return target.SetBindingExpression(dp, new BindingExpression(b));
+        }
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in for Windows.UI.Xaml.Documents.Run. (Windows Runtime)
+using System;
+using Windows.UI.Xaml.Markup;
+
+namespace Windows.UI.Xaml.Documents
+{
+    [ContentProperty("Text")]
+    public sealed class Run : Inline
+    {
+        public static readonly DependencyProperty TextProperty =
+            DependencyProperty.Register("Text", typeof(string), typeof(Run), new PropertyMetadata("", (d, e) => ((Run)d).Changed?.Invoke()));
+
+        public string Text
+        {
+            get => (string)GetValue(TextProperty);
+            set => SetValue(TextProperty, value);
+        }
+
+        internal event Action Changed;
+
+        internal override string PlainText => Text ?? "";
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in for Windows.UI.Xaml.FrameworkTemplate (Windows Runtime) (XAML content built anew for each use).
+using System;
+namespace Windows.UI.Xaml
+{
+    public abstract class FrameworkTemplate : DependencyObject
+    {
+        /// <summary>The template's XAML content, set by the XAML reader.</summary>
+        internal StandIn.Xaml.XamlTemplateContent Content { get; set; }
+
+        /// <summary>Content made in code (the stand-in's own default templates).</summary>
+        internal Func<DependencyObject> Factory { get; set; }
+
+        /// <summary>Builds a copy of the content (null for an empty template).</summary>
+        internal DependencyObject CreateContent()
+        {
+            return Factory != null ? Factory() : Content?.Create() as DependencyObject;
+        }
+    }
+}

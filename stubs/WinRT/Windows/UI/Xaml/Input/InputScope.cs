@@ -1,0 +1,19 @@
+// Stand-in for the Windows Runtime's Windows.UI.Xaml.Input.InputScope (text form "Number" etc. accepted in XAML).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Windows.UI.Xaml.Input
+{
+    public sealed class InputScope : DependencyObject
+    {
+        public IList Names { get; } = new List<object>();
+
+        internal static InputScope FromXamlText(string text)
+        {
+            var scope = new InputScope();
+            if (Enum.TryParse(text, true, out InputScopeNameValue value)) scope.Names.Add(new InputScopeName(value));
+            return scope;
+        }
+    }
+}

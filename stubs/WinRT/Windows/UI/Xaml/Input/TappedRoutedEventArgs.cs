@@ -1,0 +1,16 @@
+// Stand-in for Windows.UI.Xaml.Input.TappedRoutedEventArgs (Windows Runtime).
+using Windows.Foundation;
+
+namespace Windows.UI.Xaml.Input
+{
+    public sealed class TappedRoutedEventArgs : RoutedEventArgs
+    {
+        public bool Handled { get; set; }
+
+        /// <summary>Where the input happened, relative to an element (the stand-in has no layout: the origin).</summary>
+        public Point GetPosition(UIElement relativeTo)
+        {
+            return new Point(0, 0);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for Windows.UI.Xaml.Media.Imaging.BitmapSource. (Windows Runtime)
+using System;
+using System.IO;
+
+namespace Windows.UI.Xaml.Media.Imaging
+{
+    public abstract class BitmapSource : ImageSource
+    {
+        public int PixelWidth { get; protected set; }
+
+        public int PixelHeight { get; protected set; }
+
+        public void SetSource(Stream streamSource)
+        {
+            if (streamSource == null) throw new ArgumentNullException(nameof(streamSource));
+            StandIn.WinRT.ImageSize.Read(streamSource, out int width, out int height);
+            PixelWidth = width;
+            PixelHeight = height;
+        }
+    }
+}

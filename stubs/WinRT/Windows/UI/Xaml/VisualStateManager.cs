@@ -1,0 +1,84 @@
+// Stand-in for Windows.UI.Xaml.VisualStateManager (Windows Runtime): GoToState records the control's state and applies the state's
+// storyboard end values (no transitions are animated).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Windows.UI.Xaml.Controls;
+
+namespace Windows.UI.Xaml
+{
+    public class VisualStateManager : DependencyObject
+    {
+        public static readonly DependencyProperty VisualStateGroupsProperty =
+            DependencyProperty.RegisterAttached("VisualStateGroups", typeof(IList), typeof(VisualStateManager), null);
+
+        public static readonly DependencyProperty CustomVisualStateManagerProperty =
+            DependencyProperty.RegisterAttached("CustomVisualStateManager", typeof(VisualStateManager), typeof(VisualStateManager), null);
+
+        private static readonly ConditionalWeakTable<Control, List<string>> States = new ConditionalWeakTable<Control, List<string>>();
+
+        public static IList GetVisualStateGroups(FrameworkElement obj)
+        {
+            var groups = (IList)obj.GetValue(VisualStateGroupsProperty);
+            if (groups == null)
+            {
+                groups = new List<VisualStateGroup>();
+                obj.SetValue(VisualStateGroupsProperty, groups);
+            }
+            return groups;
+        }
+
+        public static VisualStateManager GetCustomVisualStateManager(FrameworkElement obj) => (VisualStateManager)obj.GetValue(CustomVisualStateManagerProperty);
+
+        public static void SetCustomVisualStateManager(FrameworkElement obj, VisualStateManager value) => obj.SetValue(CustomVisualStateManagerProperty, value);
+
+        /// <summary>The states a control was last put in (one per group it named), for `show`.</summary>
+        public static IReadOnlyList<string> GetRecordedStates(Control control) => States.TryGetValue(control, out var list) ? list.ToArray() : new string[0];
+
+        public static bool GoToState(Control control, string stateName, bool useTransitions)
+        {
+            if (control == null) throw new ArgumentNullException(nameof(control));
+            var root = control.TemplateRoot as FrameworkElement ?? (control as UserControl)?.Content as FrameworkElement;
+            VisualStateGroup foundGroup = null;
+            VisualState found = null;
+            if (root != null)
+            {
+                foreach (var group in GetVisualStateGroups(root).OfType<VisualStateGroup>())
+                {
+                    var state = group.States.OfType<VisualState>().FirstOrDefault(s => s.Name == stateName);
+                    if (state != null)
+                    {
+                        foundGroup = group;
+                        found = state;
+                        break;
+                    }
+                }
+            }
+            var recorded = States.GetOrCreateValue(control);
+            if (foundGroup != null)
+            {
+                foreach (var other in foundGroup.States.OfType<VisualState>()) recorded.Remove(other.Name);
+            }
+            recorded.Remove(stateName);
+            recorded.Add(stateName);
+            if (found == null) return false;
+            var args = new VisualStateChangedEventArgs { OldState = foundGroup.CurrentState, NewState = found, Control = control };
+            foundGroup.RaiseChanging(args);
+            foundGroup.CurrentState = found;
+            if (found.Storyboard != null)
+            {
+                found.Storyboard.NameScopeOwner ??= root;
+                found.Storyboard.Begin();
+            }
+            foundGroup.RaiseChanged(args);
+            return true;
+        }
+
+        protected virtual bool GoToStateCore(Control control, FrameworkElement templateRoot, string stateName, VisualStateGroup group, VisualState state, bool useTransitions)
+        {
+            return GoToState(control, stateName, useTransitions);
+        }
+    }
+}

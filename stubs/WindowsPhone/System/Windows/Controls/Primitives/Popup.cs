@@ -1,0 +1,77 @@
+// Stand-in for Silverlight's System.Windows.Controls.Primitives.Popup (an open popup's child is shown above the page).
+using System.Collections.Generic;
+using System.Windows.Markup;
+
+namespace System.Windows.Controls.Primitives
+{
+    [ContentProperty("Child")]
+    public sealed class Popup : FrameworkElement
+    {
+        public static readonly DependencyProperty ChildProperty =
+            DependencyProperty.Register("Child", typeof(UIElement), typeof(Popup), new PropertyMetadata(null, OnChildChanged));
+
+        public static readonly DependencyProperty IsOpenProperty =
+            DependencyProperty.Register("IsOpen", typeof(bool), typeof(Popup), new PropertyMetadata(false, OnIsOpenChanged));
+
+        public static readonly DependencyProperty HorizontalOffsetProperty =
+            DependencyProperty.Register("HorizontalOffset", typeof(double), typeof(Popup), null);
+
+        public static readonly DependencyProperty VerticalOffsetProperty =
+            DependencyProperty.Register("VerticalOffset", typeof(double), typeof(Popup), null);
+
+        public UIElement Child
+        {
+            get => (UIElement)GetValue(ChildProperty);
+            set => SetValue(ChildProperty, value);
+        }
+
+        public bool IsOpen
+        {
+            get => (bool)GetValue(IsOpenProperty);
+            set => SetValue(IsOpenProperty, value);
+        }
+
+        public double HorizontalOffset
+        {
+            get => (double)GetValue(HorizontalOffsetProperty);
+            set => SetValue(HorizontalOffsetProperty, value);
+        }
+
+        public double VerticalOffset
+        {
+            get => (double)GetValue(VerticalOffsetProperty);
+            set => SetValue(VerticalOffsetProperty, value);
+        }
+
+        public event EventHandler Opened;
+
+        public event EventHandler Closed;
+
+        internal override bool IsLiveForChildren => IsOpen;
+
+        internal override IEnumerable<UIElement> VisualChildren
+        {
+            get
+            {
+                if (Child != null) yield return Child;
+            }
+        }
+
+        private static void OnChildChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            (e.OldValue as UIElement)?.SetVisualParent(null);
+            (e.NewValue as UIElement)?.SetVisualParent((UIElement)d);
+        }
+
+        private static void OnIsOpenChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var popup = (Popup)d;
+            bool open = (bool)e.NewValue;
+            if (open) StandIn.WindowsPhone.PopupTracker.Opened(popup);
+            else StandIn.WindowsPhone.PopupTracker.Closed(popup);
+            (popup.Child as FrameworkElement)?.SetLive(open);
+            if (open) popup.Opened?.Invoke(popup, EventArgs.Empty);
+            else popup.Closed?.Invoke(popup, EventArgs.Empty);
+        }
+    }
+}

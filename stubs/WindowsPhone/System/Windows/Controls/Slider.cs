@@ -1,0 +1,29 @@
+// Stand-in for Silverlight's System.Windows.Controls.Slider.
+namespace System.Windows.Controls
+{
+    public class Slider : Primitives.RangeBase
+    {
+        public static readonly DependencyProperty OrientationProperty =
+            DependencyProperty.Register("Orientation", typeof(Orientation), typeof(Slider), new PropertyMetadata(Orientation.Horizontal));
+
+        public static readonly DependencyProperty IsDirectionReversedProperty =
+            DependencyProperty.Register("IsDirectionReversed", typeof(bool), typeof(Slider), null);
+
+        public Slider()
+        {
+            Maximum = 10;
+        }
+
+        public Orientation Orientation
+        {
+            get => (Orientation)GetValue(OrientationProperty);
+            set => SetValue(OrientationProperty, value);
+        }
+
+        public bool IsDirectionReversed
+        {
+            get => (bool)GetValue(IsDirectionReversedProperty);
+            set => SetValue(IsDirectionReversedProperty, value);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for Silverlight's System.Windows.CornerRadius.
+namespace System.Windows
+{
+    public struct CornerRadius
+    {
+        public CornerRadius(double uniformRadius) : this(uniformRadius, uniformRadius, uniformRadius, uniformRadius)
+        {
+        }
+
+        public CornerRadius(double topLeft, double topRight, double bottomRight, double bottomLeft)
+        {
+            TopLeft = topLeft;
+            TopRight = topRight;
+            BottomRight = bottomRight;
+            BottomLeft = bottomLeft;
+        }
+
+        public double TopLeft { get; set; }
+
+        public double TopRight { get; set; }
+
+        public double BottomRight { get; set; }
+
+        public double BottomLeft { get; set; }
+    }
+}

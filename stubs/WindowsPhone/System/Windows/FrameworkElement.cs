@@ -1,0 +1,381 @@
+// Stand-in for Silverlight's System.Windows.FrameworkElement: DataContext inheritance, names, resources, styles, Loaded/Unloaded,
+// bindings, size properties (no layout engine: sizes are the set ones or the screen's).
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Input;
+using System.Windows.Markup;
+using System.Windows.Media;
+
+namespace System.Windows
+{
+    public abstract class FrameworkElement : UIElement
+    {
+        internal const double ScreenWidth = 480;
+        internal const double ScreenHeight = 800;
+
+        public static readonly DependencyProperty DataContextProperty = MakeDataContext();
+
+        public static readonly DependencyProperty NameProperty =
+            DependencyProperty.Register("Name", typeof(string), typeof(FrameworkElement), new PropertyMetadata(""));
+
+        public static readonly DependencyProperty TagProperty =
+            DependencyProperty.Register("Tag", typeof(object), typeof(FrameworkElement), null);
+
+        public static readonly DependencyProperty WidthProperty =
+            DependencyProperty.Register("Width", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.NaN));
+
+        public static readonly DependencyProperty HeightProperty =
+            DependencyProperty.Register("Height", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.NaN));
+
+        public static readonly DependencyProperty MinWidthProperty =
+            DependencyProperty.Register("MinWidth", typeof(double), typeof(FrameworkElement), new PropertyMetadata(0.0));
+
+        public static readonly DependencyProperty MinHeightProperty =
+            DependencyProperty.Register("MinHeight", typeof(double), typeof(FrameworkElement), new PropertyMetadata(0.0));
+
+        public static readonly DependencyProperty MaxWidthProperty =
+            DependencyProperty.Register("MaxWidth", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.PositiveInfinity));
+
+        public static readonly DependencyProperty MaxHeightProperty =
+            DependencyProperty.Register("MaxHeight", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.PositiveInfinity));
+
+        public static readonly DependencyProperty MarginProperty =
+            DependencyProperty.Register("Margin", typeof(Thickness), typeof(FrameworkElement), null);
+
+        public static readonly DependencyProperty HorizontalAlignmentProperty =
+            DependencyProperty.Register("HorizontalAlignment", typeof(HorizontalAlignment), typeof(FrameworkElement), new PropertyMetadata(HorizontalAlignment.Stretch));
+
+        public static readonly DependencyProperty VerticalAlignmentProperty =
+            DependencyProperty.Register("VerticalAlignment", typeof(VerticalAlignment), typeof(FrameworkElement), new PropertyMetadata(VerticalAlignment.Stretch));
+
+        public static readonly DependencyProperty StyleProperty =
+            DependencyProperty.Register("Style", typeof(Style), typeof(FrameworkElement), new PropertyMetadata(null, (d, e) => ((FrameworkElement)d).ApplyStyle((Style)e.NewValue)));
+
+        public static readonly DependencyProperty FlowDirectionProperty =
+            DependencyProperty.Register("FlowDirection", typeof(FlowDirection), typeof(FrameworkElement), null);
+
+        public static readonly DependencyProperty LanguageProperty =
+            DependencyProperty.Register("Language", typeof(XmlLanguage), typeof(FrameworkElement), null);
+
+        public static readonly DependencyProperty CursorProperty =
+            DependencyProperty.Register("Cursor", typeof(Cursor), typeof(FrameworkElement), null);
+
+        private ResourceDictionary _resources;
+        private bool _loadedRaised;
+        private List<DependencyObject> _inheritanceChildren;
+
+        protected FrameworkElement()
+        {
+        }
+
+        private static DependencyProperty MakeDataContext()
+        {
+            var dp = DependencyProperty.Register("DataContext", typeof(object), typeof(FrameworkElement), null);
+            dp.Inherits = true;
+            return dp;
+        }
+
+        public object DataContext
+        {
+            get => GetValue(DataContextProperty);
+            set => SetValue(DataContextProperty, value);
+        }
+
+        public string Name
+        {
+            get => (string)GetValue(NameProperty);
+            set => SetValue(NameProperty, value);
+        }
+
+        public object Tag
+        {
+            get => GetValue(TagProperty);
+            set => SetValue(TagProperty, value);
+        }
+
+        public double Width
+        {
+            get => (double)GetValue(WidthProperty);
+            set => SetValue(WidthProperty, value);
+        }
+
+        public double Height
+        {
+            get => (double)GetValue(HeightProperty);
+            set => SetValue(HeightProperty, value);
+        }
+
+        public double MinWidth
+        {
+            get => (double)GetValue(MinWidthProperty);
+            set => SetValue(MinWidthProperty, value);
+        }
+
+        public double MinHeight
+        {
+            get => (double)GetValue(MinHeightProperty);
+            set => SetValue(MinHeightProperty, value);
+        }
+
+        public double MaxWidth
+        {
+            get => (double)GetValue(MaxWidthProperty);
+            set => SetValue(MaxWidthProperty, value);
+        }
+
+        public double MaxHeight
+        {
+            get => (double)GetValue(MaxHeightProperty);
+            set => SetValue(MaxHeightProperty, value);
+        }
+
+        public Thickness Margin
+        {
+            get => (Thickness)GetValue(MarginProperty);
+            set => SetValue(MarginProperty, value);
+        }
+
+        public HorizontalAlignment HorizontalAlignment
+        {
+            get => (HorizontalAlignment)GetValue(HorizontalAlignmentProperty);
+            set => SetValue(HorizontalAlignmentProperty, value);
+        }
+
+        public VerticalAlignment VerticalAlignment
+        {
+            get => (VerticalAlignment)GetValue(VerticalAlignmentProperty);
+            set => SetValue(VerticalAlignmentProperty, value);
+        }
+
+        public Style Style
+        {
+            get => (Style)GetValue(StyleProperty);
+            set => SetValue(StyleProperty, value);
+        }
+
+        public FlowDirection FlowDirection
+        {
+            get => (FlowDirection)GetValue(FlowDirectionProperty);
+            set => SetValue(FlowDirectionProperty, value);
+        }
+
+        public XmlLanguage Language
+        {
+            get => (XmlLanguage)GetValue(LanguageProperty) ?? XmlLanguage.GetLanguage("en-US");
+            set => SetValue(LanguageProperty, value);
+        }
+
+        public Cursor Cursor
+        {
+            get => (Cursor)GetValue(CursorProperty);
+            set => SetValue(CursorProperty, value);
+        }
+
+        public double ActualWidth
+        {
+            get
+            {
+                if (!double.IsNaN(Width)) return Width;
+                var parent = VisualParent as FrameworkElement;
+                double width = parent != null ? parent.ActualWidth : ScreenWidth;
+                return Math.Max(0, Math.Min(MaxWidth, width - Margin.Left - Margin.Right));
+            }
+        }
+
+        public double ActualHeight
+        {
+            get
+            {
+                if (!double.IsNaN(Height)) return Height;
+                var parent = VisualParent as FrameworkElement;
+                double height = parent != null ? parent.ActualHeight : ScreenHeight;
+                return Math.Max(0, Math.Min(MaxHeight, height - Margin.Top - Margin.Bottom));
+            }
+        }
+
+        public DependencyObject Parent => VisualParent;
+
+        public ResourceDictionary Resources
+        {
+            get => _resources ??= new ResourceDictionary();
+            set => _resources = value;
+        }
+
+        internal bool HasResources => _resources != null;
+
+        public event RoutedEventHandler Loaded;
+
+        public event RoutedEventHandler Unloaded;
+
+        public event SizeChangedEventHandler SizeChanged;
+
+        public event EventHandler LayoutUpdated;
+
+        public event EventHandler<ValidationErrorEventArgs> BindingValidationError;
+
+        /// <summary>True while the element is part of what the phone shows (root visual, open popup).</summary>
+        internal bool IsLive { get; private set; }
+
+        internal virtual bool IsLiveForChildren => IsLive;
+
+        /// <summary>Names registered when this element was the root of a XAML load or template.</summary>
+        internal Dictionary<string, object> NameTable { get; set; }
+
+        /// <summary>The control whose template created this element.</summary>
+        internal DependencyObject TemplatedParentInternal { get; set; }
+
+        internal override DependencyObject InheritanceParent => (DependencyObject)VisualParent ?? InheritanceContextObject;
+
+        /// <summary>Makes a non-visual object (behavior, menu, inline) see this element's DataContext.</summary>
+        internal void AddInheritanceChild(DependencyObject child)
+        {
+            if (child == null) return;
+            (_inheritanceChildren ??= new List<DependencyObject>()).Add(child);
+            child.InheritanceContextObject = this;
+            child.RefreshDataContextBindings();
+        }
+
+        internal void RemoveInheritanceChild(DependencyObject child)
+        {
+            _inheritanceChildren?.Remove(child);
+        }
+
+        public object FindName(string name)
+        {
+            return FindNameInScopes(name);
+        }
+
+        internal object FindNameInScopes(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            for (UIElement element = this; element != null; element = element.VisualParent ?? element.InheritanceContextObject as UIElement)
+            {
+                if (element is FrameworkElement fe && fe.NameTable != null && fe.NameTable.TryGetValue(name, out var found)) return found;
+            }
+            return null;
+        }
+
+        public BindingExpressionBase SetBinding(DependencyProperty dp, Binding binding)
+        {
+            return BindingOperations.SetBinding(this, dp, binding);
+        }
+
+        public BindingExpression GetBindingExpression(DependencyProperty dp) => GetBindingExpressionInternal(dp);
+
+        public virtual void OnApplyTemplate()
+        {
+        }
+
+        protected virtual Size MeasureOverride(Size availableSize) => new Size(0, 0);
+
+        protected virtual Size ArrangeOverride(Size finalSize) => finalSize;
+
+        internal override Size MeasureCore(Size availableSize) => MeasureOverride(availableSize);
+
+        internal override void ArrangeCore(Rect finalRect) => ArrangeOverride(new Size(finalRect.Width, finalRect.Height));
+
+        internal override void OnValueChanged(DependencyProperty dp, object oldValue, object newValue)
+        {
+            base.OnValueChanged(dp, oldValue, newValue);
+            if (dp == DataContextProperty)
+            {
+                RefreshDataContextBindings();
+                foreach (var child in VisualChildren.ToList()) child.InheritedValueChanged(dp, oldValue);
+                if (_inheritanceChildren != null)
+                {
+                    foreach (var child in _inheritanceChildren.ToList())
+                    {
+                        if (child is FrameworkElement) child.InheritedValueChanged(dp, oldValue);
+                        else child.RefreshDataContextBindings();
+                    }
+                }
+                OnDataContextChangedInternal(oldValue, newValue);
+            }
+        }
+
+        internal virtual void OnDataContextChangedInternal(object oldValue, object newValue)
+        {
+        }
+
+        internal override void OnVisualParentChanged(object oldDataContext)
+        {
+            if (!HasLocalValue(DataContextProperty)) InheritedValueChanged(DataContextProperty, oldDataContext);
+            RefreshUnresolved(this);
+            var parent = VisualParent as FrameworkElement;
+            SetLive(parent != null && parent.IsLiveForChildren);
+        }
+
+        private static void RefreshUnresolved(UIElement element)
+        {
+            foreach (var binding in element.Bindings)
+            {
+                if (!binding.UsesDataContext && binding.DataItem == null) binding.Refresh();
+            }
+            foreach (var child in element.VisualChildren) RefreshUnresolved(child);
+        }
+
+        /// <summary>Joins or leaves what the phone shows: templates are applied and Loaded raised (queued), or Unloaded raised.</summary>
+        internal void SetLive(bool live)
+        {
+            if (IsLive == live) return;
+            IsLive = live;
+            if (live)
+            {
+                OnGoingLive();
+                if (!_loadedRaised)
+                {
+                    Dispatcher.BeginInvoke(new Action(RaiseLoadedIfLive));
+                }
+            }
+            foreach (var child in VisualChildren.ToList())
+            {
+                if (child is FrameworkElement fe) fe.SetLive(IsLiveForChildren);
+            }
+            if (!live && _loadedRaised)
+            {
+                _loadedRaised = false;
+                Unloaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+            }
+        }
+
+        internal virtual void OnGoingLive()
+        {
+        }
+
+        private void RaiseLoadedIfLive()
+        {
+            if (!IsLive || _loadedRaised) return;
+            _loadedRaised = true;
+            RefreshUnresolved(this);
+            Loaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+            LayoutUpdated?.Invoke(this, EventArgs.Empty);
+            SizeChanged?.Invoke(this, new SizeChangedEventArgs(new Size(0, 0), new Size(ActualWidth, ActualHeight)) { OriginalSource = this });
+        }
+
+        internal void RaiseBindingValidationError(Exception exception)
+        {
+            BindingValidationError?.Invoke(this, new ValidationErrorEventArgs(exception) { OriginalSource = this });
+        }
+
+        private void ApplyStyle(Style style)
+        {
+            ClearStyled();
+            if (style == null) return;
+            foreach (var setter in style.AllSetters())
+            {
+                var dp = setter.ResolveProperty(GetType());
+                if (dp == null) continue;
+                try
+                {
+                    SetStyled(dp, setter.ValueFor(dp));
+                }
+                catch (Exception)
+                {
+                    // A setter whose value this stand-in can't make (an unknown resource) leaves the default.
+                }
+            }
+        }
+    }
+}

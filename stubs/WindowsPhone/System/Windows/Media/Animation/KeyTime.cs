@@ -1,0 +1,21 @@
+// Stand-in for Silverlight's System.Windows.Media.Animation.KeyTime.
+using System.Globalization;
+
+namespace System.Windows.Media.Animation
+{
+    public struct KeyTime
+    {
+        private KeyTime(TimeSpan timeSpan)
+        {
+            TimeSpan = timeSpan;
+        }
+
+        public TimeSpan TimeSpan { get; }
+
+        public static KeyTime FromTimeSpan(TimeSpan timeSpan) => new KeyTime(timeSpan);
+
+        public static implicit operator KeyTime(TimeSpan timeSpan) => new KeyTime(timeSpan);
+
+        internal static KeyTime FromXamlText(string text) => new KeyTime(TimeSpan.Parse(text, CultureInfo.InvariantCulture));
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Silverlight's System.Windows.Media.Animation.TimelineCollection.
+namespace System.Windows.Media.Animation
+{
+    public sealed class TimelineCollection : PresentationFrameworkCollection<Timeline>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for Silverlight's System.Windows.Media.MatrixTransform.
+namespace System.Windows.Media
+{
+    public sealed class MatrixTransform : Transform
+    {
+    }
+}

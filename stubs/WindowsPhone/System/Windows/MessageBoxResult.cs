@@ -1,0 +1,12 @@
+// Stand-in for Silverlight's System.Windows.MessageBoxResult.
+namespace System.Windows
+{
+    public enum MessageBoxResult
+    {
+        None = 0,
+        OK = 1,
+        Cancel = 2,
+        Yes = 6,
+        No = 7,
+    }
+}

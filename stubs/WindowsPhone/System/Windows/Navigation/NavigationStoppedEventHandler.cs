@@ -1,0 +1,5 @@
+// Stand-in for Silverlight's System.Windows.Navigation.NavigationStoppedEventHandler.
+namespace System.Windows.Navigation
+{
+    public delegate void NavigationStoppedEventHandler(object sender, NavigationEventArgs e);
+}

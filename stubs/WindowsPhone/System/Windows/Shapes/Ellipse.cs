@@ -1,0 +1,7 @@
+// Stand-in for Silverlight's System.Windows.Shapes.Ellipse.
+namespace System.Windows.Shapes
+{
+    public sealed class Ellipse : Shape
+    {
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for Silverlight's System.Windows.VisualStateGroup.
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Markup;
+
+namespace System.Windows
+{
+    [ContentProperty("States")]
+    public sealed class VisualStateGroup : DependencyObject
+    {
+        public string Name { get; set; }
+
+        public IList States { get; } = new List<VisualState>();
+
+        public IList Transitions { get; } = new List<VisualTransition>();
+
+        public VisualState CurrentState { get; internal set; }
+
+        public event EventHandler<VisualStateChangedEventArgs> CurrentStateChanging;
+
+        public event EventHandler<VisualStateChangedEventArgs> CurrentStateChanged;
+
+        internal void RaiseChanging(VisualStateChangedEventArgs e) => CurrentStateChanging?.Invoke(this, e);
+
+        internal void RaiseChanged(VisualStateChangedEventArgs e) => CurrentStateChanged?.Invoke(this, e);
+    }
+}

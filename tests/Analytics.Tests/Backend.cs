@@ -1,0 +1,138 @@
+using System;
+using System.IO.IsolatedStorage;
+using System.Linq;
+using AnalyticsCollector;
+using Nokia.Service.Analytics;
+using Nokia.Utilities.Culture;
+using Nokia.Utilities.Phone.Device;
+using Xunit;
+
+namespace Analytics.Tests
+{
+    /// <summary>
+    /// One collector stand-in for the test run; the libraries are pointed at it through their
+    /// configuration-service setting. Each test uses its own client key.
+    /// </summary>
+    internal static class Backend
+    {
+        public static readonly CollectorServer Collector = Start();
+
+        private static CollectorServer Start()
+        {
+            // A clean application store, so no configuration cached by an earlier run (with an
+            // earlier collector's address) is used.
+            using (IsolatedStorageFile store = IsolatedStorageFile.GetUserStoreForApplication())
+            {
+                store.Remove();
+            }
+            CollectorServer collector = new CollectorServer().Start();
+            Nokia.InAppAnalytics.Analytics.ConfigurationServiceUri = collector.BaseUri;
+            return collector;
+        }
+
+        public const string AppKey = "analytics-tests";
+        public const string AppName = "Nokia.Service.Analytics"; // the client name 039's engine registers
+        public const string AppVersion = "1.0";
+
+        private static IAnalyticsEngine engine;
+
+        /// <summary>
+        /// 039's engine as the phone app builds it, launched: it registers, initializes and starts
+        /// the one application client a process may have in 022.
+        /// </summary>
+        public static IAnalyticsEngine Engine
+        {
+            get
+            {
+                if (engine == null)
+                {
+                    engine = new AnalyticsEngineProvider(new Settings(), new Device(), new Culture()).Create();
+                    engine.Launch("Home");
+                }
+                return engine;
+            }
+        }
+
+        /// <summary>
+        /// The application client of 022 that the engine drives.
+        /// </summary>
+        public static Nokia.InAppAnalytics.Analytics App
+        {
+            get
+            {
+                _ = Engine;
+                return Nokia.InAppAnalytics.Analytics.Instance(AppKey, AppName, AppVersion);
+            }
+        }
+
+        /// <summary>
+        /// Sets the user's consent the way the app does. The library applies a change to the open
+        /// session on its broadcast thread, so this waits for that; an opt-in applies from the
+        /// next session, so the session is then restarted.
+        /// </summary>
+        public static void SetConsent(bool optedIn)
+        {
+            if (App.LoggingEnabled == optedIn)
+            {
+                return;
+            }
+            App.LoggingEnabled = optedIn;
+            System.Threading.Thread.Sleep(1000);
+            if (optedIn)
+            {
+                App.Stop("Home");
+                App.Start("Home");
+            }
+        }
+
+        public static string NewName(string name)
+        {
+            return name + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        public static bool Received(string eventName, int seconds = 20)
+        {
+            return Collector.WaitForBatch(b => b.EventNames.Contains(eventName), TimeSpan.FromSeconds(seconds));
+        }
+    }
+
+    internal sealed class Settings : IAnalyticsCollectorSettings
+    {
+        public string Key { get { return Backend.AppKey; } }
+
+        public string Version { get { return Backend.AppVersion; } }
+    }
+
+    internal sealed class Culture : IApplicationCulture
+    {
+        public event EventHandler CultureChanged { add { } remove { } }
+
+        public string Language { get { return "en"; } }
+
+        public string Territory { get { return "GB"; } }
+    }
+
+    internal sealed class Device : IDeviceIdentifiers
+    {
+        public string FirmwareVersion { get { return "1"; } }
+        public string HardwareVersion { get { return "1"; } }
+        public string Imei { get { return string.Empty; } }
+        public string Imsi { get { return string.Empty; } }
+        public string Manufacturer { get { return "StandIn"; } }
+        public string Mcc { get { return "234"; } }
+        public string Mnc { get { return "15"; } }
+        public string Model { get { return "StandInPhone"; } }
+        public string Msin { get { return string.Empty; } }
+        public string NetworkMcc { get { return "234"; } }
+        public string NetworkMnc { get { return "15"; } }
+
+        public void Refresh(bool force = false)
+        {
+        }
+    }
+
+    [CollectionDefinition("analytics", DisableParallelization = true)]
+    public class AnalyticsCollection
+    {
+    }
+}
