@@ -22,7 +22,6 @@ using Nokia.Entertainment.Music.Client.Models.Radio.History;
 using Nokia.Entertainment.Music.Client.Models.Radio.Offline;
 using Nokia.Entertainment.Music.Client.Models.Scrobbling;
 using Nokia.Entertainment.Music.Client.Models.Settings;
-using Nokia.Entertainment.Music.Client.Models.Startup;
 using Nokia.Entertainment.Music.Client.Models.Tiles;
 using Nokia.Entertainment.Music.Client.Proxy;
 using Nokia.Entertainment.Music.Client.Strings;

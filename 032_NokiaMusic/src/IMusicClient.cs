@@ -421,6 +421,11 @@ namespace Nokia.Music
 
         Task<Response<Private.Types.Acquire.RedeemVoucherResponse>> RedeemVoucherAsync(IEnumerable<Private.Types.Account.SubscriptionType> voucherTypes, string voucherCode, CancellationToken? cancellationToken = null);
 
+        /// <summary>
+        /// Redeems a voucher of any subscription type.
+        /// </summary>
+        Task<Response<Private.Types.Acquire.RedeemVoucherResponse>> RedeemVoucherAsync(string voucherCode, CancellationToken? cancellationToken = null);
+
         Task<Response<Private.Types.Devices.DeviceStatus>> GetDeviceStatusAsync(string deviceId, CancellationToken? cancellationToken = null);
 
         Task<ListResponse<Tweet>> GetTweetsForArtistAsync(string artistId, int? maxItems=null, CancellationToken? cancellationToken = null);
@@ -514,5 +519,18 @@ namespace Nokia.Music
         /// </summary>
         Task<Response> RegisterDeviceAsync(Platform platform, string deviceId, string timeZone, string language, string registrationId,
             CancellationToken? cancellationToken = null);
+
+        /// <summary>
+        /// The user's own playlists kept on the service (one page).
+        /// </summary>
+        Task<ListResponse<Private.Types.Playlists.UserPlaylist>> GetUserPlaylistsAsync(int startIndex = 0, int itemsPerPage = 100, CancellationToken? cancellationToken = null);
+
+        /// <summary>
+        /// Stores a new playlist (one without an id) or replaces the one with the playlist's id;
+        /// the answer is the playlist as stored, with its service id and version.
+        /// </summary>
+        Task<Response<Private.Types.Playlists.UserPlaylist>> SaveUserPlaylistAsync(Private.Types.Playlists.UserPlaylist playlist, CancellationToken? cancellationToken = null);
+
+        Task<Response<bool>> DeleteUserPlaylistAsync(string playlistId, CancellationToken? cancellationToken = null);
     }
 }

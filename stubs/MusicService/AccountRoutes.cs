@@ -67,6 +67,11 @@ namespace MusicService
             {
                 grant = this._users.GrantForRefresh(form["refresh_token"]);
             }
+            else if (grantType == "client_credentials")
+            {
+                // A token for the client itself: no user, only the scopes asked for.
+                grant = this._users.GrantClient(form["scope"]);
+            }
             else if (grantType.EndsWith(":anonid", StringComparison.Ordinal))
             {
                 if (string.IsNullOrEmpty(form["deviceid"]))
@@ -94,7 +99,7 @@ namespace MusicService
                 { "token_type", "bearer" },
                 { "expires_in", UserStore.TokenLifetimeSeconds },
                 { "userid", grant.UserId },
-                { "territory", user.Territory },
+                { "territory", user != null ? user.Territory : request.Territory ?? "gb" },
                 { "scope", grant.Scope }
             });
         }

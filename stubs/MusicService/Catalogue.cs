@@ -134,7 +134,13 @@ namespace MusicService
         public JObject GenreJson(string genreId)
         {
             var genre = this.Find(this.Genres, genreId);
-            return new JObject { { "id", genreId }, { "name", genre == null ? genreId : (string)genre["name"] } };
+            var json = new JObject { { "id", genreId }, { "name", genre == null ? genreId : (string)genre["name"] } };
+            if (genre != null && genre["languages"] != null)
+            {
+                json["languages"] = genre["languages"];
+            }
+
+            return json;
         }
 
         public JObject ArtistJson(JObject artist, bool full = true)
@@ -210,6 +216,11 @@ namespace MusicService
         /// <summary>
         /// A track as a play session or radio station plays it, with its stream addresses.
         /// </summary>
+        public string StreamUri(string trackId, string quality)
+        {
+            return this._baseAddress() + "streams/" + trackId + "/" + quality + ".mp3";
+        }
+
         public JObject PlayableTrackJson(JObject track, int stationIndex)
         {
             var json = this.ProductJson(track, false);

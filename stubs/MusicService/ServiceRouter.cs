@@ -84,7 +84,20 @@ namespace MusicService
                 case "events":
                     return this._catalogueRoutes.Events(request);
                 case "views":
+                    if (request.Segment(1) == "user")
+                    {
+                        var slots = new JArray();
+                        this._userRoutes.AppRoutes.UserView(
+                            (name, content) => slots.Add(new JObject { { "slot", name }, { "content", content } }),
+                            request,
+                            this.Users.UserForToken(request.BearerToken()),
+                            this._userRoutes.RelationshipJson);
+                        return ServiceResponse.Json(new JObject { { "slots", slots } });
+                    }
+
                     return this._catalogueRoutes.Views(request);
+                case "termsandconditions":
+                    return this._userRoutes.AppRoutes.Terms();
                 case "authorize":
                     return this._accountRoutes.Authorize(request);
                 case "users":

@@ -16,6 +16,8 @@ namespace MusicService
             this.Preferences = new JObject();
             this.Sessions = new Dictionary<string, PlaySession>();
             this.FavouriteUsers = new List<string>();
+            this.GenreRelationships = new JArray();
+            this.Playlists = new List<JObject>();
         }
 
         public string Id { get; set; }
@@ -45,5 +47,12 @@ namespace MusicService
         public List<string> FavouriteUsers { get; private set; }
 
         public int CollectionItems { get; set; }
+
+        /// <summary>
+        /// The genres the user likes ({ genreid, type } items) and the playlists they keep.
+        /// </summary>
+        public JArray GenreRelationships { get; set; }
+
+        public List<JObject> Playlists { get; private set; }
     }
 }

@@ -17,11 +17,18 @@ namespace MusicService
         private readonly Catalogue _catalogue;
         private readonly UserStore _users;
         private readonly Dictionary<string, JArray> _sharedSeeds = new Dictionary<string, JArray>();
+        private readonly AppRoutes _appRoutes;
 
         public UserRoutes(Catalogue catalogue, UserStore users)
         {
             this._catalogue = catalogue;
             this._users = users;
+            this._appRoutes = new AppRoutes(catalogue);
+        }
+
+        public AppRoutes AppRoutes
+        {
+            get { return this._appRoutes; }
         }
 
         private static ServiceResponse NotFound(string code = "notfound")
@@ -62,7 +69,15 @@ namespace MusicService
                     case "products":
                         return request.Segment(3) == null ? ServiceResponse.Json(Paging.Page(request, new JToken[0])) : NotFound();
                     case "relationships":
-                        return this.Relationships(request, caller);
+                        return request.Segment(3) == "genres" ? this._appRoutes.GenreRelationships(request, caller) : this.Relationships(request, caller);
+                    case "home":
+                        return this._appRoutes.Home(request, caller);
+                    case "medialinks":
+                        return this._appRoutes.MediaLinks(request);
+                    case "payments":
+                        return this._appRoutes.Payments(request);
+                    case "playlists":
+                        return this._appRoutes.Playlists(request, caller);
                     case "playsessions":
                     case "adsplaysessions":
                         return this.PlaySessions(request, caller);
@@ -183,6 +198,15 @@ namespace MusicService
                 .Reverse().GroupBy(m => (string)m["id"]).Select(g => this._catalogue.Find(this._catalogue.Mixes, g.Key))
                 .Where(m => m != null).Select(m => this._catalogue.MixJson(m, false));
             return ServiceResponse.Json(Paging.Page(request, mixes));
+        }
+
+        /// <summary>
+        /// A liked-artist relationship of the user, as the relationship calls and the user view
+        /// list it.
+        /// </summary>
+        internal JObject RelationshipJson(string type, string artistId, UserAccount user)
+        {
+            return this.RelationshipJson(type, this._catalogue.Find(this._catalogue.Artists, artistId), user);
         }
 
         private JObject RelationshipJson(string type, JObject artist, UserAccount user)

@@ -124,7 +124,7 @@ namespace MusicService
             lock (this._lock)
             {
                 TokenGrant grant;
-                if (accessToken == null || !this._accessTokens.TryGetValue(accessToken, out grant) || grant.ExpiresUtc <= DateTime.UtcNow)
+                if (accessToken == null || !this._accessTokens.TryGetValue(accessToken, out grant) || grant.ExpiresUtc <= DateTime.UtcNow || grant.UserId == null)
                 {
                     return null;
                 }
@@ -153,6 +153,17 @@ namespace MusicService
                 destination.Relationships.AddRange(source.Relationships.Where(r => !destination.Relationships.Contains(r)));
                 source.History.Clear();
                 source.Relationships.Clear();
+            }
+        }
+
+        /// <summary>
+        /// A client token: it names no user, so user calls made with it are refused.
+        /// </summary>
+        public TokenGrant GrantClient(string scope)
+        {
+            lock (this._lock)
+            {
+                return this.Grant(null, scope);
             }
         }
 

@@ -1,4 +1,3 @@
-using Nokia.Entertainment.Music.Client.Models.Culture;
 using Nokia.Music.Features.Platform;
 
 namespace Nokia.Entertainment.Music.Client.DependencyInjection

@@ -1,6 +1,5 @@
 #pragma warning disable CS1591
 
-using Nokia.Entertainment.Music.Client.Models.DeviceIdentifying;
 using Nokia.Entertainment.Music.Client.Models.Errors;
 
 namespace Nokia.Entertainment.Music.Client.DependencyInjection

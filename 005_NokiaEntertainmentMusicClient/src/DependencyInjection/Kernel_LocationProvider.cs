@@ -2,7 +2,6 @@
 
 using Nokia.Entertainment.Music.Client.Models.Application;
 using Nokia.Entertainment.Music.Client.Models.GeoLocation;
-using Nokia.Entertainment.Music.Client.Models.LogicalDisk;
 
 namespace Nokia.Entertainment.Music.Client.DependencyInjection
 {

@@ -1,5 +1,5 @@
-using Nokia.Entertainment.Music.Client.Models.Subscriptions;
 using Nokia.Music.Features.Account;
+using Nokia.Entertainment.Music.Client.Models.Subscriptions;
 
 namespace Nokia.Entertainment.Music.Client.DependencyInjection
 {

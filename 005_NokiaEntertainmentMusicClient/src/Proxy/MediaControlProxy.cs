@@ -1,4 +1,3 @@
-using Nokia.Entertainment.Music.Client.Proxy.Interfaces;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices.WindowsRuntime;

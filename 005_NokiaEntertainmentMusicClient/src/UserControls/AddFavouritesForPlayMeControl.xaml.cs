@@ -1,5 +1,4 @@
 using System;
-using Nokia.Entertainment.Music.Client.Utilities;
 using Nokia.Entertainment.Music.Client.ViewModels.Favourites;
 using Windows.ApplicationModel.Search.Core;
 using Windows.UI.Xaml;

@@ -1,7 +1,6 @@
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 
-using Nokia.Entertainment.Music.Client.Models.Logging;
 using Nokia.Entertainment.Music.Client.DependencyInjection;
 
 namespace Nokia.Entertainment.Music.Client.UserControls

@@ -1,9 +1,7 @@
-using Nokia.Analytics.Diagnostics.Core.Log;
 using Nokia.Entertainment.Music.Client.DependencyInjection;
 using Nokia.Entertainment.Music.Client.ViewModels.StaticNotifications;
 using WinRTXamlToolkit.Tools;
 using Windows.UI.Xaml;
-using Nokia.Entertainment.Music.Client.Models.Logging;
 
 namespace Nokia.Entertainment.Music.Client.UserControls
 {

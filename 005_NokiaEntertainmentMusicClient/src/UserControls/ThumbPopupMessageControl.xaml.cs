@@ -3,7 +3,6 @@ using Windows.UI;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Media;
-using Nokia.Entertainment.Music.Client.Controllers;
 using Nokia.Entertainment.Music.Client.DependencyInjection;
 using Nokia.Entertainment.Music.Client.ViewModels.Thumbs;
 

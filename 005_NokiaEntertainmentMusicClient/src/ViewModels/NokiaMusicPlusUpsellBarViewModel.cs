@@ -5,9 +5,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels
     using Nokia.Entertainment.Music.Client.Models.Player;
     using Nokia.Entertainment.Music.Client.Models.Premium;
     using Nokia.Entertainment.Music.Client.Models.Settings;
-    using Nokia.Entertainment.Music.Client.Models.Settings.UserControls;
     using Nokia.Entertainment.Music.Client.Strings;
-    using Nokia.Entertainment.Music.Client.ViewModels.Connection;
     using Nokia.Entertainment.Music.Client.ViewModels.StaticNotifications;
     using Nokia.Music.Features.Account;
     using Nokia.Music.Features.Account.Entitlements;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Nokia.Media.AudioAgent.Core.Models.Logging;
 using Nokia.Utilities.Serialisation;
-using Nokia.Utilities.IoC;
 using ZMedia;
 
 namespace Nokia.Media.AudioAgent.Core

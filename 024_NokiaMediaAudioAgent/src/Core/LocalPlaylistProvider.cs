@@ -7,7 +7,6 @@ namespace Nokia.Media.AudioAgent.Core
     using Microsoft.Phone.BackgroundAudio;
     using Nokia.Media.AudioAgent.Core.Data.Types;
     using Nokia.Media.AudioAgent.Core.Extensions;
-    using Nokia.Media.AudioAgent.Core.MediaData;
     using Nokia.Media.AudioAgent.Core.Models;
     using Nokia.Media.AudioAgent.Core.Models.History;
     using Nokia.Media.AudioAgent.Core.Player;

@@ -22,7 +22,6 @@ using Nokia.Music.Features.Utilities.Collections;
 using Nokia.Music.Internal.Authorization;
 using Nokia.Music.Private.Commands;
 using Nokia.Music.Types;
-using Nokia.Service.Media.Contracts.Genome;
 using Nokia.Service.Media.Types.Radio;
 using Nokia.Utilities.Logging;
 using Nokia.Utilities.Network;

@@ -1,4 +1,3 @@
-using Nokia.Device.Utilities;
 using Nokia.Media.AudioAgent.Core.Data.Types;
 using Nokia.Media.AudioAgent.Core.Models;
 using Nokia.Media.AudioAgent.Core.Models.Caching;

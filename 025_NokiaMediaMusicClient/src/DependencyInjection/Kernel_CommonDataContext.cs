@@ -1,5 +1,4 @@
 using Nokia.Media.AudioAgent.Core.Data.Common;
-using Nokia.Media.AudioAgent.Core.Logging;
 
 namespace Nokia.Media.MusicClient.DependencyInjection
 {

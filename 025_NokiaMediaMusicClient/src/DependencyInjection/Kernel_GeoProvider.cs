@@ -1,4 +1,3 @@
-using Nokia.Music.Tasks;
 using Nokia.Utilities.Phone.Location;
 
 namespace Nokia.Media.MusicClient.DependencyInjection

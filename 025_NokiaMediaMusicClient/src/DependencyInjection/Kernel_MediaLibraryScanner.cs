@@ -3,9 +3,6 @@ using Nokia.Music;
 using Nokia.Music.Types;
 using Nokia.Music.Features;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Media.PhoneExtensions;
-using Nokia.Music.Tasks;
-using Nokia.Media.MusicClient.Models.Metadata;
 using Nokia.Media.MusicClient.Models.Library;
 
 namespace Nokia.Media.MusicClient.DependencyInjection

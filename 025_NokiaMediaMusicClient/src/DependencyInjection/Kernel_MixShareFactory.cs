@@ -6,10 +6,7 @@ using Nokia.Media.AudioAgent.Core.Data;
 using Microsoft.Phone.Shell;
 using System.Windows;
 using Microsoft.Phone.Net.NetworkInformation;
-using Nokia.Music.Features.Profile;
-using Nokia.Media.MusicClient.Models.Mix;
 using System.Windows.Threading;
-using Nokia.Music.Controls;
 
 namespace Nokia.Media.MusicClient.DependencyInjection
 {

@@ -1,4 +1,3 @@
-using Nokia.Asl.DependencyInjection;
 
 namespace Nokia.Media.MusicClient.DependencyInjection
 {

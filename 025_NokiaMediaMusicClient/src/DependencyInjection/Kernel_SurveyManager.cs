@@ -1,14 +1,8 @@
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Media.PhoneExtensions;
 using Nokia.Media.MusicClient.Models.Surveys;
 using Nokia.Music.Features;
 using Nokia.Music.Types;
-using Nokia.Music.Survey;
-using Nokia.Music.Features.Country;
-using Nokia.Music.Features.Playback;
-using Nokia.Music.Features.Phone;
 using Nokia.Music;
-using Nokia.Music.Tasks;
 
 namespace Nokia.Media.MusicClient.DependencyInjection
 {

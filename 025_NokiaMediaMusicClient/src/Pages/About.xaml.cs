@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Nokia.Music.Types;
-using Nokia.Media.MusicClient.Framework;
 
 namespace Nokia.Media.MusicClient.Pages
 {

@@ -1,5 +1,4 @@
 using Nokia.Media.MusicClient.DependencyInjection;
-using Nokia.Media.MusicClient.Helpers;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Windows;
-using Nokia.Media.MusicClient.Framework;
 using Nokia.Music;
 namespace Nokia.Media.MusicClient.Theme
 {

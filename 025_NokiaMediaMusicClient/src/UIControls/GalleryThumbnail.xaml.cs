@@ -5,10 +5,8 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Phone.Controls;
-using Nokia.Media.MusicClient.DataModel;
 using System.Windows.Media.Animation;
 using Nokia.Media.MusicClient.ViewModels.MoreInfo;
-using Nokia.Media.MusicClient.Models.Radio.Logic;
 
 namespace Nokia.Media.MusicClient.UIControls
 {

@@ -2,7 +2,6 @@ namespace Nokia.Media.MusicClient.ViewModels
 {
 	using System;
 	using Nokia.Media.MusicClient.Translations;
-	using Nokia.Music.Tasks;
 	using Nokia.Utilities.Phone.Application;
 	using Nokia.Utilities.Phone.Notification;
 

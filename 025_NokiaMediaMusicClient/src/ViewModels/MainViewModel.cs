@@ -49,7 +49,6 @@ using Nokia.Media.MusicClient.Models.Version;
 using Nokia.Media.MusicClient.ViewModels.Notifications;
 using Nokia.Media.MusicClient.ViewModels.Radio;
 using Nokia.Media.MusicClient.UIControls.Toast;
-using Nokia.Media.MusicClient.Utilities;
 
 namespace Nokia.Media.MusicClient.ViewModels
 {

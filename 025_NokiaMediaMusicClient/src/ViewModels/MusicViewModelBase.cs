@@ -6,14 +6,12 @@ namespace Nokia.Media.MusicClient.ViewModels
     using Nokia.Media.MusicClient.Models.ApplicationProgress;
     using Nokia.Media.MusicClient.ViewModels.ErrorHandler;
     using Nokia.Music.Private;
-    using Nokia.Music.Private.Api;
     using Nokia.Service.Media;
     using Nokia.Utilities.Culture;
     using Nokia.Utilities.Exceptions;
     using Nokia.Utilities.Network;
     using Nokia.Utilities.Phone.Navigation;
     using Nokia.Utilities.Phone.Notification;
-    using PhoneKit.Framework.Features;
     using Response = Nokia.Music.Response;
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System;
 using Nokia.Media.MusicClient.Models.DownloadWorkflow;
-using Nokia.Music.Phone.Extended;
 using Nokia.Utilities.Phone.Application;
 
 

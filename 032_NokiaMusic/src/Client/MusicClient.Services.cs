@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Net.Http;
+using Nokia.Music.Commands;
 using System.Threading;
 using System.Threading.Tasks;
 using Nokia.Music.Internal.Authorization;
@@ -14,6 +16,7 @@ using Nokia.Music.Private.Types.Account;
 using Nokia.Music.Private.Types.Home;
 using Nokia.Music.Private.Types.Media;
 using Nokia.Music.Private.Types.Payments;
+using Nokia.Music.Private.Types.Playlists;
 using Nokia.Music.Private.Types.Relationships;
 using Nokia.Music.Private.Types.Terms;
 using Nokia.Music.Types;
@@ -121,6 +124,37 @@ namespace Nokia.Music
                 Language = language,
                 RegistrationId = registrationId
             };
+            return this.RunAsync(command, cancellationToken);
+        }
+
+        public Task<Response<Nokia.Music.Private.Types.Acquire.RedeemVoucherResponse>> RedeemVoucherAsync(string voucherCode, CancellationToken? cancellationToken = null)
+        {
+            return this.RunAsync(new RedeemVoucherCommand { VoucherCode = voucherCode }, cancellationToken);
+        }
+
+        public Task<ListResponse<UserPlaylist>> GetUserPlaylistsAsync(int startIndex = 0, int itemsPerPage = 100, CancellationToken? cancellationToken = null)
+        {
+            return this.ListAsync(new CatalogueListCommand<UserPlaylist>("users/{user}/playlists/", UserPlaylist.FromJToken), startIndex, itemsPerPage, cancellationToken);
+        }
+
+        public Task<Response<UserPlaylist>> SaveUserPlaylistAsync(UserPlaylist playlist, CancellationToken? cancellationToken = null)
+        {
+            if (playlist == null)
+            {
+                throw new ArgumentNullException("playlist");
+            }
+
+            bool isNew = string.IsNullOrEmpty(playlist.Id);
+            var command = new UserActionCommand<UserPlaylist>(
+                isNew ? HttpMethod.Post : HttpMethod.Put,
+                isNew ? "users/{user}/playlists/" : "users/{user}/playlists/" + Uri.EscapeDataString(playlist.Id) + "/",
+                UserPlaylist.FromJToken) { Body = playlist.ToJToken() };
+            return this.RunAsync(command, cancellationToken);
+        }
+
+        public Task<Response<bool>> DeleteUserPlaylistAsync(string playlistId, CancellationToken? cancellationToken = null)
+        {
+            var command = new UserActionCommand<bool>(HttpMethod.Delete, "users/{user}/playlists/" + Escape(playlistId, "playlistId") + "/", null) { EmptyResult = true };
             return this.RunAsync(command, cancellationToken);
         }
     }

@@ -38,6 +38,27 @@ namespace GarvaTo
         public const string ArtistIdParameter = "artistId";
         public const string ArtistNameParameter = "artistName";
 
+        /// <summary>
+        /// The navigation parameters of the page: the artist's id and name, under the names the
+        /// page reads from its bundle (ArtistIdParameter, ArtistNameParameter).
+        /// </summary>
+        public sealed class NavObject
+        {
+            public NavObject()
+            {
+            }
+
+            public NavObject(string artistId, string artistName)
+            {
+                this.artistId = artistId;
+                this.artistName = artistName;
+            }
+
+            public string artistId { get; set; }
+
+            public string artistName { get; set; }
+        }
+
         private readonly IFavouritiZer _favouritizer;
         private readonly IInitiatePlayback _initiatePlayback;
         private readonly ILibrarian _librarian;

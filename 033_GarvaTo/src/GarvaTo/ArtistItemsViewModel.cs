@@ -608,7 +608,7 @@ namespace GarvaTo
             {
                 // ReplaceWith clears any earlier rows, so a reload never stacks a second copy of
                 // the first page.
-                ArtistItemsResults.ReplaceWith(itemsResponse.Wrap(null, Dispatcher, offlinedIds));
+                ArtistItemsResults.ReplaceWith(itemsResponse.Result.Wrap(null, Dispatcher, offlinedIds));
 
                 // A single placeholder row is added after the first page whenever the server
                 // reports more results. It is the marker that the load-more path later removes.
@@ -647,7 +647,7 @@ namespace GarvaTo
 
             Dispatcher.ToUi(() =>
             {
-                ArtistItemsResults.AddRange(itemsResponse.Wrap(null, Dispatcher, offlinedIds));
+                ArtistItemsResults.AddRange(itemsResponse.Result.Wrap(null, Dispatcher, offlinedIds));
 
                 // Removes the trailing loading placeholder only after the new page is appended, so
                 // the new items land before it. First() throws if no placeholder is in the list,

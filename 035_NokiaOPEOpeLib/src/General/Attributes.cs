@@ -182,7 +182,13 @@ namespace Nokia.OPE.OpeLib.General
         /// Back side of a payment card
         /// </summary>
         [EnumMember()]
-        Back
+        Back,
+
+        /// <summary>
+        /// Printed on both sides (a caller names this member; added after the existing ones)
+        /// </summary>
+        [EnumMember()]
+        Both
     }
 
 
@@ -244,6 +250,12 @@ namespace Nokia.OPE.OpeLib.General
         /// </summary>
         [EnumMember()]
         HiperCard,
+
+        /// <summary>
+        /// China UnionPay (a caller names this member; appended)
+        /// </summary>
+        [EnumMember()]
+        Cup,
     }
 
 

@@ -145,7 +145,7 @@ namespace Nokia.OPE.OpeLib.RequestBuilders
                 default:
                     throw new OpeException("Unsupported RequestType: " + requestType);
             }
-            return new Uri(servername + requestPath + request);
+            return new Uri((OpeServiceEndpoint.BaseUrl ?? servername) + requestPath + request);
         }
 
         /// <summary>

@@ -773,7 +773,7 @@ namespace Nokia.OPE.OpeUI.Models
         /// <returns>True if the check was performed successfully, false otherwise.</returns>
         private static bool LuhnCheck(string number, CardValidationMode? mode)
         {
-            // Modes other than Checksum skip the test entirely; no mode at all falls through to
+            // Modes other than Luhn skip the test entirely; no mode at all falls through to
             // the standard mod 10 test.
             if (mode.HasValue && mode != CardValidationMode.Luhn)
             {
@@ -805,7 +805,7 @@ namespace Nokia.OPE.OpeUI.Models
                 sum += digit;
             }
 
-            // DivideBy5 uses the same digit sum but only needs it to be divisible by 5 instead of
+            // Luhn5 uses the same digit sum but only needs it to be divisible by 5 instead of
             // by 10.
             if (mode == CardValidationMode.Luhn5)
             {

@@ -279,7 +279,7 @@ namespace Nokia.Payments.PaymentService
             if (addCardCommand.OPEResponse != null)
             {
                 // check the authorization response type to see if the request process completed successfully
-                if (addCardCommand.OPEResponse.result == AddCardResponseTypeResult.success)
+                if (addCardCommand.OPEResponse.result == AddCardResultType.Success)
                     return new ServiceResponse<AddCardResponseType>(CallState.OK, addCardCommand.OPEResponse);
                 else
                 {

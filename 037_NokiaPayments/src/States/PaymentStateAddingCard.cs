@@ -58,7 +58,7 @@ namespace Nokia.Payments.States
 
             // All three checks must pass: a transport success with a missing payload, or a payload
             // whose result is not Success, is still treated as a failure.
-            if (response.Status == ServiceResponseStatus.Success
+            if (response.Status == CallState.OK
                 && response.Payload != null
                 && response.Payload.result == AddCardResultType.Success)
             {

@@ -4,6 +4,7 @@ namespace Nokia.Payments.States
     using System.Threading.Tasks;
     using Music.Private.Types.Account;
     using Products;
+    using Subscription = Nokia.Payments.Products.Subscription;
 
     /// <summary>
     /// Represents the payment state in which the user's account status and products

@@ -7,11 +7,14 @@ namespace Accessories.Launcher
     {
         /// <summary>
         /// Multicast discovery (UPnP, WS-Discovery) goes to this machine unless DEVICEHUB_DISCOVERY_ADDRESS says otherwise;
-        /// the app-highlights server is the local one (stubs/AppHighlights) unless DEVICEHUB_APPHIGHLIGHTS_URI is set.
+        /// the app-highlights server is the local one (stubs/AppHighlights) unless DEVICEHUB_APPHIGHLIGHTS_URI is set;
+        /// the phone is on Wi-Fi unless WP_WIFI=off.
         /// </summary>
         public static void ApplyDefaults()
         {
             Default("DEVICEHUB_DISCOVERY_ADDRESS", "127.0.0.1");
+            // The phone is on Wi-Fi (its local network being this machine), whatever this machine's own network.
+            Default("WP_WIFI", "on");
             Default("DEVICEHUB_APPHIGHLIGHTS_URI", "http://127.0.0.1:8795/highlights-adapter-1.0/1/");
         }
 

@@ -42,6 +42,8 @@ namespace Nokia.Analytics.Internal.Logging
         // For task framework stuff
         TaskFramework           = 0x00001000,
         TaskObjects             = 0x00002000,
+        // The name the classes shared with Nokia.InAppAnalytics use for it
+        Tasks                   = TaskObjects,
 
         // For queue stuff
         TaskQueue               = 0x00004000,
@@ -87,5 +89,10 @@ namespace Nokia.Analytics.Internal.Logging
         // Testing flags
         TestCase                = 0x1000000000,
         TestCode                = 0x2000000000,
+
+        // Marker lines (a row of X, ! or * in the log)
+        XXX                     = 0x10000000000,
+        BangBangBang            = 0x20000000000,
+        HashHashHash            = 0x40000000000,
     }
 }

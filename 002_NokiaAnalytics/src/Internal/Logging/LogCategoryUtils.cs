@@ -44,11 +44,11 @@ namespace Nokia.Analytics.Internal.Logging
           categoryTag = "STORE";
           break;
 
-        case LogCategory.JSONStructure:
+        case LogCategory.JsonStructure:
           categoryTag = "JSON_STRUC";
           break;
 
-        case LogCategory.JSONData:
+        case LogCategory.JsonPayload:
           categoryTag = "JSON_DATA";
           break;
 

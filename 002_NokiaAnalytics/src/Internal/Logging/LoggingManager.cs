@@ -147,6 +147,47 @@ namespace Nokia.Analytics.Internal.Logging
             MethodException(LogCategory.Exception, ex, method, format, parameters);
         }
 
+        // Forms used by the classes this library shares with Nokia.InAppAnalytics: they name no method,
+        // and their first argument after the category is the format.
+        [Conditional("DEBUG")]
+        public static void Info(CapturePoint cp)
+        {
+            Info(cp, EMPTY_STRING);
+        }
+
+        public static void Exception(Exception ex)
+        {
+            Exception(EMPTY_STRING, ex);
+        }
+
+        public static void Critical(string format, object parameter, params object[] parameters)
+        {
+            MethodCritical(LogCategory.Critical, CapturePoint.Internal, EMPTY_STRING, format, Prepend(parameter, parameters));
+        }
+
+        [Conditional("DEBUG")]
+        public static void InfoEntry(LogCategory category, string format, object parameter, params object[] parameters)
+        {
+            InfoEntry(category, EMPTY_STRING, format, Prepend(parameter, parameters));
+        }
+
+        [Conditional("DEBUG")]
+        public static void InfoExit(LogCategory category, string format, object parameter, params object[] parameters)
+        {
+            InfoExit(category, EMPTY_STRING, format, Prepend(parameter, parameters));
+        }
+
+        private static object[] Prepend(object parameter, object[] parameters)
+        {
+            var all = new object[(parameters == null ? 0 : parameters.Length) + 1];
+            all[0] = parameter;
+            if (parameters != null)
+            {
+                parameters.CopyTo(all, 1);
+            }
+            return all;
+        }
+
         // Sets the log configuration.
         public static void Configure(LogCategory config)
         {
@@ -292,7 +333,7 @@ namespace Nokia.Analytics.Internal.Logging
                     // Ensuring the directory first keeps DeleteFile from failing on a missing
                     // folder; RunSync blocks the caller under the lock until both finish.
                     Internal.Common.AsyncHelpers.RunSync(() => PlatformStorage.EnsureDirectoryExists(PlatformDirectoryFactory.StorageType.Application, "analytics\\debug"));
-                    AsyncHelpers.RunSync(() => PlatformStorage.DeleteFile(PlatformDirectoryFactory.StorageType.Application, "analytics\\debug", filename));
+                    AsyncHelpers.RunSync(() => PlatformStorage.DeleteFile(PlatformDirectoryFactory.StorageType.Application, "analytics\\debug", filename, null));
                 }
                 catch (Exception)
                 {

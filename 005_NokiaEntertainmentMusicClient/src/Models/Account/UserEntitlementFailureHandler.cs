@@ -1,6 +1,5 @@
 using System;
 using Windows.UI.ApplicationSettings;
-using Nokia.Music.Debugging;
 using Nokia.Music.Features.Account;
 using Nokia.Entertainment.Music.Client.Models.Notification;
 using Nokia.Entertainment.Music.Client.Models.Settings;

@@ -11,9 +11,7 @@ using Nokia.Entertainment.Music.Client.Models.Application;
 using Nokia.Music;
 using Nokia.Music.Commands;
 using Nokia.Music.Internal;
-using Nokia.Music.Internal.Compression;
 using Nokia.Music.Internal.Request;
-using Nokia.Music.Internal.Response;
 
 namespace Nokia.Entertainment.Music.Client.Models.CommonFeatures
 {

@@ -2,7 +2,6 @@ using System;
 using Nokia.Entertainment.Music.Client.Logging;
 using Nokia.Entertainment.Music.Client.Models.Analytics;
 using Nokia.Entertainment.Music.Client.Models.Application;
-using Nokia.Entertainment.Music.Client.Models.MusicPlayer.ViewModels;
 using Nokia.Entertainment.Music.Client.Models.Settings;
 using Nokia.Entertainment.Music.Client.Strings;
 using Nokia.Music.Features.Platform;

@@ -6,7 +6,6 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites {
     using Nokia.Entertainment.Music.Client.Models.Settings;
     using Nokia.Music;
     using Nokia.Music.Types;
-    using Nokia.Entertainment.Music.Client.Toolkit;
 
     /// <summary>
     /// Add favourites model for play me flow.

@@ -5,7 +5,6 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites {
     using Nokia.Entertainment.Music.Client.Models.Networking;
     using Nokia.Music;
     using Nokia.Music.Features.Account;
-    using Nokia.Music.Features.DataProvider;
     using Nokia.Music.Private.Types.Relationships;
 
     /// <summary>

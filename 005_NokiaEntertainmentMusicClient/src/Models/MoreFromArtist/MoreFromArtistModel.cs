@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using Nokia.Entertainment.Music.Client.Kernel.Bindings;
 using Nokia.Music;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Utilities;

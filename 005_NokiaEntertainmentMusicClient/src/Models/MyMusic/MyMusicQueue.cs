@@ -14,7 +14,6 @@ using Nokia.Music.Features.Notifications;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Playlists;
-using Nokia.Music.Features.Playlists.Extensions;
 using Nokia.Music.Features.Utilities;
 using Nokia.Music.Features.Utilities.Collections;
 using Nokia.Music.Private.Serialisation;

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Windows.UI.Popups;
 using Nokia.Music.Features.Platform;
-using Nokia.Entertainment.Music.Client.Kernel.Bindings;
 using Nokia.Entertainment.Music.Client.Models.Application;
 
 namespace Nokia.Entertainment.Music.Client.Models.Notification

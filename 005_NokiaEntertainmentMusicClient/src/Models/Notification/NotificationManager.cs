@@ -1,4 +1,3 @@
-using Nokia.Entertainment.Music.Client.Extensions;
 using Nokia.Entertainment.Music.Client.Logging;
 using Nokia.Entertainment.Music.Client.Models.Errors;
 using Nokia.Entertainment.Music.Client.Models.Settings;

@@ -1,6 +1,5 @@
 using System;
 using Nokia.Music.Features.Navigation;
-using Nokia.Entertainment.Music.Client.Kernel.Bindings;
 using Nokia.Entertainment.Music.Client.Views;
 using Nokia.Entertainment.Music.Client.Strings;
 using NotificationsExtensions.ToastContent;

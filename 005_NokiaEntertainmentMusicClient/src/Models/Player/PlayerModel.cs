@@ -37,8 +37,6 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
     using Nokia.Entertainment.Music.Client.Models.Radio;
     using Nokia.Music.Features.Account;
     using Nokia.Music.Features.Platform;
-    using Nokia.Music.Features.Playlists.Property;
-    using Nokia.Music.Features.XDS;
     using Logger = Nokia.Entertainment.Music.Client.Logging.Logger;
 
     /// <summary>

@@ -1,12 +1,10 @@
 using Nokia.Entertainment.Music.Client.Models.Analytics;
 using Nokia.Entertainment.Music.Client.Models.Application;
 using Nokia.Entertainment.Music.Client.Models.Networking;
-using Nokia.Entertainment.Music.Client.Diagnostics;
 using Nokia.Music;
 using Nokia.Music.Features.Account.Entitlements;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Utilities;
-using Nokia.Music.Utilities;
 using Nokia.Music.Private.Commands;
 
 

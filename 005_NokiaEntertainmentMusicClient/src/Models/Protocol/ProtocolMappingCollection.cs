@@ -1,7 +1,4 @@
-using Nokia.Entertainment.Music.Client.Diagnostics;
 using Nokia.Music.Features.Protocol;
-using Nokia.Entertainment.Music.Client.Decode;
-using Nokia.Music.Private.Utilities;
 
 using System.Collections.Generic;
 

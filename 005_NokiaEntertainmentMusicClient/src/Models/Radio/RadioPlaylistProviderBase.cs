@@ -4,7 +4,6 @@ using Nokia.Entertainment.Music.Client.Models.Configuration;
 using Nokia.Entertainment.Music.Client.Models.Errors;
 using Nokia.Entertainment.Music.Client.Models.Radio.Data;
 using Nokia.Entertainment.Music.Client.Models.Radio.Offline;
-using Nokia.Entertainment.Music.Client.Models.Results;
 using Nokia.Music.Features.Account;
 using Nokia.Music.Features.Account.Entitlements;
 using Nokia.Music.Features.Errors;

@@ -16,7 +16,6 @@ namespace Nokia.Entertainment.Music.Client.Models.Scrobbling
     using Nokia.Music.Features.Playlists;
     using Nokia.Music.Features.Utilities;
     using Nokia.Music.Private.Serialisation;
-    using Nokia.Music.Private.UserHistory;
     using Nokia.Music.Types;
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Nokia.Music.Private.Store;
 using Nokia.Music.Features.Utilities.Collections;
 
 namespace Nokia.Entertainment.Music.Client.Models.Search

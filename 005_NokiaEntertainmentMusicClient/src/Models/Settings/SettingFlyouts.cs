@@ -3,7 +3,6 @@ namespace Nokia.Entertainment.Music.Client.Models.Settings
     using System;
     using System.Runtime.CompilerServices;
     using Nokia.Entertainment.Music.Client.ViewModels;
-    using Nokia.Entertainment.Music.Client.Views.NetPromoterScore;
     using Nokia.Entertainment.Music.Client.Views.Settings;
     using Nokia.Entertainment.Music.Client.Models.Analytics;
     using Nokia.Entertainment.Music.Client.Strings;

@@ -13,7 +13,6 @@ using System.Windows.Input;
 using Nokia.Entertainment.Music.Client.Commands;
 using Nokia.Entertainment.Music.Client.Models.Search;
 using Nokia.Entertainment.Music.Client.Models.Thumbs;
-using Nokia.Entertainment.Music.Client.Providers;
 using Nokia.Music.Features.Utilities.Collections;
 using Windows.ApplicationModel.Search;
 using Nokia.Entertainment.Music.Client.Models.Application;

@@ -4,7 +4,6 @@ using Nokia.Entertainment.Music.Client.Models;
 using Nokia.Entertainment.Music.Client.Models.Favourites;
 using Nokia.Entertainment.Music.Client.Models.Radio.Create;
 using Nokia.Entertainment.Music.Client.Models.Search;
-using Nokia.Entertainment.Music.Client.Navigation;
 using Nokia.Entertainment.Music.Client.ViewModels.Radio;
 using Nokia.Music.Features.Account.Entitlements;
 using Nokia.Music.Features.Player;

@@ -1,22 +1,17 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Nokia.ApplicationModel;
 using Nokia.Entertainment.Music.Client.Commands;
 using Nokia.Entertainment.Music.Client.Models;
 using Nokia.Entertainment.Music.Client.Models.Analytics;
-using Nokia.Entertainment.Music.Client.Models.Artists;
 using Nokia.Entertainment.Music.Client.Models.Image;
 using Nokia.Entertainment.Music.Client.Models.Inbox;
-using Nokia.Entertainment.Music.Client.Models.Releases;
 using Nokia.Entertainment.Music.Client.Models.Store;
 using Nokia.Entertainment.Music.Client.Models.Tasks;
 using Nokia.Entertainment.Music.Client.PubSub;
-using Nokia.Entertainment.Music.Client.Views.Collection;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Protocol;
 using Nokia.Music.Private.Types.Inbox;
-using Nokia.Music.Tasks;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels.Inbox
 {

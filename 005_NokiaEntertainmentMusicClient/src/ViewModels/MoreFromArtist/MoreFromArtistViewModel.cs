@@ -15,7 +15,6 @@ using Nokia.Entertainment.Music.Client.Models.Store;
 using Nokia.Entertainment.Music.Client.Views.MoreFromArtist;
 using Nokia.Entertainment.Music.Client.ViewModels.Radio;
 using Nokia.Entertainment.Music.Client.Models.Tasks;
-using Nokia.Entertainment.Music.Client.Models.GigLookup;
 using Nokia.Entertainment.Music.Client.Models.Radio.Data;
 using Nokia.Music.Features.Account.Entitlements;
 using Nokia.Music.Features.Navigation;

@@ -8,14 +8,11 @@ using Nokia.Entertainment.Music.Client.Models.MoreFromArtist;
 using Nokia.Entertainment.Music.Client.Models.Notification;
 using Nokia.Music.Private.Views;
 using Nokia.Music.Features.Platform;
-using Nokia.Music.Private.Collections;
 using Windows.Storage;
 using Windows.Storage.Pickers;
 using Windows.Storage.Streams;
 using Windows.Graphics.Imaging;
-using Nokia.Music.Config;
 using Nokia.Entertainment.Music.Client.Models.Settings;
-using Nokia.Entertainment.Music.Client.Helpers;
 
 
 namespace Nokia.Entertainment.Music.Client.ViewModels.MoreFromArtist

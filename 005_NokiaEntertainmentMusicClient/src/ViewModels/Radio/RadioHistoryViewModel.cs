@@ -8,7 +8,6 @@ using Nokia.Entertainment.Music.Client.Models.Radio.Data;
 using Nokia.Entertainment.Music.Client.Models.Radio.History;
 using Nokia.Entertainment.Music.Client.Models.Store;
 using Nokia.Entertainment.Music.Client.PubSub;
-using Nokia.Entertainment.Music.Client.Views.Store;
 using Nokia.Music.Features.Platform;
 using Nokia.Payments.Products;
 

@@ -4,7 +4,6 @@ using Nokia.Entertainment.Music.Client.Logging;
 using Nokia.Entertainment.Music.Client.Models.Notification;
 using Nokia.Entertainment.Music.Client.Strings;
 using Nokia.Music.Features.Platform;
-using Nokia.Music.Features.Server;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels.StaticNotifications
 {

@@ -2,7 +2,6 @@ using System.Windows.Input;
 using Nokia.Entertainment.Music.Client.Commands;
 using Nokia.Music.Features.Navigation;
 using Nokia.Music.Features.Platform;
-using Nokia.Music.Features.Server;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels.StaticNotifications
 {

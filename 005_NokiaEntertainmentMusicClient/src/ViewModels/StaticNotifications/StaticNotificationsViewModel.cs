@@ -1,8 +1,6 @@
 using System.Collections.ObjectModel;
 using Nokia.Music.Features.Navigation;
 using Nokia.Music.Features.Platform;
-using Nokia.Music.Features.Server;
-using Nokia.Entertainment.Music.Client.Repository;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels.StaticNotifications
 {

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using Nokia.Entertainment.Music.Client.Models.Store;
-using Nokia.Entertainment.Music.Client.Repository;
 using Nokia.Entertainment.Music.Client.Strings;
 using Nokia.Entertainment.Music.Client.Views.Downloads;
 using Nokia.Music.Features.Navigation;

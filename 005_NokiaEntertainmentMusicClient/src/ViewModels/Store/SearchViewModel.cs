@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Nokia.Entertainment.Music.Client.Models.Analytics;
 using Nokia.Entertainment.Music.Client.ViewModels.Search;
-using Nokia.Entertainment.Music.Client.ViewModels.Stubs.Search;
 using Nokia.Entertainment.Music.Client.Views.Search;
 using Nokia.Music.Features.Navigation;
 using Windows.ApplicationModel.Search;
@@ -10,12 +9,10 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Store
 {
     using Analytics;
     using Models.Search;
-    using Nokia.Entertainment.Music.Client.Models.Artists;
     using Nokia.Entertainment.Music.Client.Models.Radio;
     using Nokia.Entertainment.Music.Client.PubSub;
     using Nokia.Entertainment.Music.Client.Views;
     using Nokia.Entertainment.Music.Client.Views.MoreFromArtist;
-    using Nokia.Entertainment.Music.Client.Views.Stubs;
     using Nokia.Music.Features.Platform;
     using System;
     using System.Windows;

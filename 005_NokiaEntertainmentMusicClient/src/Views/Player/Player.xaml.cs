@@ -1,7 +1,6 @@
 namespace Nokia.Entertainment.Music.Client.Views.Player
 {
     using Nokia.Entertainment.Music.Client.DependencyInjection;
-    using Nokia.Entertainment.Music.Client.Models.Common;
     using Nokia.Entertainment.Music.Client.UserControls;
     using Nokia.Entertainment.Music.Client.ViewModels;
     using Nokia.Entertainment.Music.Client.ViewModels.Radio;

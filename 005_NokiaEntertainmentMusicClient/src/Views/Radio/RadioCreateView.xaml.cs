@@ -8,7 +8,6 @@ namespace Nokia.Entertainment.Music.Client.Views.Radio
     using Windows.UI.Xaml.Controls;
     using Windows.UI.Xaml.Input;
     using Music.Client.DependencyInjection;
-    using Music.Client.DesignViewModels.Radio;
 
     sealed partial class RadioCreateView : MusicUserControl
     {

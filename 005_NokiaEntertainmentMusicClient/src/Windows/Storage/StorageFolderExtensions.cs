@@ -67,7 +67,7 @@ namespace Windows.Storage
         /// <summary>
         /// Only compiled into DEBUG builds; release calls are removed.
         /// </summary>
-        [System.Diagnostics.Conditional("DEBUG")]
+        [global::System.Diagnostics.Conditional("DEBUG")]
         private static void ValidateFilename(string filename)
         {
             if (string.IsNullOrEmpty(filename))

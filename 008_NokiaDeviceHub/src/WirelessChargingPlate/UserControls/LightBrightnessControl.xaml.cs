@@ -46,8 +46,9 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.UserControls
                     }
 
                     // Every item's Tag must parse as an int; a value with no matching Tag is
-                    // stored but leaves the selection unchanged.
-                    var item = ListPicker.Items.FirstOrDefault(i => int.Parse(((i as ListPickerItem).Tag as string)) == value) as ListPickerItem;
+                    // stored but leaves the selection unchanged. While the control is still being
+                    // loaded (the picker selects its first item) there is no picker field yet.
+                    var item = ListPicker == null ? null : ListPicker.Items.FirstOrDefault(i => int.Parse(((i as ListPickerItem).Tag as string)) == value) as ListPickerItem;
                     if (item != null)
                     {
                         CurrentItem = item;

@@ -64,7 +64,7 @@ namespace Nokia.DeviceHub.Discovery.Common.Implementation
             {
                 return false;
             }
-            return socket.ReceiveFromAsync(e);
+            return Pending(socket.ReceiveFromAsync(e), e);
         }
 
         public bool SendToAsync(SocketAsyncEventArgs e)
@@ -73,8 +73,24 @@ namespace Nokia.DeviceHub.Discovery.Common.Implementation
             {
                 return false;
             }
-            return socket.SendToAsync(e);
+            return Pending(socket.SendToAsync(e), e);
         }
+
+        /// <summary>
+        /// An operation the socket completed at once raises no Completed event; it is reported through
+        /// Completed all the same (on the thread pool), so callers always get their completion.
+        /// </summary>
+        private static bool Pending(bool pending, SocketAsyncEventArgs e)
+        {
+            if (!pending)
+            {
+                System.Threading.ThreadPool.QueueUserWorkItem(_ => OnCompleted.Invoke(e, new object[] { e }));
+            }
+            return true;
+        }
+
+        private static readonly System.Reflection.MethodInfo OnCompleted = typeof(SocketAsyncEventArgs).GetMethod(
+            "OnCompleted", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 
         public void Close()
         {

@@ -7,7 +7,6 @@ using System.Linq.Expressions;
 using Nokia.Music.Types;
 using Nokia.Media.AudioAgent.Core.Data.Interfaces;
 using Nokia.Media.AudioAgent.Core.Data.Types;
-using Nokia.Media.AudioAgent.Core.Logging;
 using Nokia.Media.AudioAgent.Core.Models.Logging;
 
 namespace Nokia.Media.AudioAgent.Core.Data

@@ -1,5 +1,4 @@
 using Nokia.Media.AudioAgent.Core.Data;
-using Nokia.Media.AudioAgent.Core.Data.Extensions;
 using Nokia.Media.AudioAgent.Core.Data.Interfaces;
 using Nokia.Media.AudioAgent.Core.Data.Types;
 using Nokia.Media.AudioAgent.Core.Models.Logging;

@@ -2,9 +2,7 @@ using Nokia.Music.Private.Types.Config;
 namespace Nokia.Media.MusicClient.Models.Account
 {
     using System;
-    using Nokia.Music.Private.Types.Device;
     using Nokia.Utilities;
-    using Nokia.Music.Private.Types.Subscribe;
 
     /// <summary>
     /// Each limit is Upgradeable so that it can move between Free and Premium values without

@@ -11,7 +11,6 @@ using Nokia.Media.MusicClient.Translations;
 using Nokia.Music;
 using Nokia.Music.Features.Account;
 using Nokia.Music.Features.Account.Subscriptions;
-using Nokia.Music.Features.OPE;
 using Nokia.Music.Private;
 using Nokia.Music.Private.Types.Account;
 using Nokia.Music.Private.Types.Devices;

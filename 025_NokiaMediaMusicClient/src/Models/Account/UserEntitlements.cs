@@ -6,7 +6,6 @@ namespace Nokia.Media.MusicClient.Models.Account
     using Nokia.Media.AudioAgent.Core.Data.Types;
     using Nokia.Media.MusicClient.Models.Environment;
     using Nokia.Music.Private.Types.Config;
-    using Nokia.Music.Private.Types.Enums.Radio;
     using Nokia.Utilities;
     using Nokia.Utilities.Culture;
     using Nokia.Utilities.Logging;

@@ -7,7 +7,6 @@ namespace Nokia.Media.MusicClient.Models.Account
     using Nokia.Media.MusicClient.Models.CommonFeatures;
     using Nokia.Music;
     using Nokia.Music.Features.Account;
-    using Nokia.Music.Features.TypeExtensions;
     using Nokia.Music.Features.Utilities;
     using Nokia.Music.Private;
     using Nokia.Music.Private.Types.Preferences;

@@ -6,12 +6,10 @@ namespace Nokia.Media.MusicClient.Models.Analytics
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
-    using Framework;
     using Nokia.Media.AudioAgent.Core;
     using Nokia.Media.AudioAgent.Core.Data.Interfaces;
     using Nokia.Media.AudioAgent.Core.Data.Types;
     using Nokia.Media.AudioAgent.Core.Extensions;
-    using Nokia.Media.AudioAgent.Core.Logging;
     using Nokia.Media.AudioAgent.Core.Models.Logging;
     using Nokia.Media.AudioAgent.Core.Models.Radio;
     using Nokia.Media.AudioAgent.Core.Models.Version;
@@ -23,7 +21,6 @@ namespace Nokia.Media.MusicClient.Models.Analytics
     using Nokia.Music.Features.Account;
     using Nokia.Music.Features.Platform;
     using Nokia.Music.Private.Types.Account;
-    using Nokia.Music.Private.UserHistory;
     using Nokia.Music.Types;
     using Nokia.Service.Analytics;
     using Nokia.Service.Media;

@@ -1,9 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Nokia.Media.AudioAgent.Core.Models.Caching;
-using Nokia.Media.AudioAgent.Core.ViewModels.Artist;
 using Nokia.Media.MusicClient.Models.CommonFeatures;
-using Nokia.Media.MusicClient.Utils;
 using Nokia.Music;
 using Nokia.Music.Private;
 

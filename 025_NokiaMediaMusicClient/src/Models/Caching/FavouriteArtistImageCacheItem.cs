@@ -1,5 +1,4 @@
 using Nokia.Media.AudioAgent.Core.Models.Caching;
-using Nokia.Media.MusicClient.Utils;
 using Nokia.Music;
 
 namespace Nokia.Media.MusicClient.Models.Caching

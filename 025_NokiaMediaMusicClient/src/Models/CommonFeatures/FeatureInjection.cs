@@ -13,7 +13,6 @@ using Nokia.Music.Features.SoftwareUpdate;
 using Nokia.Music.Features.UserHistory;
 using Nokia.Music.Features.Utilities.Timers;
 using Nokia.Music.Private;
-using Nokia.Music.Private.UserHistory;
 using Nokia.Music.Types;
 using Nokia.Media.MusicClient.DependencyInjection;
 using Nokia.Music.Features.NetworkInformation;

@@ -5,7 +5,6 @@ using Nokia.Music.Features.UserHistory;
 using Nokia.Music.Features.Notifications;
 using Nokia.Music.Features.SoftwareUpdate;
 using Nokia.Music.Features.MusicScanner;
-using Nokia.Music.Private.UserHistory;
 
 namespace Nokia.Media.MusicClient.Models.CommonFeatures
 {

@@ -4,9 +4,7 @@ using Nokia.Music.Private.Settings;
 using Nokia.Music.Private.Commands.Inbox;
 using Nokia.Music.Internal.Authorization;
 using Nokia.Utilities.Culture;
-using Nokia.Utilities.Phone.Core.Environment;
 using Nokia.Media.AudioAgent.Core.Models.Logging;
-using Nokia.Utilities.Phone.Core.Debug.Trace;
 using System;
 
 namespace Nokia.Media.MusicClient.Models.CommonFeatures

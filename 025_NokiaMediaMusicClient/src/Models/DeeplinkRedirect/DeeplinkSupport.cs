@@ -1,4 +1,3 @@
-using Nokia.Media.MusicClient.UriRemapper;
 using System;
 using System.Windows;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Microsoft.Phone.BackgroundTransfer;
-using Nokia.Media.MusicClient.MediaTransferService.BackgroundAudioDownloader;
 using Nokia.Utilities;
 using Nokia.Utilities.Phone.BackgroundTransfer;
 using Nokia.Utilities.Serialisation;

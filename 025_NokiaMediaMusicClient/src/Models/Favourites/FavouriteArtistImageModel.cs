@@ -9,7 +9,6 @@ using Nokia.Media.MusicClient.Models.CommonFeatures;
 using Nokia.Music;
 using Nokia.Music.Features.Favourites;
 using Nokia.Music.Private;
-using Nokia.Utilities.DependencyInjection;
 using Nokia.Utilities.Network;
 
 namespace Nokia.Media.MusicClient.Models.Favourites

@@ -6,7 +6,6 @@ namespace Nokia.Media.MusicClient.Models.Gigs
     using Microsoft.Phone.Tasks;
     using Nokia.Music.Private.Types.Gigs;
     using Nokia.Utilities.Phone.Input;
-    using PhoneKit.Framework.Features;
     using Nokia.Utilities.Phone.Application;
     using Nokia.Media.MusicClient.ViewModels;
 

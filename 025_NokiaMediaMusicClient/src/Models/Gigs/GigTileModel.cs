@@ -4,14 +4,10 @@ namespace Nokia.Media.MusicClient.Models.Gigs
     using Nokia.Media.AudioAgent.Core.Models.Logging;
     using Nokia.Media.MusicClient.Models.Analytics;
     using Nokia.Music;
-    using Nokia.Music.Private.Location;
     using Nokia.Music.Private.Types.Gigs;
     using Nokia.Utilities.Phone.LiveTiles;
-    using Nokia.Utilities.Phone.System;
     using Nokia.Utilities.Serialisation;
     using Nokia.Utilities.UI.TileRenderer;
-    using PhoneKit.Framework.Core.Diagnostics;
-    using PhoneKit.Framework.Features;
     using System;
     using System.Collections.Generic;
     using System.Linq;

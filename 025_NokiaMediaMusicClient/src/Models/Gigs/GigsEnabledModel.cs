@@ -2,8 +2,6 @@ namespace Nokia.Media.MusicClient.Models.Gigs
 {
     using Nokia.Media.MusicClient.Models.Environment;
 
-    using PhoneKit.Framework.Core.MVVM;
-    using PhoneKit.Framework.Features;
     using System;
 
     /// <summary>

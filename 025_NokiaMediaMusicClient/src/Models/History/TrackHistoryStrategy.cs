@@ -12,7 +12,6 @@ namespace Nokia.Media.MusicClient.Models.History
     using Nokia.Media.AudioAgent.Core.Models.Radio;
     using Nokia.Media.MusicClient.Models.Analytics;
     using Nokia.Media.MusicClient.Models.CommonFeatures;
-    using Nokia.Music.Private.UserHistory;
     using Nokia.Music.Types;
 
     public class TrackHistoryStrategy : IHistoryStrategy

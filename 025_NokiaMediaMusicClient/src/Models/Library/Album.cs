@@ -4,8 +4,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework.Media;
-using Nokia.Diagnostics;
-using Nokia.Music.Phone.Extensions;
 using Nokia.Utilities;
 using MediaAlbum = Microsoft.Xna.Framework.Media.Album;
 

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Nokia.Media.AudioAgent.Core.Models.Logging;
-using Nokia.Media.MusicClient.Utils.Attributes;
 using Nokia.Utilities.Serialisation;
 using ZMedia;
 

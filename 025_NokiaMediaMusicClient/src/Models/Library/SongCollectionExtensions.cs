@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Nokia.Media.MusicClient.Models.Common;
 using Nokia.Utilities;
 
 namespace Nokia.Media.MusicClient.Models.Library

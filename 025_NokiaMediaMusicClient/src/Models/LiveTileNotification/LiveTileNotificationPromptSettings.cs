@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Nokia.Utilities.Phone.Application;
 using Nokia.Utilities.Phone.Navigation;
-using Microsoft.Phone.Scheduler;
 using Nokia.Media.MusicClient.Models.Account;
 using Nokia.Media.MusicClient.Models.LiveTileNotificationPrompt;
 

@@ -14,7 +14,6 @@ namespace Nokia.Media.MusicClient.Models.Media {
     using Nokia.Music.Types;
     using Nokia.Service.Media.Types.Radio;
     using Nokia.Utilities.Phone.Application;
-    using Nokia.Utilities.UI.Converters;
     using System;
     using System.Collections.Generic;
     using System.IO;

@@ -1,6 +1,5 @@
 using Microsoft.Phone.BackgroundAudio;
 using Nokia.Media.AudioAgent.Core;
-using Nokia.Media.MusicClient.Contracts.GenericData.Providers;
 using Nokia.Media.MusicClient.Models.Playback;
 using Nokia.Media.MusicClient.Models.Radio.Data;
 using Nokia.Media.MusicClient.Models.Radio.FullLengthClip;

@@ -1,4 +1,3 @@
-using Nokia.Music.Features.Services.Music.Search;
 using Nokia.Music.Features.Utilities.Collections;
 
 namespace Nokia.Media.MusicClient.Models.Search

@@ -2,7 +2,6 @@ using Nokia.Music.Types;
 using Nokia.Music.Features.Platform;
 using Nokia.Media.AudioAgent.Core;
 using Nokia.Media.MusicClient.Models.Playback;
-using Nokia.Music.Features.Asset;
 using Nokia.Music.Features.Sharing;
 using Nokia.Music.Features.Utilities;
 using Nokia.Music.Private;
@@ -17,7 +16,6 @@ namespace Nokia.Media.MusicClient.Models.Share
 {
     using Music.Features.Sharing;
     using Nokia.Media.MusicClient.Translations;
-    using Nokia.Utilities.UI.Converters;
 
     /// <summary>
     /// Provides the best behaviour for a share of the current Mix, which differs with regards to the available seeds

@@ -4,7 +4,6 @@ using Nokia.Media.AudioAgent.Core.Models.Radio;
 using Nokia.Media.MusicClient.Models.Environment;
 using Nokia.Music.Types;
 using Nokia.Service.Media.Types.Radio;
-using Nokia.Utilities.UI.Converters;
 using System;
 
 namespace Nokia.Media.MusicClient.Models.Share

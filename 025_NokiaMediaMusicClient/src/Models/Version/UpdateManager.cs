@@ -6,13 +6,10 @@ namespace Nokia.Media.MusicClient.Models.Version
     using System.Xml.Linq;
     using Microsoft.Phone.Tasks;
     using Music.Features.SoftwareUpdate;
-    using Music.Features.Telemetry;
     using Music.Features.Utilities;
     using Nokia.Media.AudioAgent.Core.Models.Logging;
     using Nokia.Media.AudioAgent.Core.Models.Version;
     using Nokia.Media.MusicClient.Models.CommonFeatures;
-    using Nokia.Music.Events;
-    using Nokia.Telemetry.Publishing;
     using Nokia.Utilities.Phone.Application;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System.Windows;
 using Microsoft.Phone.Controls;
 using Nokia.Music;
 using Nokia.Media.MusicClient.Pages.Debugging;
-using Nokia.Media.MusicClient.ViewModels.Debugging;
 using System.Windows.Controls;
 
 namespace Nokia.Media.MusicClient.Pages.Debugging

@@ -1,4 +1,3 @@
-using Nokia.Media.MusicClient.ViewModels.Debugging;
 using Nokia.Utilities.Phone;
 using System.Windows;
 using System.Windows.Controls;

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Navigation;
 using Nokia.Media.MusicClient.ViewModels.FTU;
 using Nokia.Media.MusicClient.DependencyInjection;
-using Nokia.Media.MusicClient.SettingPages;
 using System.ComponentModel;
 
 namespace Nokia.Media.MusicClient.Pages.FTU

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Navigation;
 using Microsoft.Phone.Controls;
 using Nokia.Music.Types;
-using Nokia.Media.MusicClient.Services;
 
 namespace Nokia.Media.MusicClient.Pages.GigFinder
 {

@@ -6,11 +6,9 @@ using Microsoft.Phone.Shell;
 using Nokia.Media.MusicClient.DependencyInjection;
 using Nokia.Media.MusicClient.Translations;
 using Nokia.Media.MusicClient.UIControls.Transitions;
-using Nokia.Media.MusicClient.ViewModel.GigFinder;
 using Nokia.Utilities;
 using Nokia.Utilities.Phone.Shell;
 using Nokia.Utilities.UI;
-using Nokia.Utilities.UI.Extensions;
 
 namespace Nokia.Media.MusicClient.Pages.GigFinder
 {

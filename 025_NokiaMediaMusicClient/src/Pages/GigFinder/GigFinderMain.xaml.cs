@@ -3,7 +3,6 @@ using System.Windows.Navigation;
 using Microsoft.Phone.Shell;
 using Nokia.Media.MusicClient.Translations;
 using Nokia.Media.MusicClient.UIControls.Transitions;
-using Nokia.Media.MusicClient.ViewModel.GigFinder;
 using Nokia.Utilities;
 using Nokia.Utilities.Phone.Shell;
 using Nokia.Utilities.UI;

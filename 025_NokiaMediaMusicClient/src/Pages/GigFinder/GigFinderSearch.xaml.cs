@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
 using Nokia.Media.MusicClient.UIControls.Transitions;
-using Nokia.Media.MusicClient.ViewModel.GigFinder;
 using Microsoft.Phone.Tasks;
 using Nokia.Media.MusicClient.UIControls;
 

@@ -1,7 +1,5 @@
 namespace Nokia.Media.MusicClient.Pages.GigFinder
 {
-    using Nokia.Media.MusicClient.ApplicationLogic.Providers;
-    using Nokia.Media.MusicClient.Attributes;
     using Nokia.Media.MusicClient.DependencyInjection;
     using Nokia.Media.MusicClient.ViewModels.GigFinder;
     using Nokia.Media.MusicClient.Pages;

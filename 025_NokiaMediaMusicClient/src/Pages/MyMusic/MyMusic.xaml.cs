@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
 using Nokia.Media.MusicClient.DependencyInjection;
-using Nokia.Media.MusicClient.PageInterfaces;
 using Nokia.Media.MusicClient.UIControls;
 using Nokia.Media.MusicClient.UIControls.Transitions;
 using Nokia.Media.MusicClient.ViewModels.MyMusic;

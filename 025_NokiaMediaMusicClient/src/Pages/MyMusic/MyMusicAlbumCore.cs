@@ -1,7 +1,5 @@
 namespace Nokia.Media.MusicClient.Pages.MyMusic
 {
-    using Nokia.Media.MusicClient.ApplicationLogic.Providers;
-    using Nokia.Media.MusicClient.Attributes;
     using Nokia.Media.MusicClient.DependencyInjection;
     using Nokia.Media.MusicClient.ViewModels.MyMusic;
     using Nokia.Media.MusicClient.Pages;

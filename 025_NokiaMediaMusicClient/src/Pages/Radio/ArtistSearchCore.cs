@@ -5,7 +5,6 @@ using System.Windows.Media.Animation;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.Phone.Controls;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Media.PhoneExtensions;
 using Microsoft.Phone.Shell;
 using Nokia.Media.MusicClient.ViewModels.Radio;
 using Nokia.Media.MusicClient.DependencyInjection;

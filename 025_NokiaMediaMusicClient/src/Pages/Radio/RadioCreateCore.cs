@@ -9,7 +9,6 @@ using Windows.System;
 using System.Diagnostics.CodeAnalysis;
 using Microsoft.Phone.Shell;
 using Newtonsoft.Json.Linq;
-using Microsoft.Xna.Framework.Media.PhoneExtensions;
 
 namespace Nokia.Media.MusicClient.Pages.Radio
 {

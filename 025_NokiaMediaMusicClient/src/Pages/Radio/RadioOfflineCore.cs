@@ -1,4 +1,3 @@
-using Nokia.Music.Phone;
 using Nokia.Media.MusicClient.ViewModels.Radio;
 
 namespace Nokia.Media.MusicClient.Pages.Radio

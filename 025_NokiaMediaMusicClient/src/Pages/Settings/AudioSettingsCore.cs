@@ -1,5 +1,4 @@
 using Nokia.Media.MusicClient.ViewModels.Settings;
-using Nokia.Music.Phone;
 
 namespace Nokia.Media.MusicClient.Pages.Settings
 {

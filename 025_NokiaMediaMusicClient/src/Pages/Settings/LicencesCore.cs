@@ -1,4 +1,3 @@
-using Nokia.Music.Phone;
 using Nokia.Media.MusicClient.ViewModels.Settings;
 
 namespace Nokia.Media.MusicClient.Pages.Settings

@@ -1,5 +1,4 @@
 using Nokia.Media.MusicClient.ViewModels.Settings;
-using Nokia.Music.Phone;
 using Nokia.Service.Analytics;
 
 namespace Nokia.Media.MusicClient.Pages.Settings

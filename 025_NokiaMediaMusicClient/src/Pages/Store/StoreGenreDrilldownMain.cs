@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Navigation;
 using Nokia.Media.MusicClient.DependencyInjection;
 using Nokia.Media.MusicClient.ViewModels.Store;
-using Nokia.Utilities.UI.Controls;
 namespace Nokia.Media.MusicClient.Pages.Store
 {
     /// <summary>

@@ -9,7 +9,6 @@ using Nokia.Media.MusicClient.ViewModels.Store;
 using Nokia.Music.Features.Utilities.Collections;
 using Nokia.Music.Types;
 using Nokia.Utilities.Phone.Shell;
-using Nokia.Utilities.UI.Controls;
 namespace Nokia.Media.MusicClient.Pages.Store
 {
     /// <summary>

@@ -1,6 +1,5 @@
 using Nokia.Media.MusicClient.DependencyInjection;
 using Nokia.Media.MusicClient.ViewModels.Store;
-using Nokia.Utilities.UI.Controls;
 namespace Nokia.Media.MusicClient.Pages.Store
 {
     /// <summary>

@@ -3,10 +3,8 @@ using System.Text;
 using Microsoft.Phone.Reactive;
 using Nokia.Media.MusicClient.Translations;
 using Nokia.Music;
-using Nokia.Music.Core.Search;
 using Nokia.Music.Features.Favourites;
 using Nokia.Music.Types;
-using Nokia.Music.Tasks;
 using Nokia.Utilities.Phone.Notification;
 
 namespace Nokia.Media.MusicClient.UIControls.Toast

@@ -1,9 +1,5 @@
 using System;
 using Coding4Fun.Toolkit.Controls;
-using Nokia.Media.MusicClient.Api;
-using Nokia.Media.MusicClient.Common;
-using Nokia.Media.MusicClient.Common.Logging;
-using Nokia.Media.MusicClient.Contracts.DataFlow;
 using Nokia.Media.MusicClient.Models.Media;
 using Nokia.Media.MusicClient.Translations;
 using Nokia.Music.Features.Favourites;

@@ -1,8 +1,6 @@
 using System;
-using Nokia.Media.MusicClient.Commands;
 using Nokia.Media.MusicClient.Models.DownloadWorkflow;
 using Nokia.Music;
-using Nokia.Music.Phone.Extended;
 using Nokia.Utilities.Phone.Application;
 using Nokia.Utilities.Phone.Device;
 

@@ -16,9 +16,7 @@ using Nokia.Media.MusicClient.Models.Account;
 namespace Nokia.Media.MusicClient.ViewModels.FTU
 {
     using Nokia.Media.MusicClient.DependencyInjection;
-    using Nokia.Music.Model.MusicCatalogueGetter;
     using Nokia.Utilities.Phone;
-    using Nokia.Utilities.Phone.UX;
     using Nokia.Utilities.Logging;
     using Nokia.Music.Types;
 

@@ -8,12 +8,10 @@ namespace Nokia.Media.MusicClient.ViewModels.Favourites
     using Nokia.Media.MusicClient.Models.Account;
     using Nokia.Media.MusicClient.Models.Analytics;
     using Nokia.Media.MusicClient.Models.CommonFeatures;
-    using Nokia.Media.MusicClient.Models.MusicPlayer;
     using Nokia.Media.MusicClient.ViewModels.Notifications;
     using Nokia.Music.Features.Account;
     using Nokia.Music.Features.Favourites;
     using Nokia.Music.Features.Platform;
-    using Nokia.Music.Model;
     using Nokia.Utilities.Phone.Input;
     using Nokia.Utilities.Phone.Navigation;
     using GenericResources = Nokia.Media.MusicClient.Resources.Generic.Strings;

@@ -1,17 +1,13 @@
 namespace Nokia.Media.MusicClient.ViewModels.GigFinder
 {
     using System.Runtime.CompilerServices;
-    using Nokia.AudioAgent.Models;
     using Nokia.Graphics;
     using Nokia.Media.MusicClient.Models.Artist;
     using Nokia.Music;
-    using Nokia.Music.Exceptions;
     using Nokia.Music.Private.Types.Gigs;
-    using Nokia.Notification;
     using Nokia.Utilities.Phone.Location;
     using System;
     using System.Threading.Tasks;
-    using Nokia.Music.Commands.Private;
     using Nokia.Media.AudioAgent.Core.Models.Caching;
 
     /// <summary>

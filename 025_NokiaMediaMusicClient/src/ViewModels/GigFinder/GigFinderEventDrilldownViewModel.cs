@@ -1,7 +1,6 @@
 using Nokia.Music;
 using Nokia.Music.Private.Types.Gigs;
 using Nokia.Music.Types;
-using Nokia.Media.MusicClient.Framework;
 using Nokia.Media.MusicClient.Models.DeeplinkRedirect;
 using Nokia.Media.MusicClient.Models.Gigs;
 using Nokia.Media.MusicClient.Models.Navigation;

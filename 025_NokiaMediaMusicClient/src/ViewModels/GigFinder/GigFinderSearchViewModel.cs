@@ -1,7 +1,5 @@
 using Nokia.Media.MusicClient.Models.Search;
 using Nokia.Music;
-using Nokia.Music.Phone;
-using Nokia.Music.Phone.Extensions;
 using Nokia.Music.Private.Types.Gigs;
 using Nokia.Service.Analytics;
 using Nokia.Utilities.Phone.Input;

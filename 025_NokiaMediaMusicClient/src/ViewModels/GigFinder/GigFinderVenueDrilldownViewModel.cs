@@ -1,6 +1,5 @@
 using Nokia.Media.AudioAgent.Core.Models.Logging;
 using Nokia.Music;
-using Nokia.Music.Phone;
 using Nokia.Music.Private.Types.Gigs;
 using Nokia.Utilities.Phone.Location;
 using System;

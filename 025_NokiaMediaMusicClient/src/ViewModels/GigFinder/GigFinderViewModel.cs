@@ -1,5 +1,4 @@
 using Nokia.Music;
-using Nokia.Music.Phone;
 using Nokia.Music.Private.Types.Gigs;
 using Nokia.Utilities.Phone.Location;
 using System;

@@ -1,7 +1,6 @@
 using System;
 using Nokia.Music;
 using Nokia.Music.Private;
-using Nokia.Music.Tasks;
 using Nokia.Music.Types;
 using Nokia.Utilities.Collections;
 using Nokia.Utilities.Phone.Application;

@@ -4,7 +4,6 @@ using Nokia.Media.MusicClient.Models.Account;
 using Nokia.Music;
 using Nokia.Music.Private;
 using Nokia.Music.Private.Types.Relationships;
-using Nokia.Music.Tasks;
 using Nokia.Utilities.Collections;
 using Nokia.Utilities.Phone.Application;
 

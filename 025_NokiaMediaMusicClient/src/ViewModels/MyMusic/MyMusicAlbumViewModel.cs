@@ -5,10 +5,7 @@ namespace Nokia.Media.MusicClient.ViewModels.MyMusic
     using Nokia.Media.AudioAgent.Core;
     using Nokia.Media.AudioAgent.Core.Models;
     using Nokia.Media.MusicClient.Models.Library;
-    using Nokia.Media.MusicClient.Models.Telemetry;
-    using Nokia.Media.MusicClient.Service.Telemetry;
     using Nokia.Media.MusicClient.Translations;
-    using Nokia.Media.MusicClient.Validation;
     using Nokia.Music.Features.Utilities.Collections;
     using Nokia.Utilities.Phone.Input;
 

@@ -11,10 +11,7 @@ namespace Nokia.Media.MusicClient.ViewModels.MyMusic
     using Nokia.Media.AudioAgent.Core.Models.Caching;
     using Nokia.Media.MusicClient.Models.Artist;
     using Nokia.Media.MusicClient.Models.Library;
-    using Nokia.Media.MusicClient.Models.Telemetry;
-    using Nokia.Media.MusicClient.Service.Telemetry;
     using Nokia.Media.MusicClient.Translations;
-    using Nokia.Media.MusicClient.Validation;
     using Nokia.Media.MusicClient.ViewModels.MoreInfo;
     using Nokia.Media.MusicClient.ViewModels.Radio;
     using Nokia.Music;

@@ -11,10 +11,7 @@ namespace Nokia.Media.MusicClient.ViewModels.MyMusic
     using Nokia.Media.MusicClient.Models.Navigation;
     using Nokia.Media.MusicClient.Models.PlayHistory;
     using Nokia.Media.MusicClient.Models.Radio.Player;
-    using Nokia.Media.MusicClient.Models.Telemetry;
-    using Nokia.Media.MusicClient.Service.Telemetry;
     using Nokia.Media.MusicClient.Translations;
-    using Nokia.Media.MusicClient.Validation;
     using Nokia.Utilities;
     using Nokia.Utilities.Logging;
     using Nokia.Utilities.Phone.Application;

@@ -2,22 +2,18 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Nokia.Media.AudioAgent.Core.Abstractions.Models.Player;
 using Nokia.Media.AudioAgent.Core.Extensions;
 using Nokia.Media.AudioAgent.Core.Models.History;
 using Nokia.Media.MusicClient.Models.Artist;
-using Nokia.Media.MusicClient.Models.ExceptionHandling;
 using Nokia.Media.MusicClient.Models.InitiatePlayback;
 using Nokia.Media.MusicClient.Models.Navigation;
 using Nokia.Media.MusicClient.Models.Radio.Artist;
 using Nokia.Media.MusicClient.Models.Radio.LiveTile;
 using Nokia.Media.MusicClient.Models.Radio.Offline;
-using Nokia.Media.MusicClient.Models.Tracking;
 using Nokia.Music.Features.Utilities.Collections;
 using Nokia.Music.Types;
 using Nokia.Utilities;
 using Nokia.Utilities.Phone.Application;
-using Nokia.Utilities.Phone.Diagnostic;
 using Nokia.Utilities.Phone.Input;
 
 namespace Nokia.Media.MusicClient.ViewModels.Radio

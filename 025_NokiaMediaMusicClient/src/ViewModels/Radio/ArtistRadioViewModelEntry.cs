@@ -1,11 +1,9 @@
 using System;
 using System.Threading.Tasks;
 using Nokia.Music.Types;
-using Nokia.Memory;
 using Nokia.Utilities;
 using Nokia.Utilities.Phone;
 using Nokia.Utilities.Phone.Application;
-using Nokia.Utilities.Phone.Debug;
 using Nokia.Media.MusicClient.Models.Radio.Artist;
 using Nokia.Media.MusicClient.Models.Artist;
 

@@ -5,17 +5,12 @@ using Nokia.Music.Types;
 using Nokia.Service.Media;
 using Nokia.Utilities;
 using Nokia.Utilities.Phone.Application;
-using Nokia.Utilities.Phone.Debug;
-using Nokia.Utilities.Phone.IO;
 using Nokia.Utilities.Phone.Input;
-using Nokia.Media.MusicClient.Configuration;
 using Nokia.Media.MusicClient.Models.Account;
 using Nokia.Media.MusicClient.Models.InitiatePlayback;
 using Nokia.Media.MusicClient.Models.Navigation;
 using Nokia.Media.MusicClient.Models.Radio.Artist;
-using Nokia.Media.MusicClient.Utilities;
 using Nokia.Music;
-using Nokia.Utilities.Phone.Input.EventArgs;
 using Nokia.Media.MusicClient.Models.Search;
 
 namespace Nokia.Media.MusicClient.ViewModels.Radio

@@ -3,7 +3,6 @@ using System.Linq;
 using Nokia.Media.AudioAgent.Core.Extensions;
 using Nokia.Media.AudioAgent.Core.Models.Radio;
 using Nokia.Music.Types;
-using Nokia.Utilities.UI.Converters;
 
 namespace Nokia.Media.MusicClient.ViewModels.Radio
 {

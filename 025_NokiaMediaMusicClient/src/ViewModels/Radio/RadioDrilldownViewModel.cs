@@ -16,8 +16,6 @@ using Nokia.Media.MusicClient.Models.Account;
 using Nokia.Media.MusicClient.Models.Environment;
 using Nokia.Media.MusicClient.Models.InitiatePlayback;
 using Nokia.Media.MusicClient.Models.Radio.LiveTile;
-using Nokia.Media.MusicClient.Configuration;
-using Nokia.Media.MusicClient.Models.Transactions;
 using System;
 
 namespace Nokia.Media.MusicClient.ViewModels.Radio

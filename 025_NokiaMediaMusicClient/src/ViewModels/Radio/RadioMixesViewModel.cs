@@ -6,14 +6,11 @@ using System.Windows.Input;
 using Nokia.Media.AudioAgent.Core.Models.Logging;
 using Nokia.Media.MusicClient.ViewModels;
 using Nokia.Media.AudioAgent.Core.Extensions;
-using Nokia.Media.MusicClient.Interfaces.Shell;
 using Nokia.Media.MusicClient.Models.Account;
-using Nokia.Media.MusicClient.Models.BackgroundAudio;
 using Nokia.Media.MusicClient.Models.CommonFeatures;
 using Nokia.Media.MusicClient.Models.InitiatePlayback;
 using Nokia.Media.MusicClient.Models.Radio.LiveTile;
 using Nokia.Media.MusicClient.Models.Radio.Offline;
-using Nokia.Media.MusicClient.ViewModels.Shell;
 using Nokia.Music;
 using Nokia.Music.Features.Account;
 using Nokia.Music.Features.Utilities.Collections;
@@ -25,7 +22,6 @@ using Nokia.Utilities.Phone.Input;
 using Nokia.Utilities.Phone.Notification;
 using Nokia.Media.AudioAgent.Core.Debugging;
 using Nokia.Media.MusicClient.Translations;
-using Nokia.Utilities.Phone.Telemetry;
 
 namespace Nokia.Media.MusicClient.ViewModels.Radio
 {

@@ -3,7 +3,6 @@ using Nokia.Media.MusicClient.Models.InitiatePlayback;
 using Nokia.Media.MusicClient.Models.Radio.Data;
 using Nokia.Media.MusicClient.Models.Radio.DataChargesWarning;
 using Nokia.Media.MusicClient.Models.Radio.Enabled;
-using Nokia.Utilities.Phone.Diagnostic;
 
 namespace Nokia.Media.MusicClient.ViewModels.Radio
 {

@@ -5,7 +5,6 @@ using Nokia.Media.MusicClient.Models.Share;
 using Nokia.Media.AudioAgent.Core.Models.UserHistory;
 using Nokia.Music.Types;
 using Nokia.Utilities;
-using Nokia.Utilities.Networking;
 using Nokia.Utilities.Phone.Application;
 using Nokia.Utilities.Phone.Input;
 using Nokia.Utilities.Phone.Tasks;

@@ -1,23 +1,14 @@
 using Microsoft.Phone.Controls;
-using Nokia.Controls.ApplicationBar;
 using Nokia.Media.AudioAgent.Core.Extensions;
-using Nokia.Media.MusicClient.Exceptions.Models;
-using Nokia.Media.MusicClient.Extensions;
-using Nokia.Media.MusicClient.Localisation;
 using Nokia.Media.MusicClient.Models;
 using Nokia.Media.MusicClient.Models.Analytics;
-using Nokia.Media.MusicClient.Models.CommonFeatures.Discovery;
 using Nokia.Media.MusicClient.Models.CommonFeatures.UserHistory;
 using Nokia.Media.MusicClient.Models.Gigs;
 using Nokia.Media.MusicClient.Models.InitiatePlayback;
 using Nokia.Media.MusicClient.Models.Navigation;
 using Nokia.Media.MusicClient.Models.Radio.LiveTile;
 using Nokia.Media.MusicClient.Models.Radio.Offline;
-using Nokia.Media.MusicClient.Models.Radio.Phone;
 using Nokia.Media.MusicClient.Models.Search;
-using Nokia.Media.MusicClient.Utilities;
-using Nokia.Media.MusicClient.ViewModels.Common;
-using Nokia.Media.MusicClient.ViewModels.ForYou;
 using Nokia.Media.MusicClient.ViewModels.GigFinder;
 using Nokia.Music;
 using Nokia.Music.Features.UserHistory;
@@ -32,7 +23,6 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
   using System.Windows;
   using System.Windows.Input;
   using Nokia.Media.AudioAgent.Core.Debugging;
-  using Nokia.Media.MusicClient.Utilities.ExceptionHandling;
   using Nokia.Media.MusicClient.ViewModels.Radio;
   using Nokia.Media.MusicClient.ViewModels.Settings;
   using Nokia.Music.Private.Types.Gigs;
@@ -42,8 +32,6 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
   using Nokia.Utilities.Phone.Application;
   using Nokia.Utilities.Phone.Input;
   using Nokia.Utilities.Phone.Location;
-  using Nokia.Utilities.Phone.Network;
-  using Nokia.Utilities.Phone.Sensors;
 
   /// <summary>
   /// Represents the store search results view model.

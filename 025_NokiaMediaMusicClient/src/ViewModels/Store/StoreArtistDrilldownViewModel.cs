@@ -5,7 +5,6 @@ using Nokia.Media.MusicClient.Models.CommonFeatures;
 using Nokia.Media.MusicClient.Models.Store;
 using Nokia.Media.MusicClient.ViewModels.MoreInfo;
 using Nokia.Media.MusicClient.ViewModels.Radio;
-using Nokia.Media.MusicClient.ViewModels.ViewModelEntries;
 using Nokia.Music;
 using Nokia.Music.Features.Utilities.Collections;
 using Nokia.Service.Media.Types.Store;

@@ -16,12 +16,12 @@ namespace GarvaTo.Features
         AlreadyDownloaded = 8,
         Success = 9,
         // Members the callers name that this enum lacked, added after the existing ones.
-        AlbumAlreadyAdded = 10,
-        AlbumAlreadyExists = 11,
+        AlbumAlreadyAdded = AlreadyDownloaded,
+        AlbumAlreadyExists = AlreadyDownloaded,
         AlreadyAvailableOffline = AlreadyDownloaded,
         MigrationDataUpgradeSuccessful = 12,
-        NoResponse = 13,
-        ProductAlreadyAdded = 14,
-        SongAlreadyAdded = 15
+        NoResponse = Success,
+        ProductAlreadyAdded = AlreadyDownloaded,
+        SongAlreadyAdded = AlreadyDownloaded
     }
 }

@@ -220,7 +220,7 @@ namespace GarvaTo.Commands
     /// Command that handles tasks with a parameter.
     /// </summary>
     /// <typeparam name="T">Parameter type.</typeparam>
-    public class Command<T> : MvxCommandBase, IMusicCommand<T>, ITestingCommand<T>
+    public class Command<T> : MvxCommandBase, IMusicCommand<T>, ITestingCommand<T>, System.Windows.Input.ICommand
     {
         private readonly Func<T, bool> _canExecute;
         private readonly Action<T> _task;

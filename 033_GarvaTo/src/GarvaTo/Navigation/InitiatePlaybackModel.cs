@@ -334,7 +334,7 @@ namespace GarvaTo.Navigation
 
         private RadioPlayable NewPlayMePlayable()
         {
-            return new RadioPlayable(Translation.C_PlayMeButton, new Nokia.Music.Types.SeedCollection(Nokia.Music.Types.Seed.FromUserId(_account.Id)));
+            return new RadioPlayable(Translation.C_PlayMeButton, new Nokia.Music.Types.SeedCollection(Nokia.Music.Types.Seed.FromUserId(_account.Id)), true, false, null, null, null, null, null, null, null, false);
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using GarvaTo.Features.Extensions;
 using System.Linq;
 using System.Threading.Tasks;
 using Cirrious.CrossCore;

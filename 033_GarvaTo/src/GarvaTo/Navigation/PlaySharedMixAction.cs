@@ -1,3 +1,4 @@
+using GarvaTo.Features.Extensions;
 using System.Threading.Tasks;
 using Cirrious.MvvmCross.ViewModels;
 using GarvaTo.Features.Library.Types;

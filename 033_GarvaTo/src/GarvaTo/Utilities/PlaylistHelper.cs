@@ -1,3 +1,4 @@
+using GarvaTo.ViewModels.Search;
 using System;
 using System.Collections.Generic;
 using System.Linq;

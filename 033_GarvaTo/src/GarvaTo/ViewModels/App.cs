@@ -70,7 +70,7 @@ namespace GarvaTo.ViewModels
             {
                 // The memory logger always captures at Debug, whatever level is saved, while the
                 // rolling logger honours the saved level.
-                Logger.LoggerInstance = new MultiLogger(new MemoryLogger(LogLevel.Debug), new RollingLogger(logLevel));
+                Logger.LoggerInstance = new MultiLogger(new MemoryLogger(LogLevel.Debug), new RollingLogger(logLevel, 500));
                 Logger.Critical(this, "==================== Enhanced Logging Enabled ====================");
             }
             Logger.Info(this, "Checking configured logging level...");

@@ -416,6 +416,28 @@ namespace GarvaTo.ViewModels
         }
 
         /// <summary>
+        /// Signs the user out at their request: the sign-out is recorded for analytics, the account
+        /// goes to the signed-out state (a failure is shown) and the screen's bindings are
+        /// refreshed.
+        /// </summary>
+        protected async System.Threading.Tasks.Task AccountSignOut()
+        {
+            Mvx.Resolve<GarvaTo.Features.Analytics.IAnalyticsEngine>().Process(new Nokia.Music.Types.UserEvent
+            {
+                Action = Nokia.Music.Types.UserEventAction.SignOut,
+                Initiator = Nokia.Music.Types.UserEventInitiator.User
+            });
+
+            var result = await Mvx.Resolve<GarvaTo.Features.Account.IAccount>().ToStateAsync(GarvaTo.Features.Account.AccountStateRequirement.SignedOut);
+            if (result.IsFailure)
+            {
+                HandleAuthenticationFailure(result);
+            }
+
+            RaiseAllPropertiesChanged();
+        }
+
+        /// <summary>
         /// Returns false after sending the user to app startup and closing this screen. The caller
         /// should stop its own setup when it gets false.
         /// </summary>

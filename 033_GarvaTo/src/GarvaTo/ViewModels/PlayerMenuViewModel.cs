@@ -146,10 +146,10 @@ namespace GarvaTo.ViewModels
 				return new Command(delegate
 				{
 					NavigationAnalyticsCollector.RegisterControl(NavigationControl.ArtistNameFromPlayerMenu);
-					ShowViewModel<ViewModels.ArtistDetailsViewModel>(new 
+					ShowViewModel<ArtistDetailsViewModel>(new 
 					{
-						ArtistId = PlayerDetails.ArtistId,
-						ArtistName = PlayerDetails.ArtistName
+						artistId = PlayerDetails.ArtistId,
+						artistName = PlayerDetails.ArtistName
 					}, null, null);
 				});
 			}

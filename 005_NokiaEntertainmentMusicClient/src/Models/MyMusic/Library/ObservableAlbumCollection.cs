@@ -1,13 +1,9 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Nokia.Entertainment.Music.Client.Models.MyMusic.Albums;
 using Nokia.Entertainment.Music.Client.Models.MyMusic.Comparison;
 using Nokia.Entertainment.Music.Client.Models.MyMusic.Database;
-using Nokia.Entertainment.Music.Client.Models.MyMusic.Library.Core;
-using Nokia.Entertainment.Music.Client.Models.MyMusic.Songs;
 using Nokia.Music.Features.Extensions;
-using Nokia.Music.Features.Logging;
 using Nokia.Music.Features.Utilities;
 
 namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library

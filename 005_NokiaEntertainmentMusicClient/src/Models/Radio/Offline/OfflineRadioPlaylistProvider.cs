@@ -6,7 +6,6 @@ using Nokia.Entertainment.Music.Client.Models.Errors;
 using Nokia.Entertainment.Music.Client.Models.Networking;
 using Nokia.Entertainment.Music.Client.Models.Notification;
 using Nokia.Entertainment.Music.Client.Models.Radio.Data;
-using Nokia.Entertainment.Music.Client.Models.Results;
 using Nokia.Entertainment.Music.Client.Strings;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Playlists;

@@ -3,7 +3,6 @@
 using System;
 using Microsoft.Devices;
 using Microsoft.Phone.Info;
-using Nokia.Device.Utilities.Core;
 using Nokia.Media.AudioAgent.Core.Models.Logging;
 using Nokia.Music.Features.Platform;
 using Nokia.Utilities.Phone.Device;

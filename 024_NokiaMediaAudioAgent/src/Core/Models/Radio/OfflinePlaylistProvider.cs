@@ -4,17 +4,13 @@ using System.Linq;
 using System.Threading.Tasks;
 using Nokia.Media.AudioAgent.Core.Data.Types;
 using Nokia.Media.AudioAgent.Core.Extensions;
-using Nokia.Media.AudioAgent.Core.Models.Authorization;
 using Nokia.Media.AudioAgent.Core.Models.Logging;
 using Nokia.Media.AudioAgent.Core.Player;
 using Nokia.Media.AudioAgent.Core.Models.History;
 using Nokia.Media.AudioAgent.Core.Types;
 using Nokia.Media.MusicClient.Translations;
-using Nokia.Music.Phone.Caching;
-using Nokia.Music.Phone.Caching.Translations;
 using Nokia.Music.Types;
 using Nokia.Media.AudioAgent.Core.Models;
-using Nokia.Media.AudioAgent.Core.Services;
 using Nokia.Service.Media.Types.Radio;
 
 namespace Nokia.Media.AudioAgent.Core.Models.Radio

@@ -3,7 +3,6 @@ namespace Nokia.Media.MusicClient.Models.Radio.Data
     using Nokia.Media.AudioAgent.Core;
     using Nokia.Media.AudioAgent.Core.Data;
     using Nokia.Media.AudioAgent.Core.Data.Interfaces;
-    using Nokia.Music.Private.Data;
 
     /// <summary>
     /// Provider class to inherit interface [IRadioDataRepositoryProvider]

@@ -2,7 +2,6 @@ namespace Nokia.Media.MusicClient.Models.Radio.Data
 {
     using Nokia.Music.Private;
     using Nokia.Media.AudioAgent.Core;
-    using Nokia.Media.AudioAgent.Core.Analytics;
     using Nokia.Media.AudioAgent.Core.Data.Interfaces;
     using Nokia.Media.AudioAgent.Core.Data.Types;
     using Nokia.Media.AudioAgent.Core.Debugging;
@@ -11,8 +10,6 @@ namespace Nokia.Media.MusicClient.Models.Radio.Data
     using Nokia.Media.MusicClient.Models.Premium;
     using Nokia.Media.MusicClient.Models.Radio.FullLengthClip;
     using Nokia.Media.MusicClient.Models.Radio.Preview;
-    using Nokia.Media.MusicClient.Models.Requests;
-    using Nokia.Media.MusicClient.Telemetry;
     using Nokia.Music.Types;
     using Nokia.Service.Media.Types.Nmu;
     using Nokia.Music;
@@ -25,7 +22,6 @@ namespace Nokia.Media.MusicClient.Models.Radio.Data
     using Nokia.Service.Media.Types.Radio;
     using Nokia.Media.MusicClient.Models.Account;
     using Nokia.Media.MusicClient.Translations;
-    using Nokia.Music.Types.Exceptions;
     using Nokia.Utilities.Culture;
 
     /// <summary>

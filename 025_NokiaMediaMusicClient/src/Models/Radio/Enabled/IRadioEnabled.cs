@@ -1,7 +1,6 @@
 using Nokia.Media.AudioAgent.Core.Models;
 using Nokia.Music.Types;
 using Nokia.Service.Media.Types.Radio;
-using Nokia.Service.Media.Types.Search;
 using Nokia.Service.Media.Types.Store;
 using System;
 using System.ComponentModel;

@@ -1,5 +1,4 @@
 using Nokia.Media.AudioAgent.Core;
-using Nokia.Media.AudioAgent.Core.Cache;
 
 namespace Nokia.Media.MusicClient.Models.Radio.FullLengthClip
 {

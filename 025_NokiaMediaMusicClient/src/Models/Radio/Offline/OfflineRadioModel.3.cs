@@ -9,7 +9,6 @@ using Nokia.Media.AudioAgent.Core.Models.Radio;
 using Nokia.Media.MusicClient.Models.DownloadWorkflow;
 using Nokia.Media.MusicClient.Models.Radio.Data;
 using Nokia.Media.MusicClient.Models.Radio.Player;
-using Nokia.Media.MusicClient.Models.Radio.Sync;
 using Nokia.Media.MusicClient.ViewModels.Radio;
 using Nokia.Music.Features.Account;
 using Nokia.Music.Types;

@@ -10,7 +10,6 @@ using Nokia.Media.MusicClient.ViewModels.Radio;
 using Nokia.Music;
 using Nokia.Music.Features.UserOperations;
 using Nokia.Music.Private.Commands;
-using Nokia.Music.Private.Services.Mix;
 using Nokia.Music.Types;
 using Nokia.Utilities.Logging;
 using Nokia.Utilities.Threading;

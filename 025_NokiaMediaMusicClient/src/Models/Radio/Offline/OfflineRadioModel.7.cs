@@ -2,7 +2,6 @@ using Nokia.Music;
 using Nokia.Music.Commands;
 using Nokia.Music.Private.Commands;
 using Nokia.Music.Types;
-using Nokia.Serialisation;
 using SoundQuality = Nokia.Music.Private.Commands.SoundQuality;
 using System;
 using System.Collections.Generic;
@@ -14,19 +13,11 @@ using Nokia.Media.AudioAgent.Core.Extensions;
 using Nokia.Media.AudioAgent.Core.Models.Radio;
 using Nokia.Media.MusicClient.ViewModels.Radio;
 using Nokia.Media.MusicClient.Translations;
-using Nokia.Utilities.Extensions;
 using System.Threading.Tasks;
 using Nokia.Media.MusicClient.Models.DownloadWorkflow;
 using PlaySessionSoundQuality = Nokia.Music.Private.Commands.SoundQuality;
-using Nokia.Music.Types.Converters;
-using Nokia.Utilities.Async;
-using Nokia.Utilities.Caching;
 using Nokia.Utilities.Logging;
-using Nokia.Utilities.UI.Converters;
-using Nokia.Serialisation.Json;
-using Nokia.Media.MusicClient.Entities.Polytag;
 using Nokia.Media.MusicClient.ViewModels;
-using Nokia.Media.MusicClient.Models.Polytag;
 
 namespace Nokia.Media.MusicClient.Models.Radio.Offline
 {

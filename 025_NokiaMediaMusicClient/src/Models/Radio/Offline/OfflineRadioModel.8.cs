@@ -4,7 +4,6 @@ using Nokia.Media.AudioAgent.Core.Models.Caching;
 using Nokia.Media.AudioAgent.Core.Models.Radio;
 using Nokia.Media.MusicClient.Translations;
 using Nokia.Music.Private.Commands;
-using Nokia.Music.Private.Interface.Service;
 using Nokia.Music.Types;
 using Nokia.Utilities.Logging;
 using Nokia.Utilities.Phone;

@@ -1,7 +1,6 @@
 using Nokia.Media.AudioAgent.Core;
 using Nokia.Media.MusicClient.Models.PlayHistory;
 using Nokia.Media.MusicClient.Models.Radio.Data;
-using Nokia.Music.Features.Radio.Models;
 using Nokia.Music.Types;
 using Nokia.Service.Media.Types.Radio;
 using System;

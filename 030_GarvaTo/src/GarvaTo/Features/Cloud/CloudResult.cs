@@ -5,9 +5,39 @@ namespace GarvaTo.Features.Cloud
     /// </summary>
     public sealed class CloudResult
     {
-        public CloudResult(CloudStatus status)
+        public CloudResult(CloudStatus status, string errorCode = null)
         {
             Status = status;
+            ErrorCode = errorCode ?? ((int)status).ToString(System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The code shown with the error (the status number unless the caller names one).
+        /// </summary>
+        public string ErrorCode { get; private set; }
+
+        /// <summary>
+        /// The error to show for the status: network problems as such, anything else the service
+        /// refused as a service issue; None when it went through.
+        /// </summary>
+        public Player.ErrorState ErrorState
+        {
+            get
+            {
+                switch (Status)
+                {
+                    case CloudStatus.Ok:
+                        return Player.ErrorState.None;
+                    case CloudStatus.NoNetwork:
+                        return Player.ErrorState.NotConnected;
+                    case CloudStatus.LimitedNetwork:
+                        return Player.ErrorState.LimitedConnectivity;
+                    case CloudStatus.SslError:
+                        return Player.ErrorState.SslError;
+                    default:
+                        return Player.ErrorState.ServiceIssue;
+                }
+            }
         }
 
         public CloudStatus Status { get; private set; }

@@ -18,5 +18,22 @@ namespace GarvaTo.Features.Extensions
         {
             return source != null && source.Any(predicate);
         }
+
+        /// <summary>
+        /// The elements in a random order.
+        /// </summary>
+        public static IList<T> Randomise<T>(this IEnumerable<T> source)
+        {
+            var random = new Random();
+            return source.OrderBy(item => random.Next()).ToList();
+        }
+
+        /// <summary>
+        /// Projects the elements; an empty sequence for a null one.
+        /// </summary>
+        public static IEnumerable<TResult> SelectSafe<T, TResult>(this IEnumerable<T> source, Func<T, TResult> selector)
+        {
+            return source == null ? Enumerable.Empty<TResult>() : source.Select(selector);
+        }
     }
 }

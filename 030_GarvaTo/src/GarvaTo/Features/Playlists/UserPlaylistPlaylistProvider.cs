@@ -15,7 +15,7 @@ namespace GarvaTo.Features.Playlists
     /// Plays a saved user playlist, keeping the next track index in the library database so
     /// playback resumes where it stopped.
     /// </summary>
-    public class UserPlaylistPlaylistProvider : OnDemandPlaylistProviderBase
+    public class UserPlaylistPlaylistProvider : OnDemandPlaylistProviderBase, PlaylistProviders.IPlaylistProvider
     {
         private readonly ILibraryDataContext _dataContext;
         private UserPlaylistPlayable _playable;

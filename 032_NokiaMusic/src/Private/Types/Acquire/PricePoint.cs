@@ -25,6 +25,8 @@ namespace Nokia.Music.Private.Types.Acquire
         VoucherUsedByYou,
         WrongVoucherType,
         UnknownError,
-        AlreadySubscribed
+        AlreadySubscribed,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        RedemptionLimitExceeded
     }
 }

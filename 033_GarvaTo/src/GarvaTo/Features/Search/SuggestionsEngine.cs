@@ -143,7 +143,7 @@ namespace GarvaTo.Features.Search
                 return null;
             }
 
-            UpdateSuggestions(artistSuggestions);
+            UpdateSuggestions(artistSuggestions.Result);
 
             return artistSuggestions.Result;
         }

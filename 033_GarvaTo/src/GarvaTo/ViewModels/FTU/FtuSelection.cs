@@ -14,6 +14,7 @@ namespace GarvaTo.ViewModels.FTU
     {
         private readonly Func<FtuSelection<T>, Task> _selectionChanged;
         private bool _selected;
+        private T _item;
 
         public FtuSelection(IDispatcher dispatcher, T item, Func<FtuSelection<T>, Task> selectionChanged)
             : base(dispatcher)
@@ -22,7 +23,14 @@ namespace GarvaTo.ViewModels.FTU
             _selectionChanged = selectionChanged;
         }
 
-        public T Item { get; private set; }
+        /// <summary>
+        /// Settable so a placeholder row can be filled in once its item has arrived.
+        /// </summary>
+        public T Item
+        {
+            get { return _item; }
+            set { SetProperty(ref _item, value); }
+        }
 
         public bool Selected
         {

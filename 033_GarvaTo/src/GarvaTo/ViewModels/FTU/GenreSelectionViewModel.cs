@@ -117,7 +117,7 @@ namespace GarvaTo.ViewModels.FTU
             // The fetch runs in the background and is awaited only on confirm.
             _prefsTask = Task.Run(async () =>
             {
-                await _account.ToStateAsync();
+                await _account.ToStateAsync(AccountStateRequirement.Anonymous);
                 var accountPrefs = await _client.GetAllPreferencesAsync();
                 return accountPrefs;
             });

@@ -220,7 +220,7 @@ namespace GarvaTo.ViewModels.Home
                 // Play Mix
                 if (wrapper.Item.ItemType == HomeItemType.MyMix)
                 {
-                    await _playback.PlayMe().ConfigureAwait(false);
+                    await _playback.PlayMe(null).ConfigureAwait(false);
                 }
                 else
                 {

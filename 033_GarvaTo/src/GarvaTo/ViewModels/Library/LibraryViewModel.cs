@@ -251,11 +251,11 @@ namespace GarvaTo.ViewModels.Library
             if (SelectedItem is Song)
             {
                 var song = SelectedItem as Song;
-                var artist = Items.FirstOrDefault(x => x.Id == song.AlbumArtistId);
+                var artist = Items.OfType<IArtist>().FirstOrDefault(x => x.Id == song.AlbumArtistId);
                 if (artist != null)
                 {
                     ToggleArtist(artist);
-                    var album = Items.FirstOrDefault(x => x.Id == song.AlbumId);
+                    var album = Items.OfType<IAlbum>().FirstOrDefault(x => x.Id == song.AlbumId);
                     if (album != null)
                     {
                         await ToggleAlbumAsync(album).ContinueWith(Task =>
@@ -270,11 +270,11 @@ namespace GarvaTo.ViewModels.Library
             if (SelectedItem is Album)
             {
                 var album = SelectedItem as Album;
-                var artist = Items.FirstOrDefault(x => x.Id == album.ArtistId);
+                var artist = Items.OfType<IArtist>().FirstOrDefault(x => x.Id == album.ArtistId);
                 if (artist != null)
                 {
                     ToggleArtist(artist);
-                    var album1 = Items.FirstOrDefault(x => x.Id == album.Id);
+                    var album1 = Items.OfType<IAlbum>().FirstOrDefault(x => x.Id == album.Id);
                     if (album1 != null)
                     {
                         await ToggleAlbumAsync(album1);
@@ -806,6 +806,11 @@ namespace GarvaTo.ViewModels.Library
         private void RemoveItem(ILibraryItem item)
         {
             Dispatcher.ToUiAsync(() => Items.Remove(item)).Wait();
+        }
+
+        private void ClearItems()
+        {
+            Dispatcher.ToUiAsync(() => Items.Clear()).Wait();
         }
 
         private void AddItems(IEnumerable<ILibraryItem> items, int index)

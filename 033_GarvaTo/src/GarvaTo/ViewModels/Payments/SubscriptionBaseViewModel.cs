@@ -32,7 +32,7 @@ namespace GarvaTo.ViewModels.Payments
         private readonly ISubscriptionPurchaseModel _subscriptionPurchaseModel;
         private readonly ISubscriptions _subscriptions;
         private readonly IAccount _account;
-        private IAsyncMusicCommand<PremiumOffering> _subscribeCommand;
+        private IAsyncMusicCommand<Offering> _subscribeCommand;
 
         private bool _inProgress;
 
@@ -67,12 +67,12 @@ namespace GarvaTo.ViewModels.Payments
             _clientSettings = clientSettings;
         }
 
-        public IEnumerable<PremiumOffering> Offerings
+        public IEnumerable<Offering> Offerings
         {
             get { return _subscriptions.Offerings; }
         }
 
-        public IEnumerable<PremiumOffering> FreeTrials
+        public IEnumerable<Offering> FreeTrials
         {
             get { return _subscriptions.FreeTrials; }
         } 
@@ -97,7 +97,7 @@ namespace GarvaTo.ViewModels.Payments
             }
         }
 
-        public PremiumOffering MidTier
+        public Offering MidTier
         {
             get
             {
@@ -105,7 +105,7 @@ namespace GarvaTo.ViewModels.Payments
             }
         }
 
-        public PremiumOffering FreeMidTier
+        public Offering FreeMidTier
         {
             get
             {
@@ -140,12 +140,12 @@ namespace GarvaTo.ViewModels.Payments
             }
         }
 
-        public IAsyncMusicCommand<PremiumOffering> SubscribeCommand
+        public IAsyncMusicCommand<Offering> SubscribeCommand
         {
             get
             {
                 // Created once and cached, so every read returns the same command instance.
-                _subscribeCommand = _subscribeCommand ?? new AsyncCommand<PremiumOffering>(DoSubscribeCommandAsync);
+                _subscribeCommand = _subscribeCommand ?? new AsyncCommand<Offering>(DoSubscribeCommandAsync);
                 return _subscribeCommand;
             }
         }
@@ -161,12 +161,12 @@ namespace GarvaTo.ViewModels.Payments
             }
         }
 
-        public IAsyncMusicCommand<PremiumOffering> AcquireFreeTrialCommand
+        public IAsyncMusicCommand<Offering> AcquireFreeTrialCommand
         {
             get
             {
                 // Unlike SubscribeCommand, each read builds a new command.
-                return new AsyncCommand<PremiumOffering>(async x => await OnAcquireFreeTrialCommand(x));
+                return new AsyncCommand<Offering>(async x => await OnAcquireFreeTrialCommand(x));
             }
         }
 
@@ -174,7 +174,7 @@ namespace GarvaTo.ViewModels.Payments
         /// The busy state stays off during sign-in and is only shown while the trial is claimed. If
         /// sign-in fails, no result screen is shown.
         /// </summary>
-        private async Task OnAcquireFreeTrialCommand(PremiumOffering offering)
+        private async Task OnAcquireFreeTrialCommand(Offering offering)
         {
             InProgress = false;
 
@@ -182,7 +182,8 @@ namespace GarvaTo.ViewModels.Payments
             {
                 InProgress = true;
 
-                var success = await _subscriptionFreeTrial.AcquireFreeTrialAsync(offering);
+                var status = await _subscriptionFreeTrial.AcquireFreeTrialAsync(offering);
+                var success = status.HasValue && (int)status.Value >= 200 && (int)status.Value < 300;
 
                 if (success)
                 {
@@ -249,7 +250,7 @@ namespace GarvaTo.ViewModels.Payments
         /// <summary>
         /// The busy state is shown from the start, so it also covers sign-in.
         /// </summary>
-        private async Task DoSubscribeCommandAsync(PremiumOffering arg)
+        private async Task DoSubscribeCommandAsync(Offering arg)
         {
             InProgress = true;
 

@@ -50,6 +50,12 @@ namespace GarvaTo.ViewModels.Payments
 		}
 
 		/// <summary>
+		/// The navigation parameter naming the offering whose packages are listed (Init's
+		/// offeringId).
+		/// </summary>
+		public const string SubProductTypeKeyParamter = "offeringId";
+
+		/// <summary>
 		/// Builds the package list for the offering with the given id; the offering has to be
 		/// present in the subscription manager.
 		/// </summary>

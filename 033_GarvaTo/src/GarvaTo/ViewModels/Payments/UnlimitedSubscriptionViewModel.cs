@@ -26,7 +26,7 @@ namespace GarvaTo.ViewModels.Payments
         /// <summary>
         /// Null when there is no paid unlimited offering. Free trials are not considered here.
         /// </summary>
-        public PremiumOffering PremiumTier
+        public Offering PremiumTier
         {
             get
             {
@@ -34,7 +34,7 @@ namespace GarvaTo.ViewModels.Payments
             }
         }
 
-        public PremiumOffering FreePremiumTier
+        public Offering FreePremiumTier
         {
             get
             {

@@ -1,3 +1,4 @@
+using GarvaTo.ViewModels.Playlists;
 using System;
 using Cirrious.MvvmCross.ViewModels;
 using GarvaTo.Features.Library;

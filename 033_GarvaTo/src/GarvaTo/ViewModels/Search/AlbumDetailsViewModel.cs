@@ -1,6 +1,7 @@
 namespace GarvaTo.ViewModels.Search
 {
     using System;
+    using GarvaTo.Features.Extensions;
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
@@ -407,7 +408,7 @@ namespace GarvaTo.ViewModels.Search
             // DateTime.MinValue serves as "no release date", so the year is left out in that case.
             if (Album.StreetReleaseDate > DateTime.MinValue)
             {
-                albumInfo.Add(Album.StreetReleaseDate.Year.ToString(CultureInfo.CurrentUICulture));
+                albumInfo.Add(Album.StreetReleaseDate.Value.Year.ToString(CultureInfo.CurrentUICulture));
             }
 
             // The result is joined with ", ", for example "Rock, 1999, 12 tracks" when genre and

@@ -1,5 +1,6 @@
 #region Using Directives
 
+using GarvaTo.ViewModels.Library;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
 using GarvaTo.Commands;

@@ -132,7 +132,7 @@ namespace GarvaTo.ViewModels.Search
                     // A full collection gets its own limit dialog; every other failure goes to the
                     // generic error display with its code prefixed by PMVM_.
                     case CloudStatus.Full:
-                        _messageBoxDisplayer.ShowDialog(new MessageBoxInfo("_Limit Reached", "_You have reached your limit") { PositiveButtonLabel = "OK" });
+                        _messageBoxDisplayer.ShowDialog(new MessageBoxInfo("_Limit Reached", "_You have reached your limit", NavigationSubPage.Unknown) { PositiveButtonLabel = "OK" });
                         break;
                     default:
                         _messageBoxDisplayer.ShowGarvaToError(result.ErrorState, "PMVM_" + result.ErrorCode);
@@ -147,6 +147,14 @@ namespace GarvaTo.ViewModels.Search
                 _notifications.ShowNotification(NotificationType.TrackSaved, OnTrackSavedNotificationTapped, SetTitleForTakeOfflineToast);
                 RaisePropertyChanged(() => SongGlobal);
             }
+        }
+
+        /// <summary>
+        /// Gets the title of the notice shown once the track is saved to the collection.
+        /// </summary>
+        private string SetTitleForTakeOfflineToast
+        {
+            get { return Strings.Translation.C_SavedToCollectionNotice; }
         }
 
         private void OnTrackSavedNotificationTapped()

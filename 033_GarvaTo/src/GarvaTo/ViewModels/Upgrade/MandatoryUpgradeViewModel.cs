@@ -13,7 +13,7 @@ namespace GarvaTo.ViewModels.Upgrade
         {
             get
             {
-                return new MvxCommand(() => TaskLauncher.LaunchStoreForUpgrade());
+                return new MvxCommand(() => Cirrious.CrossCore.Mvx.Resolve<GarvaTo.Features.ClientSpecific.ITaskLauncher>().LaunchStoreForUpgrade());
             }
         }
 

@@ -2,9 +2,10 @@ using System;
 using System.Collections.Generic;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Data;
-using Nokia.Dormevo.Sdk.Data.SerializationClasses;
-using Nokia.Dormevo.Sdk.Registration;
+using Nokia.Noa.Sdk.Data.SerializationClasses;
 using Nokia.Dormevo.Sdk.Interface;
+using Nokia.Noa.Sdk.Data;
+using Nokia.Noa.Sdk.Interface;
 
 namespace Nokia.Dormevo.Sdk.Core
 {
@@ -34,17 +35,17 @@ namespace Nokia.Dormevo.Sdk.Core
         /// <summary>
         /// Event for Authentication events.
         /// </summary>
-        private event DormevoGenericResponseHandler _partnerAuthenticationComplete;
+        private event NoaGenericResponseHandler _partnerAuthenticationComplete;
 
         /// <summary>
         /// Event for CreateShadowAccount events.
         /// </summary>
-        private event DormevoAuthenticationHandler _shadowAccountCreationComplete;
+        private event NoaAuthenticationHandler _shadowAccountCreationComplete;
 
         /// <summary>
         /// Event for LinkWithNokiaAccount events
         /// </summary>
-        private event DormevoAuthenticationHandler _accountLinkingComplete;
+        private event NoaAuthenticationHandler _accountLinkingComplete;
 
 
         /// <summary>
@@ -60,7 +61,7 @@ namespace Nokia.Dormevo.Sdk.Core
         /// <summary>
         /// Event when the Authentication with partner identity provider succeeds.
         /// </summary>
-        internal event DormevoGenericResponseHandler PartnerAuthenticationComplete
+        internal event NoaGenericResponseHandler PartnerAuthenticationComplete
         {
             add
             {
@@ -75,7 +76,7 @@ namespace Nokia.Dormevo.Sdk.Core
         /// <summary>
         /// Event when the Client wants to create a Shadow Dormevo Account.
         /// </summary>
-        internal event DormevoAuthenticationHandler ShadowAccountCreationComplete
+        internal event NoaAuthenticationHandler ShadowAccountCreationComplete
         {
             add
             {
@@ -92,7 +93,7 @@ namespace Nokia.Dormevo.Sdk.Core
         /// an external account with an existing valid Nokia account. If linking is successful
         /// the event would be fired with NO error.
         /// </summary>
-        internal event DormevoAuthenticationHandler AccountLinkingComplete
+        internal event NoaAuthenticationHandler AccountLinkingComplete
         {
             add
             {

@@ -1,4 +1,5 @@
 using Nokia.Dormevo.Sdk.Data;
+using Nokia.Noa.Sdk.Data;
 
 namespace Nokia.Dormevo.Sdk.Core
 {

@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Nokia.Dormevo.Sdk.Communication;
+using Nokia.Noa.Sdk.Communication;
 using Nokia.Dormevo.Sdk.Data;
-using Nokia.Dormevo.Sdk.Data.SerializationClasses;
+using Nokia.Noa.Sdk.Data.SerializationClasses;
 using Nokia.Dormevo.Sdk.Protocol;
-using Nokia.Dormevo.Sdk.Registration;
 using Nokia.Dormevo.Sdk.Utilities;
-using Nokia.Dormevo.Sdk.Utilities.NAC;
+using Nokia.Noa.Sdk.Utilities.NAC;
 using Nokia.Dormevo.Sdk.Interface;
+using Nokia.Noa.Sdk.Data;
 
 namespace Nokia.Dormevo.Sdk.Core
 {

@@ -1,13 +1,16 @@
-using Nokia.Dormevo.Sdk.Communication;
-using Nokia.Dormevo.Sdk.Common;
+using Nokia.Noa.Sdk.Communication;
+using Nokia.Noa.Sdk.Common;
 using Nokia.Dormevo.Sdk.Data;
-using Nokia.Dormevo.Sdk.Data.ProtocolSerializerClasses;
+using Nokia.Noa.Sdk.Data.ProtocolSerializerClasses;
 using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Dormevo.Sdk.Protocol;
 using Nokia.Dormevo.Sdk.Utilities;
 using System;
 using System.Globalization;
 using System.Threading.Tasks;
+using Nokia.Noa.Sdk.Core;
+using Nokia.Noa.Sdk.Data;
+using Nokia.Noa.Sdk.Utilities;
 
 
 namespace Nokia.Dormevo.Sdk.Core
@@ -50,7 +53,7 @@ namespace Nokia.Dormevo.Sdk.Core
         #region TermsAcceptance
 
         #region Public methods
-        internal async Task<DormevoErrorPrivate> FetchTermsUris(TermsOfServiceUrlFormat format, bool forceProfileLocale = false)
+        internal async Task<NoaErrorPrivate> FetchTermsUris(TermsOfServiceUrlFormat format, bool forceProfileLocale = false)
         {
             Logger.Log(this, "Fetching Tos Url's");
 
@@ -59,21 +62,21 @@ namespace Nokia.Dormevo.Sdk.Core
             await SetLocale(forceProfileLocale);
             if (string.IsNullOrEmpty(_language) || string.IsNullOrEmpty(_country))
             {
-                return DormevoErrorPrivate.UnknownError;
+                return NoaErrorPrivate.UnknownError;
             }
             return await FetchTermsUriFromServer(format);
         }
 
-        internal async Task<DormevoErrorPrivate> FetchTermsUriFromServer(TermsOfServiceUrlFormat format)
+        internal async Task<NoaErrorPrivate> FetchTermsUriFromServer(TermsOfServiceUrlFormat format)
         {
             #region Member variables
-            var taskCompletionSource = new TaskCompletionSource<DormevoErrorPrivate>();
+            var taskCompletionSource = new TaskCompletionSource<NoaErrorPrivate>();
             // Cleared first so a failed fetch never leaves stale links from a previous locale or
             // format.
             this._tosUrls = null;
             // Any format other than Html is requested as plain text.
             var responseFormat = (format == TermsOfServiceUrlFormat.Html) ? "html" : "text";
-            var result = DormevoErrorPrivate.UnknownError;
+            var result = NoaErrorPrivate.UnknownError;
             #endregion Member Variables
 
             try
@@ -92,14 +95,14 @@ namespace Nokia.Dormevo.Sdk.Core
 
                 #region Build Response
                 // Response has NOT issues, proceed parsing.
-                if (result == DormevoErrorPrivate.Ok)
+                if (result == NoaErrorPrivate.Ok)
                 {
                     try
                     {
                         _tosUrls = DormevoResponse.ParseDCS<TosUrls>(response.Response);
                         if (_tosUrls == null)
                         {
-                            result = DormevoErrorPrivate.UnknownError;
+                            result = NoaErrorPrivate.UnknownError;
                         }
                         // A null parse result is reported as UnknownError while _tosUrls stays
                         // null, so callers must check the result before reading TosUrls.
@@ -108,7 +111,7 @@ namespace Nokia.Dormevo.Sdk.Core
                     catch (Exception exception)
                     {
                         Logger.Log(this, "Fetching Tos Url's Response Parsing Failed: " + exception.Message + Environment.NewLine + exception.StackTrace);
-                        result = DormevoErrorPrivate.UnknownError;
+                        result = NoaErrorPrivate.UnknownError;
                         taskCompletionSource.SetResult(result);
                     }
                 }
@@ -116,18 +119,18 @@ namespace Nokia.Dormevo.Sdk.Core
                 else
                 {
                     // Response is not OK.
-                    if (result == DormevoErrorPrivate.ErrorInResponse)
+                    if (result == NoaErrorPrivate.ErrorInResponse)
                     {
-                        result = DormevoErrorPrivate.UnknownError;
+                        result = NoaErrorPrivate.UnknownError;
                     }
 
                     // Client Secret and Client ID are null. So throw an exception from here.
-                    else if (result == DormevoErrorPrivate.InvalidClientConfiguration)
+                    else if (result == NoaErrorPrivate.InvalidClientConfiguration)
                     {
                         // The exception is placed on a completion source nobody awaits; the caller
                         // only sees the returned code.
-                        taskCompletionSource.SetException(new DormevoInternalException(DormevoErrorPrivate.InvalidClientConfiguration));
-                        return DormevoErrorPrivate.InvalidClientConfiguration;
+                        taskCompletionSource.SetException(new DormevoInternalException(NoaErrorPrivate.InvalidClientConfiguration));
+                        return NoaErrorPrivate.InvalidClientConfiguration;
                     }
                     taskCompletionSource.SetResult(result);
                 }
@@ -140,25 +143,25 @@ namespace Nokia.Dormevo.Sdk.Core
                 Logger.Log(this, exception.Message + Environment.NewLine + exception.StackTrace);
                 // result still holds its value from before the throw, UnknownError unless
                 // response.Error was already read, so that value is returned.
-                taskCompletionSource.SetResult(DormevoErrorPrivate.UnknownError);
+                taskCompletionSource.SetResult(NoaErrorPrivate.UnknownError);
             }
             #endregion Exception Handling
             return result;
         }
 
-        internal async Task<DormevoErrorPrivate> CheckForOAuthTokens()
+        internal async Task<NoaErrorPrivate> CheckForOAuthTokens()
         {
             if (ClientSession.HasValidOAuth10Params())
             {
-                return DormevoErrorPrivate.Ok;
+                return NoaErrorPrivate.Ok;
             }
             // The completion source only satisfies the handler's constructor; the result is taken
             // from the awaited GetOAuth10Tokens call.
-            var ch = new TaskCompletionSource<DormevoErrorPrivate>();
+            var ch = new TaskCompletionSource<NoaErrorPrivate>();
             return await new TokenExchangeHandler(ch).GetOAuth10Tokens();
         }
 
-        internal async Task<DormevoErrorPrivate> UpdateTermsAcceptanceStatus(bool isTermsAccepted)
+        internal async Task<NoaErrorPrivate> UpdateTermsAcceptanceStatus(bool isTermsAccepted)
         {
             // An expired session is renewed first, and that path sends the terms update itself
             // only when isTermsAccepted is true.
@@ -167,19 +170,19 @@ namespace Nokia.Dormevo.Sdk.Core
                 Logger.Log(this, "UpdateTermsAcceptanceStatus: No valid session, start refresh. ");
                 return await RefreshAccountAndAcceptTerms(isTermsAccepted);
             }
-            var taskCompletionSource = new TaskCompletionSource<DormevoErrorPrivate>();
-            var result = DormevoErrorPrivate.UnknownError;
+            var taskCompletionSource = new TaskCompletionSource<NoaErrorPrivate>();
+            var result = NoaErrorPrivate.UnknownError;
 
             #region Fetch OAuth 1.0 Tokens if there is no valid Session
 
             result = await CheckForOAuthTokens();
-            if (result != DormevoErrorPrivate.Ok)
+            if (result != NoaErrorPrivate.Ok)
             {
                 // Disk errors are raised as exceptions on the local completion source, which
                 // nothing awaits; the caller still gets the plain error code.
-                if (result == DormevoErrorPrivate.DiskAccessDenied ||
-                    result == DormevoErrorPrivate.InsufficientDiskSpace ||
-                   result == DormevoErrorPrivate.GenericIOError)
+                if (result == NoaErrorPrivate.DiskAccessDenied ||
+                    result == NoaErrorPrivate.InsufficientDiskSpace ||
+                   result == NoaErrorPrivate.GenericIOError)
                 {
                     Logger.Log(this, "Terms acceptance failed while fetching oAuth10 tokens with " + result.ToString());
                     taskCompletionSource.SetException(new DormevoInternalException(result));
@@ -207,7 +210,7 @@ namespace Nokia.Dormevo.Sdk.Core
 
                 #region Parse Response
                 // Response has NOT issues, proceed parsing.
-                if (result == DormevoErrorPrivate.Ok)
+                if (result == NoaErrorPrivate.Ok)
                 {
                     try
                     {
@@ -228,7 +231,7 @@ namespace Nokia.Dormevo.Sdk.Core
                             ClientSession.Account.UserInfo.TermsInfo.HasAcceptedPrivacyPolicy = isTermsAccepted;
 
                             // Save the session details.
-                            var saveSessionResult = SaveSessionDetails<DormevoErrorPrivate>(ClientSession.Account, taskCompletionSource);
+                            var saveSessionResult = SaveSessionDetails<NoaErrorPrivate>(ClientSession.Account, taskCompletionSource);
                             // On a failed save, SaveSessionDetails is handed taskCompletionSource,
                             // and the method returns Ok from the server even though the local save
                             // failed.
@@ -237,11 +240,11 @@ namespace Nokia.Dormevo.Sdk.Core
                                 return result;
                             }
                         }
-                        taskCompletionSource.SetResult(DormevoErrorPrivate.Ok);
+                        taskCompletionSource.SetResult(NoaErrorPrivate.Ok);
                     }
                     catch(Exception)
                     {
-                        result = DormevoErrorPrivate.UnknownError;
+                        result = NoaErrorPrivate.UnknownError;
                         taskCompletionSource.SetResult(result);
                     }
                 }
@@ -249,16 +252,16 @@ namespace Nokia.Dormevo.Sdk.Core
                 else
                 {
                     // Response is not OK.
-                    if (result == DormevoErrorPrivate.ErrorInResponse)
+                    if (result == NoaErrorPrivate.ErrorInResponse)
                     {
-                        result = DormevoErrorPrivate.UnknownError;
+                        result = NoaErrorPrivate.UnknownError;
                     }
 
                         // Client Secret and Client ID are null. So throw an exception from here.
-                    else if (result == DormevoErrorPrivate.InvalidClientConfiguration)
+                    else if (result == NoaErrorPrivate.InvalidClientConfiguration)
                     {
-                        taskCompletionSource.SetException(new DormevoInternalException(DormevoErrorPrivate.InvalidClientConfiguration));
-                        return DormevoErrorPrivate.InvalidClientConfiguration;
+                        taskCompletionSource.SetException(new DormevoInternalException(NoaErrorPrivate.InvalidClientConfiguration));
+                        return NoaErrorPrivate.InvalidClientConfiguration;
                     }
 
                     // Stop processing
@@ -273,15 +276,15 @@ namespace Nokia.Dormevo.Sdk.Core
             {
                 Logger.Log(this, "Failed to create Terms update status request");
                 Logger.Log(this, exception.Message + Environment.NewLine + exception.StackTrace);
-                taskCompletionSource.SetResult(DormevoErrorPrivate.UnknownError);
+                taskCompletionSource.SetResult(NoaErrorPrivate.UnknownError);
             }
             #endregion exception Handling
             return result;
         }
-        private Task<DormevoErrorPrivate> RefreshAccountAndAcceptTerms(bool isTermsAccepted)
+        private Task<NoaErrorPrivate> RefreshAccountAndAcceptTerms(bool isTermsAccepted)
         {
-            TaskCompletionSource<DormevoErrorPrivate> tosTaskCompletionSource = new TaskCompletionSource<DormevoErrorPrivate>();
-            TaskCompletionSource<DormevoErrorPrivate> signInTaskCompletionSource = new TaskCompletionSource<DormevoErrorPrivate>();
+            TaskCompletionSource<NoaErrorPrivate> tosTaskCompletionSource = new TaskCompletionSource<NoaErrorPrivate>();
+            TaskCompletionSource<NoaErrorPrivate> signInTaskCompletionSource = new TaskCompletionSource<NoaErrorPrivate>();
 
             var signInHandler = new SignInHandler(signInTaskCompletionSource);
             
@@ -303,12 +306,12 @@ namespace Nokia.Dormevo.Sdk.Core
                 if (isTermsAccepted)
                 {
                     Logger.Log(this, "RefreshAccountAndAcceptTerms: Terms accepted - so sending not authorized");
-                    return Task.FromResult(DormevoErrorPrivate.NotAuthorised);
+                    return Task.FromResult(NoaErrorPrivate.NotAuthorised);
                 }
                 else
                 {
                     Logger.Log(this, "RefreshAccountAndAcceptTerms: Terms not accepted - send unknown error");
-                    return Task.FromResult(DormevoErrorPrivate.UnknownError);
+                    return Task.FromResult(NoaErrorPrivate.UnknownError);
                 }
             }
             // The sign-in result arrives through signInTaskCompletionSource, so the returned task
@@ -349,7 +352,7 @@ namespace Nokia.Dormevo.Sdk.Core
                         // With terms accepted, only network and clock errors pass through so the
                         // caller can retry; every other sign-in failure is reported as
                         // NotAuthorised.
-                        if (task.Result == DormevoErrorPrivate.NetworkUnavailable || task.Result == DormevoErrorPrivate.DeviceTimeOutOfSync)
+                        if (task.Result == NoaErrorPrivate.NetworkUnavailable || task.Result == NoaErrorPrivate.DeviceTimeOutOfSync)
                         {
                             Logger.Log(this, "RefreshAccountAndAcceptTerms: is basically a network or device time out of sync error. Propagate this to terms update screen");
                             result = task.Result;
@@ -357,7 +360,7 @@ namespace Nokia.Dormevo.Sdk.Core
                         else
                         {
                             Logger.Log(this, "RefreshAccountAndAcceptTerms: sending not authorized, actual result = " + task.Result);
-                            result = DormevoErrorPrivate.NotAuthorised;
+                            result = NoaErrorPrivate.NotAuthorised;
                         }
                         
                     }
@@ -373,9 +376,9 @@ namespace Nokia.Dormevo.Sdk.Core
 
         #region Locale
 
-        private async Task<DormevoErrorPrivate> SetLocale(bool forceProfileLocale = false)
+        private async Task<NoaErrorPrivate> SetLocale(bool forceProfileLocale = false)
         {
-            TaskCompletionSource<DormevoErrorPrivate> profileLocaleFetchTask = new TaskCompletionSource<DormevoErrorPrivate>();
+            TaskCompletionSource<NoaErrorPrivate> profileLocaleFetchTask = new TaskCompletionSource<NoaErrorPrivate>();
             if(ClientSession.HasValidSession() && ClientSession.Account.ProfileInfoPrivate != null)
             {
                 _country = ClientSession.Account.ProfileInfoPrivate.Country;
@@ -392,7 +395,7 @@ namespace Nokia.Dormevo.Sdk.Core
                 }
                 else
                 {
-                    return DormevoErrorPrivate.UnknownError;
+                    return NoaErrorPrivate.UnknownError;
                 }
             }
             // _country and _language are fields, so values from an earlier call stay in place and
@@ -413,7 +416,7 @@ namespace Nokia.Dormevo.Sdk.Core
                     _country = CultureInfo.CurrentCulture.ToString().Split(new[] { "-" }, StringSplitOptions.None)[1];
                 }
             }
-            return DormevoErrorPrivate.Ok;
+            return NoaErrorPrivate.Ok;
         }
 
         /// <summary>
@@ -428,7 +431,7 @@ namespace Nokia.Dormevo.Sdk.Core
                 profile = await ClientSession.Account.ProfileInfo;
                 if (forceProfileLocale && profile == null)
                 {
-                    var profileHandler = new ProfileHandler(new TaskCompletionSource<DormevoErrorPrivate>());
+                    var profileHandler = new ProfileHandler(new TaskCompletionSource<NoaErrorPrivate>());
                     await profileHandler.FetchProfileInfo(true);
                     profile = ClientSession.Account.ProfileInfoPrivate;
                 }
@@ -438,9 +441,9 @@ namespace Nokia.Dormevo.Sdk.Core
                 // Passing false makes the refresh only renew the session and post no terms update;
                 // the profile is read only when that refresh returns Ok.
                 var termsStatusFetch = await RefreshAccountAndAcceptTerms(false);
-                if (termsStatusFetch == DormevoErrorPrivate.Ok)
+                if (termsStatusFetch == NoaErrorPrivate.Ok)
                 {
-                    var profileHandler = new ProfileHandler(new TaskCompletionSource<DormevoErrorPrivate>());
+                    var profileHandler = new ProfileHandler(new TaskCompletionSource<NoaErrorPrivate>());
                     await profileHandler.FetchProfileInfo(true);
                     profile = ClientSession.Account.ProfileInfoPrivate;
                 }

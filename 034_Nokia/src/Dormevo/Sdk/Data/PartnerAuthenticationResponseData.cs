@@ -2,6 +2,8 @@ namespace Nokia.Dormevo.Sdk.Data
 {
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Dormevo.Sdk.Utilities;
+    using Nokia.Noa.Sdk.Data;
+    using Nokia.Noa.Sdk.Interface;
 
     internal class PartnerAuthenticationResponseData
     {

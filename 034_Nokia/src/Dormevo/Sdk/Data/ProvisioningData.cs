@@ -1,6 +1,7 @@
 using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
+using Nokia.Noa.Sdk.Data;
 
 namespace Nokia.Dormevo.Sdk.Data
 {

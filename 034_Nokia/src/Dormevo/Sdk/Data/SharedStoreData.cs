@@ -3,7 +3,7 @@ using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Dormevo.Sdk.Utilities;
 using System.Globalization;
-using Nokia.Dormevo.Utilities.Storage;
+using Nokia.Noa.Utilities.Storage;
 
 namespace Nokia.Dormevo.Sdk.Data
 {
@@ -29,7 +29,7 @@ namespace Nokia.Dormevo.Sdk.Data
             PartnerId = string.Empty;
             PartnerName = string.Empty;
             OpenUpdatePasswordInCaseOfError = false;
-            AccountType = DormeVoType.Normal;
+            AccountType = NoAType.Normal;
             PendingTOS = false;
             NokiaServerTimeOffset = new TimeSpan();
             SIMDataCache = string.Empty;
@@ -98,7 +98,7 @@ namespace Nokia.Dormevo.Sdk.Data
         /// <summary>
         /// This property is used to signify the type of Account
         /// </summary>
-        internal DormeVoType AccountType { get; set; }
+        internal NoAType AccountType { get; set; }
 
         /// <summary>
         /// This property is used to check if the Account Type is kid but the TOS were not accepted by an adult yet
@@ -152,7 +152,7 @@ namespace Nokia.Dormevo.Sdk.Data
                     PartnerId = sortableProps[10],
                     PartnerName = sortableProps[11],
                     OpenUpdatePasswordInCaseOfError = bool.Parse(sortableProps[12].ToLower()),
-                    AccountType = (DormeVoType)Enum.Parse(typeof(DormeVoType), sortableProps[13], false),
+                    AccountType = (NoAType)Enum.Parse(typeof(NoAType), sortableProps[13], false),
                     PendingTOS = bool.Parse(sortableProps[14].ToLower()),
                     SIMDataCache = sortableProps.Length > 15 ? sortableProps[15] : string.Empty,
                 };

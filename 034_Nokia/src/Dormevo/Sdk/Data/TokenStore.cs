@@ -5,7 +5,9 @@ using Nokia.Dormevo.Sdk.Utilities;
 
 using Nokia.Dormevo.Sdk.Interface;
 
-using Nokia.Dormevo.Utilities.Storage;
+using Nokia.Noa.Utilities.Storage;
+using Nokia.Noa.Sdk.Data;
+using Nokia.Noa.Sdk.Interface;
 
 
 namespace Nokia.Dormevo.Sdk.Data

@@ -1,8 +1,7 @@
 using System.Runtime.Serialization;
 using Nokia.Dormevo.Sdk.Core;
-using Nokia.Dormevo.Sdk.Networking;
 using Nokia.Dormevo.Sdk.Utilities;
-using Nokia.Dormevo.Utilities.Storage;
+using Nokia.Noa.Utilities.Storage;
 namespace Nokia.Dormevo.Sdk.Interface
 {
     /// <summary>

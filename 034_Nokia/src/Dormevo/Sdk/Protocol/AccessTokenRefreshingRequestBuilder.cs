@@ -4,6 +4,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Data;
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Dormevo.Sdk.Interface;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Refreshes an existing token, signing with that token and its secret rather than consumer

@@ -6,6 +6,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using System.Xml.Linq;
     using Nokia.Dormevo.Sdk.Data;
     using Nokia.Dormevo.Sdk.Interface;
+    using Nokia.Noa.Sdk.Protocol;
 
     internal class AccessTokenRefreshingResponseParser : ResponseParser
     {

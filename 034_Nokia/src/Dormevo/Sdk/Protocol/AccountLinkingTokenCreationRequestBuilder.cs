@@ -6,6 +6,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using System.Text;
     using Nokia.Dormevo.Sdk.Data;
     using Nokia.Dormevo.Sdk.Utilities;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Builds a consumer-signed request that links a partner's external token to an account, proven

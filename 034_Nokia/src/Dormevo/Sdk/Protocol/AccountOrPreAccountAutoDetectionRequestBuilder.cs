@@ -5,6 +5,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using System.Text;
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Dormevo.Sdk.Core;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Asks the server whether an account or pre-account already exists for this device and SIM.

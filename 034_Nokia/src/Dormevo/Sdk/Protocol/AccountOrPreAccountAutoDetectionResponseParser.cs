@@ -5,6 +5,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Core;
     using Nokia.Dormevo.Sdk.Data;
     using Nokia.Dormevo.Sdk.Utilities;
+    using Nokia.Noa.Sdk.Protocol;
 
     internal class AccountOrPreAccountAutoDetectionResponseParser : ResponseParser
     {

@@ -6,6 +6,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using System.Text;
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Dormevo.Sdk.Interface;
+    using Nokia.Noa.Sdk.Protocol;
 
     internal class CaptchaCreationRequestBuilder : RequestBuilder
     {

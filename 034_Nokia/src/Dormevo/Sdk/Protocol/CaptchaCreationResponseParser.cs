@@ -4,6 +4,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using System.Xml;
     using System.Xml.Linq;
     using Nokia.Dormevo.Sdk.Data;
+    using Nokia.Noa.Sdk.Protocol;
 
     internal class CaptchaCreationResponseParser : ResponseParser
     {

@@ -8,6 +8,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Data;
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Dormevo.Sdk.Utilities;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Parses external sign-in token creation responses.
@@ -136,14 +137,14 @@ namespace Nokia.Dormevo.Sdk.Protocol
                 var extensionsElement = userInfoElement.Element(this.Namespace + "extensions");
                 // Defaults to Normal. Only the exact, case-sensitive text "shadow" under
                 // extensions/accountType marks a shadow account.
-                account.AccountType = DormeVoType.Normal;
+                account.AccountType = NoAType.Normal;
                 if (extensionsElement != null)
                 {
                     var accountType = this.SafeElementParseString(
                         extensionsElement.Element(this.Namespace + "accountType"));
                     if (accountType == "shadow")
                     {
-                        account.AccountType = DormeVoType.Shadow;
+                        account.AccountType = NoAType.Shadow;
                     }
                 }
             }

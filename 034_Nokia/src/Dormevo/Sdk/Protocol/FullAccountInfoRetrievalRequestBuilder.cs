@@ -6,6 +6,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Core;
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Dormevo.Sdk.Utilities;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Builds the REST request for full account info retrieval.

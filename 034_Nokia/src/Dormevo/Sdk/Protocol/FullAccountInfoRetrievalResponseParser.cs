@@ -4,6 +4,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using System.Xml.Linq;
     using Nokia.Dormevo.Sdk.Core;
     using Nokia.Dormevo.Sdk.Utilities;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Parses full account information retrieval responses.

@@ -6,6 +6,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using System.Xml.Linq;
 
     using Nokia.Dormevo.Sdk.Utilities;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Builds the REST request for sending password recovery message.

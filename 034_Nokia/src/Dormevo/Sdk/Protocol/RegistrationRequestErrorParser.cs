@@ -4,6 +4,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using System.Xml.Linq;
 
     using Nokia.Dormevo.Sdk.Data;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Parses registration responses.

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 
 using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Dormevo.Sdk.Utilities;
+using Nokia.Noa.Sdk.Interface;
+using Nokia.Noa.Sdk.Protocol;
 
 namespace Nokia.Dormevo.Sdk.Protocol
 {

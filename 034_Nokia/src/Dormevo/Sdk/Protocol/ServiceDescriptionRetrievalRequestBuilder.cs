@@ -5,6 +5,8 @@ namespace Nokia.Dormevo.Sdk.Protocol
 
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Dormevo.Sdk.Utilities;
+    using Nokia.Noa.Sdk.Interface;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Builds the REST request for retrieving service description.

@@ -4,6 +4,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using System.Xml.Linq;
 
     using Nokia.Dormevo.Sdk.Interface;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Parses TOS retrieval responses.

@@ -8,6 +8,8 @@ namespace Nokia.Dormevo.Sdk.Protocol
 
     using Nokia.Dormevo.Sdk.Data;
     using Nokia.Dormevo.Sdk.Utilities;
+    using Nokia.Noa.Sdk.Data;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Builds the REST request for shadow account creation.

@@ -7,6 +7,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Core;
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Dormevo.Sdk.Utilities;
+    using Nokia.Noa.Sdk.Protocol;
 
     /// <summary>
     /// Parses shadow account creation responses.
@@ -89,7 +90,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
                         this.SafeElementParseString(userInfo.Element(this.Namespace + "emailVerified")),
                     TokenExpiry = tokenExpireTime.ToUniversalTime(),
                     TimeToLive = timetoLive,
-                    AccountType = DormeVoType.Shadow,
+                    AccountType = NoAType.Shadow,
                 };
             }
 

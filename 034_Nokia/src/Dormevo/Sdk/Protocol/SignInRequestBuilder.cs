@@ -6,6 +6,7 @@ using System.Security.Cryptography;
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Dormevo.Sdk.Core;
+using Nokia.Noa.Sdk.Protocol;
 
 namespace Nokia.Dormevo.Sdk.Protocol
 {

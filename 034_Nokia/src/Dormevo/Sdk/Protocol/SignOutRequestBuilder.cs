@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Dormevo.Sdk.Core;
+using Nokia.Noa.Sdk.Protocol;
 
 namespace Nokia.Dormevo.Sdk.Protocol
 {

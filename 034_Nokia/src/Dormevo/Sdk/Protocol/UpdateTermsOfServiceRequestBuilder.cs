@@ -4,6 +4,7 @@ using System.Text;
 
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Dormevo.Sdk.Core;
+using Nokia.Noa.Sdk.Protocol;
 
 namespace Nokia.Dormevo.Sdk.Protocol
 {

@@ -6,19 +6,17 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
 
-using Nokia.Device.Utilities;
-using Nokia.Dormevo.Sdk;
-using Nokia.Dormevo.Sdk.Services;
+using Nokia.Noa.Sdk;
 using Nokia.Dormevo.Sdk.UI;
 using Nokia.Dormevo.Sdk.Core;
-using Nokia.Dormevo.Sdk.Authentication;
 using Nokia.Dormevo.Sdk.Data;
 using Nokia.Dormevo.Sdk.Utilities;
 using System.Windows.Resources;
 
-using Nokia.Dormevo.Sdk.Localization;
+using Nokia.Noa.Sdk.Localization;
 using System.Net.NetworkInformation;
 using System.Windows.Threading;
+using Nokia.Noa.Sdk.Data;
 
 namespace Nokia.Dormevo.Sdk.UI
 {
@@ -123,7 +121,7 @@ namespace Nokia.Dormevo.Sdk.UI
         {
             // The handler is attached on every click, even when the password is empty. In that
             // case no request is sent and the handler is never detached.
-            DormevoEngine.Instance.ConfirmPasswordCompleted += new DormevoGenericResponseHandler(SignInResponsehandle);
+            DormevoEngine.Instance.ConfirmPasswordCompleted += new NoaGenericResponseHandler(SignInResponsehandle);
             // With the checkbox checked, the visible TextBox holds the latest input. Copy it back
             // so the PasswordBox is the one value sent.
             if (passwordCheckBox.IsChecked == true)
@@ -302,7 +300,7 @@ namespace Nokia.Dormevo.Sdk.UI
             // This unsubscribes with a new delegate built over the same method and target, which
             // removes the subscription made in SignInButton_Click. Each click subscribes again, so
             // this removal keeps the handler from running more than once per response.
-            DormevoEngine.Instance.ConfirmPasswordCompleted -= new DormevoGenericResponseHandler(SignInResponsehandle);
+            DormevoEngine.Instance.ConfirmPasswordCompleted -= new NoaGenericResponseHandler(SignInResponsehandle);
         }
 
 
@@ -388,7 +386,7 @@ namespace Nokia.Dormevo.Sdk.UI
 
         private void forgotPassword_Click(object sender, RoutedEventArgs e)
         {
-            m_parent.UpdateView(DormevoUiInternal.PasswordRecoveryPage);
+            m_parent.UpdateView(NoaUiInternal.PasswordRecoveryPage);
         }
 
         /// <summary>

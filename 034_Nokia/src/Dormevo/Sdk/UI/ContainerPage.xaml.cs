@@ -9,6 +9,7 @@ using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Utilities;
 using System.Security.Cryptography;
 using System.Text;
+using Nokia.Noa.Sdk.UI;
 
 namespace Nokia.Dormevo.Sdk.UI
 {
@@ -127,7 +128,7 @@ namespace Nokia.Dormevo.Sdk.UI
                         // because it is already on the stack.
                         string currentViewClass = viewList[viewList.Count - 1];
 
-                        UpdateView((DormevoUiInternal)System.Enum.Parse(typeof(DormevoUiInternal), currentViewClass, true));
+                        UpdateView((NoaUiInternal)System.Enum.Parse(typeof(NoaUiInternal), currentViewClass, true));
                     }
                 }
 
@@ -153,18 +154,18 @@ namespace Nokia.Dormevo.Sdk.UI
                                 if (!DormevoEngine.Instance.HasWelcomedUser() && DormevoEngine.Instance.PreAccountData != null
                                     && !string.IsNullOrEmpty(DormevoEngine.Instance.PreAccountData.UserName))
                                 {
-                                    UpdateView(DormevoUiInternal.FTUSignInAutoDetect);
+                                    UpdateView(NoaUiInternal.FTUSignInAutoDetect);
                                 }
                                 else
                                 {
-                                    UpdateView(DormevoUiInternal.FTUSignInNormal);
+                                    UpdateView(NoaUiInternal.FTUSignInNormal);
                                 }
                                 break;
                             case "1":
-                                UpdateView(DormevoUiInternal.ConfirmPassword);
+                                UpdateView(NoaUiInternal.ConfirmPassword);
                                 break;
                             case "3":
-                                UpdateView(DormevoUiInternal.WeCare);
+                                UpdateView(NoaUiInternal.WeCare);
                                 break;
                             default:
                                 break;
@@ -192,7 +193,7 @@ namespace Nokia.Dormevo.Sdk.UI
 
             stackList.ForEach((strUi) =>
             {
-                mViewStack.Push(GetUIControl((DormevoUiInternal)System.Enum.Parse(typeof(DormevoUiInternal), strUi, true)));
+                mViewStack.Push(GetUIControl((NoaUiInternal)System.Enum.Parse(typeof(NoaUiInternal), strUi, true)));
             });
         }
 
@@ -200,12 +201,12 @@ namespace Nokia.Dormevo.Sdk.UI
         /// This returns the cached instance, creating it if needed. For an unrecognised value it
         /// returns null, which would then be pushed.
         /// </summary>
-        private UserControl GetUIControl(DormevoUiInternal dormevoUiInternal) {
+        private UserControl GetUIControl(NoaUiInternal dormevoUiInternal) {
             UserControl userControl = null;
 
             switch (dormevoUiInternal)
             {
-                case DormevoUiInternal.FTUSignInAutoDetect:
+                case NoaUiInternal.FTUSignInAutoDetect:
                     if (ftuSignInAutoDetect == null)
                     {
                         ftuSignInAutoDetect = new FTUSignInAutoDetect(this);
@@ -213,49 +214,49 @@ namespace Nokia.Dormevo.Sdk.UI
                     userControl = ftuSignInAutoDetect;
                     break;
 
-                case DormevoUiInternal.FTUSignInNormal:
+                case NoaUiInternal.FTUSignInNormal:
                     if (ftuSignInNormal == null)
                     {
                         ftuSignInNormal = new FTUSignInNormal(this);
                     }
                     userControl = ftuSignInNormal;
                     break;
-                case DormevoUiInternal.ServiceSignInNormal:
+                case NoaUiInternal.ServiceSignInNormal:
                     if (serviceSignInNormal == null)
                     {
                         serviceSignInNormal = new ServiceSignInNormal(this);
                     }
                     userControl = serviceSignInNormal;
                     break;
-                case DormevoUiInternal.WeCare:
+                case NoaUiInternal.WeCare:
                     if (weCare == null)
                     {
                         weCare = new WeCare(this);
                     }
                     userControl = weCare;
                     break;
-                case DormevoUiInternal.FTUCreateAccount:
+                case NoaUiInternal.FTUCreateAccount:
                     if (ftuCreateAccount == null)
                     {
                         ftuCreateAccount = new FTUCreateAccount(this);
                     }
                     userControl = ftuCreateAccount;
                     break;
-                case DormevoUiInternal.FTUSignInUserExists:
+                case NoaUiInternal.FTUSignInUserExists:
                     if (ftuSignInUserExists == null)
                     {
                         ftuSignInUserExists = new FTUSignInUserExists(this);
                     }
                     userControl = ftuSignInUserExists;
                     break;
-                case DormevoUiInternal.ConfirmPassword:
+                case NoaUiInternal.ConfirmPassword:
                     if (confirmPassword == null)
                     {
                         confirmPassword = new ConfirmPassword(this);
                     }
                     userControl = confirmPassword;
                     break;
-                case DormevoUiInternal.PasswordRecoveryPage:
+                case NoaUiInternal.PasswordRecoveryPage:
                     if (passwordRecovery == null)
                     {
                         passwordRecovery = new PasswordRecoveryPage(this);
@@ -369,7 +370,7 @@ namespace Nokia.Dormevo.Sdk.UI
         /// The old view is detached first because a control cannot be added to LayoutRoot while it
         /// is already a child.
         /// </summary>
-        internal void UpdateView(DormevoUiInternal newUI)
+        internal void UpdateView(NoaUiInternal newUI)
         {
             if (mCurrentUI != null)
             {
@@ -382,7 +383,7 @@ namespace Nokia.Dormevo.Sdk.UI
 
             switch (newUI)
             {
-                case DormevoUiInternal.FTUSignInAutoDetect:
+                case NoaUiInternal.FTUSignInAutoDetect:
                     if (ftuSignInAutoDetect == null)
                     {
                         ftuSignInAutoDetect = new FTUSignInAutoDetect(this);
@@ -390,49 +391,49 @@ namespace Nokia.Dormevo.Sdk.UI
                     UpdateView_p(ftuSignInAutoDetect);
                     break;
 
-                case DormevoUiInternal.FTUSignInNormal:
+                case NoaUiInternal.FTUSignInNormal:
                     if (ftuSignInNormal == null)
                     {
                         ftuSignInNormal = new FTUSignInNormal(this);
                     }
                     UpdateView_p(ftuSignInNormal);
                     break;
-                case DormevoUiInternal.ServiceSignInNormal:
+                case NoaUiInternal.ServiceSignInNormal:
                     if (serviceSignInNormal == null)
                     {
                         serviceSignInNormal = new ServiceSignInNormal(this);
                     }
                     UpdateView_p(serviceSignInNormal);
                     break;
-                case DormevoUiInternal.WeCare:
+                case NoaUiInternal.WeCare:
                     if (weCare == null)
                     {
                         weCare = new WeCare(this);
                     }
                     UpdateView_p(weCare);
                     break;
-                case DormevoUiInternal.FTUCreateAccount:
+                case NoaUiInternal.FTUCreateAccount:
                     if (ftuCreateAccount == null)
                     {
                         ftuCreateAccount = new FTUCreateAccount(this);
                     }
                     UpdateView_p(ftuCreateAccount);
                     break;
-                case DormevoUiInternal.FTUSignInUserExists:
+                case NoaUiInternal.FTUSignInUserExists:
                     if (ftuSignInUserExists == null)
                     {
                         ftuSignInUserExists = new FTUSignInUserExists(this);
                     }
                     UpdateView_p(ftuSignInUserExists);
                     break;
-                case DormevoUiInternal.ConfirmPassword:
+                case NoaUiInternal.ConfirmPassword:
                     if (confirmPassword == null)
                     {
                         confirmPassword = new ConfirmPassword(this);
                     }
                     UpdateView_p(confirmPassword);
                     break;
-                case DormevoUiInternal.PasswordRecoveryPage:
+                case NoaUiInternal.PasswordRecoveryPage:
                     if (passwordRecovery == null)
                     {
                         passwordRecovery = new PasswordRecoveryPage(this);

@@ -11,9 +11,10 @@ using Nokia.Dormevo.Sdk.Data;
 using Microsoft.Phone.Tasks;
 using System.Windows.Threading;
 using System.Threading;
-using Nokia.Dormevo.Sdk.Localization;
+using Nokia.Noa.Sdk.Localization;
 using Nokia.Dormevo.Sdk.Utilities;
-using Nokia.Dormevo.Sdk.Network;
+using Nokia.Noa.Sdk.Data;
+using Nokia.Noa.Sdk.Interface;
 
 namespace Nokia.Dormevo.Sdk.UI
 {
@@ -112,7 +113,7 @@ namespace Nokia.Dormevo.Sdk.UI
                     Dispatcher.BeginInvoke(() =>
                     {
                         DormevoEngine.Instance.m_consent_type = 1;
-                        this.mParent.UpdateView(DormevoUiInternal.CreateAccount);
+                        this.mParent.UpdateView(NoaUiInternal.CreateAccount);
                     });
             }
             else
@@ -122,7 +123,7 @@ namespace Nokia.Dormevo.Sdk.UI
                     // Only this branch reads responsedata, because it is used only when there is
                     // no error object.
                     DormevoEngine.Instance.m_consent_type = (int)responsedata.ConsentQueryVariant;
-                    this.mParent.UpdateView(DormevoUiInternal.CreateAccount);
+                    this.mParent.UpdateView(NoaUiInternal.CreateAccount);
                 });
             }
             //Unregister
@@ -331,14 +332,14 @@ namespace Nokia.Dormevo.Sdk.UI
             }
 
             //Unregister
-            DormevoEngine.Instance.SignInCompleted -= new DormevoAuthenticationHandler(SignInResponsehandle);             
+            DormevoEngine.Instance.SignInCompleted -= new NoaAuthenticationHandler(SignInResponsehandle);             
         }
         /// <summary>
         /// On Forgot Password click show the forgot password page
         /// </summary>
         private void ForgotPassword_Click(object sender, RoutedEventArgs e)
         {
-            mParent.UpdateView(DormevoUiInternal.PasswordRecoveryPage); //Navigate to Target - Password Recovery Page  
+            mParent.UpdateView(NoaUiInternal.PasswordRecoveryPage); //Navigate to Target - Password Recovery Page  
         }
         /// <summary>
         /// Client can continue with login or they can also hit link to create new account
@@ -410,7 +411,7 @@ namespace Nokia.Dormevo.Sdk.UI
         {            
             // Attached before SignIn is called, for the same reason as the consent handler.
             // SignInResponsehandle detaches it on both success and failure.
-            DormevoEngine.Instance.SignInCompleted += new DormevoAuthenticationHandler(SignInResponsehandle);
+            DormevoEngine.Instance.SignInCompleted += new NoaAuthenticationHandler(SignInResponsehandle);
 
             // When the password is shown in plain text, the text box holds what the user typed, so
             // it is copied into the masked box, which is what gets submitted.

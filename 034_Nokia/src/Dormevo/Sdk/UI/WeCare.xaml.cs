@@ -11,12 +11,12 @@ using System.Windows.Ink;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
-using Nokia.Dormevo.Sdk.Localization;
-using Nokia.Dormevo.Sdk.UI.Widget;
+using Nokia.Noa.Sdk.Localization;
 using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Dormevo.Sdk.Utilities;
 using Microsoft.Phone.Info;
 using System.Xml.Serialization;
+using Nokia.Noa.Sdk;
 
 namespace Nokia.Dormevo.Sdk.UI
 {

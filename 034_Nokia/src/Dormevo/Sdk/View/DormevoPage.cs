@@ -14,6 +14,7 @@ using Windows.UI.Xaml.Controls.Primitives;
 using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Media.Animation;
+using Nokia.Noa.Sdk.Core;
 
 #endregion
 
@@ -38,7 +39,7 @@ namespace Nokia.Dormevo.Sdk.View
         ///     Determine whether we are using fullscreen application bar or not to generated
         ///     appropriate UI.
         /// </summary>
-        internal DormevoUiInternal PageMode { get; set; }
+        internal NoaUiInternal PageMode { get; set; }
 
         /// <summary>
         ///     Function which navigate back based on UI.

@@ -14,6 +14,9 @@ using Nokia.Dormevo.Sdk.Data;
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.ViewModel;
+using Nokia.Noa.Sdk.Core;
+using Nokia.Noa.Sdk.Data;
+using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Dormevo.Sdk.View
 {
@@ -36,7 +39,7 @@ namespace Nokia.Dormevo.Sdk.View
         public IdpSignInUi()
         {
             this.InitializeComponent();
-            this.DataContext = _viewModel = ViewModelLocator.GetViewModelInstance(DormevoUiInternal.IdpSignInUi) as IdpSignInUiViewModel;
+            this.DataContext = _viewModel = ViewModelLocator.GetViewModelInstance(NoaUiInternal.IdpSignInUi) as IdpSignInUiViewModel;
             String LearnMoreText = StringResourceLoader.GetStringResource("w8_sso_txtlink_fed_learnmore/Content");
             this.LearnMoreLink.Text = LearnMoreText;
             
@@ -142,7 +145,7 @@ namespace Nokia.Dormevo.Sdk.View
             if (_IsWeCareTapped)
             {
                 _IsWeCareTapped = false;
-                _parent.LaunchUi(DormevoUiInternal.WeCare,null,null);
+                _parent.LaunchUi(NoaUiInternal.WeCare,null,null);
             }
 
             if (_IsCancelButtonTapped)
@@ -172,7 +175,7 @@ namespace Nokia.Dormevo.Sdk.View
                 // The second argument tells SignIn whether the container is confirming an existing
                 // user. The continuation runs on the UI thread because it touches controls. A
                 // faulted task is neither completed nor cancelled, so it is ignored here.
-                _viewModel.SignIn(_authData, _parent.UiMode == DormevoUiInternal.ConfirmUser).ContinueWith((task) =>
+                _viewModel.SignIn(_authData, _parent.UiMode == NoaUiInternal.ConfirmUser).ContinueWith((task) =>
                         {
                             if (task.Status == System.Threading.Tasks.TaskStatus.RanToCompletion)
                             {
@@ -186,10 +189,10 @@ namespace Nokia.Dormevo.Sdk.View
             }
         }
 
-        private void OnSignInCompleted(DormevoErrorPrivate error)
+        private void OnSignInCompleted(NoaErrorPrivate error)
         {
             // Any outcome that leaves this page closes the open popup first.
-            if (error == DormevoErrorPrivate.Ok || error == DormevoErrorPrivate.NokiaAccountFound || error == DormevoErrorPrivate.NokiaAccountNotFound)
+            if (error == NoaErrorPrivate.Ok || error == NoaErrorPrivate.NokiaAccountFound || error == NoaErrorPrivate.NokiaAccountNotFound)
             {
                 if (_popup != null)
                 {
@@ -197,19 +200,19 @@ namespace Nokia.Dormevo.Sdk.View
                 }
             }
 
-            if (error == DormevoErrorPrivate.Ok)
+            if (error == NoaErrorPrivate.Ok)
             {
                 _parent.Close();
             }
-            else if (error == DormevoErrorPrivate.NokiaAccountFound)
+            else if (error == NoaErrorPrivate.NokiaAccountFound)
             {
                 // PageMode is set before launching, so that the page records which flow it handed
                 // off to.
-                this.PageMode = DormevoUiInternal.LinkAccountUi;
+                this.PageMode = NoaUiInternal.LinkAccountUi;
 
-                _parent.LaunchUi(DormevoUiInternal.LinkAccountUi, _authData, null);
+                _parent.LaunchUi(NoaUiInternal.LinkAccountUi, _authData, null);
             }
-            else if (error == DormevoErrorPrivate.NokiaAccountNotFound)
+            else if (error == NoaErrorPrivate.NokiaAccountNotFound)
             {
                 // Marketing consent is fetched only while it is still unknown. Otherwise the flow
                 // goes straight to creating the shadow account.
@@ -232,9 +235,9 @@ namespace Nokia.Dormevo.Sdk.View
                     OnCommOptionsVariantFetchCompleted();
                 }
             }
-            else if (error == DormevoErrorPrivate.TermsNotAccepted)
+            else if (error == NoaErrorPrivate.TermsNotAccepted)
             {
-                _parent.LaunchUi(DormevoUiInternal.TermsUpdate, null, null);
+                _parent.LaunchUi(NoaUiInternal.TermsUpdate, null, null);
             }
             else
             {
@@ -244,9 +247,9 @@ namespace Nokia.Dormevo.Sdk.View
 
         private void OnCommOptionsVariantFetchCompleted()
         {
-            this.PageMode = DormevoUiInternal.ShadowAccountUi;
+            this.PageMode = NoaUiInternal.ShadowAccountUi;
 
-            _parent.LaunchUi(DormevoUiInternal.ShadowAccountUi, _authData, null);
+            _parent.LaunchUi(NoaUiInternal.ShadowAccountUi, _authData, null);
         }
 
         /// <summary>
@@ -268,14 +271,14 @@ namespace Nokia.Dormevo.Sdk.View
         /// minimum height of 28, an Auto height and a 5 spacer. HideError runs first, so only one
         /// message is shown at a time.
         /// </summary>
-        private void ShowError(DormevoErrorPrivate error)
+        private void ShowError(NoaErrorPrivate error)
         {
             HideError();
 
             switch (error)
             {
-                case DormevoErrorPrivate.NetworkUnavailable:
-                case DormevoErrorPrivate.DeviceTimeOutOfSync:
+                case NoaErrorPrivate.NetworkUnavailable:
+                case NoaErrorPrivate.DeviceTimeOutOfSync:
                     {
                         NetworkErrorRow1.MinHeight = 28;
                         NetworkErrorRow1.Height = GridLength.Auto;
@@ -285,7 +288,7 @@ namespace Nokia.Dormevo.Sdk.View
                         break;
                     }
 
-                case DormevoErrorPrivate.LoginNeedsApproval:
+                case NoaErrorPrivate.LoginNeedsApproval:
                     {
                         // The user name is locked while approval is pending, so the retry is made
                         // for the same account.
@@ -297,9 +300,9 @@ namespace Nokia.Dormevo.Sdk.View
                         break;
                     }
 
-                case DormevoErrorPrivate.ConfirmUserAccountMismatch:
+                case NoaErrorPrivate.ConfirmUserAccountMismatch:
                     {
-                        _parent.LaunchUi(DormevoUiInternal.ConfirmUser, null, DormevoErrorPrivate.ConfirmUserAccountMismatch);
+                        _parent.LaunchUi(NoaUiInternal.ConfirmUser, null, NoaErrorPrivate.ConfirmUserAccountMismatch);
                         break;
                     }
 
@@ -399,7 +402,7 @@ namespace Nokia.Dormevo.Sdk.View
             this.Focus(FocusState.Programmatic);
             if (!_IsKeypadOpen)
             {
-                _parent.LaunchUi(DormevoUiInternal.WeCare, null, null);
+                _parent.LaunchUi(NoaUiInternal.WeCare, null, null);
             }
         }
 

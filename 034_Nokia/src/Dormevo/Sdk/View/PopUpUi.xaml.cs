@@ -41,7 +41,7 @@ internal sealed partial class PopUpUi : UserControl, IComponentConnector
         }
     }
 
-    internal PopUpUi(Nokia.Dormevo.Sdk.Utilities.PopUpType uiType, DormevoPage page = null, string partnerName = null)
+    internal PopUpUi(Nokia.Noa.Sdk.Utilities.PopUpType uiType, DormevoPage page = null, string partnerName = null)
     {
         InitializeComponent();
         _dormevoPage = page;
@@ -56,7 +56,7 @@ internal sealed partial class PopUpUi : UserControl, IComponentConnector
     /// <summary>
     /// Render the right UI element for the different scenarios.
     /// </summary>
-    private void PopulateUiElements(Nokia.Dormevo.Sdk.Utilities.PopUpType uiType)
+    private void PopulateUiElements(Nokia.Noa.Sdk.Utilities.PopUpType uiType)
     {
         LinkRow1.MinHeight = 0.0;
         RowDefinition linkRow = LinkRow1;
@@ -88,25 +88,25 @@ internal sealed partial class PopUpUi : UserControl, IComponentConnector
         // labels.
         switch (uiType)
         {
-            case Nokia.Dormevo.Sdk.Utilities.PopUpType.NewsAndOffers:
+            case Nokia.Noa.Sdk.Utilities.PopUpType.NewsAndOffers:
                 LayoutRoot.Width = 265.0;
                 TextRow.Height = new GridLength(148.0);
-                TitleLabel.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_smc_learnmore_header/Text");
-                InfoLabelRunOne.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_smc_learnmore_text/Text");
+                TitleLabel.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_smc_learnmore_header/Text");
+                InfoLabelRunOne.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_smc_learnmore_text/Text");
                 InfoLabelRunTwo.Text = string.Empty;
                 InfoLabelRunThree.Text = string.Empty;
                 break;
 
-            case Nokia.Dormevo.Sdk.Utilities.PopUpType.UsingAnExistingId:
+            case Nokia.Noa.Sdk.Utilities.PopUpType.UsingAnExistingId:
                 LayoutRoot.Width = 486.0;
                 TextRow.Height = new GridLength(128.0);
-                TitleLabel.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_landing_learnmore_header/Text");
-                InfoLabelRunOne.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_landing_learnmore_text01/Text");
-                InfoLabelRunTwo.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_landing_learnmore_text02/Text");
+                TitleLabel.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_landing_learnmore_header/Text");
+                InfoLabelRunOne.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_landing_learnmore_text01/Text");
+                InfoLabelRunTwo.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_landing_learnmore_text02/Text");
                 InfoLabelRunThree.Text = string.Empty;
                 break;
 
-            case Nokia.Dormevo.Sdk.Utilities.PopUpType.PermissionToShare:
+            case Nokia.Noa.Sdk.Utilities.PopUpType.PermissionToShare:
                 LayoutRoot.Width = 480.0;
                 // Full-screen landscape gets a shorter text row (93 instead of 128) than the other
                 // view states.
@@ -118,8 +118,8 @@ internal sealed partial class PopUpUi : UserControl, IComponentConnector
                 {
                     TextRow.Height = new GridLength(93.0);
                 }
-                TitleLabel.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_Idpsignin_learnmore_header/Text");
-                InfoLabelRunOne.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_Idpsignin_learnmore_text01/Text");
+                TitleLabel.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_Idpsignin_learnmore_header/Text");
+                InfoLabelRunOne.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_Idpsignin_learnmore_text01/Text");
                 TextBlock infoLabelRunTwo = InfoLabelRunTwo;
                 double lineHeight;
                 // Both extra paragraphs share a 20-pixel line height so the partner text and the
@@ -128,16 +128,16 @@ internal sealed partial class PopUpUi : UserControl, IComponentConnector
                 infoLabelRunTwo.LineHeight = lineHeight;
                 // _partnerName is filled into the format string; when no partner was passed it is
                 // null, which string.Format writes as an empty string.
-                InfoLabelRunTwo.Text = string.Format(Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_Idpsignin_learnmore_text02"), _partnerName);
-                InfoLabelRunThree.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_Idpsignin_learnmore_text03/Text");
+                InfoLabelRunTwo.Text = string.Format(Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_Idpsignin_learnmore_text02"), _partnerName);
+                InfoLabelRunThree.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_Idpsignin_learnmore_text03/Text");
                 break;
 
-            case Nokia.Dormevo.Sdk.Utilities.PopUpType.AreYouSure:
+            case Nokia.Noa.Sdk.Utilities.PopUpType.AreYouSure:
                 LayoutRoot.Width = 264.0;
                 TextRow.Height = new GridLength(113.0);
                 YesButton.Visibility = Visibility.Visible;
-                TitleLabel.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_error_forgotpwd_noacc_email_header");
-                InfoLabelRunOne.Text = string.Format(Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_txtlabel_confirmcancel"), _partnerName);
+                TitleLabel.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_error_forgotpwd_noacc_email_header");
+                InfoLabelRunOne.Text = string.Format(Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_txtlabel_confirmcancel"), _partnerName);
                 // Collapsing the second and third paragraphs, not just clearing them, keeps the
                 // empty paragraphs from taking up space in the short 113-pixel row.
                 InfoLabelRunTwo.Visibility = Visibility.Collapsed;
@@ -145,10 +145,10 @@ internal sealed partial class PopUpUi : UserControl, IComponentConnector
                 InfoLabelRunTwo.Text = string.Empty;
                 InfoLabelRunThree.Text = string.Empty;
                 // The Close button doubles as "No" here, so declining only closes the popup.
-                CloseButton.Content = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_button_no");
+                CloseButton.Content = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_button_no");
                 break;
 
-            case Nokia.Dormevo.Sdk.Utilities.PopUpType.IDontSeeMyId:
+            case Nokia.Noa.Sdk.Utilities.PopUpType.IDontSeeMyId:
                 LayoutRoot.Width = 264.0;
                 TextRow.Height = new GridLength(87.0);
                 // Auto height with a 34 minimum lets the link grow for long localized text, and
@@ -156,21 +156,21 @@ internal sealed partial class PopUpUi : UserControl, IComponentConnector
                 LinkRow1.MinHeight = 34.0;
                 LinkRow1.Height = GridLength.Auto;
                 LinkRow2.Height = new GridLength(8.0);
-                TitleLabel.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_header_dontsee_ID/Text");
-                InfoLabelRunOne.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_txtlabel_dontsee_ID/Text");
+                TitleLabel.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_header_dontsee_ID/Text");
+                InfoLabelRunOne.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_txtlabel_dontsee_ID/Text");
                 InfoLabelRunTwo.Text = string.Empty;
                 InfoLabelRunThree.Text = string.Empty;
-                IDontRememberMyPasswordLink.Content = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_txtlink_dont_rememberpwd/Text");
+                IDontRememberMyPasswordLink.Content = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_txtlink_dont_rememberpwd/Text");
                 // Resets the OK label explicitly, since AreYouSure changes this button's content
                 // to "No".
-                CloseButton.Content = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_button_OK/Content");
+                CloseButton.Content = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_button_OK/Content");
                 break;
 
-            case Nokia.Dormevo.Sdk.Utilities.PopUpType.DateOfBirth:
+            case Nokia.Noa.Sdk.Utilities.PopUpType.DateOfBirth:
                 LayoutRoot.Width = 258.0;
                 TextRow.Height = new GridLength(128.0);
-                TitleLabel.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_fieldlabel_dob/Text");
-                InfoLabelRunOne.Text = Nokia.Dormevo.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_dobdialog_text");
+                TitleLabel.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_fieldlabel_dob/Text");
+                InfoLabelRunOne.Text = Nokia.Noa.Sdk.Utilities.StringResourceLoader.GetStringResource("w8_sso_dobdialog_text");
                 InfoLabelRunThree.Text = string.Empty;
                 InfoLabelRunTwo.Text = string.Empty;
                 break;
@@ -207,7 +207,7 @@ internal sealed partial class PopUpUi : UserControl, IComponentConnector
     {
         try
         {
-            var forgotPasswordPageUrl = Nokia.Dormevo.Sdk.Data.ClientConfiguration.ServerUrl + "acct/passwordReminder";
+            var forgotPasswordPageUrl = Nokia.Noa.Sdk.Data.ClientConfiguration.ServerUrl + "acct/passwordReminder";
             // Any failure to build the address or launch it is swallowed, so the popup stays open
             // and the user gets no message.
             await Windows.System.Launcher.LaunchUriAsync(new Uri(forgotPasswordPageUrl, UriKind.Absolute));

@@ -1,13 +1,15 @@
 using Microsoft.Phone.Controls;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Data;
-using Nokia.Dormevo.Sdk.Localization;
+using Nokia.Noa.Sdk.Localization;
 using Nokia.Dormevo.Sdk.Utilities;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Media;
+using Nokia.Noa.Sdk.Data;
+using Nokia.Noa.Sdk.View;
 
 namespace Nokia.Dormevo.Sdk.View
 {

@@ -14,11 +14,13 @@ using Microsoft.Phone.Tasks;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Data;
 using Nokia.Dormevo.Sdk.Interface;
-using Nokia.Dormevo.Sdk.Localization;
-using Nokia.Dormevo.Sdk.Resources;
+using Nokia.Noa.Sdk.Localization;
 using Nokia.Dormevo.Sdk.Utilities;
-using Nokia.Dormevo.Sdk.Utilities.NAC;
+using Nokia.Noa.Sdk.Utilities.NAC;
 using Nokia.Dormevo.Sdk.ViewModel;
+using Nokia.Noa.Sdk.Data;
+using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Noa.Sdk.View;
 
 namespace Nokia.Dormevo.Sdk.View
 {

@@ -5,6 +5,9 @@ using System.Windows;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Data;
 using Nokia.Dormevo.Sdk.Utilities;
+using Nokia.Noa.Sdk;
+using Nokia.Noa.Sdk.Data;
+using Nokia.Noa.Sdk.ViewModel;
 
 namespace Nokia.Dormevo.Sdk.ViewModel
 {
@@ -206,9 +209,9 @@ namespace Nokia.Dormevo.Sdk.ViewModel
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        internal event DormevoGenericResponseHandler OperationCompletedEvent;
+        internal event NoaGenericResponseHandler OperationCompletedEvent;
 
-        internal event DormevoGenericResponseHandler AttemptsExpiredEvent;
+        internal event NoaGenericResponseHandler AttemptsExpiredEvent;
 
         internal void FireSignInResponse(ErrorData error)
         {
@@ -222,7 +225,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
             this.IsOverlayCanvasVisible = true;
             this.IsOperationInProgress = true;
 
-            DormevoEngine.Instance.PasswordValidationCompleted += new DormevoGenericResponseHandler(this.ConfirmPasswordResponseHandler);
+            DormevoEngine.Instance.PasswordValidationCompleted += new NoaGenericResponseHandler(this.ConfirmPasswordResponseHandler);
             DormevoEngine.Instance.ValidatePassword(this.Password, ConfirmPasswordState.ConfirmPassword);
         }
 
@@ -259,7 +262,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
 
         private void ConfirmPasswordResponseHandler(ErrorData data)
         {
-            DormevoEngine.Instance.PasswordValidationCompleted -= new DormevoGenericResponseHandler(this.ConfirmPasswordResponseHandler);
+            DormevoEngine.Instance.PasswordValidationCompleted -= new NoaGenericResponseHandler(this.ConfirmPasswordResponseHandler);
 
             if(data != null)
             {

@@ -2,10 +2,12 @@ using System;
 using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using Nokia.Dormevo.Sdk.Common;
+using Nokia.Noa.Sdk.Common;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Utilities;
 using Windows.UI.Xaml.Media.Imaging;
+using Nokia.Noa.Sdk.Utilities;
+using Nokia.Noa.Sdk.ViewModel;
 
 namespace Nokia.Dormevo.Sdk.ViewModel {
     /// <summary>
@@ -13,7 +15,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
     /// the partner name and maps each sign-in error onto the message property the page shows.
     /// </summary>
     internal class IdpSignInUiViewModel : ViewModelBase {
-        private TaskCompletionSource<DormevoErrorPrivate> _signInTask;
+        private TaskCompletionSource<NoaErrorPrivate> _signInTask;
         private bool _isOperationInProgress;
         private string _password;
         private string _emailOrUserName;
@@ -125,8 +127,8 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
         /// Copies the entered credentials and the partner chosen in PopulateUiElements into
         /// authData, then runs either purchase confirmation or provider sign-in.
         /// </summary>
-        internal Task<DormevoErrorPrivate> SignIn(Data.AuthenticationData authData, bool confirmPurchase = false) {
-            TaskCompletionSource<DormevoErrorPrivate> retTask = new TaskCompletionSource<DormevoErrorPrivate>();
+        internal Task<NoaErrorPrivate> SignIn(Data.AuthenticationData authData, bool confirmPurchase = false) {
+            TaskCompletionSource<NoaErrorPrivate> retTask = new TaskCompletionSource<NoaErrorPrivate>();
             
             IsOperationInProgress = true;
 
@@ -135,21 +137,21 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
             authData.PartnerId = PartnerID;
             authData.PartnerName = PartnerName;
 
-            _signInTask = new TaskCompletionSource<DormevoErrorPrivate>();
+            _signInTask = new TaskCompletionSource<NoaErrorPrivate>();
             _signInTask.Task.ContinueWith(task => {
                 IsOperationInProgress = false;
                 if (task.Status == TaskStatus.RanToCompletion) {
-                    DormevoErrorPrivate errorFromSdk = task.Result;
+                    NoaErrorPrivate errorFromSdk = task.Result;
 
                     // The switch runs for every completed result, Ok included; Ok falls into
                     // default and sets InvalidCredentialsError before the early return.
                     switch (errorFromSdk) {
-                            case DormevoErrorPrivate.DeviceTimeOutOfSync:
+                            case NoaErrorPrivate.DeviceTimeOutOfSync:
                                 // Device clock skew is shown in the network error slot using the
                                 // general error text, not the provider-specific one.
                                 NetworkError = DormevoUtility.MapErrorToString(task.Result);
                                 break;
-                            case DormevoErrorPrivate.InvalidCredentials:
+                            case NoaErrorPrivate.InvalidCredentials:
                                 // The resource string takes the partner name as {0}, e.g. a
                                 // provider named "Facebook" gives the incorrect credentials
                                 // message for that provider.
@@ -157,13 +159,13 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                                     string.Format(StringResourceLoader.GetStringResource("w8_error_IDP_credentials_incorrect_text"),
                                         PartnerName);
                                 break;
-                            case DormevoErrorPrivate.LoginNeedsApproval:
+                            case NoaErrorPrivate.LoginNeedsApproval:
                                 TwoFactorAuthenticationError = DormevoUtility.MapErrorToString(task.Result);
                                 // Clearing the password also disables the sign-in button through
                                 // the Password setter, forcing a fresh entry after approval.
                                 Password = string.Empty;
                                 break;
-                            case DormevoErrorPrivate.NetworkUnavailable:
+                            case NoaErrorPrivate.NetworkUnavailable:
                                 NetworkError = string.Format(StringResourceLoader.GetStringResource("w8_error_IDPconnection_text"), PartnerName);
                                 break;
                             default:
@@ -174,7 +176,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                         }
 
                     retTask.SetResult(task.Result);
-                    if (task.Result == DormevoErrorPrivate.Ok) {
+                    if (task.Result == NoaErrorPrivate.Ok) {
                         FireSignInResponse(task.Result);
                         // Returns so nothing after the Ok branch runs once the shared sign-in task
                         // has been completed.
@@ -193,8 +195,8 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                         SetSignInTaskComplete(dormevoInternalException.Error);
                     } else {
                         retTask.TrySetException(new DormevoInternalException(
-                            DormevoErrorPrivate.UnknownError, null, null));
-                        SetSignInTaskComplete(DormevoErrorPrivate.UnknownError);
+                            NoaErrorPrivate.UnknownError, null, null));
+                        SetSignInTaskComplete(NoaErrorPrivate.UnknownError);
                     }
                 }
             });
@@ -238,8 +240,8 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                     }
                     else {
                         retTask.TrySetException(new Common.DormevoInternalException(
-                            Utilities.DormevoErrorPrivate.UnknownError, null, null));
-                        SetSignInTaskComplete(Utilities.DormevoErrorPrivate.UnknownError);
+                            Utilities.NoaErrorPrivate.UnknownError, null, null));
+                        SetSignInTaskComplete(Utilities.NoaErrorPrivate.UnknownError);
                     }
                 }
             });
@@ -247,11 +249,11 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
             CommunicationOptionsVariantHandler fetchCommOptionsVariant =
                new CommunicationOptionsVariantHandler(_fetchCommOptionsVariantTask);
             // The page mode name is passed as text, here the ShadowAccountUi value.
-            fetchCommOptionsVariant.FetchCommOptionsVariant(DormevoUiInternal.ShadowAccountUi.ToString());
+            fetchCommOptionsVariant.FetchCommOptionsVariant(NoaUiInternal.ShadowAccountUi.ToString());
 
             return retTask.Task;
         }
-        private void FireSignInResponse(DormevoErrorPrivate error) {
+        private void FireSignInResponse(NoaErrorPrivate error) {
             MasterViewModel.SignInTask.SetResult(error);
         }
 

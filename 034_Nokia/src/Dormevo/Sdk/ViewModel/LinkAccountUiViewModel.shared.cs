@@ -1,7 +1,8 @@
 using System.Threading.Tasks;
-using Nokia.Dormevo.Sdk.Common;
+using Nokia.Noa.Sdk.Common;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Utilities;
+using Nokia.Noa.Sdk.ViewModel;
 
 namespace Nokia.Dormevo.Sdk.ViewModel {
     /// <summary>
@@ -9,7 +10,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
     /// and maps its outcome onto a task for the page.
     /// </summary>
     internal class LinkAccountUiViewModel : ViewModelBase {
-        private TaskCompletionSource<DormevoErrorPrivate> _signInTask;
+        private TaskCompletionSource<NoaErrorPrivate> _signInTask;
         private bool _isOperationInProgress;
         private string _password;
         private string _header;
@@ -60,7 +61,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
         internal LinkAccountUiViewModel() {
         }
 
-        internal void FireSignInResponse(DormevoErrorPrivate error) {
+        internal void FireSignInResponse(NoaErrorPrivate error) {
             MasterViewModel.SignInTask.SetResult(error);
         }
 
@@ -69,8 +70,8 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
         /// MasterViewModel.SignInTask; other results are handed back to the page so it can stay
         /// open. Calling again replaces _signInTask, so each call gets its own completion source.
         /// </summary>
-        internal Task<DormevoErrorPrivate> SignIn(DormevoUiInternal pageMode, bool confirmPurchase = false) {
-            TaskCompletionSource<DormevoErrorPrivate> retTask = new TaskCompletionSource<DormevoErrorPrivate>();
+        internal Task<NoaErrorPrivate> SignIn(NoaUiInternal pageMode, bool confirmPurchase = false) {
+            TaskCompletionSource<NoaErrorPrivate> retTask = new TaskCompletionSource<NoaErrorPrivate>();
             IsOperationInProgress = true;
 
             // AuthData must be set before calling, or this line throws.
@@ -78,7 +79,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
 
             // The continuation is attached before the handler starts so a synchronous completion
             // by the handler is still observed.
-            _signInTask = new TaskCompletionSource<DormevoErrorPrivate>();
+            _signInTask = new TaskCompletionSource<NoaErrorPrivate>();
             _signInTask.Task.ContinueWith(task => {
                 // Cleared on every outcome, including cancel and fault, so the progress indicator
                 // never stays on.
@@ -86,7 +87,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
 
                 if (task.Status == TaskStatus.RanToCompletion) {
                     retTask.SetResult(task.Result);
-                    if (task.Result == DormevoErrorPrivate.Ok) {
+                    if (task.Result == NoaErrorPrivate.Ok) {
                         // FireSignInResponse calls SetResult on the shared task, which throws if
                         // that task is already complete; this path runs at most once per
                         // successful call.
@@ -106,14 +107,14 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                         // Any non-SDK exception is reported as UnknownError both to the caller and
                         // to the session.
                         retTask.TrySetException(new DormevoInternalException(
-                            DormevoErrorPrivate.UnknownError, null, null));
-                        SetSignInTaskComplete(DormevoErrorPrivate.UnknownError);
+                            NoaErrorPrivate.UnknownError, null, null));
+                        SetSignInTaskComplete(NoaErrorPrivate.UnknownError);
                     }
                 }
             });
             // LinkAccountUi links the federated account, or confirms the user when a purchase
             // needs confirming; every other page mode does a plain password sign-in.
-            if (pageMode == DormevoUiInternal.LinkAccountUi) {
+            if (pageMode == NoaUiInternal.LinkAccountUi) {
                 if (confirmPurchase) {
                     var confirmUserHandler = new ConfirmUserHandler(_signInTask);
                     confirmUserHandler.ConfirmUser(AuthData, ConfirmUserType.Linked);

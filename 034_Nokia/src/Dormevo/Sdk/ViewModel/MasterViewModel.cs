@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Utilities;
+using Nokia.Noa.Sdk.Utilities;
+using Nokia.Noa.Sdk.ViewModel;
 
 namespace Nokia.Dormevo.Sdk.ViewModel
 {
@@ -40,7 +42,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
         private double _idpPartnersListCount;
         private int _pageToShow;
 
-        internal event Core.DormevoGenericResponseHandler InvalidClientConfigurationDetectedEvent;
+        internal event Core.NoaGenericResponseHandler InvalidClientConfigurationDetectedEvent;
 
         /// <summary>
         /// Registers this instance as the shared ViewModelBase.MasterViewModelInfo, so a later
@@ -84,7 +86,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
 
         internal ConsentType ConsentType { get; set; }
 
-        internal DormevoUiInternal PageMode { get; set; }
+        internal NoaUiInternal PageMode { get; set; }
 
         public string UserExistsEmail { get; set; }
 
@@ -428,7 +430,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
         /// <summary>
         /// Initialize the view model according to the ui
         /// </summary>
-        internal void InitializeViewModel(DormevoUiInternal ui, bool createNewViewModel, bool IsFromSettingsApp = false)
+        internal void InitializeViewModel(NoaUiInternal ui, bool createNewViewModel, bool IsFromSettingsApp = false)
         {
             // False keeps whatever view models already exist, and nothing is created or replaced.
             if (!createNewViewModel)
@@ -440,7 +442,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
             // leaves everything unchanged.
             switch (ui)
             {
-                case DormevoUiInternal.PasswordValidationPage:
+                case NoaUiInternal.PasswordValidationPage:
                     {
                         // Both this page and the landing screen replace the shared
                         // FederationScreenInfo. Entering either one resets any federation screen
@@ -452,20 +454,20 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                         break;
                     }
 
-                case DormevoUiInternal.LandingScreen:
+                case NoaUiInternal.LandingScreen:
                     {
                         _federationUIInfo = new FederationUIViewModel();
                         _landingScreenInfo = new LandingScreenViewModel();
                         break;
                     }
 
-                case DormevoUiInternal.SignInNormal:
+                case NoaUiInternal.SignInNormal:
                     {
                         _signInInfo = new SignInViewModel();
                         break;
                     }
 
-                case DormevoUiInternal.CreateAccount:
+                case NoaUiInternal.CreateAccount:
                     {
                         // SecurityCheckInfo is created and cleared together with the
                         // create-account view model.
@@ -474,13 +476,13 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                         break;
                     }
 
-                case DormevoUiInternal.SignInUserExists:
+                case NoaUiInternal.SignInUserExists:
                     {
                         _signInUserExistsInfo = new SignInUserExistsViewModel();
                         break;
                     }
 
-                case DormevoUiInternal.RecoverPassword:
+                case NoaUiInternal.RecoverPassword:
                     {
                         // Unlike the other screens, an existing recovery view model is kept. Its
                         // state survives repeated initialization until DestructViewModel clears
@@ -492,53 +494,53 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                         break;
                     }
 
-                case DormevoUiInternal.IdpSignInNormal:
+                case NoaUiInternal.IdpSignInNormal:
                     {
                         _idpSignInInfo = new IdpSignInViewModel();
                         break;
                     }
 
-                case DormevoUiInternal.ShadowAccountConsentPage:
+                case NoaUiInternal.ShadowAccountConsentPage:
                     {
                         _shadowAccountConsentInfo = new ShadowAccountConsentViewModel();
                         break;
                     }
 
-                case DormevoUiInternal.LinkAccountPage:
+                case NoaUiInternal.LinkAccountPage:
                     {
                         _linkAccountInfo = new LinkAccountViewModel();
                         break;
                     }
 
-                case DormevoUiInternal.AccountManagement:
+                case NoaUiInternal.AccountManagement:
                     {
                         _accountManagement = new AccountManagementViewModel(IsFromSettingsApp);
                         break;
                     }
-                case DormevoUiInternal.UpdatePassword:
+                case NoaUiInternal.UpdatePassword:
                     {
                         _updatePassword = new UpdatePasswordViewModel((IsFromSettingsApp));
                         break;
                     }
 
-                case DormevoUiInternal.WeCare:
+                case NoaUiInternal.WeCare:
                     {
                         _weCare = new WeCareViewModel();
                         break;
                     }
 
-                case DormevoUiInternal.TermsUpdate:
+                case NoaUiInternal.TermsUpdate:
                     {
                         _termsUpdate = new TermsUpdateViewModel();
                         break;
                     }
 
-                case DormevoUiInternal.IDPGatheringScreen:
+                case NoaUiInternal.IDPGatheringScreen:
                     {
                         _idpGatheringScreen = new IDPGatheringViewModel();
                         break;
                     }
-                case DormevoUiInternal.WebFlow:
+                case NoaUiInternal.WebFlow:
                     {
                         _webFlowInfo = new WebFlowViewModel();
                         break;
@@ -549,31 +551,31 @@ namespace Nokia.Dormevo.Sdk.ViewModel
         /// <summary>
         /// destruct the view model
         /// </summary>
-        internal void DestructViewModel(DormevoUiInternal ui)
+        internal void DestructViewModel(NoaUiInternal ui)
         {
             // Clears the field only, and bound views are not notified. FederationScreenInfo is
             // never cleared here. It lives until the next PasswordValidationPage or LandingScreen
             // initialization replaces it.
             switch (ui)
             {
-                case DormevoUiInternal.PasswordValidationPage:
+                case NoaUiInternal.PasswordValidationPage:
                     {
                         _validatePasswordInfo = null;
                         break;
                     }
-                case DormevoUiInternal.LandingScreen:
+                case NoaUiInternal.LandingScreen:
                     {
                         _landingScreenInfo = null;
                         break;
                     }
 
-                case DormevoUiInternal.SignInNormal:
+                case NoaUiInternal.SignInNormal:
                     {
                         _signInInfo = null;
                         break;
                     }
 
-                case DormevoUiInternal.CreateAccount:
+                case NoaUiInternal.CreateAccount:
                     {
                         // Cleared here because it is created alongside the create-account view
                         // model and belongs to that screen.
@@ -582,61 +584,61 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                         break;
                     }
 
-                case DormevoUiInternal.SignInUserExists:
+                case NoaUiInternal.SignInUserExists:
                     {
                         _signInUserExistsInfo = null;
                         break;
                     }
 
-                case DormevoUiInternal.RecoverPassword:
+                case NoaUiInternal.RecoverPassword:
                     {
                         // After this, the next RecoverPassword initialization builds a fresh
                         // instance.
                         _recoverPasswordInfo = null;
                         break;
                     }
-                case DormevoUiInternal.IdpSignInNormal:
+                case NoaUiInternal.IdpSignInNormal:
                     {
                         _idpSignInInfo = null;
                         break;
                     }
-                case DormevoUiInternal.ShadowAccountConsentPage:
+                case NoaUiInternal.ShadowAccountConsentPage:
                     {
                         _shadowAccountConsentInfo = null;
                         break;
                     }
-                case DormevoUiInternal.LinkAccountPage:
+                case NoaUiInternal.LinkAccountPage:
                     {
                         _linkAccountInfo = null;
                         break;
                     }
-                case DormevoUiInternal.AccountManagement:
+                case NoaUiInternal.AccountManagement:
                     {
                         _accountManagement = null;
                         break;
                     }
-                case DormevoUiInternal.UpdatePassword:
+                case NoaUiInternal.UpdatePassword:
                     {
                         _updatePassword = null;
                         break;
                     }
-                case DormevoUiInternal.WeCare:
+                case NoaUiInternal.WeCare:
                     {
                         _weCare = null;
                         break;
                     }
-                case DormevoUiInternal.TermsUpdate:
+                case NoaUiInternal.TermsUpdate:
                     {
                         _termsUpdate = null;
                         break;
                     }
 
-                case DormevoUiInternal.IDPGatheringScreen:
+                case NoaUiInternal.IDPGatheringScreen:
                     {
                         _idpGatheringScreen = null;
                         break;
                     }
-                case DormevoUiInternal.WebFlow:
+                case NoaUiInternal.WebFlow:
                     {
                         _webFlowInfo = null;
                         break;

@@ -6,10 +6,14 @@ using System.Runtime.Serialization.Json;
 using System.Windows;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Data;
-using Nokia.Dormevo.Sdk.Data.SerializationClasses;
+using Nokia.Noa.Sdk.Data.SerializationClasses;
 using Nokia.Dormevo.Sdk.Interface;
-using Nokia.Dormevo.Sdk.Localization;
+using Nokia.Noa.Sdk.Localization;
 using Nokia.Dormevo.Sdk.Utilities;
+using Nokia.Noa.Sdk;
+using Nokia.Noa.Sdk.Data;
+using Nokia.Noa.Sdk.Interface;
+using Nokia.Noa.Sdk.ViewModel;
 
 #endregion Using Directives
 
@@ -36,7 +40,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        internal event DormevoGenericResponseHandler SignInCompleted;
+        internal event NoaGenericResponseHandler SignInCompleted;
 
         #endregion Events
 

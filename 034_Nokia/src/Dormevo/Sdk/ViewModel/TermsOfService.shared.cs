@@ -1,10 +1,12 @@
 using System;
 using System.Runtime.Serialization;
 using System.Threading.Tasks;
-using Nokia.Dormevo.Sdk.Common;
+using Nokia.Noa.Sdk.Common;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Data;
 using Nokia.Dormevo.Sdk.Utilities;
+using Nokia.Noa.Sdk.Utilities;
+using Nokia.Noa.Sdk.ViewModel;
 
 namespace Nokia.Dormevo.Sdk.ViewModel
 {
@@ -31,12 +33,12 @@ namespace Nokia.Dormevo.Sdk.ViewModel
         /// Both URLs are reset first, so a failed or non-Ok fetch leaves them empty rather than
         /// stale. Links are always requested in HTML format.
         /// </summary>
-        internal Task<DormevoErrorPrivate> FetchTosUris(TermsType type, bool useProfileLocale = false) {
+        internal Task<NoaErrorPrivate> FetchTosUris(TermsType type, bool useProfileLocale = false) {
             IsOperationInProgress = true;
             TermsOfUseUrl = string.Empty;
             PrivacyPolicyUrl = string.Empty;
 
-            TaskCompletionSource<DormevoErrorPrivate> retTask = new TaskCompletionSource<DormevoErrorPrivate>();
+            TaskCompletionSource<NoaErrorPrivate> retTask = new TaskCompletionSource<NoaErrorPrivate>();
             TermsOfServiceHandler handler = new TermsOfServiceHandler();
 
             var tosTask = handler.FetchTermsUris(TermsOfServiceUrlFormat.Html, useProfileLocale);
@@ -44,7 +46,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                 // IsOperationInProgress is cleared only on cancel, so the page owns hiding the
                 // indicator after success or fault.
                 if (task.Status == TaskStatus.RanToCompletion) {
-                    if (task.Result == DormevoErrorPrivate.Ok) {
+                    if (task.Result == NoaErrorPrivate.Ok) {
                         TosUrls urls = handler.TosUrls;
                         TermsOfUseUrl = urls.TermsOfServiceUri;
                         PrivacyPolicyUrl = urls.PrivacyPolicyUri;
@@ -62,24 +64,24 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                         // InvalidClientConfiguration fetched with the profile locale does not end
                         // the session, which lets the caller retry without it; any other error, or
                         // this error without the profile locale, ends it.
-                        if (dormevoInternalException.Error != DormevoErrorPrivate.InvalidClientConfiguration ||
+                        if (dormevoInternalException.Error != NoaErrorPrivate.InvalidClientConfiguration ||
                             !useProfileLocale) {
                             SetSignInTaskComplete(dormevoInternalException.Error);
                         }
                     } else {
                         retTask.TrySetException(new DormevoInternalException(
-                            DormevoErrorPrivate.UnknownError, null, null));
-                        SetSignInTaskComplete(DormevoErrorPrivate.UnknownError);
+                            NoaErrorPrivate.UnknownError, null, null));
+                        SetSignInTaskComplete(NoaErrorPrivate.UnknownError);
                     }
                 }
             });
             return retTask.Task;
         }
 
-        internal Task<DormevoErrorPrivate> AcceptServiceTerms() {
+        internal Task<NoaErrorPrivate> AcceptServiceTerms() {
             IsOperationInProgress = true;
 
-            TaskCompletionSource<DormevoErrorPrivate> retTask = new TaskCompletionSource<DormevoErrorPrivate>();
+            TaskCompletionSource<NoaErrorPrivate> retTask = new TaskCompletionSource<NoaErrorPrivate>();
             TermsOfServiceHandler handler = new TermsOfServiceHandler();
             // Always sends acceptance as true; declining is reported through
             // UpdateTosStatusToClient instead.
@@ -97,13 +99,13 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                         retTask.TrySetException(exception);
                         // InvalidClientConfiguration is returned to the caller only and does not
                         // end the sign-in session.
-                        if (dormevoInternalException.Error != DormevoErrorPrivate.InvalidClientConfiguration) {
+                        if (dormevoInternalException.Error != NoaErrorPrivate.InvalidClientConfiguration) {
                             SetSignInTaskComplete(dormevoInternalException.Error);
                         }
                     } else {
                         retTask.TrySetException(new DormevoInternalException(
-                            DormevoErrorPrivate.UnknownError, null, null));
-                        SetSignInTaskComplete(DormevoErrorPrivate.UnknownError);
+                            NoaErrorPrivate.UnknownError, null, null));
+                        SetSignInTaskComplete(NoaErrorPrivate.UnknownError);
                     }
                 }
             });
@@ -119,9 +121,9 @@ namespace Nokia.Dormevo.Sdk.ViewModel
             //update the sign in task status to client
             if (null != MasterViewModel.SignInTask) {
                 if (isAccepted) {
-                    MasterViewModel.SignInTask.SetResult(DormevoErrorPrivate.Ok);
+                    MasterViewModel.SignInTask.SetResult(NoaErrorPrivate.Ok);
                 } else {
-                    MasterViewModel.SignInTask.SetResult(DormevoErrorPrivate.TermsUpdateCancelled);
+                    MasterViewModel.SignInTask.SetResult(NoaErrorPrivate.TermsUpdateCancelled);
                 }
             }
         }

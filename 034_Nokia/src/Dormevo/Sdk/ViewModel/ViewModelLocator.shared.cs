@@ -1,4 +1,5 @@
 using Nokia.Dormevo.Sdk.Utilities;
+using Nokia.Noa.Sdk.ViewModel;
 
 namespace Nokia.Dormevo.Sdk.ViewModel
 {
@@ -8,30 +9,30 @@ namespace Nokia.Dormevo.Sdk.ViewModel
         /// Maps each page type to a new view model; several page types share one class. An unlisted
         /// type returns null, so callers must check before binding.
         /// </summary>
-        internal static ViewModelBase GetViewModelInstance(DormevoUiInternal uiType)
+        internal static ViewModelBase GetViewModelInstance(NoaUiInternal uiType)
         {
             switch (uiType)
             {
-                case DormevoUiInternal.ErrorScreen:
+                case NoaUiInternal.ErrorScreen:
                     // The error screen only needs the base view model's shared behaviour.
                     return new ViewModelBase();
-                case DormevoUiInternal.IdpSignInUi:
+                case NoaUiInternal.IdpSignInUi:
                     return new IdpSignInUiViewModel();
-                case DormevoUiInternal.LandingScreen:
-                case DormevoUiInternal.ReauthScreen:
+                case NoaUiInternal.LandingScreen:
+                case NoaUiInternal.ReauthScreen:
                     return new LandingScreenViewModel();
-                case DormevoUiInternal.LinkAccountUi:
+                case NoaUiInternal.LinkAccountUi:
                     return new LinkAccountUiViewModel();
-                case DormevoUiInternal.ShadowAccountUi:
+                case NoaUiInternal.ShadowAccountUi:
                     return new ShadowAccountUiViewModel();
-                case DormevoUiInternal.SplashScreen:
+                case NoaUiInternal.SplashScreen:
                     return new SplashScreenViewModel();
-                case DormevoUiInternal.TermsUpdate:
-                case DormevoUiInternal.WeCare:
+                case NoaUiInternal.TermsUpdate:
+                case NoaUiInternal.WeCare:
                     return new TermsOfServiceViewModel();
-                case DormevoUiInternal.IdpWebUi:
+                case NoaUiInternal.IdpWebUi:
                     return new IdpWebUiViewModel();
-                case DormevoUiInternal.CreateAccount:
+                case NoaUiInternal.CreateAccount:
                     return new CreateAccountViewModel();
                 default:
                     return null;

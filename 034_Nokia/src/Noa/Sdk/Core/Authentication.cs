@@ -11,6 +11,7 @@ using Nokia.Noa.Sdk.Data.SerializationClasses;
 
 #if ENABLE_NAC_LOGGING
 using Nokia.Noa.Sdk.Utilities.NAC;
+using Nokia.Dormevo.Sdk.Data;
 #endif
 
 namespace Nokia.Noa.Sdk.Core

@@ -1,4 +1,3 @@
-using Nokia.Noa.Sdk.HttpTransfer;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Utilities;
 namespace Nokia.Noa.Sdk.Core

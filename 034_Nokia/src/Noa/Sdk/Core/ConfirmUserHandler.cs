@@ -1,7 +1,6 @@
 using Nokia.Noa.Sdk.Common;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Interface;
-using Nokia.Noa.Sdk.Serialize;
 using Nokia.Noa.Sdk.Utilities;
 using System;
 using System.Threading.Tasks;

@@ -1,8 +1,6 @@
 using Nokia.Noa.Sdk.Common;
 using Nokia.Noa.Sdk.Data;
-using Nokia.Noa.Sdk.HttpTransfer;
 using Nokia.Noa.Sdk.Interface;
-using Nokia.Noa.Sdk.Sdk;
 using Nokia.Noa.Sdk.Utilities;
 using System;
 using System.Threading.Tasks;

@@ -1,10 +1,8 @@
 using System.Net.Http;
 using System.Runtime.CompilerServices;
-using EmbeddedWebBrowser.CustomUI;
 using Nokia.Noa.Sdk.Common;
 using Nokia.Noa.Sdk.Communication;
 using Nokia.Noa.Sdk.Core;
-using Nokia.Noa.Sdk.ExceptionHandling;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.ViewModel;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Nokia.Device.Utilities.Core;
-using Nokia.Device.Utilities.Data;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Utilities.Storage;
@@ -15,10 +13,11 @@ using Nokia.Noa.Sdk.Utilities;
 using System.Windows.Controls;
 using System.Security.Cryptography;
 using System.Globalization;
-using Nokia.Noa.Sdk.Headers;
 using Nokia.Noa.Sdk.Protocol;
 using Nokia.Noa.Sdk.Communication;
 using Nokia.Noa.Sdk.Utilities.NAC;
+using Nokia.Dormevo.Sdk.Core;
+using Nokia.Dormevo.Sdk.Data;
 
 namespace Nokia.Noa.Sdk.Core
 {

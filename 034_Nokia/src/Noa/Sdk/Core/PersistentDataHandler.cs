@@ -1,7 +1,7 @@
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Utilities;
-using Nokia.Noa.Utilities.Parsers;
 using Nokia.Noa.Utilities.Storage;
+using Nokia.Dormevo.Sdk.Data;
 
 namespace Nokia.Noa.Sdk.Core
 {

@@ -9,7 +9,6 @@ namespace Nokia.Noa.Sdk.Core
     using System.Threading;
     using System.Threading.Tasks;
     using System.Windows;
-    using Nokia.Device.Utilities.HelperFiles;
     using Nokia.Noa.Sdk.Communication;
     using Nokia.Noa.Sdk.Data;
     using Nokia.Noa.Sdk.Data.SerializationClasses;

@@ -3,7 +3,6 @@ using Nokia.Noa.Sdk.Communication;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Data.ProtocolSerializerClasses;
 using Nokia.Noa.Sdk.Interface;
-using Nokia.Noa.Sdk.Network.SdkServices;
 using Nokia.Noa.Sdk.Protocol;
 using Nokia.Noa.Sdk.Utilities;
 using System;

@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using Nokia.Noa.Sdk.Utilities;
-using Nokia.Noa.Sdk.Utilities.DataTypes;
 
 namespace Nokia.Noa.Sdk.Data
 {

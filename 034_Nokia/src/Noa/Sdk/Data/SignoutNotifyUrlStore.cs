@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using Nokia.Noa.Sdk.Interface;
 using System.Xml.Serialization;
+using Nokia.Dormevo.Sdk.Data;
 
 namespace Nokia.Noa.Sdk.Data
 {

@@ -5,6 +5,7 @@ using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Data.SerializationClasses;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Utilities.NAC;
+using Nokia.Dormevo.Sdk.Interface;
 
 
 namespace Nokia.Noa.Sdk.Interface

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Nokia.Noa.Sdk.Core;
 using Nokia.Noa.Sdk.Data;
-using Nokia.Noa.Sdk.Plugins;
 using Nokia.Noa.Sdk.Protocol;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Utilities.NAC;

@@ -1,7 +1,6 @@
 using Microsoft.Phone.Info;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Utilities.NAC;
-using Nokia.Phone;
 using System;
 using System.Collections.Generic;
 using System.IO.IsolatedStorage;

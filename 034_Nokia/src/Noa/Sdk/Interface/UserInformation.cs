@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Data.SerializationClasses;
-using Nokia.Noa.Sdk.Data.InternalClasses;
 
 namespace Nokia.Noa.Sdk.Interface
 {

@@ -6,6 +6,7 @@ using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Protocol;
 using System.Security.Cryptography;
 using Nokia.Noa.Sdk.Core;
+using Nokia.Dormevo.Sdk.Data;
 
 namespace Nokia.Noa.Sdk.Protocol
 {

@@ -1,5 +1,4 @@
 using Nokia.Noa.Sdk.Data;
-using Nokia.Noa.Sdk.Exceptions;
 
 using System;
 using System.Xml.Linq;

@@ -3,7 +3,6 @@ using System.Xml.Linq;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Core;
-using Nokia.Noa.Sdk.Diagnostics;
 using System.Globalization;
 using Nokia.Noa.Sdk.Utilities;
 

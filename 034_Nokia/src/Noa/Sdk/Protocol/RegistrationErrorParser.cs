@@ -3,7 +3,6 @@ using Nokia.Noa.Sdk.Data;
 using System.Xml;
 using System.Xml.Linq;
 using Nokia.Noa.Sdk.Core;
-using Nokia.Noa.Sdk.Diagnostics;
 using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Noa.Sdk.Protocol

@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Linq;
 using Nokia.Noa.Sdk.Data;
-using Nokia.Noa.Sdk.Exceptions;
 using Nokia.Noa.Sdk.Interface;
 
 namespace Nokia.Noa.Sdk.Protocol

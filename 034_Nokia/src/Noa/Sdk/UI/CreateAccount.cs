@@ -13,6 +13,7 @@ using System.Windows.Threading;
 using System.Net.NetworkInformation;
 using System.Windows.Media;
 using System.Text.RegularExpressions;
+using Nokia.Dormevo.Sdk.UI;
 
 namespace Nokia.Noa.Sdk.UI
 {

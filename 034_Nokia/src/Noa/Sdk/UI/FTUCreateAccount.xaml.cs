@@ -15,6 +15,7 @@ using System.Text.RegularExpressions;
 using Nokia.Noa.Sdk.Data;
 using System.Threading;
 using Nokia.Noa.Sdk.Localization;
+using Nokia.Dormevo.Sdk.UI;
 
 namespace Nokia.Noa.Sdk.UI
 {

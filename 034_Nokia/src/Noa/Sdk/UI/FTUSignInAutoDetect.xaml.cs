@@ -2,16 +2,14 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Nokia_S_W_P_L_A_T_F_0._0._0._001.Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Core;
-using Nokia.Noa.Sdk.Debug;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Localization;
 using System.Windows.Resources;
-using Dot.PushTap;
 using Microsoft.Phone.Controls;
+using Nokia.Dormevo.Sdk.UI;
 
 namespace Nokia.Noa.Sdk.UI
 {

@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Nokia.Noa.Sdk.Interface;
+using Nokia.Dormevo.Sdk.UI;
 
 
 namespace Nokia.Noa.Sdk.UI

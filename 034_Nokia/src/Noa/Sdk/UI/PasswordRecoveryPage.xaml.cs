@@ -8,6 +8,7 @@ using Nokia.Noa.Sdk.Core;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Localization;
 using Nokia.Noa.Sdk.Utilities;
+using Nokia.Dormevo.Sdk.UI;
 
 namespace Nokia.Noa.Sdk.UI
 {

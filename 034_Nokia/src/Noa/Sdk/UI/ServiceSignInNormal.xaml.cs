@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
+using Nokia.Dormevo.Sdk.UI;
 
 namespace Nokia.Noa.Sdk.UI
 {

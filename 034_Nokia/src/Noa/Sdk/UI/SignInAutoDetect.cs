@@ -9,6 +9,7 @@ using Nokia.Noa.Sdk.Utilities;
 using System.Windows.Input;
 using System.Windows.Media;
 using Microsoft.Phone.Shell;
+using Nokia.Dormevo.Sdk.UI;
 
 
 namespace Nokia.Noa.Sdk.UI

@@ -1,4 +1,5 @@
 #pragma warning disable 1591
+using Nokia.Dormevo.Sdk.UI;
 
 namespace Nokia.Noa.Sdk.UI {
     

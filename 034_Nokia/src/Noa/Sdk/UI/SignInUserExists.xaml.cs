@@ -9,6 +9,7 @@ using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Localization;
 using Nokia.Noa.Sdk.Utilities;
+using Nokia.Dormevo.Sdk.UI;
 
 namespace Nokia.Noa.Sdk.UI
 {

@@ -19,6 +19,8 @@ namespace Nokia.Noa.Sdk.View
     using Nokia.Noa.Sdk.ViewModel;
     using System.Windows.Media;
     using Nokia.Noa.Sdk.Utilities.NAC;
+    using Nokia.Dormevo.Sdk.View;
+    using Nokia.Dormevo.Sdk.ViewModel;
 
     /// <summary>
     /// This page contains the container for the views

@@ -10,7 +10,6 @@ using System.Windows.Media;
 using System.Text.RegularExpressions;
 using Microsoft.Phone.Info;
 using Microsoft.Phone.Shell;
-using Nokia.Noa.Sdk.Async;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Localization;
 using Nokia.Noa.Sdk.Utilities;

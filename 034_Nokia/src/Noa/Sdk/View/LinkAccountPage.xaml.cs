@@ -10,10 +10,8 @@ namespace Nokia.Noa.Sdk.View
     using Microsoft.Phone.Shell;
     using Nokia.Noa.Sdk.Localization;
     using Nokia.Noa.Sdk.Utilities.NAC;
-    using Nokia.Noa.Sdk.View.Misc;
-    using Core;
-    using Data;
-    using ViewModel;
+    using Nokia.Dormevo.Sdk.ViewModel;
+    using Nokia.Noa.Sdk.Data;
 
     /// <summary>
     /// Displays Link Account view used for prompting the user to enter password for an already existing NokiaID

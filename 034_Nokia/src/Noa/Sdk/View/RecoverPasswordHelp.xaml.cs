@@ -4,11 +4,11 @@ using System.Windows.Controls;
 using Microsoft.Phone.Shell;
 using Nokia.Noa.Sdk.Core;
 using Nokia.Noa.Sdk.Data;
-using Nokia.Noa.Sdk.Exceptions;
 using Nokia.Noa.Sdk.Localization;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.ViewModel;
 using System.Windows.Media;
+using Nokia.Dormevo.Sdk.View;
 
 namespace Nokia.Noa.Sdk.View
 {

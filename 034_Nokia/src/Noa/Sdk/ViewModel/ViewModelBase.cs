@@ -8,6 +8,7 @@ namespace Nokia.Noa.Sdk.ViewModel
     using Nokia.Noa.Sdk.Data;
     using Nokia.Noa.Sdk.Localization;
     using Nokia.Noa.Sdk.Utilities;
+    using Nokia.Dormevo.Sdk.ViewModel;
 
     public abstract class ViewModelBase
     {

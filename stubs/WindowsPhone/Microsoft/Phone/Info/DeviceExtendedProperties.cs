@@ -38,6 +38,12 @@ namespace Microsoft.Phone.Info
                 case "DeviceName":
                     propertyValue = DeviceStatus.DeviceName;
                     return true;
+                case "DeviceFirmwareVersion":
+                    propertyValue = DeviceStatus.DeviceFirmwareVersion;
+                    return true;
+                case "DeviceHardwareVersion":
+                    propertyValue = DeviceStatus.DeviceHardwareVersion;
+                    return true;
                 default:
                     propertyValue = null;
                     return false;

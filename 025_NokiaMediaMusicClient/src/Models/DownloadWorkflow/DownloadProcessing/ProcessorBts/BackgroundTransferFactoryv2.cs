@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Phone.BackgroundTransfer;
-using Nokia.Utilities.DependencyInjection;
 using Nokia.Utilities.Phone.BackgroundTransfer;
 using Nokia.Utilities.Serialisation;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Microsoft.Phone.BackgroundTransfer;
-using Nokia.Utilities.ExtensionMethods;
 using Nokia.Utilities.Phone.BackgroundTransfer;
 using Nokia.Utilities.Serialisation;
 

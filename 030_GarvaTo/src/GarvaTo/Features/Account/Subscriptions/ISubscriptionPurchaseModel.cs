@@ -28,7 +28,7 @@ namespace GarvaTo.Features.Account.Subscriptions
         event Action NoInternetConnectionAvailable;
         event Action InAppPurchaseTerritoryConflict;
         void Initialise();
-        Task<bool> AcquireSubscriptionAsync(Offering offering, string territory, Nokia.Music.Types.Platform platform, string mnc, string packageId);
+        Task<bool> AcquireSubscriptionAsync(Offering offering, string territory, Nokia.Music.Types.Platform platform, string mnc, string packageId = null);
         Task<bool> CancelSubscriptionAsync(Subscription subscription);
         Task<bool> PollTransactionAsync(string transactionId);
     }

@@ -12,6 +12,11 @@ namespace GarvaTo.Features.Account.Subscriptions
         Offering ActiveOffering { get; }
         bool OfferingAvailable { get; }
         IList<Offering> Offerings { get; }
+
+        /// <summary>
+        /// The offerings whose free trial can still be taken.
+        /// </summary>
+        IList<Offering> FreeTrials { get; }
         Upsells Upsells { get; }
         Offering ExpiredFreeTrial { get; }
     }

@@ -70,7 +70,7 @@ namespace GarvaTo.Features.Account.Subscriptions
         /// <summary>
         /// Starts the purchase of the offering; true when the broker completed it.
         /// </summary>
-        public async Task<bool> AcquireSubscriptionAsync(Offering offering, string territory, Nokia.Music.Types.Platform platform, string mnc, string packageId)
+        public async Task<bool> AcquireSubscriptionAsync(Offering offering, string territory, Nokia.Music.Types.Platform platform, string mnc, string packageId = null)
         {
             Initialise();
             Logger.Info(this, "Acquiring offering {0}, package {1} in {2}", offering.Id, packageId, territory);

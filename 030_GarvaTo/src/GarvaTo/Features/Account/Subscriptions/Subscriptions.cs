@@ -75,6 +75,14 @@ namespace GarvaTo.Features.Account.Subscriptions
             }
         }
 
+        /// <summary>
+        /// Gets the offerings whose free trial the user can still take.
+        /// </summary>
+        public IList<Offering> FreeTrials
+        {
+            get { return Offerings.Where(o => o.FreeTrial != null && o.FreeTrial.Available).ToList(); }
+        }
+
         public void SetSubscriptions(Nokia.Music.Private.Types.Account.Subscriptions subscriptions)
         {
             lock (_lock)

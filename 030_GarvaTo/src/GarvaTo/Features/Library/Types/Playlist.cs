@@ -18,7 +18,11 @@ namespace GarvaTo.Features.Library.Types
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public string DatabaseId { get; set; }
+        /// <summary>
+        /// The local key, given when the playlist is made (a loaded playlist gets its stored one),
+        /// so a playlist and its items can be saved before the service knows it.
+        /// </summary>
+        public string DatabaseId { get; set; } = Guid.NewGuid().ToString("N");
 
         public string Id { get; set; }
 

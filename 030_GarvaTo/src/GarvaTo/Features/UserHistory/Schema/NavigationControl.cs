@@ -317,6 +317,8 @@ namespace GarvaTo.Features.UserHistory.Schema
         ThemeMixButton = 290,
         VIEW_MY_COLLECTION = 291,
         VouchersOk = 292,
-        WiFiToggle = 293
+        WiFiToggle = 293,
+        MakeOfflineDialogOk = 294,
+        PlayMixButton = 295
     }
 }

@@ -136,6 +136,10 @@ namespace GarvaTo.Features.UserHistory.Schema
         UnknownOrMissingPage = 117,
         UserContainer = 118,
         Value = 119,
-        VouchersPage = 120
+        VouchersPage = 120,
+        SingleMixPage = 121,
+        AddTracksToNewPlaylist = 122,
+        MixOpen = 123,
+        TrackInfo = 124
     }
 }

@@ -15,6 +15,7 @@ namespace GarvaTo.Features.Utilities.Logging
         Diagnostic,
         All,
         // Members the callers name that this enum lacked, added after the existing ones.
-        Disabled = None
+        Disabled = None,
+        Silent = None
     }
 }

@@ -3,6 +3,7 @@ using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Interface;
 using System;
 using System.Runtime.Serialization;
+using Nokia.Dormevo.Sdk.Interface;
 
 
 namespace Nokia.Noa.Sdk.Data.ProtocolSerializerClasses

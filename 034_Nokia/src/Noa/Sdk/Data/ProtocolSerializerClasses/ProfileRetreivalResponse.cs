@@ -1,5 +1,6 @@
 using Nokia.Noa.Sdk.Interface;
 using System.Runtime.Serialization;
+using Nokia.Dormevo.Sdk.Interface;
 
 namespace Nokia.Noa.Sdk.Data.ProtocolSerializerClasses
 {

@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using Nokia.Noa.Sdk.Data.ProtocolSerializerClasses;
 namespace Nokia.Noa.Sdk.Data.SerializationClasses
 {
     [DataContract(Namespace = "http://account.nokia.com/schemas/rest/v1_0")]

@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 using Nokia.Noa.Sdk.Interface;
+using Nokia.Dormevo.Sdk.Interface;
 
 namespace Nokia.Noa.Sdk.Data.SerializationClasses
 {

@@ -1,6 +1,4 @@
 using System.Runtime.Serialization;
-using Nokia.Noa.Sdk.Data.Response;
-using Nokia.Noa.Sdk.Data.SerializationClasses.InputData;
 
 namespace Nokia.Noa.Sdk.Data.SerializationClasses
 {

@@ -1,4 +1,3 @@
-using Nokia.Device.Utilities;
 using Nokia.Media.AudioAgent.Core.Models.Logging;
 using Nokia.Media.MusicClient.Models.Environment.Xml;
 using Nokia.Music.Private.Types;
@@ -6,9 +5,6 @@ using Nokia.Music.Private.Types.Account;
 using Nokia.Music.Private.Types.Config;
 using Nokia.Utilities;
 using Nokia.Utilities.Culture;
-using Nokia.Utilities.Device;
-using Nokia.Utilities.Location;
-using Nokia.Utilities.Log;
 using Nokia.Utilities.Serialisation;
 using System;
 using System.Collections.Generic;

@@ -1,0 +1,55 @@
+namespace Nokia.Entertainment.Music.Client.Models.Analytics
+{
+    /// <summary>
+    /// The user actions and app events the tablet app reports to analytics.
+    /// </summary>
+    public enum AnalyticsEventType
+    {
+        AlbumArtSelected,
+        AllowArtistWallpaper,
+        ArtistGigClicked,
+        ArtistNameSelected,
+        ArtistSimilarArtistClicked,
+        ArtistTweetClicked,
+        ConcurrentUsageDetected,
+        DownloadAlbumButtonClicked,
+        DownloadTrackButtonClicked,
+        FirstTimeUse,
+        FreeTrialClicked,
+        FreeTrialShowPromoPage,
+        FreeTrialStarted,
+        HasAcknowledgedPlayMe,
+        HasAcknowledgedThumbsDown,
+        HasAcknowledgedThumbsUp,
+        HasClosedAddFavouritesScreenWithSkip,
+        LocalMusicFilterChanged,
+        LocalMusicQueued,
+        LocalPlayback,
+        MixChosenToPlay,
+        MixTakenOffline,
+        MusicPlusFindOutMore,
+        NowPlayingClicked,
+        NowPlayingTrackSelected,
+        OfflineMixDeleted,
+        PremiumOver3GSet,
+        PremiumOverWiFiSet,
+        RadioSkip,
+        RecentLocalPlayback,
+        SetLocationAnalytics,
+        SetLockScreen,
+        SetMusicAnalytics,
+        ShareSourceChosen,
+        ShareTargetChosen,
+        SnapViewActivated,
+        SubscribeClicked,
+        SubscriptionCancelled,
+        SubscriptionStarted,
+        UserHasAgreedToFtuTerms,
+        UserHasSeenRebrandNotification,
+        MixPlayed,
+        DownloadStarted,
+        DownloadCompleted,
+        DownloadsTotal,
+        AppSession
+    }
+}

@@ -1,0 +1,42 @@
+using System.Threading.Tasks;
+using Nokia.Entertainment.Music.Client.Models.Download;
+using Nokia.Entertainment.Music.Client.Models.Radio.Data;
+using Nokia.Music.Features.Playlists;
+using Nokia.Music.Features.Utilities;
+using Nokia.Music.Types;
+
+namespace Nokia.Entertainment.Music.Client.Models.Analytics
+{
+    /// <summary>
+    /// The app's usage analytics: actions, playback, radio and download events, kept in a queue
+    /// that is written out in batches.
+    /// </summary>
+    internal interface IMusicAnalytics : IInitialisable
+    {
+        /// <summary>
+        /// Records an action with an optional value; sendImmediately writes the queue out at once
+        /// instead of with the next batch.
+        /// </summary>
+        void LogAction(AnalyticsEventType eventType, string value = null, bool sendImmediately = true);
+
+        void LogPlayback(bool streamed, IPlaylistItem item, SoundQuality quality);
+
+        void LogRadioUsage(AnalyticsEventType eventType, RadioStation radioStation);
+
+        void LogDownloadStart(DownloadItem download);
+
+        void LogDownloadCompleted(DownloadItem download);
+
+        void LogDownloadTotalOnCompletion(int total, int succeeded, int temporaryFailed, int permanentFailed);
+
+        /// <summary>
+        /// The app is being suspended: the session ends and the queue is written out.
+        /// </summary>
+        void Suspend();
+
+        /// <summary>
+        /// The app resumed: a new session starts.
+        /// </summary>
+        void Resume();
+    }
+}

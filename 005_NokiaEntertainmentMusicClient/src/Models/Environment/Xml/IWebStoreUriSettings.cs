@@ -1,0 +1,10 @@
+using System;
+using System.Xml.Serialization;
+
+namespace Nokia.Entertainment.Music.Client.Models.Environment.Xml
+{
+    internal interface IWebStoreUriSettings
+    {
+        string ProductDetailUri { get; }
+    }
+}

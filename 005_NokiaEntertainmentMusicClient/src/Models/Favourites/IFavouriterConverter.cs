@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Database;
+using Nokia.Music.Features.Account;
+using Nokia.Music.Features.Platform;
+using Nokia.Music.Private.Types.Relationships;
+
+namespace Nokia.Entertainment.Music.Client.Models.Favourites
+{
+    internal interface IFavouriterConverter
+    {
+        FavouriteArtist ConvertToFavouriteArtist(Relationship relationship);
+        IList<FavouriteArtist> ConvertToFavouriteArtist(List<FavouriteDatabaseArtist> faveArtistsCached);
+        IEnumerable<FavouriteDatabaseArtist> ConvertToFavouriteArtistCached(IEnumerable<IFavouriteItem> favouriteArtists);
+    }
+}

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+using Nokia.Music;
+using Nokia.Music.Types;
+
+namespace Nokia.Entertainment.Music.Client.Models.Search
+{
+    internal interface IStoreSearchSuggestions
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for android.os.IInterface.
+using Android.Runtime;
+
+namespace Android.OS
+{
+    public interface IInterface : IJavaObject
+    {
+        IBinder AsBinder();
+    }
+}

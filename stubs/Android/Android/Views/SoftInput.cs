@@ -1,0 +1,20 @@
+// Stand-in for Xamarin.Android's Android.Views.SoftInput (window soft-input modes).
+using System;
+
+namespace Android.Views
+{
+    [Flags]
+    public enum SoftInput
+    {
+        StateUnspecified = 0,
+        StateUnchanged = 1,
+        StateHidden = 2,
+        StateAlwaysHidden = 3,
+        StateVisible = 4,
+        StateAlwaysVisible = 5,
+        AdjustUnspecified = 0,
+        AdjustResize = 16,
+        AdjustPan = 32,
+        AdjustNothing = 48,
+    }
+}

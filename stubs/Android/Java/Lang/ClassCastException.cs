@@ -1,0 +1,11 @@
+// Stand-in for java.lang.ClassCastException.
+namespace Java.Lang
+{
+    public class ClassCastException : RuntimeException
+    {
+        public ClassCastException(string message)
+            : base(message)
+        {
+        }
+    }
+}

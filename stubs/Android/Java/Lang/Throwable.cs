@@ -1,0 +1,25 @@
+// Stand-in for java.lang.Throwable as bound by Xamarin.Android (a .NET exception).
+namespace Java.Lang
+{
+    public class Throwable : System.Exception
+    {
+        public Throwable()
+        {
+        }
+
+        public Throwable(string message)
+            : base(message)
+        {
+        }
+
+        public Throwable(string message, System.Exception inner)
+            : base(message, inner)
+        {
+        }
+
+        public virtual string LocalizedMessage
+        {
+            get { return Message; }
+        }
+    }
+}

@@ -1,0 +1,195 @@
+// Stand-in for the music service: the calls of the Android app's feature layer (home screen, media links, payments,
+// genre relationships, playlists, terms, the user view).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using Newtonsoft.Json.Linq;
+
+namespace MusicService
+{
+    /// <summary>
+    /// users/{id}/home|medialinks|payments|playlists and relationships/genres, views/user and
+    /// termsandconditions/. Payments are never taken: starting one is refused as unpaid and every
+    /// transaction reads as failed.
+    /// </summary>
+    public sealed class AppRoutes
+    {
+        private readonly Catalogue _catalogue;
+
+        public AppRoutes(Catalogue catalogue)
+        {
+            this._catalogue = catalogue;
+        }
+
+        /// <summary>
+        /// The home screen tiles: the user's own mix, then the catalogue's mixes.
+        /// </summary>
+        public ServiceResponse Home(ServiceRequest request, UserAccount user)
+        {
+            var items = new JArray { new JObject { { "type", "mymix" }, { "id", "mymix-" + user.Id }, { "name", "My Mix" }, { "likedartistcount", user.Relationships.Count } } };
+            foreach (var mix in this._catalogue.Mixes)
+            {
+                items.Add(new JObject { { "type", "mix" }, { "mix", this._catalogue.MixJson(mix, false) } });
+            }
+
+            return ServiceResponse.Json(new JObject { { "timestamp", DateTime.UtcNow.ToString("o") }, { "items", items } });
+        }
+
+        /// <summary>
+        /// Stream addresses of each known track id, in each quality asked for.
+        /// </summary>
+        public ServiceResponse MediaLinks(ServiceRequest request)
+        {
+            var qualities = request.All("quality");
+            if (qualities.Length == 0)
+            {
+                qualities = new[] { "high" };
+            }
+
+            var items = new JArray();
+            foreach (var id in request.All("id"))
+            {
+                var track = this._catalogue.Find(this._catalogue.Tracks, id);
+                if (track != null)
+                {
+                    items.Add(new JObject
+                    {
+                        { "id", id },
+                        { "links", new JArray(qualities.Select(q => new JObject { { "quality", q }, { "uri", this._catalogue.StreamUri(id, q) } })) }
+                    });
+                }
+            }
+
+            return ServiceResponse.Json(new JObject { { "items", items } });
+        }
+
+        public ServiceResponse Payments(ServiceRequest request)
+        {
+            if (request.Method == "POST")
+            {
+                return ServiceResponse.Error(HttpStatusCode.PaymentRequired, "paymentrequired");
+            }
+
+            return request.Segment(3) == null
+                ? ServiceResponse.Error(HttpStatusCode.NotFound, "notransaction")
+                : ServiceResponse.Json(new JObject { { "id", request.Segment(3) }, { "status", "failed" } });
+        }
+
+        public ServiceResponse GenreRelationships(ServiceRequest request, UserAccount user)
+        {
+            if (request.Method == "PUT")
+            {
+                var body = JObject.Parse(request.Body ?? "{}");
+                user.GenreRelationships = new JArray(((JArray)body["items"] ?? new JArray())
+                    .Where(i => this._catalogue.Find(this._catalogue.Genres, (string)i["genreid"]) != null));
+                return ServiceResponse.Empty(HttpStatusCode.NoContent);
+            }
+
+            return ServiceResponse.Json(new JObject { { "items", user.GenreRelationships } });
+        }
+
+        /// <summary>
+        /// The user's playlists: list, create (POST), replace (PUT) and delete, each stored
+        /// playlist with a new version (etag) on every change.
+        /// </summary>
+        public ServiceResponse Playlists(ServiceRequest request, UserAccount user)
+        {
+            var id = request.Segment(3);
+            var existing = id == null ? null : user.Playlists.FirstOrDefault(p => (string)p["id"] == id);
+            switch (request.Method)
+            {
+                case "GET":
+                    if (id == null)
+                    {
+                        return ServiceResponse.Json(Paging.Page(request, user.Playlists));
+                    }
+
+                    return existing == null ? ServiceResponse.Error(HttpStatusCode.NotFound, "playlistnotfound") : ServiceResponse.Json(existing);
+                case "POST":
+                    var created = this.PlaylistJson(Guid.NewGuid().ToString("N"), request.Body);
+                    user.Playlists.Insert(0, created);
+                    return ServiceResponse.Json(created, HttpStatusCode.Created);
+                case "PUT":
+                    if (existing == null)
+                    {
+                        return ServiceResponse.Error(HttpStatusCode.NotFound, "playlistnotfound");
+                    }
+
+                    var updated = this.PlaylistJson(id, request.Body);
+                    user.Playlists[user.Playlists.IndexOf(existing)] = updated;
+                    return ServiceResponse.Json(updated);
+                case "DELETE":
+                    if (existing == null)
+                    {
+                        return ServiceResponse.Error(HttpStatusCode.NotFound, "playlistnotfound");
+                    }
+
+                    user.Playlists.Remove(existing);
+                    return ServiceResponse.Empty(HttpStatusCode.NoContent);
+                default:
+                    return ServiceResponse.Error(HttpStatusCode.MethodNotAllowed, "methodnotallowed");
+            }
+        }
+
+        public ServiceResponse Terms()
+        {
+            return ServiceResponse.Json((JObject)this._catalogue.Data["terms"]);
+        }
+
+        /// <summary>
+        /// The user view the app starts from: features (the free tier: the user has no
+        /// subscription), territory, variants, profile, the offerings and payment providers, and
+        /// the liked artists.
+        /// </summary>
+        public void UserView(Action<string, JToken> slot, ServiceRequest request, UserAccount user, Func<string, string, UserAccount, JObject> relationshipJson)
+        {
+            var territory = user != null ? user.Territory : request.Territory ?? "gb";
+            slot("defaultfeatures", this._catalogue.Data["features"]);
+            slot("activefeatures", this._catalogue.Data["features"]);
+            slot("territory", new JObject { { "territory", territory } });
+            slot("config", new JObject { { "territory", territory } });
+            slot("variants", new JObject { { "variants", this._catalogue.Data["variants"] } });
+            slot("subscriptions", new JObject
+            {
+                { "offerings", new JArray(((JArray)this._catalogue.Data["offerings"]).Cast<JObject>().Where(o => !(bool)o["freetrial"]).Select(o => new JObject
+                    {
+                        { "id", o["id"] },
+                        { "name", o["type"] },
+                        { "type", "unlimitedmusic" },
+                        { "freetrial", new JObject { { "available", false } } },
+                        { "packages", new JArray(new JObject
+                            {
+                                { "id", (string)o["id"] + "-" + (string)o["membership"] },
+                                { "price", new JObject { { "value", o["price"] }, { "valueunit", o["currency"] } } },
+                                { "duration", o["membership"] }
+                            }) }
+                    })) }
+            });
+            var providers = (JArray)this._catalogue.Data["paymentproviders"];
+            slot("availableproviders", new JObject { { "available", providers }, { "supported", providers } });
+            if (user != null)
+            {
+                slot("profile", new JObject { { "userid", user.Id }, { "items", new JObject { { "name", user.Name } } } });
+                slot("tasteFavorites", new JObject { { "items", new JArray(user.Relationships.Select(r => relationshipJson(r.Key, r.Value, user))) } });
+            }
+        }
+
+        private JObject PlaylistJson(string id, string body)
+        {
+            var sent = JObject.Parse(body ?? "{}");
+            var items = ((JArray)sent["items"] ?? new JArray())
+                .Select(i => this._catalogue.Find(this._catalogue.Tracks, (string)i["id"]))
+                .Where(t => t != null)
+                .Select(t => this._catalogue.ProductJson(t, false));
+            return new JObject
+            {
+                { "id", id },
+                { "name", sent["name"] },
+                { "etag", Guid.NewGuid().ToString("N") },
+                { "lastmodified", DateTime.UtcNow.ToString("o") },
+                { "items", new JArray(items) }
+            };
+        }
+    }
+}

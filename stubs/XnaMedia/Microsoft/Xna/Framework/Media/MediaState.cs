@@ -1,0 +1,10 @@
+// Stand-in for Microsoft.Xna.Framework.Media.MediaState (the foreground media player's state).
+namespace Microsoft.Xna.Framework.Media
+{
+    public enum MediaState
+    {
+        Stopped,
+        Playing,
+        Paused
+    }
+}

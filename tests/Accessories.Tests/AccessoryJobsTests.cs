@@ -1,0 +1,67 @@
+using System.Linq;
+using Xunit;
+
+namespace Accessories.Tests
+{
+    /// <summary>
+    /// The accessory jobs of the app, each driven through the launcher's commands on the simulated accessories.
+    /// </summary>
+    public class AccessoryJobsTests
+    {
+        private const string OpenHeadset = LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Stereo Headset\nwait 3\n";
+
+        [Fact]
+        public void DetailsShowStatusBatteryTimesAndASettingIsWrittenToTheAccessory()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(OpenHeadset + "show\npick VoicePromptStatus 1\nwait 1");
+                string details = output.Substring(output.IndexOf("page: Nokia.DeviceHub.Views.DeviceDetailsPage"));
+                Assert.Contains("ConnectionStatus: \"connected\"", details);
+                Assert.Contains("\"80%\"", details);
+                Assert.Contains("\"5 h\"", details);
+                Assert.Contains("ListPicker VoicePromptStatus", details);
+                Assert.Contains("set-property 00:1A:7D:DA:71:13 VoicePromptStatus=0", run.Received);
+            }
+        }
+
+        [Fact]
+        public void RenameStoresTheNewNameAndTheListShowsIt()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(OpenHeadset + "menu 2\nwait 1\ntype DeviceNameTextBox Desk Headset\nmenu 0\nwait 2\nback\nwait 1\nshow");
+                string main = output.Substring(output.LastIndexOf("page: Nokia.DeviceHub.Views.MainPage"));
+                Assert.Contains("Desk Headset", main.Substring(main.IndexOf("myDevicesList"), main.IndexOf("nearbyDevicesLLS") - main.IndexOf("myDevicesList")));
+                Assert.Contains("registry 00:1A:7D:DA:71:13 DEVICE_NICKNAME=Desk Headset", run.Received);
+            }
+        }
+
+        [Fact]
+        public void PairingWithTheRightPinPairsTheAccessory()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Portable Speaker\nwait 3\nshow\ntype PinEntryTextBox 0000\ntap OkButton\nwait 3\nshow");
+                Assert.Contains("ConnectHeader: \"Pair with Portable Speaker\"", output);
+                Assert.Contains("accept-pairing 00:1A:7D:DA:71:31 1 0000", run.Received);
+                string last = output.Substring(output.LastIndexOf("page: "));
+                Assert.StartsWith("page: Nokia.DeviceHub.Views.DeviceDetailsPage", last);
+                Assert.Contains("Portable Speaker", last);
+            }
+        }
+
+        [Fact]
+        public void PairingWithAWrongPinLeavesTheAccessoryUnpaired()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Portable Speaker\nwait 3\ntype PinEntryTextBox 1234\ntap OkButton\nwait 3\nshow");
+                Assert.Contains("accept-pairing 00:1A:7D:DA:71:31 1 1234", run.Received);
+                Assert.DoesNotContain(run.Received, line => line.StartsWith("registry 00:1A:7D:DA:71:31"));
+                string main = output.Substring(output.LastIndexOf("page: Nokia.DeviceHub.Views.MainPage"));
+                Assert.DoesNotContain("Portable Speaker", main.Substring(main.IndexOf("myDevicesList"), main.IndexOf("nearbyDevicesLLS") - main.IndexOf("myDevicesList")));
+            }
+        }
+    }
+}
