@@ -312,6 +312,8 @@ namespace GarvaTo
             Mvx.LazyConstructAndRegisterSingleton<IHomescreenModel, HomescreenModel>();
 
             Mvx.LazyConstructAndRegisterSingleton<ILibrarian, Librarian>();
+            Mvx.LazyConstructAndRegisterSingleton<ILibrary, SongLibrary>();
+            Mvx.LazyConstructAndRegisterSingleton<ICloudManager, CloudManager>();
             Mvx.LazyConstructAndRegisterSingleton<ILibrarianDownloadingSongListener, LibrarianDownloadingSongListener>();
             Mvx.LazyConstructAndRegisterSingleton<ILibrarianDownloadingAlbumListener, LibrarianDownloadingAlbumListener>();            
             Mvx.LazyConstructAndRegisterSingleton<ITermsAndConditionsManager, TermsAndConditionsManager>();
