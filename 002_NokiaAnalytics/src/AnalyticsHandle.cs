@@ -968,13 +968,13 @@ internal void InternalApplySessionStart(DateTime timestamp, AnalyticsAsyncStartD
 
             // Check the persistent locally stored IMEI and USERID values so that they are valid
             // Only required for Client because Middleware should not be recording its device ID info.
-            if (data.Info.ClientType == ClientType.Client)
+            if (data.Info.ClientType == ClientType.Application)
             {
                 CheckIfDeviceIdHasChanged(data.AnonymousSettings.IsAnonymous);
             }
 
             // Only starts that ask for it flush the envelope and broadcast a send to all clients.
-            if (startData.QueueSender == true)
+            if (startData.SendSessionStart == true)
             {
                 this.WorkQueue.QueueWorkerCacheWrite(new JSONAnalytics(data.EventContainer.Json));
                 data.EventContainer.ClearAllEvents();

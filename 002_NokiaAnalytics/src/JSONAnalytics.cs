@@ -7,6 +7,7 @@ namespace Nokia.Analytics
   using Nokia.Analytics.Internal.Constants;
   using Nokia.Analytics.Internal;
   using Internal.Platform;
+  using JsonProtocolConstants = Nokia.InAppAnalytics.Internal.Constants.JsonProtocolConstants;
 
   /// <summary>
   /// Analytics object that is sent to the telemetry service.

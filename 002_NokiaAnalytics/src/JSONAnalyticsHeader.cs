@@ -35,6 +35,12 @@ namespace Nokia.Analytics
     public string ClientKey { get; set; }
 
     /// <summary>
+    /// The client key, under the name the classes shared with Nokia.InAppAnalytics use.
+    /// </summary>
+    [IgnoreDataMember]
+    public string ApplicationKey { get { return this.ClientKey; } }
+
+    /// <summary>
     /// Analtyics Source Type
     /// </summary>
     [DataMember( Name = "at", IsRequired = true )]

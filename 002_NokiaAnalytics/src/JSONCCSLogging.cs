@@ -70,6 +70,11 @@ namespace Nokia.Analytics
     public enum LoggingPolicies
     {
       /// <summary>
+      /// Log neither events nor counters
+      /// </summary>
+      None = 0,
+
+      /// <summary>
       /// Log all of the events
       /// </summary>
       Raw = 1,

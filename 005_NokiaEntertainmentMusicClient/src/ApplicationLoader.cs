@@ -35,6 +35,7 @@ using Nokia.Entertainment.Music.Client.Views.Startup;
 using Nokia.Music.Features.Account;
 using Nokia.Music.Features.Navigation;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Protocol;
 using System;

@@ -11,7 +11,7 @@ namespace Nokia.InAppAnalytics
     /// <summary> 
     /// A dictionary for custom parameters that can be set for the analytics events.
     /// </summary>
-    public class AnalyticsCustomParameters
+    public partial class AnalyticsCustomParameters
     {
         // The allowed types for the custom parameters.
         private static readonly Type[] ALLOWED_TYPES = { typeof(int), typeof(String), typeof(Boolean), typeof(float) };

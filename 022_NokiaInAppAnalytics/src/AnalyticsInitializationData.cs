@@ -5,7 +5,7 @@ namespace Nokia.InAppAnalytics
     /// <summary>
     /// Client data passed on application initialization.
     /// </summary>
-    public class AnalyticsInitializationData
+    public partial class AnalyticsInitializationData
     {
         /// <summary>
         /// Creates a new instance of <c>AnalyticsInitializationData</c> using optional parameters.

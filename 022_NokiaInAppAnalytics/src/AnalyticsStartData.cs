@@ -94,7 +94,7 @@ namespace Nokia.InAppAnalytics
     /// <summary>
     /// Internal class for asynchronous session start that is handled within AA web thread
     /// </summary>
-    internal class AnalyticsAsyncStartData : AnalyticsStartData
+    internal partial class AnalyticsAsyncStartData : AnalyticsStartData
     {
         // Private member variables
         private string eventName;

@@ -43,6 +43,9 @@ namespace Accessories.Tests
             }
         }
 
+        /// <summary>The launcher's standard error of the last run (e.g. the URIs launched, "[launcher] URI").</summary>
+        public string ErrorOutput { get; private set; }
+
         /// <summary>Runs the launcher with the commands (one per line); returns its standard output.</summary>
         public string Run(string commands)
         {
@@ -68,6 +71,7 @@ namespace Accessories.Tests
                     process.Kill(true);
                     throw new TimeoutException("launcher did not end: " + output);
                 }
+                ErrorOutput = error.Result;
                 return output;
             }
         }

@@ -2,6 +2,8 @@ using System;
 using System.IO.IsolatedStorage;
 using System.Linq;
 using AnalyticsCollector;
+using Newtonsoft.Json.Linq;
+using Nokia.Analytics;
 using Nokia.Service.Analytics;
 using Nokia.Utilities.Culture;
 using Nokia.Utilities.Phone.Device;
@@ -27,6 +29,7 @@ namespace Analytics.Tests
             }
             CollectorServer collector = new CollectorServer().Start();
             Nokia.InAppAnalytics.Analytics.ConfigurationServiceUri = collector.BaseUri;
+            Nokia.Analytics.AnalyticsHandle.ConfigurationServiceUri = collector.BaseUri;
             return collector;
         }
 
@@ -83,6 +86,47 @@ namespace Analytics.Tests
                 App.Stop("Home");
                 App.Start("Home");
             }
+        }
+
+        private static AnalyticsHandleAsyncProxy accessories;
+
+        /// <summary>
+        /// 002's application client as the accessories app's DeviceHubAnalytics (010) builds it:
+        /// asynchronously through a proxy that starts the session on the "Init" screen, with a
+        /// bundle of one event and the user opted in; returned once the session's start has
+        /// reached the collector.
+        /// </summary>
+        public static AnalyticsHandleAsyncProxy Accessories
+        {
+            get
+            {
+                if (accessories == null)
+                {
+                    var proxy = new AnalyticsHandleAsyncProxy();
+                    var constructed = new System.Threading.ManualResetEventSlim();
+                    proxy.HandleConstructionNotification += e => constructed.Set();
+                    AnalyticsHandle.BeginGetInstanceAsync("accessories-tests", "DeviceHubAnalytics", "1.0", proxy);
+                    proxy.Start("Init");
+                    Assert.True(constructed.Wait(TimeSpan.FromSeconds(20)));
+                    proxy.Handle.Configuration.MinimumBundleSize = 1;
+                    proxy.Handle.PrivacyInfo.ApplicationSpecificConsent = AnalyticsConsentStatus.OptedIn;
+                    Assert.NotNull(ReceivedEvent("Init", "sessionStart"));
+                    accessories = proxy;
+                }
+                return accessories;
+            }
+        }
+
+        /// <summary>
+        /// The event (by screen and name) as the collector received it, or null after the timeout.
+        /// </summary>
+        public static JObject ReceivedEvent(string screen, string eventName, int seconds = 20)
+        {
+            Func<ReceivedBatch, JObject> find = b => b.Envelope["b"].OfType<JObject>()
+                .FirstOrDefault(e => (string)e["s"] == screen && (string)e["ev"] == eventName);
+            return Collector.WaitForBatch(b => find(b) != null, TimeSpan.FromSeconds(seconds))
+                ? Collector.Batches.Select(find).Last(e => e != null)
+                : null;
         }
 
         public static string NewName(string name)

@@ -1,7 +1,6 @@
 using Nokia.Entertainment.Music.Client.Models.Favourites;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
-using Nokia.Entertainment.Music.Client.ViewModels.Search;
 
 namespace Nokia.Entertainment.Music.Client.DataTemplateSelectors
 {

@@ -1,6 +1,5 @@
 using Nokia.Entertainment.Music.Client.ViewModels.Favourites;
 using Nokia.Entertainment.Music.Client.ViewModels.Radio;
-using Nokia.Entertainment.Music.Client.ViewModels.Search;
 using Nokia.Entertainment.Music.Client.Views.Radio;
 using Nokia.Music.Features.Playlists;
 using Windows.UI.Xaml;

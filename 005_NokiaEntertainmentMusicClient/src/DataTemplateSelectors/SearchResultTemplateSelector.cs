@@ -1,7 +1,6 @@
 using PublicProduct = Nokia.Music.Types.Product;
 using Nokia.Entertainment.Music.Client.Models.Settings;
 using Nokia.Entertainment.Music.Client.ViewModels.Radio;
-using Nokia.Entertainment.Music.Client.ViewModels.Search.Instant;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Nokia.Entertainment.Music.Client.Models.Search;

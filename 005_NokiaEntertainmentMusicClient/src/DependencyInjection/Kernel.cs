@@ -62,9 +62,9 @@ namespace Nokia.Entertainment.Music.Client.DependencyInjection
     [CoverageExclude]
     internal static class Kernel_PlaylistProviderFactory
     {
-        private static Nokia.Music.Features.Playlists.IPlaylistProviderFactory _PlaylistProviderFactory;
+        private static Nokia.Music.Features.Playlists.IPlaylistProviderBuilder _PlaylistProviderFactory;
         
-        internal static Nokia.Music.Features.Playlists.IPlaylistProviderFactory Get()
+        internal static Nokia.Music.Features.Playlists.IPlaylistProviderBuilder Get()
         {
             if (_PlaylistProviderFactory != null)
             {
@@ -82,7 +82,7 @@ namespace Nokia.Entertainment.Music.Client.DependencyInjection
             _PlaylistProviderFactory = null;
         }
         
-        internal static void Rebind(Nokia.Music.Features.Playlists.IPlaylistProviderFactory value)
+        internal static void Rebind(Nokia.Music.Features.Playlists.IPlaylistProviderBuilder value)
         {
             _PlaylistProviderFactory = value;
         }

@@ -1,5 +1,7 @@
 using Nokia.Entertainment.Music.Client.Models.Player;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
+using PlayerModel = Nokia.Entertainment.Music.Client.Models.Player.PlayerModel;
 
 namespace Nokia.Entertainment.Music.Client.DependencyInjection
 {

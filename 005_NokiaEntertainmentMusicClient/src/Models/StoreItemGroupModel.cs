@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 
+using Nokia.Entertainment.Music.Client.Models.Search;
 using Nokia.Entertainment.Music.Client.Strings;
 using Nokia.Music;
 using Nokia.Music.Features.Platform;

@@ -13,6 +13,7 @@ using Nokia.Entertainment.Music.Client.Models.Player;
 using Nokia.Entertainment.Music.Client.Models.Radio.Offline;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using System.Threading.Tasks;
 
 // The User Control item template is documented at http://go.microsoft.com/fwlink/?LinkId=234236

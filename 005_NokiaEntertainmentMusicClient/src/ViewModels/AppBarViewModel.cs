@@ -12,6 +12,7 @@ using Nokia.Entertainment.Music.Client.ViewModels.Lyrics;
 using Nokia.Entertainment.Music.Client.PubSub;
 using Nokia.Music.Features.Account.Entitlements;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using Nokia.Music.Features.Platform;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels

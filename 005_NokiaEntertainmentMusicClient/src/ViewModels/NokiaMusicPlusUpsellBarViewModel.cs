@@ -11,6 +11,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels
     using Nokia.Music.Features.Account.Entitlements;
     using Nokia.Music.Features.Platform;
     using Nokia.Music.Features.Player;
+    using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
     using Nokia.Music.Private.Commands;
     using System;
     using System.Linq;

@@ -18,6 +18,7 @@ using Nokia.Entertainment.Music.Client.PubSub;
 using Nokia.Entertainment.Music.Client.Views.MyMusic;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using Nokia.Music.Features.Playlists;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels

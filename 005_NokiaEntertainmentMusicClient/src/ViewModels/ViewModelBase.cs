@@ -115,6 +115,44 @@ namespace Nokia.Entertainment.Music.Client.ViewModels
         }
 
         /// <summary>
+        /// Gives the share request the content of the current screen (the playing track or the
+        /// page's item).
+        /// </summary>
+        public virtual Task ConfigureShareRequestAsync(IDataRequest request)
+        {
+            return Sharing != null ? Sharing.ConfigureShareRequestAsync(request) : Task.FromResult(false);
+        }
+
+        /// <summary>
+        /// A command the user is not entitled to was used: the entitlement failure handler tells
+        /// the user (sign in, or subscribe).
+        /// </summary>
+        protected void UserEntitlmentFailure()
+        {
+            UserEntitlementFailureHandler.EntitlementFailure();
+        }
+
+        /// <summary>
+        /// Opens the artist page of the artist with this name.
+        /// </summary>
+        protected void OnGoToMoreFromArtistCommand(string artistName)
+        {
+            OnGoToMoreFromArtistCommandCore(null, artistName);
+        }
+
+        /// <summary>
+        /// Opens the artist page (by id when known, else by name); mode tells the page where to
+        /// start (e.g. "ScrollToGigs").
+        /// </summary>
+        protected void OnGoToMoreFromArtistCommandCore(string artistId, string artistName, string mode = null)
+        {
+            var parameters = string.IsNullOrEmpty(mode)
+                ? Nokia.Music.Features.Navigation.NavigationParameters.ForIdAndName(artistId ?? string.Empty, artistName)
+                : Nokia.Music.Features.Navigation.NavigationParameters.ForModeIdAndName(mode, artistId ?? string.Empty, artistName);
+            Navigation.NavigateTo<Nokia.Entertainment.Music.Client.Views.MoreFromArtist.ArtistDetails>(parameters);
+        }
+
+        /// <summary>
         /// True when connected; otherwise tells the user there is no connection and returns false.
         /// </summary>
         protected async Task<bool> CheckConnection()

@@ -23,6 +23,8 @@ namespace Nokia.DeviceHub.Views {
 
         internal System.Windows.Controls.TextBlock LastSeenHeader;
 
+        internal System.Windows.Controls.RichTextBox LastSeenText;
+
         internal System.Windows.Documents.Run LastSeenTimePositionRunA;
 
         internal System.Windows.Documents.Hyperlink PositionHyperlink;
@@ -76,6 +78,7 @@ namespace Nokia.DeviceHub.Views {
             this.IconImageList = ((System.Windows.Controls.StackPanel)(this.FindName("IconImageList")));
             this.LastSeenPanel = ((System.Windows.Controls.StackPanel)(this.FindName("LastSeenPanel")));
             this.LastSeenHeader = ((System.Windows.Controls.TextBlock)(this.FindName("LastSeenHeader")));
+            this.LastSeenText = ((System.Windows.Controls.RichTextBox)(this.FindName("LastSeenText")));
             this.LastSeenTimePositionRunA = ((System.Windows.Documents.Run)(this.FindName("LastSeenTimePositionRunA")));
             this.PositionHyperlink = ((System.Windows.Documents.Hyperlink)(this.FindName("PositionHyperlink")));
             this.PositionHyperlinkRun = ((System.Windows.Documents.Run)(this.FindName("PositionHyperlinkRun")));

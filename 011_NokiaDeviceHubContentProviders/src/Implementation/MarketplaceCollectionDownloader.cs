@@ -43,7 +43,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
             // Parameter values are appended unencoded, so they must already be valid in a query
             // string. CultureName fills both locale and display-language.
             Uri currentAppHighlightsApiUri = new Uri(
-                AH_ADAPTER_URI +
+                AppHighlightsSettings.AdapterUri(AH_ADAPTER_URI) +
                 AH_COLLECTION_QUERY + collectionId +
                 AH_COUNTRY_PARAMETER + apphlDownloadParameters.CountryCode +
                 AH_LOCALE_PARAMETER + apphlDownloadParameters.CultureName +

@@ -7,6 +7,11 @@ namespace Nokia.Media.AudioAgent.Core
     {
         OnlineRadioPlayback = 0,
         OfflineRadioPlayback = 1,
-        LocalPlayback = 2
+        LocalPlayback = 2,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        Error,
+        OfflinePlayback = OfflineRadioPlayback,
+        RadioPlayback = OnlineRadioPlayback
     }
 }

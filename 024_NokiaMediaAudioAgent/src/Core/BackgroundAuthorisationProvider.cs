@@ -1,7 +1,8 @@
-using Nokia.Media.AudioAgent.Core.Models.Logging;
+﻿using Nokia.Media.AudioAgent.Core.Models.Logging;
 using Nokia.Music.Features.Account;
 using Nokia.Music.Features.Account.Anon;
 using Nokia.Music.Features.Platform;
+using OAuthToken = Nokia.Music.Features.Account.OAuthToken;
 using Nokia.Music.Internal.Authorization;
 using Nokia.Music.Private;
 using Nokia.Media.MusicClient.Models.CommonFeatures;
@@ -149,6 +150,25 @@ namespace Nokia.Media.AudioAgent.Core
         /// </summary>
         /// <returns>The cached token, or null if there is no available token</returns>
         /// <inheritdoc/>
+        /// <summary>
+        /// The service refused the token: the cached anonymous user's token is refreshed now, so
+        /// the next request carries a new one. A signed-in user's token is the sign-in's to renew.
+        /// </summary>
+        public async Task InvalidateUserTokenAsync()
+        {
+            if (!string.IsNullOrEmpty(SsoOAuth2Token))
+            {
+                return;
+            }
+
+            IAccountInfo accountInfo = GetCachedAnonimousUser();
+            if (accountInfo != null && accountInfo.Token != null)
+            {
+                Logger.Info(this, "InvalidateUserTokenAsync: refreshing the refused anonymous user token");
+                await this.DoTokenRefresh(accountInfo.Token);
+            }
+        }
+
         public async Task<string> GetUserTokenAsync()
         {
             // A signed-in token is returned as is, without any expiry check or refresh.

@@ -14,6 +14,10 @@ namespace Nokia.Media.AudioAgent.Core
         Album,
         Playlist,
         All,
-        Song
+        Song,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        AllSongs = All,
+        StandaloneSong = Song
     }
 }

@@ -19,6 +19,10 @@ namespace Nokia.Media.AudioAgent.Core
         /// <summary>
         /// Interruption to playback, but not due to the user or a skip, such as telephony or app close
         /// </summary>
-        Interrupted
+        Interrupted,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        TrackEnded = Natural,
+        Completed = Natural
     }
 }

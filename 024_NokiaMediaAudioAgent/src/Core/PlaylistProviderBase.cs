@@ -155,9 +155,9 @@ namespace Nokia.Media.AudioAgent.Core
         {
             if (product.HighQualitySource != null)
             {
-                // The high quality source is looked up under MediumQuality and the standard source
-                // under LowQuality. Keep these pairings in step with whatever writes the cache.
-                var cacheItem = await this.MediaCache.Fetch(new TrackCacheItem(TimeSpan.Zero, null, product.Id, SoundQuality.MediumQuality));
+                // The high quality source is looked up under High and the standard source
+                // under Normal, the qualities the downloads store them under.
+                var cacheItem = await this.MediaCache.Fetch(new TrackCacheItem(TimeSpan.Zero, null, product.Id, SoundQuality.High));
                 // A cache entry alone is not enough; the file must still exist in storage,
                 // otherwise the player would be handed a relative path to nothing.
                 if (cacheItem != null && cacheItem.CachedUri != null && await Serialiser.ExistsAsync(cacheItem.CachedUri))
@@ -172,7 +172,7 @@ namespace Nokia.Media.AudioAgent.Core
 
             if (product.StandardSource != null)
             {
-                var cacheItem = await this.MediaCache.Fetch(new TrackCacheItem(TimeSpan.Zero, null, product.Id, SoundQuality.LowQuality));
+                var cacheItem = await this.MediaCache.Fetch(new TrackCacheItem(TimeSpan.Zero, null, product.Id, SoundQuality.Normal));
                 if (cacheItem != null && cacheItem.CachedUri != null && await Serialiser.ExistsAsync(cacheItem.CachedUri))
                 {
                     product.StandardSource = new Uri(cacheItem.CachedUri, UriKind.Relative);
@@ -224,7 +224,7 @@ namespace Nokia.Media.AudioAgent.Core
             // Offline, this lets a cached LQ copy still play when no HQ copy is stored.
             if (!shouldUseHq || candidateTrack.HighQualitySource == null)
             {
-                var cached = await GetTrackSourceUriFromCacheAsync(candidateTrack, SoundQuality.LowQuality);
+                var cached = await GetTrackSourceUriFromCacheAsync(candidateTrack, SoundQuality.Normal);
                 candidateTrack.Source = getSource(cached, candidateTrack.Source);
             }
 
@@ -246,10 +246,10 @@ namespace Nokia.Media.AudioAgent.Core
         #region Private Methods
 
         /// <summary>
-        /// Defaults to MediumQuality, which is the key the cache uses for the HQ stream. Returns
+        /// Defaults to High, which is the key the cache uses for the HQ stream. Returns
         /// null on a miss or when no cached URI is recorded; file existence is not checked here.
         /// </summary>
-        private async Task<Uri> GetTrackSourceUriFromCacheAsync(IRadioTrackData candidateTrack, SoundQuality quality = SoundQuality.MediumQuality)
+        private async Task<Uri> GetTrackSourceUriFromCacheAsync(IRadioTrackData candidateTrack, SoundQuality quality = SoundQuality.High)
         {
             var cacheItem = await this.MediaCache.Fetch(new TrackCacheItem(TimeSpan.Zero, null, candidateTrack.EntityId, quality));
             return cacheItem != null && cacheItem.CachedUri != null ? new Uri(cacheItem.CachedUri, UriKind.Relative) : null;

@@ -20,6 +20,35 @@ namespace Nokia.Media.AudioAgent.Core
         NoTracks,
         BadRequest,
         TrackMissing,
-        BackgroundAudioError
+        BackgroundAudioError,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        ApplicationError,
+        BadResponse,
+        Connection,
+        CouldNotLoadMusicClipsManifest,
+        DeviceOffline,
+        Generic,
+        InvalidStation,
+        MinimumTracksRequired,
+        MusicQueueCreationFailed,
+        NetworkFailure,
+        NothingToDownload,
+        OfflineStationTracksUnavailable,
+        PlaylistProviderFailure,
+        SeekOutOfRange,
+        NoError = None,
+        RadioStreamingRestricted = StreamingRestricted,
+        OfflineInstanceExpired = RadioStationExpired,
+        NetworkIsOffline = NetworkUnavailable,
+        NoNetwork = NetworkUnavailable,
+        NoConnection = NetworkUnavailable,
+        NetworkIsLimited = NetworkLimited,
+        StationNoLongerAvailable = RadioStationNotAvailable,
+        NoStream = RadioStationNotAvailable,
+        PlaybackServiceUnavailable = BackgroundAudioError,
+        BackgroundAudioFailure = BackgroundAudioError,
+        StationHasNoTracks = NoTracks,
+        ServiceIssue = ServiceUnavailable
     }
 }

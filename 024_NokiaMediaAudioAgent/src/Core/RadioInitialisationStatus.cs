@@ -29,6 +29,12 @@ namespace Nokia.Media.AudioAgent.Core
         /// <summary>
         /// Radio station is in the process of being deleted
         /// </summary>
-        Deleting
+        Deleting,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        StationFetched,
+        NotInitialised = None,
+        Uninitialised = None,
+        Unintialised = None
     }
 }

@@ -24,6 +24,10 @@ namespace Nokia.Media.AudioAgent.Core
         /// <summary>
         /// Preview mode
         /// </summary>
-        Preview
+        Preview,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        ArtistRadio,
+        FullLengthClip
     }
 }

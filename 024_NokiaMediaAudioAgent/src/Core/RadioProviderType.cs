@@ -12,6 +12,13 @@ namespace Nokia.Media.AudioAgent.Core
         Mix,
         Artist,
         Preview,
-        PlayMe
+        PlayMe,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        NMStreaming,
+        Track,
+        ArtistRadio = Artist,
+        PreviewList = Preview,
+        SongGarvaTo = PlayMe
     }
 }

@@ -13,6 +13,10 @@ namespace Nokia.Media.AudioAgent.Core
         /// <summary>
         /// Repeat the current track only
         /// </summary>
-        Single
+        Single,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        None,
+        One = Single
     }
 }

@@ -30,5 +30,9 @@ namespace Nokia.Media.AudioAgent.Core
         /// </summary>
         /// <remarks>It is the track currently playing in the player and should be resent as there are no meaningful updates from the IPlaylistProvider</remarks>
         Restored,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        Beginning = InitialFromService,
+        Regular = Normal
     }
 }

@@ -28,7 +28,7 @@ namespace Nokia.Media.MusicClient.DependencyInjection
     /// The kernel loader class contains the wiring for the meta object layer
     /// </summary>
     [CoverageExcludeAttribute]
-    public static class KernelLoader
+    public static partial class KernelLoader
     {
         #region Properties
 

@@ -10,6 +10,9 @@ using System.Windows.Navigation;
 using System.Threading.Tasks;
 using Nokia.Media.MusicClient.ViewModels;
 using Nokia.Media.MusicClient.Models.InitiatePlayback;
+using Nokia.Utilities;
+using Nokia.Utilities.Phone.Application;
+using Nokia.Utilities.Phone.Notification;
 
 namespace Nokia.Media.MusicClient.Pages
 {
@@ -149,7 +152,7 @@ namespace Nokia.Media.MusicClient.Pages
         {
             try
             {
-                var serialiser = (IDataSerialiser)KernelLoader.Kernel.GetService(typeof(IDataSerialiser));
+                var serialiser = (Nokia.Utilities.Serialisation.ISerialiser)KernelLoader.Kernel.GetService(typeof(Nokia.Utilities.Serialisation.ISerialiser));
                 // AvailableFreeSpace is divided by 1024 to give kilobytes. For example, 52428800
                 // bytes gives 51200 KB, which is below the threshold.
                 long freeSpaceKbytes = serialiser.AvailableFreeSpace / 1024;

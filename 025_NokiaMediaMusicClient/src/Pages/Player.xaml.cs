@@ -17,7 +17,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Navigation;
-using CoreResources = Nokia.Media.MusicClient.Translations.CoreResources;
 
 namespace Nokia.Media.MusicClient.Pages
 {

@@ -8,7 +8,8 @@ namespace Accessories.Launcher
         /// <summary>
         /// Multicast discovery (UPnP, WS-Discovery) goes to this machine unless DEVICEHUB_DISCOVERY_ADDRESS says otherwise;
         /// the app-highlights server is the local one (stubs/AppHighlights) unless DEVICEHUB_APPHIGHLIGHTS_URI is set;
-        /// the phone is on Wi-Fi unless WP_WIFI=off.
+        /// the phone is on Wi-Fi unless WP_WIFI=off; the phone stands at Harbour Square of stubs/ReverseGeocoding/places.json
+        /// unless WINRT_LOCATION ("latitude,longitude", or off) says otherwise.
         /// </summary>
         public static void ApplyDefaults()
         {
@@ -16,6 +17,7 @@ namespace Accessories.Launcher
             // The phone is on Wi-Fi (its local network being this machine), whatever this machine's own network.
             Default("WP_WIFI", "on");
             Default("DEVICEHUB_APPHIGHLIGHTS_URI", "http://127.0.0.1:8795/highlights-adapter-1.0/1/");
+            Default("WINRT_LOCATION", "60.1676,24.9524");
         }
 
         private static void Default(string name, string value)

@@ -89,8 +89,30 @@ namespace Nokia_DeviceHub_AppRpcServer
             AccessoryWorld.Record("disconnect " + a.Address);
             a.Connected = false;
             a.Registry["IsConnected"] = "0";
+            RecordLastFoundAt(a);
             AccessoryWorld.Changed(a);
             return Ok;
+        }
+
+        /// <summary>
+        /// With location logging on (the app's location setting), the service notes where the phone was when the accessory
+        /// went away: registry value LastFoundAt "lat=..###long=..###time=dd/MM/yyyy HH:mm:ss", the phone at WINRT_LOCATION
+        /// ("latitude,longitude", as the Geolocator stand-in; default 51.5074,-0.1278).
+        /// </summary>
+        private static void RecordLastFoundAt(SimulatedAccessory a)
+        {
+            if (AccessoryWorld.GetValue("GPSLogging") != "1") return;
+            string latitude = "51.5074", longitude = "-0.1278";
+            var parts = (System.Environment.GetEnvironmentVariable("WINRT_LOCATION") ?? string.Empty).Split(',');
+            if (parts.Length == 2)
+            {
+                latitude = parts[0].Trim();
+                longitude = parts[1].Trim();
+            }
+            string value = "lat=" + latitude + "###long=" + longitude + "###time=" +
+                System.DateTime.Now.ToString(@"dd\/MM\/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+            a.Registry["LastFoundAt"] = value;
+            AccessoryWorld.Record("last-found " + a.Address + " " + value);
         }
 
         public int EnableBluetoothRadio(bool enable)

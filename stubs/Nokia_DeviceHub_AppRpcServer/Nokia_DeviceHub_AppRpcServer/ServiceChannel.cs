@@ -30,11 +30,16 @@ namespace Nokia_DeviceHub_AppRpcServer
         /// <summary>The accessory whose pairing waits for AcceptPairing.</summary>
         public static SimulatedAccessory PendingPairing { get; set; }
 
+        /// <summary>
+        /// The state the service reports: connected; a paired Bluetooth LE accessory UNKNOWN_BLE; a paired classic accessory
+        /// that is not connected UNAVAILABLE (the service cannot tell whether it is in range; the app's discoverer takes a
+        /// repeated UNAVAILABLE as back in range), MISSING once it is out of range; an unpaired one FOUND in range.
+        /// </summary>
         public static DEVICE_STATE StateOf(SimulatedAccessory a)
         {
-            if (!a.InRange) return DEVICE_STATE.DEVICE_STATE_UNAVAILABLE;
+            if (!a.InRange) return a.Paired && !a.LowEnergy ? DEVICE_STATE.DEVICE_STATE_MISSING : DEVICE_STATE.DEVICE_STATE_UNAVAILABLE;
             if (a.Connected) return DEVICE_STATE.DEVICE_STATE_CONNECTED;
-            if (a.Paired) return a.LowEnergy ? DEVICE_STATE.DEVICE_STATE_UNKNOWN_BLE : DEVICE_STATE.DEVICE_STATE_PAIRED;
+            if (a.Paired) return a.LowEnergy ? DEVICE_STATE.DEVICE_STATE_UNKNOWN_BLE : DEVICE_STATE.DEVICE_STATE_UNAVAILABLE;
             return DEVICE_STATE.DEVICE_STATE_FOUND;
         }
 

@@ -163,7 +163,7 @@ namespace Nokia.Analytics.Internal.Communication
             QueueUploads(clientData, objectsForUpload);
         }
 
-        private void AttemptToQueueEvents(ClientData clientData, List<string> fileNames)
+        private void AttemptToQueueEvents(ClientData clientData, IEnumerable<string> fileNames)
         {
             var jsonObjects = JSONAnalyticsUploadOptimizer.PrepareJsonObjects(fileNames, clientData.Counters);
             AddMetricsToUploadRequest(jsonObjects);

@@ -49,7 +49,7 @@ namespace Nokia.Analytics.Internal.Storage
 			{
 				// Empty envelopes are skipped, so no file is created when there are no events.
 				if (jsonData.Envelope.Events.Count > 0)
-					this.Cache.CreateCacheFile(jsonData, includeNameValuePairs: false);
+					this.Cache.CreateCacheFile(jsonData);
 			}
 			catch (AnalyticsCacheFullException)
 			{

@@ -74,7 +74,7 @@ namespace Nokia.Analytics.Internal.Storage
 				Store.ReadCacheFile(persistentSettingsStorage.Configuration.StorageType, persistentSettingsStorage.Configuration.Directory, fileName, globalData, out didLoad);
 
 				// If consent source is undefined, assume that the consent path is secondary.
-				if (didLoad && globalData.Privacy.ConsentSourceType == AnalyticsConsentSourceType.Undefined)
+				if (didLoad && globalData.Privacy.ConsentSourceType == Privacy.Consent.Source.ConsentSourceType.Undefined)
 					globalData.Privacy.ConsentStatus.SecondaryConsentStatus = AnalyticsConsentStatus.OptedOut;
 			}
 		}

@@ -25,6 +25,24 @@ namespace Nokia.Analytics.Internal.Storage
             Cache = new Store(Configuration);
         }
 
+        /// <summary>
+        /// The number of files the store holds now.
+        /// </summary>
+        public int FileCount
+        {
+            get { return Cache.FileNames.Count; }
+        }
+
+        /// <summary>
+        /// Renames the files of an older layout, named with the client key in plain, to the
+        /// current names that carry the key's hash.
+        /// </summary>
+        public static void MigrateLegacyDataFilesToCurrentClientHashedFileNameFormat(PlatformDirectoryFactory.StorageType storageType,
+            string directory, string oldFilePatternKey, string searchFormat)
+        {
+            Store.MigrateLegacyDataFilesToCurrentClientHashedFileNameFormat(storageType, directory, oldFilePatternKey, searchFormat);
+        }
+
         internal StoreConfiguration Configuration { get; private set; }
 
         internal Store Cache { get; private set; }

@@ -89,7 +89,7 @@ namespace Nokia.Analytics.Internal.Utilities
                 var store = new AnalyticsTombstoneStore();
                 AnalyticsTombstoneStore.TombstoneMetaData tombstoneRecord = store.FindTombstoneRecord(data);
 
-                if (tombstoneRecord != null && !string.IsNullOrEmpty(tombstoneRecord.SessionId) && tombstoneRecord.SessionState != ApplicationSessionState.Closed)
+                if (tombstoneRecord != null && !string.IsNullOrEmpty(tombstoneRecord.SessionId) && tombstoneRecord.SessionState != ClientDataSession.SessionState.Inactive)
                 {
                     incompleteEvent = new IncompleteEvent(tombstoneRecord.SessionId, InternalEventType.SessionStopEvent, "aac.session.incomplete.background", "aac.session.incomplete.background");
 

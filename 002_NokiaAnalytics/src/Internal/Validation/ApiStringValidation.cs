@@ -26,6 +26,15 @@ namespace Nokia.Analytics.Internal.Validation
 
         public string NegationPattern { get; private set; }
         public char ReplacementChar { get; private set; }
+
+        /// <summary>
+        /// For identifiers: letters, digits, spaces and - . _ + = / are kept, any other character
+        /// becomes '/'.
+        /// </summary>
+        public static ApiStringFormatRestrictions OwaspFormatter
+        {
+            get { return new ApiStringFormatRestrictions(@"[^\p{L}\p{N}\p{Zs}\-._+=/]", '/'); }
+        }
     }
 
     internal class ApiStringValidation

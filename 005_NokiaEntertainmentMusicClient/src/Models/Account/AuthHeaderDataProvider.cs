@@ -3,6 +3,7 @@ using Nokia.Music.Features.Account;
 using Nokia.Music.Internal.Authorization;
 using System;
 using System.Text;
+using System.Threading.Tasks;
 using Windows.Security.Cryptography;
 using Windows.Security.Cryptography.Core;
 using Windows.Storage.Streams;
@@ -31,6 +32,25 @@ namespace Nokia.Entertainment.Music.Client.Models.Account
             }
 
             return userToken.BearerToken;
+        }
+
+        public Task<string> GetUserTokenAsync()
+        {
+            return Task.FromResult(GetUserToken());
+        }
+
+        /// <summary>
+        /// The service refused the user's token: the account is brought back to a state with a
+        /// valid one (refreshed, or the anonymous account if the user is signed out meanwhile).
+        /// </summary>
+        public Task InvalidateUserTokenAsync()
+        {
+            return Account.ToStateAsync(AccountStateRequirement.None);
+        }
+
+        public Task<string> GetUserIdAsync()
+        {
+            return Task.FromResult(Account.Id);
         }
 
         #region Private Methods

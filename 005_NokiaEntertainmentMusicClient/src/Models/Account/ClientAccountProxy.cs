@@ -14,6 +14,8 @@ using Nokia.Entertainment.Music.Client.Models.Networking;
 using Nokia.Entertainment.Music.Client.Models.Notification;
 using Nokia.Entertainment.Music.Client.Strings;
 using ICulture = Nokia.Music.Features.Platform.ICulture;
+using IUserId = Nokia.Music.Features.Account.IUserId;
+using OAuthToken = Nokia.Music.Features.Account.OAuthToken;
 
 namespace Nokia.Entertainment.Music.Client.Models.Account
 {
@@ -110,6 +112,24 @@ namespace Nokia.Entertainment.Music.Client.Models.Account
                 return false;
             }
             
+        }
+
+        /// <summary>
+        /// The feature layer's form of the sign-in: signed in, or a failure.
+        /// </summary>
+        async Task<Nokia.Music.Features.Account.SignInStates.SignInResult> IClientAccountProxy.SignInAsync(bool silentSignIn)
+        {
+            return await SignInAsync(silentSignIn)
+                ? Nokia.Music.Features.Account.SignInStates.SignInResult.SignedIn
+                : Nokia.Music.Features.Account.SignInStates.SignInResult.Failure;
+        }
+
+        /// <summary>
+        /// The sign-in component keeps the signed-in user itself; there is no separate cache here.
+        /// </summary>
+        Task<Nokia.Music.Features.Account.AccountInfo> IClientAccountProxy.FetchCachedAccountInfo()
+        {
+            return Task.FromResult<Nokia.Music.Features.Account.AccountInfo>(null);
         }
 
         public async Task<bool> SignOutAsync()

@@ -1,6 +1,7 @@
 using System;
 using Windows.UI.ApplicationSettings;
 using Nokia.Music.Features.Account;
+using Nokia.Music.Features.Platform;
 using Nokia.Entertainment.Music.Client.Models.Notification;
 using Nokia.Entertainment.Music.Client.Models.Settings;
 using Nokia.Entertainment.Music.Client.Strings;

@@ -3,6 +3,7 @@ using Nokia.Entertainment.Music.Client.Models.Download;
 using Nokia.Entertainment.Music.Client.Models.Radio.Data;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Utilities;
+using Nokia.Music.Private.Commands;
 using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.Analytics

@@ -13,6 +13,7 @@ using Nokia.Music.Features.Account.Entitlements;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Utilities;
+using Nokia.Music.Private.Commands;
 using Nokia.Music.Types;
 using Windows.Storage;
 

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace Nokia.Entertainment.Music.Client.Models.Application
 {
-    public interface IProgressToken
+    public interface IProgressToken : IDisposable
     {
         bool HasCompleted { get; }
         Guid Id { get; }

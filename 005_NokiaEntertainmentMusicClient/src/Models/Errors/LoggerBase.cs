@@ -44,7 +44,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Errors
             if (level > _level)
                 return;
 
-            var threadId = Environment.CurrentManagedThreadId.ToString();
+            var threadId = global::System.Environment.CurrentManagedThreadId.ToString();
 
             // Example line: 2014-03-01 12:00:00.1234|5|Player|INFO|started. A null caller throws
             // here, as does a message whose placeholders exceed args.

@@ -4,13 +4,12 @@ using Nokia.Music.Features.Utilities;
 
 namespace Nokia.Entertainment.Music.Client.Models.Favourites
 {
-    internal interface IFavouriteItem : System.ComponentModel.INotifyPropertyChanged
+    internal interface IFavouriteItem
     {
         string Id { get; }
         string Name { get; }
         bool IsAutoFavourite { get; }
         Uri Thumbnail { get; }
-        event Action SelectedChanged;
         bool IsSelected { get; set; }
         bool Visible { get; }
         string UserId { get; }

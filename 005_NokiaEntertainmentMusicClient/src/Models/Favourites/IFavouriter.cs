@@ -2,20 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Database;
-using Logging;
 using Nokia.Music.Features.Account;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Utilities;
 using Nokia.Music.Features.Utilities.Collections;
 using Nokia.Music.Private.Types.Relationships;
 using Nokia.Music.Private.Views;
-using Networking;
 using Nokia.Music;
 using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.Favourites
 {
+    using Database;
+    using Logging;
+    using Networking;
+
     internal interface IFavouriter : System.ComponentModel.INotifyPropertyChanged
     {
         event Action UserFavouritesChanged;

@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Database;
 using Nokia.Music.Features.Account;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Private.Types.Relationships;
 
 namespace Nokia.Entertainment.Music.Client.Models.Favourites
 {
+    using Database;
+
     internal interface IFavouriterConverter
     {
         FavouriteArtist ConvertToFavouriteArtist(Relationship relationship);

@@ -99,7 +99,7 @@ namespace Nokia.Entertainment.Music.Client.Models.FileIO
 		/// </summary>
 		/// <param name="fileName">File name.</param>
 		/// <returns>True if the file was deleted or does not exist, false otherwise. If any errors occur, False will be returned.</returns>
-		public async Task<bool> DeleteAsync(string fileName)
+		public async Task<bool> DeleteAsync(string fileName, bool isExternalStorage = false)
 		{
 			try
 			{
@@ -129,7 +129,7 @@ namespace Nokia.Entertainment.Music.Client.Models.FileIO
 		/// </summary>
 		/// <param name="fileName">File name.</param>
 		/// <returns>True if the file exists, false otherwise. If any errors occur, False will be returned.</returns>
-		public async Task<bool> ExistsAsync(string fileName)
+		public async Task<bool> ExistsAsync(string fileName, bool isExternalStorage = false)
 		{
 			try
 			{

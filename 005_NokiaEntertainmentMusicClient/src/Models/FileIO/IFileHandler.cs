@@ -14,8 +14,8 @@ namespace Nokia.Entertainment.Music.Client.Models.FileIO
     {
         Task SaveAsync<T>(string fileName, T obj) where T : class;
         Task<T> LoadAsync<T>(string fileName) where T : class;
-        Task<bool> DeleteAsync(string fileName);
-        Task<bool> ExistsAsync(string fileName);
+        Task<bool> DeleteAsync(string fileName, bool isExternalStorage = false);
+        Task<bool> ExistsAsync(string fileName, bool isExternalStorage = false);
         Task CopyToAsync(IInputStream input, string fileName);
         Task<MemoryStream> ReadFromAsync(string fileName);
         T Load<T>(string saveName) where T : class;

@@ -6,6 +6,7 @@ using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Utilities;
 using Nokia.Music.Features.Utilities.Collections;
 using Nokia.Music.Private.Types;
+using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.MyMusic
 {

@@ -13,6 +13,7 @@ using Nokia.Music.Features.Errors;
 using Nokia.Music.Features.Notifications;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Utilities;
 using Nokia.Music.Features.Utilities.Collections;
@@ -21,6 +22,7 @@ using Nokia.Music.Private.Types;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Windows.Storage;
+using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.MyMusic
 {

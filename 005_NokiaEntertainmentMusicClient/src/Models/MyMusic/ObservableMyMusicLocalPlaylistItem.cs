@@ -5,6 +5,7 @@ using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Utilities;
 using Nokia.Music.Private.Types;
 using Nokia.Music.Features.Platform;
+using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.MyMusic
 {
@@ -245,6 +246,29 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic
         /// Gets or sets a value indicating whether [playback error].
         /// </summary>
         /// <value><c>true</c> if [playback error]; otherwise, <c>false</c>.</value>
+        public bool IsValid
+        {
+            get
+            {
+                return _myMusicLocalPlaylistItem.IsValid;
+            }
+        }
+
+        public Nokia.Music.Private.Commands.SoundQuality Quality
+        {
+            get
+            {
+                return _myMusicLocalPlaylistItem.Quality;
+            }
+        }
+
+        /// <summary>
+        /// A local file plays in the quality it has; there is nothing to change.
+        /// </summary>
+        public void ChangeQuality(Nokia.Music.Private.Commands.SoundQuality desiredQuality)
+        {
+        }
+
         public bool PlaybackError { get; set; }
 
         /// <summary>

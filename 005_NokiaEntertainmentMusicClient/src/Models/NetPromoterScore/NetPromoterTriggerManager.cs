@@ -6,6 +6,7 @@ using Nokia.Entertainment.Music.Client.Models.Player;
 using Nokia.Entertainment.Music.Client.Models.Settings;
 using Nokia.Entertainment.Music.Client.Strings;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 
 namespace Nokia.Entertainment.Music.Client.Models.NetPromoterScore
 {

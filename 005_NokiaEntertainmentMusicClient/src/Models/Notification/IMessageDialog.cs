@@ -25,6 +25,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Notification
         FreeTrial,
         Yes,
         No,
-        FAQ
+        FAQ,
+        Retry
     }
 }

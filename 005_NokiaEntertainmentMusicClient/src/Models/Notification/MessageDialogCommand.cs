@@ -91,6 +91,9 @@ namespace Nokia.Entertainment.Music.Client.Models.Notification
                     case MessageDialogCommandType.FAQ:
                         return Translation.DialogueFAQButton;
 
+                    case MessageDialogCommandType.Retry:
+                        return Translation.DownloadViewAppBarRetryAll;
+
                     default:
                         string exceptionMessage = string.Format("Unknown MessageDialogCommandType: {0}", Type);
                         throw new NotSupportedException(exceptionMessage);

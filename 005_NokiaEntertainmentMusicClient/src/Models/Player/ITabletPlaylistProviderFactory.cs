@@ -7,7 +7,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
     /// <summary>
     /// Adds a way to build a provider straight from a stored radio station.
     /// </summary>
-    internal interface ITabletPlaylistProviderFactory : IPlaylistProviderFactory
+    internal interface ITabletPlaylistProviderFactory : IPlaylistProviderBuilder
     {
         IPlaylistProvider BuildPlaylistProvider(RadioStation radioStation);
     }

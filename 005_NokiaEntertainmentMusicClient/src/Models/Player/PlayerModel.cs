@@ -37,6 +37,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
     using Nokia.Entertainment.Music.Client.Models.Radio;
     using Nokia.Music.Features.Account;
     using Nokia.Music.Features.Platform;
+using Nokia.Music.Types;
     using Logger = Nokia.Entertainment.Music.Client.Logging.Logger;
 
     /// <summary>

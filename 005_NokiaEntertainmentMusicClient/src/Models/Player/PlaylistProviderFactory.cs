@@ -17,13 +17,14 @@ using Nokia.Music.Private;
 using Nokia.Music.Private.Types;
 using Nokia.Music.Features.Utilities.Collections;
 using Nokia.Entertainment.Music.Client.Strings;
+using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.Player
 {
     /// <summary>
     /// Used to create instances of different types of playlist provider.
     /// </summary>
-    internal sealed class PlaylistProviderFactory : ITabletPlaylistProviderFactory, IPlaylistProviderFactory
+    internal sealed class PlaylistProviderFactory : ITabletPlaylistProviderFactory, IPlaylistProviderBuilder
     {
         [Inject]
         public IRadioDataContext RadioDataContext { private get; set; }

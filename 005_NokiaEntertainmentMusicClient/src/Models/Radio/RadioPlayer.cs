@@ -17,8 +17,10 @@ using Nokia.Music.Features.Account;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using Nokia.Music.Features.Navigation;
 using Nokia.Music.Private.Types;
+using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.Radio
 {

@@ -14,6 +14,7 @@ using Nokia.Music.Private.Types;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.Radio
 {

@@ -13,6 +13,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Scrobbling
     using Nokia.Music;
     using Nokia.Music.Features.Platform;
     using Nokia.Music.Features.Player;
+    using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
     using Nokia.Music.Features.Playlists;
     using Nokia.Music.Features.Utilities;
     using Nokia.Music.Private.Serialisation;

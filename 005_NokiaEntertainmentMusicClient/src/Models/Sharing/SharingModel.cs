@@ -9,10 +9,12 @@ namespace Nokia.Entertainment.Music.Client.Models.Sharing
     using Nokia.Entertainment.Music.Client.Models.Environment.Xml;
     using Nokia.Entertainment.Music.Client.Models.Player;
     using Nokia.Music.Features.Player;
+    using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
     using Nokia.Music.Features.Platform;
     using Nokia.Music.Features.Sharing;
     using Nokia.Music.Private;
     using Nokia.Music.Private.Types;
+using Nokia.Music.Types;
 
     /// <summary>
     /// Model to produce text to be shared via the <see cref="IDataRequest"/>.

@@ -4,6 +4,7 @@ using Nokia.Music.Features.Player;
 using Nokia.Entertainment.Music.Client.Models.Player;
 using Nokia.Entertainment.Music.Client.Models.Settings;
 using System;
+using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.Thumbs
 {

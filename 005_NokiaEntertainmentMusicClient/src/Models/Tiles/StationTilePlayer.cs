@@ -23,7 +23,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Tiles
         private bool _unpinningMessageActive = false;
 
         [Inject]
-        public IPlaylistProviderFactory PlaylistProviderFactory { private get; set; }
+        public IPlaylistProviderBuilder PlaylistProviderFactory { private get; set; }
 
         [Inject]
         public IRadioDataContext RadioDataContext { private get; set; }

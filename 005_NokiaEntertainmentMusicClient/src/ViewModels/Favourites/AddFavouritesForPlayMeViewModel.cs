@@ -57,7 +57,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Favourites
         /// Construct a AddFavouritesForPlayMeViewModel.
         /// </summary>
         /// <param name="dispatcher">Used to invoke methods on the main UI thread.</param>
-        public AddFavouritesForPlayMeViewModel(IDispatcher dispatcher) : base(dispatcher)
+        public AddFavouritesForPlayMeViewModel(Nokia.Music.Features.Platform.IDispatcher dispatcher) : base(dispatcher)
         {
             // Artists is created once here and then only cleared, so view bindings to this
             // instance stay valid.

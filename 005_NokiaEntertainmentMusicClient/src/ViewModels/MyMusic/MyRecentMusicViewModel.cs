@@ -9,6 +9,7 @@ using Nokia.Music.Features.Platform;
 using Nokia.Entertainment.Music.Client.Models.MyMusic.Database;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels.MyMusic
 {

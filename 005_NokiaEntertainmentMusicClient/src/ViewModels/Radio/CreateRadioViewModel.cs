@@ -19,6 +19,7 @@ using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Utilities.Collections;
 using Nokia.Music.Private.Types;
+using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
 {

@@ -16,6 +16,7 @@ using Nokia.Entertainment.Music.Client.Models.Radio.Offline;
 using Nokia.Entertainment.Music.Client.Models.Tiles;
 using Nokia.Music.Features.Account.Entitlements;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Utilities.Collections;
@@ -109,7 +110,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
         public IConcurrencyChecker ConcurrencyChecker { private get; set; }
 
         [Inject]
-        public IPlaylistProviderFactory PlaylistProviderFactory { protected get; set; }
+        public IPlaylistProviderBuilder PlaylistProviderFactory { protected get; set; }
 
         [Inject]
         public IFirstTimeUse FirstTimeUse { get; set; }

@@ -21,8 +21,10 @@ using Nokia.Entertainment.Music.Client.Strings;
 using Nokia.Entertainment.Music.Client.ViewModels.Radio;
 using Nokia.Music.Private.Types;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Platform;
+using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels.Store
 {
@@ -90,7 +92,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Store
         public IPlayer Player { private get; set; }
 
         [Inject]
-        public IPlaylistProviderFactory PlaylistProviderFactory { private get; set; }
+        public IPlaylistProviderBuilder PlaylistProviderFactory { private get; set; }
 
         [Inject]
         public IStationTileProvider StationTileProvider { private get; set; }

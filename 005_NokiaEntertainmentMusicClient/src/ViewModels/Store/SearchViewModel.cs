@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Nokia.Entertainment.Music.Client.Models.Analytics;
-using Nokia.Entertainment.Music.Client.ViewModels.Search;
 using Nokia.Entertainment.Music.Client.Views.Search;
 using Nokia.Music.Features.Navigation;
 using Windows.ApplicationModel.Search;

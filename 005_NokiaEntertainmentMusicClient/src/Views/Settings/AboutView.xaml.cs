@@ -17,7 +17,7 @@ namespace Nokia.Entertainment.Music.Client.Views.Settings
         {
             // Fills the legal notice with the current server UTC year, so the notice year follows
             // server time, not the device clock.
-            AboutLegalNotice1.Text = string.Format(Translation.AboutLegalNotice1, ServerTime.UtcNow.Year);
+            AboutLegalNotice1.Text = string.Format(Translation.AboutLegalNotice1, System.ServerTime.UtcNow.Year);
         }
 
         private void OnLicenseClick(object sender, RoutedEventArgs e)

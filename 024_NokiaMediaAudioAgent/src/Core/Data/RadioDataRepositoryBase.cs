@@ -317,6 +317,15 @@ namespace Nokia.Media.AudioAgent.Core.Data
 		/// given mode and saves again. A second failure is logged, not thrown, so callers never see
 		/// a conflict from here.
 		/// </summary>
+		/// <summary>
+		/// Saves the context's changes; a change conflict with the other task is settled keeping
+		/// this context's edits.
+		/// </summary>
+		protected void SubmitChanges(RadioDataContext context)
+		{
+			this.SubmitChanges(context, RefreshMode.KeepChanges, true);
+		}
+
 		protected void SubmitChanges(RadioDataContext context, RefreshMode refreshMode, bool autoResolveDeletes = true)
 		{
 			try

@@ -60,6 +60,19 @@ namespace Nokia.Media.AudioAgent.Core.Debugging
         /// Background subsequently notifesd client that play has started - PlayState.Playing
         /// </summary>
         /// <remarks>After this paused and all other play state changes are reported)</remarks>
-        ClientNotified
+        ClientNotified,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        Action,
+        Activate,
+        ContextCreated,
+        Exit,
+        Play,
+        PlayerStatePlaying,
+        PlayerStates,
+        RadioStationInitialised,
+        SearchNavigation,
+        Standard,
+        VmSelected
     }
 }

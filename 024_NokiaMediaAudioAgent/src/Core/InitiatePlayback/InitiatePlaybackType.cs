@@ -48,6 +48,19 @@ namespace Nokia.Media.AudioAgent.Core.InitiatePlayback
         /// </summary>
         OfflinePlayMe,
         MixShare,
-        Mix
+        Mix,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        HistoryPlayback,
+        LocalMediaAlbum,
+        LocalMediaArtist,
+        LocalMediaGenre,
+        LocalMediaPlaylist,
+        LocalMediaTracks,
+        PlayMeRadio = PlayMe,
+        PlayMeRadioOffline = OfflinePlayMe,
+        DeepLinkRadioStation = RadioStation,
+        NowPlayingItem = NowPlaying,
+        ArtistRadio = DeeplinkArtistRadioStation
     }
 }

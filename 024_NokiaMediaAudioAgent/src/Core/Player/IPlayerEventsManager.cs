@@ -10,7 +10,7 @@ namespace Nokia.Media.AudioAgent.Core.Player
         /// <summary>
         /// Carries a refreshed anonymous token.
         /// </summary>
-        IBackgroundEvent<OAuthToken> OnAnonTokenRefresh { get; }
+        IBackgroundEvent<Nokia.Music.Features.Account.OAuthToken> OnAnonTokenRefresh { get; }
 
         IBackgroundEvent<RadioErrorEventArgs> OnError { get; }
 

@@ -13,7 +13,7 @@ namespace Nokia.Media.AudioAgent.Core.Player
     /// </summary>
     public class PlayerEventsManager : IPlayerEventsManager
     {
-        private readonly Lazy<IBackgroundEvent<OAuthToken>> _onAnonTokenRefresh;
+        private readonly Lazy<IBackgroundEvent<Nokia.Music.Features.Account.OAuthToken>> _onAnonTokenRefresh;
         private readonly Lazy<IBackgroundEvent<RadioErrorEventArgs>> _onError;
         private readonly Lazy<IBackgroundEvent<RadioStartupEvent>> _onRadioStartupComplete;
         private readonly Lazy<IBackgroundEvent<object>> _onResetRequired;
@@ -26,8 +26,8 @@ namespace Nokia.Media.AudioAgent.Core.Player
         /// </summary>
         public PlayerEventsManager(IBackgroundEventsFactory eventFactory)
         {
-            _onAnonTokenRefresh = new Lazy<IBackgroundEvent<OAuthToken>>(() => eventFactory
-                .GetEvent<OAuthToken>("AnonTokenRefresh"));
+            _onAnonTokenRefresh = new Lazy<IBackgroundEvent<Nokia.Music.Features.Account.OAuthToken>>(() => eventFactory
+                .GetEvent<Nokia.Music.Features.Account.OAuthToken>("AnonTokenRefresh"));
 
             _onError = new Lazy<IBackgroundEvent<RadioErrorEventArgs>>(() => eventFactory
                 .GetEvent<RadioErrorEventArgs>("OnBackgroundError", args =>
@@ -65,7 +65,7 @@ namespace Nokia.Media.AudioAgent.Core.Player
         }
 
         // fires when the truly anonymous token is refreshed
-        public IBackgroundEvent<OAuthToken> OnAnonTokenRefresh
+        public IBackgroundEvent<Nokia.Music.Features.Account.OAuthToken> OnAnonTokenRefresh
         {
             get { return _onAnonTokenRefresh.Value; }
         }

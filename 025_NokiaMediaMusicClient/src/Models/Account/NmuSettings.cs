@@ -192,7 +192,7 @@ namespace Nokia.Media.MusicClient.Models.Account
             return ApplicationSettings.Contains(DismissedNmuExpiryWarningKey);
         }
 
-        public void ParseSubscription(Subscription subscription)
+        public void ParseSubscription(Nokia.Music.Private.Types.Account.Subscription subscription)
         {
             if ((subscription != null) && 
                 ((subscription.Status == SubscriptionStatus.Active) || (subscription.Status == SubscriptionStatus.Canceled)))

@@ -18,6 +18,7 @@ namespace Nokia.Media.MusicClient.Models.Account
     using Nokia.Music.Features.Account.SignInStates;
     using Nokia.Music.Features.Account.Subscriptions;
     using Nokia.Music.Features.Platform;
+    using OAuthToken = Nokia.Music.Features.Account.OAuthToken;
     using Nokia.Music.Features.UserOperations;
     using Nokia.Music.Private.Types.Account;
     using Nokia.Music.Private.Types.AnonAccount;
@@ -532,6 +533,21 @@ namespace Nokia.Media.MusicClient.Models.Account
         {
             string userId = this.CurrentUser != null ? this.CurrentUser.Id : null;
             return Task.FromResult<string>(userId);
+        }
+
+        /// <summary>
+        /// The service refused the user's token: it is marked expired, so it is refreshed before
+        /// it is used again.
+        /// </summary>
+        public Task InvalidateUserTokenAsync()
+        {
+            if (this.CurrentUser != null && this.CurrentUser.Token != null && !this.CurrentUser.Token.HasExpired)
+            {
+                Logger.Warning(this, "InvalidateUserTokenAsync: user token no longer valid - expiring now");
+                this.CurrentUser.Token.Expiry = System.ServerTime.UtcNow.AddMinutes(-1);
+            }
+
+            return Task.FromResult(0);
         }
 
         public Task<string> GetUserTokenAsync()

@@ -77,6 +77,10 @@ namespace Nokia.Media.MusicClient.Models.Account
         /// <summary>
         /// The call to return device services entitlements service failed with a service error
         /// </summary>
-        DeviceEntitlementsServiceError
+        DeviceEntitlementsServiceError,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        LoggedOut = SignedOut,
+        NotSigned = None
     }
 }

@@ -1,6 +1,7 @@
 namespace Nokia.Media.MusicClient.Models.Analytics
 {
     using System;
+    using Nokia.Music.Features.Extensions;
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;

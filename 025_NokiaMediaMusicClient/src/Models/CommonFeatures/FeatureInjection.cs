@@ -143,7 +143,7 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
     /// Iterates a snapshot of the phone's songs taken at construction. Songs with a null or empty
     /// name are skipped.
     /// </summary>
-    internal sealed class MusicLibraryIterator : IMusicLibraryIterator
+    internal sealed class MusicLibraryIterator : Nokia.Music.Features.MusicScanner.IMusicLibraryIterator
     {
         private readonly IReadOnlyList<Microsoft.Xna.Framework.Media.Song> _songList;
         private int _index;

@@ -70,6 +70,9 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// <summary>
         /// Complete carries no group bit, so it matches no group mask.
         /// </summary>
-        Complete = 0x01
+        Complete = 0x01,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        None
     }
 }

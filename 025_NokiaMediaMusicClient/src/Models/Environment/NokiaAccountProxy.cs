@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Nokia.Media.AudioAgent.Core.Models.Logging;
+using Nokia.Media.MusicClient.Models.Account;
 using Nokia.Media.MusicClient.Models.Environment.Xml;
 using Nokia.Noa.Sdk;
 using Nokia.Noa.Sdk.Interface;

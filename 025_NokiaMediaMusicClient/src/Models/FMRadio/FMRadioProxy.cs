@@ -38,7 +38,7 @@ namespace Nokia.Media.MusicClient.Models.FMRadio
             // throws.
             if (this.IsAvailable)
             {
-                FMRadio.Instance.PowerMode = WeldeDex.Off;
+                FMRadio.Instance.PowerMode = RadioPowerMode.Off;
             }
         }
     }

@@ -1,6 +1,7 @@
 namespace Nokia.Media.MusicClient.Models.History
 {
     using System;
+    using Nokia.Music.Features.Extensions;
     using System.Collections.Generic;
     using System.Linq;
     using System.Threading.Tasks;

@@ -9,7 +9,6 @@ using Nokia.Media.MusicClient.Models.Environment;
 using Nokia.Media.MusicClient.Models.Radio.Player;
 using Nokia.Utilities.Phone.Application;
 using Nokia.Utilities.Phone.Notification;
-using ApplicationSettings = Nokia.Media.MusicClient.Models.Environment.ApplicationSettings;
 
 namespace Nokia.Media.MusicClient.Models.NetPromoterScore
 {

@@ -8,7 +8,7 @@ namespace Nokia.Media.MusicClient.Models.Store
     /// </summary>
     public interface IStoreTileModel
     {
-        void PinArtist(Artist artist);
+        void PinArtist(Nokia.Music.Types.Artist artist);
 
         [System.Obsolete("Move over the artist type used in moreinfo model to the new common type and then switch to the other pinArtist method")]
         void PinArtist(ViewModels.MoreInfo.IMoreInfoModel artistMoreInfo);

@@ -29,7 +29,7 @@ namespace Nokia.Media.MusicClient.Models.Store
         /// <summary>
         /// This overload only validates its argument and pins nothing.
         /// </summary>
-        public void PinArtist(Artist artist)
+        public void PinArtist(Nokia.Music.Types.Artist artist)
         {
             if (artist == null)
             {

@@ -1,4 +1,5 @@
 using Nokia.Utilities.Phone;
+using Nokia.Media.MusicClient.ViewModels.Debugging;
 using System.Windows;
 using System.Windows.Controls;
 

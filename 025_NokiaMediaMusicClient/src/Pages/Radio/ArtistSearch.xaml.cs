@@ -4,7 +4,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using CoreResources = Nokia.Media.MusicClient.Translations.CoreResources;
 
 namespace Nokia.Media.MusicClient.Pages.Radio
 {

@@ -2,7 +2,7 @@ using Nokia.Media.MusicClient.ViewModels.Radio;
 
 namespace Nokia.Media.MusicClient.Pages.Radio
 {
-    [Microsoft.Phone.CoverageExcludeAttribute]
+    [CoverageExclude]
     public class RadioDrilldownCore : MusicPageBase<RadioDrilldownViewModel>
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace Nokia.Media.MusicClient.Pages.Settings
     /// Excluded from coverage because it only forwards to the locator; behaviour to test lives in
     /// the view model.
     /// </summary>
-    [Microsoft.Phone.CoverageExcludeAttribute]
+    [CoverageExclude]
     public class AutoRefreshSettingsCore : MusicPageBase<AutoRefreshSettingsViewModel>
     {
         protected override AutoRefreshSettingsViewModel GetViewModel()

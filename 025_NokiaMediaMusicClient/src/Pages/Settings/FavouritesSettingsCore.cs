@@ -2,7 +2,7 @@ using Nokia.Media.MusicClient.ViewModels.Settings;
 
 namespace Nokia.Media.MusicClient.Pages.Settings
 {
-    [Microsoft.Phone.CoverageExcludeAttribute]
+    [CoverageExclude]
     public class FavouritesSettingsCore : MusicPageBase<FavouritesSettingsViewModel>
     {
         /// <summary>

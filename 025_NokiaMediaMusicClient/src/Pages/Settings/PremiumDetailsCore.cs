@@ -3,7 +3,7 @@ using Nokia.Service.Analytics;
 
 namespace Nokia.Media.MusicClient.Pages.Settings
 {
-    [Microsoft.Phone.CoverageExcludeAttribute]
+    [CoverageExclude]
     public class PremiumDetailsCore : MusicPageBase<PremiumDetailsViewModel>
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace Nokia.Media.MusicClient.Pages.Settings
         "CA1506:AvoidExcessiveClassCoupling",
         Justification = "Long pages might have have lots of couplings")]
 	[CoverageExcludeAttribute]
-    public partial class Settings : Nokia.Media.MusicClient.PageInterfaces.SettingsCore
+    public partial class Settings : Nokia.Media.MusicClient.Pages.Settings.SettingsCore
     {
         /// <summary>
         /// Initializes a new instance of the Settings class.

@@ -51,12 +51,12 @@ namespace Nokia.Media.MusicClient.Pages.Store
         /// <summary>
         /// Hookup FeaturedCollection datasource
         /// </summary>
-        protected override void AnimationsComplete(Transitions.AnimationType animationType)
+        protected override void AnimationsComplete(UIControls.Transitions.AnimationType animationType)
         {
             base.AnimationsComplete(animationType);
             // Featured collections load only after a forward navigation animation finishes, not on
             // back navigation.
-            if (animationType == Transitions.AnimationType.NavigateForwardIn)
+            if (animationType == UIControls.Transitions.AnimationType.NavigateForwardIn)
             {
                 /* deferring the execution, so it doesn't conflict with the animation*/
                 Task.Run(async () =>

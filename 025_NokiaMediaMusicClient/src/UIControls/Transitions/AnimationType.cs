@@ -5,6 +5,9 @@ namespace Nokia.Media.MusicClient.UIControls.Transitions
         NavigateBackwardIn,
         NavigateBackwardOut,
         NavigateForwardIn,
-        NavigateForwardOut
+        NavigateForwardOut,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        None
     }
 }

@@ -20,7 +20,6 @@ namespace Nokia.Media.MusicClient.ViewModels.FTU
     using Nokia.Utilities.Logging;
     using Nokia.Music.Types;
 
-    using GenericResources = Nokia.Media.MusicClient.Resources.Generic.Strings;
 
     /// <summary>
     /// FIrst Time Use view model for first time launch of Music client app.

@@ -14,7 +14,6 @@ namespace Nokia.Media.MusicClient.ViewModels.Favourites
     using Nokia.Music.Features.Platform;
     using Nokia.Utilities.Phone.Input;
     using Nokia.Utilities.Phone.Navigation;
-    using GenericResources = Nokia.Media.MusicClient.Resources.Generic.Strings;
 
     public class FavouriteButtonViewModel : MusicViewModelBase
     {

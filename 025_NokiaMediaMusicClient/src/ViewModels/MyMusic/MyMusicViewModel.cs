@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Nokia.Music.Features.Extensions;
 using System.Threading;
 using System.Windows.Input;
 using Nokia.Media.AudioAgent.Core;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Nokia.Music.Features.Extensions;
 using System.Linq;
 using Nokia.Media.AudioAgent.Core.Extensions;
 using Nokia.Media.AudioAgent.Core.Models.Radio;

@@ -1,4 +1,5 @@
 using Microsoft.Phone.Controls;
+using Nokia.Music.Features.Extensions;
 using Nokia.Media.AudioAgent.Core.Extensions;
 using Nokia.Media.MusicClient.Models;
 using Nokia.Media.MusicClient.Models.Analytics;

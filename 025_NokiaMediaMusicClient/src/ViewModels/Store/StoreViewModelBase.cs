@@ -1,4 +1,5 @@
 using System.Linq;
+using Nokia.Music.Features.Extensions;
 using System.Windows.Input;
 using Nokia.Media.AudioAgent.Core.Extensions;
 using Nokia.Media.MusicClient.DependencyInjection;

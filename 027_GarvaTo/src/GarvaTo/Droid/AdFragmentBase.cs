@@ -4,7 +4,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using GarvaTo.Droid.Views;
-using Nokia.Music.ViewModels.Overlays;
 
 namespace GarvaTo.Droid
 {

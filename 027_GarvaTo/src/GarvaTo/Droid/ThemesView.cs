@@ -9,8 +9,6 @@ namespace GarvaTo.Droid
     using Cirrious.MvvmCross.ViewModels;
     using Features.Analytics.Collectors;
     using ViewModels;
-    using ViewModels.Main;
-    using ViewModels.Navigation;
     using GarvaTo.ViewModels.Player;
     using View = Android.Views.View;
     using ViewStates = Android.Views.ViewStates;

@@ -64,7 +64,6 @@ namespace Android.App
         {
             State = ActivityState.Created;
             OnCreate(state);
-            FragmentManagerIfAny?.DispatchActivityState(this);
             OnDispatchState();
         }
 
@@ -77,7 +76,6 @@ namespace Android.App
         {
             State = ActivityState.Started;
             OnStart();
-            FragmentManagerIfAny?.DispatchActivityState(this);
             OnDispatchState();
         }
 
@@ -90,7 +88,6 @@ namespace Android.App
         {
             State = ActivityState.Resumed;
             OnResume();
-            FragmentManagerIfAny?.DispatchActivityState(this);
             OnDispatchState();
             OnPostResume();
             Window.DecorView.DispatchAttached(true);
@@ -99,7 +96,6 @@ namespace Android.App
         internal void PerformPause()
         {
             State = ActivityState.Paused;
-            FragmentManagerIfAny?.DispatchActivityState(this);
             OnDispatchState();
             OnPause();
         }
@@ -107,7 +103,6 @@ namespace Android.App
         internal void PerformStop()
         {
             State = ActivityState.Stopped;
-            FragmentManagerIfAny?.DispatchActivityState(this);
             OnDispatchState();
             OnStop();
         }
@@ -116,7 +111,6 @@ namespace Android.App
         {
             State = ActivityState.Destroyed;
             IsDestroyed = true;
-            FragmentManagerIfAny?.DispatchActivityState(this);
             OnDispatchState();
             OnDestroy();
             Window.DecorView.DispatchAttached(false);
@@ -139,13 +133,28 @@ namespace Android.App
         }
 
         /// <summary>Life-cycle hook for support-library subclasses (their fragment managers follow the activity).</summary>
-        protected virtual void OnDispatchState()
+        internal virtual void OnDispatchState()
         {
         }
 
-        private FragmentManager FragmentManagerIfAny
+        /// <summary>Hooks for the support library's fragment host (FragmentActivity).</summary>
+        internal virtual bool DispatchFragmentsBack()
         {
-            get { return _fragmentManager; }
+            return false;
+        }
+
+        internal virtual bool DispatchFragmentsOptionsItem(IMenuItem item)
+        {
+            return false;
+        }
+
+        internal virtual void DispatchFragmentsCreateOptionsMenu(IMenu menu, MenuInflater inflater)
+        {
+        }
+
+        internal virtual bool DispatchFragmentsContextItem(IMenuItem item)
+        {
+            return false;
         }
 
         // ------------------------------------------------------------ life cycle callbacks
@@ -173,7 +182,7 @@ namespace Android.App
 
         public virtual void OnBackPressed()
         {
-            if (_fragmentManager != null && _fragmentManager.PopBackStackImmediate()) return;
+            if (DispatchFragmentsBack()) return;
             Finish();
         }
 
@@ -259,7 +268,7 @@ namespace Android.App
 
         public FragmentManager FragmentManager
         {
-            get { return _fragmentManager ?? (_fragmentManager = new FragmentManager(this)); }
+            get { return _fragmentManager ?? (_fragmentManager = new FragmentManager()); }
         }
 
         public virtual ActionBar ActionBar
@@ -392,6 +401,21 @@ namespace Android.App
             get { return ParentActivityType == null ? null : new Intent(this, ParentActivityType); }
         }
 
+        /// <summary>The up button: to the declared parent activity, else this one finishes.</summary>
+        public virtual bool OnNavigateUp()
+        {
+            var up = ParentActivityIntent;
+            if (up == null)
+            {
+                Finish();
+                return true;
+            }
+            up.AddFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop);
+            StartActivity(up);
+            Finish();
+            return true;
+        }
+
         public bool NavigateUpTo(Intent upIntent)
         {
             Finish();
@@ -435,7 +459,7 @@ namespace Android.App
         public virtual bool OnMenuItemSelected(int featureId, IMenuItem item)
         {
             if (OnOptionsItemSelected(item)) return true;
-            return _fragmentManager != null && _fragmentManager.DispatchOptionsItemSelected(item);
+            return DispatchFragmentsOptionsItem(item);
         }
 
         public virtual void InvalidateOptionsMenu()
@@ -460,7 +484,7 @@ namespace Android.App
             {
                 var menu = new StandIn.Android.Menu(this);
                 bool show = OnCreateOptionsMenu(menu);
-                _fragmentManager?.DispatchCreateOptionsMenu(menu, MenuInflater);
+                DispatchFragmentsCreateOptionsMenu(menu, MenuInflater);
                 if (show) show = OnPrepareOptionsMenu(menu);
                 _optionsMenu = show ? menu : new StandIn.Android.Menu(this);
                 _optionsMenuValid = true;
@@ -485,7 +509,8 @@ namespace Android.App
         public void OpenContextMenu(View view)
         {
             var menu = new StandIn.Android.ContextMenu(this, view);
-            OnCreateContextMenu(menu, view, view.ContextMenuInfoForOpen);
+            if (view.ContextMenuFragment is IContextMenuCreator creator) creator.OnCreateContextMenu(menu, view, view.ContextMenuInfoForOpen);
+            else OnCreateContextMenu(menu, view, view.ContextMenuInfoForOpen);
             if (menu.Size() > 0) menu.Open();
         }
 
@@ -495,7 +520,7 @@ namespace Android.App
 
         public virtual bool OnContextItemSelected(IMenuItem item)
         {
-            return _fragmentManager != null && _fragmentManager.DispatchContextItemSelected(item);
+            return DispatchFragmentsContextItem(item);
         }
 
         public virtual void OnContextMenuClosed(IMenu menu)

@@ -74,8 +74,12 @@ namespace Android.Views
             var tag = attrs.GetAttributeValue(StandIn.Android.LayoutAttributes.AndroidNamespace, "tag");
             if (tag != null) Tag = tag;
             OnClickMethodName = attrs.GetAttributeValue(StandIn.Android.LayoutAttributes.AndroidNamespace, "onClick");
+            LayoutGravity = attrs.GetAttributeValue(StandIn.Android.LayoutAttributes.AndroidNamespace, "layout_gravity");
             LayoutParameters = ViewGroup.LayoutParams.FromAttributes(attrs);
         }
+
+        /// <summary>android:layout_gravity of the layout (drawers are found by it).</summary>
+        public string LayoutGravity { get; set; }
 
         /// <summary>android:onClick of the layout (a method of the activity, called on click).</summary>
         internal string OnClickMethodName { get; set; }
@@ -659,6 +663,9 @@ namespace Android.Views
 
         internal Android.App.Activity ContextMenuOwner { get; set; }
 
+        /// <summary>The support fragment that registered this view for a context menu (its callbacks get the menu).</summary>
+        internal object ContextMenuFragment { get; set; }
+
         internal IContextMenuContextMenuInfo ContextMenuInfoForOpen { get; set; }
 
         public void SetOnCreateContextMenuListener(IOnCreateContextMenuListener listener)
@@ -756,9 +763,9 @@ namespace Android.Views
             return _animator ?? (_animator = new ViewPropertyAnimator(this));
         }
 
-        public Animation Animation { get; private set; }
+        public Android.Views.Animations.Animation Animation { get; private set; }
 
-        public void StartAnimation(Animation animation)
+        public void StartAnimation(Android.Views.Animations.Animation animation)
         {
             Animation = animation;
             animation.Start(this);
@@ -770,7 +777,7 @@ namespace Android.Views
             Animation = null;
         }
 
-        public void SetAnimation(Animation animation)
+        public void SetAnimation(Android.Views.Animations.Animation animation)
         {
             Animation = animation;
         }
@@ -905,6 +912,17 @@ namespace Android.Views
             public int Right { get; set; }
 
             public int Bottom { get; set; }
+        }
+
+        public class ScrollChangeEventArgs : EventArgs
+        {
+            public int ScrollX { get; set; }
+
+            public int ScrollY { get; set; }
+
+            public int OldScrollX { get; set; }
+
+            public int OldScrollY { get; set; }
         }
 
         public class ViewAttachedToWindowEventArgs : EventArgs

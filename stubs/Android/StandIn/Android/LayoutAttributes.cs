@@ -46,6 +46,28 @@ namespace StandIn.Android
             }
         }
 
+        /// <summary>The layout_gravity a view was inflated with, as GravityFlags bits (0 when none).</summary>
+        public static int GravityOf(global::Android.Views.View view)
+        {
+            var text = view.LayoutGravity;
+            if (string.IsNullOrEmpty(text)) return 0;
+            int gravity = 0;
+            foreach (var part in text.Split('|'))
+            {
+                switch (part.Trim())
+                {
+                    case "start": gravity |= (int)global::Android.Views.GravityFlags.Start; break;
+                    case "end": gravity |= (int)global::Android.Views.GravityFlags.End; break;
+                    case "left": gravity |= (int)global::Android.Views.GravityFlags.Left; break;
+                    case "right": gravity |= (int)global::Android.Views.GravityFlags.Right; break;
+                    case "top": gravity |= (int)global::Android.Views.GravityFlags.Top; break;
+                    case "bottom": gravity |= (int)global::Android.Views.GravityFlags.Bottom; break;
+                    case "center": gravity |= (int)global::Android.Views.GravityFlags.Center; break;
+                }
+            }
+            return gravity;
+        }
+
         /// <summary>A text attribute: literal text, or the value of an @string/ resource.</summary>
         public static string ResolveText(string value)
         {

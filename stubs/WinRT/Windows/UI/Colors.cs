@@ -26,6 +26,7 @@ namespace Windows.UI
         public static Color Orange => Color.FromArgb(255, 255, 165, 0);
 
         public static Color Purple => Color.FromArgb(255, 128, 0, 128);
+        public static Color MediumPurple => Color.FromArgb(255, 147, 112, 219);
 
         public static Color Red => Color.FromArgb(255, 255, 0, 0);
 

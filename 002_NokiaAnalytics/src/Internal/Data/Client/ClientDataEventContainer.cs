@@ -48,12 +48,12 @@ namespace Nokia.Analytics.Internal.Data.Client
 			try
 			{
 				Monitor.Enter(this.ControllerLock, ref taken);
-				// Only AppClose and UserDataRemoval events survive; all other events are dropped
+				// Only primary data events and session starts survive; all other events are dropped
 				// from the queue.
 				List<JSONAnalyticsEvent> secondaryEvents = new List<JSONAnalyticsEvent>();
 				foreach (JSONAnalyticsEvent analyticsEvent in this.Json.Envelope.Events)
 				{
-					if (analyticsEvent.EventType == (int)MetricType.AppClose || analyticsEvent.EventType == (int)MetricType.UserDataRemoval)
+					if (analyticsEvent.EventType == (int)Enums.InternalEventType.PrimaryDataEvent || analyticsEvent.EventType == (int)Enums.InternalEventType.SessionStartEvent)
 					{
 						secondaryEvents.Add(analyticsEvent);
 					}

@@ -634,7 +634,7 @@ namespace Nokia.Analytics.Internal.Data.Client
         /// </summary>
         public void CaptureStartSessionEvent(JSONAnalyticsEvent eventObject)
         {
-            if ((JSONAnalyticsEventType)eventObject.EventType == JSONAnalyticsEventType.SessionStart)
+            if ((InternalEventType)eventObject.EventType == InternalEventType.SessionStartEvent)
             {
                 lock (this.ControllerLock)
                 {
@@ -704,8 +704,8 @@ namespace Nokia.Analytics.Internal.Data.Client
             }
 
             // The process-wide app info is updated outside the lock, and only for the base SDK
-            // client type.
-            if (this.clientData.Info.ClientType == Framework.ClientType.BaseSdk)
+            // (application) client type.
+            if (this.clientData.Info.ClientType == ClientType.Application)
             {
                 // Force a reread of the static ClientData AppSessionIdWhenClientDataCreated property, and for all observers
                 // of the AppSessionId data to update, since it has now changed.
@@ -741,7 +741,7 @@ namespace Nokia.Analytics.Internal.Data.Client
                 this.TimingInfo.HandleSessionEnded();
             }
 
-            if (this.clientData.Info.ClientType == Framework.ClientType.BaseSdk)
+            if (this.clientData.Info.ClientType == ClientType.Application)
             {
                 // Force a reread of the static ClientData AppSessionIdWhenClientDataCreated property, and for all observers
                 // of the AppSessionId data to update, since it has now changed.
@@ -940,7 +940,7 @@ namespace Nokia.Analytics.Internal.Data.Client
             }
         }
 
-        [DataMember]
+        [IgnoreDataMember]
         public AnalyticsStartData.AnalyticsDiagnostics Diagnostics
         {
             get

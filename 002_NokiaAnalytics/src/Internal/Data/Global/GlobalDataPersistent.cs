@@ -128,7 +128,7 @@ namespace Nokia.Analytics.Internal.Data.Global
 			    // throw InvalidCastException.
 			    var gData = (GlobalData)this.Controller;
 
-				AnalyticsConsentStatus __temp__ = AnalyticsConsentStatus.NoResponse;
+				AnalyticsConsentStatus __temp__ = AnalyticsConsentStatus.NotYetSet;
 				bool taken = false;
 				try
 				{

@@ -9,8 +9,10 @@ namespace Nokia.Analytics.Internal.Privacy.Rules
     /// <summary>
     /// Decides, per event, what the consent in force allows (the privacy decision) and how the
     /// event fits the client's session (the business decision). Secondary consent (OptedIn) allows
-    /// all events; primary consent alone allows only the primary data events, their session start
-    /// and stop; a device source whose primary consent is not yet known allows nothing yet.
+    /// all events; without it only the primary data events (basic usage, the consent changes),
+    /// their session start and stop are allowed: always where the application supplies consent
+    /// (it asks no primary consent), once the user accepted it where the device does; a device
+    /// source whose primary consent is not yet known allows nothing yet.
     /// </summary>
     internal class EventLoggingRules
     {
@@ -36,7 +38,7 @@ namespace Nokia.Analytics.Internal.Privacy.Rules
         }
 
         /// <summary>
-        /// True while the user has accepted primary data collection but not full analytics.
+        /// True while primary data may be collected but not full analytics.
         /// </summary>
         public bool IsOnlyPrimaryDataCollectionAllowed
         {
@@ -44,7 +46,7 @@ namespace Nokia.Analytics.Internal.Privacy.Rules
             {
                 ConsentState state = this.consentSource.CurrentConsentState;
                 return state != null
-                    && state.PrimaryConsentStatus == PrimaryConsentStatus.Accepted
+                    && (state.Type == ConsentSourceType.Application || state.PrimaryConsentStatus == PrimaryConsentStatus.Accepted)
                     && state.SecondaryConsentStatus != AnalyticsConsentStatus.OptedIn;
             }
         }

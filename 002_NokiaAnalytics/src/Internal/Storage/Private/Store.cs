@@ -188,7 +188,7 @@ namespace Nokia.Analytics.Internal.Storage.Private
         public void MigrateLegacyDataFilesToCurrentClient()
         {
             // Only client stores own legacy files. Other store types leave them untouched.
-            if ( Configuration.Type != StoreConfigurationType.Client )
+            if ( Configuration.Type != StoreConfiguration.StoreType.Client )
             {
                 return;
             }
@@ -702,7 +702,7 @@ namespace Nokia.Analytics.Internal.Storage.Private
 
             AsyncHelpers.RunSync ( () => PlatformStorage.EnsureDirectoryExists ( Configuration.StorageType, Configuration.Directory ) );
 
-            if ( Configuration.Type == StoreConfigurationType.Client )
+            if ( Configuration.Type == StoreConfiguration.StoreType.Client )
             {
                 filename = GetClientIsolatedStorageFilename ( files );
             }

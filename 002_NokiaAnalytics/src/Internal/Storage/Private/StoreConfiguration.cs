@@ -30,7 +30,7 @@ namespace Nokia.Analytics.Internal.Storage.Private
 				throw new ArgumentNullException("fileTemplateFormat");
 			// Rejects values outside the enum's declared range, which also catches casts of
 			// arbitrary integers.
-			if (storageType < PlatformDirectoryFactory.StorageType.FirstStorageType || storageType > PlatformDirectoryFactory.StorageType.LastStorageType)
+			if (storageType < PlatformDirectoryFactory.StorageType.Application || storageType > PlatformDirectoryFactory.StorageType.OEM)
 				throw new ArgumentOutOfRangeException("storageType", @"Invalid storage type value.");
 
 			Directory = cacheDirectory;

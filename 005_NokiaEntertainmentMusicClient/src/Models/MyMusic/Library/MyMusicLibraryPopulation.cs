@@ -32,7 +32,7 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
         private bool _forceRePopulationFlagged;
         private int _pendingUpdateRequestCount;
 
-        public MyMusicLibraryPopulation(IDispatcher dispatch, IMyMusicDataContext myMusicDataContext, IMyMusicPopulationLock myMusicPopulationLock) : base(dispatch)
+        public MyMusicLibraryPopulation(Nokia.Music.Features.Platform.IDispatcher dispatch, IMyMusicDataContext myMusicDataContext, IMyMusicPopulationLock myMusicPopulationLock) : base(dispatch)
         {
             if (myMusicDataContext == null)
             {

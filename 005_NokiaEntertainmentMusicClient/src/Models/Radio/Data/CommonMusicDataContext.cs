@@ -12,6 +12,7 @@ using Nokia.Music.Private.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
 {
+    using Mix = Nokia.Music.Types.Mix;
     /// <summary>
     /// Keeps radio session seeds on the device, keyed by session id, through the injected radio
     /// data context.

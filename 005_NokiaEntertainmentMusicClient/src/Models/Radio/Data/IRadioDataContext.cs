@@ -111,7 +111,14 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
         Complete,
         Failed,
         Removing,
-        Resuming
+        Resuming,
+
+        // Other names used for a station that is not stored offline (only streamed).
+        None = Streaming,
+        NotOffline = Streaming,
+        NotAdded = Streaming,
+        NotAddedToLibrary = Streaming,
+        NotDownloaded = Streaming
     }
 
     internal static class RadioDataConstants

@@ -5,6 +5,7 @@ using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.Radio.Groups
 {
+    using Mix = Nokia.Music.Types.Mix;
     /// <summary>
     /// Caches server requests for mix groups and artist mixes.
     /// </summary>

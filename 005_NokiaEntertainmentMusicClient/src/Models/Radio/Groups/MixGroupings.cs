@@ -11,6 +11,7 @@ using Nokia.Entertainment.Music.Client.Models.Player;
 using Nokia.Entertainment.Music.Client.Models.Radio.Data;
 using Nokia.Entertainment.Music.Client.ViewModels.Radio;
 using Nokia.Music.Features.Player;
+using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Utilities;
 using Nokia.Music.Features.Utilities.Collections;
@@ -23,6 +24,7 @@ using Nokia.Music.Features.Platform;
 
 namespace Nokia.Entertainment.Music.Client.Models.Radio.Groups
 {
+    using Mix = Nokia.Music.Types.Mix;
 #nullable disable
 
     internal sealed class MixGroupings : InitialisableLockBase, IMixGroupings

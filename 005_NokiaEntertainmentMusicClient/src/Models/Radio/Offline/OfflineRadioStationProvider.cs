@@ -24,13 +24,13 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Offline
     using Nokia.Music.Features.Account.Entitlements;
     using Nokia.Music.Features.Playlists;
     using Nokia.Music.Features.Player;
+    using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
     using Nokia.Music.Features.Platform;
     using Nokia.Music.Features.Utilities;
     using Nokia.Music.Features.Utilities.Collections;
     using Nokia.Music.Private.Commands;
     using Nokia.Music.Private.Types;
     using Nokia.Music.Types;
-    using Attributes;
     using Models.Premium;
     using Strings;
     #endregion

@@ -31,7 +31,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Global
     /// </para>
     /// </remarks>
     [DataContract]
-    internal class GlobalDataIdentifiers : DataSubordinate
+    internal partial class GlobalDataIdentifiers : DataSubordinate
     {
         private User userId;
 
@@ -216,7 +216,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Global
         }
 
         [DataContract]
-        public class User : DataSubordinate
+        public partial class User : DataSubordinate
         {
             private readonly GlobalDataIdentifiers parent;
             private readonly string primaryId;

@@ -5,6 +5,17 @@ namespace Nokia.Media.AudioAgent.Core.Data.Types
     /// </summary>
     public enum UserHistoryActionTypes
     {
-        Start, SkipPrevious, SkipNext, Stop, Complete, Like, Unlike, Dislike, Undislike
+        Start, SkipPrevious, SkipNext, Stop, Complete, Like, Unlike, Dislike, Undislike,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        PlayRangeComplete,
+        PlayBuffering,
+        PlayResumed,
+        PlayPaused,
+        PlaySkipped = SkipNext,
+        PlayComplete = Complete,
+        PlayStopped = Stop,
+        Love = Like,
+        UnLove = Unlike
     }
 }

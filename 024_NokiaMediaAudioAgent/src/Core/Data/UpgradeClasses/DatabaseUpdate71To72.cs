@@ -4,6 +4,7 @@ namespace Nokia.Media.AudioAgent.Core.Data.UpgradeClasses
 	using System.Collections.Generic;
 	using System.Linq;
 	using System.Linq.Expressions;
+	using Nokia.Media.AudioAgent.Core.Data.Types;
 	using Nokia.Media.AudioAgent.Core.DependencyInjection;
 	using Nokia.Media.AudioAgent.Core.Models.Caching;
 	using Nokia.Media.AudioAgent.Core.Models.Radio;

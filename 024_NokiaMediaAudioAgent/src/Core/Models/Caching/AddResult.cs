@@ -14,6 +14,12 @@ namespace Nokia.Media.AudioAgent.Core.Models.Caching
         
         RefreshFailed,
         
-        Success
+        Success,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        Added = Success,
+        Cached = AlreadyInCache,
+        AlreadyExists = AlreadyInCache,
+        Failed = DownloadFailed
     }
 }

@@ -8,6 +8,10 @@ namespace Nokia.Media.AudioAgent.Core.Models.Caching
         ArtistImage,
         Track,
         PlayerBackground,
-        Packshot
+        Packshot,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        PackshotImage = Packshot,
+        Image = ArtistImage
     }
 }

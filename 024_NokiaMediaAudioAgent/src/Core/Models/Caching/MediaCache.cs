@@ -1,4 +1,5 @@
 using Nokia.Media.AudioAgent.Core.Extensions;
+using Nokia.Music.Features.Extensions;
 using Nokia.Utilities.Logging;
 using Nokia.Utilities.Network;
 using Nokia.Utilities.Serialisation;

@@ -53,6 +53,30 @@ namespace Nokia.Media.AudioAgent.Core.Models.Logging
         /// <summary>
         ///  Track duplication detection
         /// </summary>
-        DuplicateTrack
+        DuplicateTrack,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        Download,
+        Downloads,
+        Error,
+        ErrorDetected,
+        Exception,
+        InboxError,
+        Internal,
+        Landmark,
+        MarketPlace,
+        Model,
+        Music,
+        MusicClient,
+        MusicClientDownload,
+        MusicWindowsPhone,
+        OSCommand,
+        Serialisation,
+        Service,
+        Ssince,
+        TechnicalException,
+        Tombstoning,
+        Unhandled,
+        Warning
     }
 }

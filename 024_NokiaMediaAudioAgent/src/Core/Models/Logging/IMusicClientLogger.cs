@@ -24,7 +24,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Logging
         /// <param name="category">The category of issue being logged.</param>
         /// <param name="otherInfoItems">Key Value pairs of other data to associate with the log.</param>
         /// <returns>a task that represents the asynchronous logging operation.</returns>
-        Task LogAsync(Exception ex, ClientLogCategory category, bool fatal, params KeyValuePair<string, string>[] otherInfoItems);
+        Task LogAsync(Exception ex, ClientLogCategory category, bool fatal = false, params KeyValuePair<string, string>[] otherInfoItems);
 
         /// <summary>
         /// Logs the trace information.

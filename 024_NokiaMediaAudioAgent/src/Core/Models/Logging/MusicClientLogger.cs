@@ -116,7 +116,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Logging
             }
         }
 
-        public Task LogAsync(Exception ex, ClientLogCategory category, bool fatal, params KeyValuePair<string, string>[] otherInfo)
+        public Task LogAsync(Exception ex, ClientLogCategory category, bool fatal = false, params KeyValuePair<string, string>[] otherInfo)
         {
             // Runs the synchronous Log on a worker thread; Log swallows its own errors, so the
             // returned task does not fault from them.

@@ -1,4 +1,5 @@
 using System;
+using Nokia.Music.Features.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;

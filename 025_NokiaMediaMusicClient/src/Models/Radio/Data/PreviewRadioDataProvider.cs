@@ -1,6 +1,7 @@
 namespace Nokia.Media.MusicClient.Models.Radio.Data
 {
     using Nokia.Music.Private;
+    using Nokia.Music.Features.Extensions;
     using Nokia.Media.AudioAgent.Core;
     using Nokia.Media.AudioAgent.Core.Data.Interfaces;
     using Nokia.Media.AudioAgent.Core.Data.Types;

@@ -14,7 +14,6 @@ using Nokia.Utilities;
 using Nokia.Utilities.Network;
 using Nokia.Utilities.Phone;
 using Nokia.Utilities.Phone.Application;
-using MessageBox = Microsoft.Phone.Controls.MessageBox;
 using Nokia.Media.MusicClient.ViewModels.Radio;
 using Nokia.Media.MusicClient.Translations;
 using System.Diagnostics.CodeAnalysis;
@@ -189,10 +188,13 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             }
         }
 
+        // Built once: GetCachedTracksAsync stands in OfflineRadioModel.5.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task<Dictionary<string, HashSet<SoundQuality>>> GetCachedTracksAsync()
         {
             return await DeserializeCachedListAsync();
         }
+#endif
 
         /// <summary>
         /// This method is async void, as a further download should not be blocked till all 
@@ -248,6 +250,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             }
         }
 
+        // Built once: IsNewSongListReadyToPlayAsync stands in OfflineRadioModel.5.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task<bool> IsNewSongListReadyToPlayAsync(Mix station)
         {
             List<SongData> availableTracks = await RetrieveTracksAsync(station);
@@ -270,7 +274,10 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
             return differences.Any();
         }
+#endif
 
+        // Built once: DestroyNewSongFileAsync stands in OfflineRadioModel.5.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task DestroyNewSongFileAsync(Mix station, IDownload download)
         {
             // An expired station returns early, so its files are left in place and it is not
@@ -297,7 +304,10 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 TelemetryClient.ErrorUnhandled(new FaultException("Download error occurred. We could not download a station."), this);
             }
         }
+#endif
 
+        // Built once: ManageStationProductListChangedAsync stands in OfflineRadioModel.5.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task ManageStationProductListChangedAsync(Mix station)
         {
             //Check to make sure we have new songs to manage.
@@ -320,6 +330,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             // the music is insufficient or the request changed.
             await DestroyAndRefreshOfflineStationAsync(station);
         }
+#endif
 
         /// <summary>
         /// To keep an eye on what is going on with our downloads.
@@ -479,6 +490,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             return false;
         }
 
+        // Built once: CheckLimitAndDoAsync stands in OfflineRadioModel.6.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task<bool> CheckLimitAndDoAsync(Mix radioStation, Func<Mix, Task> doAction, bool actionIncreasesStationCount)
         {
             // Check for existing stations
@@ -519,7 +532,10 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
             return false;//This happens when trying to re-download a non-expired station or one that the user has modified.
         }
+#endif
 
+        // Built once: DoAddStationAsync stands in OfflineRadioModel.6.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task DoAddStationAsync(Mix radioStation)
         {
             await PopulateTracksFromServiceAsync(
@@ -527,6 +543,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 UserEventInitiator.PinDownload,
                 HighQualityModel.ShouldUseHighQuality(RadioPlaybackMode.Offline));
         }
+#endif
 
         private void OnStationAdded(Mix radioStation)
         {
@@ -538,6 +555,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             }
         }
 
+        // Built once: PopulateTracksFromServiceAsync stands in OfflineRadioModel.6.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task PopulateTracksFromServiceAsync(
             Mix radioStation,
             UserEventInitiator eventInitiator,
@@ -581,10 +600,13 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 RecordDownloadEnded(radioStation);
             }
         }
+#endif
 
         /*
          If the mix allows download to happen only in connections permitted by license, then pass the control to DownloadPipelinev2.
          */
+        // Built once: PopulateTracksFromServiceCuratedAsync stands in OfflineRadioModel.6.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task PopulateTracksFromServiceCuratedAsync(
             Mix radioStation,
             UserEventInitiator eventInitiator,
@@ -602,7 +624,10 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                  HighQualityModel.ShouldUseHighQuality(RadioPlaybackMode.Offline),
                  userAllowsDownloadOverMobileConnection);
         }
+#endif
 
+        // Built once: PopulateTracksFromServiceDynamicOrPlayMeAsync stands in OfflineRadioModel.6.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task PopulateTracksFromServiceDynamicOrPlayMeAsync(
             Mix radioStation,
             UserEventInitiator eventInitiator,
@@ -627,6 +652,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 stationProducts.Products,
                 HighQualityModel.ShouldUseHighQuality(RadioPlaybackMode.Offline));
         }
+#endif
 
         private List<SoundQuality> DetermineSoundQuality()
         {
@@ -756,11 +782,14 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             await AddStation(station);
         }
 
+        // Built once: DestroyOldSongFileAsync stands in OfflineRadioModel.7.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task DestroyOldSongFileAsync(Mix station)
         {
             // We have to ensure that song repository has at least 2 items
             await RemoveOldSongs(station);
         }
+#endif
 
         /// <summary>
         /// Cancel all pending downloads.

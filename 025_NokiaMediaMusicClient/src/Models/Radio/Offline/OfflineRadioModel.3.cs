@@ -28,6 +28,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
     {
         #region Public methods and operators
 
+        // Built once: CheckStationsAndRefreshAsync stands in OfflineRadioModel.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         /// <summary>
         /// Checks the offline stations that are not downloading and redownloads missing or corrupted tracks.
         /// </summary>
@@ -104,6 +106,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                         .Subscribe(m => CheckStationsAndRefreshAsync());
             }
         }
+#endif
 
         public async Task<SoundQuality> GetBestPossibleQualityAsync(Mix mix)
         {

@@ -1,5 +1,5 @@
-using Microsoft.Phone.Storage;
 using Newtonsoft.Json;
+using Nokia.Music.Features.Extensions;
 using Nokia.Media.AudioAgent.Core.Extensions;
 using Nokia.Media.AudioAgent.Core.Models;
 using Nokia.Media.AudioAgent.Core.Models.Caching;
@@ -46,6 +46,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 await CheckLimitAndDoAsync(offlineMix, this.DoRefreshAsync);
             }
         }
+        // Built once: DoRefreshAsync stands in OfflineRadioModel.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         public async Task DoRefreshAsync(Mix offlineMix)
         {
             this.NokiaAccountProxy.Initialise();
@@ -58,6 +60,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
             await PopulateTracksFromServiceAsync(station.Station).ConfigureAwait(continueOnCapturedContext: false);
         }
+#endif
         public async Task<IList<RadioOfflineViewModelEntry>> GetStationNamesList()
         {
             var cache = await this.GetCachedTracksAsync().ConfigureAwait(continueOnCapturedContext: false);

@@ -1,4 +1,5 @@
 using Nokia.Music;
+using Nokia.Music.Features.Extensions;
 using Nokia.Music.Commands;
 using Nokia.Music.Private.Commands;
 using Nokia.Music.Types;

@@ -1,4 +1,5 @@
 using Nokia.Media.AudioAgent.Core;
+using Nokia.Music.Features.Extensions;
 using Nokia.Media.AudioAgent.Core.Extensions;
 using Nokia.Media.AudioAgent.Core.Models.Caching;
 using Nokia.Media.AudioAgent.Core.Models.Radio;

@@ -1,6 +1,7 @@
 namespace Nokia.Media.MusicClient.Models.Radio.Offline
 {
     using System;
+    using Nokia.Music.Features.Extensions;
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.Linq;

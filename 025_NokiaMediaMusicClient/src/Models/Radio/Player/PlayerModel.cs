@@ -1078,7 +1078,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Player
                                  AlbumArt = track.AlbumArt,
                                  Duration = tag.Duration == default(TimeSpan) ? track.Duration : track.Tag.Duration,
                                  EntityId = tag.EntityId,
-                                 PlaybackQuality = tag.HighQuality ? PlayQuality.High : PlayQuality.Regular,
+                                 PlaybackQuality = tag.HighQuality ? PlayQuality.High : PlayQuality.Standard,
                                  IsActive = true,
                                  IsPlaying = true,
                                  Index = tag.TrackIndex,

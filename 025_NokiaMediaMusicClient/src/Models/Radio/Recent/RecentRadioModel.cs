@@ -1,6 +1,7 @@
 namespace Nokia.Media.MusicClient.Models.Radio.Recent
 {
     using System.Collections.Generic;
+    using Nokia.Music.Features.Extensions;
     using System.Linq;
     using Nokia.Media.AudioAgent.Core.Extensions;
     using Nokia.Media.AudioAgent.Core.Models.History;

@@ -5,12 +5,12 @@ using Android.Content;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Android.Widget;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.Droid.BackgroundAudio.Extensions;
 using GarvaTo.Droid.UIControls;
 using GarvaTo.Droid.UIControls.RecyclerView;
 using GarvaTo.Droid.Views.Fragments.Mixes;
-using FullResource = global::Nokia.Music.Client.Droid.Resource;
+using FullResource = global::GarvaTo.Droid.Resource;
 
 namespace GarvaTo.Droid.Adapters
 {

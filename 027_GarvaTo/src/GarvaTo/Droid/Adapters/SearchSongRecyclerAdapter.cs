@@ -10,7 +10,7 @@ using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using Cirrious.MvvmCross.Droid.Support.RecyclerView;
 
 using GarvaTo.Models;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Droid.Adapters
 {

@@ -2,7 +2,7 @@ using System;
 using Android.Views;
 using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using GarvaTo.Features.Purchase;
-using GarvaTo.Private.Types.Account;
+using Nokia.Music.Private.Types.Account;
 using GarvaTo.Strings;
 using Cirrious.MvvmCross.Droid.Support.RecyclerView;
 using GarvaTo.Commands;

@@ -13,7 +13,6 @@ using Cirrious.MvvmCross.ViewModels;
 using GarvaTo.Droid.Views;
 using GarvaTo.Droid.Views.Fragments;
 using String = Java.Lang.String;
-using GarvaTo.ViewModels.Tabs;
 using GarvaTo.ViewModels;
 using GarvaTo.Droid.ClientSpecific;
 

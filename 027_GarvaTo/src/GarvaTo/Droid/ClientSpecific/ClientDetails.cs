@@ -1,7 +1,7 @@
 using System.Globalization;
 using System.Reflection;
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Droid.ClientSpecific
 {

@@ -6,7 +6,7 @@ using Android.Content.PM;
 using Android.Gms.Gcm;
 using Cirrious.CrossCore;
 using GarvaTo.Features;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.Droid.BackgroundAudio;
 using GarvaTo.Droid.BackgroundAudio.ClientSpecific;
 using GarvaTo.Features.Analytics;

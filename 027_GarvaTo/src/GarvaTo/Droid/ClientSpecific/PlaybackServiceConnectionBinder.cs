@@ -3,7 +3,6 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using Nokia.Music;
-using Nokia.Music.Notifications;
 
 namespace GarvaTo.Droid.ClientSpecific
 {

@@ -5,7 +5,7 @@ using Cirrious.CrossCore.Droid.Views;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Sharing;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Droid.ClientSpecific
 {

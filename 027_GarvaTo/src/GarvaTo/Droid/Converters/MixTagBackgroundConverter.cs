@@ -5,7 +5,7 @@ using Android.Content;
 using Android.Graphics.Drawables;
 using Android.Support.V4.Content;
 using Cirrious.CrossCore.Converters;
-using GarvaTo.Private.Types.Home;
+using Nokia.Music.Private.Types.Home;
 
 namespace GarvaTo.Droid.Converters
 {

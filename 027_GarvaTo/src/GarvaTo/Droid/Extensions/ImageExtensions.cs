@@ -2,7 +2,7 @@ using Android.App;
 using Android.Content;
 using Android.Graphics;
 using GarvaTo.Features.Extensions;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Button = Android.Widget.Button;
 using Uri = System.Uri;
 using View = Android.Views.View;

@@ -8,7 +8,6 @@ using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.ViewModels;
 using System;
 using Android.Views;
-using Cirrious.CrossCore.WeakSubscription;
 
 namespace GarvaTo.Droid.UIControls
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Android.Support.V7.Widget;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using GarvaTo.Droid.Views.Fragments.Mixes;
 
 namespace GarvaTo.Droid.UIControls

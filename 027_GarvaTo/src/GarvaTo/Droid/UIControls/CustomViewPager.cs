@@ -3,7 +3,6 @@ using Android.Support.V4.View;
 using Android.Util;
 using Android.Views;
 using GarvaTo.Droid.UIControls;
-using Cirrious.CrossCore.WeakSubscription;
 
 namespace GarvaTo.Droid.UIControls
 {

@@ -6,8 +6,7 @@ using Android.Graphics.Drawables;
 using Android.Runtime;
 using Android.Util;
 using Android.Widget;
-using GarvaTo.Features.Extensions.MathExtensions;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Droid.UIControls
 {

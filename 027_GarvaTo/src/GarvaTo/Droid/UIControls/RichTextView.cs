@@ -4,7 +4,6 @@ using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
-using GarvaTo.Features.Extensions.SpannableStringExtensions;
 using GarvaTo.Features.Utilities;
 
 namespace GarvaTo.Droid.UIControls

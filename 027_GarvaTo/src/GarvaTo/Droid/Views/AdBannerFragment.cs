@@ -5,7 +5,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.Gms.Ads;
-using GarvaTo.Private.Types.Advertising;
+using Nokia.Music.Private.Types.Advertising;
 using GarvaTo.Droid.UIControls;
 
 namespace GarvaTo.Droid.Views

@@ -1,7 +1,6 @@
 using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.BindingContext;
-using Cirrious.MvvmCross.Binding.Droid.Binders.RecyclerView;
 using Cirrious.MvvmCross.Droid.Support.RecyclerView;
 using GarvaTo.Converters;
 using Fragment = Android.Support.V4.App.Fragment;

@@ -14,7 +14,6 @@ using GarvaTo.Droid.Extensions;
 using Android.Support.V4.Widget;
 using Android.Support.V4.App;
 using Android.Widget;
-using GarvaTo.Droid.Views.Presenters;
 using Android.Support.V7.App;
 using Cirrious.MvvmCross.Binding.Droid.Views;
 using GarvaTo.Features.Utilities.Logging;

@@ -3,7 +3,7 @@ using Android.Views;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using Cirrious.MvvmCross.Droid.Support.RecyclerView;
 using GarvaTo.ViewModels.Radio;
-using GarvaTo.Private.Types.Views;
+using Nokia.Music.Private.Types.Views;
 
 namespace GarvaTo.Droid.Views
 {

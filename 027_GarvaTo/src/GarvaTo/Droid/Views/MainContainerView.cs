@@ -15,7 +15,6 @@ using Cirrious.CrossCore;
 using GarvaTo.Droid.Extensions;
 using Android.Support.V4.Widget;
 using Android.Support.V4.App;
-using GarvaTo.Droid.Views.Presenters;
 using System.Linq;
 using Android.Support.V7.App;
 using System.ComponentModel;
@@ -25,7 +24,6 @@ using GarvaTo.Droid.UIControls;
 using System.Collections.Generic;
 using GarvaTo.Droid.ClientSpecific;
 using GarvaTo.Features.Helpers;
-using GarvaTo.Features.UserSettings;
 
 namespace GarvaTo.Droid.Views
 {

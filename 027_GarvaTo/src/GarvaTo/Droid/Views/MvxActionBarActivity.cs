@@ -13,7 +13,6 @@ using Android.OS;
 
 namespace GarvaTo.Droid.Views
 {
-    using Cirrious.MvvmCross.Binding.Binders;
 
     /// <summary>
     /// Action bar activity with MvvmCross data binding. Layouts set by resource id are inflated

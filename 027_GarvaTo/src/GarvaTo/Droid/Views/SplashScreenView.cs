@@ -110,13 +110,13 @@ namespace GarvaTo.Droid.Views
             // enum's zero value.
             if (extras != null && extras.ContainsKey("GCMAction"))
             {
-                GarvaTo.Types.UserEventAction action = (GarvaTo.Types.UserEventAction)extras.GetInt("GCMAction");
-                GarvaTo.Types.UserEventTarget target = (GarvaTo.Types.UserEventTarget)extras.GetInt("GCMTarget");
+                Nokia.Music.Types.UserEventAction action = (Nokia.Music.Types.UserEventAction)extras.GetInt("GCMAction");
+                Nokia.Music.Types.UserEventTarget target = (Nokia.Music.Types.UserEventTarget)extras.GetInt("GCMTarget");
                 string jobRef = extras.GetString("GCMJobRef");
                 string runRef = extras.GetString("GCMRunRef");
                 try
                 {
-                    this.AnalyticsEngine.Process(new GarvaTo.Types.UserEvent() { Action = action, Target = target, JobRef = jobRef, RunRef = runRef, DateTime = DateTime.UtcNow });
+                    this.AnalyticsEngine.Process(new Nokia.Music.Types.UserEvent() { Action = action, Target = target, JobRef = jobRef, RunRef = runRef, DateTime = DateTime.UtcNow });
                     GarvaTo.Features.Utilities.Logging.Logger.Debug(this, "GCMNotifications - Sending user history event; " + "Action: {0}, Target: {1}, JobRef: {2}, RunRef: {3}, DateTime: {4:r}",
                         action.ToString(), target.ToString(), jobRef ?? "null", runRef ?? "null", DateTime.UtcNow);
                 }

@@ -10,7 +10,6 @@ using Android.Support.V4.App;
 using Android.Views;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
-using GarvaTo.ClientSpecific.Interfaces;
 using GarvaTo.Droid.BackgroundAudio;
 using GarvaTo.Droid.BackgroundAudio.Extensions;
 using GarvaTo.Droid.ClientSpecific;

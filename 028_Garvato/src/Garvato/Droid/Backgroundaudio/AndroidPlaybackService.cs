@@ -21,7 +21,7 @@ using GarvaTo.Features.Playables;
 using GarvaTo.Features.Playlists;
 using GarvaTo.Features.Playlists.Types;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Newtonsoft.Json.Linq;
 using Cirrious.CrossCore;
 using Garvato.Droid.Backgroundaudio;

@@ -1,4 +1,3 @@
-using GarvaTo.BackgroundPlaylist.Droid;
 using GarvaTo.Droid.Services;
 using GarvaTo.Features.Analytics.Collectors;
 using GarvaTo.Features.Utilities;

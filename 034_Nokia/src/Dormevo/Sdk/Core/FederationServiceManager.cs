@@ -6,6 +6,8 @@ using Nokia.Noa.Sdk.Data.SerializationClasses;
 using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Interface;
+using Nokia.Noa.Sdk.Core;
+using PartnerAuthenticationResponseData = Nokia.Noa.Sdk.Data.SerializationClasses.PartnerAuthenticationResponseData;
 
 namespace Nokia.Dormevo.Sdk.Core
 {
@@ -233,7 +235,7 @@ namespace Nokia.Dormevo.Sdk.Core
                 (_partnerData.PartnerProfile != null) &&
                 !string.IsNullOrEmpty(_partnerData.ExternalTokenKey))
             {
-                PartnerRegistrationWithDormeVo linkInfo = new PartnerRegistrationWithDormeVo();
+                PartnerRegistrationWithNoA linkInfo = new PartnerRegistrationWithNoA();
                 
                 //// Map Partner data to user info for Shadow Registration
                 UserInfo userInfo = new UserInfo
@@ -245,7 +247,7 @@ namespace Nokia.Dormevo.Sdk.Core
                     gender=_partnerData.PartnerProfile .Gender .ToLower ()
                 };
 
-                linkInfo.PartnerRegistrationWithDormeVoComplete += (error, account) =>
+                linkInfo.PartnerRegistrationWithNoAComplete += (error, account) =>
                     {
                         if (_shadowAccountCreationComplete != null)
                         {
@@ -289,10 +291,10 @@ namespace Nokia.Dormevo.Sdk.Core
                 !string.IsNullOrEmpty(_partnerData.PartnerProfile.Email) &&
                 !string.IsNullOrEmpty(_partnerData.ExternalTokenKey))
             {
-                PartnerRegistrationWithDormeVo linkInfo = new PartnerRegistrationWithDormeVo();
+                PartnerRegistrationWithNoA linkInfo = new PartnerRegistrationWithNoA();
                 // A fresh registration object is created per call, so each link attempt raises
                 // AccountLinkingComplete at most once through this handler.
-                linkInfo.PartnerRegistrationWithDormeVoComplete += (error, account) =>
+                linkInfo.PartnerRegistrationWithNoAComplete += (error, account) =>
                     {
                         if (_accountLinkingComplete != null)
                         {
@@ -303,7 +305,7 @@ namespace Nokia.Dormevo.Sdk.Core
                 {
                     // The partner profile's email identifies the account to link to, alongside the
                     // validator.
-                    linkInfo.LinkWithDormevo(_partnerId, _partnerData.ExternalTokenKey, validator, _partnerData.PartnerProfile.Email);
+                    linkInfo.LinkWithNoa(_partnerId, _partnerData.ExternalTokenKey, validator, _partnerData.PartnerProfile.Email);
                 }
                 catch (ArgumentNullException e)
                 {

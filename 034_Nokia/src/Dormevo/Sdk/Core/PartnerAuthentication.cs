@@ -9,6 +9,10 @@ using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Noa.Sdk.Utilities.NAC;
 using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Noa.Sdk.Data;
+using Nokia.Noa.Sdk.Core;
+using Nokia.Noa.Sdk.Protocol;
+using Nokia.Noa.Sdk.Utilities;
+using PartnerAuthenticationResponseData = Nokia.Noa.Sdk.Data.SerializationClasses.PartnerAuthenticationResponseData;
 
 namespace Nokia.Dormevo.Sdk.Core
 {
@@ -22,12 +26,12 @@ namespace Nokia.Dormevo.Sdk.Core
         /// <summary>
         /// Event for PartnerAuthenticationResponse
         /// </summary>
-        private event DormevoGenericResponseHandler2<PartnerAuthenticationResponseData> _partnerAuthenticationResponse;
+        private event NoaGenericResponseHandler2<PartnerAuthenticationResponseData> _partnerAuthenticationResponse;
 
         /// <summary>
         /// Event for PartnerAuthenticationResponse.
         /// </summary>
-        internal event DormevoGenericResponseHandler2<PartnerAuthenticationResponseData> PartnerAuthenticationResponse
+        internal event NoaGenericResponseHandler2<PartnerAuthenticationResponseData> PartnerAuthenticationResponse
         {
             add
             {
@@ -155,7 +159,7 @@ namespace Nokia.Dormevo.Sdk.Core
                                                 // setup path reports "errorUnknown". responseData
                                                 // may be partly filled.
                                                 _partnerAuthenticationResponse(errorData, responseData);
-                                                DormevoUtility.SendSystemErrorNacEvent(e); 
+                                                NoaUtility.SendSystemErrorNacEvent(e); 
                                             }
                                         }
                                     };
@@ -173,7 +177,7 @@ namespace Nokia.Dormevo.Sdk.Core
                 // If building the request fails, the subscriber gets null data. This call throws
                 // if no handler is attached, because the event is not checked for null here.
                 _partnerAuthenticationResponse(errorData, null);
-                DormevoUtility.SendSystemErrorNacEvent(ex);                
+                NoaUtility.SendSystemErrorNacEvent(ex);                
             }
         }
 
@@ -222,7 +226,7 @@ namespace Nokia.Dormevo.Sdk.Core
                 // A failure while translating the error, such as an unparsable body, still
                 // produces an error value, so the caller always gets one.
                 errorData = new ErrorData("errorUnknown", string.Empty, string.Empty);
-                DormevoUtility.SendSystemErrorNacEvent(e); 
+                NoaUtility.SendSystemErrorNacEvent(e); 
                 return errorData;
             }
 
@@ -273,7 +277,7 @@ namespace Nokia.Dormevo.Sdk.Core
                             error = new ErrorData("errorUnknown", string.Empty, string.Empty); 
                             // On a parse failure the profile keeps its OAuth 1.0 data, and the
                             // error goes out with that data.
-                            DormevoUtility.SendSystemErrorNacEvent(e); 
+                            NoaUtility.SendSystemErrorNacEvent(e); 
                         } 
                     } 
                     else 
@@ -296,7 +300,7 @@ namespace Nokia.Dormevo.Sdk.Core
                 ErrorData errorData = new ErrorData("errorUnknown", string.Empty, string.Empty); 
                 // Setup failure reports null data, which discards the signed-in profile.
                 _partnerAuthenticationResponse(errorData, null);  
-                DormevoUtility.SendSystemErrorNacEvent(exc); 
+                NoaUtility.SendSystemErrorNacEvent(exc); 
             } 
         } 
         #endregion

@@ -11,6 +11,8 @@ using System.Threading.Tasks;
 using Nokia.Noa.Sdk.Core;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Utilities;
+using Nokia.Noa.Sdk.Protocol;
+using Nokia.Noa.Sdk.HttpTransfer;
 
 
 namespace Nokia.Dormevo.Sdk.Core
@@ -99,7 +101,7 @@ namespace Nokia.Dormevo.Sdk.Core
                 {
                     try
                     {
-                        _tosUrls = DormevoResponse.ParseDCS<TosUrls>(response.Response);
+                        _tosUrls = NoaResponse.ParseDCS<TosUrls>(response.Response);
                         if (_tosUrls == null)
                         {
                             result = NoaErrorPrivate.UnknownError;
@@ -129,7 +131,7 @@ namespace Nokia.Dormevo.Sdk.Core
                     {
                         // The exception is placed on a completion source nobody awaits; the caller
                         // only sees the returned code.
-                        taskCompletionSource.SetException(new DormevoInternalException(NoaErrorPrivate.InvalidClientConfiguration));
+                        taskCompletionSource.SetException(new NoaInternalException(NoaErrorPrivate.InvalidClientConfiguration));
                         return NoaErrorPrivate.InvalidClientConfiguration;
                     }
                     taskCompletionSource.SetResult(result);
@@ -185,7 +187,7 @@ namespace Nokia.Dormevo.Sdk.Core
                    result == NoaErrorPrivate.GenericIOError)
                 {
                     Logger.Log(this, "Terms acceptance failed while fetching oAuth10 tokens with " + result.ToString());
-                    taskCompletionSource.SetException(new DormevoInternalException(result));
+                    taskCompletionSource.SetException(new NoaInternalException(result));
                 }
                 else
                 {
@@ -260,7 +262,7 @@ namespace Nokia.Dormevo.Sdk.Core
                         // Client Secret and Client ID are null. So throw an exception from here.
                     else if (result == NoaErrorPrivate.InvalidClientConfiguration)
                     {
-                        taskCompletionSource.SetException(new DormevoInternalException(NoaErrorPrivate.InvalidClientConfiguration));
+                        taskCompletionSource.SetException(new NoaInternalException(NoaErrorPrivate.InvalidClientConfiguration));
                         return NoaErrorPrivate.InvalidClientConfiguration;
                     }
 
@@ -427,8 +429,8 @@ namespace Nokia.Dormevo.Sdk.Core
             ProfileInformation profile = null;
             if (ClientSession.HasValidSession())
             {
-                // ProfileInfo is awaited, so it is a task that may fetch the profile.
-                profile = await ClientSession.Account.ProfileInfo;
+                // The profile the account holds; it is fetched below when missing.
+                profile = ClientSession.Account.ProfileInfoPrivate;
                 if (forceProfileLocale && profile == null)
                 {
                     var profileHandler = new ProfileHandler(new TaskCompletionSource<NoaErrorPrivate>());

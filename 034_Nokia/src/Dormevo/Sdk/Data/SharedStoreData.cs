@@ -4,6 +4,8 @@ using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Dormevo.Sdk.Utilities;
 using System.Globalization;
 using Nokia.Noa.Utilities.Storage;
+using Nokia.Noa.Sdk.Utilities;
+using Nokia.Noa.Sdk.Core;
 
 namespace Nokia.Dormevo.Sdk.Data
 {
@@ -161,7 +163,7 @@ namespace Nokia.Dormevo.Sdk.Data
                 {
                     // A single bad field discards the whole record, not just that field.
                     recreate = true;
-                    DormevoUtility.SendSystemErrorNacEvent(e);
+                    NoaUtility.SendSystemErrorNacEvent(e);
                 }
             }
             else {

@@ -8,7 +8,7 @@ namespace Nokia.Dormevo.Sdk.Data
     [DataContract]
     internal class SignoutNotifyUrlData
     {
-        internal SignoutNotifyUrlData(string notificationUrl, Interface.TokenType tokenType) 
+        internal SignoutNotifyUrlData(string notificationUrl, Noa.Sdk.Interface.TokenType tokenType) 
         {
             this.NotificationUrl = notificationUrl;
             this.PrimaryTokenType = tokenType;
@@ -18,6 +18,6 @@ namespace Nokia.Dormevo.Sdk.Data
         internal string NotificationUrl { get; set; }
 
         [DataMember]
-        internal Interface.TokenType PrimaryTokenType { get; set; }
+        internal Noa.Sdk.Interface.TokenType PrimaryTokenType { get; set; }
     }
 }

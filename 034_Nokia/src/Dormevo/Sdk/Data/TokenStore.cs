@@ -8,6 +8,8 @@ using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Noa.Utilities.Storage;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Interface;
+using Nokia.Noa.Sdk.Core;
+using Nokia.Noa.Sdk.Utilities;
 
 
 namespace Nokia.Dormevo.Sdk.Data
@@ -34,7 +36,7 @@ namespace Nokia.Dormevo.Sdk.Data
         /// <param name="deleteAll">boolean flag to decide if existing tokens must be deleted from store</param>
         /// <param name="consumerKey">consumer key whose entry is refreshed; the client's own key when empty</param>
         /// <param name="account">account holding the tokens; the current session's account when null</param>
-        internal static ErrorData RefreshKeys(bool deleteAll, string consumerKey = null, Account account = null)
+        internal static ErrorData RefreshKeys(bool deleteAll = false, string consumerKey = null, Account account = null)
         {
             // This is a read-modify-write of the whole shared store. It replaces at most one entry
             // and writes every entry back. It returns null on success and ErrorData only when the
@@ -102,7 +104,7 @@ namespace Nokia.Dormevo.Sdk.Data
                         // as 11:55 against UtcNow. An expired token still gets an entry so the
                         // consumer key and secret stay stored, but with no tokens and an expiry of
                         // the write time.
-                        if (acc.TokenExpiry.Subtract(DormevoEngine.Instance.ServerTimeOffset).ToUniversalTime().Ticks > DateTime.UtcNow.Ticks)
+                        if (acc.TokenExpiry.Subtract(NoaEngine.Instance.ServerTimeOffset).ToUniversalTime().Ticks > DateTime.UtcNow.Ticks)
                         {
                             existingTokens.Add(ClientConfig.ConsumerKey, new TokenStoreData(acc.Oauth10Token, acc.TokenSecret, acc.TokenExpiry.ToUniversalTime(), acc.Oauth20Token, acc.OAuth20RefreshToken, consumerKey, consumerSecret));
                         }
@@ -241,7 +243,7 @@ namespace Nokia.Dormevo.Sdk.Data
                         // offset. After that it only rises to the best expiry found so far.
                         if (max == new DateTime())
                         {
-                            max = DateTime.UtcNow + DormevoEngine.Instance.ServerTimeOffset;
+                            max = DateTime.UtcNow + NoaEngine.Instance.ServerTimeOffset;
                         }
 
                         if (item.OAuth10TokenExpiry > max)
@@ -253,7 +255,7 @@ namespace Nokia.Dormevo.Sdk.Data
                 }
                 catch (Exception e)
                 {
-                    DormevoUtility.SendSystemErrorNacEvent(e);
+                    NoaUtility.SendSystemErrorNacEvent(e);
                 }
             }
 
@@ -368,7 +370,7 @@ namespace Nokia.Dormevo.Sdk.Data
             }
             catch (Exception e)
             {
-                DormevoUtility.SendSystemErrorNacEvent(e);
+                NoaUtility.SendSystemErrorNacEvent(e);
             }
 
             return tokenDict;

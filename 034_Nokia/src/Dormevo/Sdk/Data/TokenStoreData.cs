@@ -1,5 +1,6 @@
 using System;
 using Nokia.Dormevo.Sdk.Utilities;
+using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Dormevo.Sdk.Data
 {
@@ -107,7 +108,7 @@ namespace Nokia.Dormevo.Sdk.Data
                 }
                 catch (Exception e) 
                 {
-                    DormevoUtility.SendSystemErrorNacEvent(e);
+                    NoaUtility.SendSystemErrorNacEvent(e);
                 }
             }
             return retVal;

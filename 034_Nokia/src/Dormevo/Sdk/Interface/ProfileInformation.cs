@@ -9,7 +9,7 @@ namespace Nokia.Dormevo.Sdk.Interface
     /// deserialization to bind.
     /// </summary>
     [DataContract(Name = "profile", Namespace = "http://account.nokia.com/schemas/rest/v1_0")]
-    internal class ProfileInformation
+    internal partial class ProfileInformation
     {
         private string firstName;
         /// <summary>

@@ -5,6 +5,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Utilities;
 
     /// <summary>
     /// Refreshes an existing token, signing with that token and its secret rather than consumer

@@ -7,6 +7,8 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Data;
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Core;
+    using Nokia.Noa.Sdk.Interface;
 
     internal class AccessTokenRefreshingResponseParser : ResponseParser
     {
@@ -39,7 +41,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
             // If ttl is not an integer it stays 0, and the expiry becomes the current time.
             int.TryParse(tokenInfo.Element(Namespace + "conditions").Element(Namespace + "ttl").Value, out ttl);
 
-            DateTime serverTime = DateTime.UtcNow + DormevoEngine.Instance.ServerTimeOffset;
+            DateTime serverTime = DateTime.UtcNow + NoaEngine.Instance.ServerTimeOffset;
             DateTime expTime;
             // Only a positive server offset is applied. Offset +30 s with ttl 3600 gives now +
             // 3630 s. A zero or negative offset gives now + 3600 s.

@@ -7,6 +7,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Data;
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Utilities;
 
     /// <summary>
     /// Builds a consumer-signed request that links a partner's external token to an account, proven

@@ -6,6 +6,8 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Dormevo.Sdk.Core;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Core;
+    using Nokia.Noa.Sdk.Utilities;
 
     /// <summary>
     /// Asks the server whether an account or pre-account already exists for this device and SIM.
@@ -25,17 +27,17 @@ namespace Nokia.Dormevo.Sdk.Protocol
             requestXmlInput.Append("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
             requestXmlInput.Append("<autoDetectionRequest xmlns=\"http://account.example/schemas/rest/v1_0\">");
             requestXmlInput.Append("<mobilePhoneSerialNumber>");
-            requestXmlInput.Append(DormevoEngine.Instance.DeviceData.IMEI);
+            requestXmlInput.Append(NoaEngine.Instance.DeviceData.IMEI);
             requestXmlInput.Append("</mobilePhoneSerialNumber>");
             requestXmlInput.Append("<mcc>");
-            requestXmlInput.Append(DormevoEngine.Instance.SimData.MCC);
+            requestXmlInput.Append(NoaEngine.Instance.SimData.MCC);
             requestXmlInput.Append("</mcc>");
             requestXmlInput.Append("<mnc>");
-            requestXmlInput.Append(DormevoEngine.Instance.SimData.MNC);
+            requestXmlInput.Append(NoaEngine.Instance.SimData.MNC);
             requestXmlInput.Append("</mnc>");
             requestXmlInput.Append("<hashedMSIN>");
             // The MSIN is sent only as a hash, Base64-encoded from its raw bytes.
-            requestXmlInput.Append(Convert.ToBase64String(DormevoEngine.Instance.SimData.HashedMSIN));
+            requestXmlInput.Append(Convert.ToBase64String(NoaEngine.Instance.SimData.HashedMSIN));
             requestXmlInput.Append("</hashedMSIN>");
             requestXmlInput.Append("</autoDetectionRequest>");
 

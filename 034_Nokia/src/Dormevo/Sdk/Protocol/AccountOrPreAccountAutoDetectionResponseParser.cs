@@ -6,6 +6,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Data;
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Utilities;
 
     internal class AccountOrPreAccountAutoDetectionResponseParser : ResponseParser
     {

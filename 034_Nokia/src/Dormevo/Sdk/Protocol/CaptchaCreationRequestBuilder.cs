@@ -7,6 +7,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Utilities;
 
     internal class CaptchaCreationRequestBuilder : RequestBuilder
     {

@@ -7,6 +7,7 @@ using Nokia.Dormevo.Sdk.Data;
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Noa.Sdk.Protocol;
+using Nokia.Noa.Sdk.Data;
 
 namespace Nokia.Dormevo.Sdk.Protocol
 {

@@ -9,6 +9,10 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Core;
+    using Nokia.Noa.Sdk.Data;
+    using Nokia.Noa.Sdk.Interface;
+    using Nokia.Noa.Sdk.Utilities;
 
     /// <summary>
     /// Parses external sign-in token creation responses.
@@ -104,7 +108,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
             }
 
             // This is the local UTC clock shifted by the engine's ServerTimeOffset.
-            DateTime serverTokenExpireTime = DateTime.UtcNow + DormevoEngine.Instance.ServerTimeOffset;
+            DateTime serverTokenExpireTime = DateTime.UtcNow + NoaEngine.Instance.ServerTimeOffset;
 
             // The server-shifted time is used only when the offset is positive. For example, an
             // offset of +30 s with ttl 3600 gives now + 3630 s, and an offset of -30 s with ttl

@@ -7,6 +7,8 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Core;
+    using Nokia.Noa.Sdk.Utilities;
 
     /// <summary>
     /// Builds the REST request for full account info retrieval.
@@ -29,7 +31,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
             {
                 // Needs a signed-in session. AccountId is read here, and Oauth10Token and
                 // TokenSecret are read in GetAuthHeader. The id goes into the path as it stands.
-                var requestUrl = ClientConfig.ServerUrl + @"accounts/" + DormevoEngine.Instance.Session.Account.AccountId + @"/profile";
+                var requestUrl = ClientConfig.ServerUrl + @"accounts/" + NoaEngine.Instance.Session.Account.AccountId + @"/profile";
                 this.restUri = new Uri(requestUrl);
             }
 
@@ -67,8 +69,8 @@ namespace Nokia.Dormevo.Sdk.Protocol
             this.RestUri(),
             ClientConfig.ConsumerKey,
             ClientConfig.ConsumerSecret,
-            DormevoEngine.Instance.Session.Account.Oauth10Token,
-            DormevoEngine.Instance.Session.Account.TokenSecret, // prepare access secret for req.
+            NoaEngine.Instance.Session.Account.Oauth10Token,
+            NoaEngine.Instance.Session.Account.TokenSecret, // prepare access secret for req.
             this.HttpMethod(),
             m_AuthHelper.GenerateTimeStamp(),
             m_AuthHelper.GenerateNonce(),

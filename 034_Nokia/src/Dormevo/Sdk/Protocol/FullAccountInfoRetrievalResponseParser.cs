@@ -5,6 +5,8 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Core;
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Core;
+    using Nokia.Noa.Sdk.Utilities;
 
     /// <summary>
     /// Parses full account information retrieval responses.
@@ -43,32 +45,32 @@ namespace Nokia.Dormevo.Sdk.Protocol
             // child missing from the profile clears its field to an empty string.
             if (profileElement != null)
             {
-                DormevoEngine.Instance.Session.Account.UserName = this.SafeElementParseString(
+                NoaEngine.Instance.Session.Account.UserName = this.SafeElementParseString(
                     profileElement.Element(this.Namespace + "username"));
 
-                DormevoEngine.Instance.Session.Account.MobilePhoneNumber = this.SafeElementParseString(
+                NoaEngine.Instance.Session.Account.MobilePhoneNumber = this.SafeElementParseString(
                     profileElement.Element(this.Namespace + "mobile"));
 
                 // The e-mail is decoded from Punycode, matching what the request builders encode.
-                DormevoEngine.Instance.Session.Account.EmailAddress = Punycode.ConvertPunycode(this.SafeElementParseString(
+                NoaEngine.Instance.Session.Account.EmailAddress = Punycode.ConvertPunycode(this.SafeElementParseString(
                     profileElement.Element(this.Namespace + "email")), PunyCodeConverter.Decode);
 
-                DormevoEngine.Instance.Session.Account.MobileVerified = this.SafeElementParseString(
+                NoaEngine.Instance.Session.Account.MobileVerified = this.SafeElementParseString(
                     profileElement.Element(this.Namespace + "mobileVerified"));
 
-                DormevoEngine.Instance.Session.Account.EmailVerified = this.SafeElementParseString(
+                NoaEngine.Instance.Session.Account.EmailVerified = this.SafeElementParseString(
                     profileElement.Element(this.Namespace + "emailVerified"));
 
-                DormevoEngine.Instance.Session.Account.FirstName = this.SafeElementParseString(
+                NoaEngine.Instance.Session.Account.FirstName = this.SafeElementParseString(
                     profileElement.Element(this.Namespace + "firstName"));
 
-                DormevoEngine.Instance.Session.Account.LastName = this.SafeElementParseString(
+                NoaEngine.Instance.Session.Account.LastName = this.SafeElementParseString(
                     profileElement.Element(this.Namespace + "lastName"));
 
-                DormevoEngine.Instance.Session.Account.Country = this.SafeElementParseString(
+                NoaEngine.Instance.Session.Account.Country = this.SafeElementParseString(
                     profileElement.Element(this.Namespace + "country"));
 
-                DormevoEngine.Instance.Session.Account.Language = this.SafeElementParseString(
+                NoaEngine.Instance.Session.Account.Language = this.SafeElementParseString(
                     profileElement.Element(this.Namespace + "language"));
             }
 

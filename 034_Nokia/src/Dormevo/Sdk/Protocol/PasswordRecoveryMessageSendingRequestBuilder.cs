@@ -7,6 +7,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
 
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Utilities;
 
     /// <summary>
     /// Builds the REST request for sending password recovery message.

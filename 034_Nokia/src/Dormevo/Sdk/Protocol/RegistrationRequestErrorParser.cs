@@ -5,6 +5,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
 
     using Nokia.Dormevo.Sdk.Data;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Data;
 
     /// <summary>
     /// Parses registration responses.

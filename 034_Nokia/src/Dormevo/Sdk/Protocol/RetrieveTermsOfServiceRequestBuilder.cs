@@ -5,6 +5,7 @@ using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Protocol;
+using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Dormevo.Sdk.Protocol
 {

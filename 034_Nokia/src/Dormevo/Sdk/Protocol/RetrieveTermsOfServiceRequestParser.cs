@@ -4,6 +4,7 @@ using System.Xml.Linq;
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Noa.Sdk.Protocol;
+using Nokia.Noa.Sdk.Interface;
 
 namespace Nokia.Dormevo.Sdk.Protocol
 {

@@ -5,6 +5,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
 
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Interface;
 
     /// <summary>
     /// Parses TOS retrieval responses.

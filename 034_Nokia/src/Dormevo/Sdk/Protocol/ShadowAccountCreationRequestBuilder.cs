@@ -10,6 +10,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Noa.Sdk.Data;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Utilities;
 
     /// <summary>
     /// Builds the REST request for shadow account creation.

@@ -8,6 +8,9 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Interface;
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Noa.Sdk.Protocol;
+    using Nokia.Noa.Sdk.Core;
+    using Nokia.Noa.Sdk.Interface;
+    using Nokia.Noa.Sdk.Utilities;
 
     /// <summary>
     /// Parses shadow account creation responses.
@@ -64,7 +67,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
                         out timetoLive);
                 }
 
-                DateTime serverTokenExpireTime = DateTime.UtcNow + DormevoEngine.Instance.ServerTimeOffset;
+                DateTime serverTokenExpireTime = DateTime.UtcNow + NoaEngine.Instance.ServerTimeOffset;
 
                 // The server-shifted time applies only for a positive offset. For example, +30 s
                 // with ttl 3600 gives now + 3630 s, and -30 s gives now + 3600 s.

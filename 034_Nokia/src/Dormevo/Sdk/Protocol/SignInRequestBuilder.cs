@@ -7,6 +7,7 @@ using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Dormevo.Sdk.Interface;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Noa.Sdk.Protocol;
+using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Dormevo.Sdk.Protocol
 {

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Noa.Sdk.Protocol;
+using Nokia.Noa.Sdk.Core;
+using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Dormevo.Sdk.Protocol
 {
@@ -21,7 +23,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
             {
                 // Cached on first use, so the builder stays tied to the token current at that
                 // moment.
-                mRestUri = new Uri(ClientConfig.ServerUrl + "tokens/" + DormevoEngine.Instance.Session.Account.Token);
+                mRestUri = new Uri(ClientConfig.ServerUrl + "tokens/" + NoaEngine.Instance.Session.Account.Token);
             }
             return mRestUri;
         }
@@ -41,8 +43,8 @@ namespace Nokia.Dormevo.Sdk.Protocol
            return m_AuthHelper.GenerateOAuthHeader(RestUri(), 
                                                 ClientConfig.ConsumerKey, 
                                                 ClientConfig.ConsumerSecret,
-                                                DormevoEngine.Instance.Session.Account.Token,
-                                                DormevoEngine.Instance.Session.Account.TokenSecret, 
+                                                NoaEngine.Instance.Session.Account.Token,
+                                                NoaEngine.Instance.Session.Account.TokenSecret, 
                                                 HttpMethod(), 
                                                 m_AuthHelper.GenerateTimeStamp(),
                                                 m_AuthHelper.GenerateNonce(), 

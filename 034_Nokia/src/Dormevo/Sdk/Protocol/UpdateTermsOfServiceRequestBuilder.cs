@@ -5,6 +5,8 @@ using System.Text;
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Noa.Sdk.Protocol;
+using Nokia.Noa.Sdk.Core;
+using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Dormevo.Sdk.Protocol
 {
@@ -27,8 +29,8 @@ namespace Nokia.Dormevo.Sdk.Protocol
             return m_AuthHelper.GenerateOAuthHeader(RestUri(), 
                                                 ClientConfig.ConsumerKey, 
                                                 ClientConfig.ConsumerSecret, 
-                                                DormevoEngine.Instance.Session.Account.Token,
-                                                DormevoEngine.Instance.Session.Account.TokenSecret, 
+                                                NoaEngine.Instance.Session.Account.Token,
+                                                NoaEngine.Instance.Session.Account.TokenSecret, 
                                                 HttpMethod(), 
                                                 m_AuthHelper.GenerateTimeStamp(),
                                                 m_AuthHelper.GenerateNonce(), 
@@ -42,7 +44,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
             {
                 // Cached on first use from the account id, so the builder stays tied to that
                 // account.
-                mRestUri = new Uri(ClientConfig.ServerUrl + "terms/" + DormevoEngine.Instance.Session.Account.AccountId);
+                mRestUri = new Uri(ClientConfig.ServerUrl + "terms/" + NoaEngine.Instance.Session.Account.AccountId);
             }
 
             return mRestUri;
@@ -60,31 +62,31 @@ namespace Nokia.Dormevo.Sdk.Protocol
             myXml.Append("<termsUpdateRequest xmlns=\"http://account.nokia.com/schemas/rest/v1_0\">");
             myXml.Append("<hasAcceptedTos>");
 
-            if (!DormevoEngine.Instance.Session.Account.HasAcceptedTos)
+            if (!NoaEngine.Instance.Session.Account.HasAcceptedTos)
             {
-                DormevoEngine.Instance.Session.Account.HasAcceptedTos = true;
+                NoaEngine.Instance.Session.Account.HasAcceptedTos = true;
             }
 
             // bool.ToString gives "True", which is lowercased to the XML boolean "true".
-            myXml.Append(DormevoEngine.Instance.Session.Account.HasAcceptedTos.ToString().ToLower());
+            myXml.Append(NoaEngine.Instance.Session.Account.HasAcceptedTos.ToString().ToLower());
             myXml.Append("</hasAcceptedTos>");
             myXml.Append("<hasAcceptedServiceSpecificTos>");
 
-            if (!DormevoEngine.Instance.Session.Account.HasAcceptedServiceSpecificTos)
+            if (!NoaEngine.Instance.Session.Account.HasAcceptedServiceSpecificTos)
             {
-                DormevoEngine.Instance.Session.Account.HasAcceptedServiceSpecificTos = true;
+                NoaEngine.Instance.Session.Account.HasAcceptedServiceSpecificTos = true;
             }
 
-            myXml.Append(DormevoEngine.Instance.Session.Account.HasAcceptedServiceSpecificTos.ToString().ToLower());
+            myXml.Append(NoaEngine.Instance.Session.Account.HasAcceptedServiceSpecificTos.ToString().ToLower());
             myXml.Append("</hasAcceptedServiceSpecificTos>");
             myXml.Append("<hasAcceptedPrivacyPolicy>");
 
-            if (!DormevoEngine.Instance.Session.Account.HasAcceptedPrivacyPolicy)
+            if (!NoaEngine.Instance.Session.Account.HasAcceptedPrivacyPolicy)
             {
-                DormevoEngine.Instance.Session.Account.HasAcceptedPrivacyPolicy = true;
+                NoaEngine.Instance.Session.Account.HasAcceptedPrivacyPolicy = true;
             }
 
-            myXml.Append(DormevoEngine.Instance.Session.Account.HasAcceptedPrivacyPolicy.ToString().ToLower());
+            myXml.Append(NoaEngine.Instance.Session.Account.HasAcceptedPrivacyPolicy.ToString().ToLower());
             myXml.Append("</hasAcceptedPrivacyPolicy>");
 
             myXml.Append("</termsUpdateRequest>");

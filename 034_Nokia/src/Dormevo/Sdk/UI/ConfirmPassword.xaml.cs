@@ -17,6 +17,8 @@ using Nokia.Noa.Sdk.Localization;
 using System.Net.NetworkInformation;
 using System.Windows.Threading;
 using Nokia.Noa.Sdk.Data;
+using Nokia.Noa.Sdk.Core;
+using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Dormevo.Sdk.UI
 {
@@ -51,7 +53,7 @@ namespace Nokia.Dormevo.Sdk.UI
             Passwordtext.LostFocus += new RoutedEventHandler(textBox_LostFocus);
             // An empty or null UserName falls back to the account e-mail, so "signed in as" always
             // has a name to show.
-            var userName = string.IsNullOrEmpty(DormevoEngine.Instance.Session.Account.UserName) == false ? DormevoEngine.Instance.Session.Account.UserName : DormevoEngine.Instance.Session.Account.EmailAddress;
+            var userName = string.IsNullOrEmpty(NoaEngine.Instance.Session.Account.UserName) == false ? NoaEngine.Instance.Session.Account.UserName : NoaEngine.Instance.Session.Account.EmailAddress;
             var signedInAs = StringLibrary.wp7_sso_txtlabel_signedinas;
             SignedInAs.Text = string.Format(signedInAs, userName);
             // Called directly to set SignInButton's initial enabled state from the current
@@ -121,7 +123,7 @@ namespace Nokia.Dormevo.Sdk.UI
         {
             // The handler is attached on every click, even when the password is empty. In that
             // case no request is sent and the handler is never detached.
-            DormevoEngine.Instance.ConfirmPasswordCompleted += new NoaGenericResponseHandler(SignInResponsehandle);
+            NoaEngine.Instance.ConfirmPasswordCompleted += new NoaGenericResponseHandler(SignInResponsehandle);
             // With the checkbox checked, the visible TextBox holds the latest input. Copy it back
             // so the PasswordBox is the one value sent.
             if (passwordCheckBox.IsChecked == true)
@@ -138,7 +140,7 @@ namespace Nokia.Dormevo.Sdk.UI
                 // While this flag is true, HandleGoBack swallows the back key, so the user cannot
                 // leave mid-request.
                 m_bOperationInProgress = true;
-                DormevoEngine.Instance.ConfirmPassword(this.password.Password);
+                NoaEngine.Instance.ConfirmPassword(this.password.Password);
                
             }
             else
@@ -300,7 +302,7 @@ namespace Nokia.Dormevo.Sdk.UI
             // This unsubscribes with a new delegate built over the same method and target, which
             // removes the subscription made in SignInButton_Click. Each click subscribes again, so
             // this removal keeps the handler from running more than once per response.
-            DormevoEngine.Instance.ConfirmPasswordCompleted -= new NoaGenericResponseHandler(SignInResponsehandle);
+            NoaEngine.Instance.ConfirmPasswordCompleted -= new NoaGenericResponseHandler(SignInResponsehandle);
         }
 
 

@@ -10,6 +10,8 @@ using Nokia.Dormevo.Sdk.Utilities;
 using System.Security.Cryptography;
 using System.Text;
 using Nokia.Noa.Sdk.UI;
+using Nokia.Noa.Sdk.Utilities;
+using Nokia.Noa.Sdk.Core;
 
 namespace Nokia.Dormevo.Sdk.UI
 {
@@ -49,11 +51,11 @@ namespace Nokia.Dormevo.Sdk.UI
             // The resource key is shared by every page instance, so it is added only once. A
             // second Add with the same key would throw.
             if (!Application.Current.Resources.Contains("dormevo_sdk_localestrings")) { 
-                Application.Current.Resources.Add("dormevo_sdk_localestrings", new Utilities.LocaleStrings());
+                Application.Current.Resources.Add("dormevo_sdk_localestrings", new Noa.Sdk.Utilities.LocaleStrings());
             }
         }
 
-        ViewModel mViewModel;
+        Nokia.Noa.Sdk.UI.ViewModel mViewModel;
 
         bool _isNewPageInstance = true;
 
@@ -95,18 +97,18 @@ namespace Nokia.Dormevo.Sdk.UI
                 {
                     if (this.State.ContainsKey("ViewModel") && this.State["ViewModel"] != null)
                     {
-                        mViewModel = (ViewModel)this.State["ViewModel"]; // view model was stored as part of tombstoning
+                        mViewModel = (Nokia.Noa.Sdk.UI.ViewModel)this.State["ViewModel"]; // view model was stored as part of tombstoning
 
                         // The credentials and server settings must be in place before SignIn,
                         // which follows.
-                        ClientConfig.ConsumerKey = DormevoCryptor.Decrypt(this.State["ConsumerKey"].ToString(),mTombstoneEncryptionkey);
-                        ClientConfig.ConsumerSecret = DormevoCryptor.Decrypt(this.State["ConsumerSecret"].ToString(), mTombstoneEncryptionkey); 
+                        ClientConfig.ConsumerKey = NoaCryptor.Decrypt(this.State["ConsumerKey"].ToString(),mTombstoneEncryptionkey);
+                        ClientConfig.ConsumerSecret = NoaCryptor.Decrypt(this.State["ConsumerSecret"].ToString(), mTombstoneEncryptionkey); 
                         ClientConfig.ServerUrl = this.State["ServerUrl"].ToString();
                         ClientConfig.SerivceName = this.State["SerivceName"].ToString();
-                        DormevoEngine.Instance.SignIn();
+                        NoaEngine.Instance.SignIn();
 
 
-                        DormevoEngine.Instance.m_consent_type = int.Parse(this.State["ConsentType"].ToString());
+                        NoaEngine.Instance.m_consent_type = int.Parse(this.State["ConsentType"].ToString());
                         if (this.State.ContainsKey("ExistingUserEmail") && this.State["ExistingUserEmail"] != null)
                         {
                             Defines.EMAIL = this.State["ExistingUserEmail"].ToString();
@@ -136,7 +138,7 @@ namespace Nokia.Dormevo.Sdk.UI
                 // ViewModel entry.
                 if (mViewModel == null)
                 {
-                    mViewModel = new ViewModel();
+                    mViewModel = new Nokia.Noa.Sdk.UI.ViewModel();
                 }
 
                 DataContext = mViewModel;
@@ -151,8 +153,8 @@ namespace Nokia.Dormevo.Sdk.UI
                             // welcomed yet and pre-account data carries a user name. Any other
                             // panel value shows nothing.
                             case "0":
-                                if (!DormevoEngine.Instance.HasWelcomedUser() && DormevoEngine.Instance.PreAccountData != null
-                                    && !string.IsNullOrEmpty(DormevoEngine.Instance.PreAccountData.UserName))
+                                if (!NoaEngine.Instance.HasWelcomedUser && NoaEngine.Instance.PreAccountData != null
+                                    && !string.IsNullOrEmpty(NoaEngine.Instance.PreAccountData.UserName))
                                 {
                                     UpdateView(NoaUiInternal.FTUSignInAutoDetect);
                                 }
@@ -297,7 +299,7 @@ namespace Nokia.Dormevo.Sdk.UI
                     // instead of showing auto-detect again.
                     if (from != null && to != null)
                     {
-                        DormevoEngine.Instance.CancelSignIn();
+                        NoaEngine.Instance.CancelSignIn();
                         // The stack is emptied before leaving so no views are kept for a later
                         // SaveState or GoBack.
                         mViewStack.Clear();
@@ -314,7 +316,7 @@ namespace Nokia.Dormevo.Sdk.UI
                 }
                 else
                 {
-                    DormevoEngine.Instance.CancelSignIn();
+                    NoaEngine.Instance.CancelSignIn();
                     mViewStack.Clear();
                     Close();
                 }
@@ -346,11 +348,11 @@ namespace Nokia.Dormevo.Sdk.UI
         {
             State["ViewModel"] = mViewModel;
 
-            State["ConsentType"] = DormevoEngine.Instance.m_consent_type;
+            State["ConsentType"] = NoaEngine.Instance.m_consent_type;
             // Only the consumer key and secret are encrypted. The URL, service name and email are
             // stored as plain strings.
-            State["ConsumerKey"] = DormevoCryptor.Encrypt(ClientConfig.ConsumerKey, mTombstoneEncryptionkey);
-            State["ConsumerSecret"] = DormevoCryptor.Encrypt(ClientConfig.ConsumerSecret, mTombstoneEncryptionkey);
+            State["ConsumerKey"] = NoaCryptor.Encrypt(ClientConfig.ConsumerKey, mTombstoneEncryptionkey);
+            State["ConsumerSecret"] = NoaCryptor.Encrypt(ClientConfig.ConsumerSecret, mTombstoneEncryptionkey);
             State["ServerUrl"] = ClientConfig.ServerUrl;
             State["SerivceName"] = ClientConfig.SerivceName;
             State["ExistingUserEmail"] = Defines.EMAIL;

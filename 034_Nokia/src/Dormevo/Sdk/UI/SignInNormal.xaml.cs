@@ -15,6 +15,9 @@ using Nokia.Noa.Sdk.Localization;
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Interface;
+using Nokia.Noa.Sdk;
+using Nokia.Noa.Sdk.Core;
+using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Dormevo.Sdk.UI
 {
@@ -40,7 +43,7 @@ namespace Nokia.Dormevo.Sdk.UI
 
             mParent = parent; //Source page
 
-            DormevoEngine.Instance.SetWelcomeBackState(true);
+            NoaEngine.Instance.SetWelcomeBackState(true);
             
             this.Email.LostFocus += new RoutedEventHandler(EmailOrPassword_LostFocus);
             this.Email.GotFocus += new RoutedEventHandler(EmailOrPassword_GotFocus);
@@ -112,7 +115,7 @@ namespace Nokia.Dormevo.Sdk.UI
                 if (statusCode != ErrorStatus.E_OK)
                     Dispatcher.BeginInvoke(() =>
                     {
-                        DormevoEngine.Instance.m_consent_type = 1;
+                        NoaEngine.Instance.m_consent_type = 1;
                         this.mParent.UpdateView(NoaUiInternal.CreateAccount);
                     });
             }
@@ -122,12 +125,12 @@ namespace Nokia.Dormevo.Sdk.UI
                 {
                     // Only this branch reads responsedata, because it is used only when there is
                     // no error object.
-                    DormevoEngine.Instance.m_consent_type = (int)responsedata.ConsentQueryVariant;
+                    NoaEngine.Instance.m_consent_type = (int)responsedata.ConsentQueryVariant;
                     this.mParent.UpdateView(NoaUiInternal.CreateAccount);
                 });
             }
             //Unregister
-            DormevoEngine.Instance.ConsentVariantRetreivalCompleted -= new SingleMarketingConsentResponseHandler(ConsentInfoResponseEvent);
+            NoaEngine.Instance.ConsentVariantRetreivalCompleted -= new SingleMarketingConsentResponseHandler(ConsentInfoResponseEvent);
         }
 
         /// <summary>
@@ -139,9 +142,9 @@ namespace Nokia.Dormevo.Sdk.UI
         {
             // Prefills the stored user name only when the field is empty, so text the user has
             // already typed is kept.
-            if (DormevoEngine.Instance.PreAccountData != null && string.IsNullOrEmpty(this.Email.Text))
+            if (NoaEngine.Instance.PreAccountData != null && string.IsNullOrEmpty(this.Email.Text))
             {
-                this.Email.Text = DormevoEngine.Instance.PreAccountData.UserName;                
+                this.Email.Text = NoaEngine.Instance.PreAccountData.UserName;                
             }
 
             this.overlayCanvas.Visibility = System.Windows.Visibility.Collapsed;
@@ -246,7 +249,7 @@ namespace Nokia.Dormevo.Sdk.UI
         /// <summary>
         /// Response handler for sign in operation
         /// </summary>
-        /// <param name="data">Nokia.Dormevo.Sdk.Data.ErrorData (would be null in successful operation)</param>
+        /// <param name="data">Nokia.Noa.Sdk.Data.ErrorData (would be null in successful operation)</param>
         /// <param name="responsedata">Nokia.Dormevo.Sdk.Interface.Account
         /// Account data and preference will be same in almost all conditions.
         /// When user is done with editing of the profile settings, both will be different
@@ -332,7 +335,7 @@ namespace Nokia.Dormevo.Sdk.UI
             }
 
             //Unregister
-            DormevoEngine.Instance.SignInCompleted -= new NoaAuthenticationHandler(SignInResponsehandle);             
+            NoaEngine.Instance.SignInCompleted -= new NoaAuthenticationHandler(SignInResponsehandle);             
         }
         /// <summary>
         /// On Forgot Password click show the forgot password page
@@ -351,19 +354,19 @@ namespace Nokia.Dormevo.Sdk.UI
         {            
             // The handler is attached before the request is started, so the completion cannot be
             // missed. ConsentInfoResponseEvent detaches it once it has run.
-            DormevoEngine.Instance.ConsentVariantRetreivalCompleted += new SingleMarketingConsentResponseHandler(ConsentInfoResponseEvent);
+            NoaEngine.Instance.ConsentVariantRetreivalCompleted += new SingleMarketingConsentResponseHandler(ConsentInfoResponseEvent);
 
             Dispatcher.BeginInvoke(() =>
             {
                 this.mParent.ShellProgressBar.IsIndeterminate = true;
                 this.overlayCanvas.Visibility = System.Windows.Visibility.Visible;
                 
-                int currentConsentType = DormevoEngine.Instance.m_consent_type;
+                int currentConsentType = NoaEngine.Instance.m_consent_type;
 
                 // Set before the request starts, so HandleGoBack blocks the back key for as long
                 // as the request is running.
                 operationInProgress = true;
-                DormevoEngine.Instance.RetreiveConsentVariantType();
+                NoaEngine.Instance.RetreiveConsentVariantType();
             });
         }
         /// <summary>
@@ -411,7 +414,7 @@ namespace Nokia.Dormevo.Sdk.UI
         {            
             // Attached before SignIn is called, for the same reason as the consent handler.
             // SignInResponsehandle detaches it on both success and failure.
-            DormevoEngine.Instance.SignInCompleted += new NoaAuthenticationHandler(SignInResponsehandle);
+            NoaEngine.Instance.SignInCompleted += new NoaAuthenticationHandler(SignInResponsehandle);
 
             // When the password is shown in plain text, the text box holds what the user typed, so
             // it is copied into the masked box, which is what gets submitted.
@@ -428,7 +431,7 @@ namespace Nokia.Dormevo.Sdk.UI
                 this.RegistrationProgressBar.IsIndeterminate = true;
                 this.overlayCanvas.Visibility = System.Windows.Visibility.Visible;
                 this.operationInProgress = true;
-                DormevoEngine.Instance.SignIn(this.Email.Text, this.PasswordMaskedBox.Password);
+                NoaEngine.Instance.SignIn(this.Email.Text, this.PasswordMaskedBox.Password);
             }
         }
         /// <summary>
@@ -451,7 +454,7 @@ namespace Nokia.Dormevo.Sdk.UI
             this.RegistrationProgressBar.IsIndeterminate = false;
             this.PleaseWait.Visibility = System.Windows.Visibility.Collapsed;  
             this.SignInButton.IsEnabled = false;
-            DormevoEngine.Instance.CancelSignIn();
+            NoaEngine.Instance.CancelSignIn();
             this.mParent.Close();
         }
         /// <summary>

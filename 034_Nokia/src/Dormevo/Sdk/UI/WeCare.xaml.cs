@@ -17,6 +17,7 @@ using Nokia.Dormevo.Sdk.Utilities;
 using Microsoft.Phone.Info;
 using System.Xml.Serialization;
 using Nokia.Noa.Sdk;
+using Nokia.Noa.Sdk.Interface;
 
 namespace Nokia.Dormevo.Sdk.UI
 {
@@ -82,19 +83,19 @@ namespace Nokia.Dormevo.Sdk.UI
             // hyphen makes [1] throw.
             string country = System.Globalization.CultureInfo.CurrentCulture.Name.Split('-')[1];
             m_bOperationInProgress = true;
-            Core.DormevoEngine.Instance.RetrieveTermsAndPolicyUrl(country, System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName, URLFormat.URLHtml);
-            Core.DormevoEngine.Instance.TosUrlRetreivalCompleted += new Core.DormevoTosUrlResponseHandler(Instance_TosUrlRetreivalCompleted);
+            Noa.Sdk.Core.NoaEngine.Instance.RetrieveTermsAndPolicyUrl(country, System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName, URLFormat.URLHtml);
+            Noa.Sdk.Core.NoaEngine.Instance.TosUrlRetreivalCompleted += new Noa.Sdk.Core.NoaTosUrlResponseHandler(Instance_TosUrlRetreivalCompleted);
         }
 
         /// <summary>
         /// May run off the UI thread, so all UI work is queued through the Dispatcher.
         /// </summary>
-        void Instance_TosUrlRetreivalCompleted(Data.ErrorData error, Interface.NokiaUrls urls)
+        void Instance_TosUrlRetreivalCompleted(Noa.Sdk.Data.ErrorData error, Noa.Sdk.Interface.NokiaUrls urls)
         {
             m_bOperationInProgress = false;
             // Delegates with the same target and method compare equal, so this new instance
             // removes the earlier subscription and the handler fires once per request.
-            Core.DormevoEngine.Instance.TosUrlRetreivalCompleted -= new Core.DormevoTosUrlResponseHandler(Instance_TosUrlRetreivalCompleted);
+            Noa.Sdk.Core.NoaEngine.Instance.TosUrlRetreivalCompleted -= new Noa.Sdk.Core.NoaTosUrlResponseHandler(Instance_TosUrlRetreivalCompleted);
             
             if (error == null)
             {

@@ -15,6 +15,8 @@ using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Media.Animation;
 using Nokia.Noa.Sdk.Core;
+using Nokia.Noa.Sdk.Utilities;
+using Nokia.Noa.Sdk.ViewModel;
 
 #endregion
 

@@ -284,7 +284,7 @@ namespace Nokia.Dormevo.Sdk.View
                         NetworkErrorRow1.Height = GridLength.Auto;
                         NetworkErrorRow2.Height = new GridLength(5);
 
-                        NetworkErrorLabel.Text = DormevoUtility.MapErrorToString(error);
+                        NetworkErrorLabel.Text = NoaUtility.MapErrorToString(error);
                         break;
                     }
 

@@ -22,6 +22,8 @@ namespace Nokia.Dormevo.Sdk.View
     using Nokia.Noa.Sdk.Data;
     using Nokia.Noa.Sdk.ViewModel;
     using Nokia.Noa.Sdk.View;
+    using Nokia.Noa.Sdk.Utilities;
+    using Nokia.Noa.Sdk;
 
     #endregion
 

@@ -10,6 +10,8 @@ using System.Windows;
 using System.Windows.Media;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.View;
+using Nokia.Noa.Sdk.Utilities;
+using Nokia.Noa.Sdk.Utilities.NAC;
 
 namespace Nokia.Dormevo.Sdk.View
 {
@@ -310,11 +312,11 @@ namespace Nokia.Dormevo.Sdk.View
             // Acceptance is logged right after the create request starts, whatever its outcome.
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add("use_fbshda_action", "accepted");
-            NAC.NacLogger.Log("use_fbshda", dict);
+            NacLogger.Log("use_fbshda", dict);
             Dictionary<string, string> dictSMCInfo = new Dictionary<string, string>();
             dictSMCInfo.Add("use_smcact_original", _isSmcCheckBoxChecked ? "pre-ticked" : "un-ticked" );
             dictSMCInfo.Add("use_smcact_final", _viewModel.IsSmcCheckBoxChecked ? "pre-ticked" : "un-ticked");
-            NAC.NacLogger.Log("use_smcact", dictSMCInfo);
+            NacLogger.Log("use_smcact", dictSMCInfo);
         }
 
         /// <summary>
@@ -384,7 +386,7 @@ namespace Nokia.Dormevo.Sdk.View
         /// <param name="e">RoutedEventArgs parameter</param>
         private void OnTipsLinkClick(object sender, RoutedEventArgs e)
         {
-            NAC.NacLogger.Log("use_newoffshd", null);
+            NacLogger.Log("use_newoffshd", null);
             _parent.Focus();
             // While the overlay is open, Done and the checkbox are disabled and the content is
             // dimmed. OnTipsAndOffersCloseButtonClick reverses each of these steps.
@@ -450,7 +452,7 @@ namespace Nokia.Dormevo.Sdk.View
 
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add("use_fbshda_action", "denied");
-            NAC.NacLogger.Log("use_fbshda", dict);
+            NacLogger.Log("use_fbshda", dict);
 
             // This is set before GoBack so the HandleGoBack call it triggers lets the navigation
             // through instead of showing the warning again.

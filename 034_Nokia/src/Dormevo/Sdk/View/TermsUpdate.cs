@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using Microsoft.Devices;
-using Microsoft.Devices.Sensors;
 using Microsoft.Phone.Controls;
 using Microsoft.Phone.Shell;
 using Microsoft.Phone.Tasks;
@@ -21,6 +20,8 @@ using Nokia.Dormevo.Sdk.ViewModel;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.ViewModel;
 using Nokia.Noa.Sdk.View;
+using Nokia.Noa.Sdk.Interface;
+using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Dormevo.Sdk.View
 {

@@ -8,6 +8,8 @@ using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Noa.Sdk;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Noa.Sdk.Core;
+using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Dormevo.Sdk.ViewModel
 {
@@ -203,7 +205,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
         {
             get
             {
-                return DormevoEngine.Instance.IdpUsedForLastSignIn;
+                return NoaEngine.Instance.IdpUsedForLastSignIn;
             }
         }
 
@@ -215,7 +217,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
 
         internal void FireSignInResponse(ErrorData error)
         {
-            DormevoEngine.Instance.FireSignInResponse(error, null);
+            NoaEngine.Instance.FireSignInResponse(error, null);
         }
 
         internal void ConfirmPassowrd()
@@ -225,13 +227,13 @@ namespace Nokia.Dormevo.Sdk.ViewModel
             this.IsOverlayCanvasVisible = true;
             this.IsOperationInProgress = true;
 
-            DormevoEngine.Instance.PasswordValidationCompleted += new NoaGenericResponseHandler(this.ConfirmPasswordResponseHandler);
-            DormevoEngine.Instance.ValidatePassword(this.Password, ConfirmPasswordState.ConfirmPassword);
+            NoaEngine.Instance.PasswordValidationCompleted += new NoaGenericResponseHandler(this.ConfirmPasswordResponseHandler);
+            NoaEngine.Instance.ValidatePassword(this.Password, ConfirmPasswordState.ConfirmPassword);
         }
 
         internal void UpdateSessionData()
         {
-            this.Username = DormevoEngine.Instance.SignedInUser;
+            this.Username = NoaEngine.Instance.SignedInUser;
         }
 
         /// <summary>
@@ -262,7 +264,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
 
         private void ConfirmPasswordResponseHandler(ErrorData data)
         {
-            DormevoEngine.Instance.PasswordValidationCompleted -= new NoaGenericResponseHandler(this.ConfirmPasswordResponseHandler);
+            NoaEngine.Instance.PasswordValidationCompleted -= new NoaGenericResponseHandler(this.ConfirmPasswordResponseHandler);
 
             if(data != null)
             {
@@ -299,7 +301,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
             {
                 // Read the terms-of-service flag before completion is raised, so listeners on the
                 // dispatcher see the current value.
-                this.NeedsTosAcceptance = DormevoEngine.Instance.NeedsTosAcceptance;
+                this.NeedsTosAcceptance = NoaEngine.Instance.NeedsTosAcceptance;
 
                 Deployment.Current.Dispatcher.BeginInvoke(() => this.OperationCompletedEvent(null));
             }
@@ -337,13 +339,13 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                 // incorrect-password text becomes the title.
                 if (this.IdpPartnersListCount > 0)
                 {
-                    messageToDisplayToUser = Localization.StringLibrary.wp_error_signin_either_nokiapwd_signin;
-                    titleOfTheMessageToDisplayToUser = Localization.StringLibrary.wp_error_signin_password_incorrect_text;
+                    messageToDisplayToUser = Noa.Sdk.Localization.StringLibrary.wp_error_signin_either_nokiapwd_signin;
+                    titleOfTheMessageToDisplayToUser = Noa.Sdk.Localization.StringLibrary.wp_error_signin_password_incorrect_text;
                 }
                 else
                 {
-                    messageToDisplayToUser = Localization.StringLibrary.wp_error_signin_password_incorrect_text;
-                    titleOfTheMessageToDisplayToUser = Localization.StringLibrary.wp_error_signin_password_incorrect_header;
+                    messageToDisplayToUser = Noa.Sdk.Localization.StringLibrary.wp_error_signin_password_incorrect_text;
+                    titleOfTheMessageToDisplayToUser = Noa.Sdk.Localization.StringLibrary.wp_error_signin_password_incorrect_header;
                 }
             }
             else

@@ -8,6 +8,7 @@ using Nokia.Dormevo.Sdk.Utilities;
 using Windows.UI.Xaml.Media.Imaging;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Noa.Sdk.Core;
 
 namespace Nokia.Dormevo.Sdk.ViewModel {
     /// <summary>
@@ -127,7 +128,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
         /// Copies the entered credentials and the partner chosen in PopulateUiElements into
         /// authData, then runs either purchase confirmation or provider sign-in.
         /// </summary>
-        internal Task<NoaErrorPrivate> SignIn(Data.AuthenticationData authData, bool confirmPurchase = false) {
+        internal Task<NoaErrorPrivate> SignIn(Noa.Sdk.Data.AuthenticationData authData, bool confirmPurchase = false) {
             TaskCompletionSource<NoaErrorPrivate> retTask = new TaskCompletionSource<NoaErrorPrivate>();
             
             IsOperationInProgress = true;
@@ -149,7 +150,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                             case NoaErrorPrivate.DeviceTimeOutOfSync:
                                 // Device clock skew is shown in the network error slot using the
                                 // general error text, not the provider-specific one.
-                                NetworkError = DormevoUtility.MapErrorToString(task.Result);
+                                NetworkError = NoaUtility.MapErrorToString(task.Result);
                                 break;
                             case NoaErrorPrivate.InvalidCredentials:
                                 // The resource string takes the partner name as {0}, e.g. a
@@ -160,7 +161,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                                         PartnerName);
                                 break;
                             case NoaErrorPrivate.LoginNeedsApproval:
-                                TwoFactorAuthenticationError = DormevoUtility.MapErrorToString(task.Result);
+                                TwoFactorAuthenticationError = NoaUtility.MapErrorToString(task.Result);
                                 // Clearing the password also disables the sign-in button through
                                 // the Password setter, forcing a fresh entry after approval.
                                 Password = string.Empty;
@@ -187,14 +188,14 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                     retTask.SetCanceled();
                 } else if (task.Status == TaskStatus.Faulted) {
                     Exception exception = task.Exception;
-                    DormevoInternalException dormevoInternalException = exception.InnerException as DormevoInternalException;
+                    NoaInternalException dormevoInternalException = exception.InnerException as NoaInternalException;
                     if (dormevoInternalException != null) {
                         retTask.TrySetException(exception);
                         // On a fault the whole session is ended with the SDK error, unlike a
                         // non-Ok result which only reaches the page.
                         SetSignInTaskComplete(dormevoInternalException.Error);
                     } else {
-                        retTask.TrySetException(new DormevoInternalException(
+                        retTask.TrySetException(new NoaInternalException(
                             NoaErrorPrivate.UnknownError, null, null));
                         SetSignInTaskComplete(NoaErrorPrivate.UnknownError);
                     }
@@ -231,17 +232,17 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                     retTask.SetCanceled();
                 } else if (task.Status == TaskStatus.Faulted) {
                     System.Exception exception = task.Exception;
-                    Common.DormevoInternalException dormevoInternalException =
-                        exception.InnerException as Common.DormevoInternalException;
+                    Noa.Sdk.Common.NoaInternalException dormevoInternalException =
+                        exception.InnerException as Noa.Sdk.Common.NoaInternalException;
                     if (dormevoInternalException != null) {
                         retTask.TrySetException(exception);
                         // A fetch failure ends the whole sign-in session, not only this request.
                         SetSignInTaskComplete(dormevoInternalException.Error);
                     }
                     else {
-                        retTask.TrySetException(new Common.DormevoInternalException(
-                            Utilities.NoaErrorPrivate.UnknownError, null, null));
-                        SetSignInTaskComplete(Utilities.NoaErrorPrivate.UnknownError);
+                        retTask.TrySetException(new Noa.Sdk.Common.NoaInternalException(
+                            Noa.Sdk.Utilities.NoaErrorPrivate.UnknownError, null, null));
+                        SetSignInTaskComplete(Noa.Sdk.Utilities.NoaErrorPrivate.UnknownError);
                     }
                 }
             });

@@ -3,6 +3,8 @@ using Nokia.Noa.Sdk.Common;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Noa.Sdk.Utilities;
+using Nokia.Noa.Sdk.Core;
 
 namespace Nokia.Dormevo.Sdk.ViewModel {
     /// <summary>
@@ -54,7 +56,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
             set { SetProperty(ref _errorInfo, value); }
         }
 
-        internal Data.AuthenticationData AuthData {
+        internal Noa.Sdk.Data.AuthenticationData AuthData {
             get;
             set;
         }
@@ -97,7 +99,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                     retTask.SetCanceled();
                 } else if (task.Status == TaskStatus.Faulted) {
                     System.Exception exception = task.Exception;
-                    DormevoInternalException dormevoInternalException = exception.InnerException as DormevoInternalException;
+                    NoaInternalException dormevoInternalException = exception.InnerException as NoaInternalException;
                     if (dormevoInternalException != null) {
                         // The caller sees the original AggregateException, while the session is
                         // ended with the inner error code.
@@ -106,7 +108,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                     } else {
                         // Any non-SDK exception is reported as UnknownError both to the caller and
                         // to the session.
-                        retTask.TrySetException(new DormevoInternalException(
+                        retTask.TrySetException(new NoaInternalException(
                             NoaErrorPrivate.UnknownError, null, null));
                         SetSignInTaskComplete(NoaErrorPrivate.UnknownError);
                     }
@@ -121,12 +123,12 @@ namespace Nokia.Dormevo.Sdk.ViewModel {
                 } 
                 else {
                     var idpSignInHandler = new IdpSignInHandler(_signInTask);
-                    idpSignInHandler.LinkFedAccountWithDormevo(AuthData);
+                    idpSignInHandler.LinkFedAccountWithNoa(AuthData);
                 }
             }
             else {
                 var signInHandler = new SignInHandler(_signInTask);
-                signInHandler.SignInDormeVo(AuthData, true);
+                signInHandler.SignInNoA(AuthData, true);
             }
 
             return retTask.Task;

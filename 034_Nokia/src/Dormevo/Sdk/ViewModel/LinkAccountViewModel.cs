@@ -14,6 +14,7 @@ using Nokia.Noa.Sdk;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Noa.Sdk.Core;
 
 #endregion Using Directives
 
@@ -95,12 +96,12 @@ namespace Nokia.Dormevo.Sdk.ViewModel
         {
             get
             {
-                return DormevoEngine.Instance.NeedsTosAcceptance;
+                return NoaEngine.Instance.NeedsTosAcceptance;
             }
 
             set
             {
-                DormevoEngine.Instance.NeedsTosAcceptance = value;
+                NoaEngine.Instance.NeedsTosAcceptance = value;
             }
         }
 
@@ -117,10 +118,10 @@ namespace Nokia.Dormevo.Sdk.ViewModel
 
             // Subscribe before starting the call so a completion raised during the call is not
             // missed. The handler removes itself on every path, including the catch paths below.
-            DormevoEngine.Instance.SignInCompleted += this.SignInResponseHandler;
+            NoaEngine.Instance.SignInCompleted += this.SignInResponseHandler;
             try
             {
-              DormevoEngine.Instance.LinkPartnerAccountWithNokia(Password);
+              NoaEngine.Instance.LinkPartnerAccountWithNokia(Password);
             }
             catch (ArgumentNullException)
             {
@@ -169,7 +170,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
         void SignInResponseHandler(ErrorData data, Account accountData)
         {
             //Remove the handler.
-            DormevoEngine.Instance.SignInCompleted -= this.SignInResponseHandler;
+            NoaEngine.Instance.SignInCompleted -= this.SignInResponseHandler;
 
             if (data != null)
             {

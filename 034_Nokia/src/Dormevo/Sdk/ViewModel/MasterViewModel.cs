@@ -3,6 +3,7 @@ using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Noa.Sdk.Core;
 
 namespace Nokia.Dormevo.Sdk.ViewModel
 {
@@ -11,7 +12,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
     /// those screens share. Screen view models are created and cleared through InitializeViewModel
     /// and DestructViewModel.
     /// </summary>
-    public class MasterViewModel : INotifyPropertyChanged
+    public partial class MasterViewModel : INotifyPropertyChanged
     {
         private PasswordValidationViewModel _validatePasswordInfo;
         private LandingScreenViewModel _landingScreenInfo;
@@ -42,7 +43,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
         private double _idpPartnersListCount;
         private int _pageToShow;
 
-        internal event Core.NoaGenericResponseHandler InvalidClientConfigurationDetectedEvent;
+        internal event Noa.Sdk.Core.NoaGenericResponseHandler InvalidClientConfigurationDetectedEvent;
 
         /// <summary>
         /// Registers this instance as the shared ViewModelBase.MasterViewModelInfo, so a later
@@ -55,7 +56,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
             // Starts with no consent pending until a flow sets one.
             ConsentType = ConsentType.ConsentTypeNone;
             ViewModelBase.MasterViewModelInfo = this;
-            DormevoEngine.Instance.InvalidClientConfigurationDetectedEvent += OnInvalidClientConfigurationDetectedEvent;
+            NoaEngine.Instance.InvalidClientConfigurationDetectedEvent += OnInvalidClientConfigurationDetectedEvent;
         }
 
         /// <summary>
@@ -64,9 +65,9 @@ namespace Nokia.Dormevo.Sdk.ViewModel
         /// dispatcher, so subscribers run on the interface thread whatever thread the engine raised
         /// it on.
         /// </summary>
-        private void OnInvalidClientConfigurationDetectedEvent(Data.ErrorData error)
+        private void OnInvalidClientConfigurationDetectedEvent(Noa.Sdk.Data.ErrorData error)
         {
-            DormevoEngine.Instance.InvalidClientConfigurationDetectedEvent -= OnInvalidClientConfigurationDetectedEvent;
+            NoaEngine.Instance.InvalidClientConfigurationDetectedEvent -= OnInvalidClientConfigurationDetectedEvent;
             // With no subscriber the report is dropped, and it is not delivered again because the
             // handler is already detached.
             if (null != InvalidClientConfigurationDetectedEvent)

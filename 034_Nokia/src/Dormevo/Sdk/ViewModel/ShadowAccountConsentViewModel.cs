@@ -14,6 +14,8 @@ using Nokia.Noa.Sdk;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Noa.Sdk.Core;
+using Nokia.Noa.Sdk.Utilities;
 
 #endregion Using Directives
 
@@ -99,10 +101,10 @@ namespace Nokia.Dormevo.Sdk.ViewModel
             smcData.mobile = (IsSmcCheckBoxChecked || ConsentTypeValue == ConsentType.Implicit).ToString();
             // Subscribe before the call so a completion raised during it is not missed. The
             // handler removes itself on every path.
-            DormevoEngine.Instance.SignInCompleted += this.SignInResponseHandler;
+            NoaEngine.Instance.SignInCompleted += this.SignInResponseHandler;
             try
             {
-                 DormevoEngine.Instance.CreateShadowAccount(smcData);
+                 NoaEngine.Instance.CreateShadowAccount(smcData);
             }
             catch (ArgumentNullException)
             {
@@ -146,7 +148,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
         void SignInResponseHandler(ErrorData data, Account accountData)
         {
             //Remove the handler.
-            DormevoEngine.Instance.SignInCompleted -= this.SignInResponseHandler;
+            NoaEngine.Instance.SignInCompleted -= this.SignInResponseHandler;
 
             if (data != null)
             {

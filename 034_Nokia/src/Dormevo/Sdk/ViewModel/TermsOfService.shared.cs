@@ -7,6 +7,7 @@ using Nokia.Dormevo.Sdk.Data;
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Noa.Sdk.Data;
 
 namespace Nokia.Dormevo.Sdk.ViewModel
 {
@@ -58,7 +59,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                     retTask.SetCanceled();
                 } else if (task.Status == TaskStatus.Faulted) {
                     Exception exception = task.Exception;
-                    DormevoInternalException dormevoInternalException = exception.InnerException as DormevoInternalException;
+                    NoaInternalException dormevoInternalException = exception.InnerException as NoaInternalException;
                     if (dormevoInternalException != null) {
                         retTask.TrySetException(exception);
                         // InvalidClientConfiguration fetched with the profile locale does not end
@@ -69,7 +70,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                             SetSignInTaskComplete(dormevoInternalException.Error);
                         }
                     } else {
-                        retTask.TrySetException(new DormevoInternalException(
+                        retTask.TrySetException(new NoaInternalException(
                             NoaErrorPrivate.UnknownError, null, null));
                         SetSignInTaskComplete(NoaErrorPrivate.UnknownError);
                     }
@@ -94,7 +95,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                     retTask.SetCanceled();
                 } else if (task.Status == TaskStatus.Faulted) {
                     Exception exception = task.Exception;
-                    DormevoInternalException dormevoInternalException = exception.InnerException as DormevoInternalException;
+                    NoaInternalException dormevoInternalException = exception.InnerException as NoaInternalException;
                     if (dormevoInternalException != null) {
                         retTask.TrySetException(exception);
                         // InvalidClientConfiguration is returned to the caller only and does not
@@ -103,7 +104,7 @@ namespace Nokia.Dormevo.Sdk.ViewModel
                             SetSignInTaskComplete(dormevoInternalException.Error);
                         }
                     } else {
-                        retTask.TrySetException(new DormevoInternalException(
+                        retTask.TrySetException(new NoaInternalException(
                             NoaErrorPrivate.UnknownError, null, null));
                         SetSignInTaskComplete(NoaErrorPrivate.UnknownError);
                     }

@@ -1,5 +1,6 @@
 using Nokia.Dormevo.Sdk.Utilities;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Noa.Sdk.Utilities;
 
 namespace Nokia.Dormevo.Sdk.ViewModel
 {

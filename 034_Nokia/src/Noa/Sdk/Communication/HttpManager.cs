@@ -19,7 +19,7 @@ namespace Nokia.Noa.Sdk.Communication
     /// Wraps one HttpWebRequest. Callers subscribe to ResponseComplete, then call Execute once; a
     /// 60-second dispatcher timer aborts the request if no response arrives first.
     /// </summary>
-    internal class HttpManager
+    internal partial class HttpManager
     {
         /// <summary>
         /// Timeout in seconds, used as the seconds argument of the timer interval.

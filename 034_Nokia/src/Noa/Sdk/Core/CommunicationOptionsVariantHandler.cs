@@ -6,6 +6,8 @@ using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Data.ProtocolSerializerClasses;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Protocol;
+using Nokia.Noa.Sdk.HttpTransfer;
+using HttpResponseCompleteEventArgs = Nokia.Noa.Sdk.HttpTransfer.HttpResponseCompleteEventArgs;
 
 namespace Nokia.Noa.Sdk.Core
 {

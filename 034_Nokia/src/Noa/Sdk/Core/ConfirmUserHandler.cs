@@ -4,6 +4,7 @@ using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Utilities;
 using System;
 using System.Threading.Tasks;
+using Nokia.Dormevo.Sdk.Interface;
 
 namespace Nokia.Noa.Sdk.Core 
 {
@@ -146,7 +147,7 @@ namespace Nokia.Noa.Sdk.Core
              // the result stays Ok with no network call.
              if (signInTask.Task.Result == NoaErrorPrivate.TermsNotAccepted)
              {
-                 profileInformation = await ClientSession.Account.ProfileInfo;
+                 profileInformation = ClientSession.Account.ProfileInfoPrivate;
              }
 
              if (profileInformation == null)

@@ -3,6 +3,7 @@ using Nokia.Noa.Sdk.Data.SerializationClasses;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Utilities;
 using System.IO.IsolatedStorage;
+using PreAccountData = Nokia.Noa.Sdk.Data.PreAccountData;
 
 
 namespace Nokia.Noa.Sdk.Core

@@ -8,6 +8,16 @@ using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Protocol;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Common;
+using Nokia.Noa.Sdk.HttpTransfer;
+using HttpResponseCompleteEventArgs = Nokia.Noa.Sdk.HttpTransfer.HttpResponseCompleteEventArgs;
+using OAuth20TokenCreationResponse = Nokia.Noa.Sdk.Data.ProtocolSerializerClasses.OAuth20TokenCreationResponse;
+using ExternalSignInRequestData = Nokia.Noa.Sdk.Data.ProtocolSerializerClasses.ExternalSignInRequestData;
+using ExternalTokenCreationResponse = Nokia.Noa.Sdk.Data.ProtocolSerializerClasses.ExternalTokenCreationResponse;
+using AccountLinkingRequestData = Nokia.Noa.Sdk.Data.ProtocolSerializerClasses.AccountLinkingRequestData;
+using TokenCreationResponse = Nokia.Noa.Sdk.Data.ProtocolSerializerClasses.TokenCreationResponse;
+using ShadowAccountCreationData = Nokia.Noa.Sdk.Data.ProtocolSerializerClasses.ShadowAccountCreationData;
+using ShadowAccountCreationResponse = Nokia.Noa.Sdk.Data.ProtocolSerializerClasses.ShadowAccountCreationResponse;
+using TermsInformation = Nokia.Noa.Sdk.Data.SerializationClasses.TermsInformation;
 
 namespace Nokia.Noa.Sdk.Core
 {

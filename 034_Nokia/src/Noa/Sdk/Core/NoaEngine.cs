@@ -18,10 +18,14 @@ using Nokia.Noa.Sdk.Communication;
 using Nokia.Noa.Sdk.Utilities.NAC;
 using Nokia.Dormevo.Sdk.Core;
 using Nokia.Dormevo.Sdk.Data;
+using Nokia.Device.Utilities.Core;
+using Nokia.Device.Utilities.Data;
+using Nokia.Dormevo.Sdk.Interface;
+using PreAccountData = Nokia.Noa.Sdk.Data.PreAccountData;
 
 namespace Nokia.Noa.Sdk.Core
 {
-    internal class NoaEngine
+    internal partial class NoaEngine
     {
         private static NoaEngine _localInstance;
         private SimData _simData;
@@ -323,15 +327,15 @@ namespace Nokia.Noa.Sdk.Core
                                         {
                                             if (errorData.ErrorCode == "Device out of memory")
                                             {
-                                                throw new NoaInsufficientDiskSpaceException();
+                                                throw new DormevoInsufficientDiskSpaceException();
                                             }
                                             else if (errorData.ErrorCode == "Disc access denied")
                                             {
-                                                throw new NoaDiskAccessDeniedException();
+                                                throw new DormevoDiskAccessDeniedException();
                                             }
                                             else if (errorData.ErrorCode == "Disc general error")
                                             {
-                                                throw new NoAGenericDiskIOException();
+                                                throw new DormeVoGenericDiskIOException();
                                             }
                                         }
                                     }
@@ -367,15 +371,15 @@ namespace Nokia.Noa.Sdk.Core
                             {
                                 if (errorData.ErrorCode == "Device out of memory")
                                 {
-                                    throw new NoaInsufficientDiskSpaceException();
+                                    throw new DormevoInsufficientDiskSpaceException();
                                 }
                                 else if (errorData.ErrorCode == "Disc access denied")
                                 {
-                                    throw new NoaDiskAccessDeniedException();
+                                    throw new DormevoDiskAccessDeniedException();
                                 }
                                 else if (errorData.ErrorCode == "Disc general error")
                                 {
-                                    throw new NoAGenericDiskIOException();
+                                    throw new DormeVoGenericDiskIOException();
                                 }
                             }
                         }
@@ -406,15 +410,15 @@ namespace Nokia.Noa.Sdk.Core
                                 {
                                     if (errorData.ErrorCode == "Device out of memory")
                                     {
-                                        throw new NoaInsufficientDiskSpaceException();
+                                        throw new DormevoInsufficientDiskSpaceException();
                                     }
                                     else if (errorData.ErrorCode == "Disc access denied")
                                     {
-                                        throw new NoaDiskAccessDeniedException();
+                                        throw new DormevoDiskAccessDeniedException();
                                     }
                                     else if (errorData.ErrorCode == "Disc general error")
                                     {
-                                        throw new NoAGenericDiskIOException();
+                                        throw new DormeVoGenericDiskIOException();
                                     }
                                 }
                             }
@@ -967,7 +971,7 @@ namespace Nokia.Noa.Sdk.Core
                 return PersistentDataHandler.Instance.Session.Account.LastSignInTimestamp.ToUniversalTime();
             }
             else
-                throw new NoAInvalidAuthenticationSessionException("Session does not exist.");
+                throw new DormeVoInvalidAuthenticationSessionException("Session does not exist.");
         }
 
         internal void RetreiveConsentVariantType()

@@ -6,7 +6,6 @@ using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Protocol;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Utilities.NAC;
-using Nokia.Noa.Sdk.Data.ProtocolSerializerClasses;
 
 namespace Nokia.Noa.Sdk.Core
 {

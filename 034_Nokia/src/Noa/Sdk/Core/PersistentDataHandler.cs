@@ -5,7 +5,7 @@ using Nokia.Dormevo.Sdk.Data;
 
 namespace Nokia.Noa.Sdk.Core
 {
-    internal class PersistentDataHandler
+    internal partial class PersistentDataHandler
     {
         private static PersistentDataHandler _instance;
         private ClientSession _clientSession;

@@ -7,6 +7,8 @@ using System;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Data.ProtocolSerializerClasses;
+using Nokia.Noa.Sdk.HttpTransfer;
+using HttpResponseCompleteEventArgs = Nokia.Noa.Sdk.HttpTransfer.HttpResponseCompleteEventArgs;
 
 namespace Nokia.Noa.Sdk.Core
 {

@@ -16,11 +16,12 @@ namespace Nokia.Noa.Sdk.Core
     using Nokia.Noa.Sdk.Utilities;
     using Nokia.Noa.Utilities.Storage;
     using Nokia.Noa.Sdk.Utilities.NAC;
+    using Nokia.Dormevo.Sdk.Data;
 
     /// <summary>
     /// Provisioning Data Handler present between NSP and service level, which handles all provisioning data related activity.
     /// </summary>
-    internal class ProvisioningDataHandler : IDisposable
+    internal partial class ProvisioningDataHandler : IDisposable
     {
         /// <summary>
         /// _object

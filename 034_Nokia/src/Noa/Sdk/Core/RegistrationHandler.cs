@@ -9,6 +9,9 @@ using Nokia.Noa.Sdk.Data.SerializationClasses;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Protocol;
 using Nokia.Noa.Sdk.Utilities;
+using Nokia.Noa.Sdk.HttpTransfer;
+using HttpResponseCompleteEventArgs = Nokia.Noa.Sdk.HttpTransfer.HttpResponseCompleteEventArgs;
+using RegistrationResponse = Nokia.Noa.Sdk.Data.SerializationClasses.RegistrationResponse;
 
 namespace Nokia.Noa.Sdk.Core
 {
@@ -73,8 +76,8 @@ namespace Nokia.Noa.Sdk.Core
             {
                 //Create registration request
                 Logger.Log(this, "Start : Registration request Creation");
-                OAuthRequest request = new OAuth10Request("POST", GetRestUri());
-                request.CreateRequest<RegistrationRequestData>(new RegistrationRequestData(regData));
+                OAuth10Request request = new OAuth10Request("POST", GetRestUri());
+                request.CreateRequest<RegistrationRequestData>(new RegistrationRequestData(regData, null));
                 Logger.Log(this, "Finish : Registration request Creation");
 
                 Logger.Log(this, "Start : Registration request send");
@@ -187,7 +190,7 @@ namespace Nokia.Noa.Sdk.Core
             {
                 //Create captcha request
                 Logger.Log(this, "Start : Captcha request Creation");
-                OAuthRequest request = new OAuth10Request("POST", GetRestUri(true));
+                OAuth10Request request = new OAuth10Request("POST", GetRestUri(true));
                 request.CreateRequest<CaptchaRequestData>(new CaptchaRequestData());
                 Logger.Log(this, "Finish : Captcha request Creation");
 

@@ -10,6 +10,7 @@ using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Protocol;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Common;
+using Nokia.Noa.Sdk.HttpTransfer;
 
 namespace Nokia.Noa.Sdk.Core
 {

@@ -7,6 +7,8 @@ using Nokia.Noa.Sdk.Protocol;
 using Nokia.Noa.Sdk.Utilities;
 using System;
 using System.Threading.Tasks;
+using Nokia.Noa.Sdk.HttpTransfer;
+using HttpResponseCompleteEventArgs = Nokia.Noa.Sdk.HttpTransfer.HttpResponseCompleteEventArgs;
 
 namespace Nokia.Noa.Sdk.Core
 {

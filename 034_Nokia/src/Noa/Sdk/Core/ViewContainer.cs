@@ -8,6 +8,8 @@ using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.View;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Dormevo.Sdk.View;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.Core
 {

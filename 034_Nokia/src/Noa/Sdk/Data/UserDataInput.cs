@@ -32,7 +32,7 @@ namespace Nokia.Noa.Sdk.Data
     /// <summary>
     /// The data input to register.
     /// </summary>
-    internal class RegistrationData
+    internal partial class RegistrationData
     {
         /// <summary>
         /// MarketingInfo and UserData start as null, because nothing here creates them.

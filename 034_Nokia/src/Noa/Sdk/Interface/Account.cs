@@ -14,7 +14,7 @@ namespace Nokia.Noa.Sdk.Interface
     /// Holds one signed-in account and turns it into a single text line of fields joined by
     /// CredSep, and back.
     /// </summary>
-    internal class Account:IAccount
+    internal partial class Account:IAccount
     {
         /// <summary>
         /// This separates the fields of the stored line. A value that itself contains this text
@@ -190,6 +190,18 @@ namespace Nokia.Noa.Sdk.Interface
                 else
                 {
                     throw new InvalidOperationException("Token type is Invalid");
+                }
+            }
+            internal set
+            {
+                // Like TokenExpiry, the configured token type decides which token is written.
+                if (ClientConfig.TokenType == TokenType.OAUTH20)
+                {
+                    Oauth20Token = value;
+                }
+                else
+                {
+                    Oauth10Token = value;
                 }
             }
         }

@@ -13,6 +13,7 @@ namespace Nokia.Noa.Sdk.Interface
 {
     using System.Threading.Tasks;
     using System.Linq;
+    using Nokia.Dormevo.Sdk.Interface;
 
     public class NoaInterface : INoaInterface
     {
@@ -85,11 +86,11 @@ namespace Nokia.Noa.Sdk.Interface
                                 if (null != errorData && errorData.IsIOError())
                                 {
                                     if (errorData.ErrorCode == "Device out of memory")
-                                        throw new NoaInsufficientDiskSpaceException();
+                                        throw new DormevoInsufficientDiskSpaceException();
                                     if (errorData.ErrorCode == "Disc access denied")
-                                        throw new NoaDiskAccessDeniedException();
+                                        throw new DormevoDiskAccessDeniedException();
                                     if (errorData.ErrorCode == "Disc general error")
-                                        throw new NoAGenericDiskIOException();
+                                        throw new DormeVoGenericDiskIOException();
                                 }
                             }
                             else
@@ -195,11 +196,11 @@ namespace Nokia.Noa.Sdk.Interface
                 if (null != storeError && storeError.IsIOError())
                 {
                     if (storeError.ErrorCode == "Device out of memory")
-                        throw new NoaInsufficientDiskSpaceException();
+                        throw new DormevoInsufficientDiskSpaceException();
                     if (storeError.ErrorCode == "Disc access denied")
-                        throw new NoaDiskAccessDeniedException();
+                        throw new DormevoDiskAccessDeniedException();
                     if (storeError.ErrorCode == "Disc general error")
-                        throw new NoAGenericDiskIOException();
+                        throw new DormeVoGenericDiskIOException();
                 }
 
                 NoaEngine.Instance.LogInCompleted += (errorData, account) =>
@@ -405,9 +406,9 @@ namespace Nokia.Noa.Sdk.Interface
 
         }
         /// <summary>
-        /// Performs sign-out for the user using NoA.
+        /// Performs sign-out for the user using NoA. Returns true once the sign-out has started; the result comes with SignOutResponseEvent.
         /// </summary>
-        void INoaInterface.SignOut()
+        bool INoaInterface.SignOut()
         {
             //Signout-Request time
             _responseTimeCalculator.SetRequestTime(ResponseTimeCalculator.ApiType.SignOut);
@@ -424,6 +425,7 @@ namespace Nokia.Noa.Sdk.Interface
 
             this.isSignOutInProcess = true;
             NoaEngine.Instance.SignOut(true);
+            return true;
         }
 
         /// <summary>

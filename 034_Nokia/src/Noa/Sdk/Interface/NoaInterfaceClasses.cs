@@ -48,7 +48,12 @@ namespace Nokia.Noa.Sdk.Interface
         /// When this event is notified , consumer might have either the tokens already expired or is on the way
         /// to expiry. Also the refresh account token might have been expired.
         /// </summary>
-        TokenExpired
+        TokenExpired,
+
+        // The names NoaInterface raises the states with, and the name clients test for expiry.
+        Updated = TokenRefreshed,
+        Removed = TokenExpired,
+        Expired = TokenExpired
     }
 
 
@@ -135,7 +140,7 @@ namespace Nokia.Noa.Sdk.Interface
     /// Public entry point of the SDK. Initialize must be called before sign-in, and results come
     /// back through the events, not return values.
     /// </summary>
-    public interface INoaInterface
+    public partial interface INoaInterface
     {
         event SignInResponseHandler SignInResponseEvent;
 
@@ -159,7 +164,7 @@ namespace Nokia.Noa.Sdk.Interface
 
         bool IsSignedIn();
 
-        void SignOut();
+        bool SignOut();
 
         string CreateSignature(string basestring);
 

@@ -204,7 +204,20 @@ namespace Nokia.Noa.Sdk.Utilities
         /// <summary>
         /// Attempt for sign-in was cancelled during confirm purchase
         /// </summary>
-        E_CONFIRM_PURCHASE_SIGN_IN_CANCELLED
+        E_CONFIRM_PURCHASE_SIGN_IN_CANCELLED,
+
+        // Partner (identity provider) sign-in: whether an account with the partner's address exists.
+        AccountAlreadyExists,
+        AccountDoesNotExist,
+
+        // Registration: a syntax error in the e-mail attribute, or in another attribute.
+        EmailSyntaxError,
+        SyntaxError,
+
+        // The names the Windows build's handlers use for "no error" (the same value as Ok).
+        NoError = Ok,
+        None = Ok,
+        Success = Ok
     }
 
     /// <summary>

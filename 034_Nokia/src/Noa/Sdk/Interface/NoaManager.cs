@@ -8,7 +8,7 @@ using Nokia.Noa.Sdk.Data;
 
 namespace Nokia.Noa.Sdk.Interface
 {
-    public sealed class NoaManager : INoaInterface
+    public sealed partial class NoaManager : INoaInterface
     {
         private bool _isSigninInProcess;
         private TaskCompletionSource<NoaError> _signInTask;

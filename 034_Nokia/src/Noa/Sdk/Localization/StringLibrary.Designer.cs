@@ -7,7 +7,7 @@ namespace Nokia.Noa.Sdk.Localization
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
-    public class StringLibrary
+    public partial class StringLibrary
     {
         private static object objLock = new Object();
         private static String[] resourceMan;

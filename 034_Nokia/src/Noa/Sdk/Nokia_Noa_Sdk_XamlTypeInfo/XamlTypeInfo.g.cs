@@ -78,7 +78,7 @@ namespace Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo
         void InitTypeTables()
         {
             _typeNameTable = new string[17];
-            _typeNameTable[0] = "Nokia.Noa.Sdk.View.NoaPage";
+            _typeNameTable[0] = "Nokia.Dormevo.Sdk.View.DormevoPage";
             _typeNameTable[1] = "Windows.UI.Xaml.Controls.Page";
             _typeNameTable[2] = "Windows.UI.Xaml.Controls.UserControl";
             _typeNameTable[3] = "Nokia.Noa.Sdk.View.CreateAccount";
@@ -97,7 +97,7 @@ namespace Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo
             _typeNameTable[16] = "Nokia.Noa.Sdk.View.PopUpUi";
 
             _typeTable = new global::System.Type[17];
-            _typeTable[0] = typeof(global::Nokia.Noa.Sdk.View.NoaPage);
+            _typeTable[0] = typeof(global::Nokia.Dormevo.Sdk.View.DormevoPage);
             _typeTable[1] = typeof(global::Windows.UI.Xaml.Controls.Page);
             _typeTable[2] = typeof(global::Windows.UI.Xaml.Controls.UserControl);
             _typeTable[3] = typeof(global::Nokia.Noa.Sdk.View.CreateAccount);
@@ -148,7 +148,7 @@ namespace Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo
             return -1;
         }
 
-        object Activate_0_NoaPage() { return new global::Nokia.Noa.Sdk.View.NoaPage(); }
+        object Activate_0_NoaPage() { return new global::Nokia.Dormevo.Sdk.View.DormevoPage(); }
 
         object Activate_3_CreateAccount() { return new global::Nokia.Noa.Sdk.View.CreateAccount(); }
 
@@ -184,7 +184,7 @@ namespace Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo
             switch (typeIndex)
             {
 
-            case 0:  // Nokia.Noa.Sdk.View.NoaPage
+            case 0:  // Nokia.Dormevo.Sdk.View.DormevoPage
                 userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Windows.UI.Xaml.Controls.Page"));
                 userType.Activator = Activate_0_NoaPage;
                 xamlType = userType;
@@ -199,49 +199,49 @@ namespace Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo
                 break;
 
             case 3:  // Nokia.Noa.Sdk.View.CreateAccount
-                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Noa.Sdk.View.NoaPage"));
+                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Dormevo.Sdk.View.DormevoPage"));
                 userType.Activator = Activate_3_CreateAccount;
                 xamlType = userType;
                 break;
 
             case 4:  // Nokia.Noa.Sdk.View.ErrorScreen
-                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Noa.Sdk.View.NoaPage"));
+                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Dormevo.Sdk.View.DormevoPage"));
                 userType.Activator = Activate_4_ErrorScreen;
                 xamlType = userType;
                 break;
 
             case 5:  // Nokia.Noa.Sdk.View.IdpWebUi
-                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Noa.Sdk.View.NoaPage"));
+                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Dormevo.Sdk.View.DormevoPage"));
                 userType.Activator = Activate_5_IdpWebUi;
                 xamlType = userType;
                 break;
 
             case 6:  // Nokia.Noa.Sdk.View.LandingScreen
-                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Noa.Sdk.View.NoaPage"));
+                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Dormevo.Sdk.View.DormevoPage"));
                 userType.Activator = Activate_6_LandingScreen;
                 xamlType = userType;
                 break;
 
             case 7:  // Nokia.Noa.Sdk.View.WeCare
-                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Noa.Sdk.View.NoaPage"));
+                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Dormevo.Sdk.View.DormevoPage"));
                 userType.Activator = Activate_7_WeCare;
                 xamlType = userType;
                 break;
 
             case 8:  // Nokia.Noa.Sdk.View.IdpSignInUi
-                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Noa.Sdk.View.NoaPage"));
+                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Dormevo.Sdk.View.DormevoPage"));
                 userType.Activator = Activate_8_IdpSignInUi;
                 xamlType = userType;
                 break;
 
             case 9:  // Nokia.Noa.Sdk.View.ShadowAccountUi
-                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Noa.Sdk.View.NoaPage"));
+                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Dormevo.Sdk.View.DormevoPage"));
                 userType.Activator = Activate_9_ShadowAccountUi;
                 xamlType = userType;
                 break;
 
             case 10:  // Nokia.Noa.Sdk.View.LinkAccountUi
-                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Noa.Sdk.View.NoaPage"));
+                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Dormevo.Sdk.View.DormevoPage"));
                 userType.Activator = Activate_10_LinkAccountUi;
                 xamlType = userType;
                 break;
@@ -263,13 +263,13 @@ namespace Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo
                 break;
 
             case 14:  // Nokia.Noa.Sdk.View.TermsUpdate
-                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Noa.Sdk.View.NoaPage"));
+                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Dormevo.Sdk.View.DormevoPage"));
                 userType.Activator = Activate_14_TermsUpdate;
                 xamlType = userType;
                 break;
 
             case 15:  // Nokia.Noa.Sdk.View.SplashScreen
-                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Noa.Sdk.View.NoaPage"));
+                userType = new global::Nokia.Noa.Sdk.Nokia_Noa_Sdk_XamlTypeInfo.XamlUserType(this, typeName, type, GetXamlTypeByName("Nokia.Dormevo.Sdk.View.DormevoPage"));
                 userType.Activator = Activate_15_SplashScreen;
                 xamlType = userType;
                 break;

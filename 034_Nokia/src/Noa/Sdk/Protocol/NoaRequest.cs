@@ -119,7 +119,7 @@ namespace Nokia.Noa.Sdk.Protocol
 
     class OAuth20Request : NoaRequest
     {
-        internal OAuth20Request(string httpMethod, string restUri, string requestContent)
+        internal OAuth20Request(string httpMethod, string restUri, string requestContent = null)
             : base(httpMethod)
         {
             // No OAuth 1.0 header is built; the content passed in is sent as given.

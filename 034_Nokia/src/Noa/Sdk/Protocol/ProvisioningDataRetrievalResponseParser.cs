@@ -3,6 +3,7 @@ using Nokia.Noa.Sdk.Data;
 using System;
 using System.Xml.Linq;
 using System.Collections.Generic;
+using Nokia.Dormevo.Sdk.Data;
 
 namespace Nokia.Noa.Sdk.Protocol
 {

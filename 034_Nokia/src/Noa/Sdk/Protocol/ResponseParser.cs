@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Xml;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 using Nokia.Noa.Sdk.Localization;
 using Nokia.Noa.Sdk.Utilities;
@@ -13,6 +14,27 @@ namespace Nokia.Noa.Sdk.Protocol
     /// </summary>
     class ResponseParser
     {
+        /// <summary>
+        /// Parses a response body into the parser's result object. A parser without its own
+        /// format answers the body as an XML document.
+        /// </summary>
+        internal virtual object Parse(string xml)
+        {
+            return XDocument.Parse(xml);
+        }
+
+        /// <summary>The element's text, or an empty string when the element is missing.</summary>
+        protected string SafeElementParseString(XElement element)
+        {
+            return element == null ? string.Empty : element.Value;
+        }
+
+        /// <summary>The attribute's value, or an empty string when the attribute is missing.</summary>
+        protected string SafeAttributeParseString(XAttribute attribute)
+        {
+            return attribute == null ? string.Empty : attribute.Value;
+        }
+
         /// <summary>
         /// To parse Nokia SDK REST response serialized using DataContractSerializer. 
         /// </summary>

@@ -16,6 +16,7 @@ using Nokia.Noa.Sdk.Data;
 using System.Threading;
 using Nokia.Noa.Sdk.Localization;
 using Nokia.Dormevo.Sdk.UI;
+using Nokia.Dormevo.Sdk.Utilities;
 
 namespace Nokia.Noa.Sdk.UI
 {

@@ -10,6 +10,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Dormevo.Sdk.UI;
+using Nokia.Dormevo.Sdk.Utilities;
 
 
 namespace Nokia.Noa.Sdk.UI

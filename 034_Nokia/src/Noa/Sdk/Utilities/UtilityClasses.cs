@@ -32,7 +32,25 @@ namespace Nokia.Noa.Sdk.Utilities
         TermsUpdate,
         IDPGatheringScreen,
         PasswordValidationPage,
-        WebFlow
+        WebFlow,
+        // The screens of the first-time-use sign-in UI (Nokia.Dormevo.Sdk.UI.ContainerPage).
+        FTUSignInAutoDetect,
+        FTUSignInNormal,
+        ServiceSignInNormal,
+        FTUCreateAccount,
+        FTUSignInUserExists,
+        PasswordRecoveryPage,
+        // The screens of the Windows (WinRT) sign-in UI (Nokia.Noa.Sdk.Core.ViewContainer).
+        SplashScreen,
+        ErrorScreen,
+        IdpSignInUi,
+        IdpWebUi,
+        LinkAccountUi,
+        ShadowAccountUi,
+        ReauthScreen,
+        ConfirmUser,
+        UserExists,
+        Captcha
     }
     
     
@@ -82,7 +100,21 @@ namespace Nokia.Noa.Sdk.Utilities
         Unticked,
 
         [EnumMember(Value = "untickedwithcopytext")]
-        Untickedwithcopytext
+        Untickedwithcopytext,
+
+        /// <summary>Marketing consent is passed through from the host application.</summary>
+        PASSTHROUGH,
+
+        /// <summary>No consent variant known yet.</summary>
+        ConsentTypeNone,
+
+        // The names the first-time-use screens and the consent query parser use for the variants.
+        IMPLICIT = Implicit,
+        PRETICKED = Preticked,
+        UNTICKED = Unticked,
+        UNTICKEDWITHCOPYTEXT = Untickedwithcopytext,
+        NoSelection = ConsentTypeNone,
+        Unknown = ConsentTypeNone
     }
 
 

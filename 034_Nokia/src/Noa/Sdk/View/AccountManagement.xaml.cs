@@ -12,6 +12,7 @@ using Nokia.Noa.Sdk.ViewModel;
 using Nokia.Noa.Sdk.Localization;
 using Microsoft.Phone.Shell;
 using Nokia.Noa.Sdk.Utilities;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.View
 {

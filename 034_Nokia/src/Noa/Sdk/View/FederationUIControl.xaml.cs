@@ -8,6 +8,8 @@ using Nokia.Noa.Sdk.ViewModel;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Core;
+using Microsoft.Phone.Controls;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 
 namespace Nokia.Noa.Sdk.View

@@ -10,6 +10,7 @@ using System.Windows.Threading;
 using Microsoft.Phone.Tasks;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.View
 {

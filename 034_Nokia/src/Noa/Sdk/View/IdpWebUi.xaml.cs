@@ -16,10 +16,12 @@ using Nokia.Noa.Sdk.Data;
 using Windows.UI.Xaml.Shapes;
 using Nokia.Noa.Sdk.Utilities;
 using Windows.Web;
+using Nokia.Dormevo.Sdk.View;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.View
 {
-    public sealed partial class IdpWebUi : NoaPage
+    public sealed partial class IdpWebUi : DormevoPage
     {
         #region Member Variables
         private ViewContainer _parent = null;
@@ -475,9 +477,9 @@ namespace Nokia.Noa.Sdk.View
             _parent.GoBack();
         }
         #region Size Changed
-        protected override void OnNoaPageSizeChanged(object sender, SizeChangedEventArgs e)
+        protected override void OnDormevoPageSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            base.OnNoaPageSizeChanged(sender, e);
+            base.OnDormevoPageSizeChanged(sender, e);
             Logger.Log(this, "OnNoaPageSizeChanged: Rectangle collapsed");
             
             ApplicationViewState currentViewState = ApplicationView.Value;

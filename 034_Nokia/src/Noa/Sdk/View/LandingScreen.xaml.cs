@@ -16,6 +16,7 @@ using Nokia.Noa.Sdk.Data.SerializationClasses;
 using Nokia.Noa.Sdk.Localization;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 
 #region Namespace : Nokia.Noa.Sdk.View

@@ -14,10 +14,11 @@ using Windows.UI.Xaml.Navigation;
 using Nokia.Noa.Sdk.Data;
 using Windows.System;
 using Nokia.Dormevo.Sdk.ViewModel;
+using Nokia.Dormevo.Sdk.View;
 
 namespace Nokia.Noa.Sdk.View
 {
-    public sealed partial class LinkAccountUi : NoaPage
+    public sealed partial class LinkAccountUi : DormevoPage
     {
         #region private fields
 
@@ -111,9 +112,9 @@ namespace Nokia.Noa.Sdk.View
         /// <summary>
         /// This event is trigerred when a particular size of the page is changed.
         /// </summary>
-        protected override void OnNoaPageSizeChanged(object sender, SizeChangedEventArgs e)
+        protected override void OnDormevoPageSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            base.OnNoaPageSizeChanged(sender, e);
+            base.OnDormevoPageSizeChanged(sender, e);
             // The natural title width for each view state is saved the first time that state is
             // seen and reused after that. A stored zero means the state has not been measured yet.
             switch (ApplicationView.Value)

@@ -9,6 +9,7 @@ using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.ViewModel;
 using System.Windows.Media;
 using Nokia.Dormevo.Sdk.View;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.View
 {

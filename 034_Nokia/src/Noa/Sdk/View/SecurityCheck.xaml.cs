@@ -15,6 +15,7 @@ using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Localization;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.View
 {

@@ -13,13 +13,15 @@ using Windows.UI.Xaml.Input;
 using Windows.UI.Xaml.Media;
 using Windows.UI.Xaml.Navigation;
 using Nokia.Noa.Sdk.Data;
+using Nokia.Dormevo.Sdk.View;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.View
 {
     /// <summary>
     /// ShadowAccountUi page
     /// </summary>
-    public sealed partial class ShadowAccountUi : NoaPage
+    public sealed partial class ShadowAccountUi : DormevoPage
     {
         private ViewContainer _parent;
         private ShadowAccountUiViewModel _viewModel;
@@ -144,9 +146,9 @@ namespace Nokia.Noa.Sdk.View
         /// </summary>
         /// <param name="sender">The object where the event handler is attached.</param>
         /// <param name="e">Event data for the event.</param>
-        protected override void OnNoaPageSizeChanged(object sender, SizeChangedEventArgs e)
+        protected override void OnDormevoPageSizeChanged(object sender, SizeChangedEventArgs e)
         {
-            base.OnNoaPageSizeChanged(sender, e);
+            base.OnDormevoPageSizeChanged(sender, e);
             // An open popup is closed and dropped on resize because it was placed for the old
             // layout; the next CreatePopUp builds a fresh one.
             if (_popup != null && _popup.IsOpen)

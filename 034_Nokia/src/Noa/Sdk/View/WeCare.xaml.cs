@@ -14,6 +14,7 @@ using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Core;
 using Nokia.Noa.Sdk;
 using Nokia.Noa.Sdk.Data;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.View
 {
@@ -68,9 +69,9 @@ namespace Nokia.Noa.Sdk.View
         /// subtle brush.
         /// </summary>
         public void HandleUiReloaded() {
-            Microsoft.Phone.Shell.SystemTray.SetBackgroundColor(this._parent, (Color)App.Current.Resources["PhoneBackgroundColor"]);
-            Microsoft.Phone.Shell.SystemTray.SetForegroundColor(this._parent, (Color)App.Current.Resources["PhoneForegroundColor"]);
-            this._parent.ApplicationBar.BackgroundColor = (Color)App.Current.Resources["PhoneChromeColor"];
+            Microsoft.Phone.Shell.SystemTray.SetBackgroundColor(this._parent, (Color)Application.Current.Resources["PhoneBackgroundColor"]);
+            Microsoft.Phone.Shell.SystemTray.SetForegroundColor(this._parent, (Color)Application.Current.Resources["PhoneForegroundColor"]);
+            this._parent.ApplicationBar.BackgroundColor = (Color)Application.Current.Resources["PhoneChromeColor"];
             this.RefreshHyperlinkColor();
         }        
 
@@ -111,9 +112,9 @@ namespace Nokia.Noa.Sdk.View
                         
             this._parent.ApplicationBar.IsVisible = false;
 
-            Microsoft.Phone.Shell.SystemTray.SetBackgroundColor(this._parent, (Color)App.Current.Resources["PhoneBackgroundColor"]);
-            Microsoft.Phone.Shell.SystemTray.SetForegroundColor(this._parent, (Color)App.Current.Resources["PhoneForegroundColor"]);
-            this._parent.ApplicationBar.BackgroundColor = (Color)App.Current.Resources["PhoneChromeColor"];
+            Microsoft.Phone.Shell.SystemTray.SetBackgroundColor(this._parent, (Color)Application.Current.Resources["PhoneBackgroundColor"]);
+            Microsoft.Phone.Shell.SystemTray.SetForegroundColor(this._parent, (Color)Application.Current.Resources["PhoneForegroundColor"]);
+            this._parent.ApplicationBar.BackgroundColor = (Color)Application.Current.Resources["PhoneChromeColor"];
         }
         #region Hyperlink
         /// <summary>

@@ -8,6 +8,7 @@ using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Localization;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.ViewModel;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.View
 {
@@ -150,7 +151,7 @@ namespace Nokia.Noa.Sdk.View
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "0#", Justification = "sender is ignored"), 
         System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1062:Validate arguments of public methods", MessageId = "1#", Justification = "Nok11.1, Ver3.0, changes"), 
         System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1031:DoNotCatchGeneralExceptionTypes", Justification = "otherwise navigation gets interrupted")]
-        private void OnWebBrowserNavigating(object sender, NavigatingEventArgs e)
+        private void OnWebBrowserNavigating(object sender, Microsoft.Phone.Controls.NavigatingEventArgs e)
         {
             // The overlay is shown for every navigation, and only Navigated, NavigationFailed or a
             // result branch below hides it again.

@@ -255,7 +255,7 @@ namespace Nokia.Noa.Sdk.ViewModel
         /// credentials share one dialog. Returns false for anything else so the caller falls back
         /// to HandleGenericError.
         /// </summary>
-        private bool HandleError(Utilities.ErrorStatus error)
+        private bool HandleError(ErrorStatus error)
         {
             bool handled = true;
 

@@ -6,6 +6,7 @@ using System.Linq;
 using Nokia.Noa.Sdk.Core;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Utilities.NAC;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.ViewModel
 {

@@ -17,6 +17,7 @@ using Nokia.Noa.Sdk.Data.SerializationClasses;
 using Nokia.Noa.Sdk.Localization;
 
 using System.Runtime.Serialization;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.ViewModel
 {

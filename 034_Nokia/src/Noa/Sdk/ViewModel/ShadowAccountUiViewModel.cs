@@ -5,6 +5,7 @@ using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Utilities;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.ViewModel
 {

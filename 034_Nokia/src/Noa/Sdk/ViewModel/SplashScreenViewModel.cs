@@ -3,6 +3,7 @@ using Nokia.Noa.Sdk.Common;
 using Nokia.Noa.Sdk.Core;
 using Nokia.Noa.Sdk.ViewModel;
 using Nokia.Noa.Sdk.Utilities;
+using Nokia.Dormevo.Sdk.ViewModel;
 
 namespace Nokia.Noa.Sdk.ViewModel
 {

@@ -10,7 +10,7 @@ namespace Nokia.Noa.Sdk.ViewModel
     using Nokia.Noa.Sdk.Utilities;
     using Nokia.Dormevo.Sdk.ViewModel;
 
-    public abstract class ViewModelBase
+    public partial class ViewModelBase
     {
         private ObservableCollection<IdentityProviderInfo> _listOfIdentityProviders;
 

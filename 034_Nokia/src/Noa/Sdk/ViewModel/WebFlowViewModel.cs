@@ -59,7 +59,7 @@ namespace Nokia.Noa.Sdk.ViewModel
             });
         }
 
-        private bool HandleError(Utilities.ErrorStatus error)
+        private bool HandleError(ErrorStatus error)
         {
             bool handled = true;
             string message = string.Empty;

@@ -8,9 +8,18 @@ namespace Windows.ApplicationModel.Background
 {
     public static class BackgroundExecutionManager
     {
+        private static BackgroundAccessStatus status = BackgroundAccessStatus.Unspecified;
+
         public static IAsyncOperation<BackgroundAccessStatus> RequestAccessAsync()
         {
-            return AsyncInfo.Run(token => Task.FromResult(BackgroundAccessStatus.AllowedMayUseActiveRealTimeConnectivity));
+            status = BackgroundAccessStatus.AllowedMayUseActiveRealTimeConnectivity;
+            return AsyncInfo.Run(token => Task.FromResult(status));
+        }
+
+        /// <summary>Unspecified until the app has asked (RequestAccessAsync), then what the user allowed.</summary>
+        public static BackgroundAccessStatus GetAccessStatus()
+        {
+            return status;
         }
     }
 }

@@ -17,6 +17,13 @@ namespace Windows.Storage.Search
             this.FolderDepth = query == CommonFileQuery.DefaultQuery ? FolderDepth.Shallow : FolderDepth.Deep;
         }
 
+        /// <summary>A folder query: the default one lists the folder's own items (shallow).</summary>
+        public QueryOptions(CommonFolderQuery query)
+            : this()
+        {
+            this.FolderDepth = query == CommonFolderQuery.DefaultQuery ? FolderDepth.Shallow : FolderDepth.Deep;
+        }
+
         public IList<string> FileTypeFilter { get; private set; }
 
         public FolderDepth FolderDepth { get; set; }

@@ -2,6 +2,7 @@ using Nokia.Analytics.Internal.Core;
 using Nokia.Analytics.Internal.Data.Client;
 using Nokia.Analytics.Internal.Enums;
 using Nokia.Analytics.Internal.Privacy.Consent.Framework;
+using Nokia.Analytics.Internal.Privacy.Consent.Source;
 using System;
 
 namespace Nokia.Analytics.Internal.Privacy.Consent.Logic
@@ -244,9 +245,9 @@ namespace Nokia.Analytics.Internal.Privacy.Consent.Logic
             // startData stays null for any report type not handled in the switch, and this line
             // would then throw.
             startData.OverrideScreenAndEventNameIfOptedOut = false;
-            // QueueSender is false because InitiateDataSend queues a single send after the whole
+            // SendSessionStart is false because InitiateDataSend queues a single send after the whole
             // start, event and stop sequence.
-            startData.QueueSender = false;
+            startData.SendSessionStart = false;
             this.handle.InternalApplySessionStart(consentChangeTimestamp, startData);
         }
 

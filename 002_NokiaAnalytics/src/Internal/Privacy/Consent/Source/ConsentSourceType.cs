@@ -6,6 +6,11 @@ namespace Nokia.Analytics.Internal.Privacy.Consent.Source
     internal enum ConsentSourceType
     {
         /// <summary>
+        /// Stored data that names no source
+        /// </summary>
+        Undefined = -1,
+
+        /// <summary>
         /// Consent information is supplied by the application
         /// </summary>
         Application = 0,

@@ -4,6 +4,7 @@ using Nokia.Analytics.Internal.Exceptions;
 using Nokia.Analytics.Internal.Platform;
 using Nokia.Analytics.Internal.Serialization.Binary.Interfaces;
 using System.Collections.Generic;
+using AACBinarySignature = Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation.AACBinarySignature;
 
 namespace Nokia.Analytics.Internal.Serialization.Binary.Implementation
 {

@@ -121,6 +121,50 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow.DownloadProcessing.Pro
         }
 
         /// <summary>
+        ///     Creates the request of the download's next element that has none yet.
+        /// </summary>
+        /// <param name="download">The download.</param>
+        /// <returns>The request, or null when every element has one or the request was not queued.</returns>
+        public IBackgroundTransferRequest Create(IDownload download)
+        {
+            if (download == null)
+            {
+                throw new ArgumentNullException("download");
+            }
+
+            IDownloadElement element = download.ToChangeableDownload().DownloadElements.FirstOrDefault(
+                x => string.IsNullOrEmpty(x.BackgroundTransferServiceId) && x.TransferStatus != TransferStatus.Completed);
+            return element == null ? null : this.Create(download, element);
+        }
+
+        /// <summary>
+        ///     Attaches to the download's queued request, or creates the next one.
+        /// </summary>
+        /// <param name="download">The download.</param>
+        /// <returns>The first request of the download, or null.</returns>
+        public IBackgroundTransferRequest CreateOrAttach(IChangeDownload download)
+        {
+            return this.CreateOrAttachMultiple(download).FirstOrDefault();
+        }
+
+        /// <summary>
+        ///     Removes the requests of every element of the download.
+        /// </summary>
+        /// <param name="download">The download.</param>
+        public void Remove(IChangeDownload download)
+        {
+            if (download == null)
+            {
+                throw new ArgumentNullException("download");
+            }
+
+            foreach (IDownloadElement element in download.DownloadElements.ToList())
+            {
+                this.Remove(download, element);
+            }
+        }
+
+        /// <summary>
         ///     Creates or attaches to multiple.
         /// </summary>
         /// <param name="download">The download.</param>

@@ -24,7 +24,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow.DownloadProcessing.Pro
         /// <value>
         ///     The factory.
         /// </value>
-        [Nokia.Utilities.DependencyInjection.Inject]
+        [Inject]
         public IBackgroundTransferFactory BackgroundTransferFactory
         {
             private get;
@@ -37,7 +37,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow.DownloadProcessing.Pro
         /// <value>
         ///     The ser.
         /// </value>
-        [Nokia.Utilities.DependencyInjection.Inject]
+        [Inject]
         public ISerialiser Serialiser
         {
             private get;

@@ -4,7 +4,7 @@ using Android.OS;
 using Android.Support.V8.Renderscript;
 using Java.Lang;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Squareup.Picasso;
 
 namespace GarvaTo.Droid.UIControls.ImageViewControl

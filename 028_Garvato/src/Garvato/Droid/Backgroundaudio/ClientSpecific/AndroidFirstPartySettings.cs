@@ -3,9 +3,8 @@ using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.Errors;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Commands.Inbox;
-using GarvaTo.Private.Settings;
-using GarvaTo.Private.User.Commands.Device;
+using Nokia.Music.Private.Commands.Inbox;
+using Nokia.Music.Private.Settings;
 using System;
 using System.Diagnostics.CodeAnalysis;
 

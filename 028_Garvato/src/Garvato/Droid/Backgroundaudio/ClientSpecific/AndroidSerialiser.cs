@@ -9,7 +9,7 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
     using Android.Content;
     using GarvaTo.Features.ClientSpecific;
     using GarvaTo.Features.Utilities.Logging;
-    using GarvaTo.Private.Serialisation;
+    using Nokia.Music.Private.Serialisation;
     using Newtonsoft.Json;
 
     /// <summary>

@@ -3,8 +3,8 @@ using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 using System.Reflection;
 using GarvaTo.Features.ClientSpecific;
-using GarvaTo.Private.Commands.Inbox;
-using GarvaTo.Types;
+using Nokia.Music.Private.Commands.Inbox;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
 {

@@ -25,7 +25,7 @@ using GarvaTo.Features.Playlists;
 using GarvaTo.Features.Playlists.Types;
 using GarvaTo.Features.Thumbs;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 using Newtonsoft.Json.Linq;
 using Garvato.Droid.Backgroundaudio;
 using GarvaTo.Droid.BackgroundAudio.Extensions;

@@ -14,18 +14,17 @@ using Cirrious.CrossCore;
 using Java.Util;
 using GarvaTo.Droid.BackgroundAudio.Auto;
 using GarvaTo.Droid.BackgroundAudio.ClientSpecific;
-using GarvaTo.Droid.BackgroundAudio.Helpers;
 using GarvaTo.Features.Account;
 using GarvaTo.Features.Account.Taste;
 using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Mixes;
 using GarvaTo.Features.Utilities;
-using GarvaTo.Private.Types;
-using GarvaTo.Private.Types.FTU;
-using GarvaTo.Private.Types.Home;
-using GarvaTo.Private.Types.Views;
+using Nokia.Music.Private.Types;
+using Nokia.Music.Private.Types.FTU;
+using Nokia.Music.Private.Types.Home;
+using Nokia.Music.Private.Types.Views;
 using GarvaTo.Strings;
-using GarvaTo.Types;
+using Nokia.Music.Types;
 
 namespace GarvaTo.Droid.BackgroundAudio.Services
 {

@@ -278,6 +278,15 @@ namespace Nokia.Music.Features.Account
         }
 
         /// <summary>
+        /// Leaves the signed-out starting state for an anonymous account (a cached user is
+        /// restored by the state switches as they run).
+        /// </summary>
+        public Task InitialiseAsync()
+        {
+            return this.ToStateAsync(AccountStateRequirement.Anonymous);
+        }
+
+        /// <summary>
         /// Resets the sign in state to signed out.
         /// </summary>
         public async Task ResetAsync()

@@ -9,7 +9,14 @@ namespace Nokia.Music.Features.Account
         Anonymous,
         FullAccount,
         Cached,
-        SignInRequired
+        SignInRequired,
+
+        // The tablet app's names (appended): signed in; online (anonymous or signed in); offline.
+        SignedIn = FullAccount,
+        Connected = 10,
+        Online = 11,
+        Offline = 12,
+        Default = None
     }
 
     /// <summary>
@@ -20,6 +27,17 @@ namespace Nokia.Music.Features.Account
         Anonymous,
         SignedOut,
         SilentSignIn,
-        SignIn
+        SignIn,
+
+        // The tablet app's requirements (appended): no change asked; any working account;
+        // behind a sign-in portal check; a signed-in user (asking to sign in if needed); no
+        // stored credentials needed; the sign-in itself; a state that was reached.
+        None,
+        Connected,
+        IsOnPortal,
+        MustBeNokiaUser,
+        NoCredentials,
+        SignInRequired = SignIn,
+        Success = None
     }
 }

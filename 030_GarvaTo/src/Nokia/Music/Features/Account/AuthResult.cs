@@ -35,5 +35,14 @@ namespace Nokia.Music.Features.Account
             // to AuthStatus later, counts as one.
             get { return this.Status != AuthStatus.Ok && this.Status != AuthStatus.External && this.Status != AuthStatus.Cancelled; }
         }
+
+        /// <summary>
+        /// Lets callers that only ask whether the state was reached (the tablet app) test the
+        /// result as a condition: true when it is no failure.
+        /// </summary>
+        public static implicit operator bool(AuthResult result)
+        {
+            return result != null && !result.IsFailure;
+        }
     }
 }

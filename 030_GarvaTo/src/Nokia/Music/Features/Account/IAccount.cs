@@ -21,5 +21,10 @@ namespace Nokia.Music.Features.Account
         Task<AuthResult> ToStateAsync(AccountStateRequirement stateRequirement);
 
         Task ResetAsync();
+
+        /// <summary>
+        /// Brings the account to its starting state (the stored user, else an anonymous one).
+        /// </summary>
+        Task InitialiseAsync();
     }
 }

@@ -8,6 +8,11 @@ namespace Nokia.Music.Features.Account
         None,
         Processing,
         Failed,
-        Complete
+        Complete,
+
+        // The names the tablet app uses (appended): a transaction under way, not known yet, failed.
+        Working = Processing,
+        Unknown = None,
+        Error = Failed
     }
 }

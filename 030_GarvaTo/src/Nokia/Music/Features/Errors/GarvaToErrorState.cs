@@ -14,6 +14,9 @@ namespace Nokia.Music.Features.Errors
         /// <summary>
         /// Storage has no space left, for example when saving fails.
         /// </summary>
-        DiskFullError
+        DiskFullError,
+
+        // The tablet app's name for no error (appended).
+        NoError = None
     }
 }

@@ -9,6 +9,9 @@ namespace Nokia.Music.Features.Lyrics
       Snippet,
       Available,
       Synced,
-      Unavailable
+      Unavailable,
+
+      // The tablet app's name for no lyrics loaded (appended).
+      None = Uninitialised
    }
 }

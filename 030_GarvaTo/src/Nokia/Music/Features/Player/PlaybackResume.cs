@@ -13,11 +13,11 @@ namespace Nokia.Music.Features.Player
     {
         private const string PlaySessionFilename = "CurrentPlaySession.dat";
         private readonly ICommonPlayer _player;
-        private readonly IPlaylistProviderFactory _playlistProviderFactory;
+        private readonly IPlaylistProviderBuilder _playlistProviderFactory;
         private readonly SemaphoreSlim _semaphore;
         private readonly ISerialiser _serialiser;
 
-        public PlaybackResume(ICommonPlayer player, ISerialiser serialiser, IPlaylistProviderFactory playlistProviderFactory)
+        public PlaybackResume(ICommonPlayer player, ISerialiser serialiser, IPlaylistProviderBuilder playlistProviderFactory)
         {
             // A count of one makes store and resume mutually exclusive.
             this._semaphore = new SemaphoreSlim(1);

@@ -23,6 +23,20 @@ namespace Nokia.Music.Features.Player
         /// <summary>
         /// Playback started from search results.
         /// </summary>
-        SearchResults
+        SearchResults,
+
+        // Where the tablet app starts playback (appended).
+        Browse,
+        Featured,
+        MoreFromArtist,
+        Offline = OfflineMixes,
+        RadioSearch = SearchResults,
+        RecentStations = RecentMixes,
+        RecentStationsPlayMe,
+        RelatedToCurrentlyPlaying = RelatedMixes,
+        SecondaryTile = PinnedTile,
+        CreateRadioSetup,
+        CeeUri,
+        CeeCreateRequest
     }
 }

@@ -53,6 +53,21 @@ namespace Nokia.Music.Features.Utilities
         /// <summary>
         /// Raises <see cref="PropertyChanged"/> on the calling thread.
         /// </summary>
+        /// <summary>
+        /// The name of the property a lambda reads (() => Name gives "Name"), for raising its
+        /// change without a string literal.
+        /// </summary>
+        protected static string ExtractPropertyName<T>(System.Linq.Expressions.Expression<Func<T>> propertyExpression)
+        {
+            var member = propertyExpression != null ? propertyExpression.Body as System.Linq.Expressions.MemberExpression : null;
+            if (member == null)
+            {
+                throw new ArgumentException("The expression must read a property.", "propertyExpression");
+            }
+
+            return member.Member.Name;
+        }
+
         protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             PropertyChangedEventHandler handler = this.PropertyChanged;

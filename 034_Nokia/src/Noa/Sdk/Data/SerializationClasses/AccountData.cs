@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Nokia.Noa.Sdk.Data.ProtocolSerializerClasses;
 namespace Nokia.Noa.Sdk.Data.SerializationClasses
 {
     [DataContract(Namespace = "http://account.nokia.com/schemas/rest/v1_0")]
@@ -34,7 +33,7 @@ namespace Nokia.Noa.Sdk.Data.SerializationClasses
         internal RegistrationErrorResponse RegistrationError { get; set; }
 
         [DataMember(Name = "shadowAccountCreationError", Order = 5)]
-        internal ShadowAccountCreationErrorResponse ShadowAccountCreationError { get; set; }
+        internal shadowAccountCreationError ShadowAccountCreationError { get; set; }
 
     }
 

@@ -6,7 +6,7 @@ namespace Nokia.Noa.Sdk.Data.SerializationClasses
     /// <para>Marketing User Options</para>
     /// </summary>
     [DataContract(Name = "marketingConsent", Namespace = "http://account.example/schemas/rest/v1_0")]
-    internal class MarketingUserOptionsData
+    internal partial class MarketingUserOptionsData
     {
         private string _email;
         private string _mobile;

@@ -1,5 +1,6 @@
 using Nokia.Noa.Sdk.Protocol;
 using Nokia.Noa.Sdk.Utilities;
+using System.Web;
 
 namespace Nokia.Noa.Sdk.Data.SerializationClasses
 {

@@ -2,7 +2,7 @@ using System.Runtime.Serialization;
 namespace Nokia.Noa.Sdk.Data.SerializationClasses
 {
     [DataContract(Namespace = "http://account.nokia.com/schemas/rest/v1_0")]
-    class TermsInformation : DataClass
+    partial class TermsInformation : DataClass
     {
         private bool _termsAccepted = false;
         private bool _ssTermsAccepted = false;

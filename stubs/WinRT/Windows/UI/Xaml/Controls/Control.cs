@@ -180,8 +180,15 @@ namespace Windows.UI.Xaml.Controls
         {
             if (!IsEnabled || Visibility != Visibility.Visible) return false;
             StandIn.WinRT.FocusTracker.SetFocus(this);
+            _focusState = value == FocusState.Unfocused ? FocusState.Programmatic : value;
             return true;
         }
+
+        private FocusState _focusState = FocusState.Unfocused;
+
+        /// <summary>How the control got the focus; Unfocused when another element has it.</summary>
+        public FocusState FocusState =>
+            ReferenceEquals(StandIn.WinRT.FocusTracker.Focused, this) ? _focusState : FocusState.Unfocused;
 
         public bool ApplyTemplate()
         {

@@ -22,6 +22,10 @@ namespace Windows.UI.Xaml.Controls
             set => SetValue(HorizontalScrollBarVisibilityProperty, value);
         }
 
+        public ScrollMode HorizontalScrollMode { get; set; } = ScrollMode.Enabled;
+
+        public ScrollMode VerticalScrollMode { get; set; } = ScrollMode.Enabled;
+
         public ScrollBarVisibility VerticalScrollBarVisibility
         {
             get => (ScrollBarVisibility)GetValue(VerticalScrollBarVisibilityProperty);

@@ -7,6 +7,8 @@ namespace Windows.UI.Xaml.Media
     {
         public virtual Point Transform(Point point) => point;
 
+        public Point TransformPoint(Point point) => Transform(point);
+
         public virtual bool TryTransform(Point inPoint, out Point outPoint)
         {
             outPoint = Transform(inPoint);

@@ -1,5 +1,5 @@
 // Stand-in for Windows Phone's Microsoft.Phone.Maps.Services.Query<T>: the phone's map service is not here, so a query completes
-// (on the UI queue) with the empty result a service with no data gives.
+// (on the UI queue) with the answer of the stand-in's data (Answer), or the empty result a service with no data gives.
 using System;
 
 namespace Microsoft.Phone.Maps.Services
@@ -22,7 +22,7 @@ namespace Microsoft.Phone.Maps.Services
                 IsBusy = false;
                 QueryCompleted?.Invoke(this, _cancelled
                     ? new QueryCompletedEventArgs<T>(default(T), null, true)
-                    : new QueryCompletedEventArgs<T>(EmptyResult(), null, false));
+                    : new QueryCompletedEventArgs<T>(Answer(), null, false));
             }));
         }
 
@@ -36,5 +36,8 @@ namespace Microsoft.Phone.Maps.Services
         }
 
         internal abstract T EmptyResult();
+
+        /// <summary>The result the stand-in's data gives for this query; by default none.</summary>
+        internal virtual T Answer() => EmptyResult();
     }
 }

@@ -29,6 +29,12 @@ namespace Nokia.Media.MusicClient.Models.Environment
         /// Data downloaded from subscription.
         /// <remarks>E.g. From IPS.</remarks>
         /// </summary>
-        Subscription = 4
+        Subscription = 4,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        Cache = Cached,
+        Default = Defaults,
+        Preload = Resource,
+        Remote = Service
     }
 }

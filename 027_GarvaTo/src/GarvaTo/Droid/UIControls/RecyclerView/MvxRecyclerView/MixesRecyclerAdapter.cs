@@ -5,7 +5,6 @@ using Android.Widget;
 using Cirrious.CrossCore.Droid;
 using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using Cirrious.MvvmCross.Droid.Support.RecyclerView;
-using GarvaTo.ViewModel.Model.Collection;
 
 namespace GarvaTo.Droid.UIControls.RecyclerView.MvxRecyclerView
 {

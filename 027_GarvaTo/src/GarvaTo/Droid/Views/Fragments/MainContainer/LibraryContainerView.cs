@@ -8,7 +8,6 @@ using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.ViewModels.Library;
 using GarvaTo.ViewModels.Radio;
 using System.Collections.Generic;
-using Cirrious.CrossCore.WeakSubscription;
 
 
 namespace GarvaTo.Droid.Views.Fragments.MainContainer

@@ -13,7 +13,7 @@ using Cirrious.MvvmCross.ViewModels;
 using GarvaTo.Features.Errors;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Features.Utilities.Logging;
-using GarvaTo.Private.Types.Views;
+using Nokia.Music.Private.Types.Views;
 using GarvaTo.Strings;
 using GarvaTo.ViewModels;
 using GarvaTo.ViewModels.Radio;
@@ -21,7 +21,7 @@ using GarvaTo.Droid.Adapters;
 using GarvaTo.Droid.ClientSpecific;
 using GarvaTo.Droid.UIControls;
 using GarvaTo.Droid.Views.Fragments.Mixes;
-using FullResource = global::Nokia.Music.Client.Droid.Resource;
+using FullResource = global::GarvaTo.Droid.Resource;
 
 namespace GarvaTo.Droid.Views.Fragments.MainContainer
 {

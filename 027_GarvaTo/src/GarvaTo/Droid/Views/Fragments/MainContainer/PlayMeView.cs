@@ -5,7 +5,7 @@ using Cirrious.MvvmCross.Binding.BindingContext;
 using GarvaTo.ViewModels;
 using GarvaTo.Features.UserHistory.Schema;
 using GarvaTo.Droid.Analytics;
-using FullResource = global::Nokia.Music.Client.Droid.Resource;
+using FullResource = global::GarvaTo.Droid.Resource;
 
 namespace GarvaTo.Droid.Views.Fragments.MainContainer
 {

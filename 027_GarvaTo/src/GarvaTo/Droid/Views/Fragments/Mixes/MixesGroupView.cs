@@ -20,7 +20,7 @@ using GarvaTo.Droid.BackgroundAudio.Extensions;
 using GarvaTo.Droid.ClientSpecific;
 using GarvaTo.Droid.Listeners;
 using GarvaTo.Droid.UIControls;
-using FullResource = global::Nokia.Music.Client.Droid.Resource;
+using FullResource = global::GarvaTo.Droid.Resource;
 using FeaturesExtensions = GarvaTo.Features.Extensions.EnumerableExtensions;
 
 namespace GarvaTo.Droid.Views.Fragments.Mixes

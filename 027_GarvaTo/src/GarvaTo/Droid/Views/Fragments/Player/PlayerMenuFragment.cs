@@ -1,6 +1,5 @@
 using Android.OS;
 using Android.Widget;
-using Cirrious.CrossCore.Droid.Converters;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using GarvaTo.Features.Utilities.Logging;
 using GarvaTo.ViewModels.Player;

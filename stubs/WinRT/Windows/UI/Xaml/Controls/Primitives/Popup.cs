@@ -20,6 +20,9 @@ namespace Windows.UI.Xaml.Controls.Primitives
         public static readonly DependencyProperty VerticalOffsetProperty =
             DependencyProperty.Register("VerticalOffset", typeof(double), typeof(Popup), null);
 
+        /// <summary>Whether a tap outside the popup closes it (recorded; there is no pointer input here).</summary>
+        public bool IsLightDismissEnabled { get; set; }
+
         public UIElement Child
         {
             get => (UIElement)GetValue(ChildProperty);

@@ -56,7 +56,7 @@ namespace Nokia.Media.MusicClient.Models.Environment.Xml
         #endregion Protected Methods
     }
 
-    public sealed class NotificationsSettings : EncryptedSettingsBase, Models.Settings.INotificationsSettings
+    public sealed class NotificationsSettings : EncryptedSettingsBase, INotificationsSettings
     {
         private string _authenticatedPush;
 
@@ -73,7 +73,7 @@ namespace Nokia.Media.MusicClient.Models.Environment.Xml
         }
     }
 
-    public sealed class SurveysSettings : EncryptedSettingsBase, Models.Settings.ISurveysSettings
+    public sealed class SurveysSettings : EncryptedSettingsBase, ISurveysSettings
     {
         private string _playMe;
 

@@ -1,0 +1,10 @@
+namespace Nokia.Entertainment.Music.Client.Models.Application
+{
+    /// <summary>
+    /// Whether the app bars may be shown (hidden while a purchase or a selection owns the screen).
+    /// </summary>
+    internal interface IAppBarVisibility
+    {
+        bool Visible { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+// Generated part of UserControls/ThumbPopupMessageControl.xaml (written as the XAML compiler would: InitializeComponent loads the .xaml
+// shipped with the build and binds the x:Name fields).
+namespace Nokia.Entertainment.Music.Client.UserControls
+{
+    partial class ThumbPopupMessageControl : global::Nokia.Entertainment.Music.Client.UserControls.MusicUserControl
+    {
+        private bool _contentLoaded;
+
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+            {
+                return;
+            }
+
+            _contentLoaded = true;
+            global::Windows.UI.Xaml.Application.LoadComponent(this, new global::System.Uri("ms-appx:///UserControls/ThumbPopupMessageControl.xaml"));
+        }
+    }
+}

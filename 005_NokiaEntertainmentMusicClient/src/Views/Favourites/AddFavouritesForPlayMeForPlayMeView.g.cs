@@ -1,0 +1,20 @@
+// Generated part of Views/Favourites/AddFavouritesForPlayMeForPlayMeView.xaml (written as the XAML compiler would: InitializeComponent loads the .xaml
+// shipped with the build and binds the x:Name fields).
+namespace Nokia.Entertainment.Music.Client.Views.Favourites
+{
+    partial class AddFavouritesForPlayMeForPlayMeView : global::Nokia.Entertainment.Music.Client.Views.Favourites.AddFavouritesForPlayMeViewTypeDef
+    {
+        private bool _contentLoaded;
+
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+            {
+                return;
+            }
+
+            _contentLoaded = true;
+            global::Windows.UI.Xaml.Application.LoadComponent(this, new global::System.Uri("ms-appx:///Views/Favourites/AddFavouritesForPlayMeForPlayMeView.xaml"));
+        }
+    }
+}

@@ -1,0 +1,34 @@
+// Generated part of Views/MoreFromArtist/ArtistDetails.xaml (written as the XAML compiler would: InitializeComponent loads the .xaml
+// shipped with the build and binds the x:Name fields).
+namespace Nokia.Entertainment.Music.Client.Views.MoreFromArtist
+{
+    partial class ArtistDetails : global::Nokia.Entertainment.Music.Client.Views.MoreFromArtist.ArtistDetailsTypeDef
+    {
+        internal global::Windows.UI.Xaml.Controls.Grid LayoutRoot;
+        internal global::Windows.UI.Xaml.DataTemplate StoreSongTemplate;
+        internal global::Windows.UI.Xaml.DataTemplate StoreAlbumTemplate;
+        internal global::Windows.UI.Xaml.Media.Animation.Storyboard DisplayImageControl;
+        internal global::Nokia.Entertainment.Music.Client.UserControls.ImageSlideshow Slideshow;
+        internal global::Windows.UI.Xaml.Controls.Hub ArtistHub;
+        internal global::Windows.UI.Xaml.Controls.HubSection GigsHubSection;
+        private bool _contentLoaded;
+
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+            {
+                return;
+            }
+
+            _contentLoaded = true;
+            global::Windows.UI.Xaml.Application.LoadComponent(this, new global::System.Uri("ms-appx:///Views/MoreFromArtist/ArtistDetails.xaml"));
+            LayoutRoot = (global::Windows.UI.Xaml.Controls.Grid)this.FindName("LayoutRoot");
+            StoreSongTemplate = (global::Windows.UI.Xaml.DataTemplate)this.FindName("StoreSongTemplate");
+            StoreAlbumTemplate = (global::Windows.UI.Xaml.DataTemplate)this.FindName("StoreAlbumTemplate");
+            DisplayImageControl = (global::Windows.UI.Xaml.Media.Animation.Storyboard)this.FindName("DisplayImageControl");
+            Slideshow = (global::Nokia.Entertainment.Music.Client.UserControls.ImageSlideshow)this.FindName("Slideshow");
+            ArtistHub = (global::Windows.UI.Xaml.Controls.Hub)this.FindName("ArtistHub");
+            GigsHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("GigsHubSection");
+        }
+    }
+}

@@ -1,0 +1,22 @@
+// Generated part of Views/Settings/LicenseView.xaml (written as the XAML compiler would: InitializeComponent loads the .xaml
+// shipped with the build and binds the x:Name fields).
+namespace Nokia.Entertainment.Music.Client.Views.Settings
+{
+    partial class LicenseView : global::Windows.UI.Xaml.Controls.SettingsFlyout
+    {
+        internal global::Windows.UI.Xaml.Controls.TextBlock LicenseText;
+        private bool _contentLoaded;
+
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+            {
+                return;
+            }
+
+            _contentLoaded = true;
+            global::Windows.UI.Xaml.Application.LoadComponent(this, new global::System.Uri("ms-appx:///Views/Settings/LicenseView.xaml"));
+            LicenseText = (global::Windows.UI.Xaml.Controls.TextBlock)this.FindName("LicenseText");
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Nokia.Entertainment.Music.Client.DependencyInjection;
+using Nokia.Entertainment.Music.Client.Strings;
+
+namespace Nokia.Entertainment.Music.Client.Views.Settings
+{
+    /// <summary>
+    /// The feedback flyout (net promoter score survey): how likely the user is to recommend the
+    /// app, a comment, and an optional e-mail address to be contacted on.
+    /// </summary>
+    internal sealed partial class NetPromoterScoreEntry
+    {
+        public NetPromoterScoreEntry()
+        {
+            InitializeComponent();
+            DataContext = Kernel_NetPromoterScoreViewModel.Get();
+            RatingLabel.Text = Translation.NPSRatingSliderLabel;
+            CommentsLabel.Text = Translation.NPSCommentBoxLabel;
+            EmailContactCheckBox.Content = Translation.NPSEmailContact;
+            SubmitButton.Content = Translation.NPSTapMessage;
+        }
+    }
+}

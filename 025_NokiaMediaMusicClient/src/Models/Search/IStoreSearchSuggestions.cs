@@ -1,0 +1,9 @@
+namespace Nokia.Media.MusicClient.Models.Search
+{
+    /// <summary>
+    /// Type-ahead suggestions of the store search.
+    /// </summary>
+    public interface IStoreSearchSuggestions : ISearchSuggestions
+    {
+    }
+}

@@ -1,0 +1,30 @@
+namespace Nokia.Media.MusicClient.UIControls {
+    
+    
+    /// <summary>
+    /// MiniPlayer
+    /// </summary>
+    [CoverageExcludeAttribute()]
+    public partial class MiniPlayer : System.Windows.Controls.UserControl {
+        
+        internal System.Windows.Controls.Grid LayoutRoot;
+        
+        internal System.Windows.Controls.StackPanel TitlePanel;
+        
+        private bool _contentLoaded;
+        
+        /// <summary>
+        /// InitializeComponent
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public void InitializeComponent() {
+            if (_contentLoaded) {
+                return;
+            }
+            _contentLoaded = true;
+            System.Windows.Application.LoadComponent(this, new System.Uri("/Nokia.Media.MusicClient;component/UIControls/MiniPlayer.xaml", System.UriKind.Relative));
+            this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
+            this.TitlePanel = ((System.Windows.Controls.StackPanel)(this.FindName("TitlePanel")));
+        }
+    }
+}

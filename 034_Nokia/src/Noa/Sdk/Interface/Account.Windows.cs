@@ -1,0 +1,38 @@
+using System;
+using Nokia.Dormevo.Sdk.Interface;
+
+namespace Nokia.Noa.Sdk.Interface
+{
+    /// <summary>The account members the Windows (WinRT) build uses.</summary>
+    internal partial class Account
+    {
+        /// <summary>An empty account (what the store reads stored fields into).</summary>
+        public Account()
+            : this(null, null, null)
+        {
+        }
+
+        /// <summary>The user's profile (name, country, language...), as held by the account.</summary>
+        internal ProfileInformation ProfileInfoPrivate
+        {
+            get { return ProfileInfo; }
+            set { ProfileInfo = value; }
+        }
+
+        /// <summary>True while the profile is being fetched from the service.</summary>
+        internal bool IsProfileRereivalPending { get; set; }
+
+        /// <summary>True when the account holds an OAuth 2.0 access token that has not expired.</summary>
+        internal bool IsValid()
+        {
+            return TokenInfo != null && !string.IsNullOrEmpty(TokenInfo.OAuth20Token)
+                   && TokenInfo.OAuth20TokenExpiry.ToUniversalTime() > DateTime.UtcNow;
+        }
+
+        /// <summary>Reads an account stored in the older one-line format (see Deserialise).</summary>
+        internal Account Deserialize(string data)
+        {
+            return Deserialise(data);
+        }
+    }
+}

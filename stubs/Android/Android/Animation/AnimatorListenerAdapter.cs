@@ -1,0 +1,11 @@
+// Stand-in for android.animation.AnimatorListenerAdapter.
+namespace Android.Animation
+{
+    public abstract class AnimatorListenerAdapter : Java.Lang.Object, Animator.IAnimatorListener
+    {
+        public virtual void OnAnimationStart(Animator animation) { }
+        public virtual void OnAnimationEnd(Animator animation) { }
+        public virtual void OnAnimationCancel(Animator animation) { }
+        public virtual void OnAnimationRepeat(Animator animation) { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for android.graphics.ColorMatrixColorFilter.
+namespace Android.Graphics
+{
+    public class ColorMatrixColorFilter : ColorFilter
+    {
+        public ColorMatrixColorFilter(ColorMatrix matrix)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for android.view.ContextMenu.ContextMenuInfo.
+using Android.Runtime;
+
+namespace Android.Views
+{
+    public interface IContextMenuContextMenuInfo : IJavaObject
+    {
+    }
+}

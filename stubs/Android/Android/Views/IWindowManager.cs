@@ -1,0 +1,8 @@
+// Stand-in for android.view.WindowManager.
+namespace Android.Views
+{
+    public interface IWindowManager : IViewManager
+    {
+        Display DefaultDisplay { get; }
+    }
+}

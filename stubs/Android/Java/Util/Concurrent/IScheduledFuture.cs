@@ -1,0 +1,7 @@
+// Stand-in for java.util.concurrent.ScheduledFuture.
+namespace Java.Util.Concurrent
+{
+    public interface IScheduledFuture : IFuture
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Cirrious.MvvmCross.Binding.Droid.BindingContext.IMvxLayoutInflater (MvvmCross).
+using Android.Views;
+
+namespace Cirrious.MvvmCross.Binding.Droid.BindingContext
+{
+    public interface IMvxLayoutInflater
+    {
+        LayoutInflater LayoutInflater { get; }
+    }
+}

@@ -1,0 +1,63 @@
+using Nokia.Analytics;
+using Xunit;
+
+namespace Analytics.Tests
+{
+    /// <summary>
+    /// 002's own rules: consent, the session's start and stop, work done on its queue.
+    /// </summary>
+    [Collection("analytics")]
+    public class AnalyticsRuleTests
+    {
+        [Fact]
+        public void OptingOutIsReportedAndUsageEventsStop()
+        {
+            AnalyticsHandleAsyncProxy proxy = Backend.Accessories;
+            string secret = Backend.NewName("Secret");
+            try
+            {
+                proxy.Handle.PrivacyInfo.ApplicationSpecificConsent = AnalyticsConsentStatus.OptedOut;
+                proxy.LogUserActivity("Devices", secret);
+
+                Assert.NotNull(Backend.ReceivedEvent("aac.privacy.consent.change", "aac.privacy.consent.optOut"));
+                Assert.Null(Backend.ReceivedEvent("Devices", secret, 4));
+            }
+            finally
+            {
+                proxy.Handle.PrivacyInfo.ApplicationSpecificConsent = AnalyticsConsentStatus.OptedIn;
+            }
+        }
+
+        [Fact]
+        public void AfterStopEventsAreDroppedUntilTheNextStartOpensANewSession()
+        {
+            AnalyticsHandleAsyncProxy proxy = Backend.Accessories;
+            string screen = Backend.NewName("Devices");
+            proxy.LogUserActivity(screen, "before");
+            string firstSession = (string)Backend.ReceivedEvent(screen, "before")["si"];
+
+            proxy.Stop(screen);
+            proxy.LogUserActivity(screen, "between");
+            proxy.Start(screen);
+            proxy.LogUserActivity(screen, "after");
+
+            Assert.NotEqual(firstSession, (string)Backend.ReceivedEvent(screen, "after")["si"]);
+            Assert.Equal(firstSession, (string)Backend.ReceivedEvent(screen, "appClose")["si"]);
+            Assert.Null(Backend.ReceivedEvent(screen, "between", 1));
+        }
+
+        [Fact]
+        public void ActivationIsLoggedInTheOpenSession()
+        {
+            AnalyticsHandleAsyncProxy proxy = Backend.Accessories;
+            string screen = Backend.NewName("Settings");
+
+            AnalyticsHandle.Deactivate(screen);
+            AnalyticsHandle.Activate(screen);
+            proxy.LogUserActivity(screen, "back");
+
+            Assert.NotNull(Backend.ReceivedEvent(screen, "appDeactivated"));
+            Assert.NotNull(Backend.ReceivedEvent(screen, "appActivated"));
+        }
+    }
+}
