@@ -23,7 +23,7 @@ namespace Nokia.Entertainment.Music.Client
     /// account, and signing out goes back to the anonymous one. The account (id, token,
     /// territory, whether it is the signed-in user) is stored and restored on the next start.
     /// </summary>
-    internal sealed class Account : IAccount, IAccountInfo, IUserId, Nokia.Music.Features.Platform.ICulture, Nokia.Music.Features.Utilities.IInitialisable
+    internal sealed class Account : IAccount, IAccountInfo, IUserId, Nokia.Music.Features.Platform.IUserId, Nokia.Music.Features.Platform.ICulture, Nokia.Music.Features.Utilities.IInitialisable
     {
         internal const string StoreFileName = "TabletAccount.json";
 

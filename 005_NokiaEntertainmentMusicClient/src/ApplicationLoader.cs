@@ -38,6 +38,7 @@ using Nokia.Music.Features.Player;
 using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Protocol;
+using NavigationParameters = Nokia.Music.Features.Navigation.NavigationParameters;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

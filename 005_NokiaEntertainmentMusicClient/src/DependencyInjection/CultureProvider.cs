@@ -28,7 +28,7 @@ namespace Nokia.Entertainment.Music.Client.DependencyInjection
             /// <summary>
             /// Resolved once and then cached for every later member access.
             /// </summary>
-            private ICulture Culture { get { return _culture ?? (_culture = Kernel_Account.Get()); } }
+            private ICulture Culture { get { return _culture ?? (_culture = (ICulture)Kernel_Account.Get()); } }
 
             public string Territory
             {

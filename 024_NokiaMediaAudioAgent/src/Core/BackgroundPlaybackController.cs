@@ -403,7 +403,7 @@ namespace Nokia.Media.AudioAgent.Core
 			// Storing the restore info runs in parallel with the pause event log and is awaited
 			// last. The tile reset is queued on the UI dispatcher.
 			Task storeTask = Task.Run(() => { this.RestoreModel.StoreCurrentTrackInfo(player.Track, player.CurrentPosition); });
-            await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.Paused);
+            await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.Pause);
 			Deployment.Current.Dispatcher.BeginInvoke(this.NowPlayingTileModel.RestoreAppTile);
 			await storeTask;
 		}
@@ -435,7 +435,7 @@ namespace Nokia.Media.AudioAgent.Core
 				this.RepositoryProvider.Value.Insert(recentlyPlayedTrackData);
 			}
 
-            await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.Played);
+            await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.Play);
 
 			if (radioUsageData != null)
 			{
@@ -476,7 +476,7 @@ namespace Nokia.Media.AudioAgent.Core
 					if (this._currentTrack != null)
 					{
                         await this.PlaylistProvider.UpdateRadioUsageData(player, PlayEndReason.Natural);
-                        await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.Completed);
+                        await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.Complete);
 					}
 				});
 
@@ -498,7 +498,7 @@ namespace Nokia.Media.AudioAgent.Core
 				this.Events.OnTrackReady.Raise(new TrackSetEvent { Source = this._currentTrack.Source.ToString(), Time = DateTime.UtcNow });
 			}
 
-            await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.Loaded);
+            await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.Load);
 
 			// The token refresh check is told whether this provider plays over the network.
 			await this.BackgroundAuthProvider.CheckTokenRefresh(this.PlaylistProvider.RequiresNetworkConnection);
@@ -763,7 +763,7 @@ namespace Nokia.Media.AudioAgent.Core
 					{
                         this.PlaylistProvider.Rules.IncrementSkipCount();
                         await this.PlaylistProvider.UpdateRadioUsageData(player, PlayEndReason.Skipped);
-                        await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.Skipped);
+                        await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.Skip);
 					});
 
                 RadioError validationError = currentTrack != null ? this.PlaylistProvider.IsValidForPlayback(currentTrack.Tag) : RadioError.TrackMissing;
@@ -818,7 +818,7 @@ namespace Nokia.Media.AudioAgent.Core
 						{
                             await this.PlaylistProvider.UpdateRadioUsageData(player, PlayEndReason.Skipped);
 
-                            await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.Previous);
+                            await this.PlaylistProvider.LogUserEventAsync(player, UserEventAction.SkipPrev);
 						}
 
                         bool playing = (player.PlayerState != PlayState.Paused) && (player.PlayerState != PlayState.Stopped);

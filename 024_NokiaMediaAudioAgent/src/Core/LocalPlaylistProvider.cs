@@ -216,7 +216,7 @@ namespace Nokia.Media.AudioAgent.Core
                     evt.Target = UserEventTarget.Track;
                     // An EndTrack event reports the full duration as its offset, because the
                     // position is not meaningful once the track has ended.
-                    evt.Offset = action == UserEventAction.EndTrack ? (int)duration.TotalSeconds : (int)player.CurrentPosition.TotalSeconds;
+                    evt.Offset = action == UserEventAction.End ? (int)duration.TotalSeconds : (int)player.CurrentPosition.TotalSeconds;
                     evt.Product = new Product
                     {
                         Name = track.Title,

@@ -277,11 +277,11 @@ namespace Nokia.Media.AudioAgent.Core
                     // The player reports zero before the media opens, so the duration falls back
                     // to the length stored in the tag.
                     var duration = player.Duration > TimeSpan.Zero ? player.Duration : track.Tag.Duration;
-                    userEvent.Target = UserEventTarget.track;
+                    userEvent.Target = UserEventTarget.Track;
                     // An end event reports the full duration as its offset, and any other event
                     // reports the current position. Both are cut to whole seconds, so 12.9 s
                     // becomes 12.
-                    userEvent.Offset = new int?((int)(action == UserEventAction.end ? duration.TotalSeconds : player.CurrentPosition.TotalSeconds));
+                    userEvent.Offset = new int?((int)(action == UserEventAction.End ? duration.TotalSeconds : player.CurrentPosition.TotalSeconds));
                     userEvent.Product = new Music.Types.Product { Id = track.Tag.EntityId };
                 }
                 else
@@ -333,22 +333,22 @@ namespace Nokia.Media.AudioAgent.Core
             // Any other error state is only logged and raises no event.
             switch (errorState)
             {
-                case GarvaToErrorState.NetworkUnavailable:
+                case GarvaToErrorState.NotConnected:
                     RaiseError(RadioError.NetworkUnavailable);
                     break;
 
-                case GarvaToErrorState.ServiceUnavailable:
+                case GarvaToErrorState.ServiceIssue:
                     RaiseError(RadioError.ServiceUnavailable);
                     break;
 
-                case GarvaToErrorState.UserNotGarvaToSubscriber:
+                case GarvaToErrorState.LimitedConnectivity:
                     // A user without a subscription is reported as limited network access.
                     RaiseError(RadioError.NetworkLimited);
                     break;
 
-                case GarvaToErrorState.StoreUnavailable:
-                case GarvaToErrorState.OfflineDataStoreUnavailable:
-                case GarvaToErrorState.OfflineDataUnavailable:                    
+                case GarvaToErrorState.Unexpected:
+                case GarvaToErrorState.DiskFullError:
+                case GarvaToErrorState.SslError:                    
                     RaiseError(RadioError.DataError);
                     break;
                 
@@ -602,7 +602,7 @@ namespace Nokia.Media.AudioAgent.Core
         /// </summary>
         private void InitialiseQuality()
         {
-            _quality = _highQualityModel.ShouldUseHighQuality(RadioPlaybackMode.Streaming) ? SoundQuality.High : SoundQuality.Standard;
+            _quality = _highQualityModel.ShouldUseHighQuality(RadioPlaybackMode.Streaming) ? SoundQuality.High : SoundQuality.Normal;
         }
 
 

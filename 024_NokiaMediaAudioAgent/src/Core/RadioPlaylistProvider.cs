@@ -102,7 +102,7 @@ namespace Nokia.Media.AudioAgent.Core
 
                 // The tag's duration is used when the player reports no duration yet.
                 TimeSpan duration = player.Duration > TimeSpan.Zero ? player.Duration : track.Tag.Duration;
-                userEvent.Target = Nokia.Music.Types.UserEventTarget.Song;
+                userEvent.Target = Nokia.Music.Types.UserEventTarget.Track;
                 // A skip records the full duration as the offset. Every other action records the
                 // current position.
                 userEvent.Offset = (int)(action == Nokia.Music.Types.UserEventAction.Skip ? duration.TotalSeconds : player.CurrentPosition.TotalSeconds);
@@ -136,7 +136,7 @@ namespace Nokia.Media.AudioAgent.Core
                         break;
 
                     case MusicSourceType.RadioParty:
-                        IEnumerable<Nokia.Music.Types.UserEvent> partyEvent = History.Get(Nokia.Music.Types.UserEventTarget.Radio);
+                        IEnumerable<Nokia.Music.Types.UserEvent> partyEvent = History.Get(Nokia.Music.Types.UserEventTarget.Mix);
 
                         if (partyEvent.AnySafe())
                         {

@@ -622,7 +622,7 @@ namespace Nokia.Media.MusicClient.ViewModels
                 // fetches are skipped.
                 _getMessagesRequested = true;
 
-                if (await FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.LoggedInWithCachedDetails).ConfigureAwait(false))
+                if (await FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SilentSignIn).ConfigureAwait(false))
                 {
                     var unreadMessageCount = await NotificationInbox.GetUnreadMessageCountFromService().ConfigureAwait(false);
                     // Because of ConfigureAwait(false) this setter can run off the UI thread. Only
@@ -682,7 +682,7 @@ namespace Nokia.Media.MusicClient.ViewModels
 
         private void OnHelpNavigateCommand()
         {
-            MusicAnalytics.LogEvent(new AnalyticsLogEvent { EventName = "ClickedHelp", LogLevel = LogLevel.Info, Type = EventTypes.UI, ViewName = "MainPage" });
+            MusicAnalytics.LogEvent(new AnalyticsLogEvent { EventName = "ClickedHelp", LogLevel = LogLevel.Info, Type = EventTypes.ActivityEvent, ViewName = "MainPage" });
             PhoneTasks.LaunchWebBrowser(NokiaAccountSettings.SupportUrl);
         }
 
@@ -889,7 +889,7 @@ namespace Nokia.Media.MusicClient.ViewModels
             }
 
             var userOperation = NmuUserOperationFactory.CreateNmuActivationRadioOperation(
-                            AccountStateRequirement.LoggedInWithCachedDetails,
+                            AccountStateRequirement.SilentSignIn,
                             a => Task.Run(
                                 () => ApplicationDispatcher.UiDispatch(
                                     () =>
@@ -914,7 +914,7 @@ namespace Nokia.Media.MusicClient.ViewModels
             {
                 EventName = "RecentSearch",
                 LogLevel = LogLevel.Info,
-                Type = EventTypes.UI,
+                Type = EventTypes.ActivityEvent,
                 ViewName = "MainPage"
             };
 

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Windows.Foundation;
 using Windows.System.Threading;
+using ThreadPool = Windows.System.Threading.ThreadPool;
 using Windows.UI.Core;
 using Nokia.Entertainment.Music.Client.Logging;
 using Nokia.Entertainment.Music.Client.Models.Errors;

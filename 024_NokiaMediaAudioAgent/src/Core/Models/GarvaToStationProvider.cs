@@ -152,7 +152,7 @@ namespace Nokia.Media.AudioAgent.Core.Models
                 stationId,
                 MaxTracksFromService,
                 fromIndex,
-                new List<SoundQuality> { SoundQuality.HighQuality, SoundQuality.Standard });
+                new List<SoundQuality> { SoundQuality.High, SoundQuality.Normal });
 
             var tracks = new List<IRadioTrackData>();
 

@@ -78,19 +78,19 @@ namespace Nokia.Media.MusicClient.Models.Account
             // Only a device without an activated subscription, with unlimited downloads enabled in
             // the store configuration, enters the activation flow; every other device only
             // refreshes its entitlements and reports SignedInState.None.
-            if (!this.NmuSettings.Activated && this.StoreSettings.FeatureConfiguration.UnlimitedDownloadsStatus == UnlimitedDownloadsStatus.Enabled)
+            if (!this.NmuSettings.Activated && this.StoreSettings.FeatureConfiguration.UnlimitedDownloadsStatus == UnlimitedDownloadsStatus.DrmFree)
             {
                 // The entitlement request runs only when the status is not already Eligable; the
                 // status is read again afterwards, so the request is expected to update it.
-                if (this.DeviceEntitlements.Status != DeviceStatus.Eligable)
+                if (this.DeviceEntitlements.Status != DeviceStatus.DeviceEntitledToNmu)
                 {
                     await requestDeviceEntitlement();
                 }
 
                 if (this.DeviceEntitlements.Status ==
-                    DeviceStatus.Eligable ||
+                    DeviceStatus.DeviceEntitledToNmu ||
                     this.DeviceEntitlements.Status ==
-                    DeviceStatus.Activatable)
+                    DeviceStatus.DeviceEntitledToNmu)
                 {
                     if (this.DeviceEntitlements.Entitlements.CanActivateNmu)
                     {
@@ -221,7 +221,7 @@ namespace Nokia.Media.MusicClient.Models.Account
                     subscriptions.Subscriptions.FirstOrDefault(
                         x =>
                         x.Type ==
-                        SubscriptionType.GarvaToUnlimitedV2 &&
+                        SubscriptionType.RadioPlusUnlimited &&
                         x.Status ==
                         SubscriptionStatus.Active);
 
@@ -249,9 +249,9 @@ namespace Nokia.Media.MusicClient.Models.Account
             // nothing and returns false.
             if (nmuActivationErrorType == SubscriptionConflictType.None ||
                 nmuActivationErrorType ==
-                SubscriptionConflictType.OtherProviderSubscription ||
+                SubscriptionConflictType.Ineligible ||
                 nmuActivationErrorType ==
-                SubscriptionConflictType.OtherStoreGarvaToSubscription)
+                SubscriptionConflictType.WrongSubscriptionTerritory)
             {
                 continueOperation = await this.ShowTechnicalIssue();
             }
@@ -282,7 +282,7 @@ namespace Nokia.Media.MusicClient.Models.Account
                             needToShowMessage =
                                 await
                                 this.ShowNmuActivationFailureError(SubscriptionConflictType.
-                                    OtherStoreGarvaToSubscription);
+                                    WrongSubscriptionTerritory);
                         }
                         else
                         {
@@ -408,7 +408,7 @@ namespace Nokia.Media.MusicClient.Models.Account
             if (this.NokiaAccountProxy.IsSignedIn == false &&
                 this.StoreSettings.FeatureConfiguration.
                     UnlimitedDownloadsStatus ==
-                UnlimitedDownloadsStatus.Enabled &&
+                UnlimitedDownloadsStatus.DrmFree &&
                 this.DeviceEntitlements.Entitlements.CanActivateNmu)
             {
                 continueOperation = await this.ShowTimeToActivateNmu();

@@ -195,7 +195,7 @@ namespace Nokia.Media.MusicClient.Models.Account
         public void ParseSubscription(Nokia.Music.Private.Types.Account.Subscription subscription)
         {
             if ((subscription != null) && 
-                ((subscription.Status == SubscriptionStatus.Active) || (subscription.Status == SubscriptionStatus.Canceled)))
+                ((subscription.Status == SubscriptionStatus.Active) || (subscription.Status == SubscriptionStatus.Cancelled)))
             {
                 this.HasNmuOnAnyDevice = true;
                 this.SubscriptionEndDate = subscription.Validity.Expires.ToLocalTime();
@@ -240,11 +240,11 @@ namespace Nokia.Media.MusicClient.Models.Account
 
                 // Only the first active or cancelled entry is considered; if it is not of the
                 // music type, a later music entry is not looked at.
-                Subscription nmuSubscription = subscriptions.Subscriptions.FirstOrDefault(x => x.Status == SubscriptionStatus.Active || x.Status == SubscriptionStatus.Canceled);
+                Subscription nmuSubscription = subscriptions.Subscriptions.FirstOrDefault(x => x.Status == SubscriptionStatus.Active || x.Status == SubscriptionStatus.Cancelled);
                 
                 if (nmuSubscription != null && 
-                    nmuSubscription.Type == SubscriptionType.Music && 
-					((nmuSubscription.Status == SubscriptionStatus.Active) || (nmuSubscription.Status == SubscriptionStatus.Canceled)))
+                    nmuSubscription.Type == SubscriptionType.UnlimitedMusic && 
+					((nmuSubscription.Status == SubscriptionStatus.Active) || (nmuSubscription.Status == SubscriptionStatus.Cancelled)))
 				{					
 					this.HasNmuOnAnyDevice = true;
 					this.SubscriptionEndDate = nmuSubscription.Validity.Expires.ToLocalTime();
@@ -252,7 +252,7 @@ namespace Nokia.Media.MusicClient.Models.Account
                     // Unlike ParseSubscription, a cancelled subscription counts as expired here
                     // even before its end date, and nothing is marked expired unless the device is
                     // activated.
-                    this.HasSubscriptionExpired = (ServerTime.DateTimeUtc.ToLocalTime() > this.SubscriptionEndDate || nmuSubscription.Status == SubscriptionStatus.Canceled) && this.Activated;
+                    this.HasSubscriptionExpired = (ServerTime.DateTimeUtc.ToLocalTime() > this.SubscriptionEndDate || nmuSubscription.Status == SubscriptionStatus.Cancelled) && this.Activated;
                     // For example, an unregistered device with a valid active subscription gets
                     // expired false and end date false.
                     this.HasSubscriptionEndDate = !this.HasSubscriptionExpired && Activated && (nmuSubscription.Status == SubscriptionStatus.Active);

@@ -73,7 +73,7 @@ namespace Nokia.Media.MusicClient.Models.Account
             // and the last argument is false.
             if (this.ShouldShowStoreModel.ShouldShowNmuStore && activationRequired)
             {
-                return new UserOperation(AccountStateRequirement.SignInForNmuActivation, onSuccess, onFailure, true);
+                return new UserOperation(AccountStateRequirement.SignIn, onSuccess, onFailure, true);
             }
             else
             {

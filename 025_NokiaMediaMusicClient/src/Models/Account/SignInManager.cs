@@ -398,7 +398,7 @@ namespace Nokia.Media.MusicClient.Models.Account
         /// <returns>Token refresh result.</returns>
         public async Task<TokenRefreshResult> CheckTokenRefresh()
         {
-            TokenRefreshResult result = TokenRefreshResult.NoActionRequired;
+            TokenRefreshResult result = TokenRefreshResult.NoRefreshRequired;
 
             await this._semaphore.WaitAsync(MusicClient.RequestTimeout);
 
@@ -411,15 +411,15 @@ namespace Nokia.Media.MusicClient.Models.Account
                     this._isSilentSignIn = true;
                     var signInResult = await this.SignInAsync(true);
 
-                    if (signInResult == SignInResult.Success)
+                    if (signInResult == SignInResult.SignedIn)
                     {
                         // The cache is only written when the account is AuthenticatedDefault.
                         this.InitialiseBackgroundUserData();
-                        result = TokenRefreshResult.SignInSucceeded;
+                        result = TokenRefreshResult.RefreshSucceeded;
                     }
                     else
                     {
-                        result = TokenRefreshResult.SignInFailed;
+                        result = TokenRefreshResult.RefreshFailed;
                     }
                 }
             }
@@ -466,7 +466,7 @@ namespace Nokia.Media.MusicClient.Models.Account
             // ends after either callback.
             Task.Run(async () =>
             {
-                if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.Authenticated).ConfigureAwait(false))
+                if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SignIn).ConfigureAwait(false))
                 {
                     nonNullAction();
                 }
@@ -638,7 +638,7 @@ namespace Nokia.Media.MusicClient.Models.Account
                 deactiveDelegate = () =>
                 {
                     this.ApplicationState.Deactivated -= deactiveDelegate;
-                    wrapper.TrySetResult(SignInResult.Cancelled);
+                    wrapper.TrySetResult(SignInResult.SignedOut);
                 };
 
                 this.ApplicationState.Deactivated += deactiveDelegate;
@@ -709,7 +709,7 @@ namespace Nokia.Media.MusicClient.Models.Account
 
             // When unlimited downloads are not enabled, the whole NMU path is skipped and the
             // result stays true.
-            if (this.StoreSettings.FeatureConfiguration.UnlimitedDownloadsStatus == UnlimitedDownloadsStatus.Enabled)
+            if (this.StoreSettings.FeatureConfiguration.UnlimitedDownloadsStatus == UnlimitedDownloadsStatus.DrmFree)
             {
                 // if the device information is available completed device checks
                 if (subscriptions.Device != null && subscriptions.Device.IsDeviceRegistered)
@@ -843,7 +843,7 @@ namespace Nokia.Media.MusicClient.Models.Account
 
             // An AuthenticatedTemp account takes the success path even when the state itself is
             // not a success.
-            if (SignedInStateExtensions.IsSuccess(state) || (this.CurrentUser != null && this.CurrentUser.AccountState == AccountState.AuthenticatedTemp))
+            if (SignedInStateExtensions.IsSuccess(state) || (this.CurrentUser != null && this.CurrentUser.AccountState == AccountState.Cached))
             {
                 this.InitialiseBackgroundUserData();
 
@@ -918,7 +918,7 @@ namespace Nokia.Media.MusicClient.Models.Account
         private void InitialiseBackgroundUserData()
         {
             // Only a default authenticated account stores its id and token for background use.
-            if (this.FeatureInjection.AccountInstance.AccountState == AccountState.AuthenticatedDefault)
+            if (this.FeatureInjection.AccountInstance.AccountState == AccountState.FullAccount)
             {
                 Dictionary<string, string> serializeValue = new Dictionary<string, string>
                 {
@@ -967,7 +967,7 @@ namespace Nokia.Media.MusicClient.Models.Account
 
         private SignInResult OnSigningIn(ErrorStatus status)
         {
-            var result = SignInResult.Fail;
+            var result = SignInResult.Failure;
             // This is the default state for statuses the switch below does not list. Those
             // statuses also keep the Fail result.
             this._state = this._userCredentialsPrompted ? SignedInState.CredentialFailure : SignedInState.Silent;
@@ -983,7 +983,7 @@ namespace Nokia.Media.MusicClient.Models.Account
             {
                 case ErrorStatus.Success:
                     {
-                        result = SignInResult.Success;
+                        result = SignInResult.SignedIn;
                         this._state = this._userCredentialsPrompted ? SignedInState.CredentialFailure : SignedInState.Silent;
 
                         this._fallbackAccount = null;
@@ -1042,7 +1042,7 @@ namespace Nokia.Media.MusicClient.Models.Account
                 case ErrorStatus.NoNetworkConnection:
                 case ErrorStatus.NoneRegionalizedPhoneMode:
                 case ErrorStatus.SingleSignOnFailed:
-                    result = SignInResult.Cancelled;
+                    result = SignInResult.SignedOut;
                     this._state = SignedInState.SsoFailure;
                     break;
 
@@ -1122,7 +1122,7 @@ namespace Nokia.Media.MusicClient.Models.Account
         {
             // The territory is cached for background use for both default authenticated and
             // anonymous accounts.
-            if (this.FeatureInjection.AccountInstance.AccountState == AccountState.AuthenticatedDefault
+            if (this.FeatureInjection.AccountInstance.AccountState == AccountState.FullAccount
                 || this.FeatureInjection.AccountInstance.AccountState == AccountState.Anonymous)
             {
                 Dictionary<string, string> serializeValue = new Dictionary<string, string>

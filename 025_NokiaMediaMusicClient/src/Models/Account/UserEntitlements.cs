@@ -200,7 +200,7 @@ namespace Nokia.Media.MusicClient.Models.Account
             var features = this.userFeatures;
             if (features == null)
             {
-                var premiumOffering = this.storeSettings.ClientOfferings.GetPremiumOfferingOfType(Music.Private.Types.Account.SubscriptionType.Music, false);
+                var premiumOffering = this.storeSettings.ClientOfferings.GetPremiumOfferingOfType(Music.Private.Types.Account.SubscriptionType.UnlimitedMusic, false);
                 features = (premiumOffering != null) ? premiumOffering.Features : this.storeSettings.FeatureConfiguration;
             }
 

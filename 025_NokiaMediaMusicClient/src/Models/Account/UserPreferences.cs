@@ -76,7 +76,7 @@ namespace Nokia.Media.MusicClient.Models.Account
         {
             var success = false;
 
-            if (!await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SignedInWithUserId).ConfigureAwait(false))
+            if (!await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SilentSignIn).ConfigureAwait(false))
             {
                 return success;
             }

@@ -132,7 +132,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
             {
                 var analyticsLogEvent = new AnalyticsLogEvent();
                 analyticsLogEvent.LogLevel = LogLevel.Action;
-                analyticsLogEvent.Type = EventTypes.UserInitiated;
+                analyticsLogEvent.Type = EventTypes.ActivityEvent;
                 analyticsLogEvent.ViewName = NonSpecificView;
                 analyticsLogEvent.EventName = "Login";
 
@@ -278,7 +278,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                 var analyticsLogEvent = new AnalyticsLogEvent
                 {
                     LogLevel = LogLevel.Action,
-                    Type = EventTypes.UserInitiated,
+                    Type = EventTypes.ActivityEvent,
                     ViewName = "StoreProductDrillDown",
                     EventName = "Purchase"
                 };
@@ -292,7 +292,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
             var analyticsLogEvent = new AnalyticsLogEvent
             {
                 LogLevel = LogLevel.Action,
-                Type = EventTypes.UserInitiated,
+                Type = EventTypes.ActivityEvent,
                 EventName = "RadioStartup",
                 ViewName = "Player",                
             };
@@ -321,7 +321,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                     LogLevel = nextRadioUsageData.ActionType == AnalyticsActionTypeEnum.Error 
                         ? LogLevel.Action 
                         : LogLevel.Diagnostics,
-                    Type = EventTypes.UserInitiated,
+                    Type = EventTypes.ActivityEvent,
                     EventName = nextRadioUsageData.ActionType.ToString(),
                     ViewName = "Player",                    
                 };
@@ -347,7 +347,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                     var radioAnalyticsEvent = new AnalyticsLogEvent
                         {
                             LogLevel = LogLevel.Diagnostics,
-                            Type = EventTypes.UserInitiated,
+                            Type = EventTypes.ActivityEvent,
                             EventName = "radio " + "Skip",
                             ViewName = "Player"
                         };
@@ -386,7 +386,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                     EventName = "SkipLimitReached",
                     ViewName = "Player",
                     LogLevel = LogLevel.Diagnostics,
-                    Type = EventTypes.UserInitiated
+                    Type = EventTypes.ActivityEvent
                 };
             this.LogEvent(analyticsLogEvent);
         }
@@ -398,7 +398,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                     LogLevel = LogLevel.Action,
                     ViewName = "GarvaTo",
                     EventName = "Station Offlined",
-                    Type = EventTypes.UserInitiated
+                    Type = EventTypes.ActivityEvent
                 };
 
             analyticsLogEvent.CustomProperties.Add("MixStationType", station.Type().ToString());
@@ -414,7 +414,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                     LogLevel = LogLevel.Action,
                     ViewName = "Subscriptions",
                     EventName = "Registered For NM+",
-                    Type = EventTypes.UserInitiated
+                    Type = EventTypes.ActivityEvent
                 };
 
             analyticsLogEvent.CustomProperties.Add("UserId", id.ToString());
@@ -464,7 +464,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                     LogLevel = LogLevel.Action,
                     EventName = "PinTile",
                     ViewName = "PinTile",
-                    Type = EventTypes.UserInitiated
+                    Type = EventTypes.ActivityEvent
                 };
 
             // A null tileUri is added as a null value and then removed by LogEvent before sending.
@@ -479,7 +479,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                 LogLevel = LogLevel.Action,
                 EventName = "PinTile",
                 ViewName = "PinTile",
-                Type = EventTypes.UserInitiated
+                Type = EventTypes.ActivityEvent
             };
 
             // A null tile URI leaves the TileLink property out instead of sending null.
@@ -497,31 +497,31 @@ namespace Nokia.Media.MusicClient.Models.Analytics
             switch (usageData.Action)
             {
                 case UserHistoryActionTypes.PlaySkipped:
-                    action = UserEventAction.SkipBackward;
+                    action = UserEventAction.SkipPrev;
                     break;
                 case UserHistoryActionTypes.PlayComplete:
                     action = UserEventAction.Play;
                     break;
                 case UserHistoryActionTypes.PlayRangeComplete:
-                    action = UserEventAction.PlayRange;
+                    action = UserEventAction.PlaybackProgress;
                     break;
                 case UserHistoryActionTypes.PlayBuffering:
-                    action = UserEventAction.PlaybackInitiated;
+                    action = UserEventAction.Start;
                     break;
                 case UserHistoryActionTypes.PlayResumed:
-                    action = UserEventAction.PlaybackFromPause;
+                    action = UserEventAction.PlaySongResumeFullTrack;
                     break;
                 case UserHistoryActionTypes.PlayPaused:
-                    action = UserEventAction.PlaybackStopped;
+                    action = UserEventAction.Stop;
                     break;
                 case UserHistoryActionTypes.PlayStopped:
-                    action = UserEventAction.PlaybackStarted;
+                    action = UserEventAction.PlayStarted;
                     break;
                 case UserHistoryActionTypes.Love:
-                    action = UserEventAction.Love;
+                    action = UserEventAction.Like;
                     break;
                 case UserHistoryActionTypes.UnLove:
-                    action = UserEventAction.Unlove;
+                    action = UserEventAction.Unlike;
                     break;
                 // Actions outside this list produce no user event. Callers filter out the null.
                 default:
@@ -534,7 +534,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                 DeviceId = this.DeviceInfo.GetUniqueId(),
                 DateTime = usageData.DateTime,
                 Offset = usageData.Offset == null ? (int?)null : (int)usageData.Offset.GetValueOrDefault(),
-                Target = UserEventTarget.Music,
+                Target = UserEventTarget.StreamingTrack,
                 ClientVersion = this.VersionModel.Version,
                 Territory = usageData.Territory,
                 Visibility = this.SecondaryDataCaptureEnabled ? UserEventVisibility.Anonymous : UserEventVisibility.Private,
@@ -650,7 +650,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
         /// </summary>
         private async void OnNetworkConnectionTypeChanged(NetworkConnectionType networkConnectionType)
         {
-            if (networkConnectionType != NetworkConnectionType.None && this.FeatureInjection != null)
+            if (networkConnectionType != NetworkConnectionType.Unknown && this.FeatureInjection != null)
             {
                 // This is called with no events, so it only flushes histories the batcher already
                 // holds for the account.
@@ -714,7 +714,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
             // Events are handed to the batcher only when the account can be brought to this state.
             // If the call returns false, the events passed in are not queued anywhere and are
             // lost.
-            if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SignedOutOffline).ConfigureAwait(false))
+            if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SignedOut).ConfigureAwait(false))
             {
                 if (userEvents != null)
                 {

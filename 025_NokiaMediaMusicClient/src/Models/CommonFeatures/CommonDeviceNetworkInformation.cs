@@ -56,14 +56,14 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
                 Utilities.Network.NetworkConnectionType type = _internalDeviceNetworkInformation.NetworkConnectionType;
                 switch (type)
                 {
-                    case Utilities.Network.NetworkConnectionType.Ethernet:
-                        return ConnectionType.Lan;
+                    case Utilities.Network.NetworkConnectionType.PassThrough:
+                        return ConnectionType.Wan;
                     case Utilities.Network.NetworkConnectionType.Wifi:
-                        return ConnectionType.Wlan;
-                    case Utilities.Network.NetworkConnectionType.Mobile:
-                        return ConnectionType.WMan;
+                        return ConnectionType.Wifi;
                     case Utilities.Network.NetworkConnectionType.Cellular:
-                        return ConnectionType.WMan;
+                        return ConnectionType.Wan;
+                    case Utilities.Network.NetworkConnectionType.Cellular:
+                        return ConnectionType.Wan;
                     default:
                         return ConnectionType.Unknown;
                 }

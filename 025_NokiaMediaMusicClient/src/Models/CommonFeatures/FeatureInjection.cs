@@ -130,7 +130,7 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
             // culture and version values are fixed at first creation.
             return _userAnlyAnalytics ?? (_userAnlyAnalytics = new UserAnalytics(Kernel_DeviceIdentifiers.Get(0) as IDevice,
                                                                          Kernel_AnalyticsSettings.Get(0),
-                                                                         UserEventClientType.Sapphire,
+                                                                         UserEventClientType.WindowsPhone8,
                                                                          AccountInstance,
                                                                          new CommonDeviceNetworkInformation(),
                                                                          CreateUserHistoryBatcher(),

@@ -43,7 +43,7 @@ namespace Nokia.Media.MusicClient.Models.History
 
             EventStrategies.Add(UserEventTarget.Mix, dataStrategies);
 
-            EventStrategies.Add(UserEventTarget.Playlist, dataStrategies);
+            EventStrategies.Add(UserEventTarget.PlaylistTrack, dataStrategies);
 
             EventStrategies.Add(
                 UserEventTarget.Track,

@@ -60,17 +60,17 @@ namespace Nokia.Media.MusicClient.Models.History
             switch (userEvent.Action)
             {
                 case UserEventAction.Unknown:
-                case UserEventAction.Launched:
-                case UserEventAction.Reset:
+                case UserEventAction.AppStart:
+                case UserEventAction.Delete:
                     // Do nothing for these cases, where we are just re-starting or resetting when link clicked
                     break;
-                case UserEventAction.Updated:
+                case UserEventAction.Save:
                     // We don't want to store this event, but instead point to another event eg. series mix product.
                     Task t = UpdateMixAsync(userEvent);
                     await ScrobbleTrackAsync(userEvent);
                     await t;
                     break;
-                case UserEventAction.Downloaded:
+                case UserEventAction.Download:
                     // Runs on a worker thread to keep repository I/O off the caller's thread.
                     await Task.Run(() => { _dataRepositoryProvider.Value.AddProduct(userEvent); });
                     break;

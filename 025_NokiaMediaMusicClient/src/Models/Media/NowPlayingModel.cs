@@ -304,7 +304,7 @@ namespace Nokia.Media.MusicClient.Models.Media {
                         this.ShowThumbsDownMessage();
                     } else {
                         Popularity = TrackPopularityState.None;
-                        this.Scrobble(UserEventAction.NotDislike);
+                        this.Scrobble(UserEventAction.Undislike);
                     }
                 }
                 finally {
@@ -324,7 +324,7 @@ namespace Nokia.Media.MusicClient.Models.Media {
                         this.ShowThumbsUpMessage();
                     } else {
                         Popularity = TrackPopularityState.None;
-                        this.Scrobble(UserEventAction.NotLike);
+                        this.Scrobble(UserEventAction.Unlike);
                     }
                 }
                 finally {

@@ -159,7 +159,7 @@ namespace Nokia.Media.MusicClient.Models.Premium
                     Response<bool> response =
                         await
                             _musicClientFactory.Create()
-                                .LogUserSessionAsync(DeviceType.Mobile);
+                                .LogUserSessionAsync(DeviceType.Wp);
 
                     bool isHqAllowed = true;
 

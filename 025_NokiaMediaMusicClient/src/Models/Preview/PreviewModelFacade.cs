@@ -258,7 +258,7 @@ namespace Nokia.Media.MusicClient.Models.Preview
         private IPreviewModel ResolvePreviewModel()
         {
             bool streamingEnabled = _storeSettings.FeatureConfiguration.IsUnlimitedStreamingEnabled;
-            bool signedInWithUserAccount = SignInManager.CurrentUser.AccountState == Music.Features.Account.AccountState.Registered;
+            bool signedInWithUserAccount = SignInManager.CurrentUser.AccountState == Music.Features.Account.AccountState.FullAccount;
             bool nmuActivated = SignInManager.NmuSettings.Activated;
             bool isNmuExpired = SignInManager.NmuSettings.HasSubscriptionExpired;
 

@@ -80,7 +80,7 @@ namespace Nokia.Media.MusicClient.Models.Share
             {
                 // Every mix share reports against the radio target, whatever kind of mix is
                 // shared.
-                UserEvent.Target = UserEventTarget.Radio;
+                UserEvent.Target = UserEventTarget.Mix;
             }
 
             this.EntityId = mediaQueueEntry.EntityId;

@@ -180,13 +180,13 @@ namespace Nokia.Media.MusicClient.Models.Store
             {
                 bool isEntitled = false;
 
-                if (_storeSettings.FeatureConfiguration.UnlimitedDownloadsStatus == UnlimitedDownloadsStatus.NokiaMusicUnlimited &&
+                if (_storeSettings.FeatureConfiguration.UnlimitedDownloadsStatus == UnlimitedDownloadsStatus.Drm &&
                 _deviceEntitlements != null)
                 {
                     // Either NMU-only features enabled or any device status other than Inactive is
                     // enough.
                     isEntitled = _deviceEntitlements.Entitlements.ShouldNmuOnlyFeaturesBeEnabled ||
-                        _deviceEntitlements.Status != DeviceStatus.Inactive;
+                        _deviceEntitlements.Status != DeviceStatus.DeviceNotEntitledToNmu;
                 }
 
                 return isEntitled;

@@ -193,7 +193,7 @@ namespace Nokia.Media.MusicClient.Models.Taste
 
                     // ConfigureAwait(false) means the rest of the method, including the finally
                     // block that raises the property change, may run off the UI thread.
-                    canCheck = await this.FeatureInjection.AccountInstance.ToStateAsync(Nokia.Music.Features.Account.AccountStateRequirement.MustBeSignedInOrOffline).ConfigureAwait(false);
+                    canCheck = await this.FeatureInjection.AccountInstance.ToStateAsync(Nokia.Music.Features.Account.AccountStateRequirement.SignInRequired).ConfigureAwait(false);
 
                     if (canCheck)
                     {
@@ -275,7 +275,7 @@ namespace Nokia.Media.MusicClient.Models.Taste
             ListResponse<Relationship> artistRelationShips = await musicClient.GetUserRelationshipsAsync(
                 new List<RelationshipTypes>
                 {
-                    RelationshipTypes.FollowsArtist
+                    RelationshipTypes.UserLikesArtist
                 },
                 1,
                 0).ConfigureAwait(false);

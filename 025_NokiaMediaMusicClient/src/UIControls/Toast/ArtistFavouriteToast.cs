@@ -32,7 +32,7 @@ namespace Nokia.Media.MusicClient.UIControls.Toast
             // "Unknown" default.
             switch (change)
             {
-                case ArtistRelationshipChangeType.New:
+                case ArtistRelationshipChangeType.FavouriteAdded:
                     message.AppendLine(string.Format(Resource.FavouriteAddedMessage, artistName));
                     // AppendLine on an empty string inserts the blank line that separates headline
                     // and note.
@@ -41,13 +41,13 @@ namespace Nokia.Media.MusicClient.UIControls.Toast
                     message.Append(Resource.FavouriteUpdateInfoMessage);
                     break;
 
-                case ArtistRelationshipChangeType.Removed:
+                case ArtistRelationshipChangeType.FavouriteRemoved:
                     message.AppendLine(string.Format(Resource.FavouriteRemovedMessage, artistName));
                     message.AppendLine(string.Empty);
                     message.Append(Resource.FavouriteNoUpdatesMessage);
                     break;
 
-                case ArtistRelationshipChangeType.RemovedByArtist:
+                case ArtistRelationshipChangeType.AutoFavouriteRemoved:
                     message.AppendLine(string.Format(Resource.FavouriteRemovedMessage2, artistName));
                     message.AppendLine(string.Empty);
                     message.Append(Resource.FavouriteNoUpdatesMessage);

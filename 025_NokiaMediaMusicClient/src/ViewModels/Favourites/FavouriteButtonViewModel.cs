@@ -93,7 +93,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Favourites
                     // The cache and updater are set up only if the account can reach the
                     // authenticated state; otherwise the updater stays uninitialised for this
                     // artist.
-                    if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.Authenticated).ConfigureAwait(false))
+                    if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SignIn).ConfigureAwait(false))
                     {
                         // The cache is loaded once and reused while it reports itself initialised.
                         if (!this.FavouriteArtistsCache.IsInitalized)

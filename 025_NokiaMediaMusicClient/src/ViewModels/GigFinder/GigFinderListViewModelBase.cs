@@ -208,7 +208,7 @@ namespace Nokia.Media.MusicClient.ViewModels.GigFinder
         {
             switch (source)
             {
-                case CoordinateSource.None:
+                case CoordinateSource.NoData:
                     // With no position at all, the no-location state is shown only when gigs are
                     // not going to be loaded anyway.
                     NoGeoLocation = !ShowGigsWhenLocationOff;
@@ -221,17 +221,17 @@ namespace Nokia.Media.MusicClient.ViewModels.GigFinder
                     // flags are passed as false.
                     await ShowGigs(ShowGigsWhenLocationOff, false, false);
                     break;
-                case CoordinateSource.GeoLocator:
+                case CoordinateSource.Live:
                     // A fresh position clears any pending refresh before the new request is made.
                     _refresh = false;
                     ShowDistance = true;
                     await CreateApiCommand(coordinate);
                     break;
-                case CoordinateSource.PhoneLocationDisabled:
+                case CoordinateSource.PhoneUnauthorised:
                     ShowDistance = false;
                     await ShowGigs(ShowGigsWhenLocationOff, false, true);
                     break;
-                case CoordinateSource.AppLocationDisabled:
+                case CoordinateSource.AppUnauthorised:
                     ShowDistance = false;
                     await ShowGigs(ShowGigsWhenLocationOff, true, false);
                     break;

@@ -63,7 +63,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
                 var musicClient = _musicClientFactory.Create();
                     // Argument order differs from the artist search: here the page size comes
                     // before the offset. Page 1 asks for 10 items starting at 10.
-                    var result = await musicClient.GetUserRelationshipsAsync(new List<RelationshipTypes>{RelationshipTypes.FavoriteArtist},
+                    var result = await musicClient.GetUserRelationshipsAsync(new List<RelationshipTypes>{RelationshipTypes.Favourite},
                                                                      PageSize,
                                                                      pageNumber * PageSize);
                     // Only page 0 sets the total; TotalResults wins over the page count, and a

@@ -72,7 +72,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
                 // The inbox keeps every fetched page, so the whole list is rebuilt from index 0
                 // each time. ToArray snapshots the messages before filtering, and ForeverAlone
                 // messages are dropped, so indices count only the visible messages.
-                var workingMessages = _notificationInbox.Messages.ToArray().Where(x => x.Type != InboxMessageType.ForeverAlone).ToArray();
+                var workingMessages = _notificationInbox.Messages.ToArray().Where(x => x.Type != InboxMessageType.Unknown).ToArray();
 
                 _dispatcher.UiDispatch(() =>
                 {

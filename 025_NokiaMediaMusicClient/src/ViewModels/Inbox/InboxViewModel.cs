@@ -377,7 +377,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
         {
             // Any status other than UpdateStarted clears the busy indicator.
             this.ArtistCommandInProgress = favouriteBackgroundStatusEventArgs.Status
-                                           == FavouriteBackgroundUpdateStatusEnum.UpdateStarted;
+                                           == FavouriteBackgroundUpdateStatusEnum.Updating;
         }
 
         private async Task InitialiseFavoriteArtist()
@@ -437,7 +437,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
             {
                 // The network is up here, so a Fail failure point is reported as a limited-network
                 // error and any other failure point as a service error.
-                if (e.FailurePoint == FavouriteFailurePointEnum.Fail)
+                if (e.FailurePoint == FavouriteFailurePointEnum.Other)
                 {
                     this.GenericLimitedNetworkError();
                 }

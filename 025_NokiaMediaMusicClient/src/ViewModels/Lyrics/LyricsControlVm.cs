@@ -472,7 +472,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Lyrics
 					{
 						// Read when the fetch runs, so it reflects any sign-in that has just
 						// completed.
-						bool hasLyricsPlus = this.SignInManager.CurrentUser != null && SignInManager.CurrentUser.AccountState == AccountState.LyricsPremium;
+						bool hasLyricsPlus = this.SignInManager.CurrentUser != null && SignInManager.CurrentUser.AccountState == AccountState.FullAccount;
 						var request = new LyricsRequest()
 						{
 							ArtistName = artistName,
@@ -493,7 +493,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Lyrics
 						if (ApplicationSettings.Contains("hasNokiaMusicPlusSubscription"))
 						{
 							// This assumes the user is non-null once the session has been ensured.
-							if (SignInManager.CurrentUser.AccountState == AccountState.LyricsPremium)
+							if (SignInManager.CurrentUser.AccountState == AccountState.FullAccount)
 							{
 								getLyrics();
 							}
@@ -539,7 +539,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Lyrics
 			// Any state not listed here, including no result, maps to NotFound.
 			switch (this.Lyrics.LyricsState)
 			{
-				case LyricsState.Full:
+				case LyricsState.Available:
 				{
 					this.LyricsDisplay = LyricDisplayType.Full;
 					break;
@@ -551,7 +551,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Lyrics
 					break;
 				}
 
-				case LyricsState.Synched:
+				case LyricsState.Synced:
 				{
 					this.LyricsDisplay = LyricDisplayType.Synched;
 					break;

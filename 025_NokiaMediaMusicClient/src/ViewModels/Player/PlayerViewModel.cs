@@ -2222,7 +2222,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
             bool allowDataConnection
                 = 
                 !IsOffline || DeviceNetworkInformation.NetworkConnectionType == NetworkConnectionType.Wifi
-                || DeviceNetworkInformation.NetworkConnectionType == NetworkConnectionType.Ethernet;
+                || DeviceNetworkInformation.NetworkConnectionType == NetworkConnectionType.PassThrough;
 
             IMediaQueueEntry activeSong = activeSongChangedArgs.ActiveSong;
             IMediaQueueEntry previousActiveSong = activeSongChangedArgs.PreviousActiveSong;

@@ -379,10 +379,10 @@ namespace Nokia.Media.MusicClient.ViewModels.Premium
 
         private void SetupOffering()
         {
-            PremiumOffering premiumOfferingOfType = _settings.ClientOfferings.GetPremiumOfferingOfType(SubscriptionType.Subscription, false);
+            PremiumOffering premiumOfferingOfType = _settings.ClientOfferings.GetPremiumOfferingOfType(SubscriptionType.PremiumMixes, false);
             // With no paid offering the price shows as 0.
             SubscriptionPrice = ((premiumOfferingOfType == null) ? 0.0 : premiumOfferingOfType.PriceValue);
-            PremiumOffering premiumOfferingOfType2 = _settings.ClientOfferings.GetPremiumOfferingOfType(SubscriptionType.Subscription, true);
+            PremiumOffering premiumOfferingOfType2 = _settings.ClientOfferings.GetPremiumOfferingOfType(SubscriptionType.PremiumMixes, true);
             if (premiumOfferingOfType2 != null)
             {
                 // A trial is offered only when a trial offering exists, the user has no active

@@ -204,7 +204,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
             Artists.SwitchTo(ArtistRadioSeedModel.Artists.Select<IRadioArtist, ArtistRadioViewModelEntry>(CreateArtistRadioViewModelEntry));
             // Keeps the 6 most recent radio events that have seeds and were not offline plays,
             // then marks each that has a saved offline copy.
-            History.ReplaceWith((from x in _historyModel.Get(UserEventTarget.Radio).AsEnumerable<UserEvent>()
+            History.ReplaceWith((from x in _historyModel.Get(UserEventTarget.Mix).AsEnumerable<UserEvent>()
                 where x.Mix.Seeds.AnySafe<Seed>() && !x.Mix.IsOffline
                 select x).Take(6).Select(delegate (UserEvent x)
                 {

@@ -136,7 +136,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
             // Only identified accounts are checked; if the account cannot reach that state, no
             // warning is shown even when the count is high. The count must be strictly greater
             // than the limit, so reaching the limit exactly does not warn.
-            if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.Identified).ConfigureAwait(false)
+            if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SilentSignIn).ConfigureAwait(false)
                 && this.OfflineRadioStations.Count > this._userEntitlements.OfflineLimit)
             {
                 this._premiumLimitsMessage.ShowStationLimitReached();

@@ -108,7 +108,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Settings
                 // Requires both the high quality audio entitlement and a valid signed-in account;
                 // SignInManager.CurrentUser is read on every evaluation.
                 return (bool)this.userEntitlements.HighQualityAudio &&
-                        this.SignInManager.CurrentUser.AccountState == Music.Features.Account.AccountState.ValidUser;
+                        this.SignInManager.CurrentUser.AccountState == Music.Features.Account.AccountState.FullAccount;
             }
         }
 

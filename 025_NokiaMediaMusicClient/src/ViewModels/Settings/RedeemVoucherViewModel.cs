@@ -97,7 +97,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Settings
 
         public bool NmuRenewalsVoucherLinkVisible
         {
-            get { return StoreSettings.FeatureConfiguration.UnlimitedDownloadsStatus == UnlimitedDownloadsStatus.Offered; }
+            get { return StoreSettings.FeatureConfiguration.UnlimitedDownloadsStatus == UnlimitedDownloadsStatus.Drm; }
         }
 
         public ICommand SubmitCommand { get; private set; }
@@ -191,7 +191,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Settings
                                 Navigation.NavigateToAndReplace(
                                     "/Pages/Settings/VoucherRedeemed.xaml"));
                         break;
-                    case SubscriptionType.Nmu:
+                    case SubscriptionType.UnlimitedMusic:
                         // Redeemed a renewal voucher
                         // No need to check if subscription is new or not, as the screen will change anyway if phone is not signed in
                         if (_voucherRedeemedByDeeplink)
@@ -211,7 +211,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Settings
                         }
                             // Used to reset the page backstack
                         break;
-                    case SubscriptionType.NmuMerge:
+                    case SubscriptionType.RadioPlusUnlimited:
                         // Redeemed a customer care voucher.
                         // Store new subscription. Only activate or merge check requires a sign in with the NokiaAccountProxy.
                         SignInManager.NmuSettings.ParseSubscription(subscription);
@@ -290,8 +290,8 @@ namespace Nokia.Media.MusicClient.ViewModels.Settings
             var subscriptionTypes = new List<SubscriptionType>
                                     {
                                         SubscriptionType.Credit, 
-                                        SubscriptionType.Nmu, 
-                                        SubscriptionType.NmuMerge 
+                                        SubscriptionType.UnlimitedMusic, 
+                                        SubscriptionType.RadioPlusUnlimited 
                                     };
             Response<RedeemVoucherResponse> redeemVoucherResponse =
                 await musicClient.RedeemVoucherAsync(subscriptionTypes, voucherCode);
@@ -309,17 +309,17 @@ namespace Nokia.Media.MusicClient.ViewModels.Settings
             {
                 switch (redeemVoucherError)
                 {
-                    case RedeemVoucherError.Inactive:
+                    case RedeemVoucherError.VoucherInactive:
                         errorText = Resource.VoucherRedeemPinNotActive;
                         break;
-                    case RedeemVoucherError.Expired:
+                    case RedeemVoucherError.VoucherExpired:
                         errorText = Resource.VoucherRedeemExpiredPin;
                         break;
-                    case RedeemVoucherError.IncorrectCountry:
+                    case RedeemVoucherError.WrongSubscriptionTerritory:
                         errorText = Resource.VoucherRedeemIncorrectTerritory;
                         break;
-                    case RedeemVoucherError.AlreadyRedeemed:
-                    case RedeemVoucherError.NmuAlreadyRedeemed:
+                    case RedeemVoucherError.VoucherUsedByYou:
+                    case RedeemVoucherError.VoucherUsed:
                         errorText = Resource.VoucherRedeemAlreadyRedeemed;
                         break;
                     case RedeemVoucherError.AlreadySubscribed:

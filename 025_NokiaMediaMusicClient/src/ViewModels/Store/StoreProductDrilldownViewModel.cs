@@ -580,7 +580,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
             this.ApplicationDispatcher.UiDispatch(
                 () =>
                 {
-                    if (this.StoreSettings.FeatureConfiguration.UnlimitedDownloadsStatus == UnlimitedDownloadsStatus.FreeDownloads)
+                    if (this.StoreSettings.FeatureConfiguration.UnlimitedDownloadsStatus == UnlimitedDownloadsStatus.DrmFree)
                     {
                         InitiatePurchaseAfterChecksPerformed();
                         return;
@@ -869,7 +869,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
             {
                 this._entry = entry;
 
-                IUserOperation operation = this.NmuUserOperationFactory.CreateNmuActivationStoreOperation(AccountStateRequirement.AnonymousAllowed, async info =>
+                IUserOperation operation = this.NmuUserOperationFactory.CreateNmuActivationStoreOperation(AccountStateRequirement.Anonymous, async info =>
                 {
                     await System.Threading.Tasks.Task.Run(() =>
                     {
@@ -892,7 +892,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
         {
             if (this.PreviewModelFacade.RequiresSignin)
             {
-                IUserOperation operation = this.NmuUserOperationFactory.CreateNmuActivationStoreOperation(AccountStateRequirement.AnonymousAllowed, async info =>
+                IUserOperation operation = this.NmuUserOperationFactory.CreateNmuActivationStoreOperation(AccountStateRequirement.Anonymous, async info =>
                 {
                     await System.Threading.Tasks.Task.Run(() =>
                     {
@@ -1009,7 +1009,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
 
             // The account is required. If it is unavailable, the in-progress flag is cleared and
             // the secure operation is aborted.
-            IUserOperation operation = this.NmuUserOperationFactory.CreateNmuActivationStoreOperation(AccountStateRequirement.AccountRequired, this.PurchaseProductAfterSignIn, unavailable: async () =>
+            IUserOperation operation = this.NmuUserOperationFactory.CreateNmuActivationStoreOperation(AccountStateRequirement.SignIn, this.PurchaseProductAfterSignIn, unavailable: async () =>
                 {
                     await System.Threading.Tasks.Task.Run(() =>
                     {
@@ -1211,9 +1211,9 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
         {
             var navigationEvent = await UserEventFactory.CreateUserEvent(true).ConfigureAwait(false);
 
-            navigationEvent.Action = UserEventAction.Navigate;
+            navigationEvent.Action = UserEventAction.NavigateTo;
             navigationEvent.Target = UserEventTarget.Product;
-            navigationEvent.Visibility = UserEventVisibility.Internal;
+            navigationEvent.Visibility = UserEventVisibility.Private;
             navigationEvent.Product = new Product
             {
                 Id = productId

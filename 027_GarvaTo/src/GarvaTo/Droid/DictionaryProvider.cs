@@ -14,7 +14,7 @@ namespace GarvaTo.Droid
     using Features.Analytics.Collectors;
     using Features.Search;
     using Features.Utilities.Logging;
-    using Types;
+    using Nokia.Music.Types;
     using Uri = Android.Net.Uri;
 
     /// <summary>

@@ -4,7 +4,7 @@ namespace GarvaTo.Droid
     using Android.Widget;
     using Cirrious.MvvmCross.Binding;
     using Cirrious.MvvmCross.Binding.Bindings.Target;
-    using Types;
+    using Nokia.Music.Types;
     using Object = Java.Lang.Object;
 
     /// <summary>

@@ -15,7 +15,6 @@ using GarvaTo.Features.Library.Types;
 using GarvaTo.Features.Download;
 using GarvaTo.Strings;
 using GarvaTo.ViewModels.Library;
-using Square.Picasso;
 using Android.Support.V4.App;
 
 namespace GarvaTo.Droid

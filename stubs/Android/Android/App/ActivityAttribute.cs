@@ -24,5 +24,7 @@ namespace Android.App
         public Type ParentActivity { get; set; }
         public string TaskAffinity { get; set; }
         public bool ExcludeFromRecents { get; set; }
+        public bool ClearTaskOnLaunch { get; set; }
+        public bool AlwaysRetainTaskState { get; set; }
     }
 }

@@ -55,7 +55,7 @@ namespace Nokia.Media.AudioAgent.Core.Data.UpgradeClasses
 					var historyEvent = new UserEvent
 					{
 						DateTime = track.LastPlayedDate,
-						Target = UserEventTarget.History,
+						Target = UserEventTarget.Track,
 
 						Product = new Product
 						{
@@ -94,7 +94,7 @@ namespace Nokia.Media.AudioAgent.Core.Data.UpgradeClasses
 			switch (radioType)
 			{
 				case RadioProviderType.PlayMe:
-					return UserEventTarget.Magazine;
+					return UserEventTarget.PlayMe;
 				default:
 					return UserEventTarget.Mix;
 			}

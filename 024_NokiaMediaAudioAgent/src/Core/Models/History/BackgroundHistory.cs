@@ -39,10 +39,10 @@ namespace Nokia.Media.AudioAgent.Core.Models.History
 
             var mixStrategy = new MixStrategy(_dataRepositoryProvider, logger, musicAndVideo);
 
-            EventStrategies.Add(UserEventTarget.Play, mixStrategy);
-            EventStrategies.Add(UserEventTarget.Source, mixStrategy);
+            EventStrategies.Add(UserEventTarget.PlayerTrackStart, mixStrategy);
+            EventStrategies.Add(UserEventTarget.URL, mixStrategy);
 
-            EventStrategies.Add(UserEventTarget.PlayMeButtonClick,
+            EventStrategies.Add(UserEventTarget.PlayMe,
                 new PlayMeStrategy(serialiser, musicAndVideo));
         }
 

@@ -56,7 +56,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Radio
             {
                 // Builds the track list from radio history for this mix only. Entries are taken
                 // from the tail while their product ids stay distinct.
-                return _history.Get(UserEventTarget.Radio)
+                return _history.Get(UserEventTarget.Mix)
                     .TailWhileDistinct(e => e.Mix != null && e.Mix.PrivateEquals(Mix), e => e.Product.Id)
                     .Select(e => e.Product.ToAudioTrack(Rules.GetPlayerControls(), GetTagData(e.Product)));
             }
@@ -219,10 +219,10 @@ namespace Nokia.Media.AudioAgent.Core.Models.Radio
 
             // Falls back to the tag's duration when the player has not reported one yet.
             var duration = player.Duration > TimeSpan.Zero ? player.Duration : track.Tag.Duration;
-            userEvent.Target = UserEventTarget.Radio;
+            userEvent.Target = UserEventTarget.Mix;
             // A skip is recorded with an offset equal to the whole duration, not the position at
             // which it was skipped.
-            userEvent.Offset = (int)(action == UserEventAction.Skipped
+            userEvent.Offset = (int)(action == UserEventAction.Skip
                 ? duration.TotalSeconds
                 : player.CurrentPosition.TotalSeconds);
             userEvent.Mix = Mix;
@@ -300,7 +300,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Radio
                 // A mix with no Id and no seeds resumes from the most recent offline history entry
                 // whose mix also has neither. Only that shape of entry is matched, not this exact
                 // mix.
-                var cachedAnything = _history.Get(UserEventTarget.Radio)
+                var cachedAnything = _history.Get(UserEventTarget.Mix)
                     .Where(e => e.Mix != null && e.Mix.Id == null && e.Mix.Seeds == null && e.Mix.IsOffline).OrderByDescending(e => e.DateTime).FirstOrDefault();
                 if (cachedAnything != null)
                 {
@@ -314,7 +314,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Radio
                 // Other mixes resume from the first matching Playlist history entry. The order of
                 // that entry depends on what the history returns. e.Mix is read without a null
                 // check here.
-                var lastPlayed = _history.Get(UserEventTarget.Playlist).FirstOrDefault(e => e.Mix.PrivateEquals(Mix));
+                var lastPlayed = _history.Get(UserEventTarget.PlaylistTrack).FirstOrDefault(e => e.Mix.PrivateEquals(Mix));
                 if (lastPlayed != null && lastPlayed.Product != null)
                 {
                     return lastPlayed.Product.StationTrackIndex + 1;

@@ -85,7 +85,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.UserHistory
         private void AttachClientInformation(UserEvent userEvent)
         {
             userEvent.ClientVersion = this.VersionModel.Version;
-            userEvent.ClientType = UserEventClientType.AudioAgent;
+            userEvent.ClientType = UserEventClientType.Phone;
         }
 
         private void AttachDeviceInformation(ClientSharedSettings clientSharedSettings, UserEvent userEvent)
@@ -99,14 +99,14 @@ namespace Nokia.Media.AudioAgent.Core.Models.UserHistory
             {
                 switch (this.DeviceNetworkInformation.NetworkConnectionType)
                 {
-                    case NetworkConnectionType.WiFi:
+                    case NetworkConnectionType.Wifi:
                         userEvent.Connection = Music.Types.ConnectionType.Wifi;
                         break;
                     case NetworkConnectionType.Cellular:
                     // Airplane mode with a network still available is reported as a mobile network
                     // connection.
-                    case NetworkConnectionType.AirPlaneMode:
-                        userEvent.Connection = Music.Types.ConnectionType.MobileNetwork;
+                    case NetworkConnectionType.Unknown:
+                        userEvent.Connection = Music.Types.ConnectionType.Mobile;
                         break;
                     default:
                         userEvent.Connection = Music.Types.ConnectionType.Unknown;
@@ -115,7 +115,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.UserHistory
             }
             else
             {
-                userEvent.Connection = Music.Types.ConnectionType.Offline;
+                userEvent.Connection = Music.Types.ConnectionType.NoNetwork;
             }
 
             // IMEI, MCC and MNC are only attached at the secondary recording level.
@@ -143,7 +143,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.UserHistory
             var coordinatesWithDetails = await this.GeoProvider.RequestPositionAsync();
             // Only network-sourced coordinates are attached; any other source leaves the event
             // without a location.
-            if (coordinatesWithDetails.CoordinateSource == CoordinateSource.Network)
+            if (coordinatesWithDetails.CoordinateSource == CoordinateSource.Live)
             {
                 var coordinate = coordinatesWithDetails.Coordinate;
                 var location = new Location { Latitude = coordinate.Latitude, Longitude = coordinate.Longitude, };

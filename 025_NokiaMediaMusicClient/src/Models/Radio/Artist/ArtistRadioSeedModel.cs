@@ -222,7 +222,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Artist
                 // Playback only starts once the account reaches the Active state; a false result
                 // takes the failure path without touching the seeds.
                 var userOperation = this.NmuUserOperationFactory.CreateNmuActivationRadioOperation(
-                    AccountStateRequirement.Active, null, null);
+                    AccountStateRequirement.Connected, null, null);
                 var result = await this.FeatureInjection.AccountInstance.ToStateAsync(userOperation)
                                        .ConfigureAwait(false);
 

@@ -125,7 +125,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.DataChargesWarning
             // only the base text; everyone else gets the skip text first, separated by a blank
             // line.
             if ((this.Subscription.Status == SubscriptionStatus.Active
-                && this.Subscription.Type == SubscriptionType.NokiaMusicUnlimited)
+                && this.Subscription.Type == SubscriptionType.UnlimitedMusic)
                 || this.ShouldShowStoreModel.ShouldShowNmuStore)
             {
                 return Translations.Resource.RadioDataChargeWarningBody;

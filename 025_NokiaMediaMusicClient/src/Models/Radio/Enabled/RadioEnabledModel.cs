@@ -192,7 +192,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Enabled
             {
                 _shouldRadioBeEnabled = (_storeSettings.FeatureConfiguration.UnlimitedDownloadsStatus == UnlimitedDownloadsStatus.None &&
                     (_deviceEntitlements.Entitlements.ShouldNmuOnlyFeaturesBeEnabled ||
-                     _deviceEntitlements.Status != DeviceStatus.NotFound));
+                     _deviceEntitlements.Status != DeviceStatus.Unknown));
             }
         }
 

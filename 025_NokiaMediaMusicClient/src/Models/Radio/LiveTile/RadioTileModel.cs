@@ -50,11 +50,11 @@ namespace Nokia.Media.MusicClient.Models.Radio.LiveTile
             // Mixes without a 200px thumbnail get a title tile using the bundled default icon.
             if (!mix.Thumb200Uri.IsNullOrEmpty())
             {
-                this.RenderTile(mix, TileMode.Image, mix.Thumb200Uri);
+                this.RenderTile(mix, TileMode.Default, mix.Thumb200Uri);
             }
             else
             {
-                this.RenderTile(mix, TileMode.Title, new Uri(MusicDefaultTileIconUri, UriKind.Relative));
+                this.RenderTile(mix, TileMode.BoxedTitle, new Uri(MusicDefaultTileIconUri, UriKind.Relative));
             }
         }
 

@@ -102,7 +102,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             get
             {
                 if (AutoRefreshOverWIFIEnabled &&
-                    _network.NetworkConnectionType == NetworkConnectionType.Wireless802_11)
+                    _network.NetworkConnectionType == NetworkConnectionType.Wifi)
                 {
                     return true;
                 }
@@ -110,7 +110,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 // Any connection other than 802.11 counts as cellular here, including when there
                 // is no connection at all.
                 if (AutoRefreshOver3GEnabled &&
-                    _network.NetworkConnectionType != NetworkConnectionType.Wireless802_11)
+                    _network.NetworkConnectionType != NetworkConnectionType.Wifi)
                 {
                     return true;
                 }
@@ -143,7 +143,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             }
             //There is a cellular connection, but no preference was set to download over said connection
             if ((AutoRefreshOverWIFIEnabled || AutoRefreshOver3GEnabled) &&
-                _network.NetworkConnectionType != NetworkConnectionType.Wireless802_11)
+                _network.NetworkConnectionType != NetworkConnectionType.Wifi)
             {
                 //Ask user, but not every time
                 const int daysBetweenPrompts = 2;

@@ -28,8 +28,6 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
     {
         #region Public methods and operators
 
-        // Built once: CheckStationsAndRefreshAsync stands in OfflineRadioModel.cs, the copy that is built.
-#if OFFLINE_RADIO_MODEL_REPEATS
         /// <summary>
         /// Checks the offline stations that are not downloading and redownloads missing or corrupted tracks.
         /// </summary>
@@ -106,7 +104,6 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                         .Subscribe(m => CheckStationsAndRefreshAsync());
             }
         }
-#endif
 
         public async Task<SoundQuality> GetBestPossibleQualityAsync(Mix mix)
         {
@@ -117,7 +114,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                           && await FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.Anonymous)
                           && UserEntitlements.HighQualityAudio.Current
                        ? SoundQuality.High
-                       : SoundQuality.Standard;
+                       : SoundQuality.Normal;
         }
         #endregion
 
@@ -140,7 +137,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                             return product.HighQualitySource.IsAbsoluteUri ||
                                    product.HighQualitySource.OriginalString.StartsWith("shared");
 
-                        case SoundQuality.Standard:
+                        case SoundQuality.Normal:
                             return product.StandardSource.IsAbsoluteUri ||
                                    product.StandardSource.OriginalString.StartsWith("shared");
 
@@ -163,7 +160,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
             if (product.StandardSource != null)
             {
-                return SoundQuality.Standard;
+                return SoundQuality.Normal;
             }
 
             return SoundQuality.Low;
@@ -220,7 +217,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                     }
 
                     CancelPendingDownloads(mix);
-                    History.Delete(new UserEvent { Target = UserEventTarget.Radio, Mix = mix });
+                    History.Delete(new UserEvent { Target = UserEventTarget.Mix, Mix = mix });
                     // Not awaited; the station removal event can fire before the cache entries are
                     // deleted.
                     DecrementCacheReferencesAsync(mix.RadioTracks, true);

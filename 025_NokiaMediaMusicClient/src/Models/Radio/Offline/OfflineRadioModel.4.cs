@@ -46,8 +46,6 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 await CheckLimitAndDoAsync(offlineMix, this.DoRefreshAsync);
             }
         }
-        // Built once: DoRefreshAsync stands in OfflineRadioModel.cs, the copy that is built.
-#if OFFLINE_RADIO_MODEL_REPEATS
         public async Task DoRefreshAsync(Mix offlineMix)
         {
             this.NokiaAccountProxy.Initialise();
@@ -60,7 +58,6 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
             await PopulateTracksFromServiceAsync(station.Station).ConfigureAwait(continueOnCapturedContext: false);
         }
-#endif
         public async Task<IList<RadioOfflineViewModelEntry>> GetStationNamesList()
         {
             var cache = await this.GetCachedTracksAsync().ConfigureAwait(continueOnCapturedContext: false);
@@ -100,7 +97,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                     radioStation.IsRefreshing = true;
                     // The refetch is marked as started by the service, and may use 3G only when
                     // that setting is on.
-                    await PopulateTracksFromServiceAsync(radioStation.Station, UserEventInitiator.Service, this.AutoRefreshOver3GEnabled).ConfigureAwait(continueOnCapturedContext: false);
+                    await PopulateTracksFromServiceAsync(radioStation.Station, UserEventInitiator.System, this.AutoRefreshOver3GEnabled).ConfigureAwait(continueOnCapturedContext: false);
                     return true;
                 }
             }
@@ -133,7 +130,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                     
                     if (result)
                     {
-                        RecordDownloadStart(radioStation.Station, UserEventInitiator.Service);
+                        RecordDownloadStart(radioStation.Station, UserEventInitiator.System);
                     }
                     else if (!radioStation.IsExpired)
                     {
@@ -153,7 +150,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             else
             {
                 Logger.Info(this, "Offline mix '{0}' not complete - refetching from service", radioStation.Name);
-                await PopulateTracksFromServiceAsync(radioStation.Station, UserEventInitiator.Service).ConfigureAwait(continueOnCapturedContext: false);
+                await PopulateTracksFromServiceAsync(radioStation.Station, UserEventInitiator.System).ConfigureAwait(continueOnCapturedContext: false);
             }
         }
     }

@@ -196,7 +196,7 @@ using Nokia.Utilities.Threading;
                     this.InvokeDownloadPipelineAsync(
                         radioStation,
                         response.Result.RadioTracks,
-                        sqs.Contains(SoundQuality.HighDefinition),
+                        sqs.Contains(SoundQuality.High),
                         userAllowsDownloadOverMobileConnection);
 
                     this.RecordDownloadStart(radioStation, eventInitiator, null);
@@ -304,7 +304,7 @@ using Nokia.Utilities.Threading;
                 this.InvokeDownloadPipelineAsync(
                     stationOnServer,
                     stationOnServer.Tracks.Select(t => t.Product),
-                    sq == SoundQuality.HighDefinition,
+                    sq == SoundQuality.High,
                     userAllowsDownloadOverMobileConnection);
 
                 // The record uses the rebuilt station, so it carries the new session id.

@@ -27,7 +27,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         private async Task InternalAddOfflineAsync(Nokia.Music.Types.Mix radioStation, UserEventInitiator eventInitiator, bool? userAllowsDownloadOverMobileConnection)
         {
             var mixClient = this.ClientFactory.Create();
-            var soundQuality = SoundQuality.Standard;
+            var soundQuality = SoundQuality.Normal;
 
             if (this.HighQualityModel.ShouldUseHighQuality(RadioPlaybackMode.Offline))
             {
@@ -67,7 +67,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             {
                 // We don't show error dialogs for client-initiated requests (e.g. recene played refresh caused
                 // by changed filters).
-                if (eventInitiator == UserEventInitiator.UserInitiated)
+                if (eventInitiator == UserEventInitiator.User)
                 {
                     // Handle various connectivity issues with mix service API gracefully
                     if (psr.Error is NetworkUnavailableException)
@@ -168,7 +168,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 }
 
                 var uri = downloadHighQualityMedia ? track.HighQualitySource.AbsoluteUri : track.StandardSource.AbsoluteUri;
-                var soundQuality = downloadHighQualityMedia ? SoundQuality.High : SoundQuality.Standard;
+                var soundQuality = downloadHighQualityMedia ? SoundQuality.High : SoundQuality.Normal;
 
                 // Artwork is queued before audio; its URL may be null, and neither element's
                 // failure stops the rest of the list.

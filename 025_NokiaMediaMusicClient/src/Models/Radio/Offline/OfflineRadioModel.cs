@@ -360,6 +360,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             _operatingSystemEnvironment = operatingSystemEnvironment;
         }
 
+        // Built once: CheckStationsAndRefreshAsync stands in OfflineRadioModel.3.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         /// <summary>
         /// Deletes downloads that have broken (0 size files)
         /// that are considered elements of a download whose status is completed.
@@ -460,6 +462,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 this.Pipeline.DownloadTrack(new TrackCacheItem(brokenSongId.Id));
             }
         }
+#endif
 
         /// <summary>
         /// Determines which quality is allowed for the station according to DLP and FUP-L restrictions.
@@ -657,6 +660,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 });
         }
 
+        // Built once: DoRefreshAsync stands in OfflineRadioModel.4.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task DoRefreshAsync(Mix offlineMix)
         {
             // Save a reference on the observable collection element - it could be changed on the UI thread in the meantime, but we need to be sure that we have the right object then
@@ -673,11 +678,11 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             // Some seed types need their seed state adjusted before the mix is regenerated.
             switch (generation.SeedType)
             {
-                case SeedType.UserHistory:
+                case SeedType.User:
                     this.UserHistoryDownloading.ResetRepeatedTracks(offlineMix);
                     break;
 
-                case SeedType.NowPlaying:
+                case SeedType.PersonalisedMix:
                     {
                         var nowPlaying = this._playerModel.CurrentTrack;
                         if (nowPlaying == null)
@@ -691,7 +696,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                         // The stored argument is expected to have the form "x-reference". Its
                         // second dash-separated part is compared with the current track's object
                         // id.
-                        var oldReference = generation.Arguments[(int)SeedType.NowPlaying].Split('-')[1];
+                        var oldReference = generation.Arguments[(int)SeedType.PersonalisedMix].Split('-')[1];
 
                         // The generation string is only rewritten when the playing track differs
                         // from the one the station was built from.
@@ -713,7 +718,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
             // services cannot be reused
             bool trackXmlRequsiteResult;
-            if (offlineMix.SeedType == SeedType.InstantMix)
+            if (offlineMix.SeedType == SeedType.DynamicStream)
             {
                 trackXmlRequsiteResult = await this.RefreshLanguageMixAsync(offlineMix, offlineMixCopy, currentObservableOfflineStation);
             }
@@ -823,6 +828,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
             System.Diagnostics.Debug.Assert(this._playerModel.Track == null || this._playerModel.Track.IsDownloadOnly == true, "The player is doing stuff without being asked to!");
         }
+#endif
 
         private void PerformAsSecureOperationIfRequired(Action nmuAction)
         {

@@ -1447,12 +1447,12 @@ namespace Nokia.Media.MusicClient.Models.Radio.Player
             var playlist = _playlistFactory.ConstructPlaylistProviderFromTag(e.TrackTag);
             if (playlist != null)
             {
-                var mixStartEvent = await playlist.CreateUserEvent(_backgroundAudioPlayer, UserEventAction.MixStart, true);
+                var mixStartEvent = await playlist.CreateUserEvent(_backgroundAudioPlayer, UserEventAction.Start, true);
                 if (mixStartEvent != null)
                 {
                     // The mix-start analytics event is stripped of target, product, offset and mix
                     // name before it is sent.
-                    mixStartEvent.Target = UserEventTarget.Unset;
+                    mixStartEvent.Target = UserEventTarget.NotSpecified;
                     mixStartEvent.Product = null;
                     mixStartEvent.Offset = null;
                     mixStartEvent.Mix.Name = null;

@@ -1,5 +1,6 @@
 using Android.App;
 using Android.Support.V7.Widget;
+using Android.Support.Design.Widget;
 using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.BindingContext;

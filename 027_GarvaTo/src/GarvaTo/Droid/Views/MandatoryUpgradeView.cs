@@ -11,7 +11,7 @@ namespace GarvaTo.Droid.Views
 	/// Blocking upgrade notice whose theme has no up indicator.
 	/// </summary>
 	[Activity(
-		Label = Strings.C_ApplicationName, 
+		Label = "@string/C_ApplicationName", 
 		ScreenOrientation = ScreenOrientation.Portrait, 
 		Theme = "@style/Theme.GarvaTo.NoUpIndicator")]
 	public class MandatoryUpgradeView : ViewBase

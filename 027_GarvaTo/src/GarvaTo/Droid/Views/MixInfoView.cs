@@ -1,6 +1,7 @@
 using Android.Animation;
 using Android.App;
 using Android.OS;
+using Android.Support.Design.Widget;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;

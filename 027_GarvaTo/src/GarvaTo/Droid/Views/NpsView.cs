@@ -19,7 +19,7 @@ namespace GarvaTo.Droid.Views
     /// itself to update the view model and reveal the rating widgets.
     /// </summary>
     [Activity(
-        Label = Strings.C_SettingsViewFeedbackTitle,
+        Label = "@string/C_SettingsViewFeedbackTitle",
         ScreenOrientation = ScreenOrientation.Portrait,
         ParentActivity = typeof(SettingsView))]
     public class NpsView : ViewBase,

@@ -8,7 +8,7 @@ namespace GarvaTo.Droid.Views
 	/// Static help page that only shows its layout.
 	/// </summary>
 	[Activity(
-		Label = Strings.C_OfflineHelpTitle,
+		Label = "@string/C_OfflineHelpTitle",
 		ScreenOrientation = ScreenOrientation.Portrait,
 		ParentActivity = typeof(MainContainerView))]
 	public class OfflineRadioHelpView : ViewBase

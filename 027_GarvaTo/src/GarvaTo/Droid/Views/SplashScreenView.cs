@@ -458,11 +458,11 @@ namespace GarvaTo.Droid.Views
             this.SaveButton.SetEnabled(enable);
         }
 
-        GarvaTo.ViewModels.Playlists.AddTracksNewPlaylistViewModel AddTracksNewPlaylistViewModel
+        GarvaTo.ViewModels.Search.AddTracksNewPlaylistViewModel AddTracksNewPlaylistViewModel
         {
             get
             {
-                return this.ViewModel as GarvaTo.ViewModels.Playlists.AddTracksNewPlaylistViewModel;
+                return this.ViewModel as GarvaTo.ViewModels.Search.AddTracksNewPlaylistViewModel;
             }
         }
 
@@ -470,7 +470,7 @@ namespace GarvaTo.Droid.Views
         {
             base.OnCreateBindings();
 
-            var set = this.CreateBindingSet<AddTracksNewPlaylistView, GarvaTo.ViewModels.Playlists.AddTracksNewPlaylistViewModel>();
+            var set = this.CreateBindingSet<AddTracksNewPlaylistView, GarvaTo.ViewModels.Search.AddTracksNewPlaylistViewModel>();
             set.Bind(this.PlaylistName).For(view => view.Error).To(vm => vm.ErrorText);
             set.Apply();
         }

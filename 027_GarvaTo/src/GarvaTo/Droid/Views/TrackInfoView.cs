@@ -3,6 +3,7 @@ using Android.App;
 using Android.Content.PM;
 using Android.OS;
 using Android.Support.V4.Content;
+using Android.Support.Design.Widget;
 using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;

@@ -18,6 +18,12 @@ namespace Nokia.Device.Utilities.Data
         internal string CellId { get; set; }
         internal string CountryCode { get; set; }
 
+        /// <summary>True when the SIM's home network (MCC, MNC) and subscriber hash were read.</summary>
+        internal bool HasValidData()
+        {
+            return !string.IsNullOrEmpty(MCC) && !string.IsNullOrEmpty(MNC) && HashedMSIN != null && HashedMSIN.Length > 0;
+        }
+
         /// <summary>A digest of the SIM identity (MCC, MNC and hashed MSIN), to notice a SIM change.</summary>
         internal string GetSIMDataHash()
         {

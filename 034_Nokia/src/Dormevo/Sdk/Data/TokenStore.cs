@@ -10,6 +10,7 @@ using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Interface;
 using Nokia.Noa.Sdk.Core;
 using Nokia.Noa.Sdk.Utilities;
+using IStorage = Nokia.Noa.Utilities.Storage.IStorage;
 
 
 namespace Nokia.Dormevo.Sdk.Data

@@ -1,12 +1,13 @@
+using System;
 using System.Runtime.Serialization;
 
 namespace Nokia.Dormevo.Sdk.Interface
 {
-    internal partial class ProfileInformation
+    public partial class ProfileInformation
     {
-        /// <summary>The user's date of birth as the service gives it (yyyy-MM-dd).</summary>
+        /// <summary>The user's date of birth.</summary>
         [DataMember(Name = "dateOfBirth", Order = 3, EmitDefaultValue = false)]
-        internal string DateOfBirth { get; set; }
+        internal DateTime DateOfBirth { get; set; }
 
         /// <summary>The user's gender as the service gives it ("male", "female" or "unknown").</summary>
         [DataMember(Name = "gender", Order = 6, EmitDefaultValue = false)]

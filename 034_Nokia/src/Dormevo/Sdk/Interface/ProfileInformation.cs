@@ -9,7 +9,7 @@ namespace Nokia.Dormevo.Sdk.Interface
     /// deserialization to bind.
     /// </summary>
     [DataContract(Name = "profile", Namespace = "http://account.nokia.com/schemas/rest/v1_0")]
-    internal partial class ProfileInformation
+    public partial class ProfileInformation
     {
         private string firstName;
         /// <summary>
@@ -45,7 +45,7 @@ namespace Nokia.Dormevo.Sdk.Interface
 
         private string country;
         [DataMember(Name = "country", Order = 2)]
-        internal string Country
+        public string Country
         {
             get
             {

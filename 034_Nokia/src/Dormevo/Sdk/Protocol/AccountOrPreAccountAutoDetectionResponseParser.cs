@@ -7,6 +7,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using Nokia.Dormevo.Sdk.Utilities;
     using Nokia.Noa.Sdk.Protocol;
     using Nokia.Noa.Sdk.Utilities;
+    using PreAccountData = Nokia.Noa.Sdk.Data.PreAccountData;
 
     internal class AccountOrPreAccountAutoDetectionResponseParser : ResponseParser
     {

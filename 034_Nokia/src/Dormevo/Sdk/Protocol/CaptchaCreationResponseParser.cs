@@ -5,6 +5,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
     using System.Xml.Linq;
     using Nokia.Dormevo.Sdk.Data;
     using Nokia.Noa.Sdk.Protocol;
+    using CaptchaData = Nokia.Noa.Sdk.Data.CaptchaData;
 
     internal class CaptchaCreationResponseParser : ResponseParser
     {

@@ -22,6 +22,7 @@ using Nokia.Device.Utilities.Core;
 using Nokia.Device.Utilities.Data;
 using Nokia.Dormevo.Sdk.Interface;
 using PreAccountData = Nokia.Noa.Sdk.Data.PreAccountData;
+using TokenType = Nokia.Noa.Sdk.Interface.TokenType;
 
 namespace Nokia.Noa.Sdk.Core
 {

@@ -5,6 +5,7 @@ using Nokia.Noa.Sdk.Data.SerializationClasses;
 using Nokia.Noa.Sdk.Protocol;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Utilities.NAC;
+using PreAccountData = Nokia.Noa.Sdk.Data.PreAccountData;
 
 namespace Nokia.Noa.Sdk.Core
 {

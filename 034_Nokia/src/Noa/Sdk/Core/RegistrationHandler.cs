@@ -11,7 +11,7 @@ using Nokia.Noa.Sdk.Protocol;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.HttpTransfer;
 using HttpResponseCompleteEventArgs = Nokia.Noa.Sdk.HttpTransfer.HttpResponseCompleteEventArgs;
-using RegistrationResponse = Nokia.Noa.Sdk.Data.SerializationClasses.RegistrationResponse;
+using RegistrationResponse = Nokia.Noa.Sdk.Data.ProtocolSerializerClasses.RegistrationResponse;
 
 namespace Nokia.Noa.Sdk.Core
 {

@@ -24,7 +24,7 @@ namespace Nokia.Noa.Sdk.Core
             }
             try
             {
-                var request = new OAuth10Request("PUT", ClientConfiguration.ServerUrl + "accounts/" + account.UserInfo.AccountId + "/devices", account.TokenInfo);
+                var request = new OAuth10Request("PUT", ClientConfiguration.ServerUrl + Constants.RestUrl + "accounts/" + account.UserInfo.AccountId + "/devices", account.TokenInfo);
                 request.CreateRequest<DeviceInfoUpdateData>(new DeviceInfoUpdateData());
                 var result = await new NetworkManager().InitiateRequest(request).ConfigureAwait(false);
                 Logger.Log(this, "Device information update: " + result.Error);

@@ -7,7 +7,7 @@ namespace Nokia.Noa.Sdk.Data
     /// Eula
     /// </summary>
     [XmlRoot("eula")]
-    public class Eula
+    public partial class Eula
     {        
         /// <summary>
         /// Both fields stay null when the matching attribute is absent from the XML.
@@ -39,7 +39,7 @@ namespace Nokia.Noa.Sdk.Data
     /// Icon class
     /// </summary>
     [XmlRoot("icon")]
-    public class Icon
+    public partial class Icon
     {
         /// <summary>
         /// The type attribute and the element's text are kept as strings; no decoding is done here.
@@ -71,7 +71,7 @@ namespace Nokia.Noa.Sdk.Data
     /// Provider
     /// </summary>
     [XmlRoot("provider")]
-    public class Provider
+    public partial class Provider
     {
         string providerId;
         Eula eula;

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Nokia.Noa.Sdk.Interface;
 using System.Xml.Serialization;
 using Nokia.Dormevo.Sdk.Data;
+using TokenType = Nokia.Noa.Sdk.Interface.TokenType;
 
 namespace Nokia.Noa.Sdk.Data
 {

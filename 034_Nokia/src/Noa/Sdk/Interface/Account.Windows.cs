@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Nokia.Dormevo.Sdk.Interface;
 
 namespace Nokia.Noa.Sdk.Interface
@@ -27,6 +28,22 @@ namespace Nokia.Noa.Sdk.Interface
         {
             return TokenInfo != null && !string.IsNullOrEmpty(TokenInfo.OAuth20Token)
                    && TokenInfo.OAuth20TokenExpiry.ToUniversalTime() > DateTime.UtcNow;
+        }
+
+        TokenInformation IAccount.TokenInfo
+        {
+            get { return TokenInfo; }
+        }
+
+        UserInformation IAccount.UserInfo
+        {
+            get { return UserInfo; }
+        }
+
+        /// <summary>The profile the account holds (already complete: the profile is fetched at sign-in).</summary>
+        Task<ProfileInformation> IAccount.ProfileInfo
+        {
+            get { return Task.FromResult(ProfileInfo); }
         }
 
         /// <summary>Reads an account stored in the older one-line format (see Deserialise).</summary>

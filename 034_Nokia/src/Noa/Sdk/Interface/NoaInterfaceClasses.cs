@@ -104,7 +104,7 @@ namespace Nokia.Noa.Sdk.Interface
     /// Read-only view of the signed-in account; Token and TokenExpiry are what a client saves
     /// between sessions.
     /// </summary>
-    public interface IAccount
+    public partial interface IAccount
     {
         string Token { get; }
 

@@ -10,7 +10,7 @@ namespace Nokia.Noa.Sdk.Interface
     /// user details of a NoA account
     /// </summary>
     [DataContract(Namespace = "http://account.nokia.com/schemas/rest/v1_0", Name = "userInfo")]
-    internal class UserInformation
+    public class UserInformation
     {
         private string _email;
         /// <summary>
@@ -23,7 +23,7 @@ namespace Nokia.Noa.Sdk.Interface
         }
 
         [DataMember(Order = 1, Name = "accountId", IsRequired = true)]
-        internal string AccountId { get; set; }
+        public string AccountId { get; internal set; }
 
         [DataMember(Order = 2, Name = "username", IsRequired = false)]
         internal string UserName { get; set; }
@@ -60,7 +60,7 @@ namespace Nokia.Noa.Sdk.Interface
         internal TermsInformation TermsInfo { get; set; }
         internal DateTime LastSignInTimestamp { get; set; }
 
-        internal String SignedInUserName { get; set; }
+        public String SignedInUserName { get; internal set; }
 
         [DataMember(Order = 7, Name = "extensions", IsRequired = false)]
         internal Extensions extensions { get; set; }

@@ -8,7 +8,7 @@ namespace Nokia.Noa.Sdk.Utilities
     /// Literals shared across the SDK. Each value is compared or sent exactly as written, so
     /// editing a value is not the same as renaming a member.
     /// </summary>
-    class Constants
+    partial class Constants
     {
         #region Error Constants
 

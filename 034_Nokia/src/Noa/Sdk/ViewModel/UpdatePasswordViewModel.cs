@@ -217,7 +217,7 @@ namespace Nokia.Noa.Sdk.ViewModel
         public void DeleteAccount()
         {
             NoaEngine.Instance.SignOutCompleted += OnSignoutCompleted;
-            NoaEngine.Instance.SignOut(deleteAccount: true);
+            NoaEngine.Instance.SignOut(true);
         }
 
         private void OnSignoutCompleted(ErrorData error)

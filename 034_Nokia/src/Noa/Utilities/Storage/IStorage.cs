@@ -24,7 +24,7 @@ namespace Nokia.Noa.Utilities.Storage
         /// <param name="decrypt">decrypt? true by default</param>
         /// <param name="largeFile">presence of large image</param>
         /// <returns>Stored string</returns>
-        string Read(string filename, bool decrypt = true, bool largeFile = false);
+        string Read(string filename, bool decrypt = true, bool base64Decode = false);
 
         /// <summary>
         /// Delete a store

@@ -24,6 +24,7 @@ using Nokia.Music.Private.Types.FTU;
 using Nokia.Music.Private.Types.Home;
 using Nokia.Music.Private.Types.Views;
 using GarvaTo.Strings;
+using Nokia.Music;
 using Nokia.Music.Types;
 
 namespace GarvaTo.Droid.BackgroundAudio.Services

@@ -9,7 +9,7 @@ namespace Nokia.Noa.Sdk.Data.SerializationClasses
 	/// Starts at UnknownError; when several error elements arrive, the last one read wins.
 	/// </summary>
 	[DataContract(Namespace = "http://account.nokia.example/schemas/rest/v1_0")]
-	class shadowAccountCreationError
+	partial class shadowAccountCreationError
 	{
 		internal NoaErrorPrivate error = NoaErrorPrivate.UnknownError;
 

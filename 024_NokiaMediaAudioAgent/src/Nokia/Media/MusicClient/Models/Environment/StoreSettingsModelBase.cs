@@ -194,7 +194,7 @@ namespace Nokia.Media.MusicClient.Models.Environment
             FeatureConfiguration fc = new FeatureConfiguration()
             {
                 IsCreateRadioEnabled = false,
-                EnabledClients = new List<DeviceType>() { DeviceType.DesktopBrowser },
+                EnabledClients = new List<DeviceType>() { DeviceType.Web },
                 IsGigFinderEnabled = false,
                 IsHighQualityAudioEnabled = false,
                 IsLyricsEnabled = false,
@@ -209,7 +209,7 @@ namespace Nokia.Media.MusicClient.Models.Environment
 
                 IsALaCarteStoreEnabled = false,
                 IsTwoGDownloadsEnabled = false,
-                UnlimitedDownloadsStatus = UnlimitedDownloadsStatus.NotSupported,
+                UnlimitedDownloadsStatus = UnlimitedDownloadsStatus.None,
                 IsUnlimitedStreamingEnabled = false
             };
             return fc;

@@ -36,7 +36,7 @@ namespace GarvaTo.Droid.Views.Fragments.Mixes
         private GridLayoutManager _layoutManager;
         private RecyclerView _recyclerView;
         private ScrollListener _scrollListener;
-        private Types.Mix _selectedMix;
+        private Nokia.Music.Types.Mix _selectedMix;
 
         public MixesGroupView()
             : base(FullResource.Layout.mixes_group_view)
@@ -57,12 +57,12 @@ namespace GarvaTo.Droid.Views.Fragments.Mixes
             {
                 // Records the "see all" tap for analytics before navigating.
                 _recyclerView.RegisterNavigationControl(NavigationControl.RadioSeeAllMixes, false);
-                var mixGroup = ((JavaObjectWrapper<Types.MixGroup>)v.Tag).FromJavaObjectWrapper();
+                var mixGroup = ((JavaObjectWrapper<Nokia.Music.Types.MixGroup>)v.Tag).FromJavaObjectWrapper();
                 MixesViewModel.RadioGroupDrilldownCommand.Execute(mixGroup);
             }
             else
             {
-                var mix = ((JavaObjectWrapper<Types.Mix>)v.Tag).FromJavaObjectWrapper();
+                var mix = ((JavaObjectWrapper<Nokia.Music.Types.Mix>)v.Tag).FromJavaObjectWrapper();
                 // Remembered so a later context-menu action can act on the last tapped mix.
                 _selectedMix = mix;
                 MixesViewModel.SetNavigationPageName(NavigationPage.RadioMix);
@@ -76,10 +76,10 @@ namespace GarvaTo.Droid.Views.Fragments.Mixes
         /// Consumes the remembered mix once, clearing it, and runs the action off the UI thread on
         /// a serialized copy rather than the shared instance.
         /// </summary>
-        private void PerformActionWithSelectedMixAsync(Func<Types.Mix, System.Threading.Tasks.Task> func)
+        private void PerformActionWithSelectedMixAsync(Func<Nokia.Music.Types.Mix, System.Threading.Tasks.Task> func)
         {
             var mix = _selectedMix;
-            var selectedMix = mix != null ? Types.Mix.FromJTokenPrivate(mix.ToJToken(false), null) : null;
+            var selectedMix = mix != null ? Nokia.Music.Types.Mix.FromJTokenPrivate(mix.ToJToken(false), null) : null;
             _selectedMix = null;
             if (selectedMix != null)
             {
@@ -151,8 +151,8 @@ namespace GarvaTo.Droid.Views.Fragments.Mixes
                 // headings.
                 if (mixGroup.Mixes != null && mixGroup.Mixes.Count > 0)
                 {
-                    items.Add(new RecyclerViewItem<Types.MixGroup> { Item = mixGroup });
-                    items.AddRange(mixGroup.Mixes.Select(mix => new RecyclerViewItem<Types.Mix>() { Item = mix }));
+                    items.Add(new RecyclerViewItem<Nokia.Music.Types.MixGroup> { Item = mixGroup });
+                    items.AddRange(mixGroup.Mixes.Select(mix => new RecyclerViewItem<Nokia.Music.Types.Mix>() { Item = mix }));
                 }
             }
 

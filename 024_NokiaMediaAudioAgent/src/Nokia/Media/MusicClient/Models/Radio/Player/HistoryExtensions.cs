@@ -13,9 +13,9 @@ namespace Nokia.Media.MusicClient.Models.Radio.Player
         /// </summary>
         public static Mix GetCurrentStation(this IHistory history)
         {
-            var playHistoryEvent = history.Get(UserEventTarget.Play).FirstOrDefault();
-            var sourceHistoryEvent = history.Get(UserEventTarget.Source).FirstOrDefault();
-            var playMeHistoryEvent = history.Get(UserEventTarget.PlayMeButtonClick).FirstOrDefault();
+            var playHistoryEvent = history.Get(UserEventTarget.PlayerTrackStart).FirstOrDefault();
+            var sourceHistoryEvent = history.Get(UserEventTarget.URL).FirstOrDefault();
+            var playMeHistoryEvent = history.Get(UserEventTarget.PlayMe).FirstOrDefault();
             var mixHistoryEvent = history.Get(UserEventTarget.Mix).FirstOrDefault();
 
             var eventList = new List<UserEvent> { playHistoryEvent, sourceHistoryEvent, playMeHistoryEvent, mixHistoryEvent };
