@@ -456,6 +456,19 @@ namespace Nokia.Music
             string productId, CancellationToken? cancellationToken = null);
 
         /// <summary>
+        /// Acquires a product for the given user; the answer has the content links, or (202 Accepted)
+        /// the payment product id when it must be paid first (OpePaymentRequired).
+        /// </summary>
+        Task<Response<Nokia.Service.Media.Types.Purchase.AcquireProductResponse>> AcquireProductAsync(string userId, string productId, string paymentModel,
+            string usage, CancellationToken? cancellationToken = null);
+
+        /// <summary>
+        /// Acquires a product for the signed-in user; imei goes with an activated unlimited-downloads device.
+        /// </summary>
+        Task<Response<Nokia.Service.Media.Types.Purchase.AcquireProductResponse>> AcquireProductAsync(string productId, string paymentModel, string usage,
+            string imei, string affiliateId, CancellationToken? cancellationToken = null);
+
+        /// <summary>
         /// Get the subscription URL for an offering.
         /// </summary>
         /// <param name="mnc">Mobile network code.</param>

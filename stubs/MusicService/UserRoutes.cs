@@ -1,4 +1,4 @@
-// Stand-in for the music service's per-user services (history, relationships, play sessions, inbox, preferences, subscriptions).
+// Stand-in for the music service's per-user services (history, relationships, play sessions, inbox, preferences, subscriptions, purchases).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,6 +83,8 @@ namespace MusicService
                         return this.PlaySessions(request, caller);
                     case "subscriptions":
                         return this.Subscriptions(request);
+                    case "purchases":
+                        return this.Purchase(request);
                     case "transactions":
                         return NotFound("notransaction");
                     case "vouchers":
@@ -409,6 +411,30 @@ namespace MusicService
                 default:
                     return NotFound("nosubscription");
             }
+        }
+
+        /// <summary>
+        /// Acquiring a product (POST {"productid": ...}): the user has paid for nothing, so a known
+        /// product is answered 202 Accepted with the payment product id (opeId) to pay through the
+        /// payment service; no content links are given.
+        /// </summary>
+        private ServiceResponse Purchase(ServiceRequest request)
+        {
+            if (request.Method != "POST")
+            {
+                return NotFound();
+            }
+
+            var body = JObject.Parse(request.Body ?? "{}");
+            var product = this._catalogue.FindProduct((string)body["productid"]);
+            if (product == null)
+            {
+                return NotFound("productnotfound");
+            }
+
+            return ServiceResponse.Json(
+                new JObject { { "id", product["id"] }, { "opeId", "ope-" + (string)product["id"] }, { "paymentModel", (string)body["paymentmodel"] ?? "opeDevice" } },
+                HttpStatusCode.Accepted);
         }
 
         private ServiceResponse Inbox(ServiceRequest request, UserAccount user)

@@ -63,5 +63,33 @@ namespace Accessories.Tests
                 Assert.DoesNotContain("Portable Speaker", main.Substring(main.IndexOf("myDevicesList"), main.IndexOf("nearbyDevicesLLS") - main.IndexOf("myDevicesList")));
             }
         }
+
+        [Fact]
+        public void DisconnectFromTheDetailsAndConnectAgainFromTheList()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(OpenHeadset + "menu 1\nwait 3\nback\nwait 1\nshow\ntap Stereo Headset\nwait 4\nshow");
+                Assert.Contains("[messagebox] Disconnect: Disconnect Stereo Headset? -> OK", output);
+                string main = output.Substring(output.LastIndexOf("page: Nokia.DeviceHub.Views.MainPage"));
+                Assert.Contains("Stereo Headset | not connected", main);
+                Assert.Equal(new[] { "disconnect 00:1A:7D:DA:71:13", "connect 00:1A:7D:DA:71:13" },
+                    run.Received.Where(line => line.EndsWith("connect 00:1A:7D:DA:71:13")).ToArray());
+                string last = output.Substring(output.LastIndexOf("page: "));
+                Assert.Contains("ConnectionStatus: \"connected\"", last);
+            }
+        }
+
+        [Fact]
+        public void RemoveForgetsAndUnpairsTheAccessory()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(OpenHeadset + "menu 4\nwait 4\nshow");
+                Assert.Contains("unpair 00:1A:7D:DA:71:13", run.Received);
+                string main = output.Substring(output.LastIndexOf("page: Nokia.DeviceHub.Views.MainPage"));
+                Assert.DoesNotContain("Stereo Headset", main.Substring(main.IndexOf("myDevicesList"), main.IndexOf("nearbyDevicesLLS") - main.IndexOf("myDevicesList")));
+            }
+        }
     }
 }

@@ -13,8 +13,9 @@ using Xunit;
 namespace Payments.Tests
 {
     /// <summary>
-    /// Part 037 (payment states) against the payment service stand-in: the steps of a card purchase,
-    /// their error paths, and the unpaid answer ending in the payment failure step.
+    /// Part 037 (payment states) against the payment and music service stand-ins: the steps of a card purchase,
+    /// their error paths, and the unpaid answers (music service: payment required; payment service: refused)
+    /// ending in the payment failure step.
     /// </summary>
     [Collection("payment service")]
     public sealed class PaymentStateTests
@@ -100,20 +101,13 @@ namespace Payments.Tests
             factory.ProductForPurchase = subscription;
             factory.AccountResponse = new PaymentAccountResponse(true, "buyer", "buyer");
             factory.OpeProductId = "premium-monthly";
-            var adding = factory.Create<PaymentStateAddingCard>();
-            adding.CreditCard = NewCard("4111111111111111");
 
-            var purchase = Assert.IsType<PaymentStateCardPurchase>(await adding.ExecuteAsync());
-            var list = Assert.IsType<PaymentStateCardList>(await purchase.ExecuteAsync());
+            var list = await AddCardAsync(factory);
             var card = (CreditCard)list.Cards.Single();
             Assert.True(card.Default);
             Assert.Equal("**** 1111", card.CardNumber);
 
-            var choosing = list.ExecuteAsync();
-            list.CardCsc = "123";
-            list.PrimaryCommand.Execute(null);
-            var paying = Assert.IsType<PaymentStatePaymentInProgress>(await choosing);
-            var failed = Assert.IsType<PaymentStatePaymentFail>(await paying.ExecuteAsync());
+            var failed = Assert.IsType<PaymentStatePaymentFail>(await (await PayAsync(list)).ExecuteAsync());
 
             Assert.Equal(PaymentService.PurchaseRoutes.RefusedTitle, failed.ServiceErrorTitle);
             Assert.Equal(CallState.FAIL, subscription.PaymentResponse.Status);
@@ -130,11 +124,109 @@ namespace Payments.Tests
             Assert.Empty(this._service.Host.Accounts.Get("sessionless").Sessions);
         }
 
-        private PaymentStateFactory NewFactory(TestPaymentAccount account)
+        [Fact]
+        public async Task UnpaidMediaIsChargedForTheMusicServicesPaymentProductAndRefused()
         {
-            var musicClients = new TestMusicClientFactory(account.User);
+            var media = new Media("p202", true);
+            var factory = this.NewListenerFactory(media);
+
+            var preparing = Assert.IsType<PaymentStateInitialiseMediaPurchase>(await factory.Create<PaymentStateInitialise>().ExecuteAsync());
+            var determining = Assert.IsType<PaymentStateMediaPurchaseDeterminePaymentMethod>(await preparing.ExecuteAsync());
+            Assert.Equal(0.99, media.Price);
+            Assert.IsType<PaymentStateCardPurchase>(await determining.ExecuteAsync());
+            var failed = Assert.IsType<PaymentStatePaymentFail>(await (await PayAsync(await AddCardAsync(factory))).ExecuteAsync());
+
+            Assert.Equal(PaymentService.PurchaseRoutes.RefusedTitle, failed.ServiceErrorTitle);
+            Assert.Equal(CallState.FAIL, media.PaymentResponse.Status);
+            Assert.Null(media.ProductContentLinks);
+        }
+
+        [Fact]
+        public async Task MediaPaidThroughThePaymentServiceGetsTheDeliveredLinks()
+        {
+            var media = new Media("p202", true);
+            var factory = this.NewListenerFactory(media);
+            await factory.Create<PaymentStateInitialiseMediaPurchase>().ExecuteAsync();
+            var paying = await PayAsync(await AddCardAsync(factory));
+
+            this._service.Host.AuthorizesPayments = true;
+            try
+            {
+                Assert.IsType<PaymentStatePaymentSuccess>(await paying.ExecuteAsync());
+            }
+            finally
+            {
+                this._service.Host.AuthorizesPayments = false;
+            }
+
+            var link = Assert.Single(media.ProductContentLinks);
+            Assert.Equal("ope-p202", link.Id);
+            Assert.EndsWith("/content/ope-p202", link.Uri);
+        }
+
+        [Fact]
+        public async Task MediaTheMusicServiceDoesNotKnowFailsWithoutCharging()
+        {
+            var media = new Media("p999", true);
+            var paying = this.NewListenerFactory(media).Create<PaymentStatePaymentInProgress>();
+            paying.CreditCard = NewCard("4111111111111111");
+
+            var failed = Assert.IsType<PaymentStatePaymentFail>(await paying.ExecuteAsync());
+
+            Assert.Null(media.PaymentResponse);
+            Assert.Null(failed.ServiceErrorTitle);
+        }
+
+        [Fact]
+        public async Task SubscriptionTheMusicServiceWillNotSellEndsInGenericFailure()
+        {
+            var factory = this.NewListenerFactory(NewSubscription());
+
+            Assert.IsType<PaymentStateGenericFailure>(await factory.Create<PaymentStateInitialise>().ExecuteAsync());
+        }
+
+        [Fact]
+        public async Task TransactionTheMusicServiceNeverCompletesEndsInTransactionFailed()
+        {
+            var factory = this.NewListenerFactory(NewSubscription());
+            factory.TransactionId = "tx-unknown";
+
+            Assert.IsType<PaymentStateTransactionFailed>(await factory.Create<PaymentStateCompleteTransaction>().ExecuteAsync());
+        }
+
+        private PaymentStateFactory NewFactory(TestPaymentAccount account, string musicToken = null)
+        {
+            var musicClients = new TestMusicClientFactory(account.User, musicToken);
             var service = new OPEPaymentService(new TestPaymentSettings(this._service.Address), new TestDeviceInformation(), musicClients);
             return new PaymentStateFactory(account, service, musicClients);
+        }
+
+        /// <summary>
+        /// The music service's listener, signed in (a fresh token, so a fresh payment account), buying the product.
+        /// </summary>
+        private PaymentStateFactory NewListenerFactory(PurchasableProductBase product)
+        {
+            var grant = this._service.SignInListener();
+            var factory = this.NewFactory(new TestPaymentAccount(grant.UserId, true, true), grant.AccessToken);
+            factory.ProductForPurchase = product;
+            factory.AccountResponse = new PaymentAccountResponse(true, grant.UserId, grant.UserId);
+            return factory;
+        }
+
+        private static async Task<PaymentStateCardList> AddCardAsync(PaymentStateFactory factory)
+        {
+            var adding = factory.Create<PaymentStateAddingCard>();
+            adding.CreditCard = NewCard("4111111111111111");
+            var purchase = Assert.IsType<PaymentStateCardPurchase>(await adding.ExecuteAsync());
+            return Assert.IsType<PaymentStateCardList>(await purchase.ExecuteAsync());
+        }
+
+        private static async Task<PaymentStatePaymentInProgress> PayAsync(PaymentStateCardList list)
+        {
+            var choosing = list.ExecuteAsync();
+            list.CardCsc = "123";
+            list.PrimaryCommand.Execute(null);
+            return Assert.IsType<PaymentStatePaymentInProgress>(await choosing);
         }
 
         private static Subscription NewSubscription()

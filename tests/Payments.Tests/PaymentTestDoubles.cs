@@ -88,20 +88,23 @@ namespace Payments.Tests
     }
 
     /// <summary>
-    /// ... and its music client, signed in as the user (the payment calls travel through it).
+    /// ... and its music client, signed in as the user (the payment calls travel through it); with a
+    /// token of the music service stand-in its music calls are answered too.
     /// </summary>
     public sealed class TestMusicClientFactory : IMusicClientFactory
     {
         private readonly string _user;
+        private readonly string _token;
 
-        public TestMusicClientFactory(string user)
+        public TestMusicClientFactory(string user, string token = null)
         {
             this._user = user;
+            this._token = token ?? user;
         }
 
         public IMusicClient Create()
         {
-            return new MusicClient(new TestMusicSettings { AuthHeaderProvider = new TestAuth(this._user) });
+            return new MusicClient(new TestMusicSettings { AuthHeaderProvider = new TestAuth(this._user, this._token) });
         }
 
         private sealed class TestMusicSettings : FirstPartyClientSettings
@@ -125,15 +128,17 @@ namespace Payments.Tests
         private sealed class TestAuth : IAuthHeaderDataProvider
         {
             private readonly string _user;
+            private readonly string _token;
 
-            public TestAuth(string user)
+            public TestAuth(string user, string token)
             {
                 this._user = user;
+                this._token = token;
             }
 
             public Task<string> GetUserTokenAsync()
             {
-                return Task.FromResult(this._user);
+                return Task.FromResult(this._token);
             }
 
             public Task<string> GetUserIdAsync()

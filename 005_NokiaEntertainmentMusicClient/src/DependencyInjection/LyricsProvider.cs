@@ -7,7 +7,7 @@ namespace Nokia.Entertainment.Music.Client.DependencyInjection
         public LyricsModel Create()
         {
             // Not cached; each call builds a new model.
-            return new LyricsModel(Kernel_MusicClient.Get(), Kernel_Dispatcher.Get(), Kernel_PlayPosition.Get(), null);
+            return new LyricsModel(Kernel_MusicClient.Get(), Nokia.Music.Features.Platform.DispatcherExtensions.AsFeatureDispatcher(Kernel_Dispatcher.Get()), Kernel_PlayPosition.Get(), null);
         }
     }
 }

@@ -1,5 +1,6 @@
 using Nokia.Entertainment.Music.Client.Models.Protocol;
 using Nokia.Music.Features.Protocol;
+using UrlDecoder = Nokia.Entertainment.Music.Client.Models.Protocol.UrlDecoder;
 
 namespace Nokia.Entertainment.Music.Client.DependencyInjection
 {

@@ -7,7 +7,7 @@ namespace Nokia.Entertainment.Music.Client.DependencyInjection
         public UpdateEngine Create()
         {
             // Not cached; each call builds a new engine.
-            return new UpdateEngine(Kernel_Dispatcher.Get(), Kernel_MusicClient.Get());
+            return new UpdateEngine(Nokia.Music.Features.Platform.DispatcherExtensions.AsFeatureDispatcher(Kernel_Dispatcher.Get()), Kernel_MusicClient.Get());
         }
     }
 }

@@ -21,7 +21,7 @@ namespace Nokia.Entertainment.Music.Client.DependencyInjection
             _createCallCount++;
 
             // The device type is always reported as Console.
-            return new UserConcurrency(Kernel_MusicClientFactory.Get(), Kernel_AccountInfo.Get(), DeviceType.Console);
+            return new UserConcurrency(Kernel_MusicClientFactory.Get().Create(), DeviceType.NotSet);
         }
     }
 }

@@ -15,6 +15,8 @@ namespace Nokia.DeviceHub.Views {
 
         internal System.Windows.Controls.StackPanel WiFiPanel;
 
+        internal System.Windows.Controls.Button WiFiButton;
+
         internal System.Windows.Controls.StackPanel NfcPanel;
 
         private bool _contentLoaded;
@@ -32,6 +34,7 @@ namespace Nokia.DeviceHub.Views {
             this.BtPanel = ((System.Windows.Controls.StackPanel)(this.FindName("BtPanel")));
             this.BtToggle = ((Microsoft.Phone.Controls.ToggleSwitch)(this.FindName("BtToggle")));
             this.WiFiPanel = ((System.Windows.Controls.StackPanel)(this.FindName("WiFiPanel")));
+            this.WiFiButton = ((System.Windows.Controls.Button)(this.FindName("WiFiButton")));
             this.NfcPanel = ((System.Windows.Controls.StackPanel)(this.FindName("NfcPanel")));
         }
     }

@@ -225,7 +225,7 @@ namespace Nokia.Media.AudioAgent.Core
             Logger.Info(this, "DoTokenRefresh: refreshing anonymous user token");
             
             AnonAccountModel anonModel = new AnonAccountModel(
-                MusicApiFactory,
+                MusicApiFactory.Create(),
                 new FeatureSerialiser(Serialiser));
 
             // Asks for new anonymous user details by sending only the old refresh token.
@@ -256,7 +256,7 @@ namespace Nokia.Media.AudioAgent.Core
             // A new model per call, so nothing is shared between calls other than what
             // TryGetCachedAnonymousUserAsync reads.
             AnonAccountModel anonModel = new AnonAccountModel(
-                MusicApiFactory,
+                MusicApiFactory.Create(),
                 new FeatureSerialiser(Serialiser));
 
             // We need to use the 'TryGetCachedAnonymousUserAsync()' method because there will never

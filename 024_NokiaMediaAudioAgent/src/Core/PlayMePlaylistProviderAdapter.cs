@@ -6,6 +6,7 @@ using Nokia.Media.AudioAgent.Core.Data;
 using Nokia.Media.AudioAgent.Core.Data.Common;
 using Nokia.Media.AudioAgent.Core.Data.Types;
 using Nokia.Media.AudioAgent.Core.Extensions;
+using Nokia.Media.AudioAgent.Core.Models.CommonFeatures;
 using Nokia.Media.AudioAgent.Core.Models;
 using Nokia.Media.AudioAgent.Core.Models.Collections;
 using Nokia.Media.AudioAgent.Core.Models.History;
@@ -114,7 +115,7 @@ namespace Nokia.Media.AudioAgent.Core
                     return IsSharedMix
                         ? (Nokia.Music.Features.Playlists.IPlaylistProvider)
                             new Nokia.Music.Features.Playlists.PlayMePlaylistProvider(
-                                BackgroundDispatcher,
+                                new FeatureDispatcher(BackgroundDispatcher),
                                 _dataContext,
                                 MusicApiFactory.Create(),
                                 user,
@@ -124,7 +125,7 @@ namespace Nokia.Media.AudioAgent.Core
                                 Mix.Name ?? Resource.PanoPlayMeButton,
                                 false, new SerialisedPlaylistBufferFactory(this.Serialiser))
                         : new Nokia.Music.Features.Playlists.PlayMePlaylistProvider(
-                            BackgroundDispatcher,
+                            new FeatureDispatcher(BackgroundDispatcher),
                             _dataContext,
                             MusicApiFactory.Create(),
                             user,
@@ -406,7 +407,7 @@ namespace Nokia.Media.AudioAgent.Core
             var playMeUsageData = track.ToRadioUsageData(ApplicationCulture.Territory, Mix.Seeds.ToNacString());
             // A mix with any artist seed counts as artist radio. A mix with no seeds, or no artist
             // seeds, counts as song garvato.
-            playMeUsageData.RadioType = (Mix.Seeds != null && Mix.Seeds.Any(s => s.Type == SeedType.Artist))
+            playMeUsageData.RadioType = (Mix.Seeds != null && Mix.Seeds.Any(s => s.Type == SeedType.ArtistName || s.Type == SeedType.ArtistId))
                                             ? RadioProviderType.ArtistRadio
                                             : RadioProviderType.SongGarvaTo;
 

@@ -378,7 +378,7 @@ namespace Nokia.Media.AudioAgent.Core
                 if (currentTrack != null)
                 {
                     // Prefetching starts at the track after the current one.
-                    await StationProvider.PrefetchTracks(StationId, currentTrack.Tag.TrackIndex + 1);
+                    await StationProvider.PrefetchTracks(StationId, currentTrack.Tag.TrackIndex + 1, true);
                 }
             }
             finally

@@ -25,7 +25,7 @@ namespace Nokia.Media.MusicClient.DependencyInjection
             {
                 return _NokiaAccountProxy;
             }
-            Nokia.Media.MusicClient.Models.Account.NokiaAccountProxy nokiaAccountProxy;
+            Nokia.Media.MusicClient.Models.Environment.NokiaAccountProxy nokiaAccountProxy;
             lock (typeof(Nokia.Media.MusicClient.Models.Account.INokiaAccountProxy))
             {
                 if (null != _NokiaAccountProxy)
@@ -34,7 +34,7 @@ namespace Nokia.Media.MusicClient.DependencyInjection
                 }
                 // Settings and the interface are constructor arguments, so they are resolved while
                 // this type's lock is held, before the proxy exists.
-                nokiaAccountProxy = new Nokia.Media.MusicClient.Models.Account.NokiaAccountProxy(
+                nokiaAccountProxy = new Nokia.Media.MusicClient.Models.Environment.NokiaAccountProxy(
                         Nokia.Media.MusicClient.DependencyInjection.Kernel_NokiaAccountSettings.Get(depth + 1),
                         Nokia.Media.MusicClient.DependencyInjection.Kernel_NoaInterface.Get(depth + 1));
                 // From here on, a cycle back to this kernel returns this proxy even though its

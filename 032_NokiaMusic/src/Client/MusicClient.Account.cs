@@ -665,5 +665,15 @@ namespace Nokia.Music
         {
             return this.RunAsync(new GetProductStoreLinksCommand { Platform = platform, ProductId = productId }, cancellationToken);
         }
+
+        public Task<Response<Nokia.Service.Media.Types.Purchase.AcquireProductResponse>> AcquireProductAsync(string userId, string productId, string paymentModel, string usage, CancellationToken? cancellationToken = null)
+        {
+            return this.RunAsync(new AcquireProductCommand { UserId = userId, ProductId = productId, PaymentModel = paymentModel, Usage = usage }, cancellationToken);
+        }
+
+        public Task<Response<Nokia.Service.Media.Types.Purchase.AcquireProductResponse>> AcquireProductAsync(string productId, string paymentModel, string usage, string imei, string affiliateId, CancellationToken? cancellationToken = null)
+        {
+            return this.RunAsync(new AcquireProductCommand { ProductId = productId, PaymentModel = paymentModel, Usage = usage, Imei = imei, AffiliateId = affiliateId }, cancellationToken);
+        }
     }
 }

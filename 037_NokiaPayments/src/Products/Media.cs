@@ -1,6 +1,6 @@
 using Nokia.Music;
 using Nokia.Music.Private;
-using Nokia.Music.Private.Types.Acquire;
+using Nokia.Service.Media.Types.Purchase;
 using Nokia.Music.Types;
 using Nokia.Payments.PaymentService;
 using Nokia.Payments.PaymentService.OPECommands.Extensions;

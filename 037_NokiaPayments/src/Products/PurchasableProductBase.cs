@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Nokia.Music.Private.Types.Acquire;
+using Nokia.Service.Media.Types.Purchase;
 using Nokia.Payments.PaymentService.ServiceModels;
 using Nokia.Payments.PaymentService.XmlData;
 using Nokia.Payments.States;

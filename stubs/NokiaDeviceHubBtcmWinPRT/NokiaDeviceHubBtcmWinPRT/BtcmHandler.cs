@@ -1,7 +1,8 @@
 // Stand-in for the Bluetooth core manager's discovery: reports each simulated accessory in range, once per
 // start and again every few seconds while discovery runs. A paired classic accessory that is not connected is
-// reported (UNAVAILABLE) only when its state has changed, twice: the first report says it went away, the second
-// that it is in range again (the app's discoverer reads the pair so); further cycles leave it as the app has it.
+// reported (UNAVAILABLE) only when its state has changed: the app's discoverer reads a first UNAVAILABLE as gone
+// and a second one as in range again. On a change the service's own state callback was the first, so one report
+// follows; first seen after a start, two. Further cycles leave it as the app has it.
 using System.Collections.Generic;
 using System.Threading;
 using Nokia_DeviceHub_AppRpcServer;
@@ -41,11 +42,17 @@ namespace NokiaDeviceHubBtcmWinPRT
                     DEVICE_STATE state = ServiceChannel.StateOf(a);
                     bool pairedIdle = a.Paired && !a.LowEnergy && state == DEVICE_STATE.DEVICE_STATE_UNAVAILABLE;
                     DEVICE_STATE last;
-                    bool changed = !reported.TryGetValue(a.Address, out last) || last != state;
+                    bool known = reported.TryGetValue(a.Address, out last);
+                    bool changed = !known || last != state;
                     reported[a.Address] = state;
                     if (pairedIdle && !changed) continue;
                     cb.DeviceStateChanged(a.Address, a.Name, a.ClassOfDevice, state);
-                    if (pairedIdle) cb.DeviceStateChanged(a.Address, a.Name, a.ClassOfDevice, state);
+                    if (pairedIdle && !known)
+                    {
+                        // The app handles each report on its own task: the second goes once the first is handled.
+                        Thread.Sleep(300);
+                        cb.DeviceStateChanged(a.Address, a.Name, a.ClassOfDevice, state);
+                    }
                     cb.SignalStrengthChanged(a.Address, a.SignalStrength);
                 }
             }

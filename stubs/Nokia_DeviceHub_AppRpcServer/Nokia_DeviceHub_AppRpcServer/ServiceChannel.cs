@@ -48,9 +48,20 @@ namespace Nokia_DeviceHub_AppRpcServer
             callback?.DeviceStateChanged(a.Address, a.Name, a.ClassOfDevice, StateOf(a));
         }
 
+        /// <summary>
+        /// Radio on: ON. Radio off: OFF, then UNKNOWN once the radio has settled (the app reads the radio's state again
+        /// on ON or UNKNOWN; OFF alone leaves its switch waiting).
+        /// </summary>
         private static void OnRadioChanged(bool on)
         {
             callback?.RadioStateChanged(on ? RADIO_STATE.RADIO_STATE_ON : RADIO_STATE.RADIO_STATE_OFF);
+            if (!on)
+            {
+                System.Threading.Tasks.Task.Delay(300).ContinueWith(_ =>
+                {
+                    if (!AccessoryWorld.RadioOn) callback?.RadioStateChanged(RADIO_STATE.RADIO_STATE_UNKNOWN);
+                });
+            }
         }
     }
 }

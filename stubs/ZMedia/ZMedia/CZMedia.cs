@@ -190,7 +190,7 @@ namespace ZMedia
             var song = Store.Song(songId);
             if (song == null)
             {
-                return default(LocalMediaTrackData);
+                return new LocalMediaTrackData { SongId = songId, Deleted = true };
             }
 
             var album = Store.Album(song.AlbumId);

@@ -15,5 +15,8 @@ namespace ZMedia
         public int PlayIndex;
         public bool IsProtected;
         public bool ParentalAdvisory;
+
+        /// <summary>True when the song is no longer in the collection (the id names nothing).</summary>
+        public bool Deleted;
     }
 }

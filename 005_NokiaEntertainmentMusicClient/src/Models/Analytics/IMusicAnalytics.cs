@@ -15,6 +15,12 @@ namespace Nokia.Entertainment.Music.Client.Models.Analytics
     internal interface IMusicAnalytics : IInitialisable
     {
         /// <summary>
+        /// Whether the user lets usage data be collected (stored; on until the user turns it off).
+        /// While off, nothing is recorded.
+        /// </summary>
+        bool Enabled { get; set; }
+
+        /// <summary>
         /// Records an action with an optional value; sendImmediately writes the queue out at once
         /// instead of with the next batch.
         /// </summary>
@@ -24,9 +30,14 @@ namespace Nokia.Entertainment.Music.Client.Models.Analytics
 
         void LogRadioUsage(AnalyticsEventType eventType, RadioStation radioStation);
 
-        void LogDownloadStart(DownloadItem download);
+        /// <summary>
+        /// Records a mix started from a playlist provider, with where it was started from.
+        /// </summary>
+        void LogRadioUsage(AnalyticsEventType eventType, IPlaylistProvider playlistProvider, string source);
 
-        void LogDownloadCompleted(DownloadItem download);
+        void LogDownloadStart(IDownload download);
+
+        void LogDownloadCompleted(IDownload download);
 
         void LogDownloadTotalOnCompletion(int total, int succeeded, int temporaryFailed, int permanentFailed);
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
@@ -57,6 +58,22 @@ namespace Nokia.Entertainment.Music.Client.Models.Analytics
         [Inject]
         public IUserEntitlements UserEntitlements { private get; set; }
 
+        internal const string EnabledSettingKey = "MusicAnalyticsEnabled";
+
+        public bool Enabled
+        {
+            get
+            {
+                object value;
+                return !ApplicationData.Current.LocalSettings.Values.TryGetValue(EnabledSettingKey, out value) || !(value is bool) || (bool)value;
+            }
+
+            set
+            {
+                ApplicationData.Current.LocalSettings.Values[EnabledSettingKey] = value;
+            }
+        }
+
         protected override Task<bool> InitialiseCore()
         {
             var folder = Path.Combine(ApplicationData.Current.LocalFolder.Path, FolderName);
@@ -107,7 +124,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Analytics
             FlushInBackground();
         }
 
-        public void LogDownloadStart(DownloadItem download)
+        public void LogDownloadStart(IDownload download)
         {
             if (download != null)
             {
@@ -115,12 +132,27 @@ namespace Nokia.Entertainment.Music.Client.Models.Analytics
             }
         }
 
-        public void LogDownloadCompleted(DownloadItem download)
+        public void LogDownloadCompleted(IDownload download)
         {
             if (download != null)
             {
-                Enqueue(AnalyticsEventType.DownloadCompleted, download.Id, null);
+                Enqueue(AnalyticsEventType.DownloadCompleted, download.Id, new Dictionary<string, object> { { "status", download.DownloadStatus.ToString() } });
             }
+        }
+
+        public void LogRadioUsage(AnalyticsEventType eventType, IPlaylistProvider playlistProvider, string source)
+        {
+            if (playlistProvider == null)
+            {
+                return;
+            }
+
+            var seed = playlistProvider.Seeds != null ? playlistProvider.Seeds.FirstOrDefault() : null;
+            Enqueue(eventType, seed != null ? seed.ToString() : null, new Dictionary<string, object>
+            {
+                { "source", source },
+                { "streaming", playlistProvider.IsStreamingPlaylist }
+            });
         }
 
         public void LogDownloadTotalOnCompletion(int total, int succeeded, int temporaryFailed, int permanentFailed)
@@ -188,6 +220,11 @@ namespace Nokia.Entertainment.Music.Client.Models.Analytics
 
         private void Enqueue(AnalyticsEventType eventType, string value, IDictionary<string, object> details)
         {
+            if (!Enabled)
+            {
+                return;
+            }
+
             var entry = new Dictionary<string, object>
             {
                 { "time", DateTime.UtcNow.ToString("o") },

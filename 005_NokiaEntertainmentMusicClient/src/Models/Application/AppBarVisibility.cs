@@ -5,11 +5,31 @@ namespace Nokia.Entertainment.Music.Client.Models.Application
     /// </summary>
     internal sealed class AppBarVisibility : IAppBarVisibility
     {
-        public AppBarVisibility()
-        {
-            Visible = true;
-        }
+        private bool _visible = true;
 
-        public bool Visible { get; set; }
+        public event System.Action VisiblityChanged;
+
+        public bool Visible
+        {
+            get
+            {
+                return _visible;
+            }
+
+            set
+            {
+                if (_visible == value)
+                {
+                    return;
+                }
+
+                _visible = value;
+                var handler = VisiblityChanged;
+                if (handler != null)
+                {
+                    handler();
+                }
+            }
+        }
     }
 }

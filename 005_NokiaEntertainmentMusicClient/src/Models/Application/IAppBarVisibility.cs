@@ -6,5 +6,10 @@ namespace Nokia.Entertainment.Music.Client.Models.Application
     internal interface IAppBarVisibility
     {
         bool Visible { get; set; }
+
+        /// <summary>
+        /// Raised when Visible changes.
+        /// </summary>
+        event System.Action VisiblityChanged;
     }
 }

@@ -105,7 +105,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Application
                 frame.GoBack();
                 if (Navigating != null)
                 {
-                    Navigating(frame.CurrentSourcePageType.Name);
+                    Navigating(new Nokia.Music.Features.UserHistory.NavigationFields { NavigateUri = frame.CurrentSourcePageType.Name });
                 }
             }
             else
@@ -207,7 +207,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Application
 
             if (Navigating != null)
             {
-                Navigating(type.Name);
+                Navigating(new Nokia.Music.Features.UserHistory.NavigationFields { NavigateUri = type.Name });
             }
         }
 

@@ -66,6 +66,8 @@ namespace Nokia.Entertainment.Music.Client.Models.Download
 
         public DateTime CreationTime { get; private set; }
 
+        public HttpStatusCodeExtended StatusCode { get; private set; }
+
         public int RetryCount { get; set; }
 
         public IStorageFile ResultantFile { get; private set; }
@@ -175,6 +177,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Download
         /// </summary>
         public void InterpretStatus(HttpStatusCodeExtended statusCode, IDeviceNetworkInformation networkInformation)
         {
+            StatusCode = statusCode;
             switch (statusCode)
             {
                 case HttpStatusCodeExtended.OK:

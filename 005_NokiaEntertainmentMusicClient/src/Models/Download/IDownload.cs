@@ -28,6 +28,11 @@ namespace Nokia.Entertainment.Music.Client.Models.Download
         DownloadStatus DownloadStatus { get; }
 
         /// <summary>
+        /// The transfer's last outcome (an HTTP status, or why there was none).
+        /// </summary>
+        HttpStatusCodeExtended StatusCode { get; }
+
+        /// <summary>
         /// 0 to 100.
         /// </summary>
         double Progress { get; }

@@ -117,7 +117,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Errors
             try
             {
                 clientLogItem.Category = "ExceptionLogger";
-                clientLogItem.Client = UserEventClientType.Music.ToString();
+                clientLogItem.Client = UserEventClientType.Windows8Tablet.ToString();
                 clientLogItem.Version = _versionModel.PackageVersion.ToString();
 
                 clientLogItem.Message = string.Format("{0}: {1}: {2}", ex.Message, ex.HResult, ex.GetType().Name);

@@ -37,7 +37,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites {
             var response = await this.MusicClient.GetUserRelationshipsAsync(
                                    this.Account.Id,
                                    new List<RelationshipTypes> {
-                                   RelationshipTypes.Favorites
+                                   RelationshipTypes.Favourite
                                    },
                                    1);
             if (response.Succeeded) {

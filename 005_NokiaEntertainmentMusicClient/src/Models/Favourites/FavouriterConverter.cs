@@ -27,7 +27,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
             if (relationship.Relations != null && relationship.Relations.Count > 0)
             {
                 // Only the IsFavorite relation decides the flag; other relation types are ignored.
-                var favouriteRelation = relationship.Relations.OfType<FavouriteRelation>().FirstOrDefault(x => x.Type == RelationshipTypes.IsFavorite);
+                var favouriteRelation = relationship.Relations.OfType<FavouriteRelation>().FirstOrDefault(x => x.Type == RelationshipTypes.Favourite);
                 isAutoFavourite = favouriteRelation != null && favouriteRelation.IsAutoFavourite;
             }
 

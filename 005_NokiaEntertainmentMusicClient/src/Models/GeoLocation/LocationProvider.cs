@@ -88,14 +88,11 @@ namespace Nokia.Entertainment.Music.Client.Models.GeoLocation
 
                 if (null != geoposition)
                 {
-                    // Accuracy is truncated to whole metres. Timestamp is the server time of this
-                    // call, not the time of the fix.
+                    // The service's location carries the position only (no accuracy or time).
                     return new Location()
                     {
-                        HorizontalAccuracy = (int)geoposition.Coordinate.Accuracy,
                         Latitude = geoposition.Coordinate.Latitude,
                         Longitude = geoposition.Coordinate.Longitude,
-                        Timestamp = ServerTime.UtcNow,
                     };
                 }
             }

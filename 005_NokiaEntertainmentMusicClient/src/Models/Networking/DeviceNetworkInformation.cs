@@ -150,7 +150,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Networking
                 {
                     // Any connection that is not on the cellular interface types is reported as
                     // 802.11 wireless.
-                    NetworkConnectionType = IsCellularDataEnabled ? NetworkConnectionType.Cellular : NetworkConnectionType.Wireless802_11;
+                    NetworkConnectionType = IsCellularDataEnabled ? NetworkConnectionType.Cellular : NetworkConnectionType.Wifi;
                 }
                 else
                 {

@@ -925,14 +925,14 @@ using Nokia.Music.Types;
                     var playMeProvider = this._playlistProvider as PlayMePlaylistProvider;
                     if (playMeProvider != null)
                     {
-                        this.IsPremiumRadio = this.AudioQualityManager.Quality == SoundQuality.Premium;
-                        this.IsStandardRadio = !(this.AudioQualityManager.Quality == SoundQuality.Premium);
+                        this.IsPremiumRadio = this.AudioQualityManager.Quality == SoundQuality.High;
+                        this.IsStandardRadio = !(this.AudioQualityManager.Quality == SoundQuality.High);
                     }
                     else
                     {
                         var radioProvider = this._playlistProvider as RadioPlaylistProviderBase;
-                        this.IsPremiumRadio = (radioProvider != null && radioProvider.RadioStation != null && radioProvider.RadioStation.Quality == SoundQuality.Premium);
-                        this.IsStandardRadio = (radioProvider != null && radioProvider.RadioStation != null && !(radioProvider.RadioStation.Quality == SoundQuality.Premium));
+                        this.IsPremiumRadio = (radioProvider != null && radioProvider.RadioStation != null && radioProvider.RadioStation.Quality == SoundQuality.High);
+                        this.IsStandardRadio = (radioProvider != null && radioProvider.RadioStation != null && !(radioProvider.RadioStation.Quality == SoundQuality.High));
                     }
                     this.UpdateTransportControlStatus();
 
@@ -1013,7 +1013,7 @@ using Nokia.Music.Types;
             {
                 // All() is true for an empty seed list, so a PlayMe provider with no seeds also
                 // never counts as the same.
-                if (newPlaylist.Seeds.All(x => x.Type == Seed.SeedType.AggregationSuggestion))
+                if (newPlaylist.Seeds.All(x => x.Type == SeedType.UserId))
                 {
                     // Allow repeated clicks on Play Me button while it is (re)loading list of tracks (MOMDEV-10011)
                     return false;

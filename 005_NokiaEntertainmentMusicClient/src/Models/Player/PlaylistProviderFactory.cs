@@ -9,6 +9,7 @@ using Nokia.Entertainment.Music.Client.Models.MyMusic;
 using Nokia.Entertainment.Music.Client.Models.Premium;
 using Nokia.Entertainment.Music.Client.Models.Radio.Data;
 using Nokia.Entertainment.Music.Client.Models.Radio.Mix;
+using GarvaToPlaylistProvider = Nokia.Entertainment.Music.Client.Models.Radio.Mix.GarvaToPlaylistProvider;
 using Nokia.Entertainment.Music.Client.Models.Radio.Offline;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Player;
@@ -48,7 +49,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
 
             // One audiobook album seed anywhere in the collection is enough to route the whole
             // collection to the my-music queue, whatever other seeds it holds.
-            if (seeds.FirstOrDefault(x => x.Type == Seed.SeedType.AudiobookAlbum) != null)
+            if (seeds.FirstOrDefault(x => x.Type == SeedType.FileId) != null)
             {
                 var myMusicQueue = Kernel_MyMusicQueue.Get();
                 await myMusicQueue.ConfigureAsync(trackId, seeds);
@@ -58,7 +59,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
 
             // All() is true for an empty collection, so no seeds at all also ends up here: a
             // generic PlayMe when streaming, an exception when offline.
-            if (seeds.All(x => x.Type == Seed.SeedType.Unknown))
+            if (seeds.All(x => x.Type == SeedType.Unknown))
             {
                 if (isStreamingPlaylist)
                 {
@@ -73,7 +74,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
 
             // Only the first Playlist seed is used; any further Playlist or Artist seeds in the
             // collection are ignored on this path.
-            var seed = seeds.FirstOrDefault(x => x.Type == Seed.SeedType.Playlist);
+            var seed = seeds.FirstOrDefault(x => x.Type == SeedType.MixId);
             if (seed != null)
             {
                 if (isStreamingPlaylist)
@@ -95,7 +96,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
             {
                 // Seeds of types other than Artist are dropped. If none are Artist, artistNames is
                 // empty, the title falls back to the PlayMe text and no station record is written.
-                var artistSeeds = seeds.Where(x => x.Type == Seed.SeedType.Artist).ToList();
+                var artistSeeds = seeds.Where(x => x.Type == SeedType.ArtistName).ToList();
                 var artistNames = artistSeeds.Select(x => x.Data).ToList();
 
                 if (isStreamingPlaylist)
@@ -123,7 +124,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
         private static string ToArtistNameString(IEnumerable<Seed> seeds)
         {
             var names = seeds
-                .Where(x => x.Type == Seed.SeedType.Artist)
+                .Where(x => x.Type == SeedType.ArtistName)
                 .Select(x => x.Data)
                 .ToArray();
 
@@ -260,7 +261,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
             // The positional null/false/null arguments are passed as is; quality is read from the
             // injected-kernel manager at construction time, not from the station record.
             return new PlayMePlaylistProvider(
-                Kernel_Dispatcher.Get(),
+                Nokia.Music.Features.Platform.DispatcherExtensions.AsFeatureDispatcher(Kernel_Dispatcher.Get()),
                 Kernel_CommonMusicDataContext.Get(),
                 Kernel_MusicClient.Get(),
                 (IUserId)Kernel_Account.Get(),

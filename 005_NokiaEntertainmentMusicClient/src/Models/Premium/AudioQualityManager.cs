@@ -200,7 +200,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Premium
             {
                 if(!UseHighQuality())
                 {
-                    return SoundQuality.Standard;
+                    return SoundQuality.Normal;
                 }
 
                 return SoundQuality.High;
@@ -210,12 +210,12 @@ namespace Nokia.Entertainment.Music.Client.Models.Premium
             // injection has set it.
             if(DeviceIdentifier.IsNokiaDevice)
             {
-                return SoundQuality.Standard;
+                return SoundQuality.Normal;
             }
 
             // Non-entitled users on devices that are not Nokia devices fall back to the power
             // saving quality.
-            return SoundQuality.Powersave;
+            return SoundQuality.Low;
         }
     }
 }

@@ -81,7 +81,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Protocol
                 
                 // Runs after the switch, so any popup event or queued playback is set up before
                 // the page opens.
-                Navigation.NavigateTo(redirect.PageType, parameters);
+                Navigation.NavigateTo(redirect.PageType, (Nokia.Music.Features.Navigation.INavigationParameters)parameters);
                 result = true;
             }
 

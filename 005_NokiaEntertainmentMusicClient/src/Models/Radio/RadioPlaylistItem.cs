@@ -85,6 +85,14 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio
             get { return _track.AlbumName; }
         }
 
+        /// <summary>
+        /// The track's length (the service gives it in seconds).
+        /// </summary>
+        public TimeSpan Duration
+        {
+            get { return TimeSpan.FromSeconds(_track.Duration); }
+        }
+
         public bool ParentalAdvisory
         {
             get { return _track.ParentalAdvisory; }

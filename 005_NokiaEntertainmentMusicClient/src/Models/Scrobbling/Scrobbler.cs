@@ -91,7 +91,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Scrobbling
         /// </summary>
         public void Undislike()
         {
-            this.ThumbCore(UserEventAction.UnDislike);
+            this.ThumbCore(UserEventAction.Undislike);
         }
 
         private void Player_Playing(IPlaylistItem currentPlaylistItem, TimeSpan playPos)
@@ -108,7 +108,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Scrobbling
 
         private void PlayerOnSkippedBackwards(IPlaylistItem currentPlaylistItem, TimeSpan playPos)
         {
-            this.ScrobblePlayEvent(UserEventAction.Backskip, currentPlaylistItem, playPos, true);
+            this.ScrobblePlayEvent(UserEventAction.SkipPrev, currentPlaylistItem, playPos, true);
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Scrobbling
                        {
                            DeviceId = this.DeviceIdentifier.DeviceId,
                            Action = action,
-                           ClientType = UserEventClientType.Unmanaged,
+                           ClientType = UserEventClientType.Other,
                            ClientVersion = this.VersionModel.PackageVersion.ToString(),
                            DateTime = ServerTime.UtcNow,
                            Location = this._lastKnownLocation,

@@ -4,7 +4,7 @@ using Nokia.Music.Types;
 
 namespace Nokia.Entertainment.Music.Client.Models.Search
 {
-    internal interface IStoreSearchSuggestions
+    internal interface IStoreSearchSuggestions : ISearchSuggestionsBase
     {
 
     }

@@ -40,7 +40,7 @@ using Nokia.Music.Types;
         {
             set
             {
-                _sharingLinkModel = new SharingLinkModel(value);
+                _sharingLinkModel = new SharingLinkModel(value.Create());
             }
         }
 

@@ -160,13 +160,13 @@ namespace Nokia.Entertainment.Music.Client.Models.Thumbs
             if (provider == null)
                 return false;
 
-            if (provider.Seeds.Any(x => x.Type == Nokia.Music.Private.Types.Seed.SeedType.Radiostation ||
-                                            x.Type == Nokia.Music.Private.Types.Seed.SeedType.SmartRadioStation))
+            if (provider.Seeds.Any(x => x.Type == SeedType.UserId ||
+                                            x.Type == SeedType.PlayMe))
             {
                 return LastPlayWasPlayMeFirstTime;
             }
 
-            if (provider.Seeds.All(x => x.Type == Nokia.Music.Private.Types.Seed.SeedType.Track))
+            if (provider.Seeds.All(x => x.Type == SeedType.FileId))
                 return true;
 
             return false;

@@ -2,6 +2,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Tiles
 {
     using Nokia.Entertainment.Music.Client.Logging;
     using Nokia.Entertainment.Music.Client.Models.Radio.Data;
+    using Nokia.Entertainment.Music.Client.Models.MyMusic.Local;
     using Nokia.Entertainment.Music.Client.ViewModels.Radio;
     using Nokia.Music.Features.Playlists;
     using Nokia.Music.Features.Platform;
@@ -336,7 +337,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Tiles
 
                 var rt = new WicRenderTarget(d2DFactory, b, props);
 
-                rt.TextAntialiasMode = TextAntialiasMode.Cleartype;
+                rt.TextAntialiasMode = SharpDX.Direct2D1.TextAntialiasMode.Cleartype;
 
                 Logger.Debug(this, "Starting draw.");
 

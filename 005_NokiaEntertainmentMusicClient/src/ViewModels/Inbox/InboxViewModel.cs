@@ -85,17 +85,17 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Inbox
         {
             switch (message.Type)
             {
-                case InboxMessageType.NewRelease:
+                case InboxMessageType.Release:
                     ShowProductPage(message);
                     break;
-                case InboxMessageType.NewFeaturedGig:
-                case InboxMessageType.FavouriteArtistGig:
+                case InboxMessageType.Gig:
+                case InboxMessageType.Gigs:
                     NavigateToArtistPage(message);
                     break;
-                case InboxMessageType.Message:
+                case InboxMessageType.Unknown:
                     HandleLink(message);
                     break;
-                case InboxMessageType.DailyFeaturedArtist:
+                case InboxMessageType.Error:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException();
@@ -130,7 +130,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Inbox
         {
             // Repeats the caller's type check so the method can be called from elsewhere; a
             // NewRelease message of another class is ignored silently.
-            if (m.Type != InboxMessageType.NewRelease)
+            if (m.Type != InboxMessageType.Release)
             {
                 return;
             }

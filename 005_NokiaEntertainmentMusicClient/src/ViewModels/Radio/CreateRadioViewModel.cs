@@ -366,7 +366,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
             {
                 SeedCollection currentSeeds = currentProvider.Seeds;
                 var seeds = currentSeeds
-                    .Where(x => x.Type == Seed.SeedType.Artist)
+                    .Where(x => x.Type == SeedType.ArtistName)
                     .Select(x => x.Data)
                     .ToList();
 

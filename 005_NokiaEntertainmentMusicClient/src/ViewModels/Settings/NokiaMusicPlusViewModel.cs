@@ -203,8 +203,8 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Settings
         private bool CanPurchaseSubscription()
         {
             return (this.Subscription.FreeTrial ||
-                    this.Subscription.Status == SubscriptionStatus.FreeTrial || 
-                    this.Subscription.Status == SubscriptionStatus.New) && 
+                    this.Subscription.Status == SubscriptionStatus.AdFreeTrial || 
+                    this.Subscription.Status == SubscriptionStatus.None) && 
                     this.Subscription.TransactionState != SubscriptionTransactionState.Working;
         }
 
@@ -269,7 +269,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Settings
         private bool CanStartFreeTrial()
         {
             return (this.ApplicationConfiguration.Offerings != null &&
-                    this.ApplicationConfiguration.Offerings.GetPremiumOfferingOfType(SubscriptionType.FreeTrial, true) != null &&
+                    this.ApplicationConfiguration.Offerings.GetPremiumOfferingOfType(SubscriptionType.PremiumMixes, true) != null &&
                     this.Subscription.Status.IsEligibleForFreeTrialState());
         }
 
@@ -301,7 +301,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Settings
         {
             // A New subscription starts the trial at once. If the state is also settled, the
             // branch below calls the same method a second time.
-            if (this.Subscription.Status == SubscriptionStatus.New)
+            if (this.Subscription.Status == SubscriptionStatus.None)
             {
                 await this.SubscriptionOnSubscriptionChanged();
             }
@@ -438,7 +438,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Settings
             {
                 // The free-trial offering is fetched with true here and with false in the purchase
                 // branch below.
-                PremiumOffering premiumOffering = this.ApplicationConfiguration.Offerings.GetPremiumOfferingOfType(SubscriptionType.FreeTrial, true);
+                PremiumOffering premiumOffering = this.ApplicationConfiguration.Offerings.GetPremiumOfferingOfType(SubscriptionType.PremiumMixes, true);
                 if (premiumOffering != null)
                 {
                     this.FreeTrialPricePeriodMessage = string.Format(Translation.NokiaMusicPlusTrialPeriodMessage, premiumOffering.MembershipDays);
@@ -453,7 +453,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Settings
                 // User is eligible to upgrade on an active trial or was recently subscribed
                 if (this.ApplicationConfiguration.Offerings != null)
                 {
-                    PremiumOffering premiumOffering = this.ApplicationConfiguration.Offerings.GetPremiumOfferingOfType(SubscriptionType.FreeTrial, false);
+                    PremiumOffering premiumOffering = this.ApplicationConfiguration.Offerings.GetPremiumOfferingOfType(SubscriptionType.PremiumMixes, false);
                     if (premiumOffering != null)
                     {
                         // Example: a price of 9.99 in the client's currency format and 30
@@ -477,7 +477,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Settings
                             this.Subscription.Price.ToString(this.ApplicationConfiguration.ClientConfiguration.CurrencyFormat),
                             this.Subscription.UpgradeRenewalDate.GetValueOrDefault().ToString("m"));
                 }
-                else if(this.Subscription.Status == SubscriptionStatus.CancelledAutoRenewal)
+                else if(this.Subscription.Status == SubscriptionStatus.Cancelled)
                 {
                     this.SubscriptionTypeText = Translation.NokiaMusicPlusPaymentDetailsSubCancelledBody;
                     this.PaymentDetails = FormatRenewalDaysRemainingText(this.Subscription.UpgradeRenewalDaysRemaining);

@@ -63,8 +63,8 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.StaticNotifications
         /// <summary>
         /// Called when the Navigation service performs a navigation call
         /// </summary>
-        /// <param name="page">The page being navigated to.</param>
-        void OnNavigating(string page)
+        /// <param name="page">Where the navigation goes.</param>
+        void OnNavigating(Nokia.Music.Features.UserHistory.NavigationFields page)
         {
             ApplyStatusChange();
         }

@@ -28,7 +28,7 @@ namespace Nokia.Entertainment.Music.Client.Views.Search
         protected override async void LoadDataForView(INavigationParameters parameters)
         {
             DataContext = ViewModel;
-            await ViewModel.SearchAsync(parameters != null ? parameters.Id : null);
+            await ViewModel.SearchAsync(parameters != null ? parameters.TryGetId() : null);
         }
 
         protected override void CleanDataFromView(NavigationMode navigationMode)

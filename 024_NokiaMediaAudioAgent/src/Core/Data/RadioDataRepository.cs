@@ -43,6 +43,85 @@ namespace Nokia.Media.AudioAgent.Core.Data
         private readonly Func<RadioDataContext, int, IRecentlyPlayedTrackData, IQueryable<RecentlyPlayedTrackData>> _queryRecentlyPlayedLocalAlbums;
         private readonly Func<RadioDataContext, int, IQueryable<RecentlyPlayedTrackData>> _queryRecentlyPlayedTracks;
 
+        /// <summary>
+        /// Opens the radio database through the factory and prepares the station, request, session and recently
+        /// played queries.
+        /// </summary>
+        public RadioDataRepository(IRadioDataContextFactory radioDataContextFactory)
+            : base(radioDataContextFactory)
+        {
+            _fetchTrack = (db, id, name, artist) => db.RecentlyPlayedTracks
+                .Where(t => (id == null || t.Id == id) && t.Name == name && t.ArtistName == artist);
+            _firstRedundantTrack = (db, count) => db.RecentlyPlayedTracks
+                .OrderByDescending(t => t.LastPlayedDate)
+                .Skip(count)
+                .First();
+            _queryArtistRadioExists = (db, artists, playbackMode) => db.RadioStations
+                .Where(s => s.RadioType == RadioProviderType.Artist && s.PlaybackMode == playbackMode)
+                .AsEnumerable()
+                .Any(s => SameArtists(db.ArtistData.Where(a => a.RadioInstanceId == s.RadioInstanceId).Select(a => a.ArtistName), artists));
+            _queryArtistRadioRequestData = (db, radioInstanceId) => db.RequestData.OfType<ArtistRadioRequestData>()
+                .FirstOrDefault(r => r.RadioInstanceId == radioInstanceId);
+            _queryIGarvaToRequestData = (db, radioInstanceId) => db.RequestData.OfType<GarvaToRequestData>()
+                .FirstOrDefault(r => r.RadioInstanceId == radioInstanceId);
+            _queryIPlayMeRequestData = (db, radioInstanceId) => db.RequestData.OfType<PlayMeRadioRequestData>()
+                .FirstOrDefault(r => r.RadioInstanceId == radioInstanceId);
+            _queryInitialisationStatus = (db, radioInstanceId) => db.RadioStations
+                .Where(s => s.RadioInstanceId == radioInstanceId)
+                .Select(s => s.InitialisationStatus)
+                .FirstOrDefault();
+            _queryLastPlayedRadioTrack = db => db.ActiveRadioStation
+                .Join(db.RadioStations, a => a.RadioInstanceId, s => s.RadioInstanceId, (a, s) => s)
+                .Join(db.Tracks, s => new { s.RadioInstanceId, s.PlayIndex }, t => new { t.RadioInstanceId, t.PlayIndex }, (s, t) => t)
+                .FirstOrDefault();
+            _queryLastRadioUsageDataByStation = (db, radioStation) => db.Usage
+                .Where(u => u.Seed == radioStation)
+                .OrderByDescending(u => u.Id)
+                .FirstOrDefault();
+            _queryGarvaToStationByRequestParams = (db, radioStationApiId, playbackMode) => db.RadioStations
+                .Where(s => s.RadioType == RadioProviderType.Mix && s.PlaybackMode == playbackMode)
+                .Join(db.RequestData.OfType<GarvaToRequestData>().Where(r => r.RadioStationApiId == radioStationApiId),
+                    s => s.RadioInstanceId, r => r.RadioInstanceId, (s, r) => s)
+                .FirstOrDefault();
+            _queryGarvaToStationByStationId = (db, radioStationApiId) => db.RequestData.OfType<GarvaToRequestData>()
+                .Where(r => r.RadioStationApiId == radioStationApiId)
+                .Cast<IGarvaToRequestData>();
+            _queryMvhNewListUpdated = (db, radioInstanceId) => db.RadioStations
+                .Where(s => s.RadioInstanceId == radioInstanceId)
+                .Select(s => s.MvhNewListUpdated)
+                .FirstOrDefault();
+            _queryPlayMeRadioStationByRequestParams = (db, radioStationId, playbackMode) => db.RadioStations
+                .FirstOrDefault(s => s.RadioInstanceId == radioStationId && s.RadioType == RadioProviderType.PlayMe && s.PlaybackMode == playbackMode);
+            _queryPlaySessionData = (db, sessionId) => db.PlaySessions.FirstOrDefault(p => p.SessionId == sessionId);
+            _queryPlaySessionDataWithUserIdAndSeeds = (db, userId, seeds) => db.PlaySessions
+                .FirstOrDefault(p => p.UserId == userId && p.Seeds == seeds);
+            _queryAllPlaySessionDataWithUserIdAndSeeds = (db, userId, seeds) => db.PlaySessions
+                .Where(p => p.UserId == userId && p.Seeds == seeds);
+            _queryPreviewRadioRequestData = (db, radioInstanceId) => db.RequestData.OfType<PreviewRadioRequestData>()
+                .FirstOrDefault(r => r.RadioInstanceId == radioInstanceId);
+            _queryPreviewRadioStationByRequestParams = (db, entityId, playbackMode) => db.RadioStations
+                .Where(s => s.RadioType == RadioProviderType.Preview && s.PlaybackMode == playbackMode)
+                .Join(db.RequestData.OfType<PreviewRadioRequestData>().Where(r => r.EntityId == entityId),
+                    s => s.RadioInstanceId, r => r.RadioInstanceId, (s, r) => s)
+                .FirstOrDefault();
+            _queryRecentlyPlayedLocalAlbums = (db, count, trackToExclude) => db.RecentlyPlayedTracks
+                .Where(t => t.RadioInstanceId == string.Empty && (trackToExclude == null || t.Id != trackToExclude.Id))
+                .OrderByDescending(t => t.LastPlayedDate)
+                .Take(count);
+            _queryRecentlyPlayedTracks = (db, count) => db.RecentlyPlayedTracks
+                .OrderByDescending(t => t.LastPlayedDate)
+                .Take(count);
+        }
+
+        /// <summary>
+        /// Whether a station's artists are the given ones (any order, names compared as the user typed them).
+        /// </summary>
+        private static bool SameArtists(IEnumerable<string> stationArtists, IEnumerable<string> artists)
+        {
+            var stored = new HashSet<string>(stationArtists, StringComparer.OrdinalIgnoreCase);
+            return stored.Count > 0 && stored.SetEquals(artists);
+        }
+
         public void Add(IRadioTrackData track)
         {
             // Any other implementation of IRadioTrackData is ignored without an error.

@@ -32,6 +32,43 @@ namespace Nokia.Media.AudioAgent.Core.Data
 		private readonly global::System.Func<RadioDataContext, string, int, RadioTrackData> _queryTrack;
 		private readonly global::System.Func<RadioDataContext, string, int, int, IQueryable<RadioTrackData>> _queryTracks;
 		private readonly global::System.Func<RadioDataContext, RadioHighQualityAudioData> queryHighQualityAudioData;
+		/// <summary>
+		/// Opens the radio database through the factory (artist request rows load with their artists) and prepares
+		/// the queries every repository of it runs.
+		/// </summary>
+		public RadioDataRepositoryBase(IRadioDataContextFactory radioDataContextFactory)
+		{
+			if (radioDataContextFactory == null)
+			{
+				throw new ArgumentNullException("radioDataContextFactory");
+			}
+
+			if (_loadOptions == null)
+			{
+				var loadOptions = new DataLoadOptions();
+				loadOptions.LoadWith<ArtistRadioRequestData>(r => r.Artists);
+				_loadOptions = loadOptions;
+			}
+
+			this._contextFactory = radioDataContextFactory;
+			this._context = radioDataContextFactory.Create(_loadOptions);
+			this.QueryArtistData = (db, radioInstanceId) => db.ArtistData.Where(a => a.RadioInstanceId == radioInstanceId);
+			this.QueryRadioStation = (db, radioInstanceId) => db.RadioStations.FirstOrDefault(s => s.RadioInstanceId == radioInstanceId);
+			this.QueryRequestData = (db, radioInstanceId) => db.RequestData.FirstOrDefault(r => r.RadioInstanceId == radioInstanceId);
+			this.QueryStationIsHighQuality = (db, radioInstanceId) => db.Tracks.Any(t => t.RadioInstanceId == radioInstanceId && t.HighQualitySource != null);
+			this.QueryTrackByEntityId = (db, radioInstanceId, entityId) => db.Tracks.FirstOrDefault(t => t.RadioInstanceId == radioInstanceId && t.EntityId == entityId);
+			this.QueryTracks = (db, radioInstanceId) => db.Tracks.Where(t => t.RadioInstanceId == radioInstanceId);
+			this._queryActiveRadioInstanceId = db => db.ActiveRadioStation.FirstOrDefault();
+			this._queryAllTracks = db => db.Tracks;
+			this._queryRadioSkipData = (db, territory) => db.SkipData.FirstOrDefault(s => s.Territory == territory);
+			this._queryTrack = (db, radioInstanceId, playIndex) => db.Tracks.FirstOrDefault(t => t.RadioInstanceId == radioInstanceId && t.PlayIndex == playIndex);
+			this._queryTracks = (db, radioInstanceId, playIndex, count) => db.Tracks
+				.Where(t => t.RadioInstanceId == radioInstanceId && t.PlayIndex >= playIndex)
+				.OrderBy(t => t.PlayIndex)
+				.Take(count);
+			this.queryHighQualityAudioData = db => db.HighQualityAudioData.FirstOrDefault();
+		}
+
 		[Inject]
 		public IMusicClientLogger ClientLogger { internal get; set; }
 		protected RadioDataContext Context

@@ -79,7 +79,7 @@ namespace Nokia.Media.AudioAgent.Core.DependencyInjection
             {
                 if (_MusicClientFactory != null) return _MusicClientFactory;
                 
-                _MusicClientFactory = new BackgroundMusicApiFactory(musicClientLogger: Kernel_MusicClientLogger.Get(depth + 1), applicationCulture: Kernel_ApplicationCulture.Get(depth + 1), entertainmentServiceApiSettings: Kernel_EntertainmentServiceApiSettings.Get(depth + 1), nokiaAccountSettings: Kernel_NokiaAccountSettings.Get(depth + 1), versionModel: Kernel_VersionModel.Get(depth + 1));
+                _MusicClientFactory = new BackgroundMusicApiFactory(musicClientLogger: Kernel_MusicClientLogger.Get(depth + 1), applicationCulture: Kernel_ApplicationCulture.Get(depth + 1), entertainmentServiceApiSettings: Kernel_EntertainmentServiceApiSettings.Get(depth + 1), nokiaAccountSettings: Kernel_NokiaAccountSettings.Get(depth + 1), version: Kernel_VersionModel.Get(depth + 1));
             }
 
             ((BackgroundMusicApiFactory)_MusicClientFactory)
@@ -252,7 +252,7 @@ namespace Nokia.Media.AudioAgent.Core.DependencyInjection
             {
                 if (_UserEventFactory != null) return _UserEventFactory;
 
-                _UserEventFactory = new UserEventFactory(geoProvider: Kernel_GeoProvider.Get(depth + 1), userLocationPermission: Kernel_UserLocationPermission.Get(depth + 1), settingsProvider: Kernel_ClientSharedSettingsProvider.Get(depth + 1), storeSettings: Kernel_StoreSettings.Get(depth + 1), deviceInfo: Kernel_DeviceInfo.Get(depth + 1), deviceIdentifiers: Kernel_DeviceIdentifiers.Get(depth + 1), versionModel: Kernel_VersionModel.Get(depth + 1), deviceNetworkInformation: Kernel_DeviceNetworkInformation.Get(depth + 1));
+                _UserEventFactory = new UserEventFactory(geoProvider: Kernel_GeoProvider.Get(depth + 1), userLocationPermission: Kernel_UserLocationPermission.Get(depth + 1), clientSharedSettingsProvider: Kernel_ClientSharedSettingsProvider.Get(depth + 1), storeSettings: Kernel_StoreSettings.Get(depth + 1), deviceInfo: Kernel_DeviceInfo.Get(depth + 1), deviceIdentifiers: Kernel_DeviceIdentifiers.Get(depth + 1), versionModel: Kernel_VersionModel.Get(depth + 1), deviceNetworkInformation: Kernel_DeviceNetworkInformation.Get(depth + 1));
             }
 
             return _UserEventFactory;
@@ -279,7 +279,7 @@ namespace Nokia.Media.AudioAgent.Core.DependencyInjection
             {
                 if (_History != null) return _History;
                 
-                _History = new BackgroundHistory(dataRepositoryProvider: Kernel_RadioDataRepositoryProvider.Get(depth + 1), serialiser: Kernel_Serialiser.Get(depth + 1), musicClientLogger: Kernel_MusicClientLogger.Get(depth + 1), musicAndVideoModel: Kernel_MusicAndVideoModel.Get(depth + 1));
+                _History = new BackgroundHistory(dataRepositoryProvider: Kernel_RadioDataRepositoryProvider.Get(depth + 1), serialiser: Kernel_Serialiser.Get(depth + 1), logger: Kernel_MusicClientLogger.Get(depth + 1), musicAndVideo: Kernel_MusicAndVideoModel.Get(depth + 1));
             }
 
             return _History;
@@ -318,7 +318,7 @@ namespace Nokia.Media.AudioAgent.Core.DependencyInjection
         private static IMediaCache _MediaCache;
         public static IMediaCache Get(int depth = 0)
         {
-            return _MediaCache = new MediaCache(serialiser: Kernel_Serialiser.Get(depth + 1), simpleDownload: Kernel_SimpleDownload.Get(depth + 1), deviceNetworkInformation: Kernel_DeviceNetworkInformation.Get(depth + 1));
+            return _MediaCache = new MediaCache(serialiser: Kernel_Serialiser.Get(depth + 1), simpleDownload: Kernel_SimpleDownload.Get(depth + 1), networkInformation: Kernel_DeviceNetworkInformation.Get(depth + 1));
         }
 
         public static void Clear()

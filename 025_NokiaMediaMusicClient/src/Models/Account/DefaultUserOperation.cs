@@ -32,9 +32,9 @@ namespace Nokia.Media.MusicClient.Models.Account
             // The anon flag wins over the silent sign-in flag; with both false the operation needs
             // a signed-in user. Example: (true, true) gives CanExecuteOnAnon, (false, true) gives
             // ShouldAttemptSilentSignIn.
-            AccountStateRequirement =canExecuteWithAnonAccount ? AccountStateRequirement.CanExecuteOnAnon 
-                : shouldAttemptSilentSignin ? AccountStateRequirement.ShouldAttemptSilentSignIn 
-                                                 : AccountStateRequirement.ShouldBeSignedInUser;
+            AccountStateRequirement =canExecuteWithAnonAccount ? AccountStateRequirement.Anonymous
+                : shouldAttemptSilentSignin ? AccountStateRequirement.SilentSignIn
+                                                 : AccountStateRequirement.SignIn;
         }
 
         /// <summary>

@@ -210,7 +210,7 @@ namespace Nokia.Media.MusicClient.Models.Account
         public bool CheckUserHasValidNmuOnAnotherDevice(IUserSubscriptions subscriptions)
         {
             bool result = false;
-            Subscription subscription = null;
+            Nokia.Music.Private.Types.Account.Subscription subscription = null;
 
             if (subscriptions != null)
             {
@@ -485,7 +485,7 @@ namespace Nokia.Media.MusicClient.Models.Account
 
                 // Only the first subscription returned is parsed into the stored settings; an
                 // empty or missing list leaves them unchanged.
-                IList<Subscription> subscription = response.Result.Subscriptions;
+                IList<Nokia.Music.Private.Types.Account.Subscription> subscription = response.Result.Subscriptions;
                 if (subscription != null && 
                     subscription.Count > 0)
                 {

@@ -240,7 +240,7 @@ namespace Nokia.Media.MusicClient.Models.Account
 
                 // Only the first active or cancelled entry is considered; if it is not of the
                 // music type, a later music entry is not looked at.
-                Subscription nmuSubscription = subscriptions.Subscriptions.FirstOrDefault(x => x.Status == SubscriptionStatus.Active || x.Status == SubscriptionStatus.Cancelled);
+                Nokia.Music.Private.Types.Account.Subscription nmuSubscription = subscriptions.Subscriptions.FirstOrDefault(x => x.Status == SubscriptionStatus.Active || x.Status == SubscriptionStatus.Cancelled);
                 
                 if (nmuSubscription != null && 
                     nmuSubscription.Type == SubscriptionType.UnlimitedMusic && 
@@ -304,7 +304,7 @@ namespace Nokia.Media.MusicClient.Models.Account
 		/// <param name="settings">The settings.</param>
 		private void SaveCacheToIsolatedStorage(NmuSettings settings)
 		{
-			ISerialiser serialiser = Kernel_Serialiser.Get(StorageType.Standard);
+			ISerialiser serialiser = Kernel_Serialiser.Get();
 
 			try
 			{
@@ -328,7 +328,7 @@ namespace Nokia.Media.MusicClient.Models.Account
         /// <returns></returns>
         protected bool LoadCacheFromIsolatedStorage()
         {
-            ISerialiser serialiser = Kernel_Serialiser.Get(StorageType.Standard);
+            ISerialiser serialiser = Kernel_Serialiser.Get();
 
             if (serialiser == null)
             {

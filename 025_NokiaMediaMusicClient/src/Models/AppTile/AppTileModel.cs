@@ -104,7 +104,7 @@ namespace Nokia.Media.MusicClient.Models.AppTile
             }
             catch (TypeInitializationException e)
             {
-                ClientLogger.LogAsync(e);
+                ClientLogger.LogAsync(e, ClientLogCategory.UnhandledException);
                 Debugger.Break();
             }
         }

@@ -9,7 +9,7 @@ namespace GarvaTo.Droid
     public partial class Resource
     {
         /// <summary>Resource Id values.</summary>
-        public class Id
+        public partial class Id
         {
             // aapt resource value: 0x7f0900c3
             public const int AdvertDetail = 2131493059;
@@ -1602,7 +1602,7 @@ namespace GarvaTo.Droid
             }
         }
 
-        public class Integer
+        public partial class Integer
         {
 
             // aapt resource value: 0x7f070002

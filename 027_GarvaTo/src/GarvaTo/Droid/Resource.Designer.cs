@@ -3,7 +3,6 @@
 namespace GarvaTo.Droid {
 	
 	
-	[System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 
 		public static void UpdateIdValues() {

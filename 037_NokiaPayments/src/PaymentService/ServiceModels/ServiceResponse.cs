@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Nokia.Music.Private.Types.Acquire;
+using Nokia.Service.Media.Types.Purchase;
 using Nokia.Payments.PaymentService.XmlData;
 
 namespace Nokia.Payments.PaymentService.ServiceModels

@@ -334,7 +334,7 @@ namespace Android.App
 
         // ------------------------------------------------------------ navigation
 
-        public void StartActivityForResult(Intent intent, int requestCode)
+        public virtual void StartActivityForResult(Intent intent, int requestCode)
         {
             AndroidHost.Current.StartActivity(this, intent, null, requestCode);
         }

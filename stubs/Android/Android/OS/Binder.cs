@@ -28,13 +28,13 @@ namespace Android.OS
             bool handled;
             lock (this)
             {
-                handled = OnTransact(code, data, reply, (int)flags);
+                handled = OnTransact(code, data, reply, flags);
             }
             if (reply != null) reply.SetDataPosition(0);
             return handled;
         }
 
-        protected virtual bool OnTransact(int code, Parcel data, Parcel reply, int flags)
+        protected virtual bool OnTransact(int code, Parcel data, Parcel reply, TransactionFlags flags)
         {
             if (code == BinderConsts.InterfaceTransaction)
             {

@@ -51,6 +51,26 @@ namespace Windows.Foundation
             get { return this.Y + this.Height; }
         }
 
+        /// <summary>Becomes the overlap of this rectangle and rect (an empty rectangle when they do not overlap).</summary>
+        public void Intersect(Rect rect)
+        {
+            double left = global::System.Math.Max(X, rect.X);
+            double top = global::System.Math.Max(Y, rect.Y);
+            double right = global::System.Math.Min(X + Width, rect.X + rect.Width);
+            double bottom = global::System.Math.Min(Y + Height, rect.Y + rect.Height);
+            if (right < left || bottom < top)
+            {
+                X = Y = 0;
+                Width = Height = 0;
+                return;
+            }
+
+            X = left;
+            Y = top;
+            Width = right - left;
+            Height = bottom - top;
+        }
+
         public bool Contains(Point point)
         {
             return point.X >= this.X && point.X <= this.Right && point.Y >= this.Y && point.Y <= this.Bottom;

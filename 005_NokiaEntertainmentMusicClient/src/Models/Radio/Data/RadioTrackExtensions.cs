@@ -19,7 +19,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
         /// <param name="serviceStation">The service version of the radio station.</param>
         /// <param name="kind">The local station kind.</param>
         /// <returns>A local, persistable version of the radio station.</returns>
-        public static RadioStation ToRadioStation(this Mix serviceStation, RadioStationKind kind)
+        public static RadioStation ToRadioStation(this Mix serviceStation, RadioStationKind kind = RadioStationKind.Standard)
         {
             // Kinds other than Create and Standard keep an empty TypeData.
             string typeData = string.Empty;
@@ -29,7 +29,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
                     // Only artist seeds are kept, so the stored list can be read back by
                     // GetArtistNames; seeds of other types are dropped.
                     typeData = SerialisationUtility.SerialiseArtists(serviceStation.Seeds
-                        .Where(x => x.Type == global::Nokia.Music.Private.Types.Seed.SeedType.Artist)
+                        .Where(x => x.Type == global::Nokia.Music.Types.SeedType.ArtistName)
                         .Select(x => x.Data)
                         .ToList());
                     break;
@@ -48,7 +48,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
             var rs = new RadioStation
             {
                 Name = Limit(serviceStation.Name, 50),
-                Description = Limit(serviceStation.MessageText, 50),
+                Description = Limit(serviceStation.Description, 50),
                 TrackCount = serviceStation.TrackCount,
                 Artwork200x200 = serviceStation.Thumb200Uri == null ? null : serviceStation.Thumb200Uri.OriginalString,
                 ParentalAdvisory = serviceStation.ParentalAdvisory,

@@ -303,7 +303,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Groups
             {
                 // Lookups run on the background dispatcher. Every collection change inside goes
                 // back through Dispatch.ToUi.
-                _ = Dispatch.ToBackground(() => OnPlaylistItemChangedCore(oldplaylistitem, playlistitem));
+                Dispatch.ToBackground(() => OnPlaylistItemChangedCore(oldplaylistitem, playlistitem));
             }
             else
             {

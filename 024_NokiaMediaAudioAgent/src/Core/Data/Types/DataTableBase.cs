@@ -33,6 +33,17 @@ namespace Nokia.Media.AudioAgent.Core.Data.Types
             return true;
         }
 
+        /// <summary>
+        /// Sets the field and raises the change events for the named column, whether or not the value differs (for
+        /// setters that decide themselves what counts as a change).
+        /// </summary>
+        protected void Set<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            OnPropertyChanging(propertyName);
+            field = value;
+            OnPropertyChanged(propertyName);
+        }
+
         protected void OnPropertyChanging(string propertyName)
         {
             var handler = PropertyChanging;

@@ -15,7 +15,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Logging
         /// <param name="ex">The Exception to log</param>
         /// <param name="category">The category of exception.</param>
         /// <param name="otherInfoItems">Key Value pairs of other data to associate with the log.</param>
-        void Log(Exception ex, ClientLogCategory category, bool fatal, params KeyValuePair<string, string>[] otherInfoItems);
+        void Log(Exception ex, ClientLogCategory category, bool fatal = false, params KeyValuePair<string, string>[] otherInfoItems);
 
         /// <summary>
         /// Logs the specified exception asynchronously.

@@ -51,7 +51,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Logging
             _serialiser.EnsureFolderExists(ErrorSubmissionFolder);
         }
 
-        public void Log(Exception ex, ClientLogCategory category, bool fatal, params KeyValuePair<string, string>[] otherInfo)
+        public void Log(Exception ex, ClientLogCategory category, bool fatal = false, params KeyValuePair<string, string>[] otherInfo)
         {
             try
             {

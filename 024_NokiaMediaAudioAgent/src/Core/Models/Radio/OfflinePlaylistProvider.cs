@@ -13,6 +13,7 @@ using Nokia.Media.MusicClient.Translations;
 using Nokia.Music.Types;
 using Nokia.Media.AudioAgent.Core.Models;
 using Nokia.Service.Media.Types.Radio;
+using Nokia.Utilities.Logging;
 
 namespace Nokia.Media.AudioAgent.Core.Models.Radio
 {
@@ -362,7 +363,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Radio
 
                 // The cache is checked before the sources are read, because a track only counts as
                 // playable once HighQualitySource or StandardSource is set.
-                await CheckCacheForTrack(product, forceDownload: true);
+                await CheckCacheForTrack(product, onlyFromCache: true);
 
                 if ((product.HighQualitySource ?? product.StandardSource) != null)
                 {

@@ -58,7 +58,7 @@ namespace Garvato.Droid.Backgroundaudio {
 		/// <summary>
 		/// Reads arguments in the order the callback Proxy writes them.
 		/// </summary>
-		protected override bool OnTransact (int code, Android.OS.Parcel data, Android.OS.Parcel reply, int flags)
+		protected override bool OnTransact (int code, Android.OS.Parcel data, Android.OS.Parcel reply, Android.OS.TransactionFlags flags)
 		{
 			switch (code) {
 			case BinderConsts.InterfaceTransaction:

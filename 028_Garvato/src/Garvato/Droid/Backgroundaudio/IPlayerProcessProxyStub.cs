@@ -90,7 +90,7 @@ namespace Garvato.Droid.Backgroundaudio {
 		/// Unpacks each call in the exact order Proxy wrote it; reading fields in a different order
 		/// or type misaligns every later read.
 		/// </summary>
-		protected override bool OnTransact (int code, Android.OS.Parcel data, Android.OS.Parcel reply, int flags)
+		protected override bool OnTransact (int code, Android.OS.Parcel data, Android.OS.Parcel reply, Android.OS.TransactionFlags flags)
 		{
 			switch (code) {
 			// Framework query for the interface name; it carries no interface token, so it is

@@ -41,7 +41,7 @@ namespace Garvato.Droid.Backgroundaudio {
 		{
 			return this;
 		}
-		protected override bool OnTransact (int code, Android.OS.Parcel data, Android.OS.Parcel reply, int flags)
+		protected override bool OnTransact (int code, Android.OS.Parcel data, Android.OS.Parcel reply, Android.OS.TransactionFlags flags)
 		{
 			switch (code) {
 			case BinderConsts.InterfaceTransaction:

@@ -54,7 +54,7 @@ namespace Garvato.Droid.Backgroundaudio {
 		/// <summary>
 		/// Dispatches by code; the argument and result layouts must mirror the Proxy methods below.
 		/// </summary>
-		protected override bool OnTransact (int code, Android.OS.Parcel data, Android.OS.Parcel reply, int flags)
+		protected override bool OnTransact (int code, Android.OS.Parcel data, Android.OS.Parcel reply, Android.OS.TransactionFlags flags)
 		{
 			switch (code) {
 			case BinderConsts.InterfaceTransaction:

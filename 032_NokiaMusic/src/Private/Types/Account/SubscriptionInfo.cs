@@ -25,7 +25,27 @@ namespace Nokia.Music.Private.Types.Account
         /// <summary>
         /// Subscription is not activa in the region defined by the client.
         /// </summary>
-        WrongSubscriptionTerritory = 3
+        WrongSubscriptionTerritory = 3,
+
+        /// <summary>
+        /// The subscription is held through another provider.
+        /// </summary>
+        OtherProviderSubscription = 4,
+
+        /// <summary>
+        /// The subscription was bought in another store.
+        /// </summary>
+        OtherStoreGarvaToSubscription = 5,
+
+        /// <summary>
+        /// The product is already in the user's collection.
+        /// </summary>
+        AlreadyInCollection = 6,
+
+        /// <summary>
+        /// The user's music pass must be refreshed.
+        /// </summary>
+        RefreshMusicPass = 7
     }
 
     /// <summary>

@@ -458,7 +458,7 @@ namespace Nokia.Noa.Sdk.Communication
                                     // error.
                                     if (string.IsNullOrEmpty(response1) && webexception.Status == WebExceptionStatus.UnknownError && string.IsNullOrEmpty(webexception.Response.ResponseUri.ToString()))
                                     {
-                                        this.Request = WebRequest.CreateHttp("http://account.example");
+                                        this.Request = WebRequest.CreateHttp(ClientConfig.ServerAddress("http://account.example"));
                                         this.Request.AllowAutoRedirect = false;
                                         this.Request.Method = "HEAD";
                                         this._requestForServerTime = true;

@@ -165,8 +165,8 @@ namespace Nokia.Noa.Sdk.Interface
                 {
                     // API calls use the base address plus the REST path. Provisioning uses the
                     // bare base address.
-                    ClientConfig.ServerUrl = serverUrls[(int)url] + Constants.RestUrl;
-                    Constants.ProvisioningServerUrl = serverUrls[(int)url];
+                    ClientConfig.ServerUrl = ClientConfig.ServerAddress(serverUrls[(int)url]) + Constants.RestUrl;
+                    Constants.ProvisioningServerUrl = ClientConfig.ServerAddress(serverUrls[(int)url]);
                 }
 
                 else

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using Nokia.Music.Private.Types.Acquire;
+using Nokia.Service.Media.Types.Purchase;
 using Nokia.Payments.PaymentService.XmlData;
 
 namespace Nokia.Payments.PaymentService.OPECommands.Extensions
@@ -51,7 +51,7 @@ namespace Nokia.Payments.PaymentService.OPECommands.Extensions
             {
                  rootObject = JObject.Parse(responseString);
                 // Transform the MC acquire response to Content Links
-                 responseObject = AcquireProductResponse.FromJToken(rootObject, null);
+                 responseObject = AcquireProductResponse.Parse(rootObject);
                 // A reply without content links still succeeds and returns an empty list.
                 if (responseObject.ContentLinks != null)
                 {

@@ -27,6 +27,10 @@ namespace Windows.UI.Xaml
         public static readonly DependencyProperty TagProperty =
             DependencyProperty.Register("Tag", typeof(object), typeof(FrameworkElement), null);
 
+        /// <summary>The laid-out height as a property (the stand-in does no layout: it stays 0).</summary>
+        public static readonly DependencyProperty ActualHeightProperty =
+            DependencyProperty.Register("ActualHeight", typeof(double), typeof(FrameworkElement), new PropertyMetadata(0d));
+
         public static readonly DependencyProperty WidthProperty =
             DependencyProperty.Register("Width", typeof(double), typeof(FrameworkElement), new PropertyMetadata(double.NaN));
 

@@ -10,7 +10,7 @@ namespace Nokia.Music.Features.Protocol
     /// <summary>
     /// Defines a class that can lookup a RedirectDestination for a given uri.
     /// </summary>
-    public interface IUriTypeMapper
+    public interface IUriTypeMapper : IUriMapper
     {
         /// <summary>
         /// Gets the RedirectDestination for a given uri.

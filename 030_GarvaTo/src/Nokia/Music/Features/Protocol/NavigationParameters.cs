@@ -5,7 +5,7 @@ namespace Nokia.Music.Features.Protocol
     /// <summary>
     /// Manages how parameters are passed and retrieved when navigating via protocol uris.
     /// </summary>
-    public sealed class NavigationParameters : INavigationParameters
+    public sealed class NavigationParameters : INavigationParameters, Navigation.INavigationParameters
     {
         public const string ModeKey = "Mode";
 
@@ -130,5 +130,14 @@ namespace Nokia.Music.Features.Protocol
         }
 
         #endregion
+
+        /// <summary>
+        /// The same load mode as the navigation layer names it, so the parameters of an app link
+        /// can be handed to page navigation as they are.
+        /// </summary>
+        global::Nokia.Entertainment.Music.Client.Models.Application.PageLoadMode Navigation.INavigationParameters.PageLoadMode
+        {
+            get { return (global::Nokia.Entertainment.Music.Client.Models.Application.PageLoadMode)(int)this.PageLoadMode; }
+        }
     }
 }

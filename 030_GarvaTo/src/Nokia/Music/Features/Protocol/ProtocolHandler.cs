@@ -35,11 +35,11 @@ namespace Nokia.Music.Features.Protocol
         }
 
         /// <summary>
-        /// Use in tests to inject mapping collections.
+        /// Takes the app's own mappings (the tablet app's, and tests).
         /// </summary>
         /// <param name="decoder">Supplies the implementation of <see cref="IUrlDecoder"/></param>
         /// <param name="mappings">The mapping collections</param>
-        internal ProtocolHandler(IUrlDecoder decoder, IEnumerable<IUriMapper> mappings)
+        public ProtocolHandler(IUrlDecoder decoder, IEnumerable<IUriMapper> mappings)
         {
             if (mappings == null)
             {

@@ -7,7 +7,7 @@ namespace Nokia.Music.Features.SoftwareUpdate
     /// This Interface will expose the functionality required by the application
     /// to initialise this engine and also check for the app updates on the server
     /// </summary>
-    public interface IUpdateEngine
+    public interface IUpdateEngine : Nokia.Music.Features.Utilities.IInitialisable
     {
         /// <summary>
         /// This function will allow the call to configure the settings

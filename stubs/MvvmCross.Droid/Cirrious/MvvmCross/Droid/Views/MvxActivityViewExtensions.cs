@@ -31,6 +31,8 @@ namespace Cirrious.MvvmCross.Droid.Views
         public static void OnViewCreate(this IMvxAndroidView view, Bundle bundle)
         {
             var activity = (Activity)view;
+            // Splash screens run the set-up themselves and have no view model of their own.
+            if (view is IMvxAndroidSplashScreenActivity) return;
             MvxAndroidSetupSingleton.EnsureSingletonAvailable(activity.ApplicationContext).EnsureInitialized();
             if (view.ViewModel != null) return;
             var viewModel = view.LoadViewModel(bundle);

@@ -62,6 +62,10 @@ namespace Windows.UI.Xaml.Controls
             set => SetValue(ItemTemplateSelectorProperty, value);
         }
 
+        /// <summary>The panel that lays out the item containers; the stand-in lays none out (containers are the
+        /// control's own children), so there is none.</summary>
+        public Panel ItemsPanelRoot => null;
+
         public ItemsPanelTemplate ItemsPanel
         {
             get => (ItemsPanelTemplate)GetValue(ItemsPanelProperty);

@@ -1,6 +1,8 @@
 // Stand-in for Windows.UI.Xaml.Controls.SelectionChangedEventArgs. (Windows Runtime)
 using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Windows.UI.Xaml.Controls
 {
@@ -8,12 +10,12 @@ namespace Windows.UI.Xaml.Controls
     {
         public SelectionChangedEventArgs(IList removedItems, IList addedItems)
         {
-            RemovedItems = removedItems;
-            AddedItems = addedItems;
+            RemovedItems = (removedItems ?? new object[0]).Cast<object>().ToList();
+            AddedItems = (addedItems ?? new object[0]).Cast<object>().ToList();
         }
 
-        public IList RemovedItems { get; }
+        public IList<object> RemovedItems { get; }
 
-        public IList AddedItems { get; }
+        public IList<object> AddedItems { get; }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Security.Cryptography;
+using System.Web;
 
 namespace Nokia.Media.MusicClient.Domain.Account
 {

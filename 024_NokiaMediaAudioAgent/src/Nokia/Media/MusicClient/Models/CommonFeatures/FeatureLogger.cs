@@ -151,9 +151,9 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
             try
             {
                 string[] userHistoryData =
-                    Kernel<ISerialiser>.Get(KernelFeatures.PreferMusicSettings).Deserialize<string[]>("userHistoryData");
+                    Kernel_Serialiser.Get().Deserialize<string[]>("userHistoryData");
                 _musicClientLogger.LogInfoAsync("UserHistory DeviceId null, logging saved UserEvents",
-                    ClientLogCategory.KnownException, string.Join(Environment.NewLine, userHistoryData));
+                    ClientLogCategory.KnownException, string.Join(System.Environment.NewLine, userHistoryData));
             }
             catch (Exception exception)
             {

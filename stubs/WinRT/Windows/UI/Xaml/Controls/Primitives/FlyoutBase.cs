@@ -10,6 +10,9 @@ namespace Windows.UI.Xaml.Controls.Primitives
 
         public event EventHandler<object> Opened;
 
+        /// <summary>Where the flyout opens relative to its target (no layout here: stored only).</summary>
+        public FlyoutPlacementMode Placement { get; set; }
+
         public event EventHandler<object> Closed;
 
         public void ShowAt(FrameworkElement placementTarget)

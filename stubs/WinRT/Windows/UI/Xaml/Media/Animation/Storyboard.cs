@@ -28,6 +28,9 @@ namespace Windows.UI.Xaml.Media.Animation
 
         public static void SetTargetProperty(Timeline element, PropertyPath path) => element.TargetProperty = path;
 
+        /// <summary>Windows 8 form: the property path as text ("Opacity", "(UIElement.RenderTransform).(TranslateTransform.X)").</summary>
+        public static void SetTargetProperty(Timeline element, string path) => element.TargetProperty = new PropertyPath(path);
+
         public static PropertyPath GetTargetProperty(Timeline element) => element.TargetProperty;
 
         public void Begin()

@@ -16,7 +16,7 @@ namespace Windows.UI.Xaml.Media.Animation
 
         public double SpeedRatio { get; set; } = 1.0;
 
-        public event EventHandler Completed;
+        public event EventHandler<object> Completed;
 
         /// <summary>The element whose names TargetName refers to (the XAML it came from).</summary>
         internal FrameworkElement NameScopeOwner { get; set; }
@@ -27,7 +27,7 @@ namespace Windows.UI.Xaml.Media.Animation
 
         internal PropertyPath TargetProperty { get; set; }
 
-        internal void RaiseCompleted() => Completed?.Invoke(this, EventArgs.Empty);
+        internal void RaiseCompleted() => Completed?.Invoke(this, null);
 
         /// <summary>The value the animation ends at (null when it sets none).</summary>
         internal virtual bool TryGetEndValue(out object value)

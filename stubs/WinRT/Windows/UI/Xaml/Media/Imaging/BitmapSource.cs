@@ -10,6 +10,13 @@ namespace Windows.UI.Xaml.Media.Imaging
 
         public int PixelHeight { get; protected set; }
 
+        /// <summary>Windows Runtime form: reads the picture from the stream (from its current position).</summary>
+        public void SetSource(global::Windows.Storage.Streams.IRandomAccessStream streamSource)
+        {
+            if (streamSource == null) throw new ArgumentNullException(nameof(streamSource));
+            SetSource(global::System.IO.WindowsRuntimeStreamExtensions.AsStreamForRead(streamSource));
+        }
+
         public void SetSource(Stream streamSource)
         {
             if (streamSource == null) throw new ArgumentNullException(nameof(streamSource));

@@ -1,0 +1,61 @@
+using Nokia.Entertainment.Music.Client.DependencyInjection;
+using Nokia.Entertainment.Music.Client.Models.MyMusic.Database;
+using Nokia.Entertainment.Music.Client.Strings;
+using Nokia.Entertainment.Music.Client.ViewModels.MyMusic;
+using Nokia.Music.Features.Navigation;
+using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Navigation;
+
+namespace Nokia.Entertainment.Music.Client.Views.MyMusic
+{
+    /// <summary>
+    /// The My Music page: the local library's albums and songs (grouped as the user chooses);
+    /// an album or song is played with a tap.
+    /// </summary>
+    internal sealed partial class MyMusicView : MyMusicViewTypeDef
+    {
+        private MyMusicViewModel _viewModel;
+
+        public MyMusicView()
+        {
+            InitializeComponent();
+            RefreshButton.Content = Translation.MyMusicDatabaseRefreshConfirmFlyoutBody;
+        }
+
+        protected override MyMusicViewModel ViewModel
+        {
+            get { return _viewModel ?? (_viewModel = Kernel_MyMusicViewModel.Get()); }
+        }
+
+        protected override async void LoadDataForView(INavigationParameters parameters)
+        {
+            DataContext = ViewModel;
+            ViewModel.AttachToVisibilityChanged();
+            await ViewModel.LoadData();
+        }
+
+        protected override void CleanDataFromView(NavigationMode navigationMode)
+        {
+            ViewModel.DetachFromVisibilityChanged();
+            ViewModel.DeselectAll();
+        }
+
+        private void OnAlbumClick(object sender, ItemClickEventArgs e)
+        {
+            var album = e.ClickedItem as MyMusicAlbumBase;
+            if (album != null && !album.IsIndexCard)
+            {
+                ViewModel.PlayAlbumCommand.Execute(album);
+            }
+        }
+
+        private void OnSongClick(object sender, ItemClickEventArgs e)
+        {
+            var song = e.ClickedItem as MyMusicSongMinimal;
+            if (song != null && !song.IsIndexCard)
+            {
+                ViewModel.PlaySongCommand.Execute(song);
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace System
+{
+    /// <summary>
+    /// Enum helpers the phone's .NET profile lacked (Enum.GetValues is missing there).
+    /// </summary>
+    public static class EnumExtensions
+    {
+        /// <summary>
+        /// All values an enum declares, in order of value.
+        /// </summary>
+        public static T[] GetValues<T>()
+        {
+            return (T[])Enum.GetValues(typeof(T));
+        }
+    }
+}

@@ -1,0 +1,140 @@
+using System;
+using Nokia.Noa.Sdk;
+using Nokia.Noa.Sdk.Interface;
+using Xunit;
+
+namespace SignIn.Tests
+{
+    /// <summary>Sign-in through the phone SDK's entry point (NoaInterface) against the service stand-in.</summary>
+    public class PhoneSignInTests
+    {
+        [Fact]
+        public void RightPasswordGivesASignedInSession()
+        {
+            using (var session = new SignInSession())
+            {
+                Assert.Equal(ErrorStatus.E_OK, session.SignIn(SignInSession.Password));
+
+                Assert.Equal("acc-1", session.Account.AccountId);
+                Assert.False(string.IsNullOrEmpty(session.Account.Token));
+                Assert.True(session.Noa.IsSignedIn());
+            }
+        }
+
+        [Fact]
+        public void WrongPasswordIsRefused()
+        {
+            using (var session = new SignInSession())
+            {
+                Assert.Equal(ErrorStatus.E_INVALID_CREDENTIALS, session.SignIn("wrong password"));
+
+                Assert.Null(session.Account);
+                Assert.False(session.Noa.IsSignedIn());
+            }
+        }
+
+        [Fact]
+        public void UnknownClientSecretIsRefused()
+        {
+            using (var session = new SignInSession(clientSecret: "not-the-secret"))
+            {
+                Assert.Equal(ErrorStatus.E_NOT_SIGNED_IN, session.SignIn(SignInSession.Password));
+                Assert.False(session.Noa.IsSignedIn());
+            }
+        }
+
+        [Fact]
+        public void StoredTokenIsReusedAfterRestart()
+        {
+            using (var session = new SignInSession())
+            {
+                session.SignIn(SignInSession.Password);
+                string token = session.Account.Token;
+
+                // Without the service: the session comes from the stores alone.
+                session.Service.Stop();
+                session.Restart();
+                session.Noa.SignIn(false);
+                SignInSession.Pump(() => session.SignIns.Count == 2);
+
+                Assert.Equal(ErrorStatus.E_OK, session.SignIns[1]);
+                Assert.Equal(token, session.Account.Token);
+                Assert.True(session.Noa.IsSignedIn());
+            }
+        }
+
+        [Fact]
+        public void SignOutForgetsTheStoredSession()
+        {
+            using (var session = new SignInSession())
+            {
+                session.SignIn(SignInSession.Password);
+                ErrorStatus? signedOut = null;
+                session.Noa.SignOutResponseEvent += status => signedOut = status;
+
+                session.Noa.SignOut();
+                SignInSession.Pump(() => signedOut.HasValue);
+                session.Restart();
+                session.Noa.SignIn(false);
+                SignInSession.Pump(() => session.SignIns.Count == 2);
+
+                Assert.Equal(ErrorStatus.E_OK, signedOut);
+                Assert.Equal(ErrorStatus.E_NOT_SIGNED_IN, session.SignIns[1]);
+                Assert.False(session.Noa.IsSignedIn());
+            }
+        }
+
+        [Fact]
+        public void TokenNearExpiryIsRefreshed()
+        {
+            // Tokens living 10 minutes are inside the SDK's 15-minute refresh margin.
+            using (var session = new SignInSession(tokenTtlSeconds: 600))
+            {
+                session.SignIn(SignInSession.Password);
+                string first = session.Account.Token;
+
+                SignInSession.Pump(() => session.TokenStates.Count > 0);
+
+                Assert.Equal(TokenState.Updated, session.TokenStates[0]);
+                Assert.NotEqual(first, session.Noa.Account.Token);
+            }
+        }
+
+        [Fact]
+        public void TokenTheServiceNoLongerHonoursIsRemoved()
+        {
+            using (var session = new SignInSession(tokenTtlSeconds: 600))
+            {
+                session.SignIn(SignInSession.Password);
+                SignInSession.Pump(() => session.TokenStates.Count > 0);
+
+                // A service with another token key knows none of the stored tokens.
+                session.Service.Dispose();
+                using (var other = SignInSession.StartService(600, "another-key"))
+                {
+                    Environment.SetEnvironmentVariable("NOA_SERVER_URL", other.BaseAddress);
+                    session.Restart();
+                    session.Noa.SignIn(false);
+                    SignInSession.Pump(() => session.TokenStates.Count > 1);
+
+                    Assert.Equal(TokenState.Removed, session.TokenStates[1]);
+                    Assert.False(session.Noa.IsSignedIn());
+                }
+            }
+        }
+
+        [Fact]
+        public void ServiceDownIsReportedAsAFailedSignIn()
+        {
+            using (var session = new SignInSession())
+            {
+                session.Service.Stop();
+
+                ErrorStatus status = session.SignIn(SignInSession.Password);
+
+                Assert.NotEqual(ErrorStatus.E_OK, status);
+                Assert.Null(session.Account);
+            }
+        }
+    }
+}
