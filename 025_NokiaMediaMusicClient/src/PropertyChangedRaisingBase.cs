@@ -43,6 +43,51 @@ namespace Nokia.Media.MusicClient
         }
 
         /// <summary>
+        /// Raises PropertyChanged for each of the named properties, in order.
+        /// </summary>
+        protected void RaisePropertyChanged(string propertyName, params string[] otherPropertyNames)
+        {
+            RaisePropertyChanged(propertyName);
+            foreach (var name in otherPropertyNames)
+            {
+                RaisePropertyChanged(name);
+            }
+        }
+
+        /// <summary>
+        /// Raises PropertyChanged for each named property, then runs the completion callback (on the UI thread when
+        /// the notices go there), e.g. to end an update that the bindings' reaction belongs to.
+        /// </summary>
+        protected void RaisePropertyChanged(Action completed, params string[] propertyNames)
+        {
+            RaisePropertyChanged(propertyNames);
+            if (completed == null)
+            {
+                return;
+            }
+
+            if (ApplicationDispatcher != null)
+            {
+                ApplicationDispatcher.UiDispatch(completed);
+            }
+            else
+            {
+                completed();
+            }
+        }
+
+        /// <summary>
+        /// Raises PropertyChanged for each property of the list, in order.
+        /// </summary>
+        protected void RaisePropertyChanged(string[] propertyNames)
+        {
+            foreach (var name in propertyNames)
+            {
+                RaisePropertyChanged(name);
+            }
+        }
+
+        /// <summary>
         /// Raises PropertyChanged for the property the expression names, e.g. <c>() => IsBusy</c>.
         /// </summary>
         protected void RaisePropertyChanged<T>(Expression<Func<T>> property)

@@ -19,6 +19,9 @@ namespace SignInService
         /// <summary>Namespace of errors, the OAuth 2.0 exchange and the profile query response.</summary>
         public static readonly XNamespace RestV2 = "http://account.example/schemas/rest/v1_0";
 
+        /// <summary>Namespace of the profile answered to OAuth 2.0 (bearer) clients.</summary>
+        public static readonly XNamespace RestV3 = "http://account.nokia.example/schemas/rest/v1_0";
+
         public static readonly XNamespace Provisioning = "http://account.nokia.com/schemas/provisioning/v1_0";
 
         public static string TokenCreation(SignInAccount account, TokenGrant grant, string secret)
@@ -69,6 +72,25 @@ namespace SignInService
                     new XElement(Rest + "country", account.Country ?? string.Empty),
                     new XElement(Rest + "firstName", account.FirstName ?? string.Empty),
                     new XElement(Rest + "lastName", account.LastName ?? string.Empty)));
+        }
+
+        /// <summary>The profile with the user's account details, as OAuth 2.0 clients read it.</summary>
+        public static string ProfileWithUser(SignInAccount account)
+        {
+            XNamespace n = RestV3;
+            return Document(n + "profileQueryResponse",
+                new XElement(n + "profile",
+                    new XElement(n + "accountId", account.AccountId),
+                    new XElement(n + "mobile", account.Mobile ?? string.Empty),
+                    new XElement(n + "username", account.Username ?? string.Empty),
+                    new XElement(n + "email", account.Email ?? string.Empty),
+                    new XElement(n + "mobileVerified", Flag(!string.IsNullOrEmpty(account.Mobile))),
+                    new XElement(n + "emailVerified", Flag(!string.IsNullOrEmpty(account.Email))),
+                    new XElement(n + "language", account.Language ?? string.Empty),
+                    new XElement(n + "country", account.Country ?? string.Empty),
+                    new XElement(n + "firstName", account.FirstName ?? string.Empty),
+                    new XElement(n + "lastName", account.LastName ?? string.Empty),
+                    new XElement(n + "extensions", new XElement(n + "accountType", string.IsNullOrEmpty(account.AccountType) ? "normal" : account.AccountType))));
         }
 
         public static string Service(string baseAddress, string serviceName, string language, string country, string format)

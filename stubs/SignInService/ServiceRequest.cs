@@ -31,6 +31,9 @@ namespace SignInService
         /// <summary>Parameters of the OAuth Authorization header (empty when there is none).</summary>
         public Dictionary<string, string> OAuth { get; private set; }
 
+        /// <summary>The token of a "Bearer ..." Authorization header (OAuth 2.0); null when there is none.</summary>
+        public string BearerToken { get; private set; }
+
         public static ServiceRequest Read(HttpListenerRequest request)
         {
             string body = string.Empty;
@@ -52,7 +55,8 @@ namespace SignInService
                 Form = (request.ContentType ?? string.Empty).StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase)
                     ? ParseForm(body)
                     : new List<KeyValuePair<string, string>>(),
-                OAuth = ParseOAuthHeader(request.Headers["Authorization"])
+                OAuth = ParseOAuthHeader(request.Headers["Authorization"]),
+                BearerToken = ParseBearer(request.Headers["Authorization"])
             };
             return result;
         }
@@ -115,6 +119,15 @@ namespace SignInService
         private static string Decode(string text)
         {
             return Uri.UnescapeDataString(text.Replace('+', ' '));
+        }
+
+        private static string ParseBearer(string header)
+        {
+            if (string.IsNullOrEmpty(header) || !header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase))
+            {
+                return null;
+            }
+            return Uri.UnescapeDataString(header.Substring(7).Trim());
         }
 
         private static Dictionary<string, string> ParseOAuthHeader(string header)

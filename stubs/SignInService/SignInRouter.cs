@@ -13,8 +13,8 @@ namespace SignInService
     /// The routes (paths under the service address):
     /// POST rest/1.0/tokens (digest credentials, or a stored token renewed), GET rest/1.0/tokens/{t}/oauth20,
     /// PUT rest/1.0/tokens/{t} (refresh), GET rest/1.0/tokens/{accessToken} (OAuth 2.0 to 1.0),
-    /// GET rest/1.0/accounts/{id}/profile, PUT rest/1.0/accounts/{id}/devices, POST rest/1.0/terms/{id},
-    /// GET rest/1.0/services/{name}, POST oauth2/access_token (password and refresh_token grants),
+    /// GET rest/1.0/accounts/{id}/profile (OAuth 1.0 signed, or with an OAuth 2.0 bearer token for "@me"), PUT rest/1.0/accounts/{id}/devices, POST rest/1.0/terms/{id},
+    /// GET rest/1.0/services/{name}, POST rest/1.0/autodetection (never detects), POST oauth2/access_token (password and refresh_token grants),
     /// GET federation/prov/provisioning, HEAD (server time).
     /// Wrong credentials are refused with 403 invalidCredentails; unknown, forged or expired tokens with 403
     /// notAuthorized; an unknown client or a bad signature (when clients are listed) with 401.
@@ -56,17 +56,28 @@ namespace SignInService
             {
                 return this.ExchangeForOAuth10(request, request.Segments[3]);
             }
+            if (request.Is("GET", "rest", "1.0", "accounts", "*", "profile") && request.BearerToken != null)
+            {
+                // The OAuth 2.0 clients (Windows SDK) read the profile in its newer form.
+                TokenGrant bearer = this._tokens.Read(request.BearerToken, TokenGrant.AccessToken);
+                SignInAccount owner = bearer == null ? null : this._accounts.FindById(bearer.AccountId);
+                if (owner == null || (request.Segments[3] != "@me" && request.Segments[3] != owner.AccountId))
+                {
+                    return NotAuthorized("The access token is not valid for this account.");
+                }
+                return ServiceResponse.Xml(Replies.ProfileWithUser(owner));
+            }
             if (request.Is("GET", "rest", "1.0", "accounts", "*", "profile"))
             {
-                return this.WithAccountToken(request, request.Segments[4], account => ServiceResponse.Xml(Replies.Profile(account)));
+                return this.WithAccountToken(request, request.Segments[3], account => ServiceResponse.Xml(Replies.Profile(account)));
             }
             if (request.Is("PUT", "rest", "1.0", "accounts", "*", "devices"))
             {
-                return this.WithAccountToken(request, request.Segments[4], account => ServiceResponse.Empty());
+                return this.WithAccountToken(request, request.Segments[3], account => ServiceResponse.Empty());
             }
             if (request.Is("POST", "rest", "1.0", "terms", "*"))
             {
-                return this.WithAccountToken(request, request.Segments[4], account =>
+                return this.WithAccountToken(request, request.Segments[3], account =>
                 {
                     this._accounts.AcceptTerms(account);
                     return ServiceResponse.Empty();
@@ -76,6 +87,11 @@ namespace SignInService
             {
                 return this.CheckClient(request, string.Empty) ?? ServiceResponse.Xml(Replies.Service(this._baseAddress(), request.Segments[3],
                     request.QueryValue("lang"), request.QueryValue("country"), request.QueryValue("format")));
+            }
+            if (request.Is("POST", "rest", "1.0", "autodetection"))
+            {
+                // Account detection by SIM and device: the stand-in ties no device to an account.
+                return this.CheckClient(request, string.Empty) ?? ServiceResponse.Xml(Replies.Error("userNotFound", "No account is known for this device."), 404);
             }
             if (request.Is("POST", "oauth2", "access_token"))
             {

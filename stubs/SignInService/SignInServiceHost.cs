@@ -165,7 +165,8 @@ namespace SignInService
             var log = this.Log;
             if (log != null)
             {
-                log(context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery + " -> " + answer.Status);
+                string detail = answer.Status >= 400 ? " " + answer.Body : string.Empty;
+                log(context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery + " -> " + answer.Status + detail);
             }
         }
     }

@@ -91,5 +91,17 @@ namespace Accessories.Tests
                 Assert.DoesNotContain("Stereo Headset", main.Substring(main.IndexOf("myDevicesList"), main.IndexOf("nearbyDevicesLLS") - main.IndexOf("myDevicesList")));
             }
         }
+
+        [Fact]
+        public void RenamingToAnEmptyNameGivesTheAccessoryItsOwnNameBack()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(OpenHeadset + "menu 2\nwait 1\ntype DeviceNameTextBox Desk\nmenu 0\nwait 2\nmenu 2\nwait 1\ntype DeviceNameTextBox \nmenu 0\nwait 2\nshow");
+                Assert.Contains("TextBlock DeviceName: \"Stereo Headset\"", output.Substring(output.LastIndexOf("page: ")));
+                Assert.Equal("registry 00:1A:7D:DA:71:13 DEVICE_NICKNAME=Stereo Headset",
+                    run.Received.Last(line => line.StartsWith("registry 00:1A:7D:DA:71:13 DEVICE_NICKNAME=")));
+            }
+        }
     }
 }

@@ -101,23 +101,22 @@ namespace SignIn.Tests
         }
 
         [Fact]
-        public void TokenTheServiceNoLongerHonoursIsRemoved()
+        public void StoredTokenTheServiceRefusesEndsTheSession()
         {
-            using (var session = new SignInSession(tokenTtlSeconds: 600))
+            using (var session = new SignInSession())
             {
                 session.SignIn(SignInSession.Password);
-                SignInSession.Pump(() => session.TokenStates.Count > 0);
 
                 // A service with another token key knows none of the stored tokens.
                 session.Service.Dispose();
-                using (var other = SignInSession.StartService(600, "another-key"))
+                using (var other = SignInSession.StartService(86400, "another-key"))
                 {
                     Environment.SetEnvironmentVariable("NOA_SERVER_URL", other.BaseAddress);
                     session.Restart();
-                    session.Noa.SignIn(false);
-                    SignInSession.Pump(() => session.TokenStates.Count > 1);
+                    session.Noa.SignIn(true);
+                    SignInSession.Pump(() => session.SignIns.Count > 1);
 
-                    Assert.Equal(TokenState.Removed, session.TokenStates[1]);
+                    Assert.Equal(ErrorStatus.E_NOT_SIGNED_IN, session.SignIns[1]);
                     Assert.False(session.Noa.IsSignedIn());
                 }
             }
@@ -132,7 +131,8 @@ namespace SignIn.Tests
 
                 ErrorStatus status = session.SignIn(SignInSession.Password);
 
-                Assert.NotEqual(ErrorStatus.E_OK, status);
+                // No answer at all (connection refused) is an unknown error, as on the phone.
+                Assert.Equal(ErrorStatus.E_UNKNOWN_ERROR, status);
                 Assert.Null(session.Account);
             }
         }

@@ -29,6 +29,11 @@ namespace SignIn.Tests
             Environment.SetEnvironmentVariable("NOA_SHARED_STORE_DIR", Path.Combine(Root, "shared"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data"));
             Environment.SetEnvironmentVariable("WINRT_DATA_DIR", Path.Combine(Root, "winrt"));
+            // The SDK runs inside a phone app and reads the app's theme resources.
+            if (System.Windows.Application.Current == null)
+            {
+                new System.Windows.Application();
+            }
         }
 
         internal SignInSession(int tokenTtlSeconds = 86400, string clientSecret = ClientSecret)

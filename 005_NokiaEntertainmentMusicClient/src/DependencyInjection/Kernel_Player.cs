@@ -23,26 +23,27 @@ namespace Nokia.Entertainment.Music.Client.DependencyInjection
 
             // The dispatcher goes to the constructor and everything else is set by the
             // initializer, in the order listed.
-            _PlayerModel = new PlayerModel(Kernel_Dispatcher.Get())
-            {
-                NetworkInformation = Kernel_DeviceNetworkInformation.Get(),
-                SkipManager = Kernel_SkipManager.Get(),
-                ExceptionLog = Kernel_ExceptionLogger.Get(),
-                ToastNotification = Kernel_ToastNotification.Get(),
-                ThumbsControlModel = Kernel_ThumbsControlModel.Get(),
-                MessageDialog = Kernel_MessageDialog.Get(),
-                UserEntitlements = Kernel_UserEntitlements.Get(),
-                PlayTo = Kernel_PlayTo.Get(),
-                ConcurrencyChecker = Kernel_ConcurrencyChecker.Get(),
-                MusicAnalytics = Kernel_MusicAnalytics.Get(),
-                OfflineFileStore = Kernel_OfflineFileStore.Get(),
-                AudioQualityManager = Kernel_AudioQualityManager.Get(),
-                MyMusicQueue = Kernel_MyMusicQueue.Get(),
-                MediaControlProxy = Kernel_MediaControlProxy.Get(),
-                NetPromoterTriggerManager = Kernel_NetPromoterTriggerManager.Get(),
-                Launcher = Kernel_Launcher.Get(),
-                Account = Kernel_Account.Get(),
-            };
+            // Cached before its properties are wired, as the kernel's other bindings are: the
+            // net promoter trigger manager wired below needs the player and gets this instance.
+            var fresh = new PlayerModel(Kernel_Dispatcher.Get());
+            _PlayerModel = fresh;
+            fresh.NetworkInformation = Kernel_DeviceNetworkInformation.Get();
+            fresh.SkipManager = Kernel_SkipManager.Get();
+            fresh.ExceptionLog = Kernel_ExceptionLogger.Get();
+            fresh.ToastNotification = Kernel_ToastNotification.Get();
+            fresh.ThumbsControlModel = Kernel_ThumbsControlModel.Get();
+            fresh.MessageDialog = Kernel_MessageDialog.Get();
+            fresh.UserEntitlements = Kernel_UserEntitlements.Get();
+            fresh.PlayTo = Kernel_PlayTo.Get();
+            fresh.ConcurrencyChecker = Kernel_ConcurrencyChecker.Get();
+            fresh.MusicAnalytics = Kernel_MusicAnalytics.Get();
+            fresh.OfflineFileStore = Kernel_OfflineFileStore.Get();
+            fresh.AudioQualityManager = Kernel_AudioQualityManager.Get();
+            fresh.MyMusicQueue = Kernel_MyMusicQueue.Get();
+            fresh.MediaControlProxy = Kernel_MediaControlProxy.Get();
+            fresh.NetPromoterTriggerManager = Kernel_NetPromoterTriggerManager.Get();
+            fresh.Launcher = Kernel_Launcher.Get();
+            fresh.Account = Kernel_Account.Get();
 
             // The field is only set after every dependency has resolved. A binding that reads the
             // player while this chain is still resolving sees the field still null.

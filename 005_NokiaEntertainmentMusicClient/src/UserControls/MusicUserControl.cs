@@ -4,9 +4,10 @@ using Windows.UI.Xaml.Controls;
 namespace Nokia.Entertainment.Music.Client.UserControls
 {
     /// <summary>
-    /// Base of the app's user controls: event handlers are attached while the control is in the
-    /// visual tree (Loaded, then LoadedControl) and removed when it leaves (Unloaded), so a control
-    /// that is not shown holds no subscriptions to the shared models.
+    /// Base of the app's user controls: on Loaded the control first sets itself up
+    /// (LoadedControl: view model, models it follows) and then attaches its event handlers; they
+    /// are removed when it leaves the visual tree (Unloaded), so a control that is not shown holds
+    /// no subscriptions to the shared models.
     /// </summary>
     internal abstract class MusicUserControl : UserControl
     {
@@ -29,7 +30,7 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         protected abstract void RemoveEventHandlers();
 
         /// <summary>
-        /// Called after the handlers are attached on each Loaded.
+        /// Called on each Loaded, before the handlers are attached.
         /// </summary>
         protected virtual void LoadedControl()
         {
@@ -37,13 +38,13 @@ namespace Nokia.Entertainment.Music.Client.UserControls
 
         private void OnMusicUserControlLoaded(object sender, RoutedEventArgs e)
         {
+            LoadedControl();
+
             if (!_handlersAttached)
             {
                 _handlersAttached = true;
                 AttachEventHandlers();
             }
-
-            LoadedControl();
         }
 
         private void OnMusicUserControlUnloaded(object sender, RoutedEventArgs e)

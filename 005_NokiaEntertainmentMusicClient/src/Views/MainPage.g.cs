@@ -7,8 +7,11 @@ namespace Nokia.Entertainment.Music.Client.Views
         internal global::Nokia.Entertainment.Music.Client.UserControls.ArtistImageFader BackgroundImage;
         internal global::Windows.UI.Xaml.Controls.Hub MainHub;
         internal global::Nokia.Entertainment.Music.Client.Views.Search.SearchControl SearchControl;
+        internal global::Windows.UI.Xaml.Controls.Button InboxButton;
         internal global::Windows.UI.Xaml.Controls.HubSection PlayerHubSection;
         internal global::Windows.UI.Xaml.Controls.HubSection RecentMixesHubSection;
+        internal global::Windows.UI.Xaml.Controls.HubSection FeaturedMixesHubSection;
+        internal global::Windows.UI.Xaml.Controls.HubSection MyMusicHubSection;
         internal global::Windows.UI.Xaml.Controls.HubSection OfflineHubSection;
         internal global::Windows.UI.Xaml.Controls.StackPanel stackPanelApplicationUpdate;
         private bool _contentLoaded;
@@ -25,8 +28,11 @@ namespace Nokia.Entertainment.Music.Client.Views
             BackgroundImage = (global::Nokia.Entertainment.Music.Client.UserControls.ArtistImageFader)this.FindName("BackgroundImage");
             MainHub = (global::Windows.UI.Xaml.Controls.Hub)this.FindName("MainHub");
             SearchControl = (global::Nokia.Entertainment.Music.Client.Views.Search.SearchControl)this.FindName("SearchControl");
+            InboxButton = (global::Windows.UI.Xaml.Controls.Button)this.FindName("InboxButton");
             PlayerHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("PlayerHubSection");
             RecentMixesHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("RecentMixesHubSection");
+            FeaturedMixesHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("FeaturedMixesHubSection");
+            MyMusicHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("MyMusicHubSection");
             OfflineHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("OfflineHubSection");
             stackPanelApplicationUpdate = (global::Windows.UI.Xaml.Controls.StackPanel)this.FindName("stackPanelApplicationUpdate");
         }

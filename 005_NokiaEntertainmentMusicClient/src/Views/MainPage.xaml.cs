@@ -72,6 +72,16 @@ namespace Nokia.Entertainment.Music.Client.Views
             }
 
             this.DataContext = this.ViewModel;
+
+            // The first commit never assigns these two fields nor hooks their handlers (the
+            // wiring was in a part that is not there); joined here, once per page instance.
+            if (this._appBarViewModel == null)
+            {
+                this._appBarViewModel = Kernel_AppBarViewModel.Get();
+                this._appBarViewModel.PropertyChanged += this.AppBarViewModelPropertyChanged;
+                this._lyricsViewModel = Kernel_LyricsViewModel.Get();
+                this._lyricsViewModel.PropertyChanged += this.LyricsViewModelPropertyChanged;
+            }
             // Captured once here; PlayerSizeChanged clears it so the first-use scroll plays only
             // once per page instance.
             this._firstTimeUse = this.ViewModel.FirstTimeUse.IsFirstTimeUse;

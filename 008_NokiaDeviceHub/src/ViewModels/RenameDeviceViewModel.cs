@@ -117,6 +117,8 @@ namespace Nokia.DeviceHub.ViewModels
                 {
                     // The change is measured before the nickname is overwritten; comparing
                     // afterwards would always report no change.
+                    // A blank name would leave the accessory nameless: it gets its own name back.
+                    if (string.IsNullOrWhiteSpace(newDeviceName)) newDeviceName = CurrentDevice.FriendlyName;
                     bool nameChanged = CurrentDevice.Nickname != newDeviceName;
                     LogRenameEvent(nameChanged);
 

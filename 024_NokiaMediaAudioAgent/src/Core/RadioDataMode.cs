@@ -15,6 +15,9 @@ namespace Nokia.Media.AudioAgent.Core
         Artist,
         Personal,
         Preview,
-        PlayMe
+        PlayMe,
+
+        // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+        FullLengthClip
     }
 }

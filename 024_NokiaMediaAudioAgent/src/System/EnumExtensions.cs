@@ -12,5 +12,13 @@ namespace System
         {
             return (T[])Enum.GetValues(typeof(T));
         }
+
+        /// <summary>
+        /// The enum value named by the value's text (any letter case); throws for a name the enum lacks.
+        /// </summary>
+        public static T Parse<T>(object value)
+        {
+            return (T)Enum.Parse(typeof(T), value.ToString(), true);
+        }
     }
 }

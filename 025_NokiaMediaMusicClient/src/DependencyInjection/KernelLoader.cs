@@ -6,6 +6,7 @@ using Nokia.Media.AudioAgent.Core.Data;
 using Nokia.Media.AudioAgent.Core.Models.Caching;
 using Nokia.Media.MusicClient.Models.Account;
 using Nokia.Media.MusicClient.Models.Analytics;
+using Nokia.Media.MusicClient.Models.Device;
 using Nokia.Media.MusicClient.Models.Environment;
 using Nokia.Media.MusicClient.Models.Library;
 using Nokia.Media.MusicClient.Models.NetPromoterScore;

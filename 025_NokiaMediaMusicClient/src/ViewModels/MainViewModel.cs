@@ -682,7 +682,7 @@ namespace Nokia.Media.MusicClient.ViewModels
 
         private void OnHelpNavigateCommand()
         {
-            MusicAnalytics.LogEvent(new AnalyticsLogEvent { EventName = "ClickedHelp", LogLevel = LogLevel.Info, Type = EventTypes.ActivityEvent, ViewName = "MainPage" });
+            MusicAnalytics.LogEvent(new AnalyticsLogEvent { EventName = "ClickedHelp", LogLevel = Nokia.Service.Analytics.LogLevel.Secondary, Type = EventTypes.ActivityEvent, ViewName = "MainPage" });
             PhoneTasks.LaunchWebBrowser(NokiaAccountSettings.SupportUrl);
         }
 
@@ -704,7 +704,7 @@ namespace Nokia.Media.MusicClient.ViewModels
                         // visit to the page, fetches it again.
                         _refresh = true;
 
-                        SetNetworkAvailabilityFromServiceResponse(eventArgs.ErrorStatus.Value);
+                        SetNetworkAvailabilityFromServiceResponse((Nokia.Service.Media.ApiCommandStatusCode)eventArgs.ErrorStatus.Value);
                     }
 
                     // If check for the store not found flag maybe display a toast message.
@@ -913,7 +913,7 @@ namespace Nokia.Media.MusicClient.ViewModels
             var recentSearchLogEvent = new AnalyticsLogEvent
             {
                 EventName = "RecentSearch",
-                LogLevel = LogLevel.Info,
+                LogLevel = Nokia.Service.Analytics.LogLevel.Secondary,
                 Type = EventTypes.ActivityEvent,
                 ViewName = "MainPage"
             };

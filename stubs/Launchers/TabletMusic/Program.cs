@@ -14,6 +14,14 @@ namespace TabletMusic.Launcher
     {
         public static int Main(string[] args)
         {
+            // TABLET_TRACE=1 prints every exception as it is thrown (to stderr), for finding
+            // failures the command loop reports only by their outer message.
+            if (Environment.GetEnvironmentVariable("TABLET_TRACE") == "1")
+            {
+                AppDomain.CurrentDomain.FirstChanceException += (sender, e) =>
+                    Console.Error.WriteLine("[trace] " + e.Exception.GetType().Name + ": " + e.Exception.Message + "\n" + e.Exception.StackTrace);
+            }
+
             // The package folder: the pages' .xaml and the app's content sit beside the program.
             Directory.SetCurrentDirectory(AppContext.BaseDirectory);
 

@@ -31,7 +31,9 @@ namespace Nokia.Entertainment.Music.Client.Models.Account
         private readonly SemaphoreSlim _semaphore = new SemaphoreSlim(1);
 
         private IDeviceNetworkInformation _networkInformation;
-        private INoaInterface _noaInterface;
+        private Func<INoaInterface> _createNoaInterface;
+        private INoaInterface _noaInterfaceInstance;
+        private Grid _hostGrid;
         private bool _signedOut;
 
         [Inject]
@@ -41,7 +43,9 @@ namespace Nokia.Entertainment.Music.Client.Models.Account
             {
                 // The NoaServer setting must match a NoaServer member name exactly. Otherwise
                 // Enum.Parse throws and injection fails.
-                _noaInterface = 
+                // The sign-in component is created when it is first used (signing in, reading the
+                // signed-in user), so starting the app does not start the sign-in component.
+                _createNoaInterface = () =>
                     new Nokia.Noa.Sdk.Interface.NoaManager(
                         value.ConsumerKey, 
                         value.ConsumerSecret,
@@ -80,6 +84,26 @@ namespace Nokia.Entertainment.Music.Client.Models.Account
             }
         }
 
+        /// <summary>
+        /// The sign-in component, created on first use (and shown in the host grid once known).
+        /// </summary>
+        private INoaInterface _noaInterface
+        {
+            get
+            {
+                if (_noaInterfaceInstance == null && _createNoaInterface != null)
+                {
+                    _noaInterfaceInstance = _createNoaInterface();
+                    if (_hostGrid != null)
+                    {
+                        _noaInterfaceInstance.ParentGrid = _hostGrid;
+                    }
+                }
+
+                return _noaInterfaceInstance;
+            }
+        }
+
         public AnonUserRequestParameters GetAnonAccountParams()
         {
             string id = DeviceIdentifier.DeviceId ?? string.Empty;
@@ -105,7 +129,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Account
                 NoaError result = await _noaInterface.SignIn(!isSilentSignIn, false);
 
                 // NONE alone is not enough; success also needs an account object to be present.
-                return result == NoaError.NONE && _noaInterface.Account != null;
+                return result == NoaError.Ok && _noaInterface.Account != null;
             }
             catch (NoaException)
             {
@@ -245,11 +269,15 @@ namespace Nokia.Entertainment.Music.Client.Models.Account
         {
             // Requires that NokiaAccountSettings was injected first, because that setter is what
             // creates the interface.
-            if (_noaInterface == null) // needs injection
+            if (_createNoaInterface == null) // needs injection
             {
                 throw new InvalidOperationException("The NoA implementation should have been initiated during injection");
             }
-            _noaInterface.ParentGrid = rootGrid;
+            _hostGrid = rootGrid;
+            if (_noaInterfaceInstance != null)
+            {
+                _noaInterfaceInstance.ParentGrid = rootGrid;
+            }
         }
 
         public async Task<TokenRefreshResult> CheckTokenRefresh()
@@ -267,7 +295,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Account
             // Refreshes through a non-interactive sign-in, the same call SignInAsync makes when
             // isSilentSignIn is true.
             var result = await _noaInterface.SignIn(false, false);
-            return result == NoaError.NONE ? TokenRefreshResult.Succeeded : TokenRefreshResult.Failed;
+            return result == NoaError.Ok ? TokenRefreshResult.Succeeded : TokenRefreshResult.Failed;
         }
 
         public Task<bool> TryGetActiveNmuSubscription(IUserSubscriptions subscriptions, bool silentSignIn)

@@ -35,7 +35,6 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites {
 
             // A page size of 1 keeps the response small; only TotalResults is read.
             var response = await this.MusicClient.GetUserRelationshipsAsync(
-                                   this.Account.Id,
                                    new List<RelationshipTypes> {
                                    RelationshipTypes.Favourite
                                    },

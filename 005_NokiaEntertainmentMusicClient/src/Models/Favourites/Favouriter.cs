@@ -176,7 +176,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
                 // relationship is stored against Account.Id.
                 if (await Account.ToStateAsync(AccountStateRequirement.SignInRequired))
                 {
-                    var response = await MusicClient.AddRelationshipAsync(Account.Id, RelationshipTypes.Favourite, id);
+                    var response = await MusicClient.AddRelationshipAsync(RelationshipTypes.Favourite, id);
 
                     if (response.Succeeded)
                     {
@@ -217,7 +217,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
                              ? artist.Id
                              : await GetArtistIdAsync(artist.Name);
 
-                var result = await MusicClient.DeleteRelationshipAsync(Account.Id, RelationshipTypes.Favourite, id);
+                var result = await MusicClient.DeleteRelationshipAsync(RelationshipTypes.Favourite, id);
 
                 if (result.Succeeded)
                 {
@@ -415,7 +415,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
                     allTasks.Where(
                         page => page.IsCompleted && page.Result != null && page.Result.Succeeded))
                 {
-                    _favourites.AddRange(completedTask.Result);
+                    _favourites.AddRange(completedTask.Result.Result);
                 }
             }
         }
@@ -428,7 +428,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
             var result =
                 await
                     MusicClient.GetUserRelationshipsAsync(
-                        Account.Id, new List<RelationshipTypes> { RelationshipTypes.Favourite },
+                        new List<RelationshipTypes> { RelationshipTypes.Favourite },
                         PageRequestSize, startIndex);
             return result;
         }

@@ -43,6 +43,15 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
             return artist;
         }
 
+        /// <summary>
+        /// The favourite artists of the user's favourite relationships (relationships that name no
+        /// favourite artist are skipped).
+        /// </summary>
+        public IEnumerable<FavouriteArtist> ConvertToFavouriteArtist(IEnumerable<Relationship> relationships)
+        {
+            return relationships.Select(ConvertToFavouriteArtist).Where(x => x != null);
+        }
+
         public IList<FavouriteArtist> ConvertToFavouriteArtist(List<FavouriteDatabaseArtist> faveArtistsCached)
         {
             var favouriteArtists = new List<FavouriteArtist>();

@@ -12,6 +12,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
     internal interface IFavouriterConverter
     {
         FavouriteArtist ConvertToFavouriteArtist(Relationship relationship);
+        IEnumerable<FavouriteArtist> ConvertToFavouriteArtist(IEnumerable<Relationship> relationships);
         IList<FavouriteArtist> ConvertToFavouriteArtist(List<FavouriteDatabaseArtist> faveArtistsCached);
         IEnumerable<FavouriteDatabaseArtist> ConvertToFavouriteArtistCached(IEnumerable<IFavouriteItem> favouriteArtists);
     }

@@ -55,7 +55,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Notification
                 Logger.Info(this, pushNotificationChannel.Uri.ToString(), pushNotificationChannel.ExpirationTime);
                 // The registration call is not awaited, so its failures are not caught by this
                 // handler.
-                MusicClient.RegisterForPushNotificationsAsync(Account.Id, Device.DeviceId, new Uri(pushNotificationChannel.Uri), VersionModel.PackageVersion.ToString());
+                MusicClient.RegisterForPushNotificationsAsync(Device.DeviceId, new Uri(pushNotificationChannel.Uri), VersionModel.PackageVersion.ToString());
             }
             catch (Exception exception)
             {

@@ -4,6 +4,11 @@ namespace Nokia.Entertainment.Music.Client.Views.Favourites
 {
     partial class AddFavouritesForPlayMeForPlayMeView : global::Nokia.Entertainment.Music.Client.Views.Favourites.AddFavouritesForPlayMeViewTypeDef
     {
+        internal global::Windows.UI.Xaml.Controls.TextBlock WelcomeText;
+        internal global::Windows.UI.Xaml.Controls.TextBox ArtistSearchBox;
+        internal global::Windows.UI.Xaml.Controls.GridView ArtistList;
+        internal global::Windows.UI.Xaml.Controls.Button PlayMeButton;
+        internal global::Windows.UI.Xaml.Controls.Button SkipButton;
         private bool _contentLoaded;
 
         public void InitializeComponent()
@@ -15,6 +20,11 @@ namespace Nokia.Entertainment.Music.Client.Views.Favourites
 
             _contentLoaded = true;
             global::Windows.UI.Xaml.Application.LoadComponent(this, new global::System.Uri("ms-appx:///Views/Favourites/AddFavouritesForPlayMeForPlayMeView.xaml"));
+            WelcomeText = (global::Windows.UI.Xaml.Controls.TextBlock)this.FindName("WelcomeText");
+            ArtistSearchBox = (global::Windows.UI.Xaml.Controls.TextBox)this.FindName("ArtistSearchBox");
+            ArtistList = (global::Windows.UI.Xaml.Controls.GridView)this.FindName("ArtistList");
+            PlayMeButton = (global::Windows.UI.Xaml.Controls.Button)this.FindName("PlayMeButton");
+            SkipButton = (global::Windows.UI.Xaml.Controls.Button)this.FindName("SkipButton");
         }
     }
 }

@@ -19,7 +19,8 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.Models
     /// <summary>
     /// The apps whose notifications a charging plate shows, one per slot, kept in the device's registry
     /// value NotificationApps as "slot:appId" entries joined by ';' ("0" when none is chosen).
-    /// The list is read once the app is registered with the phone as the accessory app (Initialize).
+    /// The list is read once the app is registered with the phone as the accessory app (Initialize); a plate whose
+    /// apps were never chosen gets the phone's first notification apps then.
     /// </summary>
     public class NotificationApps : NotifyPropertyChanged
     {
@@ -56,6 +57,8 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.Models
             try
             {
                 AccessoryManager.RegisterAccessoryApp();
+                // A plate whose apps were never chosen starts with the phone's first notification apps.
+                InstallDefaultApps();
                 AccessoryManager.EnableAccessoryNotificationTypes(AccessoryNotificationTypes.ALL);
                 Current = Read();
                 IsInitialized = true;

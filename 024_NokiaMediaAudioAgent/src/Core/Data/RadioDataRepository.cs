@@ -924,5 +924,18 @@ namespace Nokia.Media.AudioAgent.Core.Data
                 }
             }
         }
+
+        public void DeletePlaySessions(string userId)
+        {
+            using (Context.BeginLock())
+            {
+                var playSessionData = Context.PlaySessions.Where(p => p.UserId == userId).ToList();
+                if (playSessionData.Any())
+                {
+                    Context.PlaySessions.DeleteAllOnSubmit(playSessionData);
+                    SubmitChanges(Context);
+                }
+            }
+        }
     }
 }

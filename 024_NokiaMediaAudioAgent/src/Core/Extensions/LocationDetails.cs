@@ -1,7 +1,10 @@
 using System;
 using System.Runtime.CompilerServices;
+using Nokia.Music.Types;
 
-namespace Nokia.Music.Types
+// In the namespace every part of the app sits in (Nokia.Media.*), so each file that builds or reads a user
+// event's location sees these members whatever it imports.
+namespace Nokia.Media
 {
     /// <summary>
     /// The fix details a user event's location carries on the phone besides its coordinates (altitude, course,

@@ -11,7 +11,6 @@ namespace Nokia.Media.AudioAgent.Core.Extensions
             switch (error)
             {
                 case RadioError.BackgroundAudioError:
-                case RadioError.BackgroundAudioFailure:
                 case RadioError.NetworkUnavailable:
                 case RadioError.NetworkLimited:
                 case RadioError.NetworkFailure:

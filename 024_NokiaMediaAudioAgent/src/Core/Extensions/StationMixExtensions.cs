@@ -69,6 +69,20 @@ namespace Nokia.Media.AudioAgent.Core.Extensions
             return mix;
         }
 
+        /// <summary>
+        /// How a station plays: a store preview as a preview, a station kept on the phone offline, any other by
+        /// streaming.
+        /// </summary>
+        public static RadioPlaybackMode GetPlaybackMode(this IRadioStation station)
+        {
+            if (station is PreviewRadioStation)
+            {
+                return RadioPlaybackMode.Preview;
+            }
+
+            return station.IsOffline ? RadioPlaybackMode.Offline : RadioPlaybackMode.Streaming;
+        }
+
         private static Uri ToUri(string uri)
         {
             Uri result;

@@ -61,6 +61,7 @@ namespace Nokia.Media.AudioAgent.Core.InitiatePlayback
         PlayMeRadioOffline = OfflinePlayMe,
         DeepLinkRadioStation = RadioStation,
         NowPlayingItem = NowPlaying,
-        ArtistRadio = DeeplinkArtistRadioStation
+        ArtistRadio = DeeplinkArtistRadioStation,
+        Radio = Mix
     }
 }

@@ -188,7 +188,7 @@ namespace Nokia.Media.MusicClient.Models.Account
             {
                 this._features = value;
                 // The value is dereferenced here, so it must not be null.
-                this._features.AccountInstance.UserTerritoryChanged += this.OnUserTerritoryChanged;
+                ((Nokia.Music.Features.Account.Account)this._features.AccountInstance).UserTerritoryChanged += this.OnUserTerritoryChanged;
                 this._features.AccountInstance.UserAccountUpdated += this.OnUserAccountUpdated;
             }
         }
@@ -653,7 +653,7 @@ namespace Nokia.Media.MusicClient.Models.Account
                     this.CheckIfSsoStateShouldBeLogged(error);
                     var result = this.OnSigningIn(error);
 
-                    if (error == ErrorStatus.CredentialsRequired && this._userCredentialsPrompted)
+                    if (error == ErrorStatus.E_NOT_SIGNED_IN && this._userCredentialsPrompted)
                     {
                         // No point trying to sign-in again since the user
                         // has been asked to provide their credentials.
@@ -679,13 +679,13 @@ namespace Nokia.Media.MusicClient.Models.Account
             // to the client log.
             switch (error)
             {
-                case ErrorStatus.Success:
-                case ErrorStatus.CredentialsRequired:
-                case ErrorStatus.Cancelled:
-                case ErrorStatus.NoNetworkConnection:
-                case ErrorStatus.NotSigningIn:
-                case ErrorStatus.BlockedIpAddress:
-                case ErrorStatus.SingleSignOnFailed:
+                case ErrorStatus.E_OK:
+                case ErrorStatus.E_NOT_SIGNED_IN:
+                case ErrorStatus.E_SIGNIN_CANCELLED:
+                case ErrorStatus.E_S_NETWORK_UNAVAILABLE:
+                case ErrorStatus.E_INVALID_REQUEST:
+                case ErrorStatus.E_NOT_AUTHORIZED:
+                case ErrorStatus.E_S_NETWORK_FAILURE:
                     return;
             }
 
@@ -972,7 +972,7 @@ namespace Nokia.Media.MusicClient.Models.Account
             // statuses also keep the Fail result.
             this._state = this._userCredentialsPrompted ? SignedInState.CredentialFailure : SignedInState.Silent;
 
-            if (status != ErrorStatus.Success)
+            if (status != ErrorStatus.E_OK)
             {
                 // Any non-success status deletes the background user details cache, so the
                 // background does not keep the last token.
@@ -981,7 +981,7 @@ namespace Nokia.Media.MusicClient.Models.Account
 
             switch (status)
             {
-                case ErrorStatus.Success:
+                case ErrorStatus.E_OK:
                     {
                         result = SignInResult.SignedIn;
                         this._state = this._userCredentialsPrompted ? SignedInState.CredentialFailure : SignedInState.Silent;
@@ -1003,7 +1003,7 @@ namespace Nokia.Media.MusicClient.Models.Account
 
                 // The caches and the fallback account are dropped. The user is prompted only for a
                 // non-silent sign-in; a silent one ends as SsoFailure.
-                case ErrorStatus.CredentialsRequired:
+                case ErrorStatus.E_NOT_SIGNED_IN:
                     {
                         this.ClearCachedUserData();
                         this.Serialiser.TryDestroy(CachedUserInfoFilename);
@@ -1021,7 +1021,7 @@ namespace Nokia.Media.MusicClient.Models.Account
                         break;
                     }
 
-                case ErrorStatus.CredentialsInvalid:
+                case ErrorStatus.E_INVALID_CREDENTIALS:
                     {
                         this.ClearCachedUserData();
                         this._state = SignedInState.CredentialFailure;
@@ -1031,7 +1031,7 @@ namespace Nokia.Media.MusicClient.Models.Account
                         break;
                     }
 
-                case ErrorStatus.Cancelled:
+                case ErrorStatus.E_SIGNIN_CANCELLED:
                     {
                         this._state = SignedInState.Cancelled;
                         break;
@@ -1039,20 +1039,20 @@ namespace Nokia.Media.MusicClient.Models.Account
 
                 // These three statuses return Cancelled rather than Fail. BlockedIpAddress and
                 // DeviceNotCertified set the state to Cancelled but still return Fail.
-                case ErrorStatus.NoNetworkConnection:
-                case ErrorStatus.NoneRegionalizedPhoneMode:
-                case ErrorStatus.SingleSignOnFailed:
+                case ErrorStatus.E_S_NETWORK_UNAVAILABLE:
+                case ErrorStatus.E_INVALID_DEVICE_CONFIGURATION:
+                case ErrorStatus.E_S_NETWORK_FAILURE:
                     result = SignInResult.SignedOut;
                     this._state = SignedInState.SsoFailure;
                     break;
 
-                case ErrorStatus.BlockedIpAddress:
+                case ErrorStatus.E_NOT_AUTHORIZED:
                     {
                         this._state = SignedInState.Cancelled;
                         break;
                     }
 
-                case ErrorStatus.DeviceNotCertified:
+                case ErrorStatus.E_S_SSL_HANDSHAKE_FAILED:
                     {
                         this._state = SignedInState.Cancelled;
                         break;

@@ -109,7 +109,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
         {
             // This is true only when the Data flag is set in the recording level. Other flags in
             // the level do not affect it.
-            get { return (this.analytics.RecordingLevel & AnalyticsLogLevel.Data) == AnalyticsLogLevel.Data; }
+            get { return (this.analytics.RecordingLevel & LogLevel.Secondary) == LogLevel.Secondary; }
         }
 
         public void Initialise()
@@ -131,7 +131,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
             if (user != null && state != SignedInState.LoggedOut)
             {
                 var analyticsLogEvent = new AnalyticsLogEvent();
-                analyticsLogEvent.LogLevel = LogLevel.Action;
+                analyticsLogEvent.LogLevel = LogLevel.Primary;
                 analyticsLogEvent.Type = EventTypes.ActivityEvent;
                 analyticsLogEvent.ViewName = NonSpecificView;
                 analyticsLogEvent.EventName = "Login";
@@ -174,7 +174,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
 
             var logProduct = new AnalyticsLogEvent
             {
-                LogLevel = LogLevel.Action,
+                LogLevel = LogLevel.Primary,
                 EventName = isFavourited ? "UnfavouriteArtist" : "FavouriteArtist",
                 ViewName = handler.ViewName
             };
@@ -199,7 +199,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
 
         public void LogDeeplink(string deeplinkUri)
         {
-            var analyticsLogEvent = new AnalyticsLogEvent { LogLevel = LogLevel.Action, EventName = "DeeplinkNavigation" };
+            var analyticsLogEvent = new AnalyticsLogEvent { LogLevel = LogLevel.Primary, EventName = "DeeplinkNavigation" };
             analyticsLogEvent.CustomProperties.Add("src", deeplinkUri);
             this.analytics.LogEvent(analyticsLogEvent);
         }
@@ -225,7 +225,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
             var url = downloadElement.Url;
 
             string entityId;
-            var analyticsLogEvent = new AnalyticsLogEvent { LogLevel = LogLevel.Action, EventName = "DownloadComplete" };
+            var analyticsLogEvent = new AnalyticsLogEvent { LogLevel = LogLevel.Primary, EventName = "DownloadComplete" };
             // Multi-part downloads are radio downloads and report the element's entity id. Single
             // downloads report the store download's id.
             if (download.IsMultiPartDownload)
@@ -277,7 +277,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
             {
                 var analyticsLogEvent = new AnalyticsLogEvent
                 {
-                    LogLevel = LogLevel.Action,
+                    LogLevel = LogLevel.Primary,
                     Type = EventTypes.ActivityEvent,
                     ViewName = "StoreProductDrillDown",
                     EventName = "Purchase"
@@ -291,7 +291,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
         {
             var analyticsLogEvent = new AnalyticsLogEvent
             {
-                LogLevel = LogLevel.Action,
+                LogLevel = LogLevel.Primary,
                 Type = EventTypes.ActivityEvent,
                 EventName = "RadioStartup",
                 ViewName = "Player",                
@@ -319,8 +319,8 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                 var analyticsLogEvent = new AnalyticsLogEvent
                 {
                     LogLevel = nextRadioUsageData.ActionType == AnalyticsActionTypeEnum.Error 
-                        ? LogLevel.Action 
-                        : LogLevel.Diagnostics,
+                        ? LogLevel.Primary 
+                        : LogLevel.Secondary,
                     Type = EventTypes.ActivityEvent,
                     EventName = nextRadioUsageData.ActionType.ToString(),
                     ViewName = "Player",                    
@@ -346,7 +346,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                 {
                     var radioAnalyticsEvent = new AnalyticsLogEvent
                         {
-                            LogLevel = LogLevel.Diagnostics,
+                            LogLevel = LogLevel.Secondary,
                             Type = EventTypes.ActivityEvent,
                             EventName = "radio " + "Skip",
                             ViewName = "Player"
@@ -368,7 +368,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
             var handler = new NotificationUriHandler(new Uri(notificationUrl, UriKind.RelativeOrAbsolute));
             var analyticsLogEvent = new AnalyticsLogEvent
             {
-                LogLevel = LogLevel.Action,
+                LogLevel = LogLevel.Primary,
                 EventName = "ClickThroughNotification",
                 ViewName = "Inbox"
             };
@@ -385,7 +385,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                 {
                     EventName = "SkipLimitReached",
                     ViewName = "Player",
-                    LogLevel = LogLevel.Diagnostics,
+                    LogLevel = LogLevel.Secondary,
                     Type = EventTypes.ActivityEvent
                 };
             this.LogEvent(analyticsLogEvent);
@@ -395,7 +395,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
         {
             var analyticsLogEvent = new AnalyticsLogEvent
                 {
-                    LogLevel = LogLevel.Action,
+                    LogLevel = LogLevel.Primary,
                     ViewName = "GarvaTo",
                     EventName = "Station Offlined",
                     Type = EventTypes.ActivityEvent
@@ -411,7 +411,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
         {
             var analyticsLogEvent = new AnalyticsLogEvent
                 {
-                    LogLevel = LogLevel.Action,
+                    LogLevel = LogLevel.Primary,
                     ViewName = "Subscriptions",
                     EventName = "Registered For NM+",
                     Type = EventTypes.ActivityEvent
@@ -428,7 +428,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
         {
             var analyticsLogEvent = new AnalyticsLogEvent
             {
-                LogLevel = LogLevel.Action,
+                LogLevel = LogLevel.Primary,
                 EventName = "TerritoryNotFound",
                 ViewName = "StoreConfiguration"
             };
@@ -461,7 +461,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
         {
             var analyticsLogEvent = new AnalyticsLogEvent
                 {
-                    LogLevel = LogLevel.Action,
+                    LogLevel = LogLevel.Primary,
                     EventName = "PinTile",
                     ViewName = "PinTile",
                     Type = EventTypes.ActivityEvent
@@ -476,7 +476,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
         {
             var analyticsLogEvent = new AnalyticsLogEvent
             {
-                LogLevel = LogLevel.Action,
+                LogLevel = LogLevel.Primary,
                 EventName = "PinTile",
                 ViewName = "PinTile",
                 Type = EventTypes.ActivityEvent
@@ -619,7 +619,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
         {
             var analyticsLogEvent = new AnalyticsLogEvent
             {
-                LogLevel = LogLevel.Action,
+                LogLevel = LogLevel.Primary,
                 ViewName = NonSpecificView,
                 EventName = "OfflineMixesCount"
             };
@@ -634,7 +634,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
         {
             var analyticsLogEvent = new AnalyticsLogEvent
             {
-                LogLevel = LogLevel.Action,
+                LogLevel = LogLevel.Primary,
                 ViewName = NonSpecificView,
                 EventName = "LibrarySongCount"
             };

@@ -36,6 +36,6 @@ namespace Nokia.Media.MusicClient.Models.Artist
         /// <param name="cacheAgeDays">Age of the cache to respect, or null if no cache is to be reviewed i.e. online calls should just be made straight away and a new image cache item created</param>
         /// <param name="allowOnline">Whether to hit the service if the cache were to miss, it should be false if the call comes during a fast resume for example</param>
         /// <returns>The image URI on disk or null</returns>
-        Task<string> GetArtistImageAsync(string artistId, string artistName, ArtistImageCacheItem.ImageDimensions dimensions, int? cacheAgeDays = null, bool allowOnline = true);
+        Task<string> GetArtistImageAsync(string artistId, string artistName, ArtistImageCacheItem.ImageDimensions dimensions = ArtistImageCacheItem.ImageDimensions.Full, int? cacheAgeDays = null, bool allowOnline = true);
     }
 }

@@ -51,7 +51,7 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
         {
             get
             {
-                // Ethernet maps to Lan and Wifi to Wlan. Both Mobile and Cellular map to WMan. Any
+                // Pass-through (the PC's connection) and cellular map to Wan, Wi-Fi to Wifi. Any
                 // other value gives Unknown.
                 Utilities.Network.NetworkConnectionType type = _internalDeviceNetworkInformation.NetworkConnectionType;
                 switch (type)
@@ -60,8 +60,6 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
                         return ConnectionType.Wan;
                     case Utilities.Network.NetworkConnectionType.Wifi:
                         return ConnectionType.Wifi;
-                    case Utilities.Network.NetworkConnectionType.Cellular:
-                        return ConnectionType.Wan;
                     case Utilities.Network.NetworkConnectionType.Cellular:
                         return ConnectionType.Wan;
                     default:

@@ -30,7 +30,7 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
         private static FavouriteArtistsCache _favouriteArtistsCache;
         private static IFavouriteUpdater _favouriteUpdater;
         private static IUserHistoryBatcher _userHistoryBatcher;
-        private static IUserAnalytics _userAnlyAnalytics;
+        private static UserHistory.IUserHistoryAnalytics _userAnlyAnalytics;
 
         #region Private Interface
 
@@ -55,7 +55,7 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
                 // The lock ensures that concurrent first reads create only one Account.
                 lock (_accountLock)
                 {
-                    return _account ?? (_account = new Nokia.Music.Features.Account.Account(Dispatcher, MusicApiFactory, new FeatureSerialiser(Serialiser),
+                    return _account ?? (_account = PhoneAccounts.PhoneAccount.Create(Dispatcher, MusicApiFactory, new FeatureSerialiser(Serialiser),
                                                                                                   Kernel_SignInManager.Get(0) as IClientAccountProxy,
                                                                                  Kernel_ApplicationCulture.Get(0).Territory,
                                                                                 Kernel_DeviceIdentifiers.Get(0) as IDevice,
@@ -81,7 +81,7 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
         {
             if (_favouriteArtistsCache == null)
             {
-                _favouriteArtistsCache = new FavouriteArtistsCache(MusicApiFactory.Create(), Dispatcher, FavouriteStorageProvider);
+                _favouriteArtistsCache = new FavouriteArtistsCache(MusicApiFactory.Create(), new Nokia.Media.AudioAgent.Core.Models.CommonFeatures.FeatureDispatcher(Dispatcher), FavouriteStorageProvider);
             }
             return _favouriteArtistsCache;
         }
@@ -94,7 +94,7 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
 
         public ILyrics CreateLyrics()
         {
-            var lyricsModel = new LyricsModel(MusicApiFactory.Create(), Dispatcher, PlayPosition, null);
+            var lyricsModel = new LyricsModel(MusicApiFactory.Create(), new Nokia.Media.AudioAgent.Core.Models.CommonFeatures.FeatureDispatcher(Dispatcher), PlayPosition, null);
             // Serialisation is switched on after construction for each new lyrics model.
             lyricsModel.EnableSerialisation(new FeatureSerialiser(Serialiser));
             return lyricsModel;
@@ -121,14 +121,14 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
 
         public IUpdateEngine CreateUpdateEngine()
         {
-            return new UpdateEngine(Dispatcher, MusicApiFactory.Create());
+            return new UpdateEngine(new Nokia.Media.AudioAgent.Core.Models.CommonFeatures.FeatureDispatcher(Dispatcher), MusicApiFactory.Create());
         }
 
-        public IUserAnalytics CreateUserAnalytics()
+        public UserHistory.IUserHistoryAnalytics CreateUserAnalytics()
         {
             // Created once. It reuses AccountInstance and the shared history batcher, and the
             // culture and version values are fixed at first creation.
-            return _userAnlyAnalytics ?? (_userAnlyAnalytics = new UserAnalytics(Kernel_DeviceIdentifiers.Get(0) as IDevice,
+            return _userAnlyAnalytics ?? (_userAnlyAnalytics = new UserHistory.UserHistoryAnalytics(Kernel_DeviceIdentifiers.Get(0) as IDevice,
                                                                          Kernel_AnalyticsSettings.Get(0),
                                                                          UserEventClientType.WindowsPhone8,
                                                                          AccountInstance,

@@ -65,6 +65,6 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
         /// Creates a new instance of <see cref="IUserAnalytics"/>
         /// </summary>
         /// <returns>A newly initialised instance.</returns>
-        IUserAnalytics CreateUserAnalytics();
+        UserHistory.IUserHistoryAnalytics CreateUserAnalytics();
     }
 }

@@ -1211,7 +1211,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
             coreDownload.Artwork200x200 = metadata.Artwork200x200;
             coreDownload.CurrencyCode = metadata.PriceCurrency;
             coreDownload.Price = metadata.PriceValue;
-            coreDownload.StreetReleaseDate = metadata.StreetReleaseDate;
+            coreDownload.StreetReleaseDate = metadata.StreetReleaseDate.GetValueOrDefault();
 
             var storeSong = metadata as IStoreSong;
 

@@ -73,6 +73,10 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         Complete = 0x01,
 
         // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
-        None
+        None,
+        // An http 404 of an element: not found, neither resumed nor retried.
+        DownloadHttpNotFoundError = 0x1700 | 11,
+        // Finished (0x400) with an error (0x100): a failed element that is not fatal, others still to fetch.
+        DownloadFinishedButDownloadElementsRemainWithError = 0x1500 | 12
     }
 }

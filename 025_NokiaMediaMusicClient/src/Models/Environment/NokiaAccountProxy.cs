@@ -175,7 +175,7 @@ namespace Nokia.Media.MusicClient.Models.Environment
                     ClientLogger.LogAsync(e, ClientLogCategory.Error);
                     return false;
                 }
-                catch (NoAInvalidAuthenticationSessionException ex)
+                catch (Nokia.Dormevo.Sdk.Interface.DormeVoInvalidAuthenticationSessionException ex)
                 {
                     ClientLogger.LogAsync(ex, ClientLogCategory.Error);
                     return false;
@@ -305,7 +305,7 @@ namespace Nokia.Media.MusicClient.Models.Environment
         /// </summary>
         public void LaunchSignInUi()
         {
-            this.noaInterface.LaunchUI(NoAUIType.SignIn);
+            this.noaInterface.LaunchUI(NoAUIType.UISignIn);
         }
 
         /// <summary>
@@ -325,7 +325,7 @@ namespace Nokia.Media.MusicClient.Models.Environment
 
                 if (handler != null)
                 {
-                    handler(ErrorStatus.ERROR_NOA_INVALID_SESSION);
+                    handler(ErrorStatus.E_UNKNOWN_ERROR);
                 }
             }
         }

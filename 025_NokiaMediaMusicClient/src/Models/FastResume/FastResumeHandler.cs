@@ -20,17 +20,14 @@ namespace Nokia.Media.MusicClient.Models.FastResume
         }
 
         /// <summary>
-        /// Re-fetches the subscription with no loading indicator and no callbacks, restoring
-        /// purchases when none is found; faults from the sign-in task surface to the caller through
-        /// the await.
+        /// Signs in again silently (no prompt, no callbacks), which fetches the subscription anew;
+        /// faults from the sign-in task surface to the caller through the await.
         /// </summary>
         public async System.Threading.Tasks.Task SignInIfSubscription()
         {
-            var signInTask = this.SignInManager.PerformSecureOperation(signedInCallback: null,
-                canceledCallback: null,
-                showLoadingIndicator: false,
-                reFetchSubscription: true,
-                restorePurchasesIfNoSubscription: true);
+            var signInTask = this.SignInManager.PerformSecureOperation(signInSuccessDelegate: null,
+                signInFailureDelegate: null,
+                useSilentSignin: true);
 
             await signInTask;
         }

@@ -26,7 +26,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
         /// startIndex is zero-based; parentMediaId is optional and null when the media has no
         /// containing item.
         /// </summary>
-        bool PlayLocalMedia(LocalMediaPlaybackType type, ulong mediaId, bool isShuffled, int startIndex = 0, ulong? parentMediaId = null);
+        bool PlayLocalMedia(LocalMediaPlaybackType type, ulong mediaId, bool isShuffled = false, int startIndex = 0, ulong? parentMediaId = null);
 
         void PreBootRadioIfPossible();
 

@@ -257,7 +257,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
                 {
                     operation = NmuUserOperationFactory.CreateNmuActivationRadioOperation(
                         requirement: AccountStateRequirement.None,
-                        operations: async (accountInfo) =>
+                        onSuccess: async (accountInfo) =>
                         {
                             await Task.Run(() =>
                             {
@@ -273,7 +273,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
                 {
                     operation = NmuUserOperationFactory.CreateNmuActivationRadioOperation(
                         requirement: AccountStateRequirement.None,
-                        operations: async (accountInfo) =>
+                        onSuccess: async (accountInfo) =>
                         {
                             await Task.Run(() =>
                             {
@@ -718,8 +718,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
                         artistName: artist,
                         width: 200,
                         height: 200,
-                        imageCacheLifetimeInDays: _artistCacheAgeDays,
-                        highRes: true).ConfigureAwait(false);
+                        cacheAgeDays: _artistCacheAgeDays).ConfigureAwait(false);
 
                     if (artistImageUrl == null)
                     {
@@ -945,7 +944,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
             var taskCompletionSource = new TaskCompletionSource<bool>();
 
             SignInManager.EnsureValidAuthenticatedSession(
-                authenticatedAction: async () =>
+                action: async () =>
                 {
                     // The share id is read from the same key as the radio station id.
                     string idString = GetMixShareIdForPlayMe(navigationQueryString);
@@ -956,7 +955,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
 
                     taskCompletionSource.SetResult(operationSuccess);
                 },
-                nonAuthenticatedAction: () => taskCompletionSource.SetResult(false));
+                actionFailure: () => taskCompletionSource.SetResult(false));
 
             return taskCompletionSource.Task;
         }
@@ -1032,7 +1031,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
             var taskCompletionSource = new TaskCompletionSource<bool>();
 
             SignInManager.EnsureValidAuthenticatedSession(
-                authenticatedAction: async () =>
+                action: async () =>
                 {
                     bool operationSuccess =
                         await Play(new Mix { Name = Nokia.Media.MusicClient.Translations.Resource.PanoPlayMeButton })
@@ -1040,7 +1039,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
 
                     taskCompletionSource.SetResult(operationSuccess);
                 },
-                nonAuthenticatedAction: () => taskCompletionSource.SetResult(false));
+                actionFailure: () => taskCompletionSource.SetResult(false));
 
             return taskCompletionSource.Task;
         }
@@ -1143,8 +1142,8 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
                     var instance = MusicClientFactory.Create();
 
                     var mixResponse = await instance.GetRadioStationAsync(
-                        mixShareId: stationId,
-                        count: 1)
+                        mixId: stationId,
+                        maxItems: 1)
                         .ConfigureAwait(false);
                     if (mixResponse.Succeeded)
                     {
@@ -1414,7 +1413,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
                 MusicClientAnalytics.LogEvent(new AnalyticsLogEvent()
                 {
                     EventName = "PlayMeVoice",
-                    LogLevel = LogLevel.Mandatory
+                    LogLevel = LogLevel.Primary
                 });
             }
         }

@@ -48,7 +48,7 @@ namespace Nokia.Media.MusicClient.Models.Library
             // library album matches.
             innerAlbum = new Lazy<MediaAlbum>(() =>
             {
-                using (var mediaLibrary = new MediaLibrary())
+                using (var mediaLibrary = new Microsoft.Xna.Framework.Media.MediaLibrary())
                 {
                     return mediaLibrary.Albums.FirstOrDefault(a => a.Name == Name && a.Artist != null && a.Artist.Name == Artist.Name);
                 }

@@ -28,7 +28,7 @@ namespace Nokia.Media.MusicClient.Models.Navigation
 
             // Artists are checked first, and anything that is neither an artist nor a product is
             // ignored.
-            if (musicItem is Artist)
+            if (musicItem is Nokia.Music.Types.Artist)
             {
                 Navigation.NavigateTo(
                     "/Pages/Store/StoreArtistDrilldown.xaml?artistName={1}&artistId={0}", musicItem.Id, musicItem.Name);

@@ -167,7 +167,7 @@ namespace Nokia.Media.MusicClient.Models.Panorama
                             // status is still passed on to listeners.
                             if ((int)exception.StatusCode.Value == 404)
                             {
-                                this.MusicClientAnalytics.LogTerritoryNotFound(this._applicationCulture.Territory);
+                                this.MusicClientAnalytics.LogTerritoryNotFound(this._applicationCulture.Territory, (Nokia.Service.Media.ApiCommandStatusCode)(int)exception.StatusCode.Value, exception.Message, null);
                             }
                             errorCode = exception.StatusCode.Value;
                         }

@@ -150,7 +150,7 @@ namespace Nokia.Media.MusicClient.Models.Payment
             {
                 if (noaInterface.IsSignedIn())
                 {
-                    noaInterface.LaunchUI(NoAUIType.Settings);
+                    noaInterface.LaunchUI(NoAUIType.UIAccountMgmt);
                 }
                 else
                 {
@@ -169,7 +169,7 @@ namespace Nokia.Media.MusicClient.Models.Payment
             // The handler removes itself in OnRetrieveNokiaUrlsResponseEvent, so each call gets
             // exactly one response.
             this.noaInterface.RetrieveNokiaUrlsResponseEvent += this.OnRetrieveNokiaUrlsResponseEvent;
-            this.noaInterface.RetrieveNokiaUrls(country, language, URLFormat.XML);
+            this.noaInterface.RetrieveNokiaUrls(country, language, URLFormat.URLText);
         }
 
         /// <summary>
@@ -230,13 +230,13 @@ namespace Nokia.Media.MusicClient.Models.Payment
             switch (method.ToUpper())
             {
                 case "POST":
-                    return HttpMethod.POST;
+                    return HttpMethod.HttpOAuthPost;
                 case "PUT":
-                    return HttpMethod.PUT;
+                    return HttpMethod.HttpOAuthPut;
                 case "GET":
-                    return HttpMethod.GET;
+                    return HttpMethod.HttpOAuthGet;
                 case "DELETE":
-                    return HttpMethod.DELETE;
+                    return HttpMethod.HttpOAuthDelete;
                 default:
                     throw new Exception("Unexpected method to cast: " + method);
             }
@@ -269,7 +269,7 @@ namespace Nokia.Media.MusicClient.Models.Payment
 
                 return false;
             }
-            catch (NoAInvalidAuthenticationSessionException)
+            catch (Nokia.Dormevo.Sdk.Interface.DormeVoInvalidAuthenticationSessionException)
             {
                 return false;
             }
@@ -299,7 +299,7 @@ namespace Nokia.Media.MusicClient.Models.Payment
         {
             // Sign-in responses that are not a success are ignored, and the existing SSO data
             // stays as it is.
-            if (status == ErrorStatus.SUCCESS)
+            if (status == ErrorStatus.E_OK)
             {
                 this.UpdateSsoData(account.AccountId, account.UserName, account.EmailAddress,
                             account.MobilePhoneNumber, account.EmailVerified, account.MobileVerified, account.TokenExpiry);

@@ -40,10 +40,10 @@ namespace Nokia.Media.MusicClient.Models.PlayHistory
         /// <summary>
         /// index is the starting track, zero by default; shuffle state is stored with the play.
         /// </summary>
-        void WriteRecentPlay(IList<ISong> songs, bool isShuffled, int index = 0);
-        void WriteRecentPlay(IAlbum album, bool isShuffled, int index = 0);
-        void WriteRecentPlay(IArtist artist, bool isShuffled, int index = 0);
-        void WriteRecentPlay(IGenre genre, bool isShuffled, int index = 0);
-        void WriteRecentPlay(IPlaylist playlist, bool isShuffled, int index = 0);
+        void WriteRecentPlay(IList<ISong> songs, bool isShuffled = false, int index = 0);
+        void WriteRecentPlay(IAlbum album, bool isShuffled = false, int index = 0);
+        void WriteRecentPlay(IArtist artist, bool isShuffled = false, int index = 0);
+        void WriteRecentPlay(IGenre genre, bool isShuffled = false, int index = 0);
+        void WriteRecentPlay(IPlaylist playlist, bool isShuffled = false, int index = 0);
     }
 }

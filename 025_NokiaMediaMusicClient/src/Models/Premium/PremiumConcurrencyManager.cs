@@ -1,6 +1,8 @@
 using Nokia.Media.AudioAgent.Core;
 using Nokia.Media.AudioAgent.Core.Data;
 using Nokia.Media.AudioAgent.Core.Data.Interfaces;
+using Nokia.Media.AudioAgent.Core.Data.Types;
+using Nokia.Music;
 using Nokia.Media.MusicClient.Models.Account;
 using Nokia.Music.Features.Account;
 using Nokia.Music.Private;

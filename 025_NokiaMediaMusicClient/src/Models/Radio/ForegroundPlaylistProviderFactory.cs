@@ -28,7 +28,7 @@ namespace Nokia.Media.MusicClient.Models.Radio
             // type gets the offline provider and never reaches the switch or its exception.
             if (mix.IsOffline)
             {
-                var radio = new Media.AudioAgent.Core.Models.Radio.OfflinePlaylistProvider(
+                var radio = new Nokia.Media.AudioAgent.Core.Models.Radio.OfflinePlaylistProvider(
                     mix,
                     DependencyInjection.Kernel_History.Get(),
                     DependencyInjection.Kernel_OfflineRadio.Get(),

@@ -7,8 +7,37 @@ namespace Nokia.Media.MusicClient.Models.Search
     /// One entry of a store search's result list: an artist, product or mix as the service
     /// returned it, with the texts the list shows.
     /// </summary>
-    public sealed class SearchListItem
+    public sealed class SearchListItem : System.ComponentModel.INotifyPropertyChanged
     {
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        /// <summary>
+        /// Gets or sets whether the item (a mix) is kept on the phone for offline play; the list marks such
+        /// mixes.
+        /// </summary>
+        public bool IsOffline
+        {
+            get
+            {
+                var mix = Item as Mix;
+                return mix != null && mix.IsOffline;
+            }
+
+            set
+            {
+                var mix = Item as Mix;
+                if (mix != null && mix.IsOffline != value)
+                {
+                    mix.IsOffline = value;
+                    var handler = PropertyChanged;
+                    if (handler != null)
+                    {
+                        handler(this, new System.ComponentModel.PropertyChangedEventArgs("IsOffline"));
+                    }
+                }
+            }
+        }
+
         public SearchListItem(MusicItem item)
         {
             Item = item;
@@ -37,7 +66,7 @@ namespace Nokia.Media.MusicClient.Models.Search
                     return string.IsNullOrEmpty(product.ArtistName) ? product.Category.ToString() : product.ArtistName;
                 }
 
-                return Item is Artist ? "Artist" : Item is Mix ? "Mix" : null;
+                return Item is Nokia.Music.Types.Artist ? "Artist" : Item is Mix ? "Mix" : null;
             }
         }
 

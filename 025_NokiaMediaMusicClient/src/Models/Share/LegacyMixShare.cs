@@ -48,10 +48,10 @@ namespace Nokia.Media.MusicClient.Models.Share
         {
             // A new model is made on each call, so ResponseInfo always reflects the latest
             // request.
-            this.ShareLink = new SharingLinkModel(MusicClientFactory);
+            this.ShareLink = new SharingLinkModel(MusicClientFactory.Create());
 
             var seeds = DetermineSeeds();
-            var shareUri = await this.ShareLink.GetSharingLinkUrlAsync(seeds, this.EntityId);
+            var shareUri = await this.ShareLink.GetSharingLinkUrlAsync(this.UserId.Id, seeds, this.EntityId);
             UpdateUserEventWithLinkId(shareUri);
             return shareUri;
         }

@@ -40,7 +40,7 @@ namespace Nokia.Media.MusicClient.Models.Share
             // provider.
             if (this.PlaylistProvider != null)
             {
-                this.ShareLink = new SharingLinkModel(MusicClientFactory);
+                this.ShareLink = new SharingLinkModel(MusicClientFactory.Create());
 
                 SeedCollection seeds;
                 // Seeds depend on the mix type. An artist mix passes its own seeds, an editorial
@@ -61,7 +61,7 @@ namespace Nokia.Media.MusicClient.Models.Share
                 }
 
                 // Get the shareable Uri via Nokia Music Service.
-                Uri shareUri = await this.ShareLink.GetSharingLinkUrlAsync(seeds, this.EntityId);
+                Uri shareUri = await this.ShareLink.GetSharingLinkUrlAsync(this.UserId.Id, seeds, this.EntityId);
                 // Records the link id before returning, so the event is tagged whichever body
                 // asked for the link.
                 UpdateUserEventWithLinkId(shareUri);

@@ -127,7 +127,7 @@ namespace Nokia.Media.MusicClient.ViewModels.FTU
 
                     // Dispatched to the UI thread because the callback from
                     // EnsureValidAuthenticatedSession may run on another thread.
-                    ApplicationDispatcher.UiDispatch(() => FavouriteArtistsCache.BatchAddByArtistIdAsync(favouriteArtistIds, SignInManager.CurrentUser));
+                    ApplicationDispatcher.UiDispatch(() => FavouriteArtistsCache.BatchAddByArtistIdAsync(favouriteArtistIds, SignInManager.CurrentUser.ToUserId()));
 
                     // One analytics event is logged per artist, even though the cache add is a
                     // single batch call.

@@ -98,7 +98,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Favourites
                         // The cache is loaded once and reused while it reports itself initialised.
                         if (!this.FavouriteArtistsCache.IsInitalized)
                         {
-                            await this.FavouriteArtistsCache.Initialize(this.FeatureInjection.AccountInstance).ConfigureAwait(false);
+                            await this.FavouriteArtistsCache.Initialize(this.FeatureInjection.AccountInstance.ToUserId()).ConfigureAwait(false);
                         }
 
                         this.FavouriteUpdater.Initialise(artistId, artistName);
@@ -145,7 +145,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Favourites
             {
                 // The returned task is not awaited, so the cache may still be loading when the
                 // handler returns.
-                this.FavouriteArtistsCache.Initialize(_signInManager.CurrentUser);
+                this.FavouriteArtistsCache.Initialize(_signInManager.CurrentUser.ToUserId());
             }
         }
     }

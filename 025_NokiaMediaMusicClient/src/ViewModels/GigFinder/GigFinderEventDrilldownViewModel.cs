@@ -368,16 +368,14 @@ namespace Nokia.Media.MusicClient.ViewModels.GigFinder
         {
             switch (source)
             {
-                // Only a live device position is trusted for distance; default, user-picked and
-                // last known positions are not sent to the service.
+                // Only a live device position is trusted for distance; without one, gigs are
+                // fetched without coordinates.
                 case CoordinateSource.Live:
                     // Location found from the device's position
                     LocationAvailable = true;
                     await GetGigData(coordinate);
                     break;
                 case CoordinateSource.NoData:
-                case CoordinateSource.Live:
-                case CoordinateSource.Live:
                     // Couldn't find the users CDS location using GeoProvider
                     // Get gig data w/o coordinates
                     LocationAvailable = false;

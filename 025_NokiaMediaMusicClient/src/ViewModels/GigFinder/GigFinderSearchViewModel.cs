@@ -95,7 +95,7 @@ namespace Nokia.Media.MusicClient.ViewModels.GigFinder
                 // Send analytics
                 AnalyticsLogEvent analyticsData = new AnalyticsLogEvent
                 {
-                    LogLevel = LogLevel.Info,
+                    LogLevel = LogLevel.Secondary,
                     ViewName = "GigFinderSearch",
                     EventName = "gigsearch",
                 };
@@ -170,7 +170,7 @@ namespace Nokia.Media.MusicClient.ViewModels.GigFinder
                 // Send analytics
                 AnalyticsLogEvent analyticsData = new AnalyticsLogEvent
                 {
-                    LogLevel = LogLevel.Info,
+                    LogLevel = LogLevel.Secondary,
                     ViewName = "GigFinderSearch",
                     EventName = "gigsearch",
                 };

@@ -127,5 +127,13 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
         {
             base.NotifyPropertyChanged(propertyName);
         }
+
+        /// <summary>
+        /// Tells the bound list its content changed (e.g. a page shown again re-binds to the current messages).
+        /// </summary>
+        public void ForceNotifyCollectionChanged()
+        {
+            this.NotifyCollectionChanged();
+        }
     }
 }

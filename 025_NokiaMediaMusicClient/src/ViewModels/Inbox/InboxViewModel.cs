@@ -303,7 +303,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
 
         private async Task CreateRelationshipForFavouritedArtists()
         {
-            Artist artist = this.ArtistSelectorResultModel.SelectedArtist;
+            Nokia.Music.Types.Artist artist = this.ArtistSelectorResultModel.SelectedArtist;
             // Cleared before use, so the same selection is never added twice when the page is
             // revisited.
             this.ArtistSelectorResultModel.SelectedArtist = null;
@@ -454,7 +454,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
 
         private async Task InitialiseFavouritesArtistCache()
         {
-            await this.FavouriteArtistsCache.Initialize(this.SignInManager.CurrentUser);
+            await this.FavouriteArtistsCache.Initialize(this.SignInManager.CurrentUser.ToUserId());
 
             this._favouritesLastFetched = DateTime.UtcNow;
         }
@@ -591,7 +591,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
 
         private void OnPinArtistCommand(Relationship relationship)
         {
-            Artist artist = relationship.Entity as Artist;
+            Nokia.Music.Types.Artist artist = relationship.Entity as Nokia.Music.Types.Artist;
 
             if (artist != null)
             {
@@ -616,7 +616,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
             {
                 // Initialize is not awaited here, so RefreshFavourites may group an empty or
                 // partly loaded cache; the later CollectionChanged refresh corrects it.
-                this.FavouriteArtistsCache.Initialize(this.SignInManager.CurrentUser);
+                this.FavouriteArtistsCache.Initialize(this.SignInManager.CurrentUser.ToUserId());
                 this.RefreshFavourites();
             }
         }

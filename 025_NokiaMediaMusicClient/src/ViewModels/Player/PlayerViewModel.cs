@@ -36,6 +36,7 @@ using Nokia.Media.MusicClient.ViewModels.Share;
 using Nokia.Music;
 using Nokia.Music.Features;
 using Nokia.Music.Features.UserHistory;
+using Nokia.Music.Features.UserHistory.Schema;
 using Nokia.Music.Features.Utilities.Collections;
 using Nokia.Music.Private.Views;
 using Nokia.Music.Types;
@@ -2402,11 +2403,11 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
             UserHistoryNavigating.RaiseNavigating(
                 new NavigationFields
                     {
-                        NavigatePage = NavigationPage.PlayerPage,
+                        NavigatePage = NavigationPage.Player,
                         NavigateUri = "/Pages/Player/Player.xaml",
-                        SourceControl = NavigationControl.RepeatButton,
+                        SourceControl = NavigationControl.Playbackmode,
                         SourceUri = "/Pages/Player/Player.xaml", // Not applicable, so whatever
-                        SourcePage = NavigationPage.PlayerPage,
+                        SourcePage = NavigationPage.Player,
                         SourceTag = repeatModeAsString
                     });
         }

@@ -361,7 +361,7 @@ namespace Nokia.Media.MusicClient.ViewModels.PlayerHistory
                                           Product = new Product
                                               {
                                                   Name = track.Name,
-                                                  Performers = new[] { new Artist() { Name = track.ArtistName } }
+                                                  Performers = new[] { new Nokia.Music.Types.Artist() { Name = track.ArtistName } }
                                               }
                                       };
 

@@ -241,7 +241,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
                 }
                 else
                 {
-                    _clientLogger.LogInfoAsync("Store Configuration was not loaded");
+                    _clientLogger.LogInfoAsync("Store Configuration was not loaded", ClientLogCategory.Information);
                 }
 
                 Response<GarvaToView> garvatoResponse;

@@ -275,7 +275,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Settings
             }
             catch (Exception exception)
             {
-                ClientLogger.LogAsync(exception);
+                ClientLogger.LogAsync(exception, ClientLogCategory.KnownException);
             }
             finally
             {

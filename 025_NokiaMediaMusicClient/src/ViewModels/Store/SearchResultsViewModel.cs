@@ -13,6 +13,7 @@ using Nokia.Media.MusicClient.Models.Search;
 using Nokia.Media.MusicClient.ViewModels.GigFinder;
 using Nokia.Music;
 using Nokia.Music.Features.UserHistory;
+using Nokia.Music.Features.UserHistory.Schema;
 using Nokia.Music.Features.Utilities.Collections;
 using System;
 using System.Linq;
@@ -675,7 +676,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
             {
               NavigateUri = "/Pages/Player/Player.xaml",
               SourceUri = "/Pages/Store/SearchResults.xaml?searchText={0}",
-              NavigatePage = NavigationPage.Store
+              NavigatePage = NavigationPage.Storeproduct
             });
           }
         }, LogAndRaiseGenericNetworkUnavailableError);
@@ -765,7 +766,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
       {
         var analyticEvent = new Nokia.Service.Analytics.AnalyticsLogEvent
         {
-          LogLevel = Nokia.Service.Analytics.LogLevel.INFO,
+          LogLevel = Nokia.Service.Analytics.LogLevel.Secondary,
           ViewName = "SearchResults",
           EventName = "search"
         };

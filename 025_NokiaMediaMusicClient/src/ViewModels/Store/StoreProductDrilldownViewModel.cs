@@ -597,7 +597,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
                     // When the credit estimate is below the price, the pipeline is left to handle
                     // payment with no confirmation dialog, unless this is a song whose album
                     // already has a payment in progress, in which case the attempt is dropped.
-                    if (SignInManager.CreditEstimate < this._itemToPurchase.Price)
+                    if (this._itemToPurchase.Price != null && SignInManager.CreditEstimate < this._itemToPurchase.Price.Value)
                     {
                         // Intercept the call if payment is already in progress, reset UI
                         if (_itemToPurchase.Category == Category.Song && DownloadPipeline.AlbumHasPaymentInProgress(this.Product.Id))
@@ -898,7 +898,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
                     {
                         this.PlayProductClipAfterSignIn();
                     });
-                }, unavailable: async () =>
+                }, onFailure: async () =>
                 {
                     await System.Threading.Tasks.Task.Run(() =>
                     {
@@ -1009,7 +1009,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
 
             // The account is required. If it is unavailable, the in-progress flag is cleared and
             // the secure operation is aborted.
-            IUserOperation operation = this.NmuUserOperationFactory.CreateNmuActivationStoreOperation(AccountStateRequirement.SignIn, this.PurchaseProductAfterSignIn, unavailable: async () =>
+            IUserOperation operation = this.NmuUserOperationFactory.CreateNmuActivationStoreOperation(AccountStateRequirement.SignIn, this.PurchaseProductAfterSignIn, onFailure: async () =>
                 {
                     await System.Threading.Tasks.Task.Run(() =>
                     {

@@ -288,6 +288,11 @@ namespace GarvaTo.Droid
             public const int MvxAdapter = 2130772315;
             public const int indicatorColor = 2130772291;
             public const int indicatorThickness = 2130772292;
+            public const int panelHeight = 2130772297;
+            public const int shadowHeight = 2130772298;
+            public const int paralaxOffset = 2130772299;
+            public const int fadeColor = 2130772300;
+            public const int dragView = 2130772301;
             public const int wave_length = 2130772303;
             public const int wave_offset = 2130772304;
             public const int wave_speed = 2130772305;
@@ -1282,6 +1287,11 @@ namespace GarvaTo.Droid
             public const int MvxCustomRecyclerView_MvxAdapter = 0;
             public const int SlidingPageIndicator_indicatorColor = 0;
             public const int SlidingPageIndicator_indicatorThickness = 1;
+            public const int SlidingUpPanelLayout_panelHeight = 0;
+            public const int SlidingUpPanelLayout_shadowHeight = 1;
+            public const int SlidingUpPanelLayout_paralaxOffset = 2;
+            public const int SlidingUpPanelLayout_fadeColor = 3;
+            public const int SlidingUpPanelLayout_dragView = 4;
             public const int WaveView_wave_color = 0;
             public const int WaveView_wave_length = 1;
             public const int WaveView_wave_offset = 2;

@@ -409,12 +409,29 @@ namespace Android.Views
 
         public void Layout(int l, int t, int r, int b)
         {
+            bool changed = SetFrameCore(l, t, r, b);
+            OnLayout(changed, l, t, r, b);
+        }
+
+        /// <summary>Sets the view's bounds; true when they changed (ImageView exposes this as SetFrame).</summary>
+        internal virtual bool SetFrameCore(int l, int t, int r, int b)
+        {
             bool changed = l != Left || t != Top || r - l != _width || b - t != _height;
             Left = l;
             Top = t;
             _width = r - l;
             _height = b - t;
-            OnLayout(changed, l, t, r, b);
+            return changed;
+        }
+
+        internal bool SetFrameBase(int l, int t, int r, int b)
+        {
+            bool changed = l != Left || t != Top || r - l != _width || b - t != _height;
+            Left = l;
+            Top = t;
+            _width = r - l;
+            _height = b - t;
+            return changed;
         }
 
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom)

@@ -98,5 +98,15 @@ namespace Android.Widget
             public static readonly ScaleType FitStart = new ScaleType();
             public static readonly ScaleType FitEnd = new ScaleType();
         }
+    
+        internal override bool SetFrameCore(int l, int t, int r, int b)
+        {
+            return SetFrame(l, t, r, b);
+        }
+
+        protected virtual bool SetFrame(int l, int t, int r, int b)
+        {
+            return SetFrameBase(l, t, r, b);
+        }
     }
 }

@@ -33,6 +33,14 @@ namespace Java.Lang
             _thread.Start();
         }
 
+        /// <summary>Handler for uncaught Java exceptions of every thread (kept; the stand-in raises none).</summary>
+        public static IUncaughtExceptionHandler DefaultUncaughtExceptionHandler { get; set; }
+
+        public interface IUncaughtExceptionHandler : Android.Runtime.IJavaObject
+        {
+            void UncaughtException(Thread thread, Throwable ex);
+        }
+
         public static void Sleep(long millis)
         {
             System.Threading.Thread.Sleep(TimeSpan.FromMilliseconds(millis));

@@ -15,6 +15,8 @@ namespace Xamarin.Auth
 
         public bool AllowCancel { get; set; } = true;
 
+        public bool ShowUIErrors { get; set; } = true;
+
         public bool HasCompleted { get; private set; }
 
         public event EventHandler<AuthenticatorCompletedEventArgs> Completed;

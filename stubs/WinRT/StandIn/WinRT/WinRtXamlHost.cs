@@ -347,8 +347,9 @@ namespace StandIn.WinRT
             }
             if (member.IsAttached && member.Target is DependencyObject attachedTarget)
             {
-                bool hasSetter = member.OwnerType.GetMethod("Set" + member.Name, BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy) != null;
-                bool hasGetter = member.OwnerType.GetMethod("Get" + member.Name, BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy) != null;
+                // GetMethods, not GetMethod: an overloaded setter (Storyboard.SetTargetProperty) must not throw AmbiguousMatchException.
+                bool hasSetter = member.OwnerType.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Any(m => m.Name == "Set" + member.Name);
+                bool hasGetter = member.OwnerType.GetMethods(BindingFlags.Public | BindingFlags.Static | BindingFlags.FlattenHierarchy).Any(m => m.Name == "Get" + member.Name);
                 if (!hasSetter && !hasGetter)
                 {
                     var dp = DependencyProperty.Find(member.OwnerType, member.Name);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Nokia.Entertainment.Music.Client.Models.Radio.Data;

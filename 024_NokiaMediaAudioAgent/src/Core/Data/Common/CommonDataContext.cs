@@ -241,5 +241,18 @@ namespace Nokia.Media.AudioAgent.Core.Data.Common
                 }
             });
         }
+
+        public async Task RemoveAllDynamicStations(IUserId userId)
+        {
+            await Task.Run(() =>
+            {
+                if (null == userId || String.IsNullOrEmpty(userId.Id))
+                {
+                    throw new ArgumentException("user is null or does not contain an user ID");
+                }
+
+                _radioDataRepository.DeletePlaySessions(userId.Id);
+            });
+        }
     }
 }

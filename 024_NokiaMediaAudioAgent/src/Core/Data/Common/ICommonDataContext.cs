@@ -21,5 +21,10 @@ namespace Nokia.Media.AudioAgent.Core.Data.Common
         /// Removes every dynamic station for the user that matches these seeds and share id.
         /// </summary>
         Task RemoveAllDynamicStations(IUserId userId, SeedCollection seeds, string shareId);
+
+        /// <summary>
+        /// Removes every dynamic station (play session) of the user.
+        /// </summary>
+        Task RemoveAllDynamicStations(IUserId userId);
     }
 }

@@ -353,5 +353,10 @@ namespace Nokia.Media.AudioAgent.Core.Data.Interfaces
         /// Deletes every play session stored for this user and seed JSON.
         /// </summary>
         void DeletePlaySessions(string userId, string jsonSeed);
+
+        /// <summary>
+        /// Deletes every play session stored for this user.
+        /// </summary>
+        void DeletePlaySessions(string userId);
     }
 }

@@ -161,7 +161,12 @@ namespace Nokia.Media.AudioAgent.Core.Models.Caching
             /// <summary>
             /// The full.
             /// </summary>
-            Full = 0
+            Full = 0,
+
+            // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
+            ZPlus1,
+            SmallestToLargest,
+            Original
         }
     }
 }

@@ -73,7 +73,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.LiveTile
         {
             var navigationContainerType = GetKeyValueSegment(
                 "HistoryPlaybackContainerType",
-                InitiatePlayback.InitiatePlaybackType.Radio.ToString());
+                Nokia.Media.AudioAgent.Core.InitiatePlayback.InitiatePlaybackType.Radio.ToString());
             var serialisedMix = mix.Serialise();
             // The serialised mix is escaped so its characters cannot break the query string.
             var serialisedMixUri = GetKeyValueSegment("Mix", Uri.EscapeDataString(serialisedMix));

@@ -7,7 +7,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.PlayMe
     {
         bool IsPinned(bool isOffline);
 
-        void Pin(bool isOffline);
+        void Pin(bool isOffline = false);
 
         void Remove(bool isOffline);
     }

@@ -1138,7 +1138,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Player
                 // The async lambda is an async void Action, so an exception from
                 // RemoveAllDynamicStations never reaches the awaiting caller and the task is never
                 // completed.
-                await CommonDataContext.RemoveAllDynamicStations(_signInManager.CurrentUser);
+                await CommonDataContext.RemoveAllDynamicStations(_signInManager.CurrentUser.ToUserId());
                 taskCompletionSource.SetResult(true);
             };
 

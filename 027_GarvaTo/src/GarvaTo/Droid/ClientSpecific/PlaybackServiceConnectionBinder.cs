@@ -6,7 +6,7 @@ using Nokia.Music;
 
 namespace GarvaTo.Droid.ClientSpecific
 {
-    public class PlaybackServiceConnectionBinder :  IServiceConnectionBinder
+    public class PlaybackServiceConnectionBinder
     {
         private IBinder _connection;
 

@@ -27,7 +27,7 @@ namespace Nokia.Noa.Sdk.Utilities
                 { "int_syserr_msg", exception.Message }
             };
             NacLogger.Log("int_syserr", details);
-            Logger.Log(typeof(NoaUtility), exception.GetType().Name + ": " + exception.Message);
+            Logger.Log(typeof(NoaUtility), exception.ToString());
         }
 
         /// <summary>

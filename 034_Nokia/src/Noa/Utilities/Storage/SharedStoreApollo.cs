@@ -38,7 +38,11 @@ namespace Nokia.Noa.Utilities.Storage
             {
                 Directory.CreateDirectory(Folder);
                 string data = encrypt ? NoaCryptor.Encrypt(text, Key()) : text;
-                File.WriteAllText(PathOf(filename), data ?? string.Empty, Encoding.UTF8);
+                // Written beside and moved into place, so a reader in another app or thread never sees half an entry.
+                string path = PathOf(filename);
+                string partial = path + "." + Guid.NewGuid().ToString("N") + ".part";
+                File.WriteAllText(partial, data ?? string.Empty, Encoding.UTF8);
+                File.Move(partial, path, true);
                 return InternalErrorCode.E_OK;
             }
             catch (UnauthorizedAccessException)
@@ -60,9 +64,10 @@ namespace Nokia.Noa.Utilities.Storage
         string IStorage.Read(string filename, bool decrypt, bool largeFile)
         {
             string path = PathOf(filename);
+            // A missing entry reads as empty text: callers test IsNullOrEmpty or split the text.
             if (!File.Exists(path))
             {
-                return null;
+                return string.Empty;
             }
             string data = File.ReadAllText(path, Encoding.UTF8);
             return decrypt ? NoaCryptor.Decrypt(data, Key()) : data;

@@ -125,6 +125,51 @@ namespace GarvaTo.Droid.Models.Offline
             return TaskUtility.NoOperation();
         }
 
+        /// <summary>
+        /// Downloads already in the queue are handed to the system download service again; each
+        /// gets the new id it returns. Downloads not in the queue are queued as new ones.
+        /// </summary>
+        public Task RetryDownloadAsync(params IDownload[] download)
+        {
+            _downloadManager.Remove(download.Select(item => item.Id).ToArray());
+
+            var newDownloads = new List<IDownload>();
+            foreach (IDownload item in download)
+            {
+                lock (_lockQueue)
+                {
+                    IDownload queued = _queue.FirstOrDefault(q => q.DownloadPath == item.DownloadPath);
+                    if (queued == null)
+                    {
+                        newDownloads.Add(item);
+                        continue;
+                    }
+
+                    using (var request = new DownloadManager.Request(Android.Net.Uri.Parse(item.Uri.ToString())))
+                    {
+                        request.SetDestinationUri(Android.Net.Uri.FromFile(new File(item.DownloadPath)));
+                        request.SetAllowedOverRoaming(false);
+                        request.SetAllowedNetworkTypes(DownloadNetwork.Mobile | DownloadNetwork.Wifi);
+                        request.SetNotificationVisibility(DownloadVisibility.Hidden);
+                        request.SetVisibleInDownloadsUi(false);
+                        queued.Id = _downloadManager.Enqueue(request);
+                    }
+
+                    queued.DownloadStatus = DownloadStatus.Pending;
+                    queued.SaveToDatabase(_dataContext);
+                    _needRefreshQueue = true;
+                }
+            }
+
+            foreach (IDownload item in newDownloads)
+            {
+                InternalEnqueueAsync(item);
+            }
+
+            _context.ExecuteDownloaderOperation(DownloaderActionType.Queue, download);
+            return TaskUtility.NoOperation();
+        }
+
         public void RegisterDownloadListener(IDownloadingListener downloadingListener)
         {
             lock (_lockObject)

@@ -57,7 +57,7 @@ namespace GarvaTo.Droid.BackgroundAudio.Services
 
         private PlayerProcess _commonPlayerProcess;
 
-        private NotificationManager _notificationManager;
+        private Android.App.NotificationManager _notificationManager;
 
         private string _offlineMix;
 
@@ -122,7 +122,7 @@ namespace GarvaTo.Droid.BackgroundAudio.Services
             _commonPlayerProcess.Initialise();
             _commonPlayerProcess.InitializeUser();
 
-            _notificationManager = NotificationManager.FromContext(this);
+            _notificationManager = Android.App.NotificationManager.FromContext(this);
             // This clears a skip-limit notification that may be left over from an earlier run of
             // the process.
             _notificationManager.Cancel(SkipLimitNotification.NotificationId);

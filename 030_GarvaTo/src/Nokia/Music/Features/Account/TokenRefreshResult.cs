@@ -8,6 +8,12 @@ namespace Nokia.Music.Features.Account
         NotSet,
         NoRefreshRequired,
         RefreshSucceeded,
-        RefreshFailed
+        RefreshFailed,
+
+        // The tablet app's names (appended): nothing to refresh, not needed yet, refreshed, failed.
+        Ignored = NotSet,
+        NotNeeded = NoRefreshRequired,
+        Succeeded = RefreshSucceeded,
+        Failed = RefreshFailed
     }
 }

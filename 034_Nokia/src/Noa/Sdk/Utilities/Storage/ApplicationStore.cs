@@ -38,8 +38,16 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
             _accessLevel = permission;
             // Opening the existing named semaphore first means all instances share one lock
             // instead of each creating its own; the counts (1, 1) make it a mutual-exclusion lock.
-            if (!Semaphore.TryOpenExisting("nokia_noa_local_store", out _s))
-                _s = new Semaphore(1, 1, "nokia_noa_local_store");
+            // Named semaphores exist only on Windows; elsewhere each store instance locks on its own.
+            try
+            {
+                if (!Semaphore.TryOpenExisting("nokia_noa_local_store", out _s))
+                    _s = new Semaphore(1, 1, "nokia_noa_local_store");
+            }
+            catch (PlatformNotSupportedException)
+            {
+                _s = new Semaphore(1, 1);
+            }
         }
 
         string IStorage.Read(string filename, bool isSecure, bool decrypt)

@@ -236,6 +236,8 @@ namespace Android.Support.V4.App
 
         public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
 
+        public virtual void OnOptionsMenuClosed(IMenu menu) { }
+
         public virtual void OnPrepareOptionsMenu(IMenu menu) { }
 
         public virtual bool OnOptionsItemSelected(IMenuItem item)

@@ -1,6 +1,7 @@
 // Stand-in for Windows.Devices.Bluetooth.GenericAttributeProfile.GattCharacteristic: reads and writes the value
 // the simulated accessory holds (writes are logged by stubs/Accessories). Subscribers to ValueChanged hear the
-// values written to the characteristic once notifications are enabled.
+// values written to the characteristic once notifications are enabled. As over the radio, each operation completes a
+// moment later (never before the call returns).
 using System;
 using System.Runtime.InteropServices.WindowsRuntime;
 using System.Threading.Tasks;
@@ -40,7 +41,7 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
             var result = value == null
                 ? new GattReadResult(GattCommunicationStatus.Unreachable, null)
                 : new GattReadResult(GattCommunicationStatus.Success, value.AsBuffer());
-            return Task.FromResult(result).AsAsyncOperation();
+            return Later(result);
         }
 
         public IAsyncOperation<GattCommunicationStatus> WriteValueAsync(IBuffer value, GattWriteOption writeOption)
@@ -51,17 +52,26 @@ namespace Windows.Devices.Bluetooth.GenericAttributeProfile
             {
                 ValueChanged?.Invoke(this, new GattValueChangedEventArgs(bytes.AsBuffer()));
             }
-            return Task.FromResult(ok ? GattCommunicationStatus.Success : GattCommunicationStatus.Unreachable).AsAsyncOperation();
+            return Later(ok ? GattCommunicationStatus.Success : GattCommunicationStatus.Unreachable);
         }
 
         public IAsyncOperation<GattCommunicationStatus> WriteClientCharacteristicConfigurationDescriptorAsync(GattClientCharacteristicConfigurationDescriptorValue clientCharacteristicConfigurationDescriptorValue)
         {
             if (!Reachable)
             {
-                return Task.FromResult(GattCommunicationStatus.Unreachable).AsAsyncOperation();
+                return Later(GattCommunicationStatus.Unreachable);
             }
             notify = clientCharacteristicConfigurationDescriptorValue != GattClientCharacteristicConfigurationDescriptorValue.None;
-            return Task.FromResult(GattCommunicationStatus.Success).AsAsyncOperation();
+            return Later(GattCommunicationStatus.Success);
+        }
+
+        private static IAsyncOperation<T> Later<T>(T result)
+        {
+            return Task.Run(async () =>
+            {
+                await Task.Delay(10).ConfigureAwait(false);
+                return result;
+            }).AsAsyncOperation();
         }
     }
 }

@@ -33,6 +33,9 @@ namespace Windows.UI.Xaml.Controls
 
         public event RoutedEventHandler PasswordChanged;
 
+        /// <summary>Raised before the edit context menu opens (no menu is shown here).</summary>
+        public event ContextMenuOpeningEventHandler ContextMenuOpening;
+
         public void SelectAll()
         {
         }

@@ -123,6 +123,9 @@ namespace Windows.UI.Xaml.Controls
 
         public event RoutedEventHandler SelectionChanged;
 
+        /// <summary>Raised before the edit context menu opens (no menu is shown here).</summary>
+        public event ContextMenuOpeningEventHandler ContextMenuOpening;
+
         public void Select(int start, int length)
         {
             SelectionStart = start;

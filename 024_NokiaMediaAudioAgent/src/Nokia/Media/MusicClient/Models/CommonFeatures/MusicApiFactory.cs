@@ -31,7 +31,7 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
             NokiaAccountSettings = nokiaAccountSettings;
             Version = version;
             // Replaces the process-wide logger each time a factory is built.
-            Logger.LoggerInstance = new FeatureLogger(musicClientLogger);
+            Logger.LoggerInstance = new FeatureLayerLogger(new FeatureLogger(musicClientLogger));
             // RequestTimeout is static, so this 30 s value applies to every client in the process.
             Music.MusicClient.RequestTimeout = 30000;
         }

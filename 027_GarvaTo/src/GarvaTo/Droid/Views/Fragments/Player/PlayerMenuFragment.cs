@@ -2,6 +2,7 @@ using Android.OS;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using GarvaTo.Features.Utilities.Logging;
+using GarvaTo.ViewModels;
 using GarvaTo.ViewModels.Player;
 using System;
 using Android.Views;

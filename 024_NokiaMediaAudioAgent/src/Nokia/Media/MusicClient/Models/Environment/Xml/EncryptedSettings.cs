@@ -10,8 +10,11 @@ namespace Nokia.Media.MusicClient.Models.Environment.Xml
 
         #region Protected Methods
 
-        protected string Decrypt(string encryptedData)
+        protected string Decrypt(string encryptedData, [System.Runtime.CompilerServices.CallerMemberName] string settingName = null)
         {
+            // The packaged values are not decoded on this machine: each setting comes from this machine's own
+            // configuration (LocalSettings), empty when it supplies none.
+            return LocalSettings.Get(this.GetType().Name, settingName);
             var keyConstant = new System.Guid("00000000-0000-0000-0000-000000000000").ToByteArray();
             var ivConstant = new System.Guid("00000000-0000-0000-0000-000000000001").ToByteArray();
             var text = string.Empty;

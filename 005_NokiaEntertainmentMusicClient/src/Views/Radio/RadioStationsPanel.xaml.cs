@@ -1,0 +1,71 @@
+namespace Nokia.Entertainment.Music.Client.Views.Radio
+{
+    using Nokia.Entertainment.Music.Client.DependencyInjection;
+    using Nokia.Entertainment.Music.Client.UserControls;
+    using Nokia.Entertainment.Music.Client.ViewModels.Radio;
+    using Windows.UI.Xaml.Controls;
+
+    /// <summary>
+    /// One radio list of the main hub (written for the stand-in build; the hub's original section
+    /// templates are not in the first commit). Kind picks the view model the kernel gives:
+    /// "Recent" (recent mixes), "Top" (featured mixes of the mix groupings) or "Offline"
+    /// (stations kept offline). The view model is loaded on the first Loaded event, and a click on
+    /// a station goes to the view model's StationSelectedCommand, as on the stations page.
+    /// </summary>
+    internal sealed partial class RadioStationsPanel : MusicUserControl
+    {
+        private RadioViewModelBase _viewModel;
+
+        public RadioStationsPanel()
+        {
+            InitializeComponent();
+        }
+
+        public string Kind { get; set; }
+
+        public RadioViewModelBase ViewModel
+        {
+            get { return _viewModel; }
+        }
+
+        protected override void AttachEventHandlers()
+        {
+        }
+
+        protected override void RemoveEventHandlers()
+        {
+        }
+
+        protected override async void LoadedControl()
+        {
+            if (_viewModel != null)
+            {
+                return;
+            }
+
+            switch (Kind)
+            {
+                case "Top":
+                    _viewModel = Kernel_RadioTopStationsViewModel.Get();
+                    break;
+                case "Offline":
+                    _viewModel = Kernel_RadioOfflineStationsViewModel.Get();
+                    break;
+                default:
+                    _viewModel = Kernel_RadioRecentMixesViewModel.Get();
+                    break;
+            }
+
+            DataContext = _viewModel;
+            await _viewModel.LoadData();
+        }
+
+        private void OnStationClick(object sender, ItemClickEventArgs e)
+        {
+            if (_viewModel != null)
+            {
+                _viewModel.StationSelectedCommand.Execute(e.ClickedItem);
+            }
+        }
+    }
+}

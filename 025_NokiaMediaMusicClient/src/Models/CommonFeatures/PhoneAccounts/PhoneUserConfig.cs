@@ -1,0 +1,70 @@
+using System;
+using System.Threading.Tasks;
+using Nokia.Media.MusicClient.Models.Environment;
+using Nokia.Music.Features;
+using Nokia.Music.Features.Player;
+using Nokia.Utilities.Culture;
+
+namespace Nokia.Media.MusicClient.Models.CommonFeatures.PhoneAccounts
+{
+    /// <summary>
+    /// The feature layer's store configuration on the phone: the app's store settings (the music service's
+    /// configuration for the user's territory), loaded again when the account's user or territory changes.
+    /// </summary>
+    public sealed class PhoneUserConfig : IUserConfig
+    {
+        private readonly IStoreSettings _storeSettings;
+        private readonly IChangeApplicationCulture _culture;
+
+        public PhoneUserConfig(IStoreSettings storeSettings, IChangeApplicationCulture culture)
+        {
+            _storeSettings = storeSettings;
+            _culture = culture;
+            _storeSettings.StoreChanged += (sender, e) =>
+            {
+                var handler = this.ConfigurationUpdated;
+                if (handler != null)
+                {
+                    handler(this, EventArgs.Empty);
+                }
+            };
+        }
+
+        public event EventHandler ConfigurationUpdated;
+
+        public ErrorState ErrorState { get; private set; }
+
+        public bool StoreNotFound
+        {
+            get { return _storeSettings.Configuration == null; }
+        }
+
+        public Task<bool> LoadConfigAsync()
+        {
+            return Task.Run(() =>
+            {
+                try
+                {
+                    _storeSettings.Initialise();
+                    this.ErrorState = _storeSettings.Configuration == null ? ErrorState.ServiceIssue : ErrorState.None;
+                }
+                catch (Exception)
+                {
+                    this.ErrorState = ErrorState.NotConnected;
+                }
+
+                return this.ErrorState == ErrorState.None;
+            });
+        }
+
+        public async Task ChangeTerritoryAsync(string territory)
+        {
+            if (_culture != null && !string.IsNullOrEmpty(territory))
+            {
+                _culture.ChangeCulture(territory, _culture.Language);
+            }
+
+            await this.LoadConfigAsync().ConfigureAwait(false);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using Android.Content;
+using Android.Net;
+
+namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
+{
+    /// <summary>
+    /// Reports connectivity changes with the network now active, or null when there is none.
+    /// </summary>
+    [BroadcastReceiver]
+    public class NetworkStatusBroadcastReceiver : BroadcastReceiver
+    {
+        public event Action<NetworkInfo> NetworkStatusChanged;
+
+        public override void OnReceive(Context context, Intent intent)
+        {
+            var connectivityManager = (ConnectivityManager)context.GetSystemService(Context.ConnectivityService);
+            var activeConnection = connectivityManager.ActiveNetworkInfo;
+            var networkStatusChanged = NetworkStatusChanged;
+            if (networkStatusChanged != null)
+            {
+                networkStatusChanged(activeConnection);
+            }
+        }
+    }
+}
