@@ -18,7 +18,7 @@ namespace Nokia.Media.MusicClient
         /// Gets or sets the UI dispatcher; when set, change notifications are raised on the UI
         /// thread (at once when already on it), where the bindings listen.
         /// </summary>
-        public IApplicationDispatcherService ApplicationDispatcher { protected get; set; }
+        public IApplicationDispatcherService ApplicationDispatcher { get; set; }
 
         /// <summary>
         /// Raises PropertyChanged for the named property; an empty name means every property changed.

@@ -526,6 +526,9 @@ namespace MusicService
             switch (request.Segment(1))
             {
                 case "home":
+                    // The free tier's features, as views/user gives them (the tablet app reads its
+                    // entitlements from the home view's "defaultfeatures").
+                    slot("defaultfeatures", this._catalogue.Data["features"]);
                     slot("FeaturedCollections", newReleases);
                     slot("radioStations", stations);
                     slot("premiumofferings", new JObject { { "items", new JArray() } });

@@ -15,7 +15,8 @@ namespace SignInService
     /// PUT rest/1.0/tokens/{t} (refresh), GET rest/1.0/tokens/{accessToken} (OAuth 2.0 to 1.0),
     /// GET rest/1.0/accounts/{id}/profile (OAuth 1.0 signed, or with an OAuth 2.0 bearer token for "@me"), PUT rest/1.0/accounts/{id}/devices, POST rest/1.0/terms/{id},
     /// GET rest/1.0/services/{name}, POST rest/1.0/autodetection (never detects), POST oauth2/access_token (password and refresh_token grants),
-    /// GET federation/prov/provisioning, HEAD (server time).
+    /// GET federation/prov/provisioning, GET legal/terms and legal/privacy (the documents named by the service
+    /// answer), HEAD (server time).
     /// Wrong credentials are refused with 403 invalidCredentails; unknown, forged or expired tokens with 403
     /// notAuthorized; an unknown client or a bad signature (when clients are listed) with 401.
     /// </summary>
@@ -96,6 +97,12 @@ namespace SignInService
             if (request.Is("POST", "oauth2", "access_token"))
             {
                 return this.OAuth20AccessToken(request);
+            }
+            if (request.Is("GET", "legal", "terms") || request.Is("GET", "legal", "privacy"))
+            {
+                // The documents the service answer points at (see Replies.Service).
+                string title = request.Segments[1] == "terms" ? "Terms of service" : "Privacy policy";
+                return new ServiceResponse(200, "text/html; charset=utf-8", "<html><body><h1>" + title + "</h1><p>Sign-in service stand-in: no terms apply.</p></body></html>");
             }
             if (request.Is("GET", "federation", "prov", "provisioning"))
             {

@@ -38,8 +38,14 @@ namespace Nokia.Media.MusicClient.Pages
         /// </summary>
         protected abstract T GetViewModel();
 
+        /// <summary>
+        /// How the page was last navigated to (new, back, ...), for the view model's set-up.
+        /// </summary>
+        protected NavigationMode NavigationMode { get; private set; }
+
         protected override void OnNavigatedTo(NavigationEventArgs e)
         {
+            NavigationMode = e.NavigationMode;
             if (!KernelLoader.HasLoaded)
             {
                 KernelLoader.InitialiseComponents(KernelLoaderFeatureSet, true);

@@ -45,5 +45,12 @@ namespace MobileAppTracking
         {
             listener?.DidFailDeeplink("no deferred deeplink");
         }
+    
+        public string GoogleAdvertisingId { get; private set; }
+
+        public void SetGoogleAdvertisingId(string adId, bool isLimitAdTrackingEnabled)
+        {
+            GoogleAdvertisingId = adId;
+        }
     }
 }

@@ -8,6 +8,7 @@ using Nokia.Music.Private.Types.AnonAccount;
 using Nokia.Noa.Sdk.Interface;
 using Windows.UI.ApplicationSettings;
 using Windows.UI.Xaml.Controls;
+using Nokia.Entertainment.Music.Client.Logging;
 using Nokia.Entertainment.Music.Client.Models.Application;
 using Nokia.Entertainment.Music.Client.Models.Environment.Xml;
 using Nokia.Entertainment.Music.Client.Models.Networking;
@@ -93,7 +94,20 @@ namespace Nokia.Entertainment.Music.Client.Models.Account
             {
                 if (_noaInterfaceInstance == null && _createNoaInterface != null)
                 {
-                    _noaInterfaceInstance = _createNoaInterface();
+                    try
+                    {
+                        _noaInterfaceInstance = _createNoaInterface();
+                    }
+                    catch (Exception ex) when (!(ex is NoaException))
+                    {
+                        // A sign-in component that cannot start (034's NoaManager reads the phone
+                        // application's theme resources, which this tablet process lacks) is a
+                        // failed sign-in, as a NoaException is, not a crash; the next use tries
+                        // again.
+                        Logger.Error(this, "Sign-in component unavailable: {0}", ex.GetBaseException().Message);
+                        throw new NoaException("Sign-in component unavailable", ex);
+                    }
+
                     if (_hostGrid != null)
                     {
                         _noaInterfaceInstance.ParentGrid = _hostGrid;

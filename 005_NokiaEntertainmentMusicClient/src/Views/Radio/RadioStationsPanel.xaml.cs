@@ -56,6 +56,9 @@ namespace Nokia.Entertainment.Music.Client.Views.Radio
                     break;
             }
 
+            // The panel stands three times on the hub; its list is named after the kind
+            // (RecentStations, TopStations, OfflineStations) so each can be told apart.
+            Stations.Name = (Kind ?? "Recent") + "Stations";
             DataContext = _viewModel;
             await _viewModel.LoadData();
         }

@@ -67,6 +67,11 @@ namespace Android.Appwidget
             UpdateAppWidget(appWidgetId, views);
         }
 
+        public void PartiallyUpdateAppWidget(int[] appWidgetIds, RemoteViews views)
+        {
+            UpdateAppWidget(appWidgetIds, views);
+        }
+
         public RemoteViews ViewsOf(int appWidgetId)
         {
             return _views.TryGetValue(appWidgetId, out var views) ? views : null;

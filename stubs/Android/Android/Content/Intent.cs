@@ -8,6 +8,7 @@ namespace Android.Content
     public class Intent : Java.Lang.Object, IParcelable
     {
         public const string ActionMain = "android.intent.action.MAIN";
+        public const string ActionAirplaneModeChanged = "android.intent.action.AIRPLANE_MODE";
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionSend = "android.intent.action.SEND";
         public const string ActionSearch = "android.intent.action.SEARCH";
@@ -146,6 +147,7 @@ namespace Android.Content
         public Intent PutExtra(string name, Bundle value) { ExtrasForWrite.PutBundle(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { ExtrasForWrite.PutParcelable(name, value); return this; }
         public Intent PutExtra(string name, string[] value) { ExtrasForWrite.PutStringArray(name, value); return this; }
+        public Intent PutExtra(string name, int[] value) { ExtrasForWrite.PutIntArray(name, value); return this; }
         public Intent PutExtra(string name, Java.IO.ISerializable value) { ExtrasForWrite.PutSerializable(name, value); return this; }
         public Intent PutExtras(Bundle extras) { ExtrasForWrite.PutAll(extras); return this; }
         public Intent PutStringArrayListExtra(string name, IList<string> value) { ExtrasForWrite.PutStringArrayList(name, value); return this; }
@@ -159,6 +161,7 @@ namespace Android.Content
         public double GetDoubleExtra(string name, double defaultValue) { return _extras != null && _extras.ContainsKey(name) ? _extras.GetDouble(name) : defaultValue; }
         public Bundle GetBundleExtra(string name) { return _extras?.GetBundle(name); }
         public string[] GetStringArrayExtra(string name) { return _extras?.GetStringArray(name); }
+        public int[] GetIntArrayExtra(string name) { return _extras?.GetIntArray(name); }
         public IList<string> GetStringArrayListExtra(string name) { return _extras?.GetStringArrayList(name); }
         public Java.Lang.Object GetParcelableExtra(string name) { return _extras?.GetParcelable(name); }
         public Java.IO.ISerializable GetSerializableExtra(string name) { return _extras?.GetSerializable(name); }

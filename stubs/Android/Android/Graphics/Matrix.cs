@@ -5,6 +5,8 @@ namespace Android.Graphics
     {
         public void SetScale(float sx, float sy) { }
         public bool PostScale(float sx, float sy) { return true; }
+        public bool PostScale(float sx, float sy, float px, float py) { return true; }
+        public void SetTranslate(float dx, float dy) { }
         public bool PostTranslate(float dx, float dy) { return true; }
         public bool PreScale(float sx, float sy) { return true; }
         public bool PostRotate(float degrees) { return true; }

@@ -33,5 +33,10 @@ namespace Android.Views
         {
             get { return SurfaceOrientation.Rotation0; }
         }
+    
+        public void GetRealMetrics(DisplayMetrics outMetrics)
+        {
+            GetMetrics(outMetrics);
+        }
     }
 }

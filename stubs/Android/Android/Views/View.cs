@@ -852,6 +852,7 @@ namespace Android.Views
         public static class MeasureSpec
         {
             public const int Unspecified = 0;
+            public const int UnspecifiedSize = 0;
             public const int Exactly = 1073741824;
             public const int AtMost = -2147483648;
 
@@ -961,5 +962,27 @@ namespace Android.Views
 
             public View DetachedView { get; private set; }
         }
+    
+        public int PaddingStart { get { return PaddingLeft; } }
+
+        public int PaddingEnd { get { return PaddingRight; } }
+
+        public int MinimumWidth { get; private set; }
+
+        public int MinimumHeight { get; private set; }
+
+        public void SetMinimumWidth(int minWidth) { MinimumWidth = minWidth; }
+
+        public void SetMinimumHeight(int minHeight) { MinimumHeight = minHeight; }
+
+        public bool WillNotDraw { get; private set; }
+
+        public void SetWillNotDraw(bool willNotDraw) { WillNotDraw = willNotDraw; }
+
+        public bool RequestFocusFromTouch() { return RequestFocus(); }
+
+        public float GetX() { return Left + TranslationX; }
+
+        public float GetY() { return Top + TranslationY; }
     }
 }

@@ -64,6 +64,8 @@ namespace Android.Views
         public ViewPropertyAnimator X(float value) { return Change(v => v.X = value); }
         public ViewPropertyAnimator Y(float value) { return Change(v => v.Y = value); }
         public ViewPropertyAnimator ScaleX(float value) { return Change(v => v.ScaleX = value); }
+        public ViewPropertyAnimator ScaleXBy(float value) { return Change(v => v.ScaleX += value); }
+        public ViewPropertyAnimator ScaleYBy(float value) { return Change(v => v.ScaleY += value); }
         public ViewPropertyAnimator ScaleY(float value) { return Change(v => v.ScaleY = value); }
         public ViewPropertyAnimator Rotation(float value) { return Change(v => v.Rotation = value); }
         public ViewPropertyAnimator RotationBy(float value) { return Change(v => v.Rotation += value); }
@@ -75,6 +77,7 @@ namespace Android.Views
         public ViewPropertyAnimator WithEndAction(Action action) { _endAction = action; Schedule(); return this; }
         public ViewPropertyAnimator WithEndAction(Java.Lang.IRunnable action) { _endAction = action.Run; Schedule(); return this; }
         public ViewPropertyAnimator WithStartAction(Action action) { _startAction = action; Schedule(); return this; }
+        public ViewPropertyAnimator WithStartAction(Java.Lang.IRunnable action) { _startAction = action.Run; Schedule(); return this; }
         public ViewPropertyAnimator WithLayer() { return this; }
 
         public void Start()

@@ -15,6 +15,8 @@ namespace Android.Widget
 
         public bool HorizontalScrollBarEnabled { get; set; }
 
+        public bool FillViewport { get; set; }
+
         public void SmoothScrollTo(int x, int y) { ScrollTo(x, y); }
 
         public void SmoothScrollBy(int dx, int dy) { ScrollBy(dx, dy); }

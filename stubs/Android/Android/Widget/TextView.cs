@@ -300,5 +300,11 @@ namespace Android.Widget
 
             public KeyEvent Event { get; private set; }
         }
+    
+        public void SetShadowLayer(float radius, float dx, float dy, Color color) { }
+
+        public int MaxWidth { get; private set; } = int.MaxValue;
+
+        public void SetMaxWidth(int maxpixels) { MaxWidth = maxpixels; }
     }
 }

@@ -65,10 +65,6 @@ namespace Java.Lang
             return StandIn.Android.JavaPeers.Get(handle) as T;
         }
 
-        public virtual Object JavaCast()
-        {
-            return this;
-        }
 
         public void Dispose()
         {

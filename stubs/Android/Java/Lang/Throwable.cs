@@ -17,6 +17,12 @@ namespace Java.Lang
         {
         }
 
+        public void PrintStackTrace(Java.IO.PrintWriter writer)
+        {
+            writer.Println(GetType().FullName + ": " + Message);
+            writer.Print(StackTrace ?? string.Empty);
+        }
+
         public virtual string LocalizedMessage
         {
             get { return Message; }

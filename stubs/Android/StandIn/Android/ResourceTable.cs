@@ -168,6 +168,8 @@ namespace StandIn.Android
 
         public float GetDimension(int id)
         {
+            // The framework's notification large icon is 64dp square.
+            if (id == Android.Resource.Dimension.NotificationLargeIconWidth || id == Android.Resource.Dimension.NotificationLargeIconHeight) return 64 * Screen.Density;
             var name = NameOf(id);
             return name != null ? GetDimensionByName(name) ?? 0f : 0f;
         }

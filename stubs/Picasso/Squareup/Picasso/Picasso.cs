@@ -61,6 +61,11 @@ namespace Squareup.Picasso
             RequestCreator.Cancel(target);
         }
 
+        /// <summary>Drops a cached image so the next load reads it again (this stand-in keeps no cache).</summary>
+        public void Invalidate(Android.Net.Uri uri)
+        {
+        }
+
         public void Shutdown()
         {
         }

@@ -15,7 +15,8 @@ namespace System.Windows
         {
         }
 
-        /// <summary>Set for the application's dictionary: misses fall back to the phone theme resources.</summary>
+        /// <summary>Set for the application's dictionary. Every dictionary's misses fall back to the phone theme
+        /// resources, which stand behind any lookup on the phone.</summary>
         internal bool IncludesTheme { get; set; }
 
         public PresentationFrameworkCollection<ResourceDictionary> MergedDictionaries { get; } = new PresentationFrameworkCollection<ResourceDictionary>();
@@ -75,7 +76,7 @@ namespace System.Windows
         private bool TryGet(object key, out object value)
         {
             if (TryGetLocal(key, out value)) return true;
-            if (IncludesTheme && key is string name && StandIn.WindowsPhone.ThemeResources.TryGet(name, out value)) return true;
+            if (key is string name && StandIn.WindowsPhone.ThemeResources.TryGet(name, out value)) return true;
             value = null;
             return false;
         }

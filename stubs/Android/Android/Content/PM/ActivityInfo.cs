@@ -6,5 +6,7 @@ namespace Android.Content.PM
         public string Name { get; set; }
 
         public string PackageName { get; set; }
+    
+        public ApplicationInfo ApplicationInfo { get { return new ApplicationInfo { PackageName = PackageName }; } }
     }
 }

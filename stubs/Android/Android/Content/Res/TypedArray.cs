@@ -108,10 +108,10 @@ namespace Android.Content.Res
             return raw != null && raw.StartsWith("@", StringComparison.Ordinal) ? StandIn.Android.AndroidHost.Resources?.ResolveReference(raw) ?? defValue : defValue;
         }
 
-        public int GetColor(int index, int defValue)
+        public Android.Graphics.Color GetColor(int index, int defValue)
         {
             var raw = Raw(index);
-            return raw == null ? defValue : StandIn.Android.ResourceTable.ParseColor(raw);
+            return new Android.Graphics.Color(raw == null ? defValue : StandIn.Android.ResourceTable.ParseColor(raw));
         }
 
         public Android.Graphics.Drawables.Drawable GetDrawable(int index)

@@ -3,6 +3,13 @@ namespace Android.Media.Session
 {
     public class MediaSession : Java.Lang.Object
     {
+        private readonly Token _token = new Token();
+
+        public Token SessionToken
+        {
+            get { return _token; }
+        }
+
         public sealed class Token : Java.Lang.Object
         {
         }

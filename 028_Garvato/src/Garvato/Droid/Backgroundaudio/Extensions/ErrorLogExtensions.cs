@@ -27,7 +27,7 @@ namespace GarvaTo.Droid.BackgroundAudio.Extensions
 				// Disable the native unhandled exception handler as we're calling unhandled exception.
 				_nativeExceptionHandler.Enabled = false;
 
-				errorLog.LogAsync(args.Exception);
+				errorLog.LogAsync(args.Exception, ErrorCategory.UnhandledException, true);
 			};
 
 			System.Threading.Tasks.TaskScheduler.UnobservedTaskException += (sender, args) =>
@@ -91,7 +91,7 @@ namespace GarvaTo.Droid.BackgroundAudio.Extensions
 				Logger.Error(this, "UncaughtException: {0}", ex?.Message);
 
 				var exception = new NativeException(ex.Message, GetStackTraceString(ex));
-				_errorLog?.LogAsync(exception);
+				_errorLog?.LogAsync(exception, ErrorCategory.UnhandledException, true);
 			}
 		}
 	}

@@ -14,6 +14,11 @@ namespace Android.Support.V4.Widget
         private readonly string[] _from;
         private readonly int[] _to;
 
+        public SimpleCursorAdapter(Context context, int layout, ICursor c, string[] from, int[] to)
+            : this(context, layout, c, from, to, 0)
+        {
+        }
+
         public SimpleCursorAdapter(Context context, int layout, ICursor c, string[] from, int[] to, int flags)
             : base(context, layout, c, flags)
         {

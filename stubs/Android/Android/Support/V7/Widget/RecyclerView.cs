@@ -38,6 +38,8 @@ namespace Android.Support.V7.Widget
             return null;
         }
 
+        public bool NestedScrollingEnabled { get; set; } = true;
+
         public void SetItemAnimator(ItemAnimator animator)
         {
         }

@@ -54,6 +54,14 @@ namespace Android.Support.V4.Media.Session
 
         public Token SessionToken { get; } = new Token();
 
+        private readonly Android.Media.Session.MediaSession _frameworkSession = new Android.Media.Session.MediaSession();
+
+        /// <summary>The framework session under this one (an object, as the binding types it).</summary>
+        public Java.Lang.Object MediaSession
+        {
+            get { return _frameworkSession; }
+        }
+
         public void SetCallback(Callback callback)
         {
             CallbackValue = callback;

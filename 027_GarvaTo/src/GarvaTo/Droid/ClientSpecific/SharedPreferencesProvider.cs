@@ -1,0 +1,85 @@
+using System;
+using Android.Content;
+using GarvaTo.Features.ClientSpecific;
+
+namespace GarvaTo.Droid.ClientSpecific
+{
+    /// <summary>
+    /// The app's settings, kept in its shared preferences.
+    /// </summary>
+    public class SharedPreferencesProvider : ISettingsStorage
+    {
+        private readonly ISharedPreferences _sharedPreferences;
+
+        public SharedPreferencesProvider(Context context)
+        {
+            if (context == null)
+            {
+                throw new ArgumentNullException("context");
+            }
+
+            _sharedPreferences = context.GetSharedPreferences("GarvaToPrefs", FileCreationMode.Private);
+        }
+
+        public void Delete(string key)
+        {
+            var settingsEditor = _sharedPreferences.Edit();
+            settingsEditor.Remove(key);
+            settingsEditor.Apply();
+        }
+
+        public void PutValue(string key, Object value)
+        {
+            var settingsEditor = _sharedPreferences.Edit();
+            
+            var type = value.GetType();
+
+            if (type == typeof(bool))
+            {
+                settingsEditor.PutBoolean(key, (bool)value);
+            }
+            else if (type == typeof(int))
+            {
+                settingsEditor.PutInt(key, (int)value);
+            }
+            else if (type == typeof(string))
+            {
+                settingsEditor.PutString(key, (string)value);
+            }
+            else if (type == typeof(float))
+            {
+                settingsEditor.PutFloat(key, (float)value);
+            }
+            else
+            {
+                throw new InvalidOperationException(string.Format("The type {0} is not supported with this implementation of ISettingsStorage", type));
+            }
+
+            settingsEditor.Apply();
+        }
+
+        public T Value<T>(string key)
+        {
+            var type = typeof(T);
+
+            if (type == typeof(bool))
+            {
+                return (T)(Object)_sharedPreferences.GetBoolean(key, false);                
+            }
+            else if (type == typeof(int))
+            {
+                return (T)(Object)_sharedPreferences.GetInt(key, 0);
+            }
+            else if (type == typeof(string))
+            {
+                return (T)(Object)_sharedPreferences.GetString(key, null);
+            }
+            else if (type == typeof(float))
+            {
+                return (T)(Object)_sharedPreferences.GetFloat(key, 0.0f);
+            }
+
+            throw new InvalidOperationException(string.Format("The type {0} is not supported with this implementation of ISettingsStorage", type));
+        }
+    }
+}
