@@ -1,3 +1,4 @@
+// Stand-in for the analytics backend (configuration service and collector) that 002 and 022 upload to.
 using System;
 using Newtonsoft.Json.Linq;
 

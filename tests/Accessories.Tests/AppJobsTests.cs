@@ -71,5 +71,32 @@ namespace Accessories.Tests
                 Assert.DoesNotContain(run.Received.Skip(before), l => l == "service unload");
             }
         }
+
+        [Fact]
+        public void ThePlatesLightBrightnessIsWrittenToThePlateAndKeptAsTheUsersLevel()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Wireless Charging Plate\nwait 4\npick ListPicker 2\nwait 2\nshow");
+                Assert.Contains("[2] * ListPickerItem Low: \"Low\"", output);
+                Assert.Contains("registry 00:1A:7D:DA:71:20 UserSetLightIntensity=1", run.Received);
+                Assert.Equal("gatt-write 00:1A:7D:DA:71:20 99003303-0000-1000-8000-0002ee000001 01", run.Received.Last(l => l.StartsWith("gatt-write")));
+            }
+        }
+
+        [Fact]
+        public void AFirstConnectLinkOpensTheAccessorysDetailsAndAnUnknownOneTheMainPage()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.AcceptFirstUse +
+                    "open /Protocol?encodedLaunchUri=nokia-accessories-first-connect%3A%2F%2FPeltori%3F00%3A1A%3A7D%3ADA%3A71%3A13\nwait 3\nshow\n" +
+                    "open /Protocol?encodedLaunchUri=nokia-accessories-first-connect%3A%2F%2FNoSuchType%3F00%3A11%3A22%3A33%3A44%3A55\nwait 3\nshow");
+                string[] pages = output.Split('\n').Where(l => l.StartsWith("page: ")).ToArray();
+                Assert.StartsWith("page: Nokia.DeviceHub.Views.DeviceDetailsPage", pages[pages.Length - 2]);
+                Assert.Contains("Pivot DetailsPivot: \"Stereo Headset\"", output);
+                Assert.StartsWith("page: Nokia.DeviceHub.Views.MainPage", pages[pages.Length - 1]);
+            }
+        }
     }
 }

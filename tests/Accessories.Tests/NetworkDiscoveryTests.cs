@@ -53,6 +53,23 @@ namespace Accessories.Tests
             }
         }
 
+        [Fact]
+        public void TheAppListsTheNetworkDevicesAmongTheNearbyOnes()
+        {
+            using (var server = new NetworkDeviceServer(NetworkDeviceServer.Load(null)))
+            using (var run = new LauncherRun())
+            {
+                server.Start();
+                run.Environment["DEVICEHUB_DISCOVERY_PORT_1900"] = "41901";
+                run.Environment["DEVICEHUB_DISCOVERY_PORT_3702"] = "43703";
+                string output = run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\nwait 12\nshow");
+                string main = output.Substring(output.LastIndexOf("page: Nokia.DeviceHub.Views.MainPage"));
+                string nearby = main.Substring(main.IndexOf("nearbyDevicesLLS"));
+                Assert.Contains("Living Room Media Server", nearby);
+                Assert.Contains(server.Received, line => line.StartsWith("upnp M-SEARCH"));
+            }
+        }
+
         private static List<IDevice> Discover(IDiscoverer discoverer)
         {
             var found = new List<IDevice>();

@@ -48,5 +48,19 @@ namespace Accessories.Tests
                 Assert.Contains("appName=Accessories", run.ErrorOutput);
             }
         }
+
+        [Fact]
+        public void TheNfcHelpIsShownOnlyOnAPhoneWithNfc()
+        {
+            using (var withNfc = new LauncherRun())
+            using (var withoutNfc = new LauncherRun())
+            {
+                withNfc.Environment["DEVICEHUB_NFC"] = "1";
+                string shown = withNfc.Run(Main + "tap cantFindLink\nwait 2\nshow");
+                string hidden = withoutNfc.Run(Main + "tap cantFindLink\nwait 2\nshow");
+                Assert.Contains("Tap your accessory to the NFC area of the phone.", shown);
+                Assert.DoesNotContain("NfcPanel", hidden);
+            }
+        }
     }
 }

@@ -10,6 +10,7 @@ namespace Nokia.Entertainment.Music.Client.Views
         internal global::Windows.UI.Xaml.Controls.Button InboxButton;
         internal global::Windows.UI.Xaml.Controls.HubSection PlayerHubSection;
         internal global::Windows.UI.Xaml.Controls.HubSection RecentMixesHubSection;
+        internal global::Windows.UI.Xaml.Controls.HubSection CreateMixHubSection;
         internal global::Windows.UI.Xaml.Controls.HubSection FeaturedMixesHubSection;
         internal global::Windows.UI.Xaml.Controls.HubSection MyMusicHubSection;
         internal global::Windows.UI.Xaml.Controls.HubSection OfflineHubSection;
@@ -31,6 +32,7 @@ namespace Nokia.Entertainment.Music.Client.Views
             InboxButton = (global::Windows.UI.Xaml.Controls.Button)this.FindName("InboxButton");
             PlayerHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("PlayerHubSection");
             RecentMixesHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("RecentMixesHubSection");
+            CreateMixHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("CreateMixHubSection");
             FeaturedMixesHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("FeaturedMixesHubSection");
             MyMusicHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("MyMusicHubSection");
             OfflineHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("OfflineHubSection");

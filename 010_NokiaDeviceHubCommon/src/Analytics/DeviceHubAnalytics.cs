@@ -274,13 +274,13 @@ namespace Nokia.DeviceHub.Common.Analytics
         /// </summary>
         protected virtual void AnalyticsProxyHandleConstructionNotification(AnalyticsHandleAsyncInstanceArgs e)
         {
-            if (e.ConstructionResult == AnalyticsHandleAsyncInstanceArgs.Result.Successful)
+            if (e.ConstructionResult == AnalyticsHandleAsyncInstanceArgs.Result.Ready)
             {
                 this.Handle = e.Handle;
                 this.Ready = true;
                 // The base class always sets consent to Denied. Derived classes must override this
                 // to opt in after calling base.
-                this.Handle.PrivacyInfo.ApplicationSpecificConsent = AnalyticsConsentStatus.Denied;
+                this.Handle.PrivacyInfo.ApplicationSpecificConsent = AnalyticsConsentStatus.OptedOut;
                 Tracer.Trace("Info [NAC], Handle constructed.");
                 // The flag is cleared before BeginSending is called again. BeginSending returns
                 // early now that Handle is set, so it cannot queue itself again.

@@ -57,11 +57,11 @@ namespace Nokia.DeviceHub.Common.Analytics
                 AnalyticsPrivacy.ConfigurationFlags optIn = this.Handle.PrivacyInfo.Configuration;
                 if (this.CheckGlobalAnalyticsSettings())
                 {
-                    this.Handle.PrivacyInfo.ApplicationSpecificConsent = AnalyticsConsentStatus.Optin;
+                    this.Handle.PrivacyInfo.ApplicationSpecificConsent = AnalyticsConsentStatus.OptedIn;
                 }
                 else
                 {
-                    this.Handle.PrivacyInfo.ApplicationSpecificConsent = AnalyticsConsentStatus.Denied;
+                    this.Handle.PrivacyInfo.ApplicationSpecificConsent = AnalyticsConsentStatus.OptedOut;
                 }
             }
         }
@@ -90,21 +90,21 @@ namespace Nokia.DeviceHub.Common.Analytics
 
             // When terms and conditions were never answered at all, debug builds force opt-in so
             // that test analytics still flow.
-            if ((optIn & AnalyticsPrivacy.ConfigurationFlags.TermsAndConditions) != AnalyticsPrivacy.ConfigurationFlags.TermsAndConditions)
+            if ((optIn & AnalyticsPrivacy.ConfigurationFlags.PrimaryConsentAccepted) != AnalyticsPrivacy.ConfigurationFlags.PrimaryConsentAccepted)
             {
                 warning = "This phone does not have the centralized product improvement program enabled.  It is impossible for NAC to work without opt-in.  Setting opt-in to override in debug builds.";
                 caption = "ANALYTICS OVERRIDE";
                 result = true;                
             }
-            else if ((optIn & AnalyticsPrivacy.ConfigurationFlags.TermsAndConditionsRejected) == AnalyticsPrivacy.ConfigurationFlags.TermsAndConditionsRejected ||
-                (optIn & AnalyticsPrivacy.ConfigurationFlags.PrivacyPolicyRejected) == AnalyticsPrivacy.ConfigurationFlags.PrivacyPolicyRejected)
+            else if ((optIn & AnalyticsPrivacy.ConfigurationFlags.PrimaryConsentNotAccepted) == AnalyticsPrivacy.ConfigurationFlags.PrimaryConsentNotAccepted ||
+                (optIn & AnalyticsPrivacy.ConfigurationFlags.PrimaryConsentNotAccepted) == AnalyticsPrivacy.ConfigurationFlags.PrimaryConsentNotAccepted)
             {
                 warning = "Contoso Terms & Conditions + Privacy Policy were not accepted.  Analytics logging will be disabled.";
                 caption = "ANALYTICS DISABLED";
                 result = false;
             }
-            else if ((optIn & AnalyticsPrivacy.ConfigurationFlags.CPIPOptOut) == AnalyticsPrivacy.ConfigurationFlags.CPIPOptOut ||
-                (optIn & AnalyticsPrivacy.ConfigurationFlags.CPIPNotAnswered) == AnalyticsPrivacy.ConfigurationFlags.CPIPNotAnswered)
+            else if ((optIn & AnalyticsPrivacy.ConfigurationFlags.ProductImprovementConsentNotAccepted) == AnalyticsPrivacy.ConfigurationFlags.ProductImprovementConsentNotAccepted ||
+                (optIn & AnalyticsPrivacy.ConfigurationFlags.ProductImprovementConsentNotRequestedFromConsumer) == AnalyticsPrivacy.ConfigurationFlags.ProductImprovementConsentNotRequestedFromConsumer)
             {
                 warning = string.Format("The user has not agreed to participate in the Contoso Product Improvement Programme.{0}Analytics logging will be disabled.", Environment.NewLine);
                 caption = "ANALYTICS DISABLED";

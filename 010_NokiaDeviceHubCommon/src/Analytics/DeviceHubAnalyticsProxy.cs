@@ -55,7 +55,7 @@ namespace Nokia.DeviceHub.Common.Analytics
         {
             // The settings are applied only when construction succeeded and a handle exists.
             // Otherwise only an error is traced.
-            if (e.ConstructionResult == AnalyticsHandleAsyncInstanceArgs.Result.Successful && e.Handle != null)
+            if (e.ConstructionResult == AnalyticsHandleAsyncInstanceArgs.Result.Ready && e.Handle != null)
             {
                 if (this.MinimumBundleSize != 0)
                 {

@@ -19,7 +19,6 @@ using Nokia.Utilities.UI;
 using Nokia.Payments;
 using Nokia.Payments.Deprecated;
 using System.Windows.Navigation;
-using Nokia.Payments.Deprecated.PaymentService;
 using Nokia.Media.MusicClient.Pages;
 using Nokia.Music.Private;
 using Nokia.Utilities.UI.Behaviors;

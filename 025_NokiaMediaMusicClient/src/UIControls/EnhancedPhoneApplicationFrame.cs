@@ -15,6 +15,7 @@ using Nokia.Media.MusicClient.Models.Radio.Player;
 using Nokia.Media.MusicClient.Pages;
 using Nokia.Music.Features.Lyrics;
 using Nokia.Music.Features.UserHistory;
+using Nokia.Music.Features.UserHistory.Schema;
 using Nokia.Music.Types;
 
 namespace Nokia.Media.MusicClient.UIControls
@@ -155,7 +156,7 @@ namespace Nokia.Media.MusicClient.UIControls
                 _userHistoryNavigating.RaiseNavigating(new NavigationFields
                     {
                         NavigateUri = "/Pages/Main/MainPage.xaml",
-                        SourceControl = NavigationControl.ActionBarButton,
+                        SourceControl = NavigationControl.Navmenubutton,
                         SourceUri = CurrentSource.ToString(),
                     });
             }
@@ -192,7 +193,7 @@ namespace Nokia.Media.MusicClient.UIControls
                     {
                         NavigatePage = NavigationPage.Player,
                         NavigateUri = "/Pages/Player/Player.xaml",
-                        SourceControl = NavigationControl.NowPlayingButton,
+                        SourceControl = NavigationControl.MiniPlayer,
                         SourceUri = CurrentSource.ToString(),
                     });
             }

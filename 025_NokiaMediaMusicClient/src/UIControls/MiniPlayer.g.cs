@@ -4,12 +4,19 @@ namespace Nokia.Media.MusicClient.UIControls {
     /// <summary>
     /// MiniPlayer
     /// </summary>
-    [CoverageExcludeAttribute()]
     public partial class MiniPlayer : System.Windows.Controls.UserControl {
         
         internal System.Windows.Controls.Grid LayoutRoot;
         
         internal System.Windows.Controls.StackPanel TitlePanel;
+        
+        internal System.Windows.Controls.TextBlock StationName;
+        
+        internal System.Windows.Controls.TextBlock TrackName;
+        
+        internal System.Windows.Controls.TextBlock ArtistName;
+        
+        internal System.Windows.Controls.TextBlock PlayerState;
         
         private bool _contentLoaded;
         
@@ -25,6 +32,10 @@ namespace Nokia.Media.MusicClient.UIControls {
             System.Windows.Application.LoadComponent(this, new System.Uri("/Nokia.Media.MusicClient;component/UIControls/MiniPlayer.xaml", System.UriKind.Relative));
             this.LayoutRoot = ((System.Windows.Controls.Grid)(this.FindName("LayoutRoot")));
             this.TitlePanel = ((System.Windows.Controls.StackPanel)(this.FindName("TitlePanel")));
+            this.StationName = ((System.Windows.Controls.TextBlock)(this.FindName("StationName")));
+            this.TrackName = ((System.Windows.Controls.TextBlock)(this.FindName("TrackName")));
+            this.ArtistName = ((System.Windows.Controls.TextBlock)(this.FindName("ArtistName")));
+            this.PlayerState = ((System.Windows.Controls.TextBlock)(this.FindName("PlayerState")));
         }
     }
 }

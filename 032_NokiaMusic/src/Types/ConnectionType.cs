@@ -14,6 +14,8 @@ namespace Nokia.Music.Types
         Mobile = Cellular,
         NoNetwork = None,
         Wan = WAN,
-        WiFi = Wifi
+        WiFi = Wifi,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        NotConnected = None,
     }
 }

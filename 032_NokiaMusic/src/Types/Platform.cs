@@ -27,6 +27,8 @@ namespace Nokia.Music.Types
         winStore = 16,
         XamarinAndroid = 17,
         AndroidHandset = 18,
-        GarvaToAndroidBAP = 19
+        GarvaToAndroidBAP = 19,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Background = 20,
     }
 }

@@ -149,7 +149,10 @@ namespace Nokia.Music.Types
         /// <summary>
         /// The device is detecting user activity that does not fit into any other activity.
         /// </summary>
-        Other = 10
+        Other = 10,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Cycling = MovingOnBicycle,
+        Driving = MovingInVehicle,
     }
 
     /// <summary>
@@ -178,7 +181,10 @@ namespace Nokia.Music.Types
         WindowsMarketplaceTest = 16,
         AndroidMobile = 17,
         HeroApp = 18,
-        Mixr = 19
+        Mixr = 19,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        BackgroundAgent = 20,
+        DroidBackgroundAudio = 21,
     }
 
     public enum UserEventInitiator

@@ -17,8 +17,16 @@ namespace Accessories.Launcher
             Settings.ApplyDefaults();
 
             var host = new PhoneHost();
-            // `task NAME`: a background task the app registered (or declared), run as the OS would.
-            host.TaskResolver = name => BackgroundTaskHost.RunAsync(name);
+            // `task NAME [DETAILS]`: a background task the app registered (or declared), run as the OS would when its
+            // trigger fires; DETAILS (the rest of the line) are the trigger's details, e.g.
+            // `task MyrskyNotificationTask app-notification APPID`.
+            host.TaskResolver = line =>
+            {
+                int space = line.IndexOf(' ');
+                return space < 0
+                    ? BackgroundTaskHost.RunAsync(line)
+                    : BackgroundTaskHost.RunAsync(line.Substring(0, space), line.Substring(space + 1).Trim());
+            };
             host.Launch(() => new Nokia.DeviceHub.App());
             return host.RunCommands(args);
         }

@@ -147,7 +147,17 @@ namespace Nokia.Entertainment.Music.Client.Models.Analytics
                 return;
             }
 
-            var seed = playlistProvider.Seeds != null ? playlistProvider.Seeds.FirstOrDefault() : null;
+            // RadioPlayer logs before the playlist is set, and a radio provider's Seeds read its
+            // station, which a mix provider only has after initialising: no seed then.
+            Seed seed = null;
+            try
+            {
+                seed = playlistProvider.Seeds != null ? playlistProvider.Seeds.FirstOrDefault() : null;
+            }
+            catch (NullReferenceException)
+            {
+            }
+
             Enqueue(eventType, seed != null ? seed.ToString() : null, new Dictionary<string, object>
             {
                 { "source", source },

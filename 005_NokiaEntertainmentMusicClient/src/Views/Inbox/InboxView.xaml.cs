@@ -68,7 +68,13 @@ namespace Nokia.Entertainment.Music.Client.Views.Inbox
         {
             // Assumes the scroll viewer was found; if the template never produced one, this
             // dereferences null.
-            this.InboxScrollViewer.ViewChanged -= this.ScrollViewerOnViewChanged;
+            // (Guarded for the WinRT stand-in, whose GridView has no template and so no scroll
+            // viewer; on Windows the template always has one.)
+            if (this.InboxScrollViewer != null)
+            {
+                this.InboxScrollViewer.ViewChanged -= this.ScrollViewerOnViewChanged;
+            }
+
             BackgroundImage.Source = null;
         }
 

@@ -10,6 +10,10 @@ namespace Nokia.Entertainment.Music.Client.Views.MoreFromArtist
         internal global::Windows.UI.Xaml.Media.Animation.Storyboard DisplayImageControl;
         internal global::Nokia.Entertainment.Music.Client.UserControls.ImageSlideshow Slideshow;
         internal global::Windows.UI.Xaml.Controls.Hub ArtistHub;
+        internal global::Windows.UI.Xaml.Controls.TextBlock ArtistName;
+        internal global::Windows.UI.Xaml.Controls.HubSection BioHubSection;
+        internal global::Windows.UI.Xaml.Controls.HubSection TopAlbumsHubSection;
+        internal global::Windows.UI.Xaml.Controls.HubSection TopSongsHubSection;
         internal global::Windows.UI.Xaml.Controls.HubSection GigsHubSection;
         private bool _contentLoaded;
 
@@ -28,6 +32,10 @@ namespace Nokia.Entertainment.Music.Client.Views.MoreFromArtist
             DisplayImageControl = (global::Windows.UI.Xaml.Media.Animation.Storyboard)this.FindName("DisplayImageControl");
             Slideshow = (global::Nokia.Entertainment.Music.Client.UserControls.ImageSlideshow)this.FindName("Slideshow");
             ArtistHub = (global::Windows.UI.Xaml.Controls.Hub)this.FindName("ArtistHub");
+            ArtistName = (global::Windows.UI.Xaml.Controls.TextBlock)this.FindName("ArtistName");
+            BioHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("BioHubSection");
+            TopAlbumsHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("TopAlbumsHubSection");
+            TopSongsHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("TopSongsHubSection");
             GigsHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("GigsHubSection");
         }
     }

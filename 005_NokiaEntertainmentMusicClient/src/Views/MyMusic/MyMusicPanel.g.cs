@@ -5,6 +5,7 @@ namespace Nokia.Entertainment.Music.Client.Views.MyMusic
     partial class MyMusicPanel : global::Nokia.Entertainment.Music.Client.UserControls.MusicUserControl
     {
         internal global::Windows.UI.Xaml.DataTemplate MyMusicItemSmallTemplate;
+        internal global::Windows.UI.Xaml.Controls.Button SeeAllMyMusicButton;
         internal global::Windows.UI.Xaml.Controls.GridView RecentAlbumList;
         private bool _contentLoaded;
 
@@ -18,6 +19,7 @@ namespace Nokia.Entertainment.Music.Client.Views.MyMusic
             _contentLoaded = true;
             global::Windows.UI.Xaml.Application.LoadComponent(this, new global::System.Uri("ms-appx:///Views/MyMusic/MyMusicPanel.xaml"));
             MyMusicItemSmallTemplate = (global::Windows.UI.Xaml.DataTemplate)this.FindName("MyMusicItemSmallTemplate");
+            SeeAllMyMusicButton = (global::Windows.UI.Xaml.Controls.Button)this.FindName("SeeAllMyMusicButton");
             RecentAlbumList = (global::Windows.UI.Xaml.Controls.GridView)this.FindName("RecentAlbumList");
         }
     }

@@ -13,6 +13,7 @@ namespace Nokia.Entertainment.Music.Client.Views.Player
         internal global::Windows.UI.Xaml.Controls.TextBlock TrackName;
         internal global::Windows.UI.Xaml.Controls.TextBlock ArtistName;
         internal global::Windows.UI.Xaml.Controls.TextBlock QualityText;
+        internal global::Nokia.Entertainment.Music.Client.Views.Player.PlayerTransportControls TransportControls;
         internal global::Nokia.Entertainment.Music.Client.Views.Lyrics.Lyrics LyricsControl;
         internal global::Windows.UI.Xaml.Controls.GridView PlayerRelatedStationsGridView;
         private bool _contentLoaded;
@@ -35,6 +36,7 @@ namespace Nokia.Entertainment.Music.Client.Views.Player
             TrackName = (global::Windows.UI.Xaml.Controls.TextBlock)this.FindName("TrackName");
             ArtistName = (global::Windows.UI.Xaml.Controls.TextBlock)this.FindName("ArtistName");
             QualityText = (global::Windows.UI.Xaml.Controls.TextBlock)this.FindName("QualityText");
+            TransportControls = (global::Nokia.Entertainment.Music.Client.Views.Player.PlayerTransportControls)this.FindName("TransportControls");
             LyricsControl = (global::Nokia.Entertainment.Music.Client.Views.Lyrics.Lyrics)this.FindName("LyricsControl");
             PlayerRelatedStationsGridView = (global::Windows.UI.Xaml.Controls.GridView)this.FindName("PlayerRelatedStationsGridView");
         }

@@ -7,7 +7,12 @@ namespace Nokia.Entertainment.Music.Client.Views.Radio
         internal global::Windows.UI.Xaml.VisualStateGroup VisibleStates;
         internal global::Windows.UI.Xaml.VisualState Visible;
         internal global::Windows.UI.Xaml.VisualState Hidden;
+        internal global::Windows.UI.Xaml.Controls.TextBlock CreateState;
         internal global::Windows.UI.Xaml.Controls.TextBox CreatePanelSearchBox;
+        internal global::Windows.UI.Xaml.Controls.ListView ArtistSuggestions;
+        internal global::Windows.UI.Xaml.Controls.GridView ChosenArtists;
+        internal global::Windows.UI.Xaml.Controls.Button RemoveArtistsButton;
+        internal global::Windows.UI.Xaml.Controls.Button PlayMixButton;
         private bool _contentLoaded;
 
         public void InitializeComponent()
@@ -22,7 +27,12 @@ namespace Nokia.Entertainment.Music.Client.Views.Radio
             VisibleStates = (global::Windows.UI.Xaml.VisualStateGroup)this.FindName("VisibleStates");
             Visible = (global::Windows.UI.Xaml.VisualState)this.FindName("Visible");
             Hidden = (global::Windows.UI.Xaml.VisualState)this.FindName("Hidden");
+            CreateState = (global::Windows.UI.Xaml.Controls.TextBlock)this.FindName("CreateState");
             CreatePanelSearchBox = (global::Windows.UI.Xaml.Controls.TextBox)this.FindName("CreatePanelSearchBox");
+            ArtistSuggestions = (global::Windows.UI.Xaml.Controls.ListView)this.FindName("ArtistSuggestions");
+            ChosenArtists = (global::Windows.UI.Xaml.Controls.GridView)this.FindName("ChosenArtists");
+            RemoveArtistsButton = (global::Windows.UI.Xaml.Controls.Button)this.FindName("RemoveArtistsButton");
+            PlayMixButton = (global::Windows.UI.Xaml.Controls.Button)this.FindName("PlayMixButton");
         }
     }
 }

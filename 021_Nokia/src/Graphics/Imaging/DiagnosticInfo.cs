@@ -20,6 +20,9 @@ namespace Nokia.Graphics.Imaging
         /// <summary>
         /// Allocated minus freed gives the pinned handles still held.
         /// </summary>
+        private static long m_createdLockableMemoryObjects;
+        private static long m_disposedLockableMemoryObjects;
+
         private static long m_allocedPinnedGCHandles;
         private static long m_freedPinnedGCHandles;
 
@@ -43,6 +46,16 @@ namespace Nokia.Graphics.Imaging
         public static long DisposedCloseableBufferObjects
         {
             get { return Interlocked.Read(ref m_disposedCloseableBufferObjects); }
+        }
+
+        public static void IncrementCreatedLockableMemoryObjects()
+        {
+            Interlocked.Increment(ref m_createdLockableMemoryObjects);
+        }
+
+        public static void IncrementDisposedLockableMemoryObjects()
+        {
+            Interlocked.Increment(ref m_disposedLockableMemoryObjects);
         }
 
         public static void IncrementAllocedPinnedGCHandles()

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices.WindowsRuntime;
 using Windows.Foundation;
-using Windows.UI.Xaml.Media.Imaging;
+using System.Windows.Media.Imaging;
 
 namespace Nokia.Graphics.Imaging
 {

@@ -22,9 +22,9 @@ namespace Nokia.InteropServices.WindowsRuntime
             // Wrapping a zero-size pixel array therefore fails. For byte the size is 1.
             return new ArrayBufferAdapter(
                 data,
-                byteSize: Marshal.SizeOf(data[0]),
-                elementCount: data.Length,
-                startIndex: 0,
+                arrayElementSize: Marshal.SizeOf(data[0]),
+                arrayLength: data.Length,
+                index: 0,
                 length: data.Length
                 );
         }
@@ -42,9 +42,9 @@ namespace Nokia.InteropServices.WindowsRuntime
             // data.Length as the length. They are passed on without checks here.
             return new ArrayBufferAdapter(
                 data,
-                byteSize: Marshal.SizeOf(data[0]),
-                elementCount: data.Length,
-                startIndex: index,
+                arrayElementSize: Marshal.SizeOf(data[0]),
+                arrayLength: data.Length,
+                index: index,
                 length: length
                 );
         }
@@ -59,9 +59,9 @@ namespace Nokia.InteropServices.WindowsRuntime
             // data[0], as for bytes.
             return new ArrayBufferAdapter(
                 data,
-                byteSize: Marshal.SizeOf(data[0]),
-                elementCount: data.Length,
-                startIndex: 0,
+                arrayElementSize: Marshal.SizeOf(data[0]),
+                arrayLength: data.Length,
+                index: 0,
                 length: data.Length
                 );
         }
@@ -77,9 +77,9 @@ namespace Nokia.InteropServices.WindowsRuntime
         {
             return new ArrayBufferAdapter(
                 data,
-                byteSize: Marshal.SizeOf(data[0]),
-                elementCount: data.Length,
-                startIndex: index,
+                arrayElementSize: Marshal.SizeOf(data[0]),
+                arrayLength: data.Length,
+                index: index,
                 length: length
                 );
         }
@@ -95,9 +95,9 @@ namespace Nokia.InteropServices.WindowsRuntime
             // engine. Each uint is one 4-byte pixel.
             return new ArrayBufferAdapter(
                 data,
-                byteSize: Marshal.SizeOf(data[0]),
-                elementCount: data.Length,
-                startIndex: 0,
+                arrayElementSize: Marshal.SizeOf(data[0]),
+                arrayLength: data.Length,
+                index: 0,
                 length: data.Length
                 );
         }
@@ -114,9 +114,9 @@ namespace Nokia.InteropServices.WindowsRuntime
         {
             return new ArrayBufferAdapter(
                 data,
-                byteSize: Marshal.SizeOf(data[0]),
-                elementCount: data.Length,
-                startIndex: index,
+                arrayElementSize: Marshal.SizeOf(data[0]),
+                arrayLength: data.Length,
+                index: index,
                 length: length
                 );
         }

@@ -1,7 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using Windows.Foundation;
-using Windows.UI.Xaml.Media.Imaging;
+using System.Windows.Media.Imaging;
 using Nokia.Graphics.Imaging;
 
 namespace Nokia.InteropServices.WindowsRuntime
@@ -16,7 +16,7 @@ namespace Nokia.InteropServices.WindowsRuntime
         /// </summary>
         /// <param name="writeableBitmap">WriteableBitmap from which to create IReadableBitmap.</param>
         /// <param name="cropArea">Optional crop area in pixels. Not applied.</param>
-        public static IReadableBitmap AsBitmap(
+        public static Bitmap AsBitmap(
             this WriteableBitmap writeableBitmap, Rect cropArea = default(Rect))
         {
             return writeableBitmap.AsBitmap(ColorMode.Bgra8888, cropArea);
@@ -38,7 +38,7 @@ namespace Nokia.InteropServices.WindowsRuntime
                 size,
                 colorMode,
                 (uint)(writeableBitmap.PixelWidth * 4),
-                BufferFactory.CreateFromBuffer(writeableBitmap.PixelBuffer, writeableBitmap.Dispatcher));
+                BufferFactory.CreateFromBuffer(writeableBitmap.Pixels.AsBuffer(), writeableBitmap.Dispatcher));
         }
     }
 }

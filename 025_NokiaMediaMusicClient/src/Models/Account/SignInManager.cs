@@ -40,7 +40,7 @@ namespace Nokia.Media.MusicClient.Models.Account
     /// Signs in the user anonymously and handles any change in the UI culture.
     /// </summary>
 #pragma warning disable 1591 // For now do not document this type.
-    public sealed class SignInManager : ISignInManager
+    public sealed class SignInManager : ISignInManager, Nokia.Music.Features.Account.IClientAccountProxy
     {
         /// <summary>
         /// These names are the serialiser keys for the cached account, the background user details

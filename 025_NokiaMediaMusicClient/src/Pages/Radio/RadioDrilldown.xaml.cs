@@ -10,5 +10,20 @@ namespace Nokia.Media.MusicClient.Pages.Radio
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// The mix group to show comes in the page's query (categoryId, categoryName; see PageUri.RadioDrilldown).
+        /// </summary>
+        protected override void OnNavigatedTo(System.Windows.Navigation.NavigationEventArgs e)
+        {
+            base.OnNavigatedTo(e);
+
+            string categoryId;
+            string categoryName;
+            NavigationContext.QueryString.TryGetValue("categoryId", out categoryId);
+            NavigationContext.QueryString.TryGetValue("categoryName", out categoryName);
+            ViewModel.RadioStationGroupName = categoryName;
+            ViewModel.RadioStationGroupId = categoryId;
+        }
     }
 }

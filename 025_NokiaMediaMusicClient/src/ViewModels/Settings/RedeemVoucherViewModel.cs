@@ -177,7 +177,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Settings
         public void OnSuccess(Response<RedeemVoucherResponse> redeemVoucherResponse)
         {
             // Check if the voucher redemption returned a new subscription
-            Subscription subscription = (redeemVoucherResponse == null) ? null : redeemVoucherResponse.Result.Subscription;
+            Nokia.Music.Private.Types.Account.Subscription subscription = (redeemVoucherResponse == null) ? null : redeemVoucherResponse.Result.Subscription;
 
             if (subscription != null)
             {

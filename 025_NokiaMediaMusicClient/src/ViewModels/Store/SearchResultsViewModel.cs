@@ -29,7 +29,6 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
   using Nokia.Media.MusicClient.ViewModels.Settings;
   using Nokia.Music.Private.Types.Gigs;
   using Nokia.Music.Types;
-  using Nokia.Payments.Subscriptions;
   using Nokia.Utilities.Phone;
   using Nokia.Utilities.Phone.Application;
   using Nokia.Utilities.Phone.Input;

@@ -20,6 +20,15 @@ namespace GarvaTo.Droid
             _adAppEventListener = new AdAppEventListener();
         }
 
+        /// <summary>
+        /// True while the app's own adverts are shown on this device; the ad network's are used
+        /// otherwise.
+        /// </summary>
+        protected bool GarvaToAdsEnabled
+        {
+            get { return Cirrious.CrossCore.Mvx.Resolve<GarvaTo.Features.Advertising.IAdvertisingController>().IsAdvertisingEnabledForThisDevice; }
+        }
+
         public override void OnResume()
         {
             base.OnResume();

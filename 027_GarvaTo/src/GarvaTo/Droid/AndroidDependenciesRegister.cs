@@ -37,6 +37,7 @@ using GarvaTo.ViewModels;
 using GarvaTo.Features.Sharing;
 using GarvaTo.Features.MotionMonitor;
 using Nokia.Music.Private;
+using Nokia.Music;
 
 namespace GarvaTo.Droid
 {
@@ -49,7 +50,7 @@ namespace GarvaTo.Droid
         /// <summary>
         /// Tags this client as AndroidMobile for the base registrar.
         /// </summary>
-        public AndroidDependenciesRegister() : base(Types.UserEventClientType.AndroidMobile)
+        public AndroidDependenciesRegister() : base(Nokia.Music.Types.UserEventClientType.AndroidMobile)
         {
         }
 
@@ -80,7 +81,7 @@ namespace GarvaTo.Droid
             Mvx.LazyConstructAndRegisterSingleton<IOperatorBillingBroker, AndroidOperatorBillingBroker>();
             Mvx.LazyConstructAndRegisterSingleton<MobileAppTracking.IMATDeeplinkListener, ClientSpecific.AdTrackerListener>();
             Mvx.LazyConstructAndRegisterSingleton<IAdTracker, BackgroundAudio.ClientSpecific.AdTracker>();
-            Mvx.LazyConstructAndRegisterSingleton<IHeroTransitionModel, ClientSpecific.HeroTransitionModel>();
+            Mvx.LazyConstructAndRegisterSingleton<ClientSpecific.IHeroTransitionModel, ClientSpecific.HeroTransitionModel>();
             Mvx.LazyConstructAndRegisterSingleton<BackgroundAudio.ClientSpecific.IImageCacheEngineHolder, BackgroundAudio.ClientSpecific.ImageCacheEngineHolder>();
             Mvx.LazyConstructAndRegisterSingleton<IIncrementalCollectionFactory, IncrementalCollectionFactory>();
 

@@ -115,7 +115,7 @@ namespace GarvaTo.Droid
                         // Progress is on a 0–100 scale, and a fractional value is rounded, e.g.
                         // 42.6 shows as 43. The bar is indeterminate while the status is
                         // Unavailable.
-                        builder.SetProgress(100, Convert.ToInt32(item.DownloadProgress), item.DownloadStatus == DownloadStatus.Unavailable);
+                        builder.SetProgress(100, Convert.ToInt32(item.DownloadProgress), item.DownloadStatus == GarvaTo.Features.Download.DownloadStatus.Unavailable);
                     }
 
                     _notificationManager.Notify(item.Id, builder.Build());

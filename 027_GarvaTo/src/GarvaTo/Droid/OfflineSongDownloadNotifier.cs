@@ -105,7 +105,7 @@ namespace GarvaTo.Droid
         else
         {
           // DownloadProgress is read on a 0–100 scale; a Failed status shows an indeterminate bar.
-          builder.SetProgress(100, Convert.ToInt32(item.DownloadProgress), item.DownloadStatus == DownloadStatus.Failed);
+          builder.SetProgress(100, Convert.ToInt32(item.DownloadProgress), item.DownloadStatus == GarvaTo.Features.Download.DownloadStatus.Failed);
         }
 
         // The song id is parsed as the notification id, so it must be numeric and fit in Int32, or

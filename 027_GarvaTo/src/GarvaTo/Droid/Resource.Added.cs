@@ -868,6 +868,7 @@ namespace GarvaTo.Droid
         {
             public static int[] ActionBar;
             public static int[] ActionBarLayout;
+            public static int[] ActionMenuView = new int[0];
             public static int[] ActionButton;
             public static int[] ActionMenuItemView;
             public static int[] ActionMode;

@@ -234,6 +234,12 @@ namespace GarvaTo.Droid
             public const int albums_count_button = 2131493533;
             public const int artistItemsList = 2131493534;
             public const int artist_count_button = 2131493535;
+            public const int artist_details_albums = 2131493629;
+            public const int artist_details_biography = 2131493630;
+            public const int artist_details_dislike = 2131493631;
+            public const int artist_details_like = 2131493632;
+            public const int artist_details_play_mix = 2131493633;
+            public const int artist_details_tracks = 2131493634;
             public const int artist_name = 2131493536;
             public const int buttonHolder = 2131493537;
             public const int createMixButton = 2131493538;
@@ -288,8 +294,18 @@ namespace GarvaTo.Droid
             public const int playerPlay = 2131493587;
             public const int playerSkipback = 2131493588;
             public const int playerSkipforward = 2131493589;
+            public const int player_artwork = 2131493635;
+            public const int player_dislike = 2131493636;
+            public const int player_heart = 2131493637;
+            public const int player_like = 2131493638;
+            public const int player_mix_name = 2131493639;
             public const int player_skip_layout = 2131493590;
             public const int player_skips_left = 2131493591;
+            public const int playme_image_primary = 2131493640;
+            public const int playme_image_secondary = 2131493641;
+            public const int playme_start_button = 2131493642;
+            public const int playme_subtitle = 2131493643;
+            public const int playme_title = 2131493644;
             public const int row_error_button = 2131493592;
             public const int rvDataList = 2131493593;
             public const int searchView = 2131493594;
@@ -339,6 +355,7 @@ namespace GarvaTo.Droid
             public const int AddTracksNewPlaylistView = 2130903251;
             public const int AlbumDetailsView = 2130903252;
             public const int AppStartup = 2130903253;
+            public const int ArtistDetailsView = 2130903343;
             public const int AudioQualityView = 2130903254;
             public const int BaseMenuFooter = 2130903255;
             public const int CreateContainerView = 2130903256;
@@ -372,6 +389,7 @@ namespace GarvaTo.Droid
             public const int PaymentView = 2130903284;
             public const int PlayMeFragment = 2130903285;
             public const int PlayerMenu = 2130903286;
+            public const int PlayerView = 2130903344;
             public const int PlaylistDetailsView = 2130903287;
             public const int PlaylistsHomeView = 2130903288;
             public const int PurchaseCompletedView = 2130903289;
@@ -447,9 +465,16 @@ namespace GarvaTo.Droid
 
         public partial class String
         {
+            public const int C_MidTierUpsellingAboutUnlimitedButton = 2131165969;
+            public const int C_MidTierUpsellingListOndemand = 2131165970;
+            public const int C_MidTierUpsellingSubtitle = 2131165971;
+            public const int C_MidTierUpsellingTitle = 2131165972;
+            public const int C_MidTierUpsellingUnlimitedSubtitle = 2131165973;
+            public const int C_MidTierUpsellingUnlimitedText = 2131165974;
             public const int CommonPlayMeFirstLogLine = 2131165958;
             public const int CommonPlayMeSecondLogLine = 2131165959;
             public const int CommonPlayMeThirdLogLine = 2131165960;
+            public const int DanaTestSting = 2131165975;
             public const int FtuChartsSubTitle = 2131165961;
             public const int FtuChartsTitle = 2131165962;
             public const int FtuFeaturingSubTitle = 2131165963;
@@ -457,6 +482,8 @@ namespace GarvaTo.Droid
             public const int FtuJustForYouSubTitle = 2131165965;
             public const int FtuJustForYouTitle = 2131165966;
             public const int Generic_MyMix = 2131165967;
+            public const int ResourceFlowDirection = 2131165976;
+            public const int ResourceLanguage = 2131165977;
             public const int SmallPlayer_Minimize_Transition = 2131165968;
         }
 

@@ -26,7 +26,7 @@ namespace GarvaTo.Droid
             base.OnResume();
             // Re-read on every resume so the list footer follows the mini player's visibility, for
             // example after returning from the player.
-            _themesListView.ShowFooter = MiniPlayerViewModel.IsShowingMiniPlayer;
+            _themesListView.ShowFooter = (ViewModel as GarvaTo.ViewModels.BaseViewModel)?.ShownMiniPlayer ?? false;
         }
     }
 }

@@ -724,6 +724,12 @@ namespace GarvaTo.Strings {
         /// ADV3-160.0
         /// </summary>
         public static string C_MidTierUpsellingTrialButton { get { return StringLoader.GetString("C_MidTierUpsellingTrialButton"); } }
+        public static string C_MidTierUpsellingAboutUnlimitedButton { get { return StringLoader.GetString("C_MidTierUpsellingAboutUnlimitedButton"); } }
+        public static string C_MidTierUpsellingListOndemand { get { return StringLoader.GetString("C_MidTierUpsellingListOndemand"); } }
+        public static string C_MidTierUpsellingSubtitle { get { return StringLoader.GetString("C_MidTierUpsellingSubtitle"); } }
+        public static string C_MidTierUpsellingTitle { get { return StringLoader.GetString("C_MidTierUpsellingTitle"); } }
+        public static string C_MidTierUpsellingUnlimitedSubtitle { get { return StringLoader.GetString("C_MidTierUpsellingUnlimitedSubtitle"); } }
+        public static string C_MidTierUpsellingUnlimitedText { get { return StringLoader.GetString("C_MidTierUpsellingUnlimitedText"); } }
         /// <summary>
         /// Mixes
         /// </summary>

@@ -56,10 +56,28 @@ namespace Android.Animation
             get { return _values.Length == 0 ? null : _values[_values.Length - 1]; }
         }
 
+        private readonly System.Collections.Generic.List<IAnimatorUpdateListener> _updateListeners = new System.Collections.Generic.List<IAnimatorUpdateListener>();
+
+        public void AddUpdateListener(IAnimatorUpdateListener listener)
+        {
+            _updateListeners.Add(listener);
+        }
+
+        public void RemoveAllUpdateListeners()
+        {
+            _updateListeners.Clear();
+        }
+
         protected override void ApplyEnd()
         {
             AnimatedValue = EndValue;
             Update?.Invoke(this, new AnimatorUpdateEventArgs(this));
+            foreach (var listener in _updateListeners.ToArray()) listener.OnAnimationUpdate(this);
+        }
+
+        public interface IAnimatorUpdateListener : Android.Runtime.IJavaObject
+        {
+            void OnAnimationUpdate(ValueAnimator animation);
         }
 
         public new ValueAnimator SetDuration(long duration)

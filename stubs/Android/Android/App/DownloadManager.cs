@@ -23,6 +23,7 @@ namespace Android.App
         public const string ColumnReason = "reason";
         public const string ColumnBytesSoFar = "bytes_so_far";
         public const string ColumnTotalSizeBytes = "total_size";
+        public const string ColumnTotalSize = ColumnTotalSizeBytes;
         public const string ColumnLocalUri = "local_uri";
         public const string ColumnUri = "uri";
         public const string ColumnTitle = "title";
@@ -179,6 +180,7 @@ namespace Android.App
             public Request SetAllowedNetworkTypes(DownloadNetwork flags) { return this; }
             public Request SetNotificationVisibility(DownloadVisibility visibility) { return this; }
             public Request SetVisibleInDownloadsUi(bool isVisible) { return this; }
+            public Request SetShowRunningNotification(bool show) { return this; }
             public Request AddRequestHeader(string header, string value) { return this; }
             public Request SetMimeType(string mimeType) { return this; }
         }

@@ -29,6 +29,32 @@ namespace Android.App
 
         public System.Collections.Generic.List<string> Actions { get; } = new System.Collections.Generic.List<string>();
 
+        /// <summary>What each action button sends (by the action's title).</summary>
+        public System.Collections.Generic.Dictionary<string, PendingIntent> ActionIntents { get; } = new System.Collections.Generic.Dictionary<string, PendingIntent>();
+
+        public NotificationVisibility Visibility { get; set; }
+
+        /// <summary>The platform builder (API 11+): fills a stand-in Notification like NotificationCompat's.</summary>
+        public class Builder : Java.Lang.Object
+        {
+            private readonly Notification _notification = new Notification();
+
+            public Builder(Android.Content.Context context)
+            {
+            }
+
+            public Builder SetOngoing(bool ongoing) { if (ongoing) _notification.Flags |= NotificationFlags.OngoingEvent; return this; }
+            public Builder SetWhen(long when) { return this; }
+            public Builder SetSmallIcon(int icon) { _notification.Icon = icon; return this; }
+            public Builder SetContentIntent(PendingIntent intent) { _notification.ContentIntent = intent; return this; }
+            public Builder SetVisibility(NotificationVisibility visibility) { _notification.Visibility = visibility; return this; }
+
+            public Notification Build()
+            {
+                return _notification;
+            }
+        }
+
         /// <summary>One line for the launcher's output.</summary>
         public string Describe()
         {

@@ -9,6 +9,7 @@ namespace Android.App
         public const string Query = "query";
         public const string UserQuery = "user_query";
         public const string SuggestMimeType = "vnd.android.cursor.dir/vnd.android.search.suggest";
+        public const string ShortcutMimeType = "vnd.android.cursor.item/vnd.android.search.suggest";
         public const string SuggestColumnText1 = "suggest_text_1";
         public const string SuggestColumnText2 = "suggest_text_2";
         public const string SuggestColumnIcon1 = "suggest_icon_1";

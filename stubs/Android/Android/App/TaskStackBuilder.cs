@@ -29,6 +29,22 @@ namespace Android.App
             return this;
         }
 
+        /// <summary>The intent after its parent activities (the manifest's ParentActivity chain of its component).</summary>
+        public TaskStackBuilder AddNextIntentWithParentStack(Intent nextIntent)
+        {
+            var parents = new List<Intent>();
+            var type = nextIntent.Component != null ? StandIn.Android.Manifest.FindTypeByJavaName(nextIntent.Component.ClassName) : null;
+            while (type != null)
+            {
+                var attribute = (ActivityAttribute)System.Attribute.GetCustomAttribute(type, typeof(ActivityAttribute), false);
+                type = attribute != null ? attribute.ParentActivity : null;
+                if (type != null) parents.Insert(0, new Intent(_context, type));
+            }
+            _intents.AddRange(parents);
+            _intents.Add(nextIntent);
+            return this;
+        }
+
         public TaskStackBuilder AddNextIntent(Intent nextIntent)
         {
             _intents.Add(nextIntent);

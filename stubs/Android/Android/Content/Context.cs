@@ -122,6 +122,11 @@ namespace Android.Content
             return new Res.TypedArray(Resources, set, attrs);
         }
 
+        public Res.TypedArray ObtainStyledAttributes(int resid, int[] attrs)
+        {
+            return new Res.TypedArray(Resources, null, attrs);
+        }
+
         public Res.TypedArray ObtainStyledAttributes(int[] attrs)
         {
             return new Res.TypedArray(Resources, null, attrs);

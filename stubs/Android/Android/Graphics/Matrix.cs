@@ -4,6 +4,7 @@ namespace Android.Graphics
     public class Matrix : Java.Lang.Object
     {
         public void SetScale(float sx, float sy) { }
+        public void SetScale(float sx, float sy, float px, float py) { }
         public bool PostScale(float sx, float sy) { return true; }
         public bool PostScale(float sx, float sy, float px, float py) { return true; }
         public void SetTranslate(float dx, float dy) { }

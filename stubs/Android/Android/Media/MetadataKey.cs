@@ -8,5 +8,6 @@ namespace Android.Media
         Title = 7,
         Duration = 9,
         Albumartist = 13,
+        AlbumArtist = Albumartist,
     }
 }

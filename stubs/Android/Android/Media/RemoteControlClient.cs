@@ -27,7 +27,16 @@ namespace Android.Media
             PlaybackState = state;
         }
 
+        public void SetPlaybackState(RemoteControlPlayState state)
+        {
+            PlaybackState = (int)state;
+        }
+
         public void SetTransportControlFlags(int transportControlFlags)
+        {
+        }
+
+        public void SetTransportControlFlags(RemoteControlFlags transportControlFlags)
         {
         }
 
@@ -64,6 +73,17 @@ namespace Android.Media
             public MetadataEditor PutBitmap(int key, Android.Graphics.Bitmap bitmap)
             {
                 return this;
+            }
+
+            public MetadataEditor PutBitmap(BitmapKey key, Android.Graphics.Bitmap bitmap)
+            {
+                return this;
+            }
+
+            public void Clear()
+            {
+                _client.Title = null;
+                _client.Artist = null;
             }
 
             public void Apply()

@@ -262,5 +262,15 @@ namespace Android.Net
                 return Parse(_text);
             }
         }
+    
+        public bool IsAbsolute
+        {
+            get { return !string.IsNullOrEmpty(Scheme); }
+        }
+
+        public bool IsRelative
+        {
+            get { return string.IsNullOrEmpty(Scheme); }
+        }
     }
 }

@@ -28,7 +28,8 @@ namespace Android.OS
             bool handled;
             lock (this)
             {
-                handled = OnTransact(code, data, reply, flags);
+                // The receiving side always has a reply parcel, even when the caller wants no answer.
+                handled = OnTransact(code, data, reply ?? Parcel.Obtain(), flags);
             }
             if (reply != null) reply.SetDataPosition(0);
             return handled;

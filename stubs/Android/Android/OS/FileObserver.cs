@@ -14,6 +14,11 @@ namespace Android.OS
         {
         }
 
+        protected FileObserver(System.IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer)
+            : base(javaReference, transfer)
+        {
+        }
+
         protected FileObserver(string path, FileObserverEvents mask)
         {
             _path = path;

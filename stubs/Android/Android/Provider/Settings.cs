@@ -20,6 +20,17 @@ namespace Android.Provider
             }
         }
 
+        public static class Global
+        {
+            public const string DataRoaming = "data_roaming";
+
+            /// <summary>The stand-in device keeps roaming off.</summary>
+            public static int GetInt(ContentResolver resolver, string name, int def)
+            {
+                return name == DataRoaming ? 0 : def;
+            }
+        }
+
         public static class System
         {
             public static string GetString(ContentResolver resolver, string name)

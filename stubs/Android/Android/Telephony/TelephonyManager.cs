@@ -55,5 +55,16 @@ namespace Android.Telephony
         {
             get { return PhoneType.Gsm; }
         }
+    
+        /// <summary>The stand-in SIM's subscriber id (IMSI).</summary>
+        public string SubscriberId
+        {
+            get { return SimOperator + "0000000001"; }
+        }
+
+        public bool IsNetworkRoaming
+        {
+            get { return false; }
+        }
     }
 }

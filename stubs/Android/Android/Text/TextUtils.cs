@@ -24,5 +24,10 @@ namespace Android.Text
             public static readonly TruncateAt Middle = new TruncateAt();
             public static readonly TruncateAt Marquee = new TruncateAt();
         }
+    
+        public static string HtmlEncode(string s)
+        {
+            return System.Net.WebUtility.HtmlEncode(s);
+        }
     }
 }

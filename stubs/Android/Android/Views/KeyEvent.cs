@@ -28,5 +28,14 @@ namespace Android.Views
         {
             dest.WriteValue(this);
         }
+    
+        /// <summary>The key code named "KEYCODE_X" (or "X"); Unknown for any other name.</summary>
+        public static Keycode KeyCodeFromString(string symbolicName)
+        {
+            var name = symbolicName ?? string.Empty;
+            if (name.StartsWith("KEYCODE_", System.StringComparison.Ordinal)) name = name.Substring(8);
+            name = name.Replace("_", string.Empty);
+            return System.Enum.TryParse(name, true, out Keycode code) ? code : Keycode.Unknown;
+        }
     }
 }

@@ -30,6 +30,11 @@ namespace Android.Views
         /// <summary>Stand-in hook: called for every view made from a layout element, with that element's attributes.</summary>
         public Action<View, IAttributeSet> ViewCreated { get; set; }
 
+        public static LayoutInflater FromContext(Context context)
+        {
+            return From(context);
+        }
+
         public static LayoutInflater From(Context context)
         {
             return new LayoutInflater(context);

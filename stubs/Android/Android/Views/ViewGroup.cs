@@ -61,6 +61,12 @@ namespace Android.Views
 
         public bool MotionEventSplittingEnabled { get; set; }
 
+        /// <summary>The parent's own kind of layout parameters for a child (as Android's generateLayoutParams does).</summary>
+        protected virtual LayoutParams ConvertLayoutParams(LayoutParams p)
+        {
+            return p;
+        }
+
         public virtual void AddView(View child)
         {
             AddView(child, -1, child.LayoutParameters);
@@ -84,7 +90,7 @@ namespace Android.Views
         public virtual void AddView(View child, int index, LayoutParams @params)
         {
             if (child.Parent != null) throw new Java.Lang.IllegalStateException("The specified child already has a parent. You must call removeView() on the child's parent first.");
-            if (@params != null) child.LayoutParameters = @params;
+            if (@params != null) child.LayoutParameters = ConvertLayoutParams(@params);
             if (index < 0 || index > _children.Count) _children.Add(child);
             else _children.Insert(index, child);
             child.Parent = this;

@@ -17,6 +17,11 @@ namespace Android.Widget
 
         public Android.Graphics.Drawables.Drawable Foreground { get; set; }
 
+        protected override ViewGroup.LayoutParams ConvertLayoutParams(ViewGroup.LayoutParams p)
+        {
+            return p as LayoutParams ?? new LayoutParams(p);
+        }
+
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }

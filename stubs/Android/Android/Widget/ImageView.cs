@@ -83,6 +83,12 @@ namespace Android.Widget
 
         public int ImageAlpha { get; set; } = 255;
 
+        /// <summary>The deprecated int (0-255) form of ImageAlpha.</summary>
+        public void SetAlpha(int alpha)
+        {
+            ImageAlpha = alpha;
+        }
+
         public sealed class ScaleType : Java.Lang.Object
         {
             private ScaleType()

@@ -26,6 +26,11 @@ namespace Android.Widget
 
         public void SetGravity(GravityFlags gravity) { }
 
+        protected override ViewGroup.LayoutParams ConvertLayoutParams(ViewGroup.LayoutParams p)
+        {
+            return p as LayoutParams ?? new LayoutParams(p);
+        }
+
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }

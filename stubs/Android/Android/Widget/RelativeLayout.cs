@@ -20,6 +20,11 @@ namespace Android.Widget
 
         public void SetGravity(GravityFlags gravity) { }
 
+        protected override ViewGroup.LayoutParams ConvertLayoutParams(ViewGroup.LayoutParams p)
+        {
+            return p as LayoutParams ?? new LayoutParams(p);
+        }
+
         public new class LayoutParams : ViewGroup.MarginLayoutParams
         {
             private readonly Dictionary<LayoutRules, int> _rules = new Dictionary<LayoutRules, int>();

@@ -47,6 +47,9 @@ namespace StandIn.Android
         /// <summary>The app's generated Resource class (ids of layouts, views, strings...).</summary>
         public static Type ApplicationResourceType { get; set; }
 
+        /// <summary>The device's position (latitude, longitude) the location service reports; null: no fix.</summary>
+        public static Tuple<double, double> DeviceLocation { get; set; }
+
         public static ResourceTable Resources { get; set; }
 
         /// <summary>Maps a component class of the main process to the same class in the named process (launcher-supplied).</summary>
@@ -91,6 +94,7 @@ namespace StandIn.Android
             catch (Exception ex)
             {
                 var inner = ex is TargetInvocationException && ex.InnerException != null ? ex.InnerException : ex;
+                global::Android.Runtime.AndroidEnvironment.RaiseUnhandled(inner);
                 var handler = UnhandledException;
                 if (handler != null) handler(inner);
                 else Console.Error.WriteLine("[unhandled] " + inner);

@@ -20,6 +20,7 @@ namespace StandIn.Android
         private readonly Dictionary<string, string> _colors = new Dictionary<string, string>();
         private readonly Dictionary<string, int> _integers = new Dictionary<string, int>();
         private readonly Dictionary<string, bool> _bools = new Dictionary<string, bool>();
+        private readonly Dictionary<string, int[]> _styleables = new Dictionary<string, int[]>(StringComparer.Ordinal);
         private int _nextGeneratedId = 0x7f200000;
 
         /// <summary>Reads the ids of <paramref name="resourceType"/> (nested classes Layout, Id, String, ...) and the files under <paramref name="resourceDirectory"/>.</summary>
@@ -33,6 +34,7 @@ namespace StandIn.Android
                     var ids = new Dictionary<string, int>(StringComparer.Ordinal);
                     foreach (var field in kind.GetFields(BindingFlags.Public | BindingFlags.Static))
                     {
+                        if (field.FieldType == typeof(int[]) && kind.Name == "Styleable") _styleables[field.Name] = (int[])field.GetValue(null);
                         if (field.FieldType != typeof(int)) continue;
                         int value = (int)field.GetValue(null);
                         ids[field.Name] = value;
@@ -91,6 +93,12 @@ namespace StandIn.Android
         }
 
         // ------------------------------------------------------------ ids and names
+
+        /// <summary>The attribute ids of a styleable (Resource.Styleable.NAME), or null when the Resource class lacks it.</summary>
+        public int[] GetStyleable(string name)
+        {
+            return _styleables.TryGetValue(name, out var attrs) ? attrs : null;
+        }
 
         public int? GetId(string kind, string name)
         {
@@ -169,7 +177,7 @@ namespace StandIn.Android
         public float GetDimension(int id)
         {
             // The framework's notification large icon is 64dp square.
-            if (id == Android.Resource.Dimension.NotificationLargeIconWidth || id == Android.Resource.Dimension.NotificationLargeIconHeight) return 64 * Screen.Density;
+            if (id == global::Android.Resource.Dimension.NotificationLargeIconWidth || id == global::Android.Resource.Dimension.NotificationLargeIconHeight) return 64 * Screen.Density;
             var name = NameOf(id);
             return name != null ? GetDimensionByName(name) ?? 0f : 0f;
         }

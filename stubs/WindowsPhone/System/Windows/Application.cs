@@ -7,7 +7,7 @@ using System.Windows.Resources;
 
 namespace System.Windows
 {
-    public class Application
+    public class Application : StandIn.Xaml.Core.IXamlApplication
     {
         private ResourceDictionary _resources;
         private UIElement _rootVisual;
@@ -49,6 +49,12 @@ namespace System.Windows
 
         /// <summary>Names registered by the application's own XAML (App.xaml).</summary>
         internal Dictionary<string, object> NameTable { get; } = new Dictionary<string, object>();
+
+        Dictionary<string, object> StandIn.Xaml.Core.IXamlApplication.NameTable => NameTable;
+
+        bool StandIn.Xaml.Core.IResourceScope.TryGetLocalResource(object key, out object value) => Resources.TryGetLocal(key, out value);
+
+        bool StandIn.Xaml.Core.IXamlApplication.TryGetResource(object key, out object value) => Resources.TryGetValue(key, out value);
 
         public event EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException;
 

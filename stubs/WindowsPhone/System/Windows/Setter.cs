@@ -1,7 +1,7 @@
 // Stand-in for Silverlight's System.Windows.Setter (a style's property value; XAML text values are converted when applied).
 namespace System.Windows
 {
-    public sealed class Setter : SetterBase
+    public sealed class Setter : SetterBase, StandIn.Xaml.Core.IStyleSetter
     {
         private DependencyProperty _property;
 
@@ -23,6 +23,8 @@ namespace System.Windows
 
         /// <summary>Property name given in XAML, resolved against the styled element's type.</summary>
         internal string PropertyName { get; set; }
+
+        string StandIn.Xaml.Core.IStyleSetter.PropertyName { set => PropertyName = value; }
 
         public object Value { get; set; }
 

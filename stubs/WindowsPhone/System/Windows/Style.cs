@@ -5,7 +5,7 @@ using System.Windows.Markup;
 namespace System.Windows
 {
     [ContentProperty("Setters")]
-    public sealed class Style : DependencyObject
+    public sealed class Style : DependencyObject, StandIn.Xaml.Core.ITargetTyped, StandIn.Xaml.Core.IImplicitKeyed
     {
         public Style()
         {
@@ -23,6 +23,8 @@ namespace System.Windows
         public SetterBaseCollection Setters { get; } = new SetterBaseCollection();
 
         public bool IsSealed { get; private set; }
+
+        object StandIn.Xaml.Core.IImplicitKeyed.ImplicitKey => TargetType;
 
         public void Seal()
         {

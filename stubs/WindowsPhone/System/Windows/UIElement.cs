@@ -134,24 +134,6 @@ namespace System.Windows
 
         public event EventHandler<ManipulationCompletedEventArgs> ManipulationCompleted;
 
-        /// <summary>Parent in the element tree (panel, content owner, items owner, popup).</summary>
-        internal UIElement VisualParent { get; private set; }
-
-        /// <summary>Children in the element tree; each element kind says what they are.</summary>
-        internal virtual IEnumerable<UIElement> VisualChildren => Enumerable.Empty<UIElement>();
-
-        internal void SetVisualParent(UIElement parent)
-        {
-            if (VisualParent == parent) return;
-            var oldContext = GetValue(FrameworkElement.DataContextProperty);
-            VisualParent = parent;
-            OnVisualParentChanged(oldContext);
-        }
-
-        internal virtual void OnVisualParentChanged(object oldDataContext)
-        {
-        }
-
         public void Measure(Size availableSize)
         {
             DesiredSize = MeasureCore(availableSize);

@@ -387,7 +387,8 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Database
             // DropDatabaseAsync does, is a no-op once the field is set.
             if (_asyncConnection == null)
             {
-                _asyncConnection = new SQLiteAsyncConnection(DatabaseFilename, true);
+                // sqlite-net for WinRT put a relative name in the app's local folder; the served sqlite-net-pcl does not.
+                _asyncConnection = new SQLiteAsyncConnection(System.IO.Path.Combine(ApplicationData.Current.LocalFolder.Path, DatabaseFilename), true);
                 _pragmaController = new PragmaController(_asyncConnection);
             }
         }

@@ -608,7 +608,8 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
             {
                 // Dates are stored as ticks. Changing this flag would change how existing DateTime
                 // columns such as CreatedDate and LastPlayed are read back.
-                _asyncConnection = new SQLiteAsyncConnection(DatabaseFilename, storeDateTimeAsTicks: true);
+                // sqlite-net for WinRT put a relative name in the app's local folder; the served sqlite-net-pcl does not.
+                _asyncConnection = new SQLiteAsyncConnection(System.IO.Path.Combine(ApplicationData.Current.LocalFolder.Path, DatabaseFilename), storeDateTimeAsTicks: true);
 
                 _pragmaController = new PragmaController(_asyncConnection);
             }

@@ -68,7 +68,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Radio
             // of those cases assigns a station before this line.
             station.IsOffline = mix.IsOffline;
 
-           station.RadioTracks = mix.RadioTracks.Select(p => new RadioTrack
+           station.RadioTracks = (mix.RadioTracks ?? new List<Product>()).Select(p => new RadioTrack
             {
                 Id = p.Id,
                 Name = p.Name,

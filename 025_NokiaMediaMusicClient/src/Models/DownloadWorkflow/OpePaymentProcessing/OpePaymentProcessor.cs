@@ -202,7 +202,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow.OpePaymentProcessing
                 // every purchase.
                 PaymentProvider.StatusChanged -= PaymentProviderOnStatusChanged;
                 PaymentProvider.StatusChanged += PaymentProviderOnStatusChanged;
-                PaymentProvider.Launch(productInfo);
+                PaymentProvider.Launch(productInfo, null);
             }
 
             return true;

@@ -23,7 +23,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow.PaymentProcessing
             // Any result value not listed here throws from the constructor.
             switch (purchaseProductResponse.Result)
             {
-                case PurchaseProductResult.Success:
+                case PurchaseProductResult.Completed:
                     this.PurchaseStatus = Models.DownloadWorkflow.PaymentProcessing.PurchaseStatus.Success;
                     this.ReadDownloadUrls(purchaseProductResponse);
                     break;
@@ -32,9 +32,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow.PaymentProcessing
                     this.PurchaseStatus = Models.DownloadWorkflow.PaymentProcessing.PurchaseStatus.Cancelled;
                     break;
 
-                case PurchaseProductResult.InvalidInput:
-                case PurchaseProductResult.NetworkNotAvailable:
-                case PurchaseProductResult.OtherError:
+                case PurchaseProductResult.Failed:
                     this.PurchaseStatus = Models.DownloadWorkflow.PaymentProcessing.PurchaseStatus.Error;
                     break;
 

@@ -169,10 +169,10 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         private async Task DownloadMissingTracksAsync(RadioOfflineViewModelEntry radioStation, bool downloadHighQuality)
         {
             //This should always be approved, as this method is only called if a download preference is set.
-            await InvokeDownloadPipelineAsync(
+            await AddOrUpdateSongsFileAsync(
                     radioStation.Station,
                     (await ProductUtil.GetStationProductsAsync(radioStation.Station)).Products,
-                    downloadHighQuality);
+                    downloadHighQuality, null);
             
             //It is called here afterwards to remove the station should not be added regardless.
             if (_operatingSystemEnvironment.IsWindowsPhone81() == false)
@@ -218,7 +218,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 {
                     lock (_downloadWatchLock)
                     {
-                        List<IDownloadElement> downloadElements = ((Download)download).DownloadElements;
+                        List<IDownloadElement> downloadElements = download.ToChangeableDownload().DownloadElements;
 
                         // Only downloads whose station is in OfflineStations reach this point, and
                         // only when the station is not mid-refresh or has expired. At least
@@ -547,7 +547,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
         private void OnStationAdded(Mix radioStation)
         {
-            EventHandler<RadioInstanceEventArgs> handler = ags;
+            EventHandler<RadioInstanceEventArgs> handler = StationAdded;
 
             if (handler != null)
             {
@@ -668,6 +668,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             return soundQualityList;
         }
 
+        // Built once: SaveStationDetailsAsync stands in OfflineRadioModel.7.cs (AddOrUpdateSongsFileAsync schedules the songs, AddOfflineAsync stores the station), the copies that are built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         /// <summary>
         /// Save details of the mix such as optimisation preferences. 
         /// Done once at the start of a download so once someone chooses when we should reload 
@@ -686,7 +688,10 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
             await SerializePreferencesDataAsync(path, prefs);
         }
+#endif
 
+        // Built once: InvokeDownloadPipelineAsync stands in OfflineRadioModel.7.cs (AddOrUpdateSongsFileAsync schedules the songs, AddOfflineAsync stores the station), the copies that are built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task<bool> InvokeDownloadPipelineAsync(
             Mix station,
             IEnumerable<Product> songs,
@@ -721,6 +726,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             // A null from Schedule means nothing was scheduled. Most callers ignore this result.
             return newDownload != null;
         }
+#endif
 
         private IDownload GetDownloadForStation(Mix station)
         {

@@ -35,7 +35,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         {
             // Refresh only runs on Wi-Fi, or on mobile data when the user allows it; otherwise
             // nothing is checked or downloaded.
-            if (NetworkConnectionType.WiFi != _network.NetworkConnectionType && !AutoRefreshOver3GEnabled)
+            if (NetworkConnectionType.Wifi != _network.NetworkConnectionType && !AutoRefreshOver3GEnabled)
             {
                 Logger.Info(
                     this,
@@ -240,6 +240,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             }
         }
 
+        // Built once: IncrementCacheReferencesAsync stands in OfflineRadioModel.8.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task IncrementCacheReferencesAsync(IList<Product> radioTrackProducts)
         {
             CacheCore cache = (await AttachableCacheHelper.GetListOfAttachableCachesAsync());
@@ -263,7 +265,10 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 }
             }
         }
+#endif
 
+        // Built once: DecrementCacheReferencesAsync stands in OfflineRadioModel.8.cs, the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task DecrementCacheReferencesAsync(IList<Product> radioTrackProducts, bool immediateDeletion = false)
         {
             CacheCore cache = (await AttachableCacheHelper.GetListOfAttachableCachesAsync());
@@ -277,6 +282,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                                     immediateDeletion);
             }
         }
+#endif
 
         private void OnStationRemoved(Mix radioContext)
         {

@@ -29,7 +29,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             return this.GetIsReadyToPlay(offlineMix, cache);
         }
 
-        public async Task Refresh(Mix offlineMix)
+        public async Task RefreshAsync(Mix offlineMix)
         {
             if (offlineMix == null)
             {
@@ -43,7 +43,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             {
                 // The refresh goes through the limit check, which decides whether DoRefreshAsync
                 // runs.
-                await CheckLimitAndDoAsync(offlineMix, this.DoRefreshAsync);
+                await CheckLimitAndDoAsync(offlineMix, this.DoRefreshAsync, false);
             }
         }
         public async Task DoRefreshAsync(Mix offlineMix)
@@ -56,7 +56,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 throw new InvalidOperationException("Attempted to refresh mix that wasn't offline.");
             }
 
-            await PopulateTracksFromServiceAsync(station.Station).ConfigureAwait(continueOnCapturedContext: false);
+            await PopulateTracksFromServiceAsync(station.Station, UserEventInitiator.Client, null).ConfigureAwait(continueOnCapturedContext: false);
         }
         public async Task<IList<RadioOfflineViewModelEntry>> GetStationNamesList()
         {
@@ -123,10 +123,10 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 Logger.Info(this, "Offline mix '{0}' not complete - redownloading", radioStation.Name);
                 // References are released before the pipeline runs so each track is counted once
                 // after the retry; on failure they are taken back unless the mix has expired.
-                await DecrementCacheReferencesAsync(radioStation.Station.RadioTracks, onlyDeleteWhenNotDownloaded: false).ConfigureAwait(continueOnCapturedContext: false);
+                await DecrementCacheReferencesAsync(radioStation.Station.RadioTracks, false).ConfigureAwait(continueOnCapturedContext: false);
                 try
                 {
-                    bool result = await InvokeDownloadPipelineAsync(radioStation.Station, radioStation.Station.RadioTracks, downloadHighQuality).ConfigureAwait(continueOnCapturedContext: false);
+                    bool result = await AddOrUpdateSongsFileAsync(radioStation.Station, radioStation.Station.RadioTracks, downloadHighQuality, null).ConfigureAwait(continueOnCapturedContext: false);
                     
                     if (result)
                     {
@@ -150,7 +150,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             else
             {
                 Logger.Info(this, "Offline mix '{0}' not complete - refetching from service", radioStation.Name);
-                await PopulateTracksFromServiceAsync(radioStation.Station, UserEventInitiator.System).ConfigureAwait(continueOnCapturedContext: false);
+                await PopulateTracksFromServiceAsync(radioStation.Station, UserEventInitiator.System, null).ConfigureAwait(continueOnCapturedContext: false);
             }
         }
     }

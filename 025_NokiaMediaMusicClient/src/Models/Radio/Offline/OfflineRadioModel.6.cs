@@ -118,7 +118,7 @@ using Nokia.Utilities.Threading;
             // Working on a clone keeps the caller's object from being changed by the save and the
             // later track population.
             radioStation = radioStation.Clone();
-            await this.SaveStationDetailsAsync(radioStation).ConfigureAwait(false);
+            await this.AddOfflineAsync(radioStation).ConfigureAwait(false);
             this.OnStationAdded(radioStation);
 
             this.Analytics.LogStationOfflined(radioStation);
@@ -140,7 +140,7 @@ using Nokia.Utilities.Threading;
             bool? userAllowsDownloadOverMobileConnection)
         {
             // Check the user account credentials.
-            IUserOperation userOperation = this.NmuUserOperationFactory.CreateNmuActivationRadioOperation();
+            IUserOperation userOperation = this.NmuUserOperationFactory.CreateNmuActivationRadioOperation(Nokia.Music.Features.Account.AccountStateRequirement.Anonymous);
             // Without account access the station stays saved but gets no tracks, and no error is
             // raised.
             bool userCanAccessServiceContent = await this.FeatureInjection.AccountInstance.ToStateAsync(userOperation).ConfigureAwait(false);
@@ -155,7 +155,7 @@ using Nokia.Utilities.Threading;
             if (radioStation.IsDynamicMix() || radioStation.IsPlayMe())
             {
                 // Dynamic or play me, we will always populate these stations.
-                await this.PopulateTracksFromServiceDynamicOrPlayMeAsync(radioStation, eventInitiator, userAllowsDownloadOverMobileConnection);
+                await this.InternalAddOfflineAsync(radioStation, eventInitiator, userAllowsDownloadOverMobileConnection);
             }
             else
             {
@@ -193,7 +193,7 @@ using Nokia.Utilities.Threading;
 
                     // Not awaited: downloads run in the background, and this method returns once
                     // the stored station has been updated.
-                    this.InvokeDownloadPipelineAsync(
+                    this.AddOrUpdateSongsFileAsync(
                         radioStation,
                         response.Result.RadioTracks,
                         sqs.Contains(SoundQuality.High),
@@ -240,6 +240,8 @@ using Nokia.Utilities.Threading;
             }
         }
         
+        // Built once: the tracks of a dynamic or PlayMe station come from InternalAddOfflineAsync (OfflineRadioModel.7.cs), the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         /// <summary>
         /// Populates dynamic or play me station with tracks.
         /// </summary>
@@ -348,6 +350,7 @@ using Nokia.Utilities.Threading;
                 Logger.Warning(this, "Client-initiated curated mix service call failed: {0}", response.Error);
             }
         }
+#endif
 #endregion
     }
 #pragma warning restore 419

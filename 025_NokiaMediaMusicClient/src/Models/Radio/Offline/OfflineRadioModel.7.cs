@@ -58,7 +58,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 // here.
                 var updateTask = this.UpdateStationAsync(radioStation, tracks);
 
-				this.InvokeDownloadPipelineAsync(radioStation, tracks, soundQuality == SoundQuality.High, userAllowsDownloadOverMobileConnection);
+				this.AddOrUpdateSongsFileAsync(radioStation, tracks, soundQuality == SoundQuality.High, userAllowsDownloadOverMobileConnection);
 				this.RecordDownloadStart(radioStation, eventInitiator, psr.Result.SessionId);
 
                 await updateTask.ConfigureAwait(false);

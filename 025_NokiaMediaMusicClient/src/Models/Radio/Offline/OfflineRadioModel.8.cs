@@ -21,10 +21,10 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
         /// <summary>
         /// Adds one cache reference per track for both the audio file and its packshot image. Each
-        /// call must be paired with DecrementCacheReferences on the same product list, or the items
+        /// call must be paired with DecrementCacheReferencesAsync on the same product list, or the items
         /// stay pinned in the cache.
         /// </summary>
-        private async Task IncrementCacheReferences(IList<Product> radioTrackProducts)
+        private async Task IncrementCacheReferencesAsync(IList<Product> radioTrackProducts)
         {
             // A null or empty list only logs a warning and returns, so no partial reference is
             // taken.
@@ -59,10 +59,10 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         }
 
         /// <summary>
-        /// Releases the references taken by IncrementCacheReferences. immediateDeletion is passed
+        /// Releases the references taken by IncrementCacheReferencesAsync. immediateDeletion is passed
         /// through to the cache for both tracks and images.
         /// </summary>
-        private async Task DecrementCacheReferences(IList<Product> radioTrackProducts, bool immediateDeletion)
+        private async Task DecrementCacheReferencesAsync(IList<Product> radioTrackProducts, bool immediateDeletion = false)
         {
             if (radioTrackProducts == null || !radioTrackProducts.AnySafe())
             {

@@ -148,7 +148,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
         private Lazy<IList<RadioOfflineViewModelEntry>> RepopulateStations()
         {
-            var job = PopulateStationsAsync();
+            var job = GetStationNamesList();
             // Reading Value blocks the calling thread on the task's Result. If the task faulted,
             // its exception surfaces at that point.
             return new Lazy<IList<RadioOfflineViewModelEntry>>(() => job.Result);
@@ -532,18 +532,19 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         /// <returns>True if the mix is ready to play, false otherwise.</returns>
         public bool IsReadyToPlay(Mix offlineMix)
         {
-            // Runs on the thread pool and blocks on Result, so callers wait for the recache.
-            // Calling this from a thread the recache itself needs could stall.
+            // Runs on the thread pool and blocks on Result, so callers wait for the cache read.
+            // Calling this from a thread the cache read itself needs could stall.
             return Task.Run(async () =>
             {
-                await this.MediaCache.RecacheAsync();
-                var cachedTracks = this.MediaCache.GetCachedTracks();
+                var cachedTracks = await this.GetCachedTracksAsync();
                 var resultedFromConverting = this.GetIsReadyToPlay(offlineMix, cachedTracks);
 
                 return resultedFromConverting;
             }).Result;
         }
 
+        // Built once: RefreshAsync stands in OfflineRadioModel.4.cs (Refresh, then DoRefreshAsync), the copy that is built.
+#if OFFLINE_RADIO_MODEL_REPEATS
         /// <summary>
         /// Refreshes the offlineMix
         /// </summary>
@@ -659,6 +660,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                     await DoRefreshAsync(offlineMix);
                 });
         }
+#endif
 
         // Built once: DoRefreshAsync stands in OfflineRadioModel.4.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
@@ -966,10 +968,12 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                     base.Serialiser.DestroyFolder(stationPath + ".songs");
                 }
 
-                Debug.WriteLine("[Mixes] Deleted '{0}'", mix.Source);
+                Debug.WriteLine("[Mixes] Deleted '{0}'", mix.Name);
             }
         }
 
+        // Built once: the offline stations are loaded by GetStationNamesList (OfflineRadioModel.4.cs), the copy that is built; PopulateStationsAsync is the loader of an earlier store layout.
+#if OFFLINE_RADIO_MODEL_REPEATS
         private async Task<IList<RadioOfflineViewModelEntry>> PopulateStationsAsync()
         {
             var serialisedStations = new List<RadioOfflineViewModelEntry>();
@@ -1048,5 +1052,6 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
             return this._offlineStations.Value;
         }
+#endif
     }    
 }

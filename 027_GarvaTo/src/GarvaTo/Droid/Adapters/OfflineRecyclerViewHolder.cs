@@ -22,7 +22,7 @@ namespace GarvaTo.Droid.Adapters
             {
                 // The refresh task is not awaited, so the click handler returns before the refresh
                 // finishes.
-                navigationButton.Click += (sender, args) => ExecuteCommandOnItem(refreshCommand.CanExecuteAsync, h => refreshCommand.ExecuteAsync(h));
+                navigationButton.Click += (sender, args) => ExecuteCommandOnItem(refreshCommand.CanExecute, h => refreshCommand.ExecuteAsync(h));
             }
 
             var cancelButton = view.FindViewById<ActionButton>(Resource.Id.ib_row_cancel);

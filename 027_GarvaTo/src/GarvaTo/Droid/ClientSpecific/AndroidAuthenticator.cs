@@ -15,6 +15,12 @@ namespace GarvaTo.Droid.ClientSpecific
     /// </summary>
     public sealed class AndroidAuthenticator : OAuth2Authenticator
     {
+        /// <summary>
+        /// Pages hand sign-in to a provider's own app by going to garvato-auth://facebook or
+        /// garvato-auth://google.
+        /// </summary>
+        public const string NativeSignInScheme = "garvato-auth";
+
         private Uri _authorizeUrlCopy;
         private string _requestState;
 
@@ -54,6 +60,46 @@ namespace GarvaTo.Droid.ClientSpecific
         {
             LastRecordedUri = url;
             base.OnPageLoading(url);
+
+            if (url.Scheme == Uri.UriSchemeHttp || url.Scheme == Uri.UriSchemeHttps || IsRedirect(url))
+            {
+                return;
+            }
+
+            if (url.Scheme == NativeSignInScheme)
+            {
+                NativeSignInProvider provider;
+                if (Enum.TryParse(url.Host, true, out provider))
+                {
+                    StartNativeLogin(provider);
+                    return;
+                }
+            }
+
+            OnError(ClientError.UnsupportedScheme.ToString());
+        }
+
+        /// <summary>
+        /// The result of the provider's own sign-in: its code finishes the flow, anything else
+        /// cancels it.
+        /// </summary>
+        public void ProcessActivityResult(int requestCode, Android.App.Result resultCode, Android.Content.Intent data)
+        {
+            var code = data != null ? data.GetStringExtra("code") : null;
+            if (resultCode == Android.App.Result.Ok && !string.IsNullOrEmpty(code))
+            {
+                CompleteNativeLogin(code);
+            }
+            else
+            {
+                CancelNativeLogin();
+            }
+        }
+
+        private bool IsRedirect(Uri url)
+        {
+            return RedirectUrl != null && string.Equals(url.Scheme, RedirectUrl.Scheme, StringComparison.OrdinalIgnoreCase)
+                && string.Equals(url.Host, RedirectUrl.Host, StringComparison.OrdinalIgnoreCase);
         }
 
         public void StartNativeLogin(NativeSignInProvider provider)

@@ -11,6 +11,7 @@ using Cirrious.MvvmCross.Droid.Fragging.Fragments;
 using Cirrious.MvvmCross.Droid.Views;
 using Cirrious.MvvmCross.ViewModels;
 using Cirrious.MvvmCross.Views;
+using GarvaTo.Droid.CustomAnimation;
 using GarvaTo.Droid.BackgroundAudio.Extensions;
 using GarvaTo.Droid.Views;
 using GarvaTo.Features.Utilities.Logging;

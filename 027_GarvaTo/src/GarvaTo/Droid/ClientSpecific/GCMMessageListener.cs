@@ -312,7 +312,7 @@ namespace GarvaTo.Droid.ClientSpecific
                 bitmap = ImageCacheExtensions.LoadEx(Mvx.Resolve<IImageCacheEngineHolder>().CacheEngine, uri.OriginalString).Get();
                 if (bitmap != null)
                 {
-                    using (var boundingRectangle = bitmap.CalculateBoundingRectangle(thumbnailSet.FocalPoint, 2.0f))
+                    using (var boundingRectangle = bitmap.CalculateBoundingRectangle(thumbnailSet.FocalPoint, 2))
                     {
                         // The cropped copy replaces the loaded bitmap as the return value.
                         bitmap = Bitmap.CreateBitmap(bitmap, boundingRectangle.Left, boundingRectangle.Top, boundingRectangle.Width(), boundingRectangle.Height());

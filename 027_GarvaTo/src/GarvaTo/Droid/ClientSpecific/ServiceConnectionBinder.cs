@@ -57,7 +57,7 @@ namespace GarvaTo.Droid.ClientSpecific
                 _connections[serviceType] = connection;
 
                 var intent = new Intent(context.ApplicationContext, serviceType);
-                if (!context.ApplicationContext.BindService(intent, connection, Bind.AutoCreate))
+                if (!context.ApplicationContext.BindService(intent, connection, Android.Content.Bind.AutoCreate))
                 {
                     Logger.Warning(this, "Could not bind {0}", serviceType.Name);
                 }

@@ -26,7 +26,6 @@ namespace GarvaTo.Droid.Converters
                     return Resource.Drawable.icon_unpublishable;
                 case DownloadStatus.Downloading:
                 case DownloadStatus.Paused:
-                case DownloadStatus.Pending:
                 case DownloadStatus.PausedFailed:
                     return Resource.Drawable.icon_publishable;
                 // Only here do failed downloads get the retry icon; queued albums get the

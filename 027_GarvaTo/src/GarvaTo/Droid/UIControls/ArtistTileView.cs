@@ -15,14 +15,14 @@ namespace GarvaTo.Droid.UIControls
 {
     internal class ArtistTileView : CacheImageView, ITarget
     {
-        private GarvaTo.ViewModels.Taste.ArtistTile _tile;
+        private RandomArtistImageTile _tile;
         private bool _animating;
 
         public ArtistTileView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
 
-        public GarvaTo.ViewModels.Taste.ArtistTile Tile
+        public RandomArtistImageTile Tile
         {
             get { return _tile; }
             set

@@ -75,6 +75,12 @@ namespace GarvaTo.Droid.UIControls
             }
         }
 
+        /// <summary>Raised when an image could not be loaded.</summary>
+        public event EventHandler FailureLoad;
+
+        /// <summary>Raised when an image has been loaded and shown.</summary>
+        public event EventHandler SuccessLoad;
+
         public void SetImageCallback(ICallback callback)
         {
             _callback = callback;
@@ -83,11 +89,22 @@ namespace GarvaTo.Droid.UIControls
         public virtual void OnSuccess()
         {
             _callback?.OnSuccess();
+            SuccessLoad?.Invoke(this, EventArgs.Empty);
         }
 
         public virtual void OnError()
         {
             _callback?.OnError();
+            FailureLoad?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Shows one of the app's drawables in place of a loaded image.
+        /// </summary>
+        public void LoadImage(int resourceId)
+        {
+            _imageUrl = null;
+            Mvx.Resolve<IImageCacheEngineHolder>().CacheEngine.Load(resourceId).Into(this, this);
         }
 
         protected virtual void LoadImage(string imageUri)

@@ -10,6 +10,7 @@ using Android.Widget;
 using Cirrious.CrossCore;
 using GarvaTo.Commands;
 using GarvaTo.Features;
+using GarvaTo.Droid.CustomAnimation;
 using GarvaTo.Features.Extensions;
 using GarvaTo.Features.Player;
 using GarvaTo.Features.Utilities.Logging;

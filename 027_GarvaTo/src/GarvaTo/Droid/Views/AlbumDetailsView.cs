@@ -54,7 +54,7 @@ namespace GarvaTo.Droid.Views
 
             // Blur radius 8 with saturation 0 gives the default artwork a blurred grayscale
             // backdrop behind the sharp header image.
-            HeaderImageBlurred.Transformation = new ImageViewControl.BackgroundTransformation(this)
+            HeaderImageBlurred.Transformation = new UIControls.ImageViewControl.BackgroundTransformation(this)
                 {
                     BlurRadius = 8,
                     Saturation = 0

@@ -4,6 +4,8 @@ using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using Cirrious.MvvmCross.Binding.Droid.Views;
+using Cirrious.MvvmCross.ViewModels;
+using GarvaTo.Features;
 
 namespace GarvaTo.Droid.Views
 {
@@ -50,14 +52,12 @@ namespace GarvaTo.Droid.Views
             base.OnCreate(bundle);
             SetContentView(Resource.Layout.ArtistDetailsView);
 
-            AlbumsList.ItemClick += OnAlbumClick;
-            TracksList.ItemClick += OnTrackClick;
+            AlbumsList.ItemClick = new MvxCommand<ProductWrapper>(OnAlbumClick);
+            TracksList.ItemClick = new MvxCommand<ProductWrapper>(OnTrackClick);
         }
 
         protected override void OnDestroy()
         {
-            AlbumsList.ItemClick -= OnAlbumClick;
-            TracksList.ItemClick -= OnTrackClick;
             if (ArtistDetailsViewModel != null)
             {
                 ArtistDetailsViewModel.PropertyChanged -= OnViewModelPropertyChanged;
@@ -116,22 +116,14 @@ namespace GarvaTo.Droid.Views
             TracksList.ItemsSource = information.Tracks;
         }
 
-        private void OnAlbumClick(object sender, AdapterView.ItemClickEventArgs e)
+        private void OnAlbumClick(ProductWrapper album)
         {
-            var albums = ArtistDetailsViewModel.ArtistInformation.Albums;
-            if (albums != null && e.Position < albums.Count)
-            {
-                ArtistDetailsViewModel.AlbumDetailNavigateCommand.ExecuteAsync(albums[e.Position]);
-            }
+            ArtistDetailsViewModel.AlbumDetailNavigateCommand.ExecuteAsync(album);
         }
 
-        private void OnTrackClick(object sender, AdapterView.ItemClickEventArgs e)
+        private void OnTrackClick(ProductWrapper track)
         {
-            var tracks = ArtistDetailsViewModel.ArtistInformation.Tracks;
-            if (tracks != null && e.Position < tracks.Count)
-            {
-                ArtistDetailsViewModel.PlayTrackCommand.ExecuteAsync(tracks[e.Position]);
-            }
+            ArtistDetailsViewModel.PlayTrackCommand.ExecuteAsync(track);
         }
     }
 }

@@ -44,10 +44,10 @@ namespace GarvaTo.Droid.Views
             // Each switch is looked up directly here rather than through the cached properties.
             // Two-way mode keeps each network type's quality flag in sync with its switch in both
             // directions.
-            this.CreateBindingSet<AudioQualityView, AudioQualityViewModel>()
-                .Bind(FindViewById<SwitchCompat>(Resource.Id.switchCellular)).To(vm => vm.UseHighQualityOverCellular).Mode(Cirrious.MvvmCross.Binding.MvxBindingMode.TwoWay)
-                .Bind(FindViewById<SwitchCompat>(Resource.Id.switchWifi)).To(vm => vm.UseHighQualityOverWifi).Mode(Cirrious.MvvmCross.Binding.MvxBindingMode.TwoWay)
-                .Apply();
+            var set = this.CreateBindingSet<AudioQualityView, AudioQualityViewModel>();
+                set.Bind(FindViewById<SwitchCompat>(Resource.Id.switchCellular)).To(vm => vm.UseHighQualityOverCellular).Mode(Cirrious.MvvmCross.Binding.MvxBindingMode.TwoWay);
+                set.Bind(FindViewById<SwitchCompat>(Resource.Id.switchWifi)).To(vm => vm.UseHighQualityOverWifi).Mode(Cirrious.MvvmCross.Binding.MvxBindingMode.TwoWay);
+                set.Apply();
         }
     }
 }

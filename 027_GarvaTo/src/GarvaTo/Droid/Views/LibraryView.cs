@@ -57,23 +57,23 @@ namespace GarvaTo.Droid.Views
         {
             // Unlike the activity views, this override does not call the base before creating its
             // bindings.
-            this.CreateBindingSet<LibraryView, LibraryViewModel>()
+            var set = this.CreateBindingSet<LibraryView, LibraryViewModel>();
 
-                .Bind(LibraryItemsRecyclerView).For(x => x.ItemsSource).To(vm => vm.Items)
+                set.Bind(LibraryItemsRecyclerView).For(x => x.ItemsSource).To(vm => vm.Items);
 
-                .Bind(LibraryItemsRecyclerView).For("ItemClick").To(vm => vm.SelectItemCommand)
+                set.Bind(LibraryItemsRecyclerView).For("ItemClick").To(vm => vm.SelectItemCommand);
 
-                .Bind(LibraryItemsRecyclerView).For(x => x.FirstItemCommand).To(vm => vm.RemoveItemCommand)
+                set.Bind(LibraryItemsRecyclerView).For(x => x.FirstItemCommand).To(vm => vm.RemoveItemCommand);
 
-                .Bind(LibraryItemsRecyclerView).For(x => x.SecondItemCommand).To(vm => vm.PlayArtistCommand)
+                set.Bind(LibraryItemsRecyclerView).For(x => x.SecondItemCommand).To(vm => vm.PlayArtistCommand);
 
-                .Bind(LibraryItemsRecyclerView).For(x => x.ErrorItemCommand).To(vm => vm.FailureCommand)
+                set.Bind(LibraryItemsRecyclerView).For(x => x.ErrorItemCommand).To(vm => vm.FailureCommand);
 
-                .Bind(LibraryItemsRecyclerView).For(x => x.ShowFooter).To(vm => vm.ShownMiniPlayer)
+                set.Bind(LibraryItemsRecyclerView).For(x => x.ShowFooter).To(vm => vm.ShownMiniPlayer);
 
-                .Bind(EmptyLibraryView).For(x => x.Visibility).To(vm => vm.ShowEmptyState).WithConversion(new BooleanToVisibilityConverter(), null)
+                set.Bind(EmptyLibraryView).For(x => x.Visibility).To(vm => vm.ShowEmptyState).WithConversion(new BooleanToVisibilityConverter(), null);
 
-                .Apply();
+                set.Apply();
         }
     }
 }

@@ -149,7 +149,7 @@ namespace GarvaTo.Droid.Views
       // sends at once.
       DebugSendLogsButton.Enabled = false;
 
-      await ViewModels.Diagnostic.SendLogs();
+      await GarvaTo.ViewModels.Diagnostic.SendLogs();
 
       DebugSendLogsButton.Enabled = true;
     }

@@ -19,6 +19,7 @@ using GarvaTo.Features.Player;
 using Enum = System.Enum;
 using GarvaTo.ViewModels;
 using Android.Views.Animations;
+using GarvaTo.Droid.CustomAnimation;
 
 namespace GarvaTo.Droid.Views
 {

@@ -37,7 +37,7 @@ namespace GarvaTo.Droid.Views
             OverridePendingTransition(0, 0);
             SetContentView(Resource.Layout.MixInfoView);
 
-            BlurredImage.Transformation = new ImageViewControl.BackgroundTransformation(this) { BlurRadius = 8 };
+            BlurredImage.Transformation = new UIControls.ImageViewControl.BackgroundTransformation(this) { BlurRadius = 8 };
 		    // Capture the layout height before any slide, so it is the baseline that the image
 		    // grows from.
 		    _initialHeight = BlurredImage.LayoutParameters.Height;
@@ -201,25 +201,25 @@ namespace GarvaTo.Droid.Views
 		{
 			base.OnCreateBindings();
 
-			this.CreateBindingSet<MixInfoView, MixInfoViewModel>()
-                .Bind(PlayMixButton).For("Click").To(vm => vm.PlayMixCommand)
+			var set = this.CreateBindingSet<MixInfoView, MixInfoViewModel>();
+                set.Bind(PlayMixButton).For("Click").To(vm => vm.PlayMixCommand);
 
-				.Bind(TakeMixOfflineButton).For("Click").To(vm => vm.OfflineMixCommand)
+				set.Bind(TakeMixOfflineButton).For("Click").To(vm => vm.OfflineMixCommand);
 
-                .Bind(BlurredImage).For(x => x.ImageUrl).To(vm => vm.Mix.Thumb200Uri)
+                set.Bind(BlurredImage).For(x => x.ImageUrl).To(vm => vm.Mix.Thumb200Uri);
 
-                .Bind(ClearImage).For(x => x.ImageUrl).To(vm => vm.Mix.Thumb320Uri)
+                set.Bind(ClearImage).For(x => x.ImageUrl).To(vm => vm.Mix.Thumb320Uri);
 
-				.Bind(MixName).To(vm => vm.Mix.Name)
+				set.Bind(MixName).To(vm => vm.Mix.Name);
 
-                .Bind(FeaturedArtists).To(vm => vm.FeaturedArtists)
+                set.Bind(FeaturedArtists).To(vm => vm.FeaturedArtists);
 
-                .Bind(MixDescription).To(vm => vm.Mix.Description)
+                set.Bind(MixDescription).To(vm => vm.Mix.Description);
 
-                .Bind(MixDescription).For(x => x.Visibility).To(vm => vm.Mix.Description)
-                    .WithConversion(new NullOrEmptyToVisibilityConverter(), null)
+                set.Bind(MixDescription).For(x => x.Visibility).To(vm => vm.Mix.Description)
+                    .WithConversion(new NullOrEmptyToVisibilityConverter(), null);
 
-				.Apply();
+				set.Apply();
 		}
 
 		public Button TakeMixOfflineButton

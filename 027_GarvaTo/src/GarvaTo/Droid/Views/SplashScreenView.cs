@@ -441,8 +441,8 @@ namespace GarvaTo.Droid.Views
         private void NavigateBack()
         {
             if (this.AddTracksNewPlaylistViewModel.Playlister != null &&
-                ((GarvaTo.ViewModels.Playlists.AddTracksBaseViewModel)this.AddTracksNewPlaylistViewModel).Playlister.Playlists != null &&
-                ((GarvaTo.ViewModels.Playlists.AddTracksBaseViewModel)this.AddTracksNewPlaylistViewModel).Playlister.Playlists.Any() &&
+                ((GarvaTo.ViewModels.Search.AddTracksBaseViewModel)this.AddTracksNewPlaylistViewModel).Playlister.Playlists != null &&
+                ((GarvaTo.ViewModels.Search.AddTracksBaseViewModel)this.AddTracksNewPlaylistViewModel).Playlister.Playlists.Any() &&
                 !this.AddTracksNewPlaylistViewModel.IsInEditMode)
             {
                 this.AddTracksNewPlaylistViewModel.NavigateToAddTracksChoosePlaylist();

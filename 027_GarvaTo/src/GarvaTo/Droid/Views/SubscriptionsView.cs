@@ -61,7 +61,7 @@ namespace GarvaTo.Droid.Views
 
             // The adapter receives the three commands directly so each offer row can trigger
             // trial, subscribe or cancel without its own view model lookup.
-            var adapter = new SubscriptionRecyclerAdapter(BindingContext, SubscriptionsViewModel.AcquireFreeTrialCommand, SubscriptionsViewModel.SubscribeCommand, SubscriptionsViewModel.CancelSubscriptionCommand);
+            var adapter = new SubscriptionRecyclerAdapter((Cirrious.MvvmCross.Binding.Droid.BindingContext.IMvxAndroidBindingContext)BindingContext, SubscriptionsViewModel.AcquireFreeTrialCommand, SubscriptionsViewModel.SubscribeCommand, SubscriptionsViewModel.CancelSubscriptionCommand);
             
             bindingSet.Bind(adapter).For(x => x.HasSubscription).To(vm => vm.HasSubscription);
             // The adapter must be assigned before ItemsSource is bound, otherwise the offerings

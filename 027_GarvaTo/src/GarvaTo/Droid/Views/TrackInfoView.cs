@@ -125,12 +125,12 @@ namespace GarvaTo.Droid.Views
             this.OverridePendingTransition(0, 0);
             SetContentView(Resource.Layout.TrackInfoLayout);
 
-            BlurredImage.Transformation = new ImageViewControl.BackgroundTransformation(this) { BlurRadius = 8f };
+            BlurredImage.Transformation = new UIControls.ImageViewControl.BackgroundTransformation(this) { BlurRadius = 8f };
 
             // Record the cover's layout height before any slide changes it. OnSlideChanged scales
             // between this value and _maxHeight.
             _initialHeight = BlurredImage.LayoutParameters.Height;
-            _maxHeight = ScreenHelper.GetArtistSeedsFullHeight(WindowManager); // artist seeds and track info have the same full height
+            _maxHeight = ScreenHelper.GetArtistSeedsFullHeight(this); // artist seeds and track info have the same full height
 
             SlidingLayout.SlideChanged += OnSlideChanged;
             SlidingLayout.StateChanged += OnStateChanged;

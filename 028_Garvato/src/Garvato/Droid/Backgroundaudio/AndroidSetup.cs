@@ -3,6 +3,7 @@ using Cirrious.CrossCore;
 using Cirrious.CrossCore.Core;
 using Cirrious.CrossCore.IoC;
 using Cirrious.MvvmCross.Droid.Views;
+using Cirrious.CrossCore.Droid.Platform;
 using GarvaTo.Droid.BackgroundAudio.Auto;
 using GarvaTo.Droid.BackgroundAudio.ClientSpecific;
 using GarvaTo.Features;
@@ -39,8 +40,9 @@ namespace GarvaTo.Droid.BackgroundAudio
             Logger.CreateDefaultLogger(null);
             Logger.Critical("BackgroundAudio", "==================== Background audio starting ====================");
 
-            Container.RegisterSingleton<Context>(_applicationContext);
-            Container.RegisterSingleton<IMvxMainThreadDispatcher>(new MvxAndroidMainThreadDispatcher());
+            Mvx.RegisterSingleton<Context>(_applicationContext);
+            Mvx.RegisterSingleton<IMvxMainThreadDispatcher>(new MvxAndroidMainThreadDispatcher());
+            Mvx.RegisterSingleton<IMvxAndroidCurrentTopActivity>(new MvxAndroidCurrentTopActivity());
 
             var register = new AndroidDependenciesRegister();
             register.RegisterForOffline();
@@ -48,17 +50,17 @@ namespace GarvaTo.Droid.BackgroundAudio
 
             // The player side holds the like/dislike state itself; the app reaches it through
             // PreferencesService.
-            Container.RegisterSingleton<IThumbs>(() => new PreferencesModel(Mvx.Resolve<ICurrentStoreConfiguration>()));
-            Container.RegisterType<IMediaPlayer>(() => new MediaPlayerController(_applicationContext));
-            Container.LazyConstructAndRegisterSingleton<IBacgkroundTimingCollectionFactory, BackgroundTimingCollectorFactory>();
-            Container.LazyConstructAndRegisterSingleton<IMediaSessionHolder, MediaSessionHolder>();
-            Container.LazyConstructAndRegisterSingleton<IPackageValidator, PackageValidator>();
+            Mvx.RegisterSingleton<IThumbs>(() => new PreferencesModel(Mvx.Resolve<ICurrentStoreConfiguration>()));
+            Mvx.RegisterType<IMediaPlayer>(() => new MediaPlayerController(_applicationContext));
+            Mvx.LazyConstructAndRegisterSingleton<IBacgkroundTimingCollectionFactory, BackgroundTimingCollectorFactory>();
+            Mvx.LazyConstructAndRegisterSingleton<IMediaSessionHolder, MediaSessionHolder>();
+            Mvx.LazyConstructAndRegisterSingleton<IPackageValidator, PackageValidator>();
         }
 
         public void RegisterInstance<T>(T instance)
             where T : class
         {
-            Container.RegisterSingleton<T>(instance);
+            Mvx.RegisterSingleton<T>(instance);
         }
     }
 }

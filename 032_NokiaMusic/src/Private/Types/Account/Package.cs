@@ -18,6 +18,12 @@ namespace Nokia.Music.Private.Types.Account
 
         public string DurationIso { get; set; }
 
+        /// <summary>
+        /// Whether the user may buy this package now (the service's "canacquire"; offered packages
+        /// can be bought unless the service says otherwise).
+        /// </summary>
+        public bool CanAcquire { get; set; }
+
         public static Package FromJToken(JToken token)
         {
             if (token == null || token.Type != JTokenType.Object)
@@ -33,6 +39,7 @@ namespace Nokia.Music.Private.Types.Account
                 PriceCurrency = price != null && price.Type == JTokenType.Object ? price.Value<string>("valueunit") : null,
                 PriceFormattedValue = price != null && price.Type == JTokenType.Object ? price.Value<string>("formatted") : null,
                 DurationIso = token.Value<string>("duration"),
+                CanAcquire = token.Value<bool?>("canacquire") ?? true,
             };
         }
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using Newtonsoft.Json.Linq;
 using Nokia.Music.Internal;
@@ -23,6 +24,14 @@ namespace Nokia.Music.Private.Types.Home
         public int LikedArtistCount { get; set; }
 
         public DateTime Timestamp { get; set; }
+
+        /// <summary>
+        /// The artists the item's mix features (none when the item has no mix).
+        /// </summary>
+        public List<Artist> FeaturedArtists
+        {
+            get { return Mix != null && Mix.FeaturedArtists != null ? Mix.FeaturedArtists : new List<Artist>(); }
+        }
 
         public static HomeItem FromJToken(JToken item, IMusicClientSettings settings)
         {

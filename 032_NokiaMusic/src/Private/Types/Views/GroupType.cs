@@ -13,6 +13,9 @@ namespace Nokia.Music.Private.Types.Views
         Genre = 4,
         MixCollection = 5,
         Mixgenre = 6,
-        Theme = 7
+        Theme = 7,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Genres = 8,
+        MixesCategories = 9,
     }
 }

@@ -14,6 +14,31 @@ namespace Android.Gms.Gcm
         {
         }
 
+        /// <summary>A push message arrives as the receive intent: its "from" and data extras go to OnMessageReceived, off
+        /// the main thread as Play services delivers them.</summary>
+        public override Android.App.StartCommandResult OnStartCommand(Intent intent, Android.App.StartCommandFlags flags, int startId)
+        {
+            if (intent != null && intent.Action == "com.google.android.c2dm.intent.RECEIVE")
+            {
+                var data = intent.Extras ?? new Bundle();
+                var from = data.GetString("from");
+                StandIn.Android.BackgroundWork.Enter();
+                System.Threading.Tasks.Task.Run(() =>
+                {
+                    try
+                    {
+                        StandIn.Android.AndroidHost.RunGuarded(() => OnMessageReceived(from, data));
+                    }
+                    finally
+                    {
+                        StandIn.Android.BackgroundWork.Exit();
+                    }
+                });
+            }
+
+            return Android.App.StartCommandResult.NotSticky;
+        }
+
         public override IBinder OnBind(Intent intent)
         {
             return null;

@@ -1,4 +1,5 @@
 // Stand-in for Cirrious.MvvmCross.Platform.MvxNavigationSerializer (MvvmCross).
+using Cirrious.MvvmCross.ViewModels;
 using Cirrious.CrossCore.Platform;
 
 namespace Cirrious.MvvmCross.Platform

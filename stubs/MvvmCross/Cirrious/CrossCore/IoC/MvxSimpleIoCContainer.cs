@@ -74,8 +74,11 @@ namespace Cirrious.CrossCore.IoC
                 throw new MvxIoCResolveException("Circular dependency while constructing {0}", type.FullName);
             }
 
+            // A constructor taking plain values (TimeSpan, int...) the container cannot supply is used only when no
+            // other constructor is there.
             ConstructorInfo constructor = type.GetConstructors(BindingFlags.Public | BindingFlags.Instance)
-                .OrderByDescending(c => c.GetParameters().Length)
+                .OrderByDescending(c => c.GetParameters().All(p => !p.ParameterType.IsValueType || p.HasDefaultValue))
+                .ThenByDescending(c => c.GetParameters().Length)
                 .FirstOrDefault();
             if (constructor == null)
             {

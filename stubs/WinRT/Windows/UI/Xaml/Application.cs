@@ -9,7 +9,7 @@ using Windows.ApplicationModel.Activation;
 
 namespace Windows.UI.Xaml
 {
-    public class Application
+    public class Application : StandIn.Xaml.Core.IXamlApplication
     {
         private ResourceDictionary _resources;
 
@@ -35,6 +35,12 @@ namespace Windows.UI.Xaml
 
         /// <summary>Names registered by the application's own XAML (App.xaml).</summary>
         internal Dictionary<string, object> NameTable { get; } = new Dictionary<string, object>();
+
+        Dictionary<string, object> StandIn.Xaml.Core.IXamlApplication.NameTable => NameTable;
+
+        bool StandIn.Xaml.Core.IResourceScope.TryGetLocalResource(object key, out object value) => Resources.TryGetLocal(key, out value);
+
+        bool StandIn.Xaml.Core.IXamlApplication.TryGetResource(object key, out object value) => Resources.TryGetValue(key, out value);
 
         public event SuspendingEventHandler Suspending;
 

@@ -2,9 +2,11 @@
 using System;
 namespace Windows.UI.Xaml
 {
-    public class DataTemplate : FrameworkTemplate
+    public class DataTemplate : FrameworkTemplate, StandIn.Xaml.Core.IImplicitKeyed
     {
         public object DataType { get; set; }
+
+        object StandIn.Xaml.Core.IImplicitKeyed.ImplicitKey => DataType;
 
         public DependencyObject LoadContent() => CreateContent();
     }

@@ -14,7 +14,7 @@ using Windows.UI.Xaml.Media;
 
 namespace Windows.UI.Xaml
 {
-    public abstract class FrameworkElement : UIElement
+    public abstract class FrameworkElement : UIElement, StandIn.Xaml.Core.IResourceScope
     {
         internal const double ScreenWidth = 480;
         internal const double ScreenHeight = 800;
@@ -68,8 +68,6 @@ namespace Windows.UI.Xaml
             DependencyProperty.Register("Language", typeof(string), typeof(FrameworkElement), null);
 
         private ResourceDictionary _resources;
-        private bool _loadedRaised;
-        private List<DependencyObject> _inheritanceChildren;
 
         protected FrameworkElement()
         {
@@ -204,6 +202,12 @@ namespace Windows.UI.Xaml
 
         internal bool HasResources => _resources != null;
 
+        bool StandIn.Xaml.Core.IResourceScope.TryGetLocalResource(object key, out object value)
+        {
+            value = null;
+            return HasResources && Resources.TryGetLocal(key, out value);
+        }
+
         public event RoutedEventHandler Loaded;
 
         public event RoutedEventHandler Unloaded;
@@ -212,49 +216,11 @@ namespace Windows.UI.Xaml
 
         public event EventHandler LayoutUpdated;
 
-        /// <summary>True while the element is part of what the window shows (window content, open popup).</summary>
-        internal bool IsLive { get; private set; }
-
-        internal virtual bool IsLiveForChildren => IsLive;
-
-        /// <summary>True once Loaded has been raised (and no Unloaded since).</summary>
-        internal bool IsLoadedForHost => _loadedRaised;
-
-        /// <summary>Names registered when this element was the root of a XAML load or template.</summary>
-        internal Dictionary<string, object> NameTable { get; set; }
-
-        /// <summary>The control whose template created this element.</summary>
-        internal DependencyObject TemplatedParentInternal { get; set; }
-
-        internal override DependencyObject InheritanceParent => (DependencyObject)VisualParent ?? InheritanceContextObject;
-
-        /// <summary>Makes a non-visual object (behavior, menu, inline) see this element's DataContext.</summary>
-        internal void AddInheritanceChild(DependencyObject child)
-        {
-            if (child == null) return;
-            (_inheritanceChildren ??= new List<DependencyObject>()).Add(child);
-            child.InheritanceContextObject = this;
-            child.RefreshDataContextBindings();
-        }
-
-        internal void RemoveInheritanceChild(DependencyObject child)
-        {
-            _inheritanceChildren?.Remove(child);
-        }
+        internal override bool IsFrameworkElement => true;
 
         public object FindName(string name)
         {
             return FindNameInScopes(name);
-        }
-
-        internal object FindNameInScopes(string name)
-        {
-            if (string.IsNullOrEmpty(name)) return null;
-            for (UIElement element = this; element != null; element = element.VisualParent ?? element.InheritanceContextObject as UIElement)
-            {
-                if (element is FrameworkElement fe && fe.NameTable != null && fe.NameTable.TryGetValue(name, out var found)) return found;
-            }
-            return null;
         }
 
         public BindingExpressionBase SetBinding(DependencyProperty dp, Binding binding)
@@ -276,79 +242,13 @@ namespace Windows.UI.Xaml
 
         internal override void ArrangeCore(Rect finalRect) => ArrangeOverride(new Size(finalRect.Width, finalRect.Height));
 
-        internal override void OnValueChanged(DependencyProperty dp, object oldValue, object newValue)
+        internal override void RaiseUnloaded()
         {
-            base.OnValueChanged(dp, oldValue, newValue);
-            if (dp == DataContextProperty)
-            {
-                RefreshDataContextBindings();
-                foreach (var child in VisualChildren.ToList()) child.InheritedValueChanged(dp, oldValue);
-                if (_inheritanceChildren != null)
-                {
-                    foreach (var child in _inheritanceChildren.ToList())
-                    {
-                        if (child is FrameworkElement) child.InheritedValueChanged(dp, oldValue);
-                        else child.RefreshDataContextBindings();
-                    }
-                }
-                OnDataContextChangedInternal(oldValue, newValue);
-            }
+            Unloaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
         }
 
-        internal virtual void OnDataContextChangedInternal(object oldValue, object newValue)
+        internal override void RaiseLoaded()
         {
-        }
-
-        internal override void OnVisualParentChanged(object oldDataContext)
-        {
-            if (!HasLocalValue(DataContextProperty)) InheritedValueChanged(DataContextProperty, oldDataContext);
-            RefreshUnresolved(this);
-            var parent = VisualParent as FrameworkElement;
-            SetLive(parent != null && parent.IsLiveForChildren);
-        }
-
-        private static void RefreshUnresolved(UIElement element)
-        {
-            foreach (var binding in element.Bindings)
-            {
-                if (!binding.UsesDataContext && binding.DataItem == null) binding.Refresh();
-            }
-            foreach (var child in element.VisualChildren) RefreshUnresolved(child);
-        }
-
-        /// <summary>Joins or leaves what the window shows: templates are applied and Loaded raised (queued), or Unloaded raised.</summary>
-        internal void SetLive(bool live)
-        {
-            if (IsLive == live) return;
-            IsLive = live;
-            if (live)
-            {
-                OnGoingLive();
-                if (!_loadedRaised)
-                {
-                    Dispatcher.BeginInvoke(new Action(RaiseLoadedIfLive));
-                }
-            }
-            foreach (var child in VisualChildren.ToList())
-            {
-                if (child is FrameworkElement fe) fe.SetLive(IsLiveForChildren);
-            }
-            if (!live && _loadedRaised)
-            {
-                _loadedRaised = false;
-                Unloaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
-            }
-        }
-
-        internal virtual void OnGoingLive()
-        {
-        }
-
-        private void RaiseLoadedIfLive()
-        {
-            if (!IsLive || _loadedRaised) return;
-            _loadedRaised = true;
-            RefreshUnresolved(this);
             Loaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
             LayoutUpdated?.Invoke(this, EventArgs.Empty);
             SizeChanged?.Invoke(this, new SizeChangedEventArgs(new Size(0, 0), new Size(ActualWidth, ActualHeight)) { OriginalSource = this });

@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace Windows.UI.Xaml
 {
-    public class ResourceDictionary : DependencyObject, IDictionary<object, object>, IDictionary
+    public class ResourceDictionary : DependencyObject, IDictionary<object, object>, IDictionary, StandIn.Xaml.Core.IResourceScope
     {
         private readonly Dictionary<object, object> _entries = new Dictionary<object, object>();
         private Uri _source;
@@ -72,6 +72,8 @@ namespace Windows.UI.Xaml
             value = null;
             return false;
         }
+
+        bool StandIn.Xaml.Core.IResourceScope.TryGetLocalResource(object key, out object value) => TryGetLocal(key, out value);
 
         private bool TryGet(object key, out object value)
         {

@@ -2,7 +2,7 @@
 using System;
 namespace Windows.UI.Xaml
 {
-    public sealed class Setter : SetterBase
+    public sealed class Setter : SetterBase, StandIn.Xaml.Core.IStyleSetter
     {
         private DependencyProperty _property;
 
@@ -24,6 +24,8 @@ namespace Windows.UI.Xaml
 
         /// <summary>Property name given in XAML, resolved against the styled element's type.</summary>
         internal string PropertyName { get; set; }
+
+        string StandIn.Xaml.Core.IStyleSetter.PropertyName { set => PropertyName = value; }
 
         public object Value { get; set; }
 

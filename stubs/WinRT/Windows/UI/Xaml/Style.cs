@@ -6,7 +6,7 @@ using Windows.UI.Xaml.Markup;
 namespace Windows.UI.Xaml
 {
     [ContentProperty("Setters")]
-    public sealed class Style : DependencyObject
+    public sealed class Style : DependencyObject, StandIn.Xaml.Core.ITargetTyped, StandIn.Xaml.Core.IImplicitKeyed
     {
         public Style()
         {
@@ -24,6 +24,8 @@ namespace Windows.UI.Xaml
         public SetterBaseCollection Setters { get; } = new SetterBaseCollection();
 
         public bool IsSealed { get; private set; }
+
+        object StandIn.Xaml.Core.IImplicitKeyed.ImplicitKey => TargetType;
 
         public void Seal()
         {

@@ -34,6 +34,48 @@ namespace System.Windows.Controls
 
         public TextAlignment TextAlignment { get; set; }
 
+        /// <summary>
+        /// The content as XAML: a Section of paragraphs (or a single paragraph); setting it replaces the blocks.
+        /// </summary>
+        public string Xaml
+        {
+            get => _xaml;
+            set
+            {
+                _xaml = value;
+                Blocks.Clear();
+                if (string.IsNullOrEmpty(value))
+                {
+                    return;
+                }
+
+                string xaml = value;
+                if (!xaml.Contains("xmlns="))
+                {
+                    int end = xaml.IndexOf('>');
+                    int selfClose = end > 0 && xaml[end - 1] == '/' ? end - 1 : end;
+                    xaml = xaml.Substring(0, selfClose) + " xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\"" + xaml.Substring(selfClose);
+                }
+
+                if (xaml.TrimStart().StartsWith("<Section", StringComparison.Ordinal))
+                {
+                    int open = xaml.IndexOf('>') + 1;
+                    int close = xaml.LastIndexOf("</Section>", StringComparison.Ordinal);
+                    xaml = "<Paragraph xmlns=\"http://schemas.microsoft.com/winfx/2006/xaml/presentation\">" +
+                        (close > open ? xaml.Substring(open, close - open) : string.Empty).Replace("<Paragraph>", string.Empty).Replace("</Paragraph>", "<LineBreak />") +
+                        "</Paragraph>";
+                }
+
+                var block = StandIn.WindowsPhone.XamlLoader.Load(xaml) as Block;
+                if (block != null)
+                {
+                    Blocks.Add(block);
+                }
+            }
+        }
+
+        private string _xaml;
+
         /// <summary>The blocks' text (what `show` prints).</summary>
         internal string PlainText
         {

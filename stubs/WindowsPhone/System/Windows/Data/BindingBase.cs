@@ -1,12 +1,10 @@
-// Stand-in for Silverlight's System.Windows.Data.BindingBase.
+// Stand-in for Silverlight's System.Windows.Data.BindingBase (FallbackValue, StringFormat, TargetNullValue: the shared
+// StandIn.Xaml.Core.BindingSpec).
+using StandIn.Xaml.Core;
+
 namespace System.Windows.Data
 {
-    public abstract class BindingBase
+    public abstract class BindingBase : BindingSpec
     {
-        public object FallbackValue { get; set; }
-
-        public string StringFormat { get; set; }
-
-        public object TargetNullValue { get; set; }
     }
 }

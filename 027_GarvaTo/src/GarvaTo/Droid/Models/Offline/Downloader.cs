@@ -155,7 +155,7 @@ namespace GarvaTo.Droid.Models.Offline
                         queued.Id = _downloadManager.Enqueue(request);
                     }
 
-                    queued.DownloadStatus = DownloadStatus.Pending;
+                    queued.DownloadStatus = GarvaTo.Features.Download.DownloadStatus.Pending;
                     queued.SaveToDatabase(_dataContext);
                     _needRefreshQueue = true;
                 }
@@ -269,7 +269,7 @@ namespace GarvaTo.Droid.Models.Offline
                 {
                     // A skipped item is marked finished with full progress (1) and is neither
                     // stored nor given a new id.
-                    download.DownloadStatus = DownloadStatus.DownloadFinished;
+                    download.DownloadStatus = GarvaTo.Features.Download.DownloadStatus.DownloadFinished;
                     download.Progress = 1;
                 }
             }

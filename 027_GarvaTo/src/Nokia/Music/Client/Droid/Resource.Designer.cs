@@ -8,7 +8,7 @@ namespace Nokia.Music.Client.Droid
 	[global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource
 	{
-		public class Drawable
+		public partial class Drawable
 		{
 			
 			// aapt resource value: 0x7f020000
@@ -900,7 +900,7 @@ namespace Nokia.Music.Client.Droid
 			}
 		}
 		
-		public class Id
+		public partial class Id
 		{
 			
 			// aapt resource value: 0x7f0c010b
@@ -1810,7 +1810,7 @@ namespace Nokia.Music.Client.Droid
 			}
 		}
 		
-		public class Integer
+		public partial class Integer
 		{
 			
 			// aapt resource value: 0x7f0b0000

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Cirrious.MvvmCross.Binding.Bindings.Target.Construction;
-using Cirrious.MvvmCross.Binding.Droid.Target;
 using Cirrious.MvvmCross.Droid.Platform;
 using System.Collections.Generic;
 using System.Reflection;

@@ -37,16 +37,24 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
             // Device and network information.
             _telephonyManager = (TelephonyManager)context.GetSystemService(Context.TelephonyService);
             _connectivityService = (ConnectivityManager)context.GetSystemService(Context.ConnectivityService);
+            _context = context;
             var receiver = NetworkStatusBroadcastReceiver.Start(context);
             receiver.NetworkStatusChanged += NetworkChanged;
 
             OSVersion = System.Environment.OSVersion.ToString();
         }
 
+        private readonly Context _context;
+
         private void NetworkChanged(NetworkInfo e)
         {
             Logger.Info(this, "Network change triggered event.");
             NetworkConnectionStatusChanged.SafeInvoke(this, new EventArgs());
+            var availableChanged = _isNetworkAvailableChanged;
+            if (availableChanged != null)
+            {
+                availableChanged(IsNetworkAvailable);
+            }
         }
 
         #region Device Network details
@@ -222,7 +230,7 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
                 var networkInfo = _connectivityService.ActiveNetworkInfo;
                 if (networkInfo == null || !networkInfo.IsConnected)
                 {
-                    return ConnectionType.NotConnected;
+                    return ConnectionType.None;
                 }
 
                 switch (networkInfo.Type)
@@ -237,10 +245,61 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
             }
         }
 
+        private Action<bool> _isNetworkAvailableChanged;
+
         public event Action<bool> IsNetworkAvailableChanged
         {
-            add { throw new NotSupportedException(); }
-            remove { }
+            add { _isNetworkAvailableChanged += value; }
+            remove { _isNetworkAvailableChanged -= value; }
+        }
+
+        public bool IsCellularDataEnabled
+        {
+            get
+            {
+                var mobile = _connectivityService.GetNetworkInfo(ConnectivityType.Mobile);
+                return mobile != null && mobile.IsAvailable;
+            }
+        }
+
+        public bool IsCellularDataRoamingEnabled
+        {
+            get { return Android.Provider.Settings.Global.GetInt(_context.ContentResolver, Android.Provider.Settings.Global.DataRoaming, 0) != 0; }
+        }
+
+        public bool IsWiFiEnabled
+        {
+            get
+            {
+                var wifi = (Android.Net.Wifi.WifiManager)_context.GetSystemService(Context.WifiService);
+                return wifi != null && wifi.IsWifiEnabled;
+            }
+        }
+
+        /// <summary>The app store the app is distributed through on this platform.</summary>
+        public string AppStoreName
+        {
+            get { return "Google Play"; }
+        }
+
+        /// <summary>True when the app came installed with the device (a system app).</summary>
+        public bool Preload
+        {
+            get
+            {
+                var info = _context.PackageManager.GetApplicationInfo(_context.PackageName, 0);
+                return info != null && (info.Flags & ApplicationInfoFlags.System) != 0;
+            }
+        }
+
+        public string TimeZoneName
+        {
+            get { return Java.Util.TimeZone.Default.ID; }
+        }
+
+        public string Language
+        {
+            get { return Java.Util.Locale.Default.Language; }
         }
 
         #endregion

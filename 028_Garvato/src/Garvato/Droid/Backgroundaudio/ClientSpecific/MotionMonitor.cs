@@ -66,13 +66,13 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
                 switch (intent.GetStringExtra("Activity"))
                 {
                     case "In Vehicle":
-                        reading.UserEventActivity = UserEventActivity.Driving;
+                        reading.UserEventActivity = UserEventActivity.MovingInVehicle;
                         break;
                     case "On Bicycle":
-                        reading.UserEventActivity = UserEventActivity.Cycling;
+                        reading.UserEventActivity = UserEventActivity.MovingOnBicycle;
                         break;
                     case "On Foot":
-                        reading.UserEventActivity = UserEventActivity.Walking;
+                        reading.UserEventActivity = UserEventActivity.MovingOnFoot;
                         break;
                     case "Still":
                         reading.UserEventActivity = UserEventActivity.Stationary;

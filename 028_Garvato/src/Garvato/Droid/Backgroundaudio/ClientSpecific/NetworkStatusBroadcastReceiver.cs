@@ -12,6 +12,16 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
     {
         public event Action<NetworkInfo> NetworkStatusChanged;
 
+        /// <summary>
+        /// A receiver registered with the context for connectivity changes.
+        /// </summary>
+        public static NetworkStatusBroadcastReceiver Start(Context context)
+        {
+            var receiver = new NetworkStatusBroadcastReceiver();
+            context.RegisterReceiver(receiver, new IntentFilter(ConnectivityManager.ConnectivityAction));
+            return receiver;
+        }
+
         public override void OnReceive(Context context, Intent intent)
         {
             var connectivityManager = (ConnectivityManager)context.GetSystemService(Context.ConnectivityService);

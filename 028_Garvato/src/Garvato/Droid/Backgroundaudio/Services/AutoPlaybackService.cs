@@ -14,6 +14,7 @@ using Cirrious.CrossCore;
 using Java.Util;
 using GarvaTo.Droid.BackgroundAudio.Auto;
 using GarvaTo.Droid.BackgroundAudio.ClientSpecific;
+using GarvaTo.Droid.BackgroundAudio.Helpers;
 using GarvaTo.Features.Account;
 using GarvaTo.Features.Account.Taste;
 using GarvaTo.Features.Extensions;

@@ -24,13 +24,15 @@ using Nokia.Music.Features.Playables;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Playlists.PlaylistProviders;
 using Nokia.Music.Features.Utilities.Logging;
+using Nokia.Music.Types;
+using IPlaylistProvider = Nokia.Music.Features.Playlists.PlaylistProviders.IPlaylistProvider;
 
 namespace Nokia.Music.Droid.Backgroundaudio
 {
     [Service]
     [IntentFilter(new[] { "com.android.music.musicservicecommand" })]
     [IntentFilter(new[] { "com.nokia.app.garvato.startup" })]
-    public class BackgroundAudioController : Service, IPlayerAnalytics, AudioManager.IOnAudioFocusChangeListener
+    public class BackgroundAudioController : Android.App.Service, IPlayerAnalytics, AudioManager.IOnAudioFocusChangeListener
     {
         private readonly BackgroundPlayerDetails _playerDetails = new BackgroundPlayerDetails();
         private AudioManager _audioManager;

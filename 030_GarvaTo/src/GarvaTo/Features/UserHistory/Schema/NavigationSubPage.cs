@@ -137,6 +137,9 @@ namespace GarvaTo.Features.UserHistory.Schema
         SystemErrorTechInterGenericEmpty = 119,
         ThumbsDownConfirmationDialog = 120,
         UnexpectedErrorOverlay = 121,
-        UpThumbInfobox = 122
+        UpThumbInfobox = 122,
+        MixPreview = 123,
+        MixGroup = 124,
+        SixtySecondsTrackInfo = 125
     }
 }

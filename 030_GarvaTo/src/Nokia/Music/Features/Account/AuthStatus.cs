@@ -68,5 +68,13 @@ namespace Nokia.Music.Features.Account
         FailedServerCommunicationError = ServiceError,
         Unauthorized = AccessDenied,
         AuthenticationFailed = Fail,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Success = Ok,
+        OtherError = Fail,
+        NoInternet = NoNetwork,
+        NotTrustedServer = SslError,
+        UserNotAuthorised = AccessDenied,
+        UserIsNotOldEnough = AgeRestricted,
+        UserNotAuthenticated = Cancelled,
     }
 }

@@ -14,6 +14,13 @@ namespace Nokia.Music.Features.Download
       TemporaryFail,
       PermanentFail,
       DiskFullFail,
-      LimitedNetwork
+      LimitedNetwork,
+      // Members the callers name that this enum lacked, added after the existing ones.
+      Downloaded = Complete,
+      Queued = Pending,
+      WaitingForNetwork = WaintingForNetwork,
+      Failed = PermanentFail,
+      Cancelled = 10,
+      Paused = 11,
    }
 }

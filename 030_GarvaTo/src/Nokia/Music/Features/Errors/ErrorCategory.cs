@@ -11,6 +11,9 @@ namespace Nokia.Music.Features.Errors
       AsyncException,
       ApiException,
       LogContent,
-      UnexpectedErrorMessage
+      UnexpectedErrorMessage,
+      // Members the callers name that this enum lacked, added after the existing ones.
+      Diagnostics = 7,
+      UnknownException = 8,
    }
 }

@@ -27,6 +27,12 @@ namespace Nokia.Music.Features.Player
         GeneralServerError = ServiceIssue,
         InvalidSSLCertificateDate = SslError,
         DiskFull = DiskFullError,
-        Unauthorized = AccessDenied
+        Unauthorized = AccessDenied,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        RemoteSource = 11,
+        CodecError = 12,
+        NoError = None,
+        NoNetwork = NotConnected,
+        NetworkError = LimitedConnectivity,
     }
 }

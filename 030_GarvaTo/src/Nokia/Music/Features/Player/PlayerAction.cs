@@ -10,6 +10,9 @@ namespace Nokia.Music.Features.Player
         Complete = 1,
         SkipBackwards = 2,
         SkipForwards = 3,
-        Stop = 5
+        Stop = 5,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        End = Complete,
+        Skip = SkipForwards,
     }
 }

@@ -11,6 +11,8 @@ namespace Nokia.Music.Features.Player
         Playing,
         Paused,
         Stopped,
-        Error
+        Error,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        StoppedWithError = 7,
     }
 }

@@ -9,7 +9,7 @@ namespace Nokia.Music.Features.Playlists
         /// Single slot shared by every instance: construction blocks until it is free, and disposal
         /// releases it.
         /// </summary>
-        private static readonly Semaphore SyncRoot = new Semaphore(1, 1, "PlayMeNextMutex");
+        private static readonly Semaphore SyncRoot = Nokia.Music.Features.Utilities.Threading.SemaphoreFactory.Create(1, 1, "PlayMeNextMutex");
 
         public PlayMeNextSemaphoreSync()
         {

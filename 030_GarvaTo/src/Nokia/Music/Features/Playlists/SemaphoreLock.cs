@@ -12,7 +12,7 @@ namespace Nokia.Music.Features.Playlists
             Type type = typeof(T);
             // The name is T's full name, so every lock over the same T waits on one system
             // semaphore.
-            SemaphoreLock<T>._syncRoot = new Semaphore(1, 1, type.FullName);
+            SemaphoreLock<T>._syncRoot = Nokia.Music.Features.Utilities.Threading.SemaphoreFactory.Create(1, 1, type.FullName);
             _syncRoot.WaitOne();
         }
 

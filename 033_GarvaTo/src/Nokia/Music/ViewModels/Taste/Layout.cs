@@ -43,6 +43,14 @@ namespace Nokia.Music.ViewModels.Taste
         Left = 0x08,
         Right = 0x10,
         /* 0001 0100 */
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Center = 0x100,
+        ArtistCenterRightTop = 0x200,
+        ArtistBottomLeft = 0x400,
+        ArtistTopRight = 0x800,
+        ArtistCenter = 0x1000,
+        ArtistCenterBottom = 0x2000,
+        ArtistBottomRight = 0x4000,
     }
 
     /// <summary>

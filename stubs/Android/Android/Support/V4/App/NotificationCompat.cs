@@ -49,7 +49,7 @@ namespace Android.Support.V4.App
             public Builder SetStyle(Style style) { if (style is BigTextStyle big && big.Text != null) _notification.Text = big.Text; return this; }
             public Builder SetContent(RemoteViews views) { _notification.ContentView = views; return this; }
             public Builder SetCustomBigContentView(RemoteViews views) { _notification.BigContentView = views; return this; }
-            public Builder AddAction(int icon, string title, PendingIntent intent) { _notification.Actions.Add(title); return this; }
+            public Builder AddAction(int icon, string title, PendingIntent intent) { _notification.Actions.Add(title); if (intent != null && title != null) _notification.ActionIntents[title] = intent; return this; }
 
             public Notification Build()
             {

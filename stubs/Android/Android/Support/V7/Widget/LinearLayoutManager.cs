@@ -56,5 +56,15 @@ namespace Android.Support.V7.Widget
         public void ScrollToPositionWithOffset(int position, int offset)
         {
         }
+
+        /// <summary>Extra space to lay out beyond the visible area (every item is laid out here anyway).</summary>
+        protected virtual int GetExtraLayoutSpace(RecyclerView.State state)
+        {
+            return 0;
+        }
+
+        public virtual void SmoothScrollToPosition(RecyclerView recyclerView, RecyclerView.State state, int position)
+        {
+        }
     }
 }

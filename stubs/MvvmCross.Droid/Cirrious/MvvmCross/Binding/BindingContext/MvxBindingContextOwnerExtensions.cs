@@ -22,6 +22,15 @@ namespace Cirrious.MvvmCross.Binding.BindingContext
             return new MvxFluentBindingDescription<TTarget, object>(owner, target);
         }
 
+        /// <summary>An inline binding of one property of <paramref name="element"/> to a path of the owner's view model.</summary>
+        public static void Bind<TTarget, TViewModel>(this TTarget element, MvxInlineBindingTarget<TViewModel> target, Expression<Func<TTarget, object>> targetPropertyPath, Expression<Func<TViewModel, object>> sourcePropertyPath, string converterName = null, object converterParameter = null, object fallbackValue = null, MvxBindingMode mode = MvxBindingMode.Default) where TTarget : class
+        {
+            var description = new MvxFluentBindingDescription<TTarget, TViewModel>(target.BindingContextOwner, element).For(targetPropertyPath).To(sourcePropertyPath).Mode(mode);
+            if (converterName != null) description.WithConversion(converterName, converterParameter);
+            if (fallbackValue != null) description.WithFallback(fallbackValue);
+            description.Apply();
+        }
+
         public static void DelayBind(this IMvxBindingContextOwner owner, Action action)
         {
             owner.BindingContext.DelayBind(action);

@@ -100,6 +100,7 @@ namespace Cirrious.MvvmCross.Droid.Platform
             Mvx.RegisterSingleton<IMvxNativeVisibility>(new MvxDroidVisibility());
             Mvx.RegisterSingleton<IMvxWebBrowserTask>(new MvxAndroidWebBrowserTask());
             Mvx.RegisterSingleton<IMvxMultipleViewModelCache>(new MvxMultipleViewModelCache());
+            Mvx.LazyConstructAndRegisterSingleton<Cirrious.MvvmCross.Binding.Droid.ResourceHelpers.IMvxAndroidBindingResource, Cirrious.MvvmCross.Binding.Droid.ResourceHelpers.MvxAndroidBindingResource>();
         }
 
         protected virtual void InitializeFirstChance()

@@ -2,7 +2,7 @@
 using System;
 namespace Windows.UI.Xaml.Controls
 {
-    public sealed class ControlTemplate : FrameworkTemplate
+    public sealed class ControlTemplate : FrameworkTemplate, StandIn.Xaml.Core.ITargetTyped
     {
         public Type TargetType { get; set; }
     }

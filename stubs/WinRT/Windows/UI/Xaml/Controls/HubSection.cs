@@ -4,6 +4,8 @@ using System.Collections.Generic;
 
 namespace Windows.UI.Xaml.Controls
 {
+    // A DataTemplate written directly inside <HubSection> is its ContentTemplate, as on Windows.
+    [Windows.UI.Xaml.Markup.ContentProperty("ContentTemplate")]
     public class HubSection : Control
     {
         public static readonly DependencyProperty HeaderProperty =

@@ -1,13 +1,10 @@
-// Stand-in for Windows.UI.Xaml.Data.BindingBase. (Windows Runtime)
-using System;
+// Stand-in for Windows.UI.Xaml.Data.BindingBase. (Windows Runtime) (FallbackValue, StringFormat, TargetNullValue: the shared
+// StandIn.Xaml.Core.BindingSpec)
+using StandIn.Xaml.Core;
+
 namespace Windows.UI.Xaml.Data
 {
-    public abstract class BindingBase
+    public abstract class BindingBase : BindingSpec
     {
-        public object FallbackValue { get; set; }
-
-        public string StringFormat { get; set; }
-
-        public object TargetNullValue { get; set; }
     }
 }

@@ -88,7 +88,7 @@ namespace System.Windows.Media.Animation
             if (target == null && name != null) target = ((child.NameScopeOwner ?? NameScopeOwner)?.FindName(name)) as DependencyObject;
             var path = child.TargetProperty ?? TargetProperty;
             if (target == null || path == null) return;
-            StandIn.WindowsPhone.AnimationTargets.Set(target, path.Path, value);
+            StandIn.Xaml.Core.AnimationTargets.Set(target, path.Path, value);
         }
     }
 }

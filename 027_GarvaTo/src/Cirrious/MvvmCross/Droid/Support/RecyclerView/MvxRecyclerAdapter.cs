@@ -30,6 +30,12 @@ namespace Cirrious.MvvmCross.Droid.Support.RecyclerView
             _BindingContext = bindingContext;
         }
 
+        /// <summary>A view's binding context (an Android one, as every Android view's is).</summary>
+        public MvxRecyclerAdapter(Cirrious.MvvmCross.Binding.BindingContext.IMvxBindingContext bindingContext)
+            : this((IMvxAndroidBindingContext)bindingContext)
+        {
+        }
+
         public IMvxAndroidBindingContext BindingContext
         {
             get { return _BindingContext; }
@@ -83,6 +89,12 @@ namespace Cirrious.MvvmCross.Droid.Support.RecyclerView
         private bool HasFooter
         {
             get { return _showFooter && FooterItemTemplateId != 0; }
+        }
+
+        /// <summary>True for the footer's position (after the last item, while a footer is shown).</summary>
+        protected bool IsFooterItem(int position)
+        {
+            return HasFooter && position == SourceCount;
         }
 
         public override int ItemCount

@@ -74,6 +74,13 @@ namespace Cirrious.MvvmCross.Droid.Support.RecyclerView
             set { Adapter.FooterItemTemplateId = value; }
         }
 
+        /// <summary>Shown (true) or gone.</summary>
+        public bool Visible
+        {
+            get { return Visibility == Android.Views.ViewStates.Visible; }
+            set { Visibility = value ? Android.Views.ViewStates.Visible : Android.Views.ViewStates.Gone; }
+        }
+
         public bool ShowFooter
         {
             get { return Adapter.ShowFooter; }

@@ -37,8 +37,8 @@ namespace GarvaTo.Droid.UIControls.RecyclerView.MvxRecyclerView
                 return base.GetItemViewType(position);
             }
 
-            var mix = GetItem(position) as MixWrapper<Private.Types.Home.HomeItem>;
-            if (mix != null && mix.Item != null && mix.Item.ItemType == Private.Types.Home.HomeItemType.Artists)
+            var mix = GetItem(position) as MixWrapper<Nokia.Music.Private.Types.Home.HomeItem>;
+            if (mix != null && mix.Item != null && mix.Item.ItemType == Nokia.Music.Private.Types.Home.HomeItemType.Artists)
             {
                 // A favourites row with no liked artists uses the missing-favourites layout.
                 return mix.Item.LikedArtistCount == 0
@@ -63,7 +63,7 @@ namespace GarvaTo.Droid.UIControls.RecyclerView.MvxRecyclerView
             var droidHolder = holder as HomeRecyclerViewHolder;
             if (droidHolder != null)
             {
-                var mix = droidHolder.DataContext as MixWrapper<Private.Types.Home.HomeItem>;
+                var mix = droidHolder.DataContext as MixWrapper<Nokia.Music.Private.Types.Home.HomeItem>;
                 if (mix != null && mix.Item != null)
                 {
                     var homeMix = mix.Item as HomeItemWithFavourites;
@@ -90,7 +90,7 @@ namespace GarvaTo.Droid.UIControls.RecyclerView.MvxRecyclerView
             var droidHolder = holder as HomeRecyclerViewHolder;
             if (droidHolder != null)
             {
-                var mix = droidHolder.DataContext as MixWrapper<Private.Types.Home.HomeItem>;
+                var mix = droidHolder.DataContext as MixWrapper<Nokia.Music.Private.Types.Home.HomeItem>;
                 if (mix != null && mix.Item != null)
                 {
                     var homeMix = mix.Item as HomeItemWithFavourites;

@@ -24,7 +24,7 @@ namespace GarvaTo.Droid.UIControls.RecyclerView.MvxRecyclerView
             // or Album fall through to the song layout.
             System.Type type = GetItem(position).GetType();
 
-            if (type == typeof(Artist))
+            if (type == typeof(LibraryArtist))
             {
                 return Resource.Layout.list_item_library_artist;
             }

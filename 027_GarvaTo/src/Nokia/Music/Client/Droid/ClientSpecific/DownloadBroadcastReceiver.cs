@@ -1,3 +1,4 @@
+using Android.App;
 using Android.Content;
 using Nokia.Music.Client.Droid.Extensions;
 using Nokia.Music.Client.Droid.Models.Offline;

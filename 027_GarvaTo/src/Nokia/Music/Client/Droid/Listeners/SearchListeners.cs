@@ -1,7 +1,6 @@
 using Android.OS;
 using Android.Runtime;
 using Android.Support.V4.View;
-using Android.Support.V4.View.Accessibility;
 using Android.Support.V7.Widget;
 using Android.Views;
 using Nokia.Music.Features.Analytics.Collectors;

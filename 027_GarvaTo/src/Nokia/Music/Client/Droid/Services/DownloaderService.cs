@@ -25,7 +25,7 @@ namespace Nokia.Music.Client.Droid.Services
     /// folder observer notices a track file being created, then a per-file observer reports
     /// progress until the download finishes.
     /// </summary>
-    class DownloaderService : Service
+    class DownloaderService : Android.App.Service
     {
         /// <summary>
         /// Three separate locks: cursor queries, the folder observer map and the download observer

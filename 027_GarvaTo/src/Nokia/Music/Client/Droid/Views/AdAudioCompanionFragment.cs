@@ -9,7 +9,6 @@ using Nokia.Music.Client.Droid.Extensions;
 using Nokia.Music.Client.Droid.Helpers;
 using Nokia.Music.Features;
 using Nokia.Music.ViewModels;
-using Nokia.Music.Features.FillDownload;
 
 namespace Nokia.Music.Client.Droid.Views
 {

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
+using Android.Support.Design.Widget;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;

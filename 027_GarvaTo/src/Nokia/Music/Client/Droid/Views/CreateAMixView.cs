@@ -1,6 +1,7 @@
 using System;
 using Android.OS;
 using Android.App;
+using Android.Support.Design.Widget;
 using Android.Widget;
 using Android.Views;
 using Android.Animation;

@@ -283,6 +283,29 @@ namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
             return Tasks.Task.FromResult<string>(null);
         }
 
+        public bool IsCellularDataEnabled
+        {
+            get
+            {
+                var mobile = _connectivityService.GetNetworkInfo(ConnectivityType.Mobile);
+                return mobile != null && mobile.IsAvailable;
+            }
+        }
+
+        public bool IsCellularDataRoamingEnabled
+        {
+            get { return Android.Provider.Settings.Global.GetInt(Android.App.Application.Context.ContentResolver, Android.Provider.Settings.Global.DataRoaming, 0) != 0; }
+        }
+
+        public bool IsWiFiEnabled
+        {
+            get
+            {
+                var wifi = (Android.Net.Wifi.WifiManager)Android.App.Application.Context.GetSystemService(Context.WifiService);
+                return wifi != null && wifi.IsWifiEnabled;
+            }
+        }
+
         /// <summary>
         /// No need to actually Initialise anything for this object
         /// </summary>

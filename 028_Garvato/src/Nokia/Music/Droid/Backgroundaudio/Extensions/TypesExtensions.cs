@@ -1,4 +1,5 @@
 using System;
+using Nokia.Music.Client.Droid.ClientSpecific;
 using Nokia.Music.Droid.Backgroundaudio.ClientSpecific;
 using Nokia.Music.Features.Utilities;
 

@@ -12,7 +12,7 @@ namespace Nokia.Music.Droid.Backgroundaudio.Notifications
         {
             // A Service is required because foreground display calls Service.StartForeground. Any
             // other context is rejected in the constructor, not later on first use.
-            this._context = context as Service;
+            this._context = context as Android.App.Service;
 
             if (this._context == null)
             {
@@ -25,7 +25,7 @@ namespace Nokia.Music.Droid.Backgroundaudio.Notifications
 
         #region Members
 
-        private readonly Service _context;
+        private readonly Android.App.Service _context;
 
         private readonly Android.App.NotificationManager _notificationManager;
 

@@ -194,6 +194,22 @@ namespace Nokia.Music.Features.UserHistory.Schema
         AppNavBarRetry,
         ManualSignIn,
         UserRegisteredStartListeningButton,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        ArtistMixGoButton = 147,
+        ArtistSearchBox = 148,
+        ArtistSearchListItem = 149,
+        ExploreAboutMusicPrivacyPolicyExternalLink = 150,
+        ExploreAboutPrivacyPolicyExternalLink = 151,
+        ExploreAboutTermsOfUseExternalLink = 152,
+        GarvaToMixGroup = 153,
+        NoData = 154,
+        NoMusicAvailablePage_LearnMoreLink = 155,
+        None = Unknown,
+        Rate = 156,
+        SearchClose = 157,
+        TopHeaderTimeElapsed = 158,
+        TourNextControlButton = 159,
+        TourSkipControlButton = 160,
     };
 
     // Enum to indicate when the item was played from (from top menu, search or deep link from another app)
@@ -298,6 +314,14 @@ namespace Nokia.Music.Features.UserHistory.Schema
         ShowTermsAndConditions,
         SignInRequiredPage,
         Startup,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        CreateAMixAll = 60,
+        ForYouHome = 61,
+        FtuTourView = 62,
+        Mix = 63,
+        MixesCategories = 64,
+        MixesGenres = 65,
+        PlayMeHome = 66,
     };
 
     /// <summary>
@@ -410,5 +434,15 @@ namespace Nokia.Music.Features.UserHistory.Schema
         MeteredNetwork,
         NoNetwork,
         TechnicalIssues,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        CreateAMixRecentMix = 69,
+        FtuTourDiscover = 70,
+        FtuTourDream = 71,
+        FtuTourFollow = 72,
+        ListeningDetails = 73,
+        NoData = 74,
+        None = Unknown,
+        OfflineMixContextPage = 75,
+        Tabs_NotApplicable = 76,
     };
 }

@@ -46,12 +46,24 @@ namespace Nokia.Music.Features.Utilities.Threading
             string semaphoreName = "Semaphore." + path.Replace('\\', '.');
 
             Semaphore result;
-            if (!Semaphore.TryOpenExisting(semaphoreName, out result))
+            // SemaphoreFactory: where named semaphores are not supported, TryOpenExisting throws.
+            bool opened;
+            try
+            {
+                opened = Semaphore.TryOpenExisting(semaphoreName, out result);
+            }
+            catch (System.PlatformNotSupportedException)
+            {
+                opened = false;
+                result = null;
+            }
+
+            if (!opened)
             {
                 // The semaphore count is both the limit on concurrent readers and the number of
                 // slots a writer must take to hold the path alone. With the value 3, a fourth
                 // reader blocks.
-                result = new Semaphore(MoreThanMaxNumberOfReadersEver, MoreThanMaxNumberOfReadersEver, semaphoreName);
+                result = SemaphoreFactory.Create(MoreThanMaxNumberOfReadersEver, MoreThanMaxNumberOfReadersEver, semaphoreName);
             }
 
             return result;

@@ -49,6 +49,8 @@ namespace Nokia.Music.Features.Types.Home
         /// <summary>
         /// An unexpected error state was generated while starting the application.
         /// </summary>
-        UnexpectedError
+        UnexpectedError,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        Initial = Default,
     }
 }

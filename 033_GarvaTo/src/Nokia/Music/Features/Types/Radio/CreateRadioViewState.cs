@@ -24,6 +24,9 @@ namespace Nokia.Music.Features.Types.Radio
         /// <summary>
         /// Artist search no results
         /// </summary>
-        SearchNoResults
+        SearchNoResults,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        MixView = 4,
+        Search = 5,
     }
 }

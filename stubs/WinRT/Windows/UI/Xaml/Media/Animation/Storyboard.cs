@@ -93,7 +93,7 @@ namespace Windows.UI.Xaml.Media.Animation
             if (target == null && name != null) target = ((child.NameScopeOwner ?? NameScopeOwner)?.FindName(name)) as DependencyObject;
             var path = child.TargetProperty ?? TargetProperty;
             if (target == null || path == null) return;
-            StandIn.WinRT.AnimationTargets.Set(target, path.Path, value);
+            StandIn.Xaml.Core.AnimationTargets.Set(target, path.Path, value);
         }
     }
 }

@@ -9,10 +9,10 @@ namespace Cirrious.MvvmCross.Binding.Bindings.Target.Construction
         private readonly string _targetFakePropertyName;
         private readonly Func<TTarget, IMvxTargetBinding> _targetBindingCreator;
 
-        public MvxCustomBindingFactory(string targetFakePropertyName, Func<TTarget, IMvxTargetBinding> targetBindingCreator)
+        public MvxCustomBindingFactory(string key, Func<TTarget, IMvxTargetBinding> creator)
         {
-            _targetFakePropertyName = targetFakePropertyName;
-            _targetBindingCreator = targetBindingCreator;
+            _targetFakePropertyName = key;
+            _targetBindingCreator = creator;
         }
 
         public IEnumerable<MvxTypeAndNamePair> SupportedTypes

@@ -25,7 +25,7 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Mixes
     /// Tab fragment listing mix groups in a three-column grid, with each group header followed by
     /// that group's mixes.
     /// </summary>
-    public class MixesGroupView : TabViewBase, IOnClickListener
+    public class MixesGroupView : TabViewBase, View.IOnClickListener
     {
         private const int ItemsPerRow = 3;
         

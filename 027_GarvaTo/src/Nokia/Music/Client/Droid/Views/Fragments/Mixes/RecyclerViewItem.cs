@@ -6,9 +6,6 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Mixes
     using Android.Views;
     using Android.Widget;
     using Nokia.Music;
-    using Nokia.Music.ApplicationFramework;
-    using Nokia.Music.Client.Droid.Controls;
-    using Nokia.Music.Client.Droid.Converters;
     using Nokia.Music.Client.Droid.UIControls;
     using Nokia.Music.Features;
     using Nokia.Music.ViewModels;

@@ -1,0 +1,7 @@
+// Stand-in for the IAgileObject marker the imaging SDK's buffers carry (usable from any thread).
+namespace Nokia.Graphics.Imaging
+{
+    public interface IAgileObject
+    {
+    }
+}

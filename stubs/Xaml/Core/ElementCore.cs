@@ -1,0 +1,169 @@
+// Stand-in support: the element tree both hosts' UIElement/FrameworkElement stand on: visual parent and children, DataContext
+// inheritance, name scopes, templated parent, and joining what the host shows (templates applied, Loaded/Unloaded raised).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace StandIn.Xaml.Core
+{
+    public abstract class ElementCore<TObject, TProperty, TExpression, TElement> : ObjectCore<TObject, TProperty, TExpression>
+        where TObject : ElementCore<TObject, TProperty, TExpression, TElement>
+        where TProperty : PropertyCore
+        where TExpression : BindingCore
+        where TElement : class, TObject
+    {
+        private bool _loadedRaised;
+        private List<TObject> _inheritanceChildren;
+
+        private protected ElementCore()
+        {
+        }
+
+        /// <summary>Parent in the element tree (panel, content owner, items owner, popup).</summary>
+        internal TElement VisualParent { get; private set; }
+
+        /// <summary>Children in the element tree; each element kind says what they are.</summary>
+        internal virtual IEnumerable<TElement> VisualChildren => Enumerable.Empty<TElement>();
+
+        /// <summary>True while the element is part of what the host shows (root visual or window content, open popup).</summary>
+        internal bool IsLive { get; private set; }
+
+        internal virtual bool IsLiveForChildren => IsLive;
+
+        /// <summary>True once Loaded has been raised (and no Unloaded since).</summary>
+        internal bool IsLoadedForHost => _loadedRaised;
+
+        /// <summary>The control whose template created this element.</summary>
+        internal TObject TemplatedParentInternal { get; set; }
+
+        internal sealed override ObjectCore VisualParentCore => VisualParent;
+
+        internal sealed override IEnumerable<ObjectCore> VisualChildrenCore => VisualChildren;
+
+        internal override TObject InheritanceParent => IsFrameworkElement ? (TObject)VisualParent ?? InheritanceContextObject : InheritanceContextObject;
+
+        internal override ObjectCore TemplatedParentCore => IsFrameworkElement ? TemplatedParentInternal : null;
+
+        internal override object FindNameInScopesCore(string name) => IsFrameworkElement ? FindNameInScopes(name) : null;
+
+        internal void SetVisualParent(TElement parent)
+        {
+            if (VisualParent == parent) return;
+            var oldContext = GetValueCore(DataContextPropertyCore);
+            VisualParent = parent;
+            OnVisualParentChanged(oldContext);
+        }
+
+        internal virtual void OnVisualParentChanged(object oldDataContext)
+        {
+            if (!IsFrameworkElement) return;
+            var dataContext = (TProperty)DataContextPropertyCore;
+            if (!HasLocalValue(dataContext)) InheritedValueChanged(dataContext, oldDataContext);
+            RefreshUnresolved(this);
+            var parent = VisualParent;
+            SetLive(parent != null && parent.IsFrameworkElement && parent.IsLiveForChildren);
+        }
+
+        /// <summary>Makes a non-visual object (behavior, menu, inline) see this element's DataContext.</summary>
+        internal void AddInheritanceChild(TObject child)
+        {
+            if (child == null) return;
+            (_inheritanceChildren ??= new List<TObject>()).Add(child);
+            child.InheritanceContextObject = (TObject)this;
+            child.RefreshDataContextBindings();
+        }
+
+        internal void RemoveInheritanceChild(TObject child)
+        {
+            _inheritanceChildren?.Remove(child);
+        }
+
+        internal object FindNameInScopes(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            for (TElement element = this as TElement; element != null; element = element.VisualParent ?? element.InheritanceContextObject as TElement)
+            {
+                if (element.IsFrameworkElement && element.NameTable != null && element.NameTable.TryGetValue(name, out var found)) return found;
+            }
+            return null;
+        }
+
+        internal override void OnValueChanged(TProperty dp, object oldValue, object newValue)
+        {
+            base.OnValueChanged(dp, oldValue, newValue);
+            if (IsFrameworkElement && dp == DataContextPropertyCore)
+            {
+                RefreshDataContextBindings();
+                foreach (var child in VisualChildren.ToList()) child.InheritedValueChanged(dp, oldValue);
+                if (_inheritanceChildren != null)
+                {
+                    foreach (var child in _inheritanceChildren.ToList())
+                    {
+                        if (child.IsFrameworkElement) child.InheritedValueChanged(dp, oldValue);
+                        else child.RefreshDataContextBindings();
+                    }
+                }
+                OnDataContextChangedInternal(oldValue, newValue);
+            }
+        }
+
+        internal virtual void OnDataContextChangedInternal(object oldValue, object newValue)
+        {
+        }
+
+        private static void RefreshUnresolved(ElementCore<TObject, TProperty, TExpression, TElement> element)
+        {
+            foreach (var binding in element.BindingsCore)
+            {
+                if (!binding.UsesDataContext && binding.DataItem == null) binding.Refresh();
+            }
+            foreach (var child in element.VisualChildren) RefreshUnresolved(child);
+        }
+
+        /// <summary>Joins or leaves what the host shows: templates are applied and Loaded raised (queued), or Unloaded raised.</summary>
+        internal void SetLive(bool live)
+        {
+            if (IsLive == live) return;
+            IsLive = live;
+            if (live)
+            {
+                OnGoingLive();
+                if (!_loadedRaised)
+                {
+                    Platform.Post(RaiseLoadedIfLive);
+                }
+            }
+            foreach (var child in VisualChildren.ToList())
+            {
+                if (child.IsFrameworkElement) child.SetLive(IsLiveForChildren);
+            }
+            if (!live && _loadedRaised)
+            {
+                _loadedRaised = false;
+                RaiseUnloaded();
+            }
+        }
+
+        internal virtual void OnGoingLive()
+        {
+        }
+
+        private void RaiseLoadedIfLive()
+        {
+            if (!IsLive || _loadedRaised) return;
+            _loadedRaised = true;
+            RefreshUnresolved(this);
+            RaiseLoaded();
+        }
+
+        /// <summary>Raises the host's Loaded (then LayoutUpdated, SizeChanged) events.</summary>
+        internal virtual void RaiseLoaded()
+        {
+        }
+
+        /// <summary>Raises the host's Unloaded event.</summary>
+        internal virtual void RaiseUnloaded()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in support: a template of either host (FrameworkTemplate), whose XAML content the reader keeps to build anew for each use.
+namespace StandIn.Xaml.Core
+{
+    public interface IXamlTemplate
+    {
+        XamlTemplateContent Content { set; }
+    }
+}

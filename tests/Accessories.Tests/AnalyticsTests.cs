@@ -1,0 +1,35 @@
+using System;
+using System.Linq;
+using AnalyticsCollector;
+using Xunit;
+
+namespace Accessories.Tests
+{
+    /// <summary>
+    /// Job 17: the app's usage analytics (010 DeviceHubAnalytics) go through the analytics library (002) to the collector
+    /// stand-in (stubs/AnalyticsCollector) that DEVICEHUB_ANALYTICS_URI names.
+    /// The app sends once, when the library's handle is constructed; whether its first report is queued by then varies
+    /// from run to run (then that run sends nothing), so the test allows up to three runs.
+    /// </summary>
+    public class AnalyticsTests
+    {
+        [Fact]
+        public void TheAppAsksTheConfigurationServiceAndUploadsItsReport()
+        {
+            using (var collector = new CollectorServer().Start())
+            {
+                for (int attempt = 0; attempt < 3 && collector.UploadCount == 0; attempt++)
+                {
+                    using (var run = new LauncherRun())
+                    {
+                        run.Environment["DEVICEHUB_ANALYTICS_URI"] = collector.BaseUri.ToString();
+                        run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Stereo Headset\nwait 3\nback\nwait 5");
+                    }
+                }
+                Assert.True(collector.ConfigurationRequests >= 1, "no configuration request");
+                Assert.True(collector.UploadCount >= 1, "nothing uploaded");
+                Assert.True(collector.EventCount >= 1, "no events");
+            }
+        }
+    }
+}

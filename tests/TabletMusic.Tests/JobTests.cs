@@ -1,0 +1,137 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TabletMusic.Tests
+{
+    /// <summary>Issue 11's jobs, one short run each, from the README start command.</summary>
+    public class JobTests
+    {
+        [Fact]
+        public void PlayingAFeaturedMixPlaysItsFirstTrackFromTheMusicService()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\nwait 4\nshow");
+                string main = LauncherRun.LastShow(output);
+                Assert.Matches(new Regex("TextBlock PlaylistText: \"(Late Night Jazz|Sunday Morning|Electro Pop|Guitar Anthems)\""), main);
+                Assert.Matches(new Regex("TextBlock TrackName: \"[^\"]+\""), main);
+                Assert.Contains("Media Opened", run.DebugLog);
+            }
+        }
+
+        [Fact]
+        public void SearchCharmFindsAStandInArtistAndNothingForNonsense()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\nwait 3\nshow\nsearch zzzqqq\nwait 3\nshow");
+                int second = output.LastIndexOf("> search zzzqqq");
+                string found = output.Substring(0, second);
+                string none = output.Substring(second);
+                Assert.Contains("page: Nokia.Entertainment.Music.Client.Views.Search.SearchResultsView", found);
+                Assert.Contains("\"ResultsFound\"", found);
+                Assert.Contains("Artists (1)", found);
+                Assert.Contains("Blue Harbour Quartet", found);
+                Assert.Contains("\"NoResultsFound\"", none);
+                Assert.Contains("items: 0", none);
+            }
+        }
+
+        [Fact]
+        public void SettingsCharmListsTheAppsSettingsCommands()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "settings\nshow");
+                string shown = LauncherRun.LastShow(output);
+                Assert.Contains("settings:", shown);
+                Assert.Contains("command \"", shown);
+            }
+        }
+            [Fact]
+        public void SearchResultOpensTheArtistsPage()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\nwait 3\npick Results 0\nwait 3\nshow");
+                string shown = LauncherRun.LastShow(output);
+                Assert.Contains("page: Nokia.Entertainment.Music.Client.Views.MoreFromArtist.ArtistDetails", shown);
+                Assert.Contains("TextBlock ArtistName: \"Blue Harbour Quartet\"", shown);
+                Assert.Contains("HubSection GigsHubSection", shown);
+            }
+        }
+
+        [Fact]
+        public void InboxOpensFromTheHubAndBackReturnsToIt()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "tap InboxButton\nwait 2\nshow\nback\nwait 1\nshow");
+                int back = output.LastIndexOf("> back");
+                Assert.Contains("page: Nokia.Entertainment.Music.Client.Views.Inbox.InboxView", output.Substring(0, back));
+                Assert.Contains("page: Nokia.Entertainment.Music.Client.Views.MainPage", output.Substring(back));
+                Assert.DoesNotContain("error:", output);
+            }
+        }
+            [Fact]
+        public void PlayerSkipsToTheMixsNextTrackAndPauses()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\nwait 4\nshow\ntap SkipForward\nwait 3\ntap Pause\nwait 1\nshow");
+                int second = output.LastIndexOf("> show");
+                string first = output.Substring(0, second);
+                string after = output.Substring(second);
+                string firstTrack = Regex.Match(first, "TextBlock TrackName: \"([^\"]+)\"").Groups[1].Value;
+                string nextTrack = Regex.Match(after, "TextBlock TrackName: \"([^\"]+)\"").Groups[1].Value;
+                Assert.NotEqual(string.Empty, firstTrack);
+                Assert.NotEqual(string.Empty, nextTrack);
+                Assert.NotEqual(firstTrack, nextTrack);
+                Assert.Contains("SmartButton SkipForward: \"Next\"", after);
+                Assert.Contains("MediaElementStateChanged: Paused", run.DebugLog);
+            }
+        }
+            [Fact]
+        public void CreatingAMixFromAnArtistPlaysItAndKeepsItAsARecentMix()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "tap CreateMixButton\ntype CreatePanelSearchBox Mira\nwait 3\nshow\npick ArtistSuggestions 0\nwait 1\ntap PlayMixButton\nwait 4\nshow");
+                int second = output.LastIndexOf("> show");
+                Assert.Contains("[0] Mira Sol", output.Substring(0, second));
+                string after = output.Substring(second);
+                Assert.Contains("TextBlock PlaylistText: \"Mira Sol\"", after);
+                Assert.Matches(new Regex("TextBlock ArtistName: \"Mira Sol\""), after);
+                Assert.Contains("TextBlock CreateState: \"HiddenCreateState\"", after);
+            }
+        }
+
+        [Fact]
+        public void AppLinksOpenASearchAndPlayAMix()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "open nokia-music://search/anything/?term=Mira\nwait 3\nshow\nopen nokia-music://play/mix/?id=m502\nwait 4\nshow");
+                int second = output.LastIndexOf("> open nokia-music://play");
+                string search = output.Substring(0, second);
+                Assert.Contains("Search results title format: Mira", search);
+                Assert.Contains("[0] Mira Sol", search);
+                Assert.Contains("TextBlock PlaylistText: \"Electro Pop\"", output.Substring(second));
+            }
+        }
+            [Fact]
+        public void AnalyticsRecordsFirstUsePlaysAndSkipsInTheAppsEventLog()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\nwait 4\ntap SkipForward\nwait 2");
+                string log = System.IO.File.ReadAllText(System.IO.Path.Combine(run.LocalState, "analytics", "events.log"));
+                Assert.Contains("\"event\":\"UserHasAgreedToFtuTerms\"", log);
+                Assert.Contains("\"event\":\"MixChosenToPlay\"", log);
+                Assert.Contains("\"source\":\"Featured\"", log);
+                Assert.Contains("\"event\":\"RadioSkip\"", log);
+                Assert.Contains("\"premium\":false", log);
+            }
+        }
+    }
+}

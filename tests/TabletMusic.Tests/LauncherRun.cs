@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+
+namespace TabletMusic.Tests
+{
+    /// <summary>
+    /// Runs the tablet music app's launcher as the README does (it starts the music-service
+    /// stand-in itself), on a fresh tablet (own app-data folder), with a command script; gives its
+    /// output and the app's own files (Debug.log, analytics events).
+    /// </summary>
+    public sealed class LauncherRun : IDisposable
+    {
+        /// <summary>First run: agree to the terms, skip picking favourite artists, reach the main page.</summary>
+        public const string PassFirstUse = "tap AgreeButton\ntap SkipButton\nwait 2\n";
+
+        private readonly string folder;
+
+        public LauncherRun()
+        {
+            folder = Path.Combine(Path.GetTempPath(), "tablet-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Environment = new Dictionary<string, string>
+            {
+                { "WINRT_DATA_DIR", Path.Combine(folder, "winrt") },
+            };
+        }
+
+        public Dictionary<string, string> Environment { get; private set; }
+
+        /// <summary>The app's LocalState folder.</summary>
+        public string LocalState { get { return Path.Combine(folder, "winrt", "LocalState"); } }
+
+        /// <summary>The app's own log (Logger's file log) of the runs so far.</summary>
+        public string DebugLog
+        {
+            get
+            {
+                string log = Path.Combine(LocalState, "Debug.log");
+                return File.Exists(log) ? File.ReadAllText(log) : string.Empty;
+            }
+        }
+
+        public string ErrorOutput { get; private set; }
+
+        /// <summary>Runs the launcher with the commands (one per line); returns its standard output.</summary>
+        public string Run(string commands)
+        {
+            var start = new ProcessStartInfo("dotnet", "\"" + LauncherPath() + "\"")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false,
+            };
+            start.Environment.Remove("MUSIC_API_BASE_URL");
+            foreach (var pair in Environment)
+            {
+                start.Environment[pair.Key] = pair.Value;
+            }
+
+            using (var process = Process.Start(start))
+            {
+                var error = process.StandardError.ReadToEndAsync();
+                process.StandardInput.Write(commands.Replace("\r", string.Empty) + "\nquit\n");
+                process.StandardInput.Close();
+                var output = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(120000))
+                {
+                    process.Kill(true);
+                    throw new TimeoutException("launcher did not end: " + output.Result);
+                }
+
+                ErrorOutput = error.Result;
+                return output.Result;
+            }
+        }
+
+        /// <summary>The part of the output after the last "show" command.</summary>
+        public static string LastShow(string output)
+        {
+            int at = output.LastIndexOf("> show", StringComparison.Ordinal);
+            return at < 0 ? string.Empty : output.Substring(at);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
+        }
+
+        private static string LauncherPath()
+        {
+            string here = AppContext.BaseDirectory;
+            string configuration = new DirectoryInfo(here).Parent.Name;
+            var dir = new DirectoryInfo(here);
+            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "All.sln")))
+            {
+                dir = dir.Parent;
+            }
+
+            if (dir == null) throw new InvalidOperationException("repository root not found from " + here);
+            string path = Path.Combine(dir.FullName, "stubs", "Launchers", "TabletMusic", "bin", configuration, "net10.0", "TabletMusic.Launcher.dll");
+            if (!File.Exists(path)) throw new FileNotFoundException("launcher not built", path);
+            return path;
+        }
+    }
+}
