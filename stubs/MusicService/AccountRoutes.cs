@@ -7,11 +7,18 @@ namespace MusicService
 {
     /// <summary>
     /// authorize/: the sign-in form (GET) and sign-in (POST username, password, answering an
-    /// authorisation code or 401); authorize/oauth/token/: token grants for a code, a refresh
-    /// token or an anonymous device.
+    /// authorisation code or 401; in the browser flow, response_type=code, a redirect to the
+    /// client's redirect address with the code and state, or the form again);
+    /// authorize/oauth/token/: token grants for a code, a refresh token or an anonymous device.
     /// </summary>
     public sealed class AccountRoutes
     {
+        /// <summary>
+        /// The redirect address registered for the first-party apps' browser sign-in, used when the
+        /// page address names none.
+        /// </summary>
+        public const string DefaultRedirectUri = "streamapp-auth://login/complete";
+
         private readonly UserStore _users;
 
         public AccountRoutes(UserStore users)
@@ -28,19 +35,46 @@ namespace MusicService
 
             if (request.Method == "GET")
             {
-                return ServiceResponse.Text(
-                    "<html><body><form method=\"post\"><input name=\"username\"/><input name=\"password\" type=\"password\"/><input type=\"submit\"/></form></body></html>",
-                    "text/html; charset=utf-8");
+                return SignInPage(null);
             }
 
             var form = request.Form();
             var code = this._users.SignIn(form["username"], form["password"]);
+
+            // The browser flow (an app's sign-in page: response_type=code in the page address) ends by
+            // redirecting to the client's redirect address with the code and the state; a refused sign-in
+            // shows the form again with the reason.
+            if (request.Q("response_type") == "code")
+            {
+                if (code == null)
+                {
+                    return SignInPage("Wrong username or password.");
+                }
+
+                var redirect = request.Q("redirect_uri") ?? DefaultRedirectUri;
+                var state = request.Q("state");
+                return new ServiceResponse
+                {
+                    Status = HttpStatusCode.Found,
+                    Location = redirect + (redirect.Contains("?") ? "&" : "?") + "code=" + Uri.EscapeDataString(code)
+                        + (state != null ? "&state=" + Uri.EscapeDataString(state) : string.Empty)
+                };
+            }
+
             if (code == null)
             {
                 return ServiceResponse.Error(HttpStatusCode.Unauthorized, "invalidcredentials");
             }
 
             return ServiceResponse.Json(new JObject { { "code", code } });
+        }
+
+        private static ServiceResponse SignInPage(string message)
+        {
+            return ServiceResponse.Text(
+                "<html><body>" + (message != null ? "<p id=\"error\">" + message + "</p>" : string.Empty)
+                + "<form method=\"post\"><input name=\"username\"/><input name=\"password\" type=\"password\"/><input type=\"submit\"/></form></body></html>",
+                "text/html; charset=utf-8");
         }
 
         private ServiceResponse Token(ServiceRequest request)

@@ -135,6 +135,11 @@ namespace MusicService
             }
         }
 
+        /// <summary>
+        /// Raised for each request answered: "METHOD /path?query -> status" (what the stand-in received).
+        /// </summary>
+        public event Action<string> RequestAnswered;
+
         private async Task HandleAsync(HttpListenerContext context)
         {
             ServiceResponse answer;
@@ -151,6 +156,12 @@ namespace MusicService
             {
                 Console.Error.WriteLine(ex);
                 answer = ServiceResponse.Error(HttpStatusCode.InternalServerError, "internalerror");
+            }
+
+            var answered = this.RequestAnswered;
+            if (answered != null)
+            {
+                answered(context.Request.HttpMethod + " " + context.Request.RawUrl + " -> " + (int)answer.Status);
             }
 
             try

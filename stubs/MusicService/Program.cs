@@ -28,6 +28,7 @@ namespace MusicService
                 host.Start(port);
                 Console.WriteLine("Music service stand-in listening on " + host.BaseAddress);
                 Console.WriteLine("Point the clients at it with MUSIC_API_BASE_URL=" + host.BaseAddress.TrimEnd('/'));
+                host.RequestAnswered += line => Console.WriteLine(line);
                 var stop = new ManualResetEventSlim();
                 Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
                 AppDomain.CurrentDomain.ProcessExit += (s, e) => stop.Set();

@@ -407,7 +407,7 @@ namespace Nokia.Media.AudioAgent.Core
             var playMeUsageData = track.ToRadioUsageData(ApplicationCulture.Territory, Mix.Seeds.ToNacString());
             // A mix with any artist seed counts as artist radio. A mix with no seeds, or no artist
             // seeds, counts as song garvato.
-            playMeUsageData.RadioType = (Mix.Seeds != null && Mix.Seeds.Any(s => s.Type == SeedType.ArtistName || s.Type == SeedType.ArtistId))
+            playMeUsageData.RadioType = (Mix.Seeds != null && Mix.Seeds.Any(s => s.Type == SeedType.ArtistName))
                                             ? RadioProviderType.ArtistRadio
                                             : RadioProviderType.SongGarvaTo;
 

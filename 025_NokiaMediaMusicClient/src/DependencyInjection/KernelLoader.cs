@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -343,6 +343,7 @@ namespace Nokia.Media.MusicClient.DependencyInjection
             storeSettings.StoreChanged -= new EventHandler(OnStoreChanged);
 
             // Initialise the user entitlements so that the pro flag is correctly setup for the remainder of the application.
+            System.Console.Error.WriteLine("[DBG] store changed");
             IDeviceEntitlements deviceEntitlements = Kernel_DeviceEntitlements.Get();
             deviceEntitlements.Initialise();
             IUserEntitlements userEntitlements = Kernel_UserEntitlements.Get();
@@ -363,6 +364,7 @@ namespace Nokia.Media.MusicClient.DependencyInjection
             // Detaches itself so that entitlement initialisation completes only once.
             signInManager.SignInAttemptCompleted -= new VoidDelegate(SignInAttemptCompleted);
 
+            System.Console.Error.WriteLine("[DBG] signin attempt completed");
             IUserEntitlements userEntitlements = Kernel_UserEntitlements.Get();
             userEntitlements.CompleteInitialisation();
         }

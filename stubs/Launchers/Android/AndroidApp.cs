@@ -11,6 +11,8 @@ namespace StandIn.AndroidLauncher
     public sealed class AndroidApp : IDisposable
     {
         private MusicService.MusicServiceHost _musicService;
+        private bool _setBaseUrl;
+        private bool _setClientToken;
 
         private AndroidApp()
         {
@@ -48,17 +50,32 @@ namespace StandIn.AndroidLauncher
             UiQueue.BecomeUiThread();
             var directory = AppContext.BaseDirectory;
 
+            // The phone's locale: English (United Kingdom), unless LANG names another.
+            var culture = LocaleFromEnvironment() ?? "en-GB";
+            try
+            {
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo(culture);
+                System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
+                System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
+                System.Globalization.CultureInfo.CurrentUICulture = System.Globalization.CultureInfo.DefaultThreadCurrentCulture;
+            }
+            catch (System.Globalization.CultureNotFoundException)
+            {
+            }
+
             // The music client reads its endpoint from these settings (every process of the app).
             if (string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable("MUSIC_API_BASE_URL")))
             {
                 _musicService = new MusicService.MusicServiceHost();
                 _musicService.Start();
                 Environment.SetEnvironmentVariable("MUSIC_API_BASE_URL", _musicService.BaseAddress);
+                _setBaseUrl = true;
             }
 
             if (string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable("MUSIC_API_CLIENT_TOKEN")))
             {
                 Environment.SetEnvironmentVariable("MUSIC_API_CLIENT_TOKEN", "local");
+                _setClientToken = true;
             }
 
             AndroidHost.DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "garvato-droid", "data");
@@ -74,8 +91,20 @@ namespace StandIn.AndroidLauncher
             Host = new AndroidHost();
             Host.TypeInProcess = processes.TypeInProcess;
             Commands = new AndroidCommands(Host);
+            if (_musicService != null)
+            {
+                _musicService.RequestAnswered += Commands.AddServiceRequest;
+            }
             Host.Log = new LineWriter(line => log?.WriteLine(line));
             global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+        }
+
+        private static string LocaleFromEnvironment()
+        {
+            var lang = Environment.GetEnvironmentVariable("LANG");
+            if (string.IsNullOrEmpty(lang) || lang == "C" || lang.StartsWith("C.", StringComparison.Ordinal) || lang == "POSIX") return null;
+            var name = lang.Split('.')[0].Replace('_', '-');
+            return name.Length >= 2 ? name : null;
         }
 
         public void Dispose()
@@ -86,6 +115,10 @@ namespace StandIn.AndroidLauncher
             }
 
             _musicService?.Dispose();
+
+            // A later start in this process (tests) gets a stand-in of its own.
+            if (_setBaseUrl) Environment.SetEnvironmentVariable("MUSIC_API_BASE_URL", null);
+            if (_setClientToken) Environment.SetEnvironmentVariable("MUSIC_API_CLIENT_TOKEN", null);
         }
 
         private sealed class LineWriter : TextWriter

@@ -331,6 +331,22 @@ namespace StandIn.AndroidLauncher
             _extra = extra;
         }
 
+        private readonly System.Collections.Concurrent.ConcurrentQueue<string> _serviceRequests = new System.Collections.Concurrent.ConcurrentQueue<string>();
+
+        /// <summary>A request the music-service stand-in answered (the launcher's `requests` lists them).</summary>
+        public void AddServiceRequest(string line)
+        {
+            _serviceRequests.Enqueue(line);
+        }
+
+        /// <summary>The requests answered since the last call.</summary>
+        public System.Collections.Generic.List<string> TakeServiceRequests()
+        {
+            var lines = new System.Collections.Generic.List<string>();
+            while (_serviceRequests.TryDequeue(out var line)) lines.Add(line);
+            return lines;
+        }
+
         public bool TryRunExtra(string verb, string argument, TextWriter output)
         {
             return Extras.Run(this, _host, verb, argument, output);

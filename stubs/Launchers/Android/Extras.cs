@@ -13,6 +13,7 @@
 //   follow NAME URL        follow a link of web view NAME
 //   launched               list intents the app sent outside itself (browser, store, settings)
 //   background / foreground   the user leaves the app and comes back
+//   requests               the requests the music-service stand-in answered since the last `requests`
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -98,6 +99,9 @@ namespace StandIn.AndroidLauncher
                     return true;
                 case "foreground":
                     host.Foreground();
+                    return true;
+                case "requests":
+                    foreach (var line in commands.TakeServiceRequests()) output.WriteLine(line);
                     return true;
             }
             return false;

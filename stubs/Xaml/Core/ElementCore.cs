@@ -46,6 +46,8 @@ namespace StandIn.Xaml.Core
 
         internal override object FindNameInScopesCore(string name) => IsFrameworkElement ? FindNameInScopes(name) : null;
 
+        internal sealed override void SetVisualParentCore(ObjectCore parent) => SetVisualParent((TElement)parent);
+
         internal void SetVisualParent(TElement parent)
         {
             if (VisualParent == parent) return;
@@ -154,6 +156,54 @@ namespace StandIn.Xaml.Core
             _loadedRaised = true;
             RefreshUnresolved(this);
             RaiseLoaded();
+        }
+
+        /// <summary>Applies a style (the host's Style, or null): the previous style's values go, the new setters' come.</summary>
+        internal void ApplyStyleCore(object style)
+        {
+            ClearStyled();
+            if (!(style is IXamlStyle xamlStyle)) return;
+            foreach (var setter in xamlStyle.StyleSetters)
+            {
+                var dp = setter.ResolveProperty(GetType());
+                if (dp == null) continue;
+                try
+                {
+                    SetStyledCore(dp, setter.ValueFor(dp));
+                }
+                catch (Exception)
+                {
+                    // A setter whose value this stand-in can't make (an unknown resource) leaves the default.
+                }
+            }
+        }
+
+        /// <summary>A control's default look (implicit style by its type or DefaultStyleKey) where it has no style of its own.</summary>
+        internal void ApplyDefaultStyle(object defaultStyleKey) => Platform.DefaultStyles.Apply(this, defaultStyleKey);
+
+        /// <summary>Marks the elements a control template built (this root and its named elements) with their control, for
+        /// TemplateBinding and template parts.</summary>
+        internal void MarkTemplated(TObject control)
+        {
+            MarkTemplatedTree(this, control);
+            if (IsFrameworkElement && NameTable != null)
+            {
+                foreach (var named in NameTable.Values)
+                {
+                    if (named is TElement element && element.IsFrameworkElement && element.TemplatedParentInternal == null) MarkTemplatedTree(element, control);
+                }
+            }
+        }
+
+        private static void MarkTemplatedTree(ElementCore<TObject, TProperty, TExpression, TElement> element, TObject control)
+        {
+            if (element.IsFrameworkElement)
+            {
+                if (element.TemplatedParentInternal != null) return;
+                element.TemplatedParentInternal = control;
+                element.RefreshAllBindings();
+            }
+            foreach (var child in element.VisualChildren) MarkTemplatedTree(child, control);
         }
 
         /// <summary>Raises the host's Loaded (then LayoutUpdated, SizeChanged) events.</summary>

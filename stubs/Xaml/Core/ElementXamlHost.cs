@@ -39,12 +39,6 @@ namespace StandIn.Xaml.Core
         /// <summary>Registers a hidden dependency property whose changes are written to a CLR property (for {Binding} on it).</summary>
         protected abstract PropertyCore RegisterClrShim(string name, PropertyInfo property);
 
-        /// <summary>The running application (Application.Current), null before there is one.</summary>
-        protected abstract IXamlApplication CurrentApplication { get; }
-
-        /// <summary>The host's built-in theme resources.</summary>
-        protected abstract bool TryGetThemeResource(string key, out object value);
-
         /// <summary>Text content added to a collection (inline text becomes a Run); false when the collection takes no text.</summary>
         protected virtual bool TryAddText(object collection, string text) => false;
 
@@ -199,9 +193,9 @@ namespace StandIn.Xaml.Core
             {
                 if (element is IResourceScope scope && scope.TryGetLocalResource(key, out var value)) return value;
             }
-            var application = CurrentApplication;
+            var application = Platform.CurrentApplication;
             if (application != null && application.TryGetResource(key, out var appValue)) return appValue;
-            if (TryGetThemeResource(key, out var theme)) return theme;
+            if (Platform.TryGetThemeResource(key, out var theme)) return theme;
             lock (WarnedKeys)
             {
                 if (WarnedKeys.Add((GetType(), key))) Console.Error.WriteLine("[xaml] " + context.Where + ": StaticResource '" + key + "' not found; using null");

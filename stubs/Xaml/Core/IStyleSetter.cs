@@ -1,9 +1,15 @@
-// Stand-in support: a style setter of either host, which keeps a property name XAML gave when the property can only be resolved
-// against the styled element's type.
+// Stand-in support: a style setter of either host: its property (or the name XAML gave, resolved against the styled element's type)
+// and its value (XAML text converted when applied).
+using System;
+
 namespace StandIn.Xaml.Core
 {
     public interface IStyleSetter
     {
         string PropertyName { set; }
+
+        PropertyCore ResolveProperty(Type elementType);
+
+        object ValueFor(PropertyCore dp);
     }
 }

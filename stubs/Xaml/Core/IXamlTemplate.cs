@@ -4,5 +4,8 @@ namespace StandIn.Xaml.Core
     public interface IXamlTemplate
     {
         XamlTemplateContent Content { set; }
+
+        /// <summary>Builds a copy of the content (null for an empty template).</summary>
+        object CreateContent();
     }
 }

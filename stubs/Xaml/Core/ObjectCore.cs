@@ -39,6 +39,9 @@ namespace StandIn.Xaml.Core
         /// <summary>Children in the element tree.</summary>
         internal abstract IEnumerable<ObjectCore> VisualChildrenCore { get; }
 
+        /// <summary>Joins the element to (or, with null, takes it out of) the element tree under a parent.</summary>
+        internal abstract void SetVisualParentCore(ObjectCore parent);
+
         /// <summary>True for framework elements: they take their DataContext from themselves (not only from their inheritance parent),
         /// hold name scopes, and join what the host shows.</summary>
         internal virtual bool IsFrameworkElement => false;

@@ -1,4 +1,4 @@
-namespace Nokia.Media.MusicClient.Models.Account
+﻿namespace Nokia.Media.MusicClient.Models.Account
 {
     using System;
     using System.Windows;
@@ -244,6 +244,7 @@ namespace Nokia.Media.MusicClient.Models.Account
             // Read outside the lock; SkipLimit may be replaced by a concurrent refresh after this
             // point.
             var skipSettings = this.SkipLimit.Current;
+            System.Console.Error.WriteLine("[DBG] skip limit " + skipSettings.MaxAllowed + " period " + skipSettings.SkipPeriod);
 
             IRadioSkipData territorySkipData;
 

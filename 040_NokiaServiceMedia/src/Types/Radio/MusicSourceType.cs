@@ -3,7 +3,11 @@ namespace Nokia.Service.Media.Types.Radio
     /// <summary>
     /// Where the music being played comes from. Discovery, Artist, Preview and PlayMe are the radio kinds
     /// (see MusicSourceTypeExtensions); the other members are the further source names the app's playback,
-    /// sharing and analytics code tells apart. Every member has its own value.
+    /// sharing and analytics code tells apart. The phone app's parts name the four radio kinds by other names too
+    /// (catalogue mix: Simple, Mix, RadioStation, Editorial, Playlist, Dynamic_Playlist; artist mix:
+    /// DynamicArtistOnly, MusicFolderStation, ArtistTrackRadio, Artist_Radio; PlayMe: Happenings; preview:
+    /// MusicCatalogStation): those names share the kind's value, as the stations' Type and the mixes' Type() are
+    /// compared across them.
     /// </summary>
     public enum MusicSourceType
     {
@@ -15,38 +19,38 @@ namespace Nokia.Service.Media.Types.Radio
         PlayMe = 5,
         ArtistMix = 6,
         ArtistRadio = 7,
-        ArtistTrackRadio = 8,
-        Artist_Radio = 9,
+        ArtistTrackRadio = Artist,
+        Artist_Radio = Artist,
         BackgroundRadioStation = 10,
         DeviceLibrary = 11,
-        DynamicArtistOnly = 12,
-        Dynamic_Playlist = 13,
-        Editorial = 14,
+        DynamicArtistOnly = Artist,
+        Dynamic_Playlist = Discovery,
+        Editorial = Discovery,
         FullTrackRadio = 15,
         GarvaTo = 16,
-        Happenings = 17,
+        Happenings = PlayMe,
         Local = 18,
         LocalContent = 19,
         LocalMedia = 20,
         LocalMusicStation = 21,
-        Mix = 22,
-        MusicCatalogStation = 23,
-        MusicFolderStation = 24,
+        Mix = Discovery,
+        MusicCatalogStation = Preview,
+        MusicFolderStation = Artist,
         MyGarvaTo = 25,
         OfflineMix = 26,
         On_Demand_Radio = 27,
-        Playlist = 28,
+        Playlist = Discovery,
         PreviewRadio = 29,
         PreviewRadioStation = 30,
         PreviewStation = 31,
         Queue = 32,
         Radio = 33,
         RadioParty = 34,
-        RadioStation = 35,
+        RadioStation = Discovery,
         RadioTrack = 36,
         RadioTrackMix = 37,
         RadioTrackPreview = 38,
-        Simple = 39,
+        Simple = Discovery,
         SingleTrack = 40,
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Android's Android.Webkit.ClientError.
+// Stand-in for Xamarin.Android's Android.Webkit.ClientError (WebViewClient.ERROR_*).
 namespace Android.Webkit
 {
     public enum ClientError
@@ -7,5 +7,6 @@ namespace Android.Webkit
         HostLookup = -2,
         Connect = -6,
         Timeout = -8,
+        UnsupportedScheme = -10,
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for android.webkit.WebView: pages are fetched over HTTP (no rendering); `show` tells the URL and the page's
-// text and form fields; the launcher's `web NAME field=value&...` submits the page's form. Redirects and links go
+// text and form fields; the launcher's `submit NAME field=value&...` submits the page's form. Redirects and links go
 // through the client's ShouldOverrideUrlLoading, as on Android; non-HTTP URLs are only reported to the client.
 using System;
 using System.Collections.Generic;

@@ -173,6 +173,7 @@ namespace StandIn.Android
                     }
                 }
                 DestroyActivity(activity);
+                DropDialogsOf(activity);
                 if (_activities.Count == 0) Write("[app] no activity left");
             }, TimeSpan.Zero);
         }
@@ -181,6 +182,7 @@ namespace StandIn.Android
         {
             _activities.Remove(activity);
             DestroyActivity(activity);
+            DropDialogsOf(activity);
         }
 
         private static void DestroyActivity(Activity activity)

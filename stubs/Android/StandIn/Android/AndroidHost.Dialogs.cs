@@ -10,9 +10,31 @@ namespace StandIn.Android
         private readonly List<Dialog> _dialogs = new List<Dialog>();
         private readonly Dictionary<string, Notification> _notifications = new Dictionary<string, Notification>();
 
+        /// <summary>The open dialogs that are on screen: those of the top activity (a dialog belongs to the activity it was made with).</summary>
         public IReadOnlyList<Dialog> OpenDialogs
         {
-            get { return _dialogs.ToList(); }
+            get
+            {
+                var top = TopActivity;
+                return _dialogs.Where(d => !(OwnerOf(d) is Activity owner) || owner == top).ToList();
+            }
+        }
+
+        private static Activity OwnerOf(Dialog dialog)
+        {
+            var context = dialog.Context;
+            while (context is global::Android.Content.ContextWrapper wrapper && !(context is Activity))
+            {
+                context = wrapper.BaseContext;
+            }
+
+            return context as Activity;
+        }
+
+        /// <summary>A destroyed activity's dialogs go with its window.</summary>
+        internal void DropDialogsOf(Activity activity)
+        {
+            _dialogs.RemoveAll(d => OwnerOf(d) == activity);
         }
 
         internal void DialogShown(Dialog dialog)

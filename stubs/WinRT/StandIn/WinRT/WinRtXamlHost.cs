@@ -135,10 +135,6 @@ namespace StandIn.WinRT
         protected override PropertyCore RegisterClrShim(string name, PropertyInfo property) =>
             DependencyProperty.Register(name, property.PropertyType, typeof(ClrPropertyShimOwner), new PropertyMetadata(null, (d, e) => property.SetValue(d, e.NewValue)));
 
-        protected override IXamlApplication CurrentApplication => Application.Current;
-
-        protected override bool TryGetThemeResource(string key, out object value) => ThemeResources.TryGet(key, out value);
-
         protected override bool TryAddText(object collection, string text)
         {
             if (!(collection is InlineCollection inlines)) return false;

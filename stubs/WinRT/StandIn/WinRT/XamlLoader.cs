@@ -1,32 +1,15 @@
-// Stand-in support: Application.LoadComponent and XamlReader.Load over the host-neutral reader with the Windows Runtime XAML host.
+// Stand-in support: Application.LoadComponent and XamlReader.Load over the host-neutral reader with the Windows Runtime XAML host (the
+// shared StandIn.Xaml.Core.XamlLoaderCore).
 using System;
 using StandIn.Xaml;
+using StandIn.Xaml.Core;
 
 namespace StandIn.WinRT
 {
-    public static class XamlLoader
+    public sealed class XamlLoader : XamlLoaderCore<XamlLoader>
     {
-        private static readonly Lazy<XamlObjectReader> SharedReader = new Lazy<XamlObjectReader>(() => new XamlObjectReader(new WinRtXamlHost()));
+        protected override XamlHost CreateXamlHost() => new WinRtXamlHost();
 
-        public static XamlObjectReader Reader => SharedReader.Value;
-
-        public static void LoadComponent(object component, Uri uri)
-        {
-            if (component == null) throw new ArgumentNullException(nameof(component));
-            string text = ResourceLocator.ReadText(uri);
-            if (text == null)
-            {
-                throw new XamlLoadException("XAML " + uri + " for " + component.GetType().FullName + " was not found (ship the .xaml next to the build output as <Assembly>/<Path>, or embed it).");
-            }
-            Reader.Load(text, component, uri.OriginalString);
-        }
-
-        public static void LoadInto(global::Windows.UI.Xaml.ResourceDictionary dictionary, Uri uri)
-        {
-            string text = ResourceLocator.ReadText(uri) ?? throw new XamlLoadException("Resource dictionary " + uri + " was not found.");
-            Reader.Load(text, dictionary, uri.OriginalString);
-        }
-
-        public static object Load(string xaml) => Reader.Load(xaml, null, "XamlReader.Load");
+        protected override string ReadText(Uri uri) => ResourceLocator.ReadText(uri);
     }
 }

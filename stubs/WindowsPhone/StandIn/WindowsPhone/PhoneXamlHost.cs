@@ -50,6 +50,12 @@ namespace StandIn.WindowsPhone
             text = text?.Trim() ?? "";
             var inv = CultureInfo.InvariantCulture;
             double[] Numbers() => XamlValueText.Numbers(text);
+            if (type == typeof(ImageSource) || type == typeof(BitmapSource) || type == typeof(BitmapImage))
+            {
+                // A picture's address as text (Image.Source="{Binding SomeUriText}"), as the phone converts it.
+                if (text.Length > 0) value = new BitmapImage(new Uri(text, UriKind.RelativeOrAbsolute));
+                return value != null;
+            }
             if (type == typeof(Brush) || type == typeof(SolidColorBrush))
             {
                 if (TryParseColor(text, out var color)) value = new SolidColorBrush(color);
@@ -160,10 +166,6 @@ namespace StandIn.WindowsPhone
 
         protected override PropertyCore RegisterClrShim(string name, PropertyInfo property) =>
             DependencyProperty.Register(name, property.PropertyType, typeof(ClrPropertyShimOwner), new PropertyMetadata(null, (d, e) => property.SetValue(d, e.NewValue)));
-
-        protected override IXamlApplication CurrentApplication => Application.Current;
-
-        protected override bool TryGetThemeResource(string key, out object value) => ThemeResources.TryGet(key, out value);
 
         protected override bool TryAddText(object collection, string text)
         {

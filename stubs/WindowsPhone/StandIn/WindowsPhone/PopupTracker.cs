@@ -1,20 +1,14 @@
-// Stand-in support: the popups that are open (shown above the page; `show` lists them).
-using System.Collections.Generic;
+// Stand-in support: the popups that are open (shown above the page; `show` lists them); the shared
+// StandIn.Xaml.Core.PopupTrackerCore for this host's Popup.
 using System.Windows.Controls.Primitives;
+using StandIn.Xaml.Core;
 
 namespace StandIn.WindowsPhone
 {
-    public static class PopupTracker
+    public sealed class PopupTracker : PopupTrackerCore<Popup>
     {
-        private static readonly List<Popup> OpenPopups = new List<Popup>();
-
-        public static IReadOnlyList<Popup> Open => OpenPopups.ToArray();
-
-        internal static void Opened(Popup popup)
+        private PopupTracker()
         {
-            if (!OpenPopups.Contains(popup)) OpenPopups.Add(popup);
         }
-
-        internal static void Closed(Popup popup) => OpenPopups.Remove(popup);
     }
 }

@@ -8,6 +8,8 @@ namespace System.Windows
 
         StandIn.Xaml.XamlTemplateContent StandIn.Xaml.Core.IXamlTemplate.Content { set => Content = value; }
 
+        object StandIn.Xaml.Core.IXamlTemplate.CreateContent() => CreateContent();
+
         /// <summary>Content made in code (the stand-in's own default templates).</summary>
         internal Func<DependencyObject> Factory { get; set; }
 

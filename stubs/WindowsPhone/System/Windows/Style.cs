@@ -5,7 +5,7 @@ using System.Windows.Markup;
 namespace System.Windows
 {
     [ContentProperty("Setters")]
-    public sealed class Style : DependencyObject, StandIn.Xaml.Core.ITargetTyped, StandIn.Xaml.Core.IImplicitKeyed
+    public sealed class Style : DependencyObject, StandIn.Xaml.Core.IXamlStyle, StandIn.Xaml.Core.IImplicitKeyed
     {
         public Style()
         {
@@ -25,6 +25,8 @@ namespace System.Windows
         public bool IsSealed { get; private set; }
 
         object StandIn.Xaml.Core.IImplicitKeyed.ImplicitKey => TargetType;
+
+        IEnumerable<StandIn.Xaml.Core.IStyleSetter> StandIn.Xaml.Core.IXamlStyle.StyleSetters => AllSetters();
 
         public void Seal()
         {

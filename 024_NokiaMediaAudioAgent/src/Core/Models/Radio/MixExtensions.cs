@@ -19,7 +19,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Radio
             // A null or empty seed list gives an empty sequence, so callers never see null.
             return mix.Seeds.AnySafe() == false ? 
                 Enumerable.Empty<string>() : 
-                    mix.Seeds.Where(s => s.Type == SeedType.ArtistName || s.Type == SeedType.ArtistId).Select(s => s.Data);
+                    mix.Seeds.Where(s => s.Type == SeedType.ArtistName).Select(s => s.Data);
         }
         
         /// <summary>

@@ -59,7 +59,7 @@ namespace Windows.UI.Xaml
             DependencyProperty.Register("VerticalAlignment", typeof(VerticalAlignment), typeof(FrameworkElement), new PropertyMetadata(VerticalAlignment.Stretch));
 
         public static readonly DependencyProperty StyleProperty =
-            DependencyProperty.Register("Style", typeof(Style), typeof(FrameworkElement), new PropertyMetadata(null, (d, e) => ((FrameworkElement)d).ApplyStyle((Style)e.NewValue)));
+            DependencyProperty.Register("Style", typeof(Style), typeof(FrameworkElement), new PropertyMetadata(null, (d, e) => ((FrameworkElement)d).ApplyStyleCore(e.NewValue)));
 
         public static readonly DependencyProperty FlowDirectionProperty =
             DependencyProperty.Register("FlowDirection", typeof(FlowDirection), typeof(FrameworkElement), null);
@@ -252,25 +252,6 @@ namespace Windows.UI.Xaml
             Loaded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
             LayoutUpdated?.Invoke(this, EventArgs.Empty);
             SizeChanged?.Invoke(this, new SizeChangedEventArgs(new Size(0, 0), new Size(ActualWidth, ActualHeight)) { OriginalSource = this });
-        }
-
-        private void ApplyStyle(Style style)
-        {
-            ClearStyled();
-            if (style == null) return;
-            foreach (var setter in style.AllSetters())
-            {
-                var dp = setter.ResolveProperty(GetType());
-                if (dp == null) continue;
-                try
-                {
-                    SetStyled(dp, setter.ValueFor(dp));
-                }
-                catch (Exception)
-                {
-                    // A setter whose value this stand-in can't make (an unknown resource) leaves the default.
-                }
-            }
         }
     }
 }

@@ -29,29 +29,12 @@ namespace Windows.UI.Xaml
 
         public object Value { get; set; }
 
-        internal DependencyProperty ResolveProperty(Type elementType)
-        {
-            if (_property != null) return _property;
-            if (string.IsNullOrEmpty(PropertyName)) return null;
-            string name = PropertyName;
-            int dot = name.LastIndexOf('.');
-            if (dot >= 0)
-            {
-                var owner = StandIn.Xaml.XamlTypeIndex.Find(null, name.Substring(0, dot).TrimStart('('));
-                name = name.Substring(dot + 1).TrimEnd(')');
-                if (owner != null) return DependencyProperty.Find(owner, name);
-            }
-            return DependencyProperty.Find(elementType, name);
-        }
+        internal DependencyProperty ResolveProperty(Type elementType) => (DependencyProperty)StandIn.Xaml.Core.SetterLogic.ResolveProperty(_property, PropertyName, elementType);
 
-        internal object ValueFor(DependencyProperty dp)
-        {
-            var value = Value;
-            if (value is string text && dp.PropertyType != typeof(string) && dp.PropertyType != typeof(object))
-            {
-                return StandIn.WinRT.ValueConversion.ConvertTo(text, dp.PropertyType);
-            }
-            return value;
-        }
+        internal object ValueFor(DependencyProperty dp) => StandIn.Xaml.Core.SetterLogic.ValueFor(Value, dp, Platform);
+
+        StandIn.Xaml.Core.PropertyCore StandIn.Xaml.Core.IStyleSetter.ResolveProperty(Type elementType) => ResolveProperty(elementType);
+
+        object StandIn.Xaml.Core.IStyleSetter.ValueFor(StandIn.Xaml.Core.PropertyCore dp) => ValueFor((DependencyProperty)dp);
     }
 }

@@ -6,7 +6,7 @@ using Windows.UI.Xaml.Markup;
 namespace Windows.UI.Xaml
 {
     [ContentProperty("Setters")]
-    public sealed class Style : DependencyObject, StandIn.Xaml.Core.ITargetTyped, StandIn.Xaml.Core.IImplicitKeyed
+    public sealed class Style : DependencyObject, StandIn.Xaml.Core.IXamlStyle, StandIn.Xaml.Core.IImplicitKeyed
     {
         public Style()
         {
@@ -26,6 +26,8 @@ namespace Windows.UI.Xaml
         public bool IsSealed { get; private set; }
 
         object StandIn.Xaml.Core.IImplicitKeyed.ImplicitKey => TargetType;
+
+        IEnumerable<StandIn.Xaml.Core.IStyleSetter> StandIn.Xaml.Core.IXamlStyle.StyleSetters => AllSetters();
 
         public void Seal()
         {

@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.Windows.Markup;
 using StandIn.WindowsPhone;
+using StandIn.Xaml.Core;
 
 namespace System.Windows.Controls
 {
@@ -14,11 +15,11 @@ namespace System.Windows.Controls
         public static readonly DependencyProperty ContentTemplateProperty =
             DependencyProperty.Register("ContentTemplate", typeof(DataTemplate), typeof(ContentControl), new PropertyMetadata(null, OnContentTemplatePropertyChanged));
 
-        private readonly ContentHost _host;
+        private readonly ContentHost<UIElement> _host;
 
         public ContentControl()
         {
-            _host = new ContentHost(this);
+            _host = new ContentHost<UIElement>(this);
         }
 
         public object Content

@@ -186,7 +186,7 @@ namespace System.Windows.Controls
             _templateApplied = true;
             if (Template == null && ReadLocalValue(StyleProperty) == DependencyProperty.UnsetValue)
             {
-                StandIn.WindowsPhone.DefaultStyles.Apply(this, DefaultStyleKey);
+                ApplyDefaultStyle(DefaultStyleKey);
             }
             var template = Template;
             if (template != null)
@@ -194,7 +194,7 @@ namespace System.Windows.Controls
                 var root = template.CreateContent() as UIElement;
                 if (root != null)
                 {
-                    StandIn.WindowsPhone.TemplateSupport.MarkTemplated(root, this);
+                    root.MarkTemplated(this);
                     TemplateRoot = root;
                     root.SetVisualParent(this);
                 }

@@ -53,7 +53,7 @@ namespace Nokia.Music.Client.Droid
             AndroidEnvironment.UnhandledExceptionRaiser +=
                 (sender, args) => CrossCore.Mvx.Resolve<IErrorLogStore>().LogAsync(args.Exception, default(ErrorCategory), true);
 
-            CrossCore.Mvx.RegisterSingleton<IPlayerProcess>(new AndroidPlayerProcess(_serviceconnection));
+            CrossCore.Mvx.RegisterSingleton<Nokia.Music.Features.Player.IPlayerProcess>(new AndroidPlayerProcess(_serviceconnection));
             CrossCore.Mvx.LazyConstructAndRegisterSingleton<IDeviceDetails, AndroidDeviceDetails>();
             CrossCore.Mvx.LazyConstructAndRegisterSingleton<IDeviceLocation, AndroidDeviceLocation>();
             CrossCore.Mvx.LazyConstructAndRegisterSingleton<IErrorDisplayer, DialogViewModel>();
@@ -102,7 +102,7 @@ namespace Nokia.Music.Client.Droid
                 CrossCore.Mvx.RegisterSingleton(_context);
                 CrossCore.Mvx.LazyConstructAndRegisterSingleton<IDispatcher, ApplicationDispatcher>();
                 CrossCore.Mvx.LazyConstructAndRegisterSingleton<Cirrious.MvvmCross.Plugins.Sqlite.ISQLiteConnectionFactory, Cirrious.MvvmCross.Plugins.Sqlite.Droid.MvxDroidSQLiteConnectionFactory>();
-                CrossCore.Mvx.LazyConstructAndRegisterSingleton<IDownloader, Downloader>();
+                CrossCore.Mvx.LazyConstructAndRegisterSingleton<IDownloader, Models.Offline.Downloader>();
                 CrossCore.Mvx.LazyConstructAndRegisterSingleton<IOfflinePath, OfflinePathModel>();
                 CrossCore.Mvx.LazyConstructAndRegisterSingleton<IOfflineDownloadNotifier, AndroidOfflineNotifier>();
                 CrossCore.Mvx.RegisterType<IOfflineTrackEncryptor, OfflineTrackEncryptor>();

@@ -6,6 +6,7 @@ using Android.Content;
 using Cirrious.MvvmCross.Droid.Fragging;
 using Cirrious.MvvmCross.Droid.Views;
 using Cirrious.MvvmCross.ViewModels;
+using Nokia.Music.Client.Droid.ClientSpecific;
 using Nokia.Music.Client.Droid.Views;
 using Nokia.Music.Droid.Backgroundaudio.Extensions;
 using Nokia.Music.ViewModels;

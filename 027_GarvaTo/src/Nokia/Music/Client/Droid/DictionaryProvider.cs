@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using Android.App;
 using Android.Content;
 using Android.Database;
 using Android.Net;

@@ -7,6 +7,7 @@ namespace Nokia.Music.Client.Droid
     {
         public partial class Animation
         {
+            public const int fade_in = 2130968580;
             public const int fade_out = 2130968576;
             public const int none = 2130968577;
             public const int slide_in_bottom = 2130968578;
@@ -23,6 +24,8 @@ namespace Nokia.Music.Client.Droid
         public partial class Dimension
         {
             public const int auto_hide_sensistivity = 2131361792;
+            public const int mixes_item_spacing = 2131361793;
+            public const int mixes_top_padding = 2131361794;
         }
 
         public partial class Drawable
@@ -62,10 +65,12 @@ namespace Nokia.Music.Client.Droid
             public const int MixArtPlaceholder = 2131493175;
             public const int NextControlButton = 2131493176;
             public const int OfflineRadioListView = 2131493177;
+            public const int ProgressBar = 2131493233;
             public const int SkipControlButton = 2131493178;
             public const int SnackbarContainerView = 2131493179;
             public const int TabContent = 2131493180;
             public const int Toolbar = 2131493181;
+            public const int actionbar = 2131493234;
             public const int adAudioCompanion_textView_countdown = 2131493182;
             public const int addArtistButton = 2131493183;
             public const int artistImage1 = 2131493184;
@@ -80,9 +85,12 @@ namespace Nokia.Music.Client.Droid
             public const int delete_permanently_recent_mix = 2131493193;
             public const int delete_recent_mix = 2131493194;
             public const int featuringArtists = 2131493195;
+            public const int group_name = 2131493235;
             public const int hub_header = 2131493196;
             public const int hub_tab_page_indicator = 2131493197;
             public const int hub_view_pager = 2131493198;
+            public const int ignore_song_button = 2131493236;
+            public const int image_overlay = 2131493237;
             public const int imgPlayMeBg = 2131493199;
             public const int imgPlayMeIcon = 2131493200;
             public const int linearLayout_main = 2131493201;
@@ -96,6 +104,7 @@ namespace Nokia.Music.Client.Droid
             public const int mix_menu_load_onto_sd = 2131493209;
             public const int mix_menu_play = 2131493210;
             public const int mix_menu_refresh = 2131493211;
+            public const int mix_name = 2131493238;
             public const int mnu_search = 2131493212;
             public const int newMixButton = 2131493213;
             public const int noMusicArrowImage = 2131493214;
@@ -108,7 +117,20 @@ namespace Nokia.Music.Client.Droid
             public const int nps_score_thumb = 2131493221;
             public const int nps_submit_button = 2131493222;
             public const int playMixButton = 2131493223;
+            public const int playerMinimize = 2131493239;
+            public const int playerPause = 2131493240;
+            public const int playerPlay = 2131493241;
+            public const int playerSkipback = 2131493242;
+            public const int playerSkipforward = 2131493243;
+            public const int player_artist_name = 2131493244;
+            public const int player_artwork = 2131493245;
+            public const int player_dislike = 2131493246;
+            public const int player_like = 2131493247;
+            public const int player_mix_name = 2131493248;
+            public const int player_skips_left = 2131493249;
+            public const int player_song_name = 2131493250;
             public const int relativeLayout_main = 2131493224;
+            public const int see_all = 2131493251;
             public const int tab_image_view = 2131493225;
             public const int textViewMusicPolicy = 2131493226;
             public const int textViewPrivacyPolicy = 2131493227;
@@ -117,6 +139,7 @@ namespace Nokia.Music.Client.Droid
             public const int txtPlayMeMessage = 2131493230;
             public const int txtPlayMeTitle = 2131493231;
             public const int txt_mixesCount = 2131493232;
+            public const int webView = 2131493252;
         }
 
         public partial class Layout
@@ -132,6 +155,7 @@ namespace Nokia.Music.Client.Droid
             public const int MainContainer = 2130903166;
             public const int Mixes = 2130903167;
             public const int OfflineRadioHelp = 2130903168;
+            public const int PlayerView = 2130903184;
             public const int Settings_NpsView = 2130903169;
             public const int TabIndicator = 2130903170;
             public const int V_UpgradeMandatory = 2130903171;
@@ -144,9 +168,14 @@ namespace Nokia.Music.Client.Droid
             public const int fragment_adoverlay = 2130903178;
             public const int fragment_offlineradio = 2130903179;
             public const int fragment_pivot_content = 2130903180;
+            public const int mixes_group = 2130903185;
+            public const int mixes_included_title = 2130903186;
+            public const int mixes_mix = 2130903187;
             public const int playme_item = 2130903181;
+            public const int playme_view = 2130903188;
             public const int row_playlistTracks = 2130903182;
             public const int sharepopup = 2130903183;
+            public const int webview_activity = 2130903189;
         }
 
         public partial class Menu

@@ -19,6 +19,12 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
             // Runs first, so the assignments below override any of these properties it also sets.
             SetCommonProperties();
 
+            // The sign-in page is on the music service, so it follows the service endpoint setting.
+            if (MusicServiceEndpoint.BaseUrl != null)
+            {
+                AuthLoginUrl = MusicServiceEndpoint.BaseUrl.TrimEnd('/') + "/1.x/authorize";
+            }
+
             ConsumerKey = "YOUR_CONSUMER_KEY";
             ConsumerSecret = "YOUR_CONSUMER_SECRET";
             // Prefers the API logger when an error log store is registered. Lazy defers resolving

@@ -23,6 +23,7 @@ using Nokia.Music.Features.Player;
 using Nokia.Music.Features.Playables;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Playlists.PlaylistProviders;
+using Nokia.Music.Features.Playlists.Types;
 using Nokia.Music.Features.Utilities.Logging;
 using Nokia.Music.Types;
 using IPlaylistProvider = Nokia.Music.Features.Playlists.PlaylistProviders.IPlaylistProvider;
@@ -457,7 +458,7 @@ namespace Nokia.Music.Droid.Backgroundaudio
         {
             // update notification content
             PlayerNotification.UpdatePlayState(PlayerState);
-            NotificationManager.ShowNotification(PlayerNotification, showAsHeadsup: this.PlayerState == PlayerState.Playing);
+            NotificationManager.ShowNotification(PlayerNotification, isForeground: this.PlayerState == PlayerState.Playing);
 
             Logger.Info(this, "OnPlayerStateChanged, State: {0}", PlayerState);
             // When Stopped, listeners receive cleared details instead of the last item.
@@ -577,10 +578,10 @@ namespace Nokia.Music.Droid.Backgroundaudio
                 // The notification is shown after each update, so the text appears before the
                 // artwork download finishes. Neither update is awaited.
                 PlayerNotification.UpdatePlaylistItemAsync(PlaylistItem);
-                this.NotificationManager.ShowNotification(this.PlayerNotification, showAsHeadsup: false);
+                this.NotificationManager.ShowNotification(this.PlayerNotification, isForeground: false);
 
                 PlayerNotification.UpdateArtworkAsync(PlaylistItem.Artwork);
-                this.NotificationManager.ShowNotification(this.PlayerNotification, showAsHeadsup: false);
+                this.NotificationManager.ShowNotification(this.PlayerNotification, isForeground: false);
 
                 UpdateLockscreenMetadataAsync();
             }

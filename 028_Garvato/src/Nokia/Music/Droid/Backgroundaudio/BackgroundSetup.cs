@@ -93,7 +93,7 @@ namespace Nokia.Music.Droid.Backgroundaudio
             Mvx.LazyConstructAndRegisterSingleton<IDeviceLocation, AndroidDeviceLocation>();
             Mvx.RegisterType<IHasher, AndroidHasher>();
             // Registers Variants under each interface it implements, sharing one lazy instance.
-            Mvx.RegisterAsLazySingleton(new[] { typeof(Variants) }.AsInterfaces());
+            new[] { typeof(Variants) }.AsInterfaces().RegisterAsLazySingleton();
 
             // One instance is registered under two types, so both resolve to the same settings
             // object that OnResolveMusicClient later gives an auth header provider.
@@ -152,7 +152,7 @@ namespace Nokia.Music.Droid.Backgroundaudio
             Mvx.RegisterType<IAnalyticsSettings, AnalyticsSettings>();
 
             Mvx.RegisterType<IAnonAccountModel, AnonAccountModel>();
-            Mvx.RegisterSingleton<IAuthHeaderDataProvider>(() => new AccountInfo(Mvx.Resolve<IAnonAuthenticationHasher>()));
+            Mvx.RegisterSingleton<IAuthHeaderDataProvider>(() => new Nokia.Music.Features.Environment.AccountInfo(Mvx.Resolve<IAnonAuthenticationHasher>()));
 
             // Passes null for the fourth argument and the numbers 10, 100 and 1500 for the last
             // three. The device details object must also implement INetworkStatus, or this cast
@@ -230,7 +230,7 @@ namespace Nokia.Music.Droid.Backgroundaudio
             Mvx.RegisterType<IPlayableFactory, PlayableFactory>();
             Mvx.RegisterType<IPlayableRestore, PlayableRestore>();
 
-            Mvx.RegisterAsLazySingleton(new[] { typeof(TasteProfile) }.AsInterfaces());
+            new[] { typeof(TasteProfile) }.AsInterfaces().RegisterAsLazySingleton();
 
             // RegisterType with a factory gives a new UserConfig on each resolve, unlike the
             // singletons around it.
@@ -249,11 +249,11 @@ namespace Nokia.Music.Droid.Backgroundaudio
             _musicClient ??= OnResolveMusicClient;
             Mvx.LazyConstructAndRegisterSingleton(_musicClient);
 
-            Mvx.RegisterAsLazySingleton(new[] { typeof(AccountInfo) }.AsInterfaces());
+            new[] { typeof(Nokia.Music.Features.Environment.AccountInfo) }.AsInterfaces().RegisterAsLazySingleton();
             // IDispatcher was registered earlier as ApplicationDispatcher; this later registration
             // replaces it, so resolves after this point get a SimpleDispatcher singleton.
             Mvx.LazyConstructAndRegisterSingleton<IDispatcher, SimpleDispatcher>();
-            Mvx.RegisterAsLazySingleton(new[] { typeof(CurrentStoreConfiguration) }.AsInterfaces());
+            new[] { typeof(CurrentStoreConfiguration) }.AsInterfaces().RegisterAsLazySingleton();
 
             Mvx.RegisterType<IErrorLogProcessor, ErrorLogProcessor>();
             Mvx.RegisterType<IEnhancedLoggingLogSender, EnhancedLoggingLogSender>();
@@ -285,8 +285,8 @@ namespace Nokia.Music.Droid.Backgroundaudio
             return string.Format(
                 CultureInfo.InvariantCulture,
                 "{0:yyyy-MM-dd hh:mm:ss.ffff} ({1})|BackgroundAudio|{2}|{3}|{4}|{5}",
-                ServerTime.UtcNow,
-                ServerTime.Offset,
+                Nokia.Music.Features.Utilities.Timers.ServerTime.UtcNow,
+                Nokia.Music.Features.Utilities.Timers.ServerTime.Offset,
                 threadId,
                 callerName,
                 level.ToString().ToUpperInvariant(),

@@ -22,5 +22,11 @@ namespace Nokia.Music.Features.Download
       Failed = PermanentFail,
       Cancelled = 10,
       Paused = 11,
+      InProgress = Downloading,
+      Missing = 12,
+      Moved = 13,
+      OnExternalDevice = 14,
+      Error = 15,
+      DataError = 16,
    }
 }

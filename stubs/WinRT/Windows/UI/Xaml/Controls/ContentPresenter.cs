@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using Windows.UI.Xaml.Markup;
 using StandIn.WinRT;
+using StandIn.Xaml.Core;
 
 namespace Windows.UI.Xaml.Controls
 {
@@ -15,11 +16,11 @@ namespace Windows.UI.Xaml.Controls
         public static readonly DependencyProperty ContentTemplateProperty =
             DependencyProperty.Register("ContentTemplate", typeof(DataTemplate), typeof(ContentPresenter), new PropertyMetadata(null, OnChanged));
 
-        private readonly ContentHost _host;
+        private readonly ContentHost<UIElement> _host;
 
         public ContentPresenter()
         {
-            _host = new ContentHost(this);
+            _host = new ContentHost<UIElement>(this);
         }
 
         public object Content

@@ -196,7 +196,7 @@ namespace Windows.UI.Xaml.Controls
             _templateApplied = true;
             if (Template == null && ReadLocalValue(StyleProperty) == DependencyProperty.UnsetValue)
             {
-                StandIn.WinRT.DefaultStyles.Apply(this, DefaultStyleKey);
+                ApplyDefaultStyle(DefaultStyleKey);
             }
             var template = Template;
             if (template != null)
@@ -204,7 +204,7 @@ namespace Windows.UI.Xaml.Controls
                 var root = template.CreateContent() as UIElement;
                 if (root != null)
                 {
-                    StandIn.WinRT.TemplateSupport.MarkTemplated(root, this);
+                    root.MarkTemplated(this);
                     TemplateRoot = root;
                     root.SetVisualParent(this);
                 }

@@ -12,7 +12,7 @@ namespace System.Windows.Media.Imaging
         public void SetSource(Stream streamSource)
         {
             if (streamSource == null) throw new ArgumentNullException(nameof(streamSource));
-            StandIn.WindowsPhone.ImageSize.Read(streamSource, out int width, out int height);
+            StandIn.Xaml.Core.ImageSize.Read(streamSource, out int width, out int height);
             PixelWidth = width;
             PixelHeight = height;
         }

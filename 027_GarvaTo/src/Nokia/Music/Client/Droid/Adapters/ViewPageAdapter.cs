@@ -74,39 +74,16 @@ namespace Nokia.Music.Client.Droid.Adapters
         public override Java.Lang.Object InstantiateItem(ViewGroup container, int position)
         {
             var tab = Tabs.ElementAt(position);
-            var view =
-                base.InstantiateItem(container, position) as FragmentBase
-                ??
-                (FragmentBase) base.InstantiateItem(container, position);
+            var view = (Cirrious.MvvmCross.Droid.Fragging.Fragments.MvxFragment)base.InstantiateItem(container, position);
 
-            // The request is set only when the fragment has no data context yet, so a reused
-            // fragment keeps its existing view model.
-            if (view.DataContext == null)
+            // The view model is loaded only when the fragment has none yet, so a reused fragment
+            // keeps its existing view model.
+            if (view.ViewModel == null && tab.ViewModelRequest != null)
             {
-                view.Request = tab.ViewModelRequest;
+                view.ViewModel = Mvx.Resolve<IMvxViewModelLoader>().LoadViewModel(tab.ViewModelRequest, null);
             }
+
             return view;
-        }
-
-        public override void RestoreState(IParcelable state, ClassLoader loader)
-        {
-            base.RestoreState(state, loader); 
-            
-            // This is called when the app is in the background and then returns to the foreground. The fragments are recreated upon resume.
-            // Assign the ViewModelRequest back after the fragments are restored.
-            if ((_fragmentManager.Fragments != null) 
-                && Tabs != null 
-                && (Tabs.Count() == _fragmentManager.Fragments.Count))
-            {
-                for (int i = 0; i < _fragmentManager.Fragments.Count; i++)
-                {            
-                   var tab = Tabs.ElementAt(i);
-
-                   var fragment = ((FragmentBase)_fragmentManager.Fragments[i]);
-                   // Apply the tab view model request to this fragment
-                   fragment.Request = tab.ViewModelRequest;
-                } 
-            } 
         }
     }
 }

@@ -83,17 +83,17 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
             }
             else if (args.Message == "ssl_trust_failure")
             {
-                SetResult(new AuthenticationResult(AuthStatus.NotTrustedServer, string.Empty));
+                SetResult(new AuthenticationResult(AuthStatus.NotTrustedServer, string.Empty, null));
             }
             else if (args.Message == "access_denied")
             {
                 // User clicked deny.
-                SetResult(new AuthenticationResult(AuthStatus.UserNotAuthorised, string.Empty));
+                SetResult(new AuthenticationResult(AuthStatus.UserNotAuthorised, string.Empty, null));
             }
             else if (args.Message == "invalid_age")
             {
                 // User is not old enough.
-                SetResult(new AuthenticationResult(AuthStatus.UserIsNotOldEnough, string.Empty));
+                SetResult(new AuthenticationResult(AuthStatus.UserIsNotOldEnough, string.Empty, null));
             }
             else
             {

@@ -16,6 +16,11 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
 
         public string Code { get; private set; }
 
+        /// <summary>
+        /// The user agent the sign-in page is loaded with.
+        /// </summary>
+        public string UserAgent { get; set; }
+
         public AndroidAuthenticator(string clientId, string scope, Uri authorizeUrl, Uri redirectUrl, GetUsernameAsyncFunc getUsernameCallback = null) :
             base(clientId, scope, authorizeUrl, redirectUrl, getUsernameCallback)
         {

@@ -28,15 +28,15 @@ namespace Nokia.Music.Client.Droid.Views
             linkPrivacy.TextFormatted = Strings.Translation.C_PrivacyPolicyLink.ToHtmlUnderline();
             // handledInView: true leaves the link click to the view itself. The control is
             // registered for analytics only.
-            linkPrivacy.RegisterNavigationControl(NavigationControl.ExploreAboutPrivacyPolicyExternalLink, handledInView: true);
+            linkPrivacy.RegisterNavigationControl(NavigationControl.ExploreAboutPrivacyPolicyExternalLink, isEndPoint: true);
 
             var linkTerms = (TextView)FindViewById(Resource.Id.textViewTerms);
             linkTerms.TextFormatted = Strings.Translation.C_ServiceTermsLink.ToHtmlUnderline();
-            linkTerms.RegisterNavigationControl(NavigationControl.ExploreAboutTermsOfUseExternalLink, handledInView: true);
+            linkTerms.RegisterNavigationControl(NavigationControl.ExploreAboutTermsOfUseExternalLink, isEndPoint: true);
 
             var linkMusicPrivacy = (TextView)FindViewById(Resource.Id.textViewMusicPolicy);
             linkMusicPrivacy.TextFormatted = Strings.Translation.C_MusicPrivacyPolicyLink.ToHtmlUnderline();
-            linkMusicPrivacy.RegisterNavigationControl(NavigationControl.ExploreAboutMusicPrivacyPolicyExternalLink, handledInView: true);
+            linkMusicPrivacy.RegisterNavigationControl(NavigationControl.ExploreAboutMusicPrivacyPolicyExternalLink, isEndPoint: true);
         }
 
         /// <summary>

@@ -287,10 +287,10 @@ namespace Nokia.Music.Client.Droid.Views
             {
                 var viewDispatcher = Mvx.Resolve<IMvxViewDispatcher>();           
                 
-                appInitialisation.RegisterDeeplinkNavigation(() => viewDispatcher.ShowViewModel(new MvxViewModelRequest(_viewModel.GetType(), new MvxBundle(), new MvxBundle(), new MvxRequestedBy(MvxRequestedByType.Bookmark))));
+                appInitialisation.RegisterDeeplinkNavigation(() => viewDispatcher.ShowViewModel(new MvxViewModelRequest(_viewModel.GetType(), new MvxBundle(), new MvxBundle(), MvxRequestedBy.Bookmark)));
 
                 viewDispatcher = Mvx.Resolve<IMvxViewDispatcher>();
-                viewDispatcher.ShowViewModel(new MvxViewModelRequest<AppStartupViewModel>(new MvxBundle(), new MvxBundle(), new MvxRequestedBy(MvxRequestedByType.Bookmark)));
+                viewDispatcher.ShowViewModel(new MvxViewModelRequest<AppStartupViewModel>(new MvxBundle(), new MvxBundle(), MvxRequestedBy.Bookmark));
             }
             
             // Subscribed on resume and removed in OnPause, so title updates only reach a visible

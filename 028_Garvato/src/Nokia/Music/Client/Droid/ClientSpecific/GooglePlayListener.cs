@@ -10,6 +10,7 @@ using Android.Gms.Location;
 using Nokia.Music.Types;
 using Android.OS;
 using Nokia.Music.Features.Utilities.Logging;
+using Nokia.Music.Droid.Backgroundaudio.ClientSpecific;
 
 namespace Nokia.Music.Client.Droid.ClientSpecific
 {

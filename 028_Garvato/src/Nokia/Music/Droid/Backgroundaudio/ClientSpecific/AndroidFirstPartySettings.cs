@@ -27,7 +27,7 @@ namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
                 ? Nokia.Music.Features.Utilities.Logging.Logger.LoggerInstance
                 : (ILogger)new ApiLogger(new Lazy<IErrorLogStore>(Mvx.Resolve<IErrorLogStore>));
 
-            NotificationClientType = Commands.Inbox.NotificationClientType.Android;
+            NotificationClientType = Nokia.Music.Private.Commands.Inbox.NotificationClientType.Android;
             ViewsPlatform = "android";
 
             // User Agent

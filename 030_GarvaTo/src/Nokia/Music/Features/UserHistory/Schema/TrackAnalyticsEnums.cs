@@ -210,6 +210,9 @@ namespace Nokia.Music.Features.UserHistory.Schema
         TopHeaderTimeElapsed = 158,
         TourNextControlButton = 159,
         TourSkipControlButton = 160,
+        // Members the callers name that this enum lacked, added after the existing ones.
+        PlayMeIgnoreSong = 161,
+        PlayMePlayPause = 162,
     };
 
     // Enum to indicate when the item was played from (from top menu, search or deep link from another app)

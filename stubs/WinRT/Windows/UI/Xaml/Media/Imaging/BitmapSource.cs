@@ -20,7 +20,7 @@ namespace Windows.UI.Xaml.Media.Imaging
         public void SetSource(Stream streamSource)
         {
             if (streamSource == null) throw new ArgumentNullException(nameof(streamSource));
-            StandIn.WinRT.ImageSize.Read(streamSource, out int width, out int height);
+            StandIn.Xaml.Core.ImageSize.Read(streamSource, out int width, out int height);
             PixelWidth = width;
             PixelHeight = height;
         }

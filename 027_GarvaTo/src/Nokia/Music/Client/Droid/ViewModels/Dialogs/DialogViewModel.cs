@@ -77,17 +77,7 @@ namespace Nokia.Music.Client.Droid.ViewModels.Dialogs
                 // previous one.
                 MessageBoxResult = new MessageBoxResult();
 
-                // Upsell dialogs with two or more parts show the first two in separate fields; any
-                // later parts are ignored.
-                if (MessageBoxInfo.ShowUpsellDialog && MessageBoxInfo.MessageBody != null && MessageBoxInfo.MessageBody.Length > 1)
-                {
-                    CombinedMessageBody = MessageBoxInfo.MessageBody[0];
-                    BottomMessageBody = MessageBoxInfo.MessageBody[1];
-                }
-                else
-                {
-                    CombinedMessageBody = PrepareMessageBody(MessageBoxInfo.MessageBody);
-                }
+                CombinedMessageBody = PrepareMessageBody(MessageBoxInfo.MessageBody);
 
                 CheckBoxLabel = MessageBoxInfo.CheckBoxLabel;
 

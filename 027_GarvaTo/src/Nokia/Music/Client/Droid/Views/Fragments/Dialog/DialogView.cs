@@ -53,9 +53,7 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Dialog
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            // The upsell flag is read before inflation to pick the layout; the same flag later
-            // decides the bindings and the button re-layout, so all three always agree.
-            var view = this.BindingInflate(DialogViewModel.MessageBoxInfo.ShowUpsellDialog ? Resource.Layout.DialogUpsell : Resource.Layout.Dialog, container);
+            var view = this.BindingInflate(Resource.Layout.Dialog, container);
             return view;
         }
 
@@ -95,12 +93,8 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Dialog
                 };
             }
 
-            if (!DialogViewModel.MessageBoxInfo.ShowUpsellDialog)
-            {
-                // Button wrapping is known only after layout; the upsell layout skips this check
-                // entirely.
-                View.ViewTreeObserver.GlobalLayout += OnGlobalLayout;
-            }
+            // Button wrapping is known only after layout.
+            View.ViewTreeObserver.GlobalLayout += OnGlobalLayout;
         }
 
         private void OnGlobalLayout(object sender, EventArgs e)
@@ -208,13 +202,7 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Dialog
         {
             var set = this.CreateBindingSet<DialogView, DialogViewModel>();
             set.Bind(DialogTitle).To(vm => vm.MessageBoxInfo.MessageTitle);
-            if (DialogViewModel.MessageBoxInfo.ShowUpsellDialog)
-            {
-                set.Bind(DialogBottomMessage).To(vm => vm.BottomMessageBody);
-            }
-            set.Bind(DialogFooter).For(v => v.Text).To(vm => vm.MessageBoxInfo.Footer);
-            // The footer and the negative button are shown only when their text is not null.
-            set.Bind(DialogFooter).For(v => v.Visibility).To(vm => vm.MessageBoxInfo.Footer).WithConversion(new NullToVisibilityConverter());
+            // The negative button is shown only when its text is not null.
             set.Bind(DialogMessage).To(vm => vm.CombinedMessageBody);
             set.Bind(PositiveButton).For(v => v.Text).To(vm => vm.MessageBoxInfo.PositiveButtonLabel);
             set.Bind(NegativeButton).For(v => v.Text).To(vm => vm.MessageBoxInfo.NegativeButtonLabel);

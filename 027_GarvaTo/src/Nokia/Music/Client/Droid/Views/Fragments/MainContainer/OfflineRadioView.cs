@@ -16,6 +16,7 @@ using System;
 using Android.Util;
 using Nokia.Music.Features.Download;
 using Nokia.Music.Features.Types.Radio;
+using DownloadStatus = Nokia.Music.Features.Download.DownloadStatus;
 
 #pragma warning disable 1591
 

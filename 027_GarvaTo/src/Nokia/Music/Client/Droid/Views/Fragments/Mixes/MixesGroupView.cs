@@ -60,12 +60,12 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Mixes
             {
                 _recyclerView.RegisterNavigationControl(NavigationControl.GarvaToMixGroup);
                 
-                var tag = v.Tag.FromJavaObjectWrapper<MixGroup>();
+                var tag = ((JavaObjectWrapper<MixGroup>)v.Tag).FromJavaObjectWrapper();
                 this.MixesViewModel.RadioGroupDrilldownCommand.Execute(tag);
             }
             else
             {
-                var mix = v.Tag.FromJavaObjectWrapper<Mix>();
+                var mix = ((JavaObjectWrapper<Mix>)v.Tag).FromJavaObjectWrapper();
                 _selectedMix = mix;
                 MixesViewModel.SetNavigationPageName(NavigationPage.Mix);
                 MixesViewModel.NavigationAnalyticsCollector.RegisterSubpageNavigation(NavigationPage.Mix, NavigationSubPage.ListeningDetails);
@@ -82,7 +82,7 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Mixes
             
             if (this._selectedMix != null)
             {
-                var mix = Mix.FromJTokenPrivate(_selectedMix.ToJToken(), null);
+                var mix = Mix.FromJTokenPrivate(_selectedMix.ToJToken(false), null);
                 _selectedMix = null;
                 
                 // The task is not awaited, so the caller returns at once and any exception stays

@@ -1,9 +1,9 @@
 // Stand-in support: reads the pixel size of a PNG or JPEG stream (images are not decoded or drawn).
 using System.IO;
 
-namespace StandIn.WindowsPhone
+namespace StandIn.Xaml.Core
 {
-    internal static class ImageSize
+    public static class ImageSize
     {
         public static void Read(Stream stream, out int width, out int height)
         {
