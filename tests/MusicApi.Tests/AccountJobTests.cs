@@ -74,12 +74,13 @@ namespace MusicApi.Tests
             var client = this._service.Client();
             var signInUri = client.GetAuthenticationUri(Scope.ReadUserPlayHistory);
             string code;
-            using (var browser = new HttpClient())
+            using (var browser = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }))
             {
                 var refused = await browser.PostAsync(signInUri, Form("listener@example.org", "wrong"));
-                Assert.Equal(HttpStatusCode.Unauthorized, refused.StatusCode);
+                Assert.Contains("Wrong username or password", await refused.Content.ReadAsStringAsync());
                 var accepted = await browser.PostAsync(signInUri, Form("listener@example.org", "open-sesame"));
-                code = (string)JObject.Parse(await accepted.Content.ReadAsStringAsync())["code"];
+                Assert.Equal(HttpStatusCode.Found, accepted.StatusCode);
+                code = System.Web.HttpUtility.ParseQueryString(accepted.Headers.Location.Query)["code"];
             }
 
             Assert.Null(await client.GetAuthenticationTokenAsync("secret", "not-a-code"));
