@@ -30,9 +30,9 @@ namespace Nokia.Entertainment.Music.Client
         extension(Artist artist)
         {
             /// <summary>
-            /// The artist's full-size images.
+            /// The artist's full-size images: its largest thumbnail (the panorama pictures are listed apart).
             /// </summary>
-            public List<Uri> FullImageUriList => artist.PanoramaImageUriList ?? new List<Uri>();
+            public List<Uri> FullImageUriList => artist.Thumb320Uri != null ? new List<Uri> { artist.Thumb320Uri } : new List<Uri>();
         }
 
         extension(IPlaylistItem item)

@@ -58,7 +58,7 @@ namespace Nokia.DeviceHub
 
             if (this.Dismissed != null)
             {
-                this.Dismissed(this, new PinEntryControlChangedEventArgs(device, pinCode, choiceMade == MessageBoxResult.OK ? PinEntryControlChangedEventArgs.QueryResultType.Confirmed : PinEntryControlChangedEventArgs.QueryResultType.Cancelled));
+                this.Dismissed(this, new PinEntryControlChangedEventArgs(device, pinCode, choiceMade == MessageBoxResult.OK ? PinEntryControlChangedEventArgs.QueryResultType.Accepted : PinEntryControlChangedEventArgs.QueryResultType.Cancelled));
             }
         }
 
@@ -103,7 +103,7 @@ namespace Nokia.DeviceHub
                         messageBox.Dismiss();
                         if (this.Dismissed != null)
                         {
-                            this.Dismissed(this, new PinEntryControlChangedEventArgs(device, null, PinEntryControlChangedEventArgs.QueryResultType.Retry));
+                            this.Dismissed(this, new PinEntryControlChangedEventArgs(device, null, PinEntryControlChangedEventArgs.QueryResultType.TryAgain));
                         }
                         break;
                     case CustomMessageBoxResult.RightButton:

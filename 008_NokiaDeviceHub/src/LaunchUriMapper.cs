@@ -284,7 +284,7 @@ namespace Nokia.DeviceHub
         private bool ShowGetAppPopup(DeviceProperties.DeviceConfiguration devConfig)
         {
             DeviceProperties.ExternAction externAction = DeviceProperties.DeviceConfigurationExtensions.GetExternAction(devConfig);
-            bool showGetAppPopup = externAction != null && externAction.ExternActionType == DeviceProperties.ExternAction.ExternActionTypeVal.APPSTORE
+            bool showGetAppPopup = externAction != null && externAction.ExternActionType == DeviceProperties.ExternAction.ExternActionTypeVal.DedicatedAppLaunch
                                     && !string.IsNullOrEmpty(externAction.ExternActionValue);
             return showGetAppPopup;
         }
@@ -451,7 +451,7 @@ namespace Nokia.DeviceHub
                 EndPointReference = sn,
                 Properties = new Dictionary<string, string>(),
                 Services = new List<string>(),
-                Status = AvailabilityStatusType.Unknown
+                Status = AvailabilityStatusType.Available
             };
 
             capability.Properties.Add("connection-type", "nfc");
@@ -469,7 +469,7 @@ namespace Nokia.DeviceHub
                 FriendlyName = friendlyName,
                 Nickname = friendlyName,
                 Type = DeviceType.Gear,
-                Status = AvailabilityStatusType.Unknown,
+                Status = AvailabilityStatusType.Available,
                 Capabilities = new List<ICapability> { capability }
             };
 

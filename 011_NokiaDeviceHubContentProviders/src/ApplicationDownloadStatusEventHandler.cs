@@ -19,9 +19,7 @@ namespace Nokia.DeviceHub.ContentProviders
         PromotedAppsDownloaded,
         Failed,
         Canceling,
-        Cancelled,
-        AppsDownloadingStarted = Downloading,
-        AppsDownloadingInProgress = Downloading
+        Cancelled
     }
 
     public enum AppsDownloadType

@@ -30,8 +30,6 @@ namespace Nokia.DeviceHub.ContentProviders
     public enum DiscoverySpeed
     {
         HighSpeed,
-        LowSpeed,
-        FAST = HighSpeed,
-        SLOW = LowSpeed
+        LowSpeed
     }
 }

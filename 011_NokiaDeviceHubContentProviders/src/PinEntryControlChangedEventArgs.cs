@@ -29,14 +29,7 @@ namespace Nokia.DeviceHub.ContentProviders
         {
             Cancelled,
             Accepted,
-            TryAgain,
-            Ok = Accepted,
-            Confirmed = Accepted,
-            SUCCESS = Accepted,
-            ResultPinCodeOK = Accepted,
-            Retry = TryAgain,
-            ResultPinCodeRetry = TryAgain,
-            Cancel = Cancelled
+            TryAgain
         }
 
     }

@@ -9,8 +9,6 @@ namespace Nokia.DeviceHub.Discovery
         /// The two discovery modes callers can ask a discoverer for.
         /// </summary>
         Periodic,
-        Continuous,
-        NetworkBased = Periodic,
-        BlueTooth = Continuous
+        Continuous
     };
 }

@@ -14,7 +14,6 @@ namespace Nokia.DeviceHub.Models
         Paired,
         Unavailable,
         Present,
-        Unknown,
         NotPresent,
         Stable,
         PairedNotAvailable,
@@ -38,7 +37,6 @@ namespace Nokia.DeviceHub.Models
         D2DAttending,
         ChargingFull,
         Charging,
-        Attending = Paired,
         AVAILABLE_PAIRED
     }
 }

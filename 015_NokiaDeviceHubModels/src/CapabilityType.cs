@@ -11,12 +11,6 @@ namespace Nokia.DeviceHub.Models
         Ws,
         Bluetooth,
         BLE,
-        NFC,
-        Bluetooth_Classic = Bluetooth,
-        BluetoothClassic = Bluetooth,
-        BTClassic = Bluetooth,
-        Bluetooth_BLE = BLE,
-        Ble = BLE,
-        BTLE = BLE
+        NFC
     }
 }

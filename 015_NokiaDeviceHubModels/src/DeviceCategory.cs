@@ -19,7 +19,6 @@ namespace Nokia.DeviceHub.Models
         Keyboards,
         CarKits,
         Fitness,
-        Chargers,
-        Others
+        Chargers
     }
 }

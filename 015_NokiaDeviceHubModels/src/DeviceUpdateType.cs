@@ -8,12 +8,6 @@ namespace Nokia.DeviceHub.Models
         Discovery,
         AvailabilityOfExisting,
         NameChange,
-        BLEDataChange,
-        DiscoveryUpdate = Discovery,
-        MajorUpdate = Discovery,
-        DetailsUpdate = AvailabilityOfExisting,
-        ServiceUpdate = AvailabilityOfExisting,
-        Name = NameChange,
-        Data = BLEDataChange
+        BLEDataChange
     }
 }

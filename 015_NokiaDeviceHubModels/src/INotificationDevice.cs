@@ -64,8 +64,6 @@ namespace Nokia.DeviceHub.Models
     public enum TimeType
     {
         StartTime,
-        EndTime,
-        NightModeStartTime = StartTime,
-        NightModeEndTime = EndTime
+        EndTime
     }
 }

@@ -10,12 +10,6 @@ namespace Nokia.DeviceHub.Models
         /// </summary>
         eClientDeviceStateChanged = 0,
         eSignalStrengthChanged,
-        eAdvertisingDataChanged,
-        Classic = eClientDeviceStateChanged,
-        PairedDevice = eClientDeviceStateChanged,
-        SignalStrength = eSignalStrengthChanged,
-        BluetoothLe = eAdvertisingDataChanged,
-        Advertising = eAdvertisingDataChanged,
-        AdvertisementBle = eAdvertisingDataChanged
+        eAdvertisingDataChanged
     }
 }

@@ -18,8 +18,7 @@ namespace Nokia.DeviceHub.Service
         /// <summary>
         /// Connection failed
         /// </summary>
-        ConnectionFailed,
-        STATE_DEVICE_CONNECTING = Connecting
+        ConnectionFailed
     }
 
     /// <summary>
@@ -35,7 +34,6 @@ namespace Nokia.DeviceHub.Service
         /// <summary>
         /// Fail
         /// </summary>
-        Fail,
-        STATUS_FAILURE = Fail
+        Fail
     }
 }

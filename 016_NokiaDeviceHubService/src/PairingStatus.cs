@@ -9,9 +9,6 @@ namespace Nokia.DeviceHub.Service
 
         Failure,
 
-        Cancelled,
-        PAIRING_SUCCESS = Success,
-        PAIRING_FAILED = Failure,
-        Fail = Failure
+        Cancelled
     }
 }

@@ -41,6 +41,7 @@ namespace Nokia.Media.MusicClient
             RootFrame = new EnhancedPhoneApplicationFrame();
             RootFrame.UriMapper = (UriMapperBase)Resources["ProtocolMapper"];
             RootFrame.Navigated += CompleteInitializePhoneApplication;
+            RootFrame.Navigated += StartDelayedComponents;
             RootFrame.NavigationFailed += RootFrame_NavigationFailed;
             _phoneApplicationInitialized = true;
         }
@@ -56,6 +57,24 @@ namespace Nokia.Media.MusicClient
             }
 
             RootFrame.Navigated -= CompleteInitializePhoneApplication;
+        }
+
+        /// <summary>
+        /// The rest of the app (account, downloads, push notifications, voice commands, the update check) starts once
+        /// the kernel has loaded and a page of the app proper is shown (not the landing page or the welcome prompt).
+        /// </summary>
+        private void StartDelayedComponents(object sender, NavigationEventArgs e)
+        {
+            if (!KernelLoader.HasLoaded || e.Content is Pages.LandingPage || e.Content is Pages.FTU.WelcomePrompt)
+            {
+                return;
+            }
+
+            RootFrame.Navigated -= StartDelayedComponents;
+            if (!KernelLoader.HasDelayLoaded)
+            {
+                RootFrame.Dispatcher.BeginInvoke(KernelLoader.InitialiseDelayedComponents);
+            }
         }
 
         private void Application_Launching(object sender, LaunchingEventArgs e)

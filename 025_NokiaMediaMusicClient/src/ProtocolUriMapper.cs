@@ -13,12 +13,25 @@ namespace Nokia.Media.MusicClient
     /// routes what the link asks for: "{scheme}:radiomixes" opens the radio mixes, any query parameters of the link
     /// (a playback request, a redirect) go to the landing page as they are. Links of other protocols are not the
     /// app's (not mapped); other URIs are left as they are.
+    /// Until the user has been through the welcome prompt (first run, or a new privacy agreement), the pages a launch
+    /// opens (the home page, and the voucher and search pages voice commands and links open) are mapped to the welcome
+    /// prompt, which continues to the page asked for (FirstTimeUseViewModel.ExitFtuPage); a playback request a launch
+    /// brings to the landing page is kept for the welcome prompt to start (FirstTimeUseViewModel.PlaybackSettings).
     /// </summary>
     public class ProtocolUriMapper : UriMapperBase
     {
         private const string ProtocolPath = "/Protocol";
         private const string LaunchUriKey = "encodedLaunchUri";
         private const string LandingPage = "/Pages/LandingPage.xaml";
+        private const string WelcomePrompt = "/Pages/FTU/WelcomePrompt.xaml";
+        private const string PlayerPage = "/Pages/Player/Player.xaml";
+
+        private static readonly string[] WelcomeExitPages =
+        {
+            "/Pages/Main/MainPage.xaml",
+            "/Pages/Settings/RedeemVoucher.xaml",
+            "/Pages/Store/SearchResults.xaml"
+        };
 
         private IList<string> _schemes;
 
@@ -35,11 +48,66 @@ namespace Nokia.Media.MusicClient
         public override Uri MapUri(Uri uri)
         {
             bool mapped;
-            return MapUri(uri, out mapped);
+            Uri target = MapUri(uri, out mapped);
+            return target == null ? null : MapFirstRun(target);
         }
 
         /// <param name="uriMapped">True when the URI is a launch by one of the app's protocols.</param>
         public Uri MapUri(Uri uri, out bool uriMapped)
+        {
+            return MapProtocol(uri, out uriMapped);
+        }
+
+        private static Uri MapFirstRun(Uri target)
+        {
+            string text = target.OriginalString;
+            int queryStart = text.IndexOf('?');
+            string path = queryStart < 0 ? text : text.Substring(0, queryStart);
+            bool exitPage = WelcomeExitPages.Contains(path, StringComparer.OrdinalIgnoreCase);
+            if (!exitPage && !string.Equals(path, LandingPage, StringComparison.OrdinalIgnoreCase))
+            {
+                return target;
+            }
+
+            var firstTimeUse = DependencyInjection.ViewModelLocator.FirstTimeUseViewModel;
+            if (!firstTimeUse.ShowWelcomePrompt)
+            {
+                return target;
+            }
+
+            if (!exitPage)
+            {
+                IDictionary<string, string> query = Query(text);
+                if (Models.InitiatePlayback.InitiatePlaybackModel.IsPlaybackRequired(query))
+                {
+                    firstTimeUse.PlaybackSettings = query;
+                }
+
+                return target;
+            }
+
+            firstTimeUse.ExitFtuPage = firstTimeUse.PlaybackSettings != null ? PlayerPage : text;
+            return new Uri(WelcomePrompt, UriKind.Relative);
+        }
+
+        private static IDictionary<string, string> Query(string uri)
+        {
+            var values = new Dictionary<string, string>();
+            int start = uri.IndexOf('?');
+            if (start >= 0)
+            {
+                foreach (var pair in uri.Substring(start + 1).Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    int equals = pair.IndexOf('=');
+                    string key = Uri.UnescapeDataString(equals < 0 ? pair : pair.Substring(0, equals));
+                    values[key] = equals < 0 ? string.Empty : Uri.UnescapeDataString(pair.Substring(equals + 1));
+                }
+            }
+
+            return values;
+        }
+
+        private Uri MapProtocol(Uri uri, out bool uriMapped)
         {
             uriMapped = false;
             if (uri == null)

@@ -30,7 +30,7 @@ namespace Nokia.Service.Analytics
         private readonly IList<string> _loggedLifetimeEvents = new List<string>();
         private IAnalyticsEngine _analyticsEngine;
         private LogLevel _recordingLevel;
-        private string _lastViewName = string.Empty;
+        private string _lastViewName = "Loading"; // the screen Initialise starts the session on; 022 refuses an empty one
 
         /// <summary>
         /// Initializes a new instance of the <see cref="AnalyticsCollector" /> class.

@@ -16,7 +16,7 @@ namespace AnalyticsCollector
     /// The analytics backend on 127.0.0.1. GET /nac/analyticsEnabler answers the configuration
     /// request with configuration.json, whose upload address "{collector}" is this server; POST
     /// /collect receives an upload (a deflated "e=" form holding the JSON envelope), counts it and
-    /// keeps the last batches. GET /stats shows the counts.
+    /// keeps the last batches. GET /stats shows the counts, GET /events the kept batches' event names.
     /// </summary>
     public sealed class CollectorServer : IDisposable
     {
@@ -170,6 +170,15 @@ namespace AnalyticsCollector
                     Answer(context.Response, HttpStatusCode.OK, "application/json", string.Format(
                         "{{\"configurationRequests\":{0},\"uploads\":{1},\"events\":{2},\"rejected\":{3}}}",
                         ConfigurationRequests, UploadCount, EventCount, RejectedUploads));
+                }
+            }
+            else if (request.HttpMethod == "GET" && path == "/events")
+            {
+                lock (sync)
+                {
+                    // The event names of the kept batches, one batch a line (oldest first).
+                    Answer(context.Response, HttpStatusCode.OK, "text/plain",
+                        string.Concat(batches.Select(b => string.Join(" ", b.EventNames) + "\n")));
                 }
             }
             else

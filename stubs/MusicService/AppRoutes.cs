@@ -155,24 +155,40 @@ namespace MusicService
                 { "offerings", new JArray(((JArray)this._catalogue.Data["offerings"]).Cast<JObject>().Where(o => !(bool)o["freetrial"]).Select(o => new JObject
                     {
                         { "id", o["id"] },
-                        { "name", o["type"] },
+                        { "name", o["name"] ?? o["type"] },
                         { "type", "unlimitedmusic" },
-                        { "freetrial", new JObject { { "available", false } } },
-                        { "packages", new JArray(new JObject
+                        { "freetrial", FreeTrialJson(o) },
+                        { "packages", new JArray(((JArray)o["packages"] ?? new JArray(o)).Cast<JObject>().Select(p => new JObject
                             {
-                                { "id", (string)o["id"] + "-" + (string)o["membership"] },
-                                { "price", new JObject { { "value", o["price"] }, { "valueunit", o["currency"] } } },
-                                { "duration", o["membership"] }
-                            }) }
+                                { "id", (string)o["id"] + "-" + (string)p["membership"] },
+                                { "price", new JObject { { "value", p["price"] }, { "valueunit", o["currency"] }, { "formatted", FormattedPrice((string)o["currency"], (double)p["price"]) } } },
+                                { "duration", p["membership"] }
+                            })) }
                     })) }
             });
             var providers = (JArray)this._catalogue.Data["paymentproviders"];
-            slot("availableproviders", new JObject { { "available", providers }, { "supported", providers } });
+            slot("availableproviders", new JObject { { "available", providers }, { "supported", new JArray(providers.Select(p => (string)p["id"])) } });
             if (user != null)
             {
                 slot("profile", new JObject { { "userid", user.Id }, { "items", new JObject { { "name", user.Name } } } });
                 slot("tasteFavorites", new JObject { { "items", new JArray(user.Relationships.Select(r => relationshipJson(r.Key, r.Value, user))) } });
             }
+        }
+
+        /// <summary>The offering's free trial: the catalogue's free-trial offering of the same type, if any.</summary>
+        private JObject FreeTrialJson(JObject offering)
+        {
+            var trial = ((JArray)this._catalogue.Data["offerings"]).Cast<JObject>()
+                .FirstOrDefault(t => (bool)t["freetrial"] && (string)t["type"] == (string)offering["type"]);
+            return trial == null
+                ? new JObject { { "available", false } }
+                : new JObject { { "available", true }, { "canacquire", true }, { "duration", trial["membership"] } };
+        }
+
+        private static string FormattedPrice(string currency, double price)
+        {
+            var amount = price.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+            return currency == "GBP" ? "\u00a3" + amount : amount + " " + currency;
         }
 
         private JObject PlaylistJson(string id, string body)

@@ -36,6 +36,12 @@ namespace MusicService
             }
         }
 
+        /// <summary>An address on this stand-in (its base address followed by the path).</summary>
+        public string Address(string path)
+        {
+            return this._baseAddress() + path;
+        }
+
         public static Catalogue Load(Func<string> baseAddress)
         {
             using (var stream = typeof(Catalogue).Assembly.GetManifestResourceStream("MusicService.catalogue.json"))
@@ -131,6 +137,27 @@ namespace MusicService
             return thumbs;
         }
 
+        /// <summary>A premium offering (catalogue "offerings") as the service lists it.</summary>
+        public JObject OfferingJson(JObject offering)
+        {
+            return new JObject
+            {
+                { "id", offering["id"] },
+                { "type", offering["type"] },
+                { "freetrial", offering["freetrial"] },
+                { "price", new JObject { { "value", offering["price"] }, { "valueunit", offering["currency"] } } },
+                { "duration", new JObject { { "membership", offering["membership"] }, { "repeats", !(bool)offering["freetrial"] } } },
+                // The features the offering gives (the stand-in's tiers share one feature set).
+                { "features", this.Data["features"].DeepClone() }
+            };
+        }
+
+        /// <summary>The address of one of an item's pictures (e.g. an artist's "panorama1").</summary>
+        public string ImageUri(string id, string name)
+        {
+            return this._baseAddress() + "images/" + id + "/" + name + ".png";
+        }
+
         public JObject GenreJson(string genreId)
         {
             var genre = this.Find(this.Genres, genreId);
@@ -221,7 +248,7 @@ namespace MusicService
             return this._baseAddress() + "streams/" + trackId + "/" + quality + ".mp3";
         }
 
-        public JObject PlayableTrackJson(JObject track, int stationIndex)
+        public JObject PlayableTrackJson(JObject track, int stationIndex, string[] qualities = null)
         {
             var json = this.ProductJson(track, false);
             json["stationtrackindex"] = stationIndex;
@@ -230,6 +257,12 @@ namespace MusicService
                 { "standard", this._baseAddress() + "streams/" + track["id"] + "/standard.mp3" },
                 { "high", this._baseAddress() + "streams/" + track["id"] + "/high.mp3" }
             };
+            // A request naming its qualities ("quality=normal") gets only those sources.
+            if (qualities != null && qualities.Length > 0 && !qualities.Contains("high"))
+            {
+                ((JObject)json["sources"]).Remove("high");
+            }
+
             return json;
         }
 
@@ -280,8 +313,10 @@ namespace MusicService
                 { "city", venue["city"] },
                 { "country", venue["country"] },
                 { "postalcode", venue["postalcode"] },
+                { "phone", venue["phone"] },
                 { "latitude", venue["latitude"] },
                 { "longitude", venue["longitude"] },
+                { "uri", this._baseAddress() + "venues/" + (string)venue["id"] },
                 { "images", new JArray() }
             };
             if (distanceKm != null)

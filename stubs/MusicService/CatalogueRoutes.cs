@@ -213,7 +213,8 @@ namespace MusicService
                 case "products":
                     return ServiceResponse.Json(Paging.Page(request, this.ArtistProducts(request, (string)artist["id"])));
                 case "tweets":
-                    return ServiceResponse.Json(new JObject { { "items", new JArray() } });
+                    // The artist's tweets the catalogue holds (its "tweets"), else none.
+                    return ServiceResponse.Json(new JObject { { "items", artist["tweets"] ?? new JArray() } });
                 case "image":
                     return ServiceResponse.Bytes(Images.Png, "image/png");
                 default:
@@ -342,7 +343,7 @@ namespace MusicService
 
         /// <summary>
         /// mixes/: all mixes; mixes/groups/: groups; mixes/groups/{id}/: a group's mixes;
-        /// mixes/{id}/: one mix. Exclusive tags keep groups of those markets.
+        /// mixes/{id}/: one mix. Exclusive tags keep groups of those markets in the list of groups.
         /// </summary>
         public ServiceResponse Mixes(ServiceRequest request)
         {
@@ -359,8 +360,10 @@ namespace MusicService
                     return ServiceResponse.Json(Paging.Page(request, groups));
                 }
 
+                // A group asked for by id answers its mixes whatever the tags: the views list every group (the
+                // exclusive ones too), and the apps open a group from there.
                 var group = this._catalogue.Find(this._catalogue.MixGroups, groupId);
-                if (group == null || (group["exclusivetag"] != null && !tags.Contains((string)group["exclusivetag"])))
+                if (group == null)
                 {
                     return NotFound();
                 }
@@ -416,7 +419,7 @@ namespace MusicService
 
             var start = Math.Max(0, request.Int("startindex", 0));
             var count = request.Int("itemsperpage", Paging.DefaultItemsPerPage);
-            mixJson["items"] = new JArray(tracks.Skip(start).Take(count).Select((t, i) => this._catalogue.PlayableTrackJson(t, start + i)));
+            mixJson["items"] = new JArray(tracks.Skip(start).Take(count).Select((t, i) => this._catalogue.PlayableTrackJson(t, start + i, request.All("quality"))));
             return ServiceResponse.Json(mixJson);
         }
 
@@ -453,7 +456,14 @@ namespace MusicService
                     { "starttime", gig["starttime"] },
                     { "venue", this._catalogue.VenueJson(venue, distance) },
                     { "performers", new JArray(gig["performers"].Values<string>().Select(a => this._catalogue.ArtistJson(this._catalogue.Find(this._catalogue.Artists, a), false))) },
-                    { "providers", new JArray() }
+                    // A gig with tickets on sale has the service's own ticket desk as its provider.
+                    { "providers", (bool)gig["hastickets"]
+                        ? new JArray(new JObject
+                            {
+                                { "name", "Ticket desk" }, { "type", "tickets" }, { "primary", true },
+                                { "buylink", this._catalogue.Address("tickets/" + (string)gig["id"]) }, { "buylinkmobileenabled", true }
+                            })
+                        : new JArray() }
                 };
             };
 
@@ -531,8 +541,12 @@ namespace MusicService
                     slot("defaultfeatures", this._catalogue.Data["features"]);
                     slot("FeaturedCollections", newReleases);
                     slot("radioStations", stations);
-                    slot("premiumofferings", new JObject { { "items", new JArray() } });
-                    break;
+                    // The offerings a user can subscribe to (the tablet app buys from these).
+                    slot("premiumofferings", new JObject { { "items", new JArray(((JArray)this._catalogue.Data["offerings"]).Cast<JObject>().Select(o => this._catalogue.OfferingJson(o))) } });
+                    // The store's client configuration (the phone app's store settings: sharing, thumbs, store
+                    // button, download mechanism); its territory stands at the top of the answer.
+                    slot("config", this._catalogue.Data["clientconfig"]);
+                    return ServiceResponse.Json(new JObject { { "territory", request.Territory ?? "gb" }, { "slots", slots } });
                 case "usermixes":
                     slot("recommendedMixes", stations);
                     slot("recommendedMixGroups", groups);
@@ -542,6 +556,14 @@ namespace MusicService
                     slot("TopTracks", new JObject { { "musictracklist", new JArray(this._catalogue.Tracks.Take(10).Select(t => this._catalogue.ProductJson(t, false))) } });
                     slot("TopCollections", newReleases);
                     slot("Genres", new JArray(this._catalogue.Genres.Select(g => this._catalogue.GenreJson((string)g["id"]))));
+                    break;
+                case "artist":
+                    return this.ArtistView(request);
+                case "premiumartist":
+                    return this.PremiumArtistView(request);
+                case "groupedmixes":
+                    // The mix groups (the Android app's genres and themes pages).
+                    slot("radioStationGroupedMixes", groups);
                     break;
                 case "garvato":
                     slot("radioStations", stations);
@@ -553,6 +575,75 @@ namespace MusicService
                     break;
             }
 
+            return ServiceResponse.Json(new JObject { { "slots", slots } });
+        }
+
+        /// <summary>
+        /// views/premiumartist/?id=&amp;name=: the subscriber's artist page (the Android app's): the artist with its biography, its
+        /// top songs and its latest albums. An id the catalogue lacks (the app sends 0 for ids that are not numbers) falls
+        /// back to the name.
+        /// </summary>
+        private ServiceResponse PremiumArtistView(ServiceRequest request)
+        {
+            var artist = (request.Q("id") != null ? this._catalogue.Find(this._catalogue.Artists, request.Q("id")) : null)
+                ?? this._catalogue.FindArtistByName(request.Q("name") ?? string.Empty);
+            if (artist == null)
+            {
+                return NotFound();
+            }
+
+            string id = (string)artist["id"];
+            var slots = new JArray();
+            Action<string, JToken> slot = (name, content) => slots.Add(new JObject { { "slot", name }, { "content", content } });
+            Func<IEnumerable<JToken>, JObject> items = list => new JObject { { "items", new JArray(list) } };
+            var details = this._catalogue.ArtistJson(artist);
+            details["biography"] = artist["description"];
+            slot("Artist", details);
+            slot("TopSongs", items(this._catalogue.TracksOf(id).Select(t => this._catalogue.ProductJson(t, false))));
+            slot("RecentCollections", items(this._catalogue.Albums.Where(a => (string)a["artist"] == id).OrderByDescending(a => (string)a["released"]).Select(a => this._catalogue.ProductJson(a, false))));
+            return ServiceResponse.Json(new JObject { { "slots", slots } });
+        }
+
+        /// <summary>
+        /// views/artist/?id=|name=: the artist page of the artist with that id (else that name): the artist with its
+        /// biography (the catalogue's description) and pictures, top songs and albums, similar artists, tweets (the
+        /// catalogue's), upcoming gigs and the mixes seeded with the artist.
+        /// </summary>
+        private ServiceResponse ArtistView(ServiceRequest request)
+        {
+            var artist = request.Q("id") != null
+                ? this._catalogue.Find(this._catalogue.Artists, request.Q("id"))
+                : this._catalogue.FindArtistByName(request.Q("name") ?? string.Empty);
+            if (artist == null)
+            {
+                return NotFound();
+            }
+
+            string id = (string)artist["id"];
+            var slots = new JArray();
+            Action<string, JToken> slot = (name, content) => slots.Add(new JObject { { "slot", name }, { "content", content } });
+            Func<IEnumerable<JToken>, JObject> items = list => new JObject { { "items", new JArray(list) } };
+            var details = this._catalogue.ArtistJson(artist);
+            details["biography"] = artist["description"];
+            details["panoramaimages"] = new JArray(Enumerable.Range(1, 3).Select(i => this._catalogue.ImageUri(id, "panorama" + i)));
+            var genres = this._catalogue.GenresOf(artist).ToList();
+            slot("Artist", details);
+            slot("TopSongs", items(this._catalogue.TracksOf(id).Select(t => this._catalogue.ProductJson(t, false))));
+            slot("TopAlbums", items(this._catalogue.Albums.Where(a => (string)a["artist"] == id).OrderByDescending(a => (string)a["released"]).Select(a => this._catalogue.ProductJson(a, false))));
+            slot("SimilarArtists", items(this._catalogue.Artists.Where(a => a != artist && this._catalogue.GenresOf(a).Any(genres.Contains)).Select(a => this._catalogue.ArtistJson(a, false))));
+            slot("Tweets", artist["tweets"] ?? new JArray());
+            slot("Gigs", items(this._catalogue.Gigs.Where(g => g["performers"].Values<string>().Contains(id)).OrderBy(g => (string)g["starttime"]).Select(g => new JObject
+            {
+                { "id", g["id"] },
+                { "name", g["name"] },
+                { "type", "event" },
+                { "hastickets", g["hastickets"] },
+                { "starttime", g["starttime"] },
+                { "venue", this._catalogue.VenueJson(this._catalogue.Find(this._catalogue.Data["venues"].Cast<JObject>(), (string)g["venue"]), null) },
+                { "performers", new JArray(g["performers"].Values<string>().Select(a => this._catalogue.ArtistJson(this._catalogue.Find(this._catalogue.Artists, a), false))) }
+            })));
+            slot("Mixes", items(this._catalogue.Mixes.Where(m => m["seeds"].Values<string>().Contains(id)).Select(m => this._catalogue.MixJson(m, false))));
+            slot("CreateRadio", new JObject { { "createRadioEnabled", true } });
             return ServiceResponse.Json(new JObject { { "slots", slots } });
         }
     }

@@ -41,6 +41,29 @@ namespace MusicService
                 return ServiceResponse.Bytes(Images.SilentMp3, "audio/mpeg");
             }
 
+            if (first == "operatorbilling")
+            {
+                // The operator's payment page: a form to charge the phone bill; sending it is refused
+                // (no credit on the account) and returns to the app's address with that status.
+                if (request.Method == "POST")
+                {
+                    var back = request.Q("returnurl") ?? string.Empty;
+                    return new ServiceResponse { Status = HttpStatusCode.Found, Location = back + (back.Contains("?") ? "&" : "?") + "status=insufficientbalance" };
+                }
+
+                return ServiceResponse.Text(
+                    "<html><body><p>Pay for " + WebUtility.HtmlEncode(request.Q("packageid") ?? string.Empty) + " with your phone bill.</p>"
+                    + "<form method=\"post\"><input name=\"msisdn\"/><input type=\"submit\" value=\"Pay\"/></form></body></html>",
+                    "text/html; charset=utf-8");
+            }
+
+            if (first == "adserver")
+            {
+                // The advert server's tracking addresses (impressions and play events): answered, and
+                // listed by the launcher's `requests`.
+                return ServiceResponse.Empty(HttpStatusCode.OK);
+            }
+
             if (request.Version == null)
             {
                 return ServiceResponse.Error(HttpStatusCode.NotFound, "unknownapiversion");
@@ -108,11 +131,12 @@ namespace MusicService
                         ? ServiceResponse.Error(HttpStatusCode.Unauthorized, "invalidtoken")
                         : ServiceResponse.Json(new JObject { { "id", user.Id }, { "name", user.Name }, { "territory", user.Territory } });
                 case "devices":
+                    if (request.Method == "PUT") return ServiceResponse.Empty(HttpStatusCode.Created);
                     return request.Segment(2) == "status"
                         ? ServiceResponse.Json(new JObject { { "status", "devicenotentitledtonmu" } })
                         : ServiceResponse.Json(new JObject { { "territory", request.Territory ?? "gb" }, { "variants", this._catalogue.Data["variants"] } });
                 case "clients":
-                    return ServiceResponse.Empty(HttpStatusCode.NoContent);
+                    return this.ClientVersions(request);
                 case "subscriptions":
                     return ServiceResponse.Json(new JObject
                     {
@@ -130,6 +154,30 @@ namespace MusicService
                 default:
                     return ServiceResponse.Error(HttpStatusCode.NotFound, "unknownpath");
             }
+        }
+
+        /// <summary>
+        /// clients/{id}/versions/?version=V: the newer app versions of catalogue "clientversions" ("optional" and
+        /// "mandatory", each with a version and a description) than V; 204 when there is none.
+        /// </summary>
+        private ServiceResponse ClientVersions(ServiceRequest request)
+        {
+            System.Version current;
+            var newer = new JObject();
+            var known = this._catalogue.Data["clientversions"] as JObject;
+            if (known != null && System.Version.TryParse(request.Q("version") ?? string.Empty, out current))
+            {
+                foreach (var entry in known.Properties())
+                {
+                    System.Version offered;
+                    if (System.Version.TryParse((string)entry.Value["version"], out offered) && offered > current)
+                    {
+                        newer[entry.Name] = entry.Value.DeepClone();
+                    }
+                }
+            }
+
+            return newer.Count == 0 ? ServiceResponse.Empty(HttpStatusCode.NoContent) : ServiceResponse.Json(newer);
         }
     }
 }

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
 
 namespace MusicService
@@ -17,6 +18,7 @@ namespace MusicService
         private readonly Catalogue _catalogue;
         private readonly UserStore _users;
         private readonly Dictionary<string, JArray> _sharedSeeds = new Dictionary<string, JArray>();
+        private readonly HashSet<string> _paymentHashes = new HashSet<string>(); // given with an acquired package
         private readonly AppRoutes _appRoutes;
 
         public UserRoutes(Catalogue catalogue, UserStore users)
@@ -75,7 +77,7 @@ namespace MusicService
                     case "medialinks":
                         return this._appRoutes.MediaLinks(request);
                     case "payments":
-                        return this._appRoutes.Payments(request);
+                        return this.StartOperatorPayment(request) ?? this._appRoutes.Payments(request);
                     case "playlists":
                         return this._appRoutes.Playlists(request, caller);
                     case "playsessions":
@@ -92,7 +94,7 @@ namespace MusicService
                     case "inbox":
                         return this.Inbox(request, caller);
                     case "devices":
-                        return ServiceResponse.Empty(HttpStatusCode.Created);
+                        return this.RegisterDevice(request, caller);
                     case "preferences":
                         return this.Preferences(request, caller);
                     case "sessions":
@@ -307,6 +309,21 @@ namespace MusicService
                     return NotFound("noseeds");
                 }
 
+                if (request.Segment(2) == "adsplaysessions")
+                {
+                    // A mix with an advert plays it after its first tracks (sessions with adverts only).
+                    var first = seeds == null ? null : seeds.FirstOrDefault() as JObject;
+                    var seedIds = (seeds ?? new JArray()).OfType<JObject>().Select(x => (string)x["id"]).ToList();
+                    var mix = first != null && (string)first["type"] == "mixid"
+                        ? this._catalogue.Find(this._catalogue.Mixes, (string)first["id"])
+                        : this._catalogue.Mixes.FirstOrDefault(m => m["seeds"].Values<string>().SequenceEqual(seedIds)); // a mix sent as its seeds
+                    var advert = mix == null ? null : mix["advert"] as JObject;
+                    if (advert != null)
+                    {
+                        tracks.Insert(Math.Min(tracks.Count, (int?)advert["after"] ?? 1), new JObject { { "advert", advert } });
+                    }
+                }
+
                 session = new PlaySession { Id = Guid.NewGuid().ToString("N"), Tracks = tracks, Name = this.SessionName(seeds) };
                 user.Sessions[session.Id] = session;
             }
@@ -320,7 +337,9 @@ namespace MusicService
                 step = Math.Max(0, request.Int("step", 0));
             }
 
-            var page = session.Tracks.Skip(step).Take(pageSize).Select((t, i) => this._catalogue.PlayableTrackJson(t, step + i));
+            var page = session.Tracks.Skip(step).Take(pageSize).Select((t, i) => t["advert"] != null
+                ? this.AdvertJson((JObject)t["advert"])
+                : this._catalogue.PlayableTrackJson(t, step + i, request.All("quality")));
             return ServiceResponse.Json(new JObject
             {
                 { "id", session.Id },
@@ -328,6 +347,76 @@ namespace MusicService
                 { "items", new JArray(page) },
                 { "thumbnails", this._catalogue.Thumbnails(session.Id) }
             });
+        }
+
+        /// <summary>
+        /// A payment started by operator billing for a package this service handed out: the operator's
+        /// payment page (the operator-billing stand-in, which refuses: no credit) with the address to
+        /// return to. Any other payment start is left to the refusal in AppRoutes (null).
+        /// </summary>
+        private ServiceResponse StartOperatorPayment(ServiceRequest request)
+        {
+            if (request.Method != "POST")
+            {
+                return null;
+            }
+
+            var body = JObject.Parse(request.Body ?? "{}");
+            if ((string)body["provider"] != "operatorbilling" || !this._paymentHashes.Contains((string)body["hash"] ?? string.Empty))
+            {
+                return null;
+            }
+
+            return ServiceResponse.Json(new JObject
+            {
+                { "transactionid", "tx-" + Guid.NewGuid().ToString("N") },
+                { "parameters", new JObject
+                    {
+                        { "url", this._catalogue.Address("operatorbilling/pay") },
+                        { "packageid", body["packageid"] },
+                        { "returnurl", this._catalogue.Address("payments/complete/") }
+                    } }
+            });
+        }
+
+        /// <summary>
+        /// An audio advert as a session item (VAST 2.0): its clip (a short stream) and the advert
+        /// server's tracking addresses for the impression and the play events.
+        /// </summary>
+        private JObject AdvertJson(JObject advert)
+        {
+            var id = (string)advert["id"];
+            Func<string, string> track = name => this._catalogue.Address("adserver/" + id + "/" + name);
+            return new JObject
+            {
+                { "type", "vast" },
+                { "version", "2.0" },
+                { "ad", new JObject
+                    {
+                        { "id", id },
+                        { "inline", new JObject
+                            {
+                                { "adsystem", new JObject { { "value", "Stand-in ad server" }, { "version", "1" } } },
+                                { "adtitle", advert["title"] },
+                                { "impression", new JArray(new JObject { { "value", track("impression") } }) },
+                                { "creatives", new JArray(new JObject
+                                    {
+                                        { "adid", id },
+                                        { "linear", new JObject
+                                            {
+                                                { "mediafiles", new JArray(new JObject
+                                                    {
+                                                        { "id", id + "-audio" }, { "delivery", "progressive" }, { "type", "audio/mpeg" }, { "bitrate", 64 },
+                                                        { "value", this._catalogue.Address("streams/" + id + "/advert.mp3?durationms=" + (int?)advert["durationms"]) }
+                                                    }) },
+                                                { "trackingevents", new JArray(
+                                                    new JObject { { "event", "start" }, { "value", track("start") } },
+                                                    new JObject { { "event", "complete" }, { "value", track("complete") } }) }
+                                            } }
+                                    }) }
+                            } }
+                    } }
+            };
         }
 
         private List<JObject> TracksForSeeds(JArray seeds, UserAccount user)
@@ -363,6 +452,8 @@ namespace MusicService
                     case "playme":
                         perArtist.Add(user.History.Select(e => (string)e.SelectToken("product.id")).Where(p => p != null)
                             .Select(p => this._catalogue.Find(this._catalogue.Tracks, p)).Where(t => t != null).Distinct().ToList());
+                        // The user's favourite artists seed it too.
+                        perArtist.AddRange(user.Relationships.Where(r => r.Key == "favourite").Select(r => this._catalogue.TracksOf(r.Value).ToList()));
                         break;
                 }
             }
@@ -407,6 +498,21 @@ namespace MusicService
 
                     return NotFound("nosubscription");
                 case "POST":
+                    // A package bought on the device starts the payment flow (the payment itself is
+                    // refused at startpayment); anything else, a free trial included, is unpaid.
+                    var body = JObject.Parse(request.Body ?? "{}");
+                    var packageId = (string)body["packageid"];
+                    if (!string.IsNullOrEmpty(packageId) && !((bool?)body["freetrial"] ?? false))
+                    {
+                        this._paymentHashes.Add("h-" + packageId);
+                        return ServiceResponse.Json(new JObject
+                        {
+                            { "hash", "h-" + packageId },
+                            { "completeurl", this._catalogue.Address("payments/complete/") },
+                            { "paymentproviders", new JArray(((JArray)this._catalogue.Data["paymentproviders"]).Where(p => (string)p["id"] == "operatorbilling")) }
+                        });
+                    }
+
                     return ServiceResponse.Error(HttpStatusCode.PaymentRequired, "paymentrequired");
                 default:
                     return NotFound("nosubscription");
@@ -435,6 +541,59 @@ namespace MusicService
             return ServiceResponse.Json(
                 new JObject { { "id", product["id"] }, { "opeId", "ope-" + (string)product["id"] }, { "paymentModel", (string)body["paymentmodel"] ?? "opeDevice" } },
                 HttpStatusCode.Accepted);
+        }
+
+        /// <summary>
+        /// users/{id}/devices/{imei}/notification (POST, the phone's push channel as "notificationtoken"): registers the
+        /// channel and, as the service does when it has news for the user, pushes a tile notification to it at once:
+        /// the count of unread inbox messages and the newest message's title.
+        /// </summary>
+        private ServiceResponse RegisterDevice(ServiceRequest request, UserAccount user)
+        {
+            JObject body = null;
+            try
+            {
+                body = string.IsNullOrEmpty(request.Body) ? null : JObject.Parse(request.Body);
+            }
+            catch (Newtonsoft.Json.JsonException)
+            {
+            }
+
+            Uri channel;
+            if (request.Method == "POST" && request.Segment(4) == "notification" && body != null
+                && Uri.TryCreate((string)body["notificationtoken"], UriKind.Absolute, out channel))
+            {
+                var inbox = ((JArray)this._catalogue.Data["inbox"]).Cast<JObject>().ToList();
+                int unread = user.InboxRead ? 0 : inbox.Count;
+                var newest = inbox.OrderByDescending(m => (string)m["datetime"]).FirstOrDefault();
+                XNamespace wp = "WPNotification";
+                var tile = new System.Xml.Linq.XElement(wp + "Notification", new System.Xml.Linq.XAttribute(XNamespace.Xmlns + "wp", "WPNotification"),
+                    new System.Xml.Linq.XElement(wp + "Tile",
+                        new System.Xml.Linq.XElement(wp + "Count", unread),
+                        new System.Xml.Linq.XElement(wp + "BackContent", newest != null ? (string)newest["title"] : string.Empty)));
+                System.Threading.Tasks.Task.Run(async () =>
+                {
+                    try
+                    {
+                        using (var client = new System.Net.Http.HttpClient())
+                        {
+                            var message = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, channel)
+                            {
+                                Content = new System.Net.Http.StringContent(tile.ToString(), System.Text.Encoding.UTF8, "text/xml")
+                            };
+                            message.Headers.Add("X-WindowsPhone-Target", "token");
+                            message.Headers.Add("X-NotificationClass", "1");
+                            await client.SendAsync(message).ConfigureAwait(false);
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // The phone's push service is gone: the notification is lost, as on the real service.
+                    }
+                });
+            }
+
+            return ServiceResponse.Empty(HttpStatusCode.Created);
         }
 
         private ServiceResponse Inbox(ServiceRequest request, UserAccount user)
@@ -480,6 +639,13 @@ namespace MusicService
                 }
 
                 groupJson[name] = body["value"];
+                return ServiceResponse.Empty(HttpStatusCode.NoContent);
+            }
+
+            if (request.Method == "PUT" && group != null)
+            {
+                // A group that is one value (the languages list): the value replaces the group.
+                user.Preferences[group] = JObject.Parse(request.Body ?? "{}")["value"];
                 return ServiceResponse.Empty(HttpStatusCode.NoContent);
             }
 

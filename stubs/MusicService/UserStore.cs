@@ -1,7 +1,10 @@
-// Stand-in for the music service's sign-in and user stores (in memory).
+// Stand-in for the music service's sign-in and user stores (in memory; tokens sealed with a key).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using Newtonsoft.Json.Linq;
 
 namespace MusicService
@@ -9,22 +12,32 @@ namespace MusicService
     /// <summary>
     /// Users (from the catalogue file, plus anonymous ones made on request), authorisation codes
     /// and token grants. Only the file's user name and password sign in; nothing grants a paid
-    /// subscription.
+    /// subscription. Tokens are sealed, not stored: each carries its kind, user, expiry, grant id and scope with an
+    /// HMAC under the token key (the MUSICSERVICE_TOKEN_KEY setting, else a random key per start), so a service
+    /// started again with the same key keeps the tokens it granted valid until they expire; forged, expired and
+    /// refreshed ones are refused.
     /// </summary>
     public sealed class UserStore
     {
         public const int TokenLifetimeSeconds = 3600;
 
+        public const int RefreshTokenLifetimeSeconds = 30 * 86400;
+
+        /// <summary>The setting (environment variable) that gives the token key.</summary>
+        public const string TokenKeySetting = "MUSICSERVICE_TOKEN_KEY";
+
         private readonly object _lock = new object();
         private readonly Dictionary<string, UserAccount> _users = new Dictionary<string, UserAccount>();
         private readonly Dictionary<string, string> _passwords = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, string> _codes = new Dictionary<string, string>();
-        private readonly Dictionary<string, TokenGrant> _accessTokens = new Dictionary<string, TokenGrant>();
-        private readonly Dictionary<string, TokenGrant> _refreshTokens = new Dictionary<string, TokenGrant>();
+        private readonly HashSet<string> _refreshedGrants = new HashSet<string>();
+        private readonly byte[] _tokenKey;
         private readonly Dictionary<string, string> _anonByDevice = new Dictionary<string, string>();
 
         public UserStore(Catalogue catalogue)
         {
+            var key = Environment.GetEnvironmentVariable(TokenKeySetting);
+            this._tokenKey = string.IsNullOrEmpty(key) ? RandomNumberGenerator.GetBytes(32) : Encoding.UTF8.GetBytes(key);
             foreach (JObject user in catalogue.Data["users"])
             {
                 var account = new UserAccount { Id = (string)user["id"], Name = (string)user["name"], Territory = (string)user["territory"] };
@@ -37,6 +50,23 @@ namespace MusicService
         {
             get { return this._lock; }
         }
+
+        /// <summary>A snapshot of the users (for a host that reports what the service received).</summary>
+        public List<UserAccount> Snapshot()
+        {
+            lock (this._lock)
+            {
+                return this._users.Values.ToList();
+            }
+        }
+
+        /// <summary>
+        /// Host setting: checks a bearer token this store did not grant and gives the account id it stands for, or
+        /// null. A host that runs the account (sign-in) service stand-in beside this one sets it, so an app that calls
+        /// the music service with its account-service token (the phone app) is served as that account's user, made
+        /// on first use.
+        /// </summary>
+        public Func<string, string> ExternalTokenAccount { get; set; }
 
         /// <summary>
         /// An authorisation code for a correct user name and password, else null.
@@ -85,14 +115,14 @@ namespace MusicService
         {
             lock (this._lock)
             {
-                TokenGrant old;
-                if (refreshToken == null || !this._refreshTokens.TryGetValue(refreshToken, out old))
+                // A grant refreshes once; its user must be known (an anonymous user of an earlier start is not).
+                string grantId;
+                TokenGrant old = this.ReadToken(refreshToken, "refresh", out grantId);
+                if (old == null || (old.UserId != null && !this._users.ContainsKey(old.UserId)) || !this._refreshedGrants.Add(grantId))
                 {
                     return null;
                 }
 
-                this._refreshTokens.Remove(refreshToken);
-                this._accessTokens.Remove(old.AccessToken);
                 return this.Grant(old.UserId, old.Scope);
             }
         }
@@ -123,14 +153,35 @@ namespace MusicService
         {
             lock (this._lock)
             {
-                TokenGrant grant;
-                if (accessToken == null || !this._accessTokens.TryGetValue(accessToken, out grant) || grant.ExpiresUtc <= DateTime.UtcNow || grant.UserId == null)
+                string grantId;
+                UserAccount user;
+                TokenGrant grant = this.ReadToken(accessToken, "access", out grantId);
+                if (grant == null || grant.UserId == null || this._refreshedGrants.Contains(grantId) || !this._users.TryGetValue(grant.UserId, out user))
                 {
-                    return null;
+                    return this.ExternalUser(accessToken);
                 }
 
-                return this._users[grant.UserId];
+                return user;
             }
+        }
+
+        private UserAccount ExternalUser(string accessToken)
+        {
+            var check = this.ExternalTokenAccount;
+            string accountId = accessToken == null || check == null ? null : check(accessToken);
+            if (string.IsNullOrEmpty(accountId))
+            {
+                return null;
+            }
+
+            UserAccount user;
+            if (!this._users.TryGetValue(accountId, out user))
+            {
+                user = new UserAccount { Id = accountId, Name = accountId, Territory = "gb" };
+                this._users[accountId] = user;
+            }
+
+            return user;
         }
 
         public UserAccount Find(string userId)
@@ -169,17 +220,70 @@ namespace MusicService
 
         private TokenGrant Grant(string userId, string scope)
         {
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            var grantId = NewId();
             var grant = new TokenGrant
             {
-                AccessToken = NewId(),
-                RefreshToken = NewId(),
                 UserId = userId,
                 Scope = scope ?? string.Empty,
-                ExpiresUtc = DateTime.UtcNow.AddSeconds(TokenLifetimeSeconds)
+                ExpiresUtc = DateTimeOffset.FromUnixTimeSeconds(now + TokenLifetimeSeconds).UtcDateTime
             };
-            this._accessTokens[grant.AccessToken] = grant;
-            this._refreshTokens[grant.RefreshToken] = grant;
+            grant.AccessToken = this.Seal("access", grant, now + TokenLifetimeSeconds, grantId);
+            grant.RefreshToken = this.Seal("refresh", grant, now + RefreshTokenLifetimeSeconds, grantId);
             return grant;
+        }
+
+        private string Seal(string kind, TokenGrant grant, long expires, string grantId)
+        {
+            string payload = string.Join("|", kind, grant.UserId ?? string.Empty, expires.ToString(CultureInfo.InvariantCulture), grantId, grant.Scope);
+            return Base64Url(Encoding.UTF8.GetBytes(payload)) + "." + Base64Url(this.Mac(payload));
+        }
+
+        /// <summary>The grant a token of the given kind stands for; null when it is forged, of another kind or expired.</summary>
+        private TokenGrant ReadToken(string token, string kind, out string grantId)
+        {
+            grantId = null;
+            int dot = token == null ? -1 : token.IndexOf('.');
+            if (dot <= 0)
+            {
+                return null;
+            }
+
+            string payload;
+            try
+            {
+                string text = token.Substring(0, dot).Replace('-', '+').Replace('_', '/');
+                payload = Encoding.UTF8.GetString(Convert.FromBase64String(text.PadRight(text.Length + ((4 - (text.Length % 4)) % 4), '=')));
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
+
+            var parts = payload.Split(new[] { '|' }, 5);
+            long expires;
+            if (!CryptographicOperations.FixedTimeEquals(Encoding.ASCII.GetBytes(Base64Url(this.Mac(payload))), Encoding.ASCII.GetBytes(token.Substring(dot + 1)))
+                || parts.Length != 5 || parts[0] != kind || !long.TryParse(parts[2], NumberStyles.Integer, CultureInfo.InvariantCulture, out expires)
+                || expires <= DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+            {
+                return null;
+            }
+
+            grantId = parts[3];
+            return new TokenGrant { UserId = parts[1].Length == 0 ? null : parts[1], Scope = parts[4], ExpiresUtc = DateTimeOffset.FromUnixTimeSeconds(expires).UtcDateTime };
+        }
+
+        private byte[] Mac(string text)
+        {
+            using (var hmac = new HMACSHA256(this._tokenKey))
+            {
+                return hmac.ComputeHash(Encoding.UTF8.GetBytes(text));
+            }
+        }
+
+        private static string Base64Url(byte[] data)
+        {
+            return Convert.ToBase64String(data).TrimEnd('=').Replace('+', '-').Replace('/', '_');
         }
 
         private static string NewId()

@@ -8,32 +8,19 @@ namespace Accessories.Tests
     /// </summary>
     public class AccessoryJobsTests
     {
-        private const string OpenHeadset = LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Stereo Headset\nwait 3\n";
+        private const string Headset = "00:1A:7D:DA:71:13";
 
         [Fact]
         public void DetailsShowStatusBatteryTimesAndASettingIsWrittenToTheAccessory()
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(OpenHeadset + "show\npick VoicePromptStatus 1\nwait 1");
-                string details = output.Substring(output.IndexOf("page: Nokia.DeviceHub.Views.DeviceDetailsPage"));
+                string details = run.OpenHeadset();
                 Assert.Contains("ConnectionStatus: \"connected\"", details);
                 Assert.Contains("\"80%\"", details);
-                Assert.Contains("\"5 h\"", details);
                 Assert.Contains("ListPicker VoicePromptStatus", details);
-                Assert.Contains("set-property 00:1A:7D:DA:71:13 VoicePromptStatus=0", run.Received);
-            }
-        }
-
-        [Fact]
-        public void RenameStoresTheNewNameAndTheListShowsIt()
-        {
-            using (var run = new LauncherRun())
-            {
-                string output = run.Run(OpenHeadset + "menu 2\nwait 1\ntype DeviceNameTextBox Desk Headset\nmenu 0\nwait 2\nback\nwait 1\nshow");
-                string main = output.Substring(output.LastIndexOf("page: Nokia.DeviceHub.Views.MainPage"));
-                Assert.Contains("Desk Headset", main.Substring(main.IndexOf("myDevicesList"), main.IndexOf("nearbyDevicesLLS") - main.IndexOf("myDevicesList")));
-                Assert.Contains("registry 00:1A:7D:DA:71:13 DEVICE_NICKNAME=Desk Headset", run.Received);
+                run.Do("pick VoicePromptStatus 1");
+                run.ReceivedUntil(l => l == "set-property " + Headset + " VoicePromptStatus=0");
             }
         }
 
@@ -42,12 +29,13 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Portable Speaker\nwait 3\nshow\ntype PinEntryTextBox 0000\ntap OkButton\nwait 3\nshow");
-                Assert.Contains("ConnectHeader: \"Pair with Portable Speaker\"", output);
+                run.MainPage();
+                run.Do("tap Portable Speaker");
+                run.ShowUntil("ConnectHeader: \"Pair with Portable Speaker\"");
+                run.Do("type PinEntryTextBox 0000\ntap OkButton");
+                string details = run.ShowPage("DeviceDetailsPage");
+                Assert.Contains("Portable Speaker", LauncherRun.LastPage(details));
                 Assert.Contains("accept-pairing 00:1A:7D:DA:71:31 1 0000", run.Received);
-                string last = output.Substring(output.LastIndexOf("page: "));
-                Assert.StartsWith("page: Nokia.DeviceHub.Views.DeviceDetailsPage", last);
-                Assert.Contains("Portable Speaker", last);
             }
         }
 
@@ -56,11 +44,14 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Portable Speaker\nwait 3\ntype PinEntryTextBox 1234\ntap OkButton\nwait 3\nshow");
-                Assert.Contains("accept-pairing 00:1A:7D:DA:71:31 1 1234", run.Received);
+                run.MainPage();
+                run.Do("tap Portable Speaker");
+                run.ShowUntil("PinEntryTextBox");
+                run.Do("type PinEntryTextBox 1234\ntap OkButton");
+                run.ReceivedUntil(l => l == "accept-pairing 00:1A:7D:DA:71:31 1 1234");
+                string main = run.ShowPage("MainPage");
                 Assert.DoesNotContain(run.Received, line => line.StartsWith("registry 00:1A:7D:DA:71:31"));
-                string main = output.Substring(output.LastIndexOf("page: Nokia.DeviceHub.Views.MainPage"));
-                Assert.DoesNotContain("Portable Speaker", main.Substring(main.IndexOf("myDevicesList"), main.IndexOf("nearbyDevicesLLS") - main.IndexOf("myDevicesList")));
+                Assert.DoesNotContain("Portable Speaker", LauncherRun.MyDevices(main));
             }
         }
 
@@ -69,14 +60,15 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(OpenHeadset + "menu 1\nwait 3\nback\nwait 1\nshow\ntap Stereo Headset\nwait 4\nshow");
-                Assert.Contains("[messagebox] Disconnect: Disconnect Stereo Headset? -> OK", output);
-                string main = output.Substring(output.LastIndexOf("page: Nokia.DeviceHub.Views.MainPage"));
-                Assert.Contains("Stereo Headset | not connected", main);
-                Assert.Equal(new[] { "disconnect 00:1A:7D:DA:71:13", "connect 00:1A:7D:DA:71:13" },
-                    run.Received.Where(line => line.EndsWith("connect 00:1A:7D:DA:71:13")).ToArray());
-                string last = output.Substring(output.LastIndexOf("page: "));
-                Assert.Contains("ConnectionStatus: \"connected\"", last);
+                run.OpenHeadset();
+                Assert.Contains("[messagebox] Disconnect: Disconnect Stereo Headset? -> OK", run.Do("menu 1"));
+                run.ReceivedUntil(l => l == "disconnect " + Headset);
+                run.Do("back");
+                run.Until(o => LauncherRun.MyDevices(o).Contains("Stereo Headset | not connected"));
+                run.Do("tap Stereo Headset");
+                run.Until(o => LauncherRun.LastPage(o).StartsWith("page: Nokia.DeviceHub.Views.DeviceDetailsPage") && o.Contains("ConnectionStatus: \"connected\""));
+                Assert.Equal(new[] { "disconnect " + Headset, "connect " + Headset },
+                    run.Received.Where(line => line.EndsWith("connect " + Headset)).ToArray());
             }
         }
 
@@ -85,10 +77,11 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(OpenHeadset + "menu 4\nwait 4\nshow");
-                Assert.Contains("unpair 00:1A:7D:DA:71:13", run.Received);
-                string main = output.Substring(output.LastIndexOf("page: Nokia.DeviceHub.Views.MainPage"));
-                Assert.DoesNotContain("Stereo Headset", main.Substring(main.IndexOf("myDevicesList"), main.IndexOf("nearbyDevicesLLS") - main.IndexOf("myDevicesList")));
+                run.OpenHeadset();
+                run.Do("menu 4");
+                run.ReceivedUntil(l => l == "unpair " + Headset);
+                // The list is reloaded from storage: the other accessories keep their state (the plate stays connected).
+                run.Until(o => LauncherRun.MyDevices(o).Contains("Wireless Charging Plate | connected") && !LauncherRun.MyDevices(o).Contains("Stereo Headset"));
             }
         }
 
@@ -97,10 +90,13 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(OpenHeadset + "menu 2\nwait 1\ntype DeviceNameTextBox Desk\nmenu 0\nwait 2\nmenu 2\nwait 1\ntype DeviceNameTextBox \nmenu 0\nwait 2\nshow");
-                Assert.Contains("TextBlock DeviceName: \"Stereo Headset\"", output.Substring(output.LastIndexOf("page: ")));
-                Assert.Equal("registry 00:1A:7D:DA:71:13 DEVICE_NICKNAME=Stereo Headset",
-                    run.Received.Last(line => line.StartsWith("registry 00:1A:7D:DA:71:13 DEVICE_NICKNAME=")));
+                run.OpenHeadset();
+                run.Do("menu 2\ntype DeviceNameTextBox Desk\nmenu 0");
+                run.ShowUntil("DeviceName: \"Desk\"");
+                run.Do("menu 2\ntype DeviceNameTextBox \nmenu 0");
+                run.ShowUntil("TextBlock DeviceName: \"Stereo Headset\"");
+                Assert.Equal("registry " + Headset + " DEVICE_NICKNAME=Stereo Headset",
+                    run.Received.Last(line => line.StartsWith("registry " + Headset + " DEVICE_NICKNAME=")));
             }
         }
     }

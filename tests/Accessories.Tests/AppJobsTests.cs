@@ -5,70 +5,38 @@ using Xunit;
 namespace Accessories.Tests
 {
     /// <summary>
-    /// The app-level jobs (launch, storage, service update, charging plate, settings), driven through the launcher.
+    /// The app-level jobs (launch, storage, charging plate), driven through the launcher.
     /// </summary>
     public class AppJobsTests
     {
+        internal const string Plate = "00:1A:7D:DA:71:20";
+        private const string Headset = "00:1A:7D:DA:71:13";
+        internal const string LightIntensity = "99003303-0000-1000-8000-0002ee000001";
+
+        /// <summary>Opens the charging plate's page from the main page; the page writes the user's light level to the plate.</summary>
+        internal static void OpenPlate(LauncherRun run)
+        {
+            run.MainPage();
+            run.Do("tap Wireless Charging Plate");
+            run.ShowPage("WirelessChargingPlatePage");
+            run.ReceivedUntil(l => l.StartsWith("gatt-write " + Plate + " " + LightIntensity));
+        }
+
         [Fact]
         public void NightModeOnTheChargingPlateIsStoredAndSentToTheServiceAgent()
         {
             using (var run = new LauncherRun())
             {
                 run.Environment["DEVICEHUB_NOW"] = "23:30";
-                string output = run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Wireless Charging Plate\nwait 5\ntap NightModeToggle\nwait 2\nshow");
-                Assert.Contains("page: Nokia.DeviceHub.Views.WirelessChargingPlatePage", output);
-                Assert.Contains("registry 00:1A:7D:DA:71:20 IsNightModeEnabled=1", run.Received);
-                Assert.Contains("monitor-night-mode 22:00;07:00", run.Received);
+                OpenPlate(run);
+                run.Do("tap NightModeToggle");
                 // 23:30 lies in the night: the plate's light is switched off.
-                Assert.Equal("gatt-write 00:1A:7D:DA:71:20 99003303-0000-1000-8000-0002ee000001 00", run.Received.Last(l => l.StartsWith("gatt-write")));
-            }
-        }
-
-        [Fact]
-        public void PinnedTileOpensTheAccessorysDetails()
-        {
-            using (var run = new LauncherRun())
-            {
-                string output = run.Run(LauncherRun.AcceptFirstUse + "open /Pages/Device.xaml?address=00:1A:7D:DA:71:13\nwait 3\nshow");
-                string last = output.Substring(output.LastIndexOf("page: "));
-                Assert.StartsWith("page: Nokia.DeviceHub.Views.DeviceDetailsPage", last);
-                Assert.Contains("\"Stereo Headset\"", last);
-            }
-        }
-
-        [Fact]
-        public void RenamedAccessoryKeepsItsNameInTheNextRun()
-        {
-            using (var run = new LauncherRun())
-            {
-                run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Stereo Headset\nwait 3\nmenu 2\nwait 1\ntype DeviceNameTextBox Car Headset\nmenu 0\nwait 2");
-                string output = run.Run("wait 3\npick MainPagePivot 0\nshow");
-                Assert.DoesNotContain("FTUPage", output);
-                Assert.Contains("Car Headset", output);
-            }
-        }
-
-        [Fact]
-        public void UpdateTaskInstallsTheShippedServiceAndReloadsIt()
-        {
-            using (var run = new LauncherRun())
-            {
-                run.Run("task AppUpdateTask\nwait 2");
-                Assert.Equal(new[] { "service unload", "service register service.plugin 3", "service load" },
-                    run.Received.Where(l => l.StartsWith("service ") && !l.StartsWith("service config")).ToArray());
-                Assert.Equal("1.1.0.0", File.ReadAllText(Path.Combine(run.Environment["DEVICEHUB_SERVICE_DIR"], "service.version")).Trim());
-            }
-        }
-
-        [Fact]
-        public void UpdateTaskDoesNothingWhenTheShippedServiceIsInstalled()
-        {
-            using (var run = new LauncherRun())
-            {
-                run.Run("task AppUpdateTask\nwait 2");
-                int before = run.Received.Count;
-                run.Run("task AppUpdateTask\nwait 2");
-                Assert.DoesNotContain(run.Received.Skip(before), l => l == "service unload");
+                run.ReceivedUntil(l => l == "gatt-write " + Plate + " " + LightIntensity + " 00");
+                Assert.Contains("registry " + Plate + " IsNightModeEnabled=1", run.Received);
+                Assert.Contains("monitor-night-mode 22:00;07:00", run.Received);
+                Assert.Equal("gatt-write " + Plate + " " + LightIntensity + " 00", run.Received.Last(l => l.StartsWith("gatt-write")));
+                // The overview tells of it.
+                Assert.Contains("TextBlock ConnectionStatus: \"connected\"", run.ShowUntil("TextBlock AdditionalStatus: \"Night mode on\""));
             }
         }
 
@@ -77,10 +45,35 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Wireless Charging Plate\nwait 4\npick ListPicker 2\nwait 2\nshow");
-                Assert.Contains("[2] * ListPickerItem Low: \"Low\"", output);
-                Assert.Contains("registry 00:1A:7D:DA:71:20 UserSetLightIntensity=1", run.Received);
-                Assert.Equal("gatt-write 00:1A:7D:DA:71:20 99003303-0000-1000-8000-0002ee000001 01", run.Received.Last(l => l.StartsWith("gatt-write")));
+                OpenPlate(run);
+                run.Do("pick ListPicker 2");
+                run.ReceivedUntil(l => l == "gatt-write " + Plate + " " + LightIntensity + " 01");
+                run.ShowUntil("[2] * ListPickerItem Low: \"Low\"");
+                Assert.Contains("registry " + Plate + " UserSetLightIntensity=1", run.Received);
+                Assert.Equal("gatt-write " + Plate + " " + LightIntensity + " 01", run.Received.Last(l => l.StartsWith("gatt-write")));
+            }
+        }
+
+        [Fact]
+        public void APinnedAccessorysTileShowsItsBatteryAndFollowsARename()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.OpenHeadset();
+                Assert.Contains("[tile] created /Pages/PeltoriSettingsView.xaml?address=" + Headset + " Title=Stereo Headset Count=80", run.Do("menu 0"));
+                run.ShowUntil("0: button \"Pin\" (disabled)");
+                run.Do("menu 2\ntype DeviceNameTextBox Desk Headset\nmenu 0");
+                run.WaitUntil(() => run.Output.Contains("[tile] updated /Pages/PeltoriSettingsView.xaml?address=" + Headset + " Title=Desk Headset Count=80"));
+            }
+        }
+
+        [Fact]
+        public void PinnedTileOpensTheAccessorysDetails()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.Do(LauncherRun.AcceptFirstUse + "open /Pages/Device.xaml?address=00:1A:7D:DA:71:13");
+                run.Until(o => LauncherRun.LastPage(o).StartsWith("page: Nokia.DeviceHub.Views.DeviceDetailsPage") && o.Contains("\"Stereo Headset\""));
             }
         }
 
@@ -89,13 +82,49 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.AcceptFirstUse +
-                    "open /Protocol?encodedLaunchUri=nokia-accessories-first-connect%3A%2F%2FPeltori%3F00%3A1A%3A7D%3ADA%3A71%3A13\nwait 3\nshow\n" +
-                    "open /Protocol?encodedLaunchUri=nokia-accessories-first-connect%3A%2F%2FNoSuchType%3F00%3A11%3A22%3A33%3A44%3A55\nwait 3\nshow");
-                string[] pages = output.Split('\n').Where(l => l.StartsWith("page: ")).ToArray();
-                Assert.StartsWith("page: Nokia.DeviceHub.Views.DeviceDetailsPage", pages[pages.Length - 2]);
-                Assert.Contains("Pivot DetailsPivot: \"Stereo Headset\"", output);
-                Assert.StartsWith("page: Nokia.DeviceHub.Views.MainPage", pages[pages.Length - 1]);
+                run.Do(LauncherRun.AcceptFirstUse + "open /Protocol?encodedLaunchUri=nokia-accessories-first-connect%3A%2F%2FPeltori%3F00%3A1A%3A7D%3ADA%3A71%3A13");
+                run.Until(o => LauncherRun.LastPage(o).StartsWith("page: Nokia.DeviceHub.Views.DeviceDetailsPage") && o.Contains("Pivot DetailsPivot: \"Stereo Headset\""));
+                run.Do("open /Protocol?encodedLaunchUri=nokia-accessories-first-connect%3A%2F%2FNoSuchType%3F00%3A11%3A22%3A33%3A44%3A55");
+                run.ShowPage("MainPage");
+            }
+        }
+
+        [Fact]
+        public void RenamedAccessoryKeepsItsNameInTheNextRun()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.OpenHeadset();
+                run.Do("menu 2\ntype DeviceNameTextBox Car Headset\nmenu 0");
+                run.ShowUntil("DeviceName: \"Car Headset\"");
+                run.ReceivedUntil(l => l == "registry " + Headset + " DEVICE_NICKNAME=Car Headset");
+                run.Quit();
+                Assert.DoesNotContain("FTUPage", run.Do("show"));
+                run.Do("pick MainPagePivot 0");
+                run.Until(o => LauncherRun.MyDevices(o).Contains("Car Headset"));
+            }
+        }
+    }
+
+    /// <summary>Job 16: the service update task (001 AppUpdateTask) installs the shipped service component.</summary>
+    public class ServiceUpdateTests
+    {
+        [Fact]
+        public void UpdateTaskInstallsTheShippedServiceAndReloadsItOnceOnly()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.Do("task AppUpdateTask");
+                run.ReceivedUntil(l => l == "service load");
+                Assert.Equal(new[] { "service unload", "service register service.plugin 3", "service load" },
+                    run.Received.Where(l => l.StartsWith("service ") && !l.StartsWith("service config")).ToArray());
+                Assert.Equal("1.1.0.0", File.ReadAllText(Path.Combine(run.Environment["DEVICEHUB_SERVICE_DIR"], "service.version")).Trim());
+
+                // The next run finds the shipped service installed and leaves it be.
+                run.Quit();
+                int before = run.Received.Count;
+                run.Do("task AppUpdateTask\nwait 0.5");
+                Assert.DoesNotContain(run.Received.Skip(before), l => l == "service unload");
             }
         }
     }

@@ -18,10 +18,13 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Wireless Charging Plate\nwait 4\ntap AppNotificationToggle\nwait 2\n" +
-                        "task MyrskyNotificationTask app-notification {00000000-0000-0000-0000-000000000000}\n" +
-                        "task MyrskyNotificationTask app-notification {5B04B775-356B-4AA0-AAF8-6491FFEA5612}");
-                Assert.Contains(run.Received, l => l.StartsWith("registry 00:1A:7D:DA:71:20 NotificationApps=") && l.Contains("{5B04B775-356B-4AA0-AAF8-6491FFEA5612}"));
+                AppJobsTests.OpenPlate(run);
+                run.Do("tap AppNotificationToggle");
+                run.ReceivedUntil(l => l.StartsWith("registry 00:1A:7D:DA:71:20 NotificationApps=") && l.Contains("{5B04B775-356B-4AA0-AAF8-6491FFEA5612}"));
+                run.Do("task MyrskyNotificationTask app-notification {00000000-0000-0000-0000-000000000000}\n" +
+                       "task MyrskyNotificationTask app-notification {5B04B775-356B-4AA0-AAF8-6491FFEA5612}");
+                run.ReceivedUntil(l => l.Contains(DoubleBlink));
+                run.Do("wait 0.3");
                 Assert.Equal(new[] { Plate + DoubleBlink + " 01" }, run.Received.Where(l => l.Contains(DoubleBlink)).ToArray());
             }
         }
@@ -31,7 +34,8 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                run.Run(LauncherRun.AcceptFirstUse + "task MyrskyNotificationTask battery-low\ntask MyrskyNotificationTask battery-ok");
+                run.Do(LauncherRun.AcceptFirstUse + "task MyrskyNotificationTask battery-low\ntask MyrskyNotificationTask battery-ok");
+                run.ReceivedUntil(l => l == Plate + BatteryLow + " 00");
                 Assert.Equal(new[] { Plate + BatteryLow + " 01", Plate + BatteryLow + " 00" }, run.Received.Where(l => l.Contains(BatteryLow)).ToArray());
             }
         }

@@ -10,21 +10,19 @@ namespace Accessories.Tests
     /// </summary>
     public class LastSeenTests
     {
-        private const string DisconnectHeadset =
-            LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\ntap Stereo Headset\nwait 3\nmenu 1\nwait 6\nshow\n";
-
         [Fact]
         public void ADisconnectedHeadsetShowsWhereItWasLastSeenAndOpensTheMap()
         {
             using (var run = new LauncherRun())
             {
                 run.Environment["WINRT_LOCATION"] = "60.1676,24.9524";
-                string output = run.Run(DisconnectHeadset + "tap LastSeenText\nwait 1");
-
-                Assert.Contains(run.Received, line => line.StartsWith("last-found 00:1A:7D:DA:71:13 lat=60.1676###long=24.9524###time="));
-                Assert.Contains("TextBlock LastSeenHeader: \"Last seen\"", output);
-                Assert.Contains("near Harbour", output);
-                Assert.Contains("[launcher] bingmaps:?collection=point.60.1676_24.9524_Stereo%20Headset", run.ErrorOutput);
+                run.OpenHeadset();
+                run.Do("menu 1");
+                run.ReceivedUntil(line => line.StartsWith("last-found 00:1A:7D:DA:71:13 lat=60.1676###long=24.9524###time="));
+                string details = run.ShowUntil("near Harbour");
+                Assert.Contains("TextBlock LastSeenHeader: \"Last seen\"", details);
+                run.Do("tap LastSeenText");
+                run.WaitUntil(() => run.ErrorOutput.Contains("[launcher] bingmaps:?collection=point.60.1676_24.9524_Stereo%20Headset"));
             }
         }
 
@@ -34,10 +32,13 @@ namespace Accessories.Tests
             using (var run = new LauncherRun())
             {
                 run.Environment["WINRT_LOCATION"] = "10.0,10.0";
-                string output = run.Run(DisconnectHeadset);
-
-                Assert.Contains("TextBlock LastSeenHeader: \"Last seen\"", output);
-                Assert.DoesNotContain(" near ", output);
+                run.OpenHeadset();
+                run.Do("menu 1");
+                run.ShowUntil("TextBlock LastSeenHeader: \"Last seen\"");
+                // The place, had one been found, would be there by now.
+                string details = run.Do("wait 1\nshow");
+                Assert.Contains("RichTextBox LastSeenText: \"", details);
+                Assert.DoesNotContain(" near ", details);
             }
         }
     }

@@ -13,16 +13,20 @@ namespace Accessories.Tests
 {
     /// <summary>
     /// UPnP and WS-Discovery through the app's own discoverers, against the network device stand-ins on this machine
-    /// (the setting DEVICEHUB_DISCOVERY_ADDRESS points the multicast requests at 127.0.0.1).
+    /// (the setting DEVICEHUB_DISCOVERY_ADDRESS points the multicast requests at 127.0.0.1; the SSDP and WS-Discovery ports
+    /// are free ones of this machine, for the stand-ins and the discoverers alike).
     /// </summary>
     [Collection("network devices")]
     public class NetworkDiscoveryTests
     {
+        private static readonly string SsdpPort = LauncherRun.FreeUdpPort().ToString();
+        private static readonly string WsPort = LauncherRun.FreeUdpPort().ToString();
+
         static NetworkDiscoveryTests()
         {
             Environment.SetEnvironmentVariable("DEVICEHUB_DISCOVERY_ADDRESS", "127.0.0.1");
-            Environment.SetEnvironmentVariable("DEVICEHUB_DISCOVERY_PORT_1900", "41901");
-            Environment.SetEnvironmentVariable("DEVICEHUB_DISCOVERY_PORT_3702", "43703");
+            Environment.SetEnvironmentVariable("DEVICEHUB_DISCOVERY_PORT_1900", SsdpPort);
+            Environment.SetEnvironmentVariable("DEVICEHUB_DISCOVERY_PORT_3702", WsPort);
         }
 
         [Fact]
@@ -60,12 +64,11 @@ namespace Accessories.Tests
             using (var run = new LauncherRun())
             {
                 server.Start();
-                run.Environment["DEVICEHUB_DISCOVERY_PORT_1900"] = "41901";
-                run.Environment["DEVICEHUB_DISCOVERY_PORT_3702"] = "43703";
-                string output = run.Run(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\nwait 12\nshow");
-                string main = output.Substring(output.LastIndexOf("page: Nokia.DeviceHub.Views.MainPage"));
-                string nearby = main.Substring(main.IndexOf("nearbyDevicesLLS"));
-                Assert.Contains("Living Room Media Server", nearby);
+                run.Environment["DEVICEHUB_DISCOVERY_PORT_1900"] = SsdpPort;
+                run.Environment["DEVICEHUB_DISCOVERY_PORT_3702"] = WsPort;
+                run.MainPage();
+                // A discovery round whose replies were missed is repeated within the fast mode's delays (up to 10 s).
+                run.Until(o => LauncherRun.Nearby(o).Contains("Living Room Media Server"), seconds: 45);
                 Assert.Contains(server.Received, line => line.StartsWith("upnp M-SEARCH"));
             }
         }

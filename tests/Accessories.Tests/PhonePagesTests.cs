@@ -9,17 +9,19 @@ namespace Accessories.Tests
     /// </summary>
     public class PhonePagesTests
     {
-        private const string Main = LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\n";
-
         [Fact]
         public void TurningLocationOffStopsTrackingAndDropsTheStoredPositions()
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(Main + "menu 1\nwait 1\ntap LocationToggle\nwait 1\nback\nwait 1\nmenu 1\nwait 1\nshow");
-                Assert.Contains("ToggleSwitch LocationToggle: \"Use my location: Off\"", output.Substring(output.LastIndexOf("page: ")));
+                run.MainPage();
+                run.Do("menu 1");
+                run.ShowUntil("LocationToggle: \"Use my location: On\"");
+                run.Do("tap LocationToggle\nback\nmenu 1");
+                run.ShowUntil("ToggleSwitch LocationToggle: \"Use my location: Off\"");
+                run.ReceivedUntil(l => l == "gps-tracking off");
                 Assert.Equal(new[] { "gps-tracking on", "gps-tracking off" }, run.Received.Where(l => l.StartsWith("gps-tracking")).ToArray());
-                Assert.Contains("registry 00:1A:7D:DA:71:13 LastFoundAt=lat=XXXX###long=XXXX###time=13/12/2026 18:00:00", run.Received);
+                run.ReceivedUntil(l => l == "registry 00:1A:7D:DA:71:13 LastFoundAt=lat=XXXX###long=XXXX###time=13/12/2026 18:00:00");
             }
         }
 
@@ -28,11 +30,16 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(Main + "tap cantFindLink\nwait 2\nshow\ntap BtToggle\nwait 2\nshow\ntap BtToggle\nwait 2\nshow\ntap WiFiButton\nwait 1");
-                var toggles = output.Split('\n').Where(l => l.Contains("ToggleSwitch BtToggle")).Select(l => l.Trim()).ToArray();
-                Assert.Equal(new[] { "ToggleSwitch BtToggle: \"On\"", "ToggleSwitch BtToggle: \"Off\"", "ToggleSwitch BtToggle: \"On\"" }, toggles);
+                run.MainPage();
+                run.Do("tap cantFindLink");
+                run.ShowUntil("ToggleSwitch BtToggle: \"On\"");
+                run.Do("tap BtToggle");
+                run.ShowUntil("ToggleSwitch BtToggle: \"Off\"");
+                run.Do("tap BtToggle");
+                run.ShowUntil("ToggleSwitch BtToggle: \"On\"");
                 Assert.Equal(new[] { "radio off", "radio on" }, run.Received.Where(l => l.StartsWith("radio")).ToArray());
-                Assert.Contains("[launcher] ms-settings-wifi:", run.ErrorOutput);
+                run.Do("tap WiFiButton");
+                run.WaitUntil(() => run.ErrorOutput.Contains("[launcher] ms-settings-wifi:"));
             }
         }
 
@@ -41,10 +48,12 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(Main + "menu 2\nwait 1\nshow\nback\nwait 1\nmenu 3\nwait 1");
-                Assert.Contains("TextBlock AppVersion: \"Version 1.0.0.0\"", output);
-                Assert.Contains("TextBlock ServiceVersion: \"Service 1.0\"", output);
-                Assert.Contains("[launcher] nokiafeedback://app/?projectId=", run.ErrorOutput);
+                run.MainPage();
+                run.Do("menu 2");
+                string about = run.ShowUntil("TextBlock ServiceVersion: \"Service 1.0\"");
+                Assert.Contains("TextBlock AppVersion: \"Version 1.0.0.0\"", about);
+                run.Do("back\nmenu 3");
+                run.WaitUntil(() => run.ErrorOutput.Contains("[launcher] nokiafeedback://app/?projectId="));
                 Assert.Contains("appName=Accessories", run.ErrorOutput);
             }
         }
@@ -56,9 +65,12 @@ namespace Accessories.Tests
             using (var withoutNfc = new LauncherRun())
             {
                 withNfc.Environment["DEVICEHUB_NFC"] = "1";
-                string shown = withNfc.Run(Main + "tap cantFindLink\nwait 2\nshow");
-                string hidden = withoutNfc.Run(Main + "tap cantFindLink\nwait 2\nshow");
-                Assert.Contains("Tap your accessory to the NFC area of the phone.", shown);
+                withNfc.MainPage();
+                withNfc.Do("tap cantFindLink");
+                withNfc.ShowUntil("Tap your accessory to the NFC area of the phone.");
+                withoutNfc.MainPage();
+                withoutNfc.Do("tap cantFindLink");
+                string hidden = withoutNfc.ShowUntil("ToggleSwitch BtToggle");
                 Assert.DoesNotContain("NfcPanel", hidden);
             }
         }

@@ -9,14 +9,13 @@ namespace Accessories.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run("show\n" + LauncherRun.AcceptFirstUse + "pick MainPagePivot 0\nshow");
-                int main = output.IndexOf("page: Nokia.DeviceHub.Views.MainPage");
-                Assert.True(output.IndexOf("page: Nokia.DeviceHub.Views.FTUPage") >= 0, output);
-                Assert.True(main > output.IndexOf("page: Nokia.DeviceHub.Views.FTUPage"), output);
-                string mainPage = output.Substring(main);
-                Assert.Contains("ListBox myDevicesList", mainPage);
-                Assert.Contains("Stereo Headset", mainPage);
-                Assert.Contains("Portable Speaker", mainPage);
+                Assert.Contains("page: Nokia.DeviceHub.Views.FTUPage", run.Do("show"));
+                run.Do(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0");
+                string main = run.ShowUntil("Portable Speaker");
+                Assert.StartsWith("page: Nokia.DeviceHub.Views.MainPage", LauncherRun.LastPage(main));
+                Assert.Contains("ListBox myDevicesList", main);
+                Assert.Contains("Stereo Headset", LauncherRun.MyDevices(main));
+                Assert.Contains("Portable Speaker", LauncherRun.Nearby(main));
             }
         }
     }

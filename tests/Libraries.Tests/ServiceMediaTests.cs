@@ -74,7 +74,10 @@ namespace Libraries.Tests
         {
             Assert.Equal("permanentDownload", DownloadUsageType.Alc.ToDownloadUsageString());
             Assert.Equal("unlimitedmusic", DownloadUsageType.Cwm.ToDownloadUsageString());
-            Assert.Throws<InvalidOperationException>(() => DownloadUsageType.Stream.ToDownloadUsageString());
+            // The phone app's names for the two rights (its purchase and unlimited-music downloads).
+            Assert.Equal("permanentDownload", DownloadUsageType.Stream.ToDownloadUsageString());
+            Assert.Equal("unlimitedmusic", DownloadUsageType.NMU.ToDownloadUsageString());
+            Assert.Throws<InvalidOperationException>(() => ((DownloadUsageType)99).ToDownloadUsageString());
         }
     }
 }

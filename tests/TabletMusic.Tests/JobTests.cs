@@ -11,9 +11,12 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\nwait 4\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "show\npick TopStations 0\nwait 4\nshow");
+                // The hub shuffles its featured mixes: the mix first shown at [0] is the one picked.
+                string picked = Regex.Match(output.Substring(0, output.IndexOf("> pick")), "GridView TopStations\\s+items: \\d+\\s+\\[0\\] ([^\\r\\n]+)").Groups[1].Value;
                 string main = LauncherRun.LastShow(output);
-                Assert.Matches(new Regex("TextBlock PlaylistText: \"(Late Night Jazz|Sunday Morning|Electro Pop|Guitar Anthems)\""), main);
+                Assert.NotEqual(string.Empty, picked);
+                Assert.Contains("TextBlock PlaylistText: \"" + picked + "\"", main);
                 Assert.Matches(new Regex("TextBlock TrackName: \"[^\"]+\""), main);
                 Assert.Contains("Media Opened", run.DebugLog);
             }

@@ -15,6 +15,9 @@ namespace TabletMusic.Tests
         /// <summary>First run: agree to the terms, skip picking favourite artists, reach the main page.</summary>
         public const string PassFirstUse = "tap AgreeButton\ntap SkipButton\nwait 2\n";
 
+        /// <summary>Signs in from the settings charm with the sign-in stand-in's test account.</summary>
+        public const string SignIn = "settings\ntap Sign in\ntype UserNameField tester\ntype PasswordField Passw0rd!\ntap SignInButton\n";
+
         private readonly string folder;
 
         public LauncherRun()

@@ -23,7 +23,8 @@ namespace Nokia.Entertainment.Music.Client.ResourceManager
         public string Process(string data)
         {
             string value;
-            return data != null && LocalSettings.Value.TryGetValue(data, out value) ? value : string.Empty;
+            // A value may name this machine's settings (%NAME%), e.g. the address of a stand-in started on a free port.
+            return data != null && LocalSettings.Value.TryGetValue(data, out value) ? System.Environment.ExpandEnvironmentVariables(value) : string.Empty;
         }
 
         private static IReadOnlyDictionary<string, string> Load()

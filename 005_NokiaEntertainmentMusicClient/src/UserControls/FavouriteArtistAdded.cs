@@ -1,5 +1,8 @@
 using Nokia.Entertainment.Music.Client.Strings;
+using Nokia.Entertainment.Music.Client.DependencyInjection;
+using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Data;
 
 namespace Nokia.Entertainment.Music.Client.UserControls
 {
@@ -10,10 +13,18 @@ namespace Nokia.Entertainment.Music.Client.UserControls
     {
         public FavouriteArtistAdded()
         {
-            var panel = new StackPanel();
-            panel.Children.Add(new TextBlock { Text = Translation.ArtistPageArtistFavouriteAddedFlyoutHeading });
+            // The texts name the artist: the favourite button's view model formats them.
+            var panel = new StackPanel { DataContext = Kernel_FavouriteControlViewModel.Get() };
+            panel.Children.Add(Bound("ArtistAddedHeading"));
             panel.Children.Add(new TextBlock { Text = Translation.ArtistPageArtistFavouriteAddedFlyoutBody, TextWrapping = Windows.UI.Xaml.TextWrapping.Wrap });
             Content = panel;
+        }
+
+        private static TextBlock Bound(string path)
+        {
+            var text = new TextBlock { TextWrapping = Windows.UI.Xaml.TextWrapping.Wrap };
+            text.SetBinding(TextBlock.TextProperty, new Binding { Path = new PropertyPath(path) });
+            return text;
         }
     }
 }

@@ -4,6 +4,8 @@ namespace Nokia.Entertainment.Music.Client.UserControls
 {
     partial class PaymentControl : global::Nokia.Entertainment.Music.Client.UserControls.MusicUserControl
     {
+        internal global::Windows.UI.Xaml.Controls.Primitives.Popup PaymentPopup;
+        internal global::Windows.UI.Xaml.Controls.StackPanel PaymentPanel;
         private bool _contentLoaded;
 
         public void InitializeComponent()
@@ -15,6 +17,8 @@ namespace Nokia.Entertainment.Music.Client.UserControls
 
             _contentLoaded = true;
             global::Windows.UI.Xaml.Application.LoadComponent(this, new global::System.Uri("ms-appx:///UserControls/PaymentControl.xaml"));
+            PaymentPopup = (global::Windows.UI.Xaml.Controls.Primitives.Popup)this.FindName("PaymentPopup");
+            PaymentPanel = (global::Windows.UI.Xaml.Controls.StackPanel)this.FindName("PaymentPanel");
         }
     }
 }

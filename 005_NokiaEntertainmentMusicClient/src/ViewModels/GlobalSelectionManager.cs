@@ -268,7 +268,8 @@ namespace Nokia.Entertainment.Music.Client.ViewModels
             int totalItemsCount = selectedCollections.Sum(x => x.SelectedCount);
             if (ConcurrencyChecker.VerifyNonConcurrentSession())
             {
-                if (!await _radioOfflineStationsViewModel.ShowOfflineWarningMessage(totalItemsCount))
+                // True: the limit would be passed, the warning was shown, nothing is taken offline.
+                if (await _radioOfflineStationsViewModel.ShowOfflineWarningMessage(totalItemsCount))
                 {
                     return;
                 }

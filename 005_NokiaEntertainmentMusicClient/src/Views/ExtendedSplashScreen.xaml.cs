@@ -53,6 +53,9 @@ namespace Nokia.Entertainment.Music.Client.Views
             try
             {
                 await applicationLoader.InitialiseAsync();
+
+                // The push channel: registered with the music service now and again whenever the account changes.
+                Kernel_PushNotifications.Get().RegisterPushNotifications();
             }
             catch (Exception exception)
             {

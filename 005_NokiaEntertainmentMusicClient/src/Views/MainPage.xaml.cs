@@ -81,6 +81,7 @@ namespace Nokia.Entertainment.Music.Client.Views
                 this._appBarViewModel.PropertyChanged += this.AppBarViewModelPropertyChanged;
                 this._lyricsViewModel = Kernel_LyricsViewModel.Get();
                 this._lyricsViewModel.PropertyChanged += this.LyricsViewModelPropertyChanged;
+                this.BottomAppBar.DataContext = this._appBarViewModel;
             }
             // Captured once here; PlayerSizeChanged clears it so the first-use scroll plays only
             // once per page instance.

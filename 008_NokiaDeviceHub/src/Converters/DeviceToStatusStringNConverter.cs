@@ -10,7 +10,8 @@ namespace Nokia.DeviceHub.Converters
 {
     /// <summary>
     /// A device's status lines in the device lists: line one its availability, line two where and when
-    /// it was last seen (with "{0}" standing for the place, filled in by the caller).
+    /// it was last seen (with "{0}" standing for the place, filled in by the caller); a connected device
+    /// (Connected, or Paired as the Bluetooth backing objects give it) has no second line.
     /// </summary>
     public class DeviceToStatusStringNConverter : IValueConverter
     {
@@ -33,7 +34,7 @@ namespace Nokia.DeviceHub.Converters
             if (parameter is StatusLine && (StatusLine)parameter == StatusLine.LineTwo)
             {
                 var lastSeen = device.LastSeenInfo;
-                if (lastSeen == null || lastSeen.Item1 == default(DateTime) || device.Status == AvailabilityStatusType.Connected)
+                if (lastSeen == null || lastSeen.Item1 == default(DateTime) || device.Status == AvailabilityStatusType.Connected || device.Status == AvailabilityStatusType.Paired)
                 {
                     return string.Empty;
                 }

@@ -23,7 +23,7 @@ namespace Nokia.DeviceHub.Utils
             {
                 names[connected] = AppResources.NLNokiaDeviceHubConnectedStatusText;
             }
-            foreach (var notConnected in new[] { AvailabilityStatusType.AVAILABLE_PAIRED, AvailabilityStatusType.Disconnected, AvailabilityStatusType.Unknown, AvailabilityStatusType.Present })
+            foreach (var notConnected in new[] { AvailabilityStatusType.AVAILABLE_PAIRED, AvailabilityStatusType.Disconnected, AvailabilityStatusType.Present })
             {
                 names[notConnected] = AppResources.NLNokiaDeviceHubNotConnectedStatusText;
             }
@@ -31,7 +31,7 @@ namespace Nokia.DeviceHub.Utils
             {
                 names[absent] = AppResources.NLNokiaDeviceHubNotAvailableStatusText;
             }
-            // A paired accessory that is here and connected (BluetoothBackingObject's Attending).
+            // A paired accessory that is here and connected (as BluetoothBackingObject and the details page take it).
             names[AvailabilityStatusType.Paired] = AppResources.NLNokiaDeviceHubConnectedStatusText;
             names[AvailabilityStatusType.Charging] = AppResources.NLNokiaDeviceHubChargingStatusText;
         }

@@ -339,7 +339,7 @@ namespace Nokia.DeviceHub.ViewModels
         {
             get
             {
-                bool isGetCompatibleApplicationStatusLoadingOnProgress = this.appManager.SavedAppsDownloadStatus == AppsDownloadStatus.AppsDownloadingInProgress || this.appManager.SavedAppsDownloadStatus == AppsDownloadStatus.AppsDownloadingStarted;
+                bool isGetCompatibleApplicationStatusLoadingOnProgress = this.appManager.SavedAppsDownloadStatus == AppsDownloadStatus.Downloading;
 
                 bool isPanelVisible = isGetCompatibleApplicationStatusLoadingOnProgress || this.IsDeviceConnectingOrPairing() || this.imageDownloadStatus.IsDownloading;
                 return isPanelVisible;
@@ -520,7 +520,7 @@ namespace Nokia.DeviceHub.ViewModels
         {
             get
             {
-                if (this.appManager.SavedAppsDownloadStatus == AppsDownloadStatus.AppsDownloadingInProgress || this.appManager.SavedAppsDownloadStatus == AppsDownloadStatus.AppsDownloadingStarted)
+                if (this.appManager.SavedAppsDownloadStatus == AppsDownloadStatus.Downloading)
                 {
                     //i.e the first time when "loading" is shown
                     if (!this.IsMoreCompatibleApplicationsAvailable)
@@ -558,7 +558,7 @@ namespace Nokia.DeviceHub.ViewModels
         {
             get
             {
-                if (this.appManager.SavedAppsDownloadStatus == AppsDownloadStatus.AppsDownloadingInProgress || this.appManager.SavedAppsDownloadStatus == AppsDownloadStatus.AppsDownloadingStarted)
+                if (this.appManager.SavedAppsDownloadStatus == AppsDownloadStatus.Downloading)
                 {
                     //i.e the first time when "loading" is shown
                     return string.Empty;
@@ -1450,7 +1450,7 @@ namespace Nokia.DeviceHub.ViewModels
 
             if (action != null)
             {
-                if (action.ExternActionType == ExternAction.ExternActionTypeVal.AppId)
+                if (action.ExternActionType == ExternAction.ExternActionTypeVal.DedicatedAppLaunch)
                 {
                     return true;
                 }
@@ -1558,7 +1558,7 @@ namespace Nokia.DeviceHub.ViewModels
             // giving no match leaves this null.
             ExternAction externAction = this.GetCurrentDeviceConfig().GetExternAction();
 
-            if (externAction != null && externAction.ExternActionType == ExternAction.ExternActionTypeVal.AppId)
+            if (externAction != null && externAction.ExternActionType == ExternAction.ExternActionTypeVal.DedicatedAppLaunch)
             {
                 if (!string.IsNullOrEmpty(externAction.ExternActionValue))
                 {

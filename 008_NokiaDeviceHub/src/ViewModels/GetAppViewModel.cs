@@ -90,7 +90,7 @@ namespace Nokia.DeviceHub.ViewModels
                 var item = configProvider.GetConfiguration(gearType).Where(c => c.Pid == gearType).FirstOrDefault().GetExternalItem();
 
                 // If device configuration has an external description for getting apps and an external action for opening an app, get the application data.
-                if (item != null && !String.IsNullOrEmpty(item.Description) && item.ExternAction != null && item.ExternAction.ExternActionType == ContentProviders.DeviceProperties.ExternAction.ExternActionTypeVal.Marketplace)
+                if (item != null && !String.IsNullOrEmpty(item.Description) && item.ExternAction != null && item.ExternAction.ExternActionType == ContentProviders.DeviceProperties.ExternAction.ExternActionTypeVal.DedicatedAppLaunch)
                 {
                     // Only a Marketplace action is trusted to carry a store id; any other action
                     // type leaves DedicatedApp null and no launch is attempted.

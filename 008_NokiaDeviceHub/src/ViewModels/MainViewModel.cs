@@ -187,7 +187,7 @@ namespace Nokia.DeviceHub.ViewModels
         {
             // Only a failed or cancelled PIN entry refreshes the progress bar here. On success the
             // device page opens through OnDevicePaired.
-            if (e != PinEntryControlChangedEventArgs.QueryResultType.SUCCESS)
+            if (e != PinEntryControlChangedEventArgs.QueryResultType.Accepted)
             {
                 {
                     this.pageUtils.Dispatcher.BeginInvoke(() => this.UpdateView());
@@ -685,7 +685,7 @@ namespace Nokia.DeviceHub.ViewModels
             // Discovery runs fast only while this page is shown; OnNavigatedFrom sets it back to
             // slow and removes every handler attached here. Each attach needs a matching detach
             // there, or handlers pile up on each return.
-            this.discoverer.SetDiscoverySpeed(DiscoverySpeed.FAST);
+            this.discoverer.SetDiscoverySpeed(DiscoverySpeed.HighSpeed);
             this.discoverer.PropertyChanged += this.DiscovererPropertyChanged;
             UpdateDevicesFound();
 
@@ -738,7 +738,7 @@ namespace Nokia.DeviceHub.ViewModels
             service.BluetoothService.BluetoothRadioStateChangedEvent -= BluetoothService_BluetoothRadioStateChangedEvent;
             this.Devices.CollectionChanged -= Devices_CollectionChanged;
             this.NearbyDevices.CollectionChanged -= NearbyDevices_CollectionChanged;
-            this.discoverer.SetDiscoverySpeed(DiscoverySpeed.SLOW);
+            this.discoverer.SetDiscoverySpeed(DiscoverySpeed.LowSpeed);
             savedWiFiSSID = networkMonitor.ConnectedWiFiNetworkSSID;
         }
 

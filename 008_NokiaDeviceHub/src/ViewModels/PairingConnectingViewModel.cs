@@ -91,7 +91,7 @@ namespace Nokia.DeviceHub.ViewModels
             this.pinCodeEntryControlViewModel.IsShowPinEntryVisible = false;
             // Restores the busy state when returning to a screen while an operation is still
             // running.
-            this.IsPairingOrConnecting = bluetoothDevicePairing.IsPairing || bluetoothConnection.Status == ConnectionStateType.STATE_DEVICE_CONNECTING;
+            this.IsPairingOrConnecting = bluetoothDevicePairing.IsPairing || bluetoothConnection.Status == ConnectionStateType.Connecting;
         }
 
         public override void OnNavigatedFrom()
@@ -156,12 +156,12 @@ namespace Nokia.DeviceHub.ViewModels
 
                     if (device != null)
                     {
-                        if (status == PairingStatus.PAIRING_FAILED && IsPairingOrConnecting)
+                        if (status == PairingStatus.Failure && IsPairingOrConnecting)
                         {
                             Tracer.Trace("Device pairing failed " + device.Status);
                             bluetoothPairingNotifications.LaunchPinFailureNotification(device);
                         }
-                        else if (status == PairingStatus.PAIRING_SUCCESS)
+                        else if (status == PairingStatus.Success)
                         {
                             Tracer.Trace("Device paired successfully");
                             OnDevicePaired(device);
@@ -193,11 +193,11 @@ namespace Nokia.DeviceHub.ViewModels
         {
             Tracer.Trace("BluetoothPairingNotificationDismissed " + e.Device.FriendlyName);
 
-            if (e.Result == PinEntryControlChangedEventArgs.QueryResultType.ResultPinCodeOK)
+            if (e.Result == PinEntryControlChangedEventArgs.QueryResultType.Accepted)
             {
-                bluetoothDevicePairing.AcceptPairing((int)PinEntryControlChangedEventArgs.QueryResultType.ResultPinCodeOK, e.PinCodeValue);
+                bluetoothDevicePairing.AcceptPairing((int)PinEntryControlChangedEventArgs.QueryResultType.Accepted, e.PinCodeValue);
             }
-            else if (e.Result == PinEntryControlChangedEventArgs.QueryResultType.ResultPinCodeRetry)
+            else if (e.Result == PinEntryControlChangedEventArgs.QueryResultType.TryAgain)
             {
                 // Not awaited. The returned status is discarded and any exception stays in the
                 // task.
@@ -230,7 +230,7 @@ namespace Nokia.DeviceHub.ViewModels
         {
             this.IsPairingOrConnecting = false;
 
-            if (status == ConnectionStatusType.STATUS_FAILURE)
+            if (status == ConnectionStatusType.Fail)
             {
                 bluetoothPairingNotifications.LaunchPinFailureNotification(device);
             }

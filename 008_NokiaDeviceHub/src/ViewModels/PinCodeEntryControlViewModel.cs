@@ -150,7 +150,7 @@ namespace Nokia.DeviceHub.ViewModels
                 this.IsShowPinEntryVisible = false;
 
                 // The pin was cleared above, so a cancel result always carries an empty pin value.
-                this.PinCodeNotificationDismissedEventHandler(this, new PinEntryControlChangedEventArgs(Device, this.PinCodeValue, PinEntryControlChangedEventArgs.QueryResultType.Cancel));
+                this.PinCodeNotificationDismissedEventHandler(this, new PinEntryControlChangedEventArgs(Device, this.PinCodeValue, PinEntryControlChangedEventArgs.QueryResultType.Cancelled));
             }
         }
 
@@ -170,7 +170,7 @@ namespace Nokia.DeviceHub.ViewModels
                 PinCodeNotificationDismissedEventHandler(this, new PinEntryControlChangedEventArgs(
                                                         Device,
                                                         this.pinCodeValue,
-                                                        PinEntryControlChangedEventArgs.QueryResultType.Ok));
+                                                        PinEntryControlChangedEventArgs.QueryResultType.Accepted));
                 // Clearing after notifying means the next pairing starts with an empty field.
                 this.PinCodeValue = String.Empty;
             }

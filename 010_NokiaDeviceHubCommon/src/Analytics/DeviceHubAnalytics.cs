@@ -225,9 +225,10 @@ namespace Nokia.DeviceHub.Common.Analytics
         /// </summary>
         public virtual void BeginSending()
         {
-            // When a handle already exists, this returns without doing anything else.
+            // When a handle already exists, it sends what is cached now.
             if (this.Handle != null)
             {
+                this.Handle.BeginSending();
                 return;
             }
 
@@ -282,8 +283,8 @@ namespace Nokia.DeviceHub.Common.Analytics
                 // to opt in after calling base.
                 this.Handle.PrivacyInfo.ApplicationSpecificConsent = AnalyticsConsentStatus.OptedOut;
                 Tracer.Trace("Info [NAC], Handle constructed.");
-                // The flag is cleared before BeginSending is called again. BeginSending returns
-                // early now that Handle is set, so it cannot queue itself again.
+                // The flag is cleared before BeginSending is called again. BeginSending sends
+                // through the handle now that it is set, so it cannot queue itself again.
                 if (this.beginSendingQueued)
                 {
                     this.beginSendingQueued = false;

@@ -19,9 +19,6 @@ namespace Nokia.DeviceHub.ContentProviders.DeviceProperties
             NoExternActionType,
             ProjectMyScreenLaunch,
             DedicatedAppLaunch,
-            AppId = DedicatedAppLaunch,
-            APPSTORE = DedicatedAppLaunch,
-            Marketplace = DedicatedAppLaunch
         }
     }
 }

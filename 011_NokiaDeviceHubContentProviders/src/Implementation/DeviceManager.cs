@@ -188,7 +188,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                     foreach (IDevice lastSeenDevice in tempDevices)
                     {
                         // set nearby devices to gray
-                        lastSeenDevice.Status = (lastSeenDevice.IsNFCOnlyDevice()) ? AvailabilityStatusType.Unknown : AvailabilityStatusType.Unable;
+                        lastSeenDevice.Status = (lastSeenDevice.IsNFCOnlyDevice()) ? AvailabilityStatusType.Available : AvailabilityStatusType.Unable;
                         devices.Add(lastSeenDevice);
                     }
                 }

@@ -104,7 +104,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
             // report the device as already listed.
             UpdateDeviceResult result = UpdateDeviceResult.DeviceIsAlreadyListed;
 
-            if (device.UpdateType == DeviceUpdateType.DiscoveryUpdate)
+            if (device.UpdateType == DeviceUpdateType.Discovery)
             {
                 // A discovery report for a device in My Devices refreshes it and also makes sure
                 // it shows in Nearby.
@@ -116,6 +116,11 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                     if (Nearby == null)
                     {
                         this.AddDevice(knownDev, DeviceListType.NearbyDevices);
+                    }
+                    else if (Nearby != knownDev)
+                    {
+                        // Nearby still holds the object My Devices had before it was reloaded.
+                        lock (this.nearbyDevices.SyncRoot) { this.nearbyDevices[this.nearbyDevices.IndexOf(Nearby)] = knownDev; }
                     }
                 }
                 else
@@ -131,7 +136,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                     }
                 }
             }
-            else if (device.UpdateType == DeviceUpdateType.DetailsUpdate)
+            else if (device.UpdateType == DeviceUpdateType.AvailabilityOfExisting)
             {
                 // Capabilities.FirstOrDefault() is null when the device has no capabilities, and
                 // this line then throws before the availability update runs.
@@ -219,7 +224,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
             // Only the first BLE or Bluetooth capability of the known device is updated; without
             // one, the report is ignored.
             capaKnown = (from c in known.Capabilities
-                         where c.GetCapabilityType() == CapabilityType.Ble ||
+                         where c.GetCapabilityType() == CapabilityType.BLE ||
                                c.GetCapabilityType() == CapabilityType.Bluetooth
                          select c).FirstOrDefault();
 

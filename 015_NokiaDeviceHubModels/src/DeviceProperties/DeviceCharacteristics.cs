@@ -19,10 +19,6 @@ namespace Nokia.DeviceHub.Models.DeviceProperties
         /// Far from the other bits on purpose; do not renumber.
         /// </summary>
         HeartRateMonitor = 8192,
-        HasImmediateAlertService = ImmediateAlert,
-        HasLinkLossService = LinkLoss,
-        HasTxPowerService = TxPower,
-        HasLocalName = HasName,
         HasLeGeneralDiscoverableFlag = 128,
         TypeEnvSensor = 256
     }

@@ -181,7 +181,7 @@ namespace Nokia.DeviceHub.Service.Implementation
                         Tracer.Trace("Device status changed " + dev.FriendlyName + " " + dev.Status);
 
                         // Overall device status when any capability changes 
-                        if (dev.Status != Models.AvailabilityStatusType.Unknown && this.Status == ConnectionStateType.Connecting)
+                        if (dev.Status != Models.AvailabilityStatusType.Available && this.Status == ConnectionStateType.Connecting)
                         {
                             // Unknown means still pending; any other status ends the attempt,
                             // Connected as success and everything else as failure. Unsubscribing

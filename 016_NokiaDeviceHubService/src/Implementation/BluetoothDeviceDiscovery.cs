@@ -147,7 +147,7 @@ namespace Nokia.DeviceHub.Service.Implementation
 
             ServiceDevice device = new ServiceDevice()
             {
-                Type = ServiceType.PairedDevice,
+                Type = ServiceType.eClientDeviceStateChanged,
                 Name = e.FriendlyName,
                 BluetoothAddress = e.Address,
                 ClassOfDevice = e.ClassOfDevice,
@@ -185,7 +185,7 @@ namespace Nokia.DeviceHub.Service.Implementation
             // Only the address is passed on, not a signal value.
             ServiceDevice device = new ServiceDevice()
             {
-                Type = ServiceType.SignalStrength,
+                Type = ServiceType.eSignalStrengthChanged,
                 BluetoothAddress = e.Address
             };
 
@@ -210,7 +210,7 @@ namespace Nokia.DeviceHub.Service.Implementation
 
             ServiceDevice device = new ServiceDevice()
             {
-                Type = ServiceType.Advertising,
+                Type = ServiceType.eAdvertisingDataChanged,
                 BluetoothAddress = e.Address,
                 DataLength = e.DataLength,
                 Data = new Byte[e.DataLength]

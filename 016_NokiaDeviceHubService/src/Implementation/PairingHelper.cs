@@ -231,7 +231,7 @@ namespace Nokia.DeviceHub.Service.Implementation
             {
                 // A non-success result counts as Cancelled only if CancelPairing ran first.
                 PairingStatus result = e.Result ==  PAIRING_RESULT.SUCCESS ?  PairingStatus.Success :
-                    pairingCancelled ? PairingStatus.Cancelled : PairingStatus.Fail;
+                    pairingCancelled ? PairingStatus.Cancelled : PairingStatus.Failure;
                 this.devicePairedCallback.DevicePaired(e.Address, result);	
             }
 

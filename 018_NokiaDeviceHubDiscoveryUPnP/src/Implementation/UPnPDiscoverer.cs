@@ -32,6 +32,7 @@ namespace Nokia.DeviceHub.Discovery.UPnP.Implementation
         private readonly Dictionary<string, IDevice> foundDevices = new Dictionary<string, IDevice>();
         private readonly object sync = new object();
         private bool isBusy;
+        private bool downloading;
         private int discoveryIndex;
 
         public UPnPDiscoverer(ILogger inLogger, IUdpClient inUdpClient, IWebClient inWebClient,
@@ -62,7 +63,7 @@ namespace Nokia.DeviceHub.Discovery.UPnP.Implementation
 
         public DiscoveryType Type
         {
-            get { return DiscoveryType.NetworkBased; }
+            get { return DiscoveryType.Periodic; }
         }
 
         public bool IsBusy
@@ -157,13 +158,16 @@ namespace Nokia.DeviceHub.Discovery.UPnP.Implementation
         private void DownloadNextDescription()
         {
             UPnPDevice next;
+            // Replies arrive on several threads: the check and the start of a download are one step, so a
+            // reply never hands its description to a web client that is still busy (which would drop it).
             lock (sync)
             {
-                if (pendingDevices.Count == 0 || webClient.IsBusy)
+                if (pendingDevices.Count == 0 || downloading)
                 {
                     return;
                 }
                 next = pendingDevices.Dequeue();
+                downloading = true;
             }
             try
             {
@@ -172,12 +176,20 @@ namespace Nokia.DeviceHub.Discovery.UPnP.Implementation
             catch (Exception ex)
             {
                 Tracer.Trace("UPnP Webclient: " + ex.Message, TRACE_ZONE.UPNP_DISCOVER);
+                lock (sync)
+                {
+                    downloading = false;
+                }
                 DownloadNextDescription();
             }
         }
 
         private void WebClientDownloadStringCompleted(object sender, DHDownloadStringCompletedEventArgs e)
         {
+            lock (sync)
+            {
+                downloading = false;
+            }
             var pending = e.UserState as UPnPDevice;
             if (!e.Cancelled && e.Error == null && pending != null)
             {
@@ -216,7 +228,7 @@ namespace Nokia.DeviceHub.Discovery.UPnP.Implementation
             bool pending;
             lock (sync)
             {
-                pending = pendingDevices.Count > 0;
+                pending = pendingDevices.Count > 0 || downloading;
             }
             if (!udpClient.IsBusy && !webClient.IsBusy && !pending && IsBusy)
             {

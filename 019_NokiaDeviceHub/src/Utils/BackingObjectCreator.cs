@@ -38,7 +38,7 @@ namespace Nokia.DeviceHub.Utils
             {
                 // First throws when no classic capability exists, and the empty catch below treats
                 // that as "skip", so any other failure here is silently dropped too.
-                var capa = device.Capabilities.Where(c => c.GetCapabilityType() == CapabilityType.BluetoothClassic).First();
+                var capa = device.Capabilities.Where(c => c.GetCapabilityType() == CapabilityType.Bluetooth).First();
                 IDeviceBackingObject bo = await CreateBackingObject(capa);
                 if (bo != null)
                 {

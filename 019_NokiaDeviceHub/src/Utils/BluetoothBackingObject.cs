@@ -55,9 +55,9 @@ namespace Nokia.DeviceHub.Utils
                     if (status == BluetoothConnectionStatus.Connected
                         || DHDevice.Status != AvailabilityStatusType.D2DAttending)
                     {
-                        // Any status other than Connected is shown as Unknown, not as absent.
+                        // Any status other than Connected is shown as Available (not connected), not as absent.
                         AvailabilityStatusType availabilityStatus = ((status == Windows.Devices.Bluetooth.BluetoothConnectionStatus.Connected) ?
-                            AvailabilityStatusType.Attending : AvailabilityStatusType.Unknown);
+                            AvailabilityStatusType.Paired : AvailabilityStatusType.Available);
                         
                         DHCapa.Status = availabilityStatus;
                         DHDevice.UpdateStatus();

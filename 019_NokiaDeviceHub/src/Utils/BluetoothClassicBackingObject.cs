@@ -36,7 +36,7 @@ namespace Nokia.DeviceHub.Utils
             {
                 // First() throws when the device has no BTClassic capability. The catch below
                 // turns that into a trace, and the device info is left as it was.
-                var capability = device.Capabilities.Where(cap => cap.GetCapabilityType() == CapabilityType.BTClassic).First();
+                var capability = device.Capabilities.Where(cap => cap.GetCapabilityType() == CapabilityType.Bluetooth).First();
                 base.KeepDeviceInformationUpToDate(device, capability);
                 Device.TriggerSelfChanged();
             }

@@ -48,7 +48,7 @@ namespace Nokia.DeviceHub.Utils
             {
                 // First() throws when there is no BTLE capability, and the catch below logs it as
                 // an error.
-                var capability = device.Capabilities.Where(cap => cap.GetCapabilityType() == CapabilityType.BTLE).First();
+                var capability = device.Capabilities.Where(cap => cap.GetCapabilityType() == CapabilityType.BLE).First();
                 base.KeepDeviceInformationUpToDate(device, capability);
                 // DetectDevice is async void, so it returns at its first await and its exceptions
                 // never reach this catch. It handles them itself.

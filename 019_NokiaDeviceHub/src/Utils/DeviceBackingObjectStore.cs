@@ -108,7 +108,7 @@ namespace Nokia.DeviceHub.Utils
             }
             catch (Exception ex)
             {
-                Tracer.Trace(ex.Message, TRACE_ZONE.TRACE_ERROR);
+                Tracer.Trace(ex.Message, TRACE_ZONE.ERROR);
             }
             return false;
         }
@@ -135,7 +135,7 @@ namespace Nokia.DeviceHub.Utils
                     }
                     catch (Exception ex)
                     {
-                        Tracer.Trace("Exception when removing backing objects [" + capa.Properties["bt-device-mac-address"] + "]" + ex.Message, TRACE_ZONE.TRACE_ERROR);
+                        Tracer.Trace("Exception when removing backing objects [" + capa.Properties["bt-device-mac-address"] + "]" + ex.Message, TRACE_ZONE.ERROR);
                     }
                 }
             }

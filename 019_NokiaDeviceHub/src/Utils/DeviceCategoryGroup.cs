@@ -44,17 +44,17 @@ namespace Nokia.DeviceHub.Utils
             }
             // Any device type missing from the table, including values added to DeviceType later,
             // falls back to Others.
-            return DeviceCategory.Others;
+            return DeviceCategory.Other;
         }
 
         public static void LoadDeviceCategoryMapping(){
             // Built in a local and published only once complete, so a reader never sees a
             // half-filled mapping. A duplicate key passed to Add throws ArgumentException.
             var tmp = new Dictionary<DeviceType, DeviceCategory>();
-            tmp.Add(DeviceType.Generic, DeviceCategory.Others);
+            tmp.Add(DeviceType.Generic, DeviceCategory.Other);
             tmp.Add(DeviceType.Speaker, DeviceCategory.Speakers);
             tmp.Add(DeviceType.MiniSpeaker, DeviceCategory.Speakers);
-            tmp.Add(DeviceType.HRM, DeviceCategory.Fitness);
+            tmp.Add(DeviceType.HeartRateMonitor, DeviceCategory.Fitness);
             tmp.Add(DeviceType.LightBluetoothKeyboardTouch, DeviceCategory.Keyboards);
             tmp.Add(DeviceType.LightBluetoothKeyboard, DeviceCategory.Keyboards);
             tmp.Add(DeviceType.WH505, DeviceCategory.Headphones);
@@ -69,9 +69,9 @@ namespace Nokia.DeviceHub.Utils
             tmp.Add(DeviceType.HeadsetPre2009, DeviceCategory.Headsets);
             tmp.Add(DeviceType.WHMultiLink, DeviceCategory.Headsets);
             tmp.Add(DeviceType.Nokia3pp, DeviceCategory.Headsets);
-            tmp.Add(DeviceType.WirelessChargingHardware208, DeviceCategory.Others);
-            tmp.Add(DeviceType.WirelessChargingHardware105, DeviceCategory.Others);
-            tmp.Add(DeviceType.WirelessChargingHardware207, DeviceCategory.Others);
+            tmp.Add(DeviceType.WirelessChargingHardware208, DeviceCategory.Other);
+            tmp.Add(DeviceType.WirelessChargingHardware105, DeviceCategory.Other);
+            tmp.Add(DeviceType.WirelessChargingHardware207, DeviceCategory.Other);
             tmp.Add(DeviceType.Reaction, DeviceCategory.Headsets);
             tmp.Add(DeviceType.WH305, DeviceCategory.Headphones);
             tmp.Add(DeviceType.LaserKeyboard, DeviceCategory.Keyboards);

@@ -70,7 +70,7 @@ namespace Nokia.DeviceHub.Utils
                 // Devices without a Bluetooth capability are never counted, whatever their status.
                 if (gear.BluetoothCapability != null)
                 {
-                    if (device.Status == AvailabilityStatusType.Connected == true)
+                    if (device.Status == AvailabilityStatusType.Connected || device.Status == AvailabilityStatusType.Paired)
                     {
                         connectedCount++;
 
@@ -211,7 +211,7 @@ namespace Nokia.DeviceHub.Utils
             GearAccessory gear = new GearAccessory(device);
             if (gear.BluetoothCapability != null)
             {
-                deviceIsConnected = (device.Status == AvailabilityStatusType.Connected);
+                deviceIsConnected = (device.Status == AvailabilityStatusType.Connected || device.Status == AvailabilityStatusType.Paired);
                 if (gear.BluetoothCapability.Properties.ContainsKey("ChargingStatus"))
                 {
                     // Charging only counts when the property is exactly "1"; any other value means

@@ -91,7 +91,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
 
         public DiscoveryType Type
         {
-            get { return DiscoveryType.NetworkBased; }
+            get { return DiscoveryType.Periodic; }
         }
 
         public bool IsBusy

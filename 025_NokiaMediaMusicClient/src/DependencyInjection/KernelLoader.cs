@@ -343,7 +343,6 @@ namespace Nokia.Media.MusicClient.DependencyInjection
             storeSettings.StoreChanged -= new EventHandler(OnStoreChanged);
 
             // Initialise the user entitlements so that the pro flag is correctly setup for the remainder of the application.
-            System.Console.Error.WriteLine("[DBG] store changed");
             IDeviceEntitlements deviceEntitlements = Kernel_DeviceEntitlements.Get();
             deviceEntitlements.Initialise();
             IUserEntitlements userEntitlements = Kernel_UserEntitlements.Get();
@@ -364,7 +363,6 @@ namespace Nokia.Media.MusicClient.DependencyInjection
             // Detaches itself so that entitlement initialisation completes only once.
             signInManager.SignInAttemptCompleted -= new VoidDelegate(SignInAttemptCompleted);
 
-            System.Console.Error.WriteLine("[DBG] signin attempt completed");
             IUserEntitlements userEntitlements = Kernel_UserEntitlements.Get();
             userEntitlements.CompleteInitialisation();
         }

@@ -42,6 +42,14 @@ namespace Nokia.Media.MusicClient.Pages {
         
         internal System.Windows.Controls.Button SkipForwardButton;
         
+        internal System.Windows.Controls.Button ThumbsUpButton;
+        
+        internal System.Windows.Controls.Button ThumbsDownButton;
+        
+        internal System.Windows.Controls.TextBlock TrackPopularity;
+        
+        internal System.Windows.Controls.TextBlock SkipLimitText;
+        
         internal Nokia.Media.MusicClient.UIControls.LyricsButton LyricsButton;
         
         internal Microsoft.Phone.Controls.PivotItem QueuePivotItem;
@@ -84,6 +92,10 @@ namespace Nokia.Media.MusicClient.Pages {
             this.PlayButton = ((System.Windows.Controls.Button)(this.FindName("PlayButton")));
             this.PauseButton = ((System.Windows.Controls.Button)(this.FindName("PauseButton")));
             this.SkipForwardButton = ((System.Windows.Controls.Button)(this.FindName("SkipForwardButton")));
+            this.ThumbsUpButton = ((System.Windows.Controls.Button)(this.FindName("ThumbsUpButton")));
+            this.ThumbsDownButton = ((System.Windows.Controls.Button)(this.FindName("ThumbsDownButton")));
+            this.TrackPopularity = ((System.Windows.Controls.TextBlock)(this.FindName("TrackPopularity")));
+            this.SkipLimitText = ((System.Windows.Controls.TextBlock)(this.FindName("SkipLimitText")));
             this.LyricsButton = ((Nokia.Media.MusicClient.UIControls.LyricsButton)(this.FindName("LyricsButton")));
             this.QueuePivotItem = ((Microsoft.Phone.Controls.PivotItem)(this.FindName("QueuePivotItem")));
             this.QueueList = ((System.Windows.Controls.ListBox)(this.FindName("QueueList")));

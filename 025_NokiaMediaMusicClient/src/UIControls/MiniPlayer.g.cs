@@ -16,8 +16,6 @@ namespace Nokia.Media.MusicClient.UIControls {
         
         internal System.Windows.Controls.TextBlock ArtistName;
         
-        internal System.Windows.Controls.TextBlock PlayerState;
-        
         private bool _contentLoaded;
         
         /// <summary>
@@ -35,7 +33,6 @@ namespace Nokia.Media.MusicClient.UIControls {
             this.StationName = ((System.Windows.Controls.TextBlock)(this.FindName("StationName")));
             this.TrackName = ((System.Windows.Controls.TextBlock)(this.FindName("TrackName")));
             this.ArtistName = ((System.Windows.Controls.TextBlock)(this.FindName("ArtistName")));
-            this.PlayerState = ((System.Windows.Controls.TextBlock)(this.FindName("PlayerState")));
         }
     }
 }

@@ -175,7 +175,7 @@ namespace Nokia.Media.MusicClient.ViewModels
         public INotificationsEnabledModel NotificationsEnabledModel { private get; set; }
 
         [Inject]
-        public INowPlayingModel NowPlayingModel { private get; set; }
+        public INowPlayingModel NowPlayingModel { get; set; }
 
         [Inject]
         public IOfflineRadio OfflineRadio
@@ -272,7 +272,7 @@ namespace Nokia.Media.MusicClient.ViewModels
         public IToaster Toaster { private get; set; }
 
         [Inject]
-        public IUpdateManager UpdateManager { private get; set; }
+        public IUpdateManager UpdateManager { get; set; }
 
         [Inject]
         public IUserPreferences UserPreferences { private get; set; }

@@ -564,7 +564,7 @@ namespace Nokia.Music
         {
             var command = new UserActionCommand<object>(
                 HttpMethod.Put,
-                "users/{user}/preferences/" + Escape(group, "group") + "/" + Escape(name, "name") + "/",
+                "users/{user}/preferences/" + Escape(group, "group") + "/" + (name == null ? string.Empty : Escape(name, "name") + "/"),
                 null);
             command.Body = new JObject { { "value", value == null ? JValue.CreateNull() : JToken.FromObject(value) } };
             return await this.RunAsync(command, cancellationToken).ConfigureAwait(false);

@@ -83,7 +83,7 @@ namespace Nokia.Music.Types
         {
             if (uri != null)
             {
-                json[name] = uri.AbsoluteUri;
+                json[name] = uri.IsAbsoluteUri ? uri.AbsoluteUri : uri.OriginalString;
             }
         }
 

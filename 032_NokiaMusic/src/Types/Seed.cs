@@ -60,7 +60,15 @@ namespace Nokia.Music.Types
 
         public override int GetHashCode()
         {
-            return this.Type.GetHashCode() ^ (this.Id ?? this.Name ?? string.Empty).GetHashCode();
+            // Stable from run to run, as on the phone (offline mixes are stored under their seeds' hashes):
+            // .NET's string.GetHashCode differs in every process.
+            int hash = 17;
+            foreach (char c in this.Id ?? this.Name ?? string.Empty)
+            {
+                hash = unchecked((hash * 31) + c);
+            }
+
+            return this.Type.GetHashCode() ^ hash;
         }
 
         /// <summary>

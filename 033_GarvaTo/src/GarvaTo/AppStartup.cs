@@ -50,6 +50,29 @@ namespace GarvaTo
 		/// </summary>
 		public async void Start(object hint = null)
 		{
+			// The hint is the link the app was opened with ("" for a plain launch). Password-reset,
+			// unsubscribe and social links go to the browser; any other link is followed by the
+			// deep-link navigation (which signs in first where the link needs it); without one the
+			// start-up page shows.
+			var link = hint as string;
+			Uri uri;
+			if (!string.IsNullOrEmpty(link) && Uri.TryCreate(link, UriKind.Absolute, out uri))
+			{
+				var decodedUri = await this._decoder.DecodeUri(uri);
+				if (decodedUri != null && this.ShouldRedirectToExternalBrowser(decodedUri))
+				{
+					Cirrious.CrossCore.Mvx.Resolve<IExternalNavigation>().RedirectToBrowser(decodedUri.AbsoluteUri);
+				}
+				else
+				{
+					// The app is initialised first (device details, cache folder, client
+					// configuration), as a plain launch does on its start-up page.
+					await this._appInitialisation.StartAsync();
+					await this._deepLinkHandler.HandleUriAsync(uri);
+					return;
+				}
+			}
+
 			ShowViewModel<ViewModels.AppStartupViewModel>(null, null, null);
 		}
 

@@ -458,10 +458,10 @@ namespace GarvaTo
         /// selectedProductId is accepted but not used. Clearing SelectedAlbum stops a previous
         /// selection from carrying over to another artist.
         /// </summary>
-        public void Init(string id, string name, string selectedProductId = null)
+        public void Init(string artistId, string artistName, string selectedProductId = null)
         {
-            _artistId = id;
-            _artistName = name;
+            _artistId = artistId;
+            _artistName = artistName;
             SelectedAlbum = null;
         }
 

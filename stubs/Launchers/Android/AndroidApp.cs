@@ -13,6 +13,7 @@ namespace StandIn.AndroidLauncher
         private MusicService.MusicServiceHost _musicService;
         private bool _setBaseUrl;
         private bool _setClientToken;
+        private bool _setTokenKey;
 
         private AndroidApp()
         {
@@ -64,8 +65,17 @@ namespace StandIn.AndroidLauncher
             }
 
             // The music client reads its endpoint from these settings (every process of the app).
+            var data = dataPath ?? Path.Combine(Path.GetTempPath(), "garvato-droid", "data");
             if (string.IsNullOrWhiteSpace(Environment.GetEnvironmentVariable("MUSIC_API_BASE_URL")))
             {
+                // The stand-in seals its tokens with a key kept beside the app's data, so the tokens the app keeps
+                // stay valid in a later run on the same data folder (until they expire).
+                if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(global::MusicService.UserStore.TokenKeySetting)))
+                {
+                    Environment.SetEnvironmentVariable(global::MusicService.UserStore.TokenKeySetting, KeptTokenKey(data));
+                    _setTokenKey = true;
+                }
+
                 _musicService = new MusicService.MusicServiceHost();
                 _musicService.Start();
                 Environment.SetEnvironmentVariable("MUSIC_API_BASE_URL", _musicService.BaseAddress);
@@ -78,7 +88,7 @@ namespace StandIn.AndroidLauncher
                 _setClientToken = true;
             }
 
-            AndroidHost.DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "garvato-droid", "data");
+            AndroidHost.DataPath = data;
             AndroidHost.ExternalStoragePath = Path.Combine(Path.GetDirectoryName(AndroidHost.DataPath.TrimEnd(Path.DirectorySeparatorChar)), "sdcard");
             var appAssembly = typeof(GarvaTo.Droid.Setup).Assembly;
             AndroidHost.ApplicationResourceType = typeof(GarvaTo.Droid.Resource);
@@ -97,6 +107,18 @@ namespace StandIn.AndroidLauncher
             }
             Host.Log = new LineWriter(line => log?.WriteLine(line));
             global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+        }
+
+        private static string KeptTokenKey(string data)
+        {
+            var path = Path.Combine(data, "musicservice-token-key");
+            if (!File.Exists(path))
+            {
+                Directory.CreateDirectory(data);
+                File.WriteAllText(path, Convert.ToHexString(System.Security.Cryptography.RandomNumberGenerator.GetBytes(32)));
+            }
+
+            return File.ReadAllText(path).Trim();
         }
 
         private static string LocaleFromEnvironment()
@@ -119,6 +141,7 @@ namespace StandIn.AndroidLauncher
             // A later start in this process (tests) gets a stand-in of its own.
             if (_setBaseUrl) Environment.SetEnvironmentVariable("MUSIC_API_BASE_URL", null);
             if (_setClientToken) Environment.SetEnvironmentVariable("MUSIC_API_CLIENT_TOKEN", null);
+            if (_setTokenKey) Environment.SetEnvironmentVariable(global::MusicService.UserStore.TokenKeySetting, null);
         }
 
         private sealed class LineWriter : TextWriter

@@ -61,7 +61,17 @@ namespace StandIn.AndroidLauncher
                 if (menu.Count > 0)
                 {
                     output.WriteLine("menu:");
-                    for (int i = 0; i < menu.Count; i++) output.WriteLine("  [" + i + "] " + menu[i].TitleFormatted + (menu[i].IsEnabled ? string.Empty : " (disabled)"));
+                    for (int i = 0; i < menu.Count; i++)
+                    {
+                        output.WriteLine("  [" + i + "] " + menu[i].TitleFormatted + (menu[i].IsEnabled ? string.Empty : " (disabled)") + (menu[i].IsActionViewExpanded ? " (open)" : string.Empty));
+                        if (menu[i].IsActionViewExpanded && menu[i].ActionView != null)
+                        {
+                            // The item's open action view (a search box) goes by the item's id name.
+                            var boxText = (menu[i].ActionView as ITypeable) != null ? ViewText.OwnText(menu[i].ActionView) ?? (menu[i].ActionView as global::Android.Support.V7.Widget.SearchView)?.Query : ViewText.OwnText(menu[i].ActionView);
+                            output.WriteLine("    " + AndroidHost.Resources?.NameOfId(menu[i].ItemId) + ": " + boxText);
+                            Describe(menu[i].ActionView, output, 3);
+                        }
+                    }
                 }
             }
 
@@ -154,7 +164,12 @@ namespace StandIn.AndroidLauncher
                 yield break;
             }
             var activity = _host.TopActivity;
-            if (activity != null) yield return activity.Window.DecorView;
+            if (activity != null)
+            {
+                yield return activity.Window.DecorView;
+                // An options-menu item's action view that is open (a search box in the toolbar).
+                foreach (var item in VisibleMenu(activity)) if (item.IsActionViewExpanded && item.ActionView != null) yield return item.ActionView;
+            }
         }
 
         private static IEnumerable<View> All(View view)
@@ -175,6 +190,13 @@ namespace StandIn.AndroidLauncher
             var views = Roots().SelectMany(All).ToList();
             var byName = views.FirstOrDefault(v => string.Equals(AndroidHost.Resources?.NameOfId(v.Id), target, StringComparison.OrdinalIgnoreCase));
             if (byName != null) return byName;
+            // An open action view of the options menu goes by its item's id name (the search box of item searchView).
+            var activity = _host.TopActivity;
+            if (activity != null)
+            {
+                var open = VisibleMenu(activity).FirstOrDefault(i => i.IsActionViewExpanded && i.ActionView != null && string.Equals(AndroidHost.Resources?.NameOfId(i.ItemId), target, StringComparison.OrdinalIgnoreCase));
+                if (open != null) return open.ActionView;
+            }
             var byText = views.FirstOrDefault(v => string.Equals(ViewText.OwnText(v)?.Trim(), target, StringComparison.OrdinalIgnoreCase));
             if (byText != null) return byText;
             return views.FirstOrDefault(v => ViewText.OwnText(v)?.IndexOf(target, StringComparison.OrdinalIgnoreCase) >= 0);
@@ -290,7 +312,9 @@ namespace StandIn.AndroidLauncher
             var activity = _host.TopActivity ?? throw new InvalidOperationException("no activity");
             var menu = VisibleMenu(activity);
             if (index < 0 || index >= menu.Count) throw new InvalidOperationException("the menu has no item " + index);
-            activity.OnMenuItemSelected(0, menu[index]);
+            bool handled = activity.OnMenuItemSelected(0, menu[index]);
+            // As Android's menu does: an item with a collapsible action view (a search box) opens it when tapped.
+            if (!handled && menu[index].ActionView != null && menu[index] is StandIn.Android.MenuItem standInItem && (standInItem.ShowAsAction & ShowAsAction.CollapseActionView) != 0) menu[index].ExpandActionView();
         }
 
         public void Back()

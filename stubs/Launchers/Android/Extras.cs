@@ -1,5 +1,6 @@
 // Launcher verbs beyond the GUIDE's common ones: entry points a phone user (or the system) has that `tap`/`type` do not
 // cover.
+//   enter NAME             the keyboard's enter/search key in NAME (a search box submits its query)
 //   hold NAME              touch and hold (long click; opens a registered context menu)
 //   scroll NAME            scroll a list to its end (endless lists load their next page)
 //   notifications          list the notifications shown
@@ -14,6 +15,8 @@
 //   launched               list intents the app sent outside itself (browser, store, settings)
 //   background / foreground   the user leaves the app and comes back
 //   requests               the requests the music-service stand-in answered since the last `requests`
+//   up                     the action bar's home/up button (opens the navigation drawer on the main page)
+//   suggest TEXT           the phone's search box asks the app's search-suggestions provider for TEXT (prints its rows)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -37,12 +40,19 @@ namespace StandIn.AndroidLauncher
             argument = (argument ?? string.Empty).Trim();
             switch (verb.ToLowerInvariant())
             {
+                case "enter":
+                    var typeable = commands.FindView(argument) as ITypeable ?? throw new InvalidOperationException(argument + " takes no typed text");
+                    typeable.Enter();
+                    return true;
                 case "hold":
                     commands.FindView(argument).PerformLongClick();
                     return true;
                 case "scroll":
                     var list = commands.FindView(argument) as RecyclerView ?? throw new InvalidOperationException(argument + " is not a scrolling list");
                     list.ScrollToEnd();
+                    return true;
+                case "suggest":
+                    Suggest(host, argument, output);
                     return true;
                 case "notifications":
                     foreach (var pair in host.Notifications) output.WriteLine("[notification " + pair.Key.Split('#').Last() + "] " + pair.Value.Describe());
@@ -100,6 +110,9 @@ namespace StandIn.AndroidLauncher
                 case "foreground":
                     host.Foreground();
                     return true;
+                case "up":
+                    host.Up();
+                    return true;
                 case "requests":
                     foreach (var line in commands.TakeServiceRequests()) output.WriteLine(line);
                     return true;
@@ -154,6 +167,38 @@ namespace StandIn.AndroidLauncher
             intent.PutExtra(AppWidgetManager.ExtraAppwidgetIds, new[] { id });
             host.SendBroadcast(host.Application, intent);
             output.WriteLine("[widget " + id + " placed]");
+        }
+
+        // The system search box: a suggestions query to the provider that declares "search_suggest_query" (the
+        // app's searchable authority), the typed text as the selection argument, as Android's SearchManager asks it.
+        private static void Suggest(AndroidHost host, string text, TextWriter output)
+        {
+            var authority = Manifest.ComponentTypes
+                .Select(t => t.GetCustomAttributes(typeof(ContentProviderAttribute), false).OfType<ContentProviderAttribute>().FirstOrDefault())
+                .Where(a => a != null && a.Authorities != null)
+                .SelectMany(a => a.Authorities)
+                .FirstOrDefault() ?? throw new InvalidOperationException("the app offers no search suggestions");
+            var uri = global::Android.Net.Uri.Parse("content://" + authority + "/" + SearchManager.SuggestUriPathQuery + "/" + System.Uri.EscapeDataString(text));
+            // Providers answer on a binder thread, not on the app's main thread.
+            var query = System.Threading.Tasks.Task.Run(() => host.Application.ContentResolver.Query(uri, null, null, new[] { text }, null));
+            if (!query.Wait(TimeSpan.FromSeconds(20))) throw new TimeoutException("the suggestions provider did not answer");
+            var cursor = query.Result;
+            {
+                if (cursor == null || !cursor.MoveToFirst())
+                {
+                    output.WriteLine("(no suggestions)");
+                    return;
+                }
+
+                int label = cursor.GetColumnIndex(SearchManager.SuggestColumnText1);
+                int data = cursor.GetColumnIndex(SearchManager.SuggestColumnIntentData);
+                int row = 0;
+                do
+                {
+                    output.WriteLine("[" + row++ + "] " + cursor.GetString(label) + (data < 0 ? string.Empty : " -> " + cursor.GetString(data)));
+                }
+                while (cursor.MoveToNext());
+            }
         }
 
         private static void Push(AndroidHost host, string argument)

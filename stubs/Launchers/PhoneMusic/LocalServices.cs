@@ -56,13 +56,20 @@ namespace PhoneMusic.Launcher
 
         private void StartAll(bool quiet)
         {
+            MusicService.MusicServiceHost musicHost = null;
             MusicService = MusicServiceEndpoint.BaseUrl;
             if (MusicService == null)
             {
-                var host = new MusicService.MusicServiceHost();
-                StartOnPort(port => host.Start(port), 8801);
-                _started.Add(host);
-                MusicService = host.BaseAddress;
+                musicHost = new MusicService.MusicServiceHost();
+                if (Environment.GetEnvironmentVariable("PHONEMUSIC_SERVICE_LOG") == "1")
+                {
+                    // Every request the music service answered, to stderr ("GET /1.x/... -> 200").
+                    musicHost.RequestAnswered += line => Console.Error.WriteLine("[music service] " + line);
+                }
+
+                StartOnPort(port => musicHost.Start(port), 8801);
+                _started.Add(musicHost);
+                MusicService = musicHost.BaseAddress;
                 MusicServiceEndpoint.BaseUrl = MusicService;
             }
 
@@ -75,11 +82,25 @@ namespace PhoneMusic.Launcher
             SignIn = Environment.GetEnvironmentVariable("NOA_SERVER_URL");
             if (string.IsNullOrEmpty(SignIn))
             {
-                var host = new SignInService.SignInServiceHost(SignInService.AccountStore.Load());
+                // The sign-in service's accounts with the account ids the phone app reads (GUIDs), unless
+                // SIGNIN_SERVICE_DATA names another file.
+                string accounts = Environment.GetEnvironmentVariable(SignInService.AccountStore.DataFileSetting);
+                var host = new SignInService.SignInServiceHost(SignInService.AccountStore.Load(
+                    string.IsNullOrEmpty(accounts) ? System.IO.Path.Combine(AppContext.BaseDirectory, "accounts.phone.json") : accounts));
                 StartOnPort(port => host.Start(port), 8791);
                 _started.Add(host);
                 SignIn = host.BaseAddress;
                 Environment.SetEnvironmentVariable("NOA_SERVER_URL", SignIn);
+                if (musicHost != null)
+                {
+                    // The phone app calls the music service with its account-service token, which the music
+                    // service takes as that account's user (the stand-ins check it between them).
+                    musicHost.Users.ExternalTokenAccount = token =>
+                    {
+                        var grant = host.Tokens.Read(token, SignInService.TokenGrant.AccessToken);
+                        return grant == null ? null : grant.AccountId;
+                    };
+                }
             }
 
             Payment = Nokia.OPE.OpeLib.General.OpeServiceEndpoint.BaseUrl;

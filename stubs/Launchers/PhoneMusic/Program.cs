@@ -5,6 +5,8 @@
 // answer, tasks, deactivate.
 //   task AudioPlayer            the volume control's play/pause button (the agent's OnUserAction)
 //   task AudioPlayer.SkipNext   its next button; also .SkipPrevious, .Stop
+// `--open URI` starts the app as the phone does for a link (musicclient:...) or a page URI (a tile, a voice command,
+// a toast: /Pages/...?...) instead of the manifest's first page.
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -32,9 +34,10 @@ namespace PhoneMusic.Launcher
             using (var services = LocalServices.Start())
             {
                 AppSettings.Apply(services);
+                InstallAge.Apply();
                 var host = new PhoneHost();
                 RegisterAudioAgent(host);
-                host.Launch(() => new Nokia.Media.MusicClient.App());
+                host.Launch(() => new Nokia.Media.MusicClient.App(), StartUri(ref args));
                 return host.RunCommands(args);
             }
         }
@@ -55,6 +58,22 @@ namespace PhoneMusic.Launcher
 
                 return UserActionAsync(action);
             };
+        }
+
+        /// <summary>The URI given with --open (taken out of the arguments), as the phone hands it to the app.</summary>
+        private static Uri StartUri(ref string[] args)
+        {
+            int at = Array.IndexOf(args, "--open");
+            if (at < 0 || at + 1 >= args.Length)
+            {
+                return null;
+            }
+
+            string uri = args[at + 1];
+            var rest = new System.Collections.Generic.List<string>(args);
+            rest.RemoveRange(at, 2);
+            args = rest.ToArray();
+            return new Uri(uri.StartsWith("/") ? uri : "/Protocol?encodedLaunchUri=" + Uri.EscapeDataString(uri), UriKind.Relative);
         }
 
         private static Task UserActionAsync(UserAction action)

@@ -2,8 +2,11 @@
 // start and again every few seconds while discovery runs. A paired classic accessory that is not connected is
 // reported (UNAVAILABLE) only when its state has changed: the app's discoverer reads a first UNAVAILABLE as gone
 // and a second one as in range again. On a change the service's own state callback was the first, so one report
-// follows; first seen after a start, two. Further cycles leave it as the app has it.
+// follows; first seen after a start, two. Further cycles leave it as the app has it. Addresses are in the phone's
+// form "(00:11:22:33:44:55)", as PeerFinder gives them. A Bluetooth LE accessory first seen after a start also
+// advertises (flags and its complete local name) before its state is reported, so the app tracks it as an LE device.
 using System.Collections.Generic;
+using System.Text;
 using System.Threading;
 using Nokia_DeviceHub_AppRpcServer;
 using Stubs.Accessories;
@@ -46,16 +49,36 @@ namespace NokiaDeviceHubBtcmWinPRT
                     bool changed = !known || last != state;
                     reported[a.Address] = state;
                     if (pairedIdle && !changed) continue;
-                    cb.DeviceStateChanged(a.Address, a.Name, a.ClassOfDevice, state);
+                    if (a.LowEnergy && !known) Advertise(a);
+                    cb.DeviceStateChanged(ServiceChannel.AddressOf(a), a.Name, a.ClassOfDevice, state);
                     if (pairedIdle && !known)
                     {
                         // The app handles each report on its own task: the second goes once the first is handled.
                         Thread.Sleep(300);
-                        cb.DeviceStateChanged(a.Address, a.Name, a.ClassOfDevice, state);
+                        cb.DeviceStateChanged(ServiceChannel.AddressOf(a), a.Name, a.ClassOfDevice, state);
                     }
                     cb.SignalStrengthChanged(a.Address, a.SignalStrength);
                 }
             }
+        }
+
+        /// <summary>The accessory's advertising data (AD structures: flags "LE general discoverable", complete local name)
+        /// through the service's callback.</summary>
+        private static void Advertise(SimulatedAccessory a)
+        {
+            var service = ServiceChannel.Callback;
+            if (service == null) return;
+            byte[] name = Encoding.UTF8.GetBytes(a.Name ?? string.Empty);
+            var data = new List<byte> { 2, 0x01, 0x06 };
+            if (name.Length > 0 && name.Length < 30)
+            {
+                data.Add((byte)(name.Length + 1));
+                data.Add(0x09);
+                data.AddRange(name);
+            }
+            service.AdvertisingDataChanged(ServiceChannel.AddressOf(a), (uint)data.Count, data.ToArray());
+            // The app handles each report on its own task: the state report follows once the advertisement is handled.
+            Thread.Sleep(300);
         }
     }
 }

@@ -52,7 +52,7 @@ namespace Nokia_DeviceHub_AppRpcServer
             {
                 ServiceChannel.PendingPairing = a;
                 var cb = ServiceChannel.Callback;
-                Task.Run(() => cb?.PinCodeRequired(a.Address));
+                Task.Run(() => cb?.PinCodeRequired(ServiceChannel.AddressOf(a)));
             }
             return Ok;
         }
@@ -200,7 +200,7 @@ namespace Nokia_DeviceHub_AppRpcServer
                 {
                     AccessoryWorld.Changed(a);
                 }
-                cb?.PairingFinished(a.Address, result);
+                cb?.PairingFinished(ServiceChannel.AddressOf(a), result);
             });
         }
     }

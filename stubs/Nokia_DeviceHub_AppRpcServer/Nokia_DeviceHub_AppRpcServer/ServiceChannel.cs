@@ -43,9 +43,15 @@ namespace Nokia_DeviceHub_AppRpcServer
             return DEVICE_STATE.DEVICE_STATE_FOUND;
         }
 
+        /// <summary>An accessory's address in the form the phone reports it to apps: "(00:11:22:33:44:55)".</summary>
+        public static string AddressOf(SimulatedAccessory a)
+        {
+            return "(" + a.Address + ")";
+        }
+
         private static void OnAccessoryChanged(SimulatedAccessory a)
         {
-            callback?.DeviceStateChanged(a.Address, a.Name, a.ClassOfDevice, StateOf(a));
+            callback?.DeviceStateChanged(AddressOf(a), a.Name, a.ClassOfDevice, StateOf(a));
         }
 
         /// <summary>

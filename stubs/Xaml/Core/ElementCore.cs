@@ -13,6 +13,7 @@ namespace StandIn.Xaml.Core
         where TElement : class, TObject
     {
         private bool _loadedRaised;
+        private bool _templateApplied;
         private List<TObject> _inheritanceChildren;
 
         private protected ElementCore()
@@ -204,6 +205,51 @@ namespace StandIn.Xaml.Core
                 element.RefreshAllBindings();
             }
             foreach (var child in element.VisualChildren) MarkTemplatedTree(child, control);
+        }
+
+        /// <summary>The element tree a control's template built (null without template).</summary>
+        internal TElement TemplateRoot { get; private set; }
+
+        /// <summary>A control's template is built once, when the control is first shown (or ApplyTemplate is called): the default
+        /// style applies where neither template nor style was set, then the template's tree becomes the control's child. False when
+        /// it was built already.</summary>
+        internal bool BuildTemplate(TProperty templateProperty, TProperty styleProperty, object defaultStyleKey)
+        {
+            if (_templateApplied) return false;
+            _templateApplied = true;
+            if (GetValueCore(templateProperty) == null && ReadLocalValueCore(styleProperty) == PropertyCore.UnsetValue)
+            {
+                ApplyDefaultStyle(defaultStyleKey);
+            }
+            if (GetValueCore(templateProperty) is IXamlTemplate template && template.CreateContent() is TElement root)
+            {
+                root.MarkTemplated((TObject)this);
+                TemplateRoot = root;
+                root.SetVisualParent((TElement)this);
+            }
+            return true;
+        }
+
+        /// <summary>A control's template changed: the built tree goes; true when a new one should be built now (the control is shown).</summary>
+        internal bool DropTemplate()
+        {
+            if (!_templateApplied) return false;
+            TemplateRoot?.SetVisualParent(null);
+            TemplateRoot = null;
+            _templateApplied = false;
+            return IsLive;
+        }
+
+        /// <summary>An element the template built, by name (GetTemplateChild).</summary>
+        internal TObject TemplateChild(string childName)
+        {
+            var root = TemplateRoot;
+            if (root != null && root.IsFrameworkElement)
+            {
+                if (root.NameTable != null && root.NameTable.TryGetValue(childName, out var found)) return found as TObject;
+                if (root.NameCore == childName) return root;
+            }
+            return null;
         }
 
         /// <summary>Raises the host's Loaded (then LayoutUpdated, SizeChanged) events.</summary>

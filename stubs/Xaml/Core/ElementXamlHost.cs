@@ -214,6 +214,12 @@ namespace StandIn.Xaml.Core
                 app.NameTable[name] = element;
             }
             if (element is ObjectCore named && named.IsFrameworkElement && string.IsNullOrEmpty(named.NameCore)) named.SetValueCore(named.NamePropertyCore, name);
+            else if (!(element is ObjectCore { IsFrameworkElement: true }))
+            {
+                // x:Name names other objects (a VisualState, a storyboard) through their own Name property.
+                var nameProperty = element.GetType().GetProperty("Name", typeof(string));
+                if (nameProperty != null && nameProperty.CanWrite && string.IsNullOrEmpty((string)nameProperty.GetValue(element))) nameProperty.SetValue(element, name);
+            }
         }
 
         public override bool IsTemplate(Type type) => typeof(IXamlTemplate).IsAssignableFrom(type);

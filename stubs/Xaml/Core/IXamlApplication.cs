@@ -9,5 +9,8 @@ namespace StandIn.Xaml.Core
         Dictionary<string, object> NameTable { get; }
 
         bool TryGetResource(object key, out object value);
+
+        /// <summary>Raises Application.UnhandledException; true when a handler handled it.</summary>
+        bool OfferUnhandledException(System.Exception exception);
     }
 }

@@ -36,6 +36,9 @@ namespace StandIn.Xaml.Core
         /// <summary>Parent in the element tree (null for objects outside it).</summary>
         internal abstract ObjectCore VisualParentCore { get; }
 
+        /// <summary>True for elements whose Visibility is Visible.</summary>
+        internal virtual bool IsVisibleElement => false;
+
         /// <summary>Children in the element tree.</summary>
         internal abstract IEnumerable<ObjectCore> VisualChildrenCore { get; }
 
@@ -57,6 +60,11 @@ namespace StandIn.Xaml.Core
 
         /// <summary>Listens to every property change of this object; returns what stops listening.</summary>
         internal abstract Action ListenToValueChanges(Action<ObjectCore, PropertyCore> handler);
+
+        /// <summary>The element got (true) or lost the focus: raises GotFocus or LostFocus up the tree.</summary>
+        internal virtual void OnFocusChanged(bool focused)
+        {
+        }
 
         /// <summary>Tells a binding on this object that its source could not take a value (validation).</summary>
         internal virtual void OnBindingSourceError(Exception exception)
@@ -165,7 +173,13 @@ namespace StandIn.Xaml.Core
         /// <summary>Inherited value (DataContext) seen by this object changed because a parent's did.</summary>
         internal void InheritedValueChangedCore(PropertyCore dp, object oldValue)
         {
-            if (HasLocalValueCore(dp)) return;
+            if (HasLocalValueCore(dp))
+            {
+                // A binding on the property itself (DataContext="{Binding X}") reads the parent's value: re-read it.
+                var own = GetBindingCore(dp);
+                if (own != null && own.UsesDataContext) own.Refresh();
+                return;
+            }
             Changed(dp, oldValue);
         }
 

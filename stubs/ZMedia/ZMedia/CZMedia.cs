@@ -23,9 +23,12 @@ namespace ZMedia
             return Path.Combine("shared", "media", "art" + albumId.ToString(CultureInfo.InvariantCulture) + ".jpg").Replace('\\', '/');
         }
 
+        /// <summary>Every song, in the phone's song list order: by title, a leading "The " not counted.</summary>
         public ulong[] GetSongs()
         {
-            return Store.SongsWhere(s => true).Select(s => s.Id).ToArray();
+            return Store.SongsWhere(s => true)
+                .OrderBy(s => s.Title != null && s.Title.StartsWith("The ", StringComparison.OrdinalIgnoreCase) ? s.Title.Substring(4) : s.Title, StringComparer.CurrentCultureIgnoreCase)
+                .Select(s => s.Id).ToArray();
         }
 
         public ulong[] GetAlbums()

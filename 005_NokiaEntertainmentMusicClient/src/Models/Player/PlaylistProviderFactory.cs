@@ -36,7 +36,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
 
         /// <summary>
         /// Chooses a provider by seed type, in priority order: any audiobook album seed wins, then
-        /// an all-Unknown collection (PlayMe), then the first Playlist seed, and otherwise the
+        /// an all-Unknown or user collection (PlayMe), then the first Playlist seed, and otherwise the
         /// Artist seeds. isStreamingPlaylist picks between the online and downloaded variant of
         /// each branch.
         /// </summary>
@@ -59,13 +59,13 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
 
             // All() is true for an empty collection, so no seeds at all also ends up here: a
             // generic PlayMe when streaming, an exception when offline.
-            if (seeds.All(x => x.Type == SeedType.Unknown))
+            if (seeds.All(x => x.Type == SeedType.Unknown || x.Type == SeedType.UserId))
             {
                 if (isStreamingPlaylist)
                 {
-                    // Any seed data is dropped here; the mix starts from an empty seed collection
-                    // with the default PlayMe title.
-                    return ConstructPlayMe(Translation.PlayMeButton, new SeedCollection());
+                    // The mix starts from the user's seed (the play session needs one) with the
+                    // default PlayMe title.
+                    return ConstructPlayMe(Translation.PlayMeButton, seeds);
                 }
 
                 throw new NotSupportedException("Offline PlayMe is not supported");

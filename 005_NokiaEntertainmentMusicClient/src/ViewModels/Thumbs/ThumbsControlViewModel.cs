@@ -221,7 +221,12 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Thumbs
             }
             else
             {
-                ThumbsControlModel.Unlike();
+                // A reset for the next track unchecks the button without unliking that track.
+                if (!_resettingState)
+                {
+                    ThumbsControlModel.Unlike();
+                }
+
                 return;
             }
 

@@ -11,6 +11,11 @@ namespace Nokia.Entertainment.Music.Client.Views.MoreFromArtist
         internal global::Nokia.Entertainment.Music.Client.UserControls.ImageSlideshow Slideshow;
         internal global::Windows.UI.Xaml.Controls.Hub ArtistHub;
         internal global::Windows.UI.Xaml.Controls.TextBlock ArtistName;
+        internal global::Nokia.Entertainment.Music.Client.Views.Favourites.FavouriteControl Favourite;
+        internal global::Windows.UI.Xaml.Controls.Button PlayArtistMixButton;
+        internal global::Windows.UI.Xaml.Controls.Button GalleryButton;
+        internal global::Windows.UI.Xaml.Controls.HubSection MixesHubSection;
+        internal global::Windows.UI.Xaml.Controls.HubSection TweetsHubSection;
         internal global::Windows.UI.Xaml.Controls.HubSection BioHubSection;
         internal global::Windows.UI.Xaml.Controls.HubSection TopAlbumsHubSection;
         internal global::Windows.UI.Xaml.Controls.HubSection TopSongsHubSection;
@@ -33,6 +38,11 @@ namespace Nokia.Entertainment.Music.Client.Views.MoreFromArtist
             Slideshow = (global::Nokia.Entertainment.Music.Client.UserControls.ImageSlideshow)this.FindName("Slideshow");
             ArtistHub = (global::Windows.UI.Xaml.Controls.Hub)this.FindName("ArtistHub");
             ArtistName = (global::Windows.UI.Xaml.Controls.TextBlock)this.FindName("ArtistName");
+            Favourite = (global::Nokia.Entertainment.Music.Client.Views.Favourites.FavouriteControl)this.FindName("Favourite");
+            PlayArtistMixButton = (global::Windows.UI.Xaml.Controls.Button)this.FindName("PlayArtistMixButton");
+            GalleryButton = (global::Windows.UI.Xaml.Controls.Button)this.FindName("GalleryButton");
+            MixesHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("MixesHubSection");
+            TweetsHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("TweetsHubSection");
             BioHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("BioHubSection");
             TopAlbumsHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("TopAlbumsHubSection");
             TopSongsHubSection = (global::Windows.UI.Xaml.Controls.HubSection)this.FindName("TopSongsHubSection");

@@ -58,6 +58,13 @@ namespace Nokia.Entertainment.Music.Client.Views.MyMusic
         {
             // The clicked album is passed straight to the play command. A click that arrives
             // before the first load has assigned _viewModel would throw.
+            // The "all my music" item (its template's link) opens My Music instead.
+            if (e.ClickedItem is Models.MyMusic.Recent.GoToMyMusicPlaceHolder)
+            {
+                _viewModel.SeeAllMyMusicCommand.Execute(null);
+                return;
+            }
+
             _viewModel.PlayAlbumCommand.Execute(e.ClickedItem);
         }
     }

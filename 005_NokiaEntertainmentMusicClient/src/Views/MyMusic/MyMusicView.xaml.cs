@@ -29,9 +29,10 @@ namespace Nokia.Entertainment.Music.Client.Views.MyMusic
 
         protected override async void LoadDataForView(INavigationParameters parameters)
         {
-            DataContext = ViewModel;
             ViewModel.AttachToVisibilityChanged();
             await ViewModel.LoadData();
+            // The library's lists exist once it is initialised (LoadData): the bindings read them from then on.
+            DataContext = ViewModel;
         }
 
         protected override void CleanDataFromView(NavigationMode navigationMode)

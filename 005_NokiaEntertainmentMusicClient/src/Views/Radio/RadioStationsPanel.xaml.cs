@@ -63,9 +63,32 @@ namespace Nokia.Entertainment.Music.Client.Views.Radio
             await _viewModel.LoadData();
         }
 
+        /// <summary>
+        /// Selected mixes (right-click) are marked on their view models, which the app bar acts on (play,
+        /// offline, pin).
+        /// </summary>
+        private void OnStationSelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            foreach (var item in e.AddedItems)
+            {
+                ((ObservableRadioStation)item).IsSelected = true;
+            }
+
+            foreach (var item in e.RemovedItems)
+            {
+                ((ObservableRadioStation)item).IsSelected = false;
+            }
+        }
+
         private void OnStationClick(object sender, ItemClickEventArgs e)
         {
-            if (_viewModel != null)
+            // The recent mixes' first item is the "play me" entry (an empty station): it runs the play me command.
+            var recent = _viewModel as RadioRecentMixesViewModel;
+            if (recent != null && e.ClickedItem is RadioRecentMixesViewModel.ObservableRadioStationPlaceholder)
+            {
+                recent.PlayMeCommand.Execute(null);
+            }
+            else if (_viewModel != null)
             {
                 _viewModel.StationSelectedCommand.Execute(e.ClickedItem);
             }

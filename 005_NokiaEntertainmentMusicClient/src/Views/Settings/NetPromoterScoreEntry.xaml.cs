@@ -18,5 +18,11 @@ namespace Nokia.Entertainment.Music.Client.Views.Settings
             EmailContactCheckBox.Content = Translation.NPSEmailContact;
             SubmitButton.Content = Translation.NPSTapMessage;
         }
+
+        // The button sends the survey while the view model allows it (SubmitEnabled: a rating given, online).
+        private void OnSubmitClick(object sender, Windows.UI.Xaml.RoutedEventArgs e)
+        {
+            ((ViewModels.NetPromoterScore.NetPromoterScoreViewModel)DataContext).SubmitCommand.Execute(null);
+        }
     }
 }

@@ -169,7 +169,7 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.Models
         }
         private void InitializeProperties()
         {
-            IsConnected = _device.Status == AvailabilityStatusType.Online || _device.Status == AvailabilityStatusType.Attending;
+            IsConnected = _device.Status == AvailabilityStatusType.Online || _device.Status == AvailabilityStatusType.Paired;
             // Uses SetLightBrightness rather than the property, so the level read from the device
             // is not sent back to it.
             SetLightBrightness(_notificationDevice.NotificationIndicatorLevel);
@@ -417,7 +417,7 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.Models
         {
             if (e.PropertyName == "Status")
             {
-                IsConnected = _device.Status == AvailabilityStatusType.Online || _device.Status == AvailabilityStatusType.Attending;
+                IsConnected = _device.Status == AvailabilityStatusType.Online || _device.Status == AvailabilityStatusType.Paired;
                 OnPropertyChanged("Status");
             }
         }

@@ -110,7 +110,7 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.Models
                     {
                         // The full tick count becomes a TimeSpan, so only a 0001-01-01 date gives
                         // a pure time of day.
-                        _notificationDevice.SetNightModeAsync(new TimeSpan(value.Ticks), TimeType.NightModeStartTime);
+                        _notificationDevice.SetNightModeAsync(new TimeSpan(value.Ticks), TimeType.StartTime);
                     }
                     else
                     {
@@ -132,7 +132,7 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.Models
                     _endTime = value;
                     if (_notificationDevice != null)
                     {
-                        _notificationDevice.SetNightModeAsync(new TimeSpan(value.Ticks), TimeType.NightModeEndTime);
+                        _notificationDevice.SetNightModeAsync(new TimeSpan(value.Ticks), TimeType.EndTime);
                     }
                     else
                     {

@@ -182,7 +182,7 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.Models
             return slot;
         }
 
-        private static string NameOf(string productId, string fallback)
+        internal static string NameOf(string productId, string fallback)
         {
             AppNotificationInfo info;
             return AccessoryManager.GetApps().TryGetValue(productId ?? string.Empty, out info) ? info.Name : fallback;

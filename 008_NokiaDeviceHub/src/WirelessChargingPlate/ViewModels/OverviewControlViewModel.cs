@@ -168,6 +168,7 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.ViewModels
                         Resx.AppResources.NLNokiaDeviceHubNotAvailableStatusText;
                     break;
                 case AvailabilityStatusType.Connected:
+                case AvailabilityStatusType.Paired:
                     this.ConnectionStatusText =
                         Resx.AppResources.NLNokiaDeviceHubConnectedStatusText;
                     break;

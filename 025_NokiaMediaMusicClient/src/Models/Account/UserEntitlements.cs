@@ -244,7 +244,6 @@
             // Read outside the lock; SkipLimit may be replaced by a concurrent refresh after this
             // point.
             var skipSettings = this.SkipLimit.Current;
-            System.Console.Error.WriteLine("[DBG] skip limit " + skipSettings.MaxAllowed + " period " + skipSettings.SkipPeriod);
 
             IRadioSkipData territorySkipData;
 

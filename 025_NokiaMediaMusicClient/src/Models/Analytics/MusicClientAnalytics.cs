@@ -403,7 +403,9 @@ namespace Nokia.Media.MusicClient.Models.Analytics
 
             analyticsLogEvent.CustomProperties.Add("MixStationType", station.Type().ToString());
             // Artist seeds are sent as one comma-separated value, for example "a,b".
-            analyticsLogEvent.CustomProperties.Add("StationSeeds", string.Join(",", station.ArtistSeeds()));
+            // A mix without artist seeds (a catalogue mix) sends none: the analytics library refuses an empty value.
+            string seeds = string.Join(",", station.ArtistSeeds());
+            if (seeds.Length > 0) analyticsLogEvent.CustomProperties.Add("StationSeeds", seeds);
             this.analytics.LogEvent(analyticsLogEvent);
         }
 

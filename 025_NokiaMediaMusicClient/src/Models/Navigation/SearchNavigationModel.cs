@@ -52,11 +52,11 @@ namespace Nokia.Media.MusicClient.Models.Navigation
         {
             SearchContext.TextSearchCommand.Execute(searchTerm);
 
-            // The format with an empty argument leaves only the page prefix, so a results page
+            // The navigation model names the current page by its path (no query), so a results page
             // open for any search term counts as shown.
             bool searchPageShown =
                 Navigation.CurrentPage.StartsWith(string.Format(
-                    "/Pages/Store/SearchResults.xaml?searchText={0}", string.Empty));
+                    "/Pages/Store/SearchResults.xaml{0}", string.Empty));
 
             if (!searchPageShown)
             {

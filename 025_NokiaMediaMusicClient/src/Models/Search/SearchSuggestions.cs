@@ -97,9 +97,9 @@ namespace Nokia.Media.MusicClient.Models.Search
                             // update suggestions collection in model with a different set of suggestions
                             Suggestions.ReplaceWith(suggestionsResponse, MaxSuggestions);
 
-                            // notify listeners suggestions respose
+                            // notify listeners suggestions respose (the response is the sender: listeners read its status)
                             EventHandler<SearchSuggestionsEventArgs> handler = OnSearchCompleted;
-                            if (handler != null) handler(this, new SearchSuggestionsEventArgs(Suggestions));
+                            if (handler != null) handler(suggestionsResponse, new SearchSuggestionsEventArgs(Suggestions));
                         }
                     });
                 }

@@ -363,20 +363,21 @@ namespace Nokia.Media.MusicClient.Models.Subscription
         }
 
         /// <summary>
-        /// Hands the store's unlimited music offering to the payment processor for the user (a trial when asked
+        /// Hands the store's premium mixes offering (the premium page's) to the payment processor for the user (a trial when asked
         /// and offered).
         /// </summary>
         private bool BeginSetup(string userId, bool freeTrial)
         {
             Guid userGuid;
             var offering = _storeSettings.ClientOfferings != null && _storeSettings.ClientOfferings.Offerings != null
-                ? _storeSettings.ClientOfferings.Offerings.FirstOrDefault(o => o.Type == SubscriptionType.UnlimitedMusic && (!freeTrial || o.FreeTrial))
-                  ?? _storeSettings.ClientOfferings.Offerings.FirstOrDefault(o => o.Type == SubscriptionType.UnlimitedMusic)
+                ? _storeSettings.ClientOfferings.Offerings.FirstOrDefault(o => o.Type == SubscriptionType.PremiumMixes && (!freeTrial || o.FreeTrial))
+                  ?? _storeSettings.ClientOfferings.Offerings.FirstOrDefault(o => o.Type == SubscriptionType.PremiumMixes)
                 : null;
             if (userId == null || offering == null || !Guid.TryParse(userId, out userGuid))
             {
                 Logger.Warning(this, "No subscription can be set up: user {0}, offering {1}", userId, offering != null ? offering.Id : null);
                 TransactionState = SubscriptionTransactionState.Failed;
+                SubscriptionSetupInProgressChanged?.Invoke(false);
                 return false;
             }
 

@@ -97,8 +97,8 @@ namespace Nokia.Media.MusicClient.Models.Version
         public void CheckForUpdate()
         {
             // On the very first call, the current UTC time is stored and no update check runs. The
-            // engine is only configured and initialised on a later call, once the first-use date
-            // exists.
+            // engine is only configured and asked (which raises UpdateAvailable when the service
+            // offers a newer version) on a later call, once the first-use date exists.
             var firstUseDate = DateTime.UtcNow;
             if (this.ApplicationSettings.Contains(FirstUseDateKey))
             {
@@ -106,7 +106,7 @@ namespace Nokia.Media.MusicClient.Models.Version
 
                 var clientVersion = this.VersionModel.Version;
                 this.Update.Configure(firstUseDate, clientVersion);
-                ((IInitialisable)this.Update).InitialiseAsync();
+                this.Update.CheckUpdateAsync();
             }
             else
             {

@@ -3,14 +3,14 @@ using Nokia.Media.MusicClient.ViewModels;
 namespace Nokia.Media.MusicClient.Pages.Debugging
 {
     /// <summary>
-    /// This page shell always returns null from GetViewModel.
+    /// The exceptions log page: the exceptions the app logged, newest first, and the details of the one picked.
     /// </summary>
     [CoverageExclude]
     public class ExceptionsLogCore : MusicPageBase<ExceptionLogViewModel>
     {
         protected override ExceptionLogViewModel GetViewModel()
         {
-            return null;
+            return DependencyInjection.Kernel_ExceptionLogViewModel.Get();
         }
     }
 }

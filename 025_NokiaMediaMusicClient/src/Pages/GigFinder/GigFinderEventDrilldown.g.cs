@@ -34,7 +34,7 @@ namespace Nokia.Media.MusicClient.Pages.GigFinder {
         
         internal Microsoft.Phone.Controls.PivotItem TicketsPivotItem;
         
-        internal System.Windows.Controls.Button TicketsButton;
+        internal System.Windows.Controls.ItemsControl TicketProvidersList;
         
         private bool _contentLoaded;
         
@@ -62,7 +62,7 @@ namespace Nokia.Media.MusicClient.Pages.GigFinder {
             this.MapButton = ((System.Windows.Controls.Button)(this.FindName("MapButton")));
             this.CallVenueButton = ((System.Windows.Controls.Button)(this.FindName("CallVenueButton")));
             this.TicketsPivotItem = ((Microsoft.Phone.Controls.PivotItem)(this.FindName("TicketsPivotItem")));
-            this.TicketsButton = ((System.Windows.Controls.Button)(this.FindName("TicketsButton")));
+            this.TicketProvidersList = ((System.Windows.Controls.ItemsControl)(this.FindName("TicketProvidersList")));
         }
     }
 }

@@ -128,7 +128,7 @@ namespace Nokia.Media.MusicClient.Pages.Store
         {
             // Realises the item containers before scrolling.
             listBox.UpdateLayout();
-            // Items[0] throws on an empty list, so callers must ensure at least one item.
+            // Items[0] needs at least one item; both callers check the list is not empty.
             listBox.ScrollIntoView(listBox.Items[0]);
         }
 
@@ -203,7 +203,7 @@ namespace Nokia.Media.MusicClient.Pages.Store
                 }
             }
 
-            if (e.PropertyName == "ScrollToTopOfMixResults")
+            if (e.PropertyName == "ScrollToTopOfMixResults" && MixResultsListBox.Items.Count > 0)
             {
                 ScrollToTop(MixResultsListBox); 
             }

@@ -130,6 +130,8 @@ namespace Nokia.Media.MusicClient.ViewModels.GigFinder
                     // HasValidGig follows CurrentGig, so clearing or a failed load hides the gig
                     // content bound to it.
                     HasValidGig = _currentGig != null;
+                    RaisePropertyChanged("PerformerNames", "CombinedAddress", "DistanceProvided", "HasGigCoordinates");
+                    if (_currentGig != null) RaisePropertyChanged("HasTickets");
                 }
             }
         }

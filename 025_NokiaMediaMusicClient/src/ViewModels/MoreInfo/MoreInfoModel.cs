@@ -630,11 +630,12 @@ namespace Nokia.Media.MusicClient.ViewModels.MoreInfo
 
             if (!string.IsNullOrWhiteSpace(ArtistId))
             {
-                // A non-numeric ArtistId parses to 0 and is still sent as Id 0, so in that case
-                // the name fallback below is never used.
+                // A non-numeric ArtistId is not sent as an id: the name below is asked for instead.
                 int id;
-                int.TryParse(ArtistId, out id);
-                artistView.Id = id;
+                if (int.TryParse(ArtistId, out id))
+                {
+                    artistView.Id = id;
+                }
             }
 
             if (!artistView.Id.HasValue && !string.IsNullOrWhiteSpace(ArtistName))

@@ -114,10 +114,14 @@ namespace Nokia.Media.MusicClient.ViewModels.Settings
         /// </summary>
         protected override void NavigatedToHook()
         {
-            // The dispatcher loop runs only when the collection is empty, so it has no items to
-            // visit here.
+            // The items are made on the first visit, each given the dispatcher it reports through.
             if (this.DiagnosticsItems.Count == 0)
             {
+                this.DiagnosticsItems.Add(new VersionDiagnosticsItem(this.VersionModel));
+                this.DiagnosticsItems.Add(new UserDiagnosticsItem(this.SignInManager, this.StoreSettings));
+                this.DiagnosticsItems.Add(new DataConnectionDiagnosticsItem(this.DeviceNetworkInformation));
+                this.DiagnosticsItems.Add(new LocationDiagnosticsItem(this.GeoProvider));
+                this.DiagnosticsItems.Add(new DeviceIdentifiersDiagnosticsItem(this.DeviceIdentifiers));
                 foreach (var item in this.DiagnosticsItems)
                 {
                     item.ApplicationDispatcher = this.ApplicationDispatcher;

@@ -1,4 +1,4 @@
-using Microsoft.Phone.Controls;
+﻿using Microsoft.Phone.Controls;
 using Nokia.Music.Features.Extensions;
 using Nokia.Media.AudioAgent.Core.Extensions;
 using Nokia.Media.MusicClient.Models;

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -600,7 +600,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
                     if (this._itemToPurchase.Price != null && SignInManager.CreditEstimate < this._itemToPurchase.Price.Value)
                     {
                         // Intercept the call if payment is already in progress, reset UI
-                        if (_itemToPurchase.Category == Category.Song && DownloadPipeline.AlbumHasPaymentInProgress(this.Product.Id))
+                        if (_itemToPurchase.Category == Category.Track && DownloadPipeline.AlbumHasPaymentInProgress(this.Product.Id))
                         {
                             this.IsPurchaseProductCommandInProgress = false;
                             return;
@@ -631,7 +631,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
                 case Category.Album:
                 case Category.Box:
                     return product.ToStoreAlbum();
-                case Category.Song:
+                case Category.Track:
                     return product.ToStoreSong();
             }
 
@@ -734,7 +734,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
         {
             // A song is bought together with an album context: the current product if it is an
             // album, otherwise that product's TakenFrom album, which is assumed to be non-null.
-            if (_itemToPurchase.Category == Category.Song)
+            if (_itemToPurchase.Category == Category.Track)
             {
                 this.MusicClientAnalytics.LogProductPurchase(_itemToPurchase.Id);
 
@@ -1161,7 +1161,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
                     ProductName = Product.Name;
                 }
 
-                if (product.Category == Category.Song)
+                if (product.Category == Category.Track)
                 {
                     songList.Add(product);
                 }

@@ -52,7 +52,7 @@ namespace GarvaTo.Droid
             _authenticator.Error += OnError;
 
             var activity = _topActivity.Activity;
-            activity.StartActivity(_authenticator.GetUI(activity, typeof(OperatorBillingView)));
+            activity.StartActivity(_authenticator.GetUI(activity, typeof(Views.OperatorBillingView)));
             return _result.Task;
         }
 

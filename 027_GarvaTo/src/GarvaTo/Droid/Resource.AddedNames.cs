@@ -260,6 +260,8 @@ namespace GarvaTo.Droid
             public const int ftuViewPager = 2131493553;
             public const int genreList = 2131493554;
             public const int group_name = 2131493555;
+            public const int home_item_mix = 2131493645;
+            public const int home_item_name = 2131493646;
             public const int ib_row_cancel = 2131493556;
             public const int ib_row_navigation = 2131493557;
             public const int ignore_song_button = 2131493558;
@@ -280,6 +282,8 @@ namespace GarvaTo.Droid
             public const int mix_background_image_blurred = 2131493573;
             public const int mix_background_image_clear = 2131493574;
             public const int mix_description = 2131493575;
+            public const int mix_group_count = 2131493647;
+            public const int mix_group_name = 2131493648;
             public const int mix_name = 2131493576;
             public const int mixesItemButtonsLayout = 2131493577;
             public const int mixes_header = 2131493578;

@@ -24,6 +24,7 @@ namespace GarvaTo.Features
 
         private ITimingAnalyticsCollector _onlineTrackTimingCollector;
         private ITimingAnalyticsCollector _offlineTrackTimingCollector;
+        private readonly System.Collections.Generic.Dictionary<UserEventTarget, ITimingAnalyticsCollector> _trackTimingCollectors = new System.Collections.Generic.Dictionary<UserEventTarget, ITimingAnalyticsCollector>();
 
         protected IAnalyticsEngine Engine { get { return _engine; } }
         protected IDeviceDetails DeviceDetails { get { return _deviceDetails; } }
@@ -62,8 +63,23 @@ namespace GarvaTo.Features
                         }
                     }
                     return _offlineTrackTimingCollector;
+                case UserEventTarget.StreamingTrack:
+                case UserEventTarget.PlaylistTrack:
+                    // The track timers the player process uses (a streamed or a playlist track
+                    // started), one per target.
+                    lock (Lock)
+                    {
+                        ITimingAnalyticsCollector timer;
+                        if (!_trackTimingCollectors.TryGetValue(target, out timer))
+                        {
+                            timer = new TrackStartTimer(Engine, Clock, target, DeviceDetails);
+                            _trackTimingCollectors[target] = timer;
+                        }
+
+                        return timer;
+                    }
                 default:
-                    // Only the two track-start targets are supported; any other target throws.
+                    // Only the track-start targets are supported; any other target throws.
                     throw new ArgumentException(string.Format("Unexpected target passed to TimingCollectorFactory:{0}", target), "target");
             }
         }

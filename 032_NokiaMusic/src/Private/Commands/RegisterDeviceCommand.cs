@@ -46,7 +46,9 @@ namespace Nokia.Music.Private.Commands
                 throw new ArgumentException("DeviceId must be set.");
             }
 
-            uri.Append(UserPath.Resolve("users/{user}/devices/", this.UserId));
+            // The app registers at start-up, before any sign-in too: a device without a user is
+            // registered by its id (and token) alone.
+            uri.Append(string.IsNullOrEmpty(this.UserId) ? "devices/" : UserPath.Resolve("users/{user}/devices/", this.UserId));
             uri.Append(Uri.EscapeDataString(this.DeviceId));
             uri.Append("/");
         }

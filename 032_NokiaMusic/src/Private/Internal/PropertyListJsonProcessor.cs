@@ -13,13 +13,13 @@ namespace Nokia.Music.Private.Internal
     internal sealed class PropertyListJsonProcessor : IJsonProcessor
     {
         /// <summary>
-        /// Iterates the direct values of rawJson, each of which must be a JProperty or the cast
-        /// throws; listName is ignored. Items the converter returns as null are dropped.
+        /// Iterates the properties of rawJson (an object: each child is a JProperty, else the cast
+        /// throws); listName is ignored. Items the converter returns as null are dropped.
         /// </summary>
         public List<T> ParseList<T>(JToken rawJson, string listName, MusicClientCommand.JTokenConversionDelegate<T> converter, IMusicClientSettings settings)
         {
             var items = new List<T>();
-            foreach (JProperty parent in rawJson.Values())
+            foreach (JProperty parent in rawJson.Children())
             {
                 var item = converter(parent, settings);
                 if (item != null)

@@ -334,7 +334,7 @@ namespace GarvaTo.Commands
     /// <summary>
     /// Command that handles tasks without parameters.
     /// </summary>
-    public class Command : MvxCommandBase, IMusicCommand, ITestingCommand
+    public class Command : MvxCommandBase, IMusicCommand, ITestingCommand, System.Windows.Input.ICommand
     {
         private readonly Func<bool> _canExecute;
         private readonly Action _task;

@@ -7,21 +7,21 @@ using Cirrious.MvvmCross.Plugins.Visibility;
 namespace GarvaTo.Converters
 {
     /// <summary>
-    /// Converts a boolean to a visibility and reverses the result
+    /// Converts a boolean to a visibility
     /// </summary>
     public sealed class BooleanToVisibilityConverter : MvxBaseVisibilityValueConverter
     {
         /// <summary>
-        /// Converts a boolean value to a visibility (reversed)
+        /// Converts a boolean value to a visibility
         /// </summary>
         /// <param name="value">A boolean value</param>
         /// <param name="parameter">Not used</param>
         /// <param name="culture">Not used</param>
-        /// <returns>If value is true, Collapsed, else Visible</returns>
+        /// <returns>If value is true, Visible, else Collapsed</returns>
         protected override MvxVisibility Convert(object value, object parameter, CultureInfo culture)
         {
-            // True collapses and false shows. A null or non-bool value throws on the cast.
-            return !(bool)value ? MvxVisibility.Visible : MvxVisibility.Collapsed;
+            // True shows and false collapses. A null or non-bool value throws on the cast.
+            return (bool)value ? MvxVisibility.Visible : MvxVisibility.Collapsed;
         }
     }
 }

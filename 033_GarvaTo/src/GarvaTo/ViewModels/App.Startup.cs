@@ -9,12 +9,20 @@ namespace GarvaTo.ViewModels
     public abstract partial class App
     {
         /// <summary>
-        /// Gets the start-up work: applying the saved (enhanced) logging level.
+        /// Gets the start-up work: applying the saved (enhanced) logging level (the analytics engine and
+        /// InitializeAsync run after the app's initialisation, see BuildAppStartupTask).
         /// </summary>
         protected Task AppStartupTask { get; private set; }
 
         private void BuildAppStartupTask()
         {
+            // After the app has started (AppInitialisation's delayed work): the analytics engine
+            // and the rest of the client's start-up (error logs, MyMix prefetch, cached push events).
+            Cirrious.CrossCore.Mvx.Resolve<GarvaTo.Features.Startup.IAppInitialisation>().RegisterPostInitialisations(new System.Func<Task>[]
+            {
+                () => Cirrious.CrossCore.Mvx.Resolve<GarvaTo.Features.Analytics.IAnalyticsEngine>().InitialiseAsync(),
+                InitializeAsync
+            });
             AppStartupTask = Task.Run(async () =>
             {
                 _initializationStarted.Set();

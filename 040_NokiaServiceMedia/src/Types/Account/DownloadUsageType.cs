@@ -11,10 +11,10 @@ namespace Nokia.Service.Media.Types.Account
         /// <summary>A track that comes with an unlimited-music subscription.</summary>
         Cwm,
 
-        /// <summary>A track acquired under the unlimited-music subscription on this device.</summary>
-        NMU,
+        /// <summary>A track acquired under the unlimited-music subscription on this device: the phone app's name for Cwm.</summary>
+        NMU = Cwm,
 
-        /// <summary>A track acquired for streaming.</summary>
-        Stream,
+        /// <summary>The phone app's name for a track it acquires for the user to keep (a purchase): Alc.</summary>
+        Stream = Alc,
     }
 }

@@ -4,9 +4,10 @@ namespace Nokia.Service.Media.Types.Radio
     /// Where the music being played comes from. Discovery, Artist, Preview and PlayMe are the radio kinds
     /// (see MusicSourceTypeExtensions); the other members are the further source names the app's playback,
     /// sharing and analytics code tells apart. The phone app's parts name the four radio kinds by other names too
-    /// (catalogue mix: Simple, Mix, RadioStation, Editorial, Playlist, Dynamic_Playlist; artist mix:
-    /// DynamicArtistOnly, MusicFolderStation, ArtistTrackRadio, Artist_Radio; PlayMe: Happenings; preview:
-    /// MusicCatalogStation): those names share the kind's value, as the stations' Type and the mixes' Type() are
+    /// (catalogue mix: Simple, Mix, RadioStation, Editorial, Playlist, Dynamic_Playlist, GarvaTo; artist mix:
+    /// DynamicArtistOnly, MusicFolderStation, ArtistTrackRadio, Artist_Radio; PlayMe: Happenings, MyGarvaTo; preview:
+    /// MusicCatalogStation), and the phone's own collection by five (Local, LocalMedia, LocalMusicStation, LocalContent,
+    /// DeviceLibrary): those names share the kind's value, as the stations' Type and the mixes' Type() are
     /// compared across them.
     /// </summary>
     public enum MusicSourceType
@@ -22,21 +23,21 @@ namespace Nokia.Service.Media.Types.Radio
         ArtistTrackRadio = Artist,
         Artist_Radio = Artist,
         BackgroundRadioStation = 10,
-        DeviceLibrary = 11,
+        DeviceLibrary = Local,
         DynamicArtistOnly = Artist,
         Dynamic_Playlist = Discovery,
         Editorial = Discovery,
         FullTrackRadio = 15,
-        GarvaTo = 16,
+        GarvaTo = Discovery,
         Happenings = PlayMe,
         Local = 18,
-        LocalContent = 19,
-        LocalMedia = 20,
-        LocalMusicStation = 21,
+        LocalContent = Local,
+        LocalMedia = Local,
+        LocalMusicStation = Local,
         Mix = Discovery,
         MusicCatalogStation = Preview,
         MusicFolderStation = Artist,
-        MyGarvaTo = 25,
+        MyGarvaTo = PlayMe,
         OfflineMix = 26,
         On_Demand_Radio = 27,
         Playlist = Discovery,

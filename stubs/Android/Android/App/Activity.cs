@@ -39,7 +39,7 @@ namespace Android.App
             ResultTo = caller;
             RequestCode = requestCode;
             NoHistory = attribute != null && attribute.NoHistory || (intent.Flags & ActivityFlags.NoHistory) != 0;
-            Label = attribute?.Label;
+            Label = StandIn.Android.LayoutAttributes.ResolveText(attribute?.Label);
             ParentActivityType = attribute?.ParentActivity;
             ComponentName = new ComponentName(PackageName, Manifest.JavaNameOf(GetType()));
         }

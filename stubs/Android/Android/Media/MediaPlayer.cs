@@ -2,6 +2,7 @@
 // started track "plays" on the clock (CurrentPosition advances) and completes after its duration (a stand-in length).
 using System;
 using System.Diagnostics;
+using System.Linq;
 
 namespace Android.Media
 {
@@ -9,6 +10,21 @@ namespace Android.Media
     {
         /// <summary>How long every stand-in track lasts (ms); tests may shorten it.</summary>
         public static int StandInTrackDurationMs { get; set; } = 180000;
+
+        /// <summary>
+        /// This source's length: a source address may state it ("durationms=N" in its query, as the
+        /// stand-in servers' short clips such as adverts do); any other lasts StandInTrackDurationMs.
+        /// </summary>
+        private int TrackMs
+        {
+            get
+            {
+                var at = DataSource == null ? -1 : DataSource.IndexOf("durationms=", StringComparison.Ordinal);
+                int length;
+                if (at >= 0 && int.TryParse(new string(DataSource.Substring(at + 11).TakeWhile(char.IsDigit).ToArray()), out length)) return length;
+                return StandInTrackDurationMs;
+            }
+        }
 
         private readonly Stopwatch _clock = new Stopwatch();
         private int _startPosition;
@@ -38,12 +54,12 @@ namespace Android.Media
 
         public int Duration
         {
-            get { return _prepared ? StandInTrackDurationMs : -1; }
+            get { return _prepared ? TrackMs : -1; }
         }
 
         public int CurrentPosition
         {
-            get { return Math.Min(StandInTrackDurationMs, _startPosition + (int)_clock.ElapsedMilliseconds); }
+            get { return Math.Min(TrackMs, _startPosition + (int)_clock.ElapsedMilliseconds); }
         }
 
         public int AudioSessionId
@@ -101,12 +117,12 @@ namespace Android.Media
         private void ScheduleCompletion()
         {
             int generation = ++_generation;
-            long remaining = Math.Max(0, StandInTrackDurationMs - CurrentPosition);
+            long remaining = Math.Max(0, TrackMs - CurrentPosition);
             StandIn.Android.UiQueue.Post(() =>
             {
                 if (generation != _generation || !_clock.IsRunning) return;
                 _clock.Reset();
-                _startPosition = StandInTrackDurationMs;
+                _startPosition = TrackMs;
                 if (Looping)
                 {
                     _startPosition = 0;
@@ -137,7 +153,7 @@ namespace Android.Media
         public void SeekTo(int msec)
         {
             bool playing = _clock.IsRunning;
-            _startPosition = Math.Max(0, Math.Min(msec, StandInTrackDurationMs));
+            _startPosition = Math.Max(0, Math.Min(msec, TrackMs));
             _clock.Reset();
             if (playing)
             {

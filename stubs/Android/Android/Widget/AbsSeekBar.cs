@@ -12,7 +12,7 @@ namespace Android.Widget
         protected AbsSeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected AbsSeekBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public Android.Graphics.Drawables.Drawable Thumb { get; set; }
+        public Android.Graphics.Drawables.Drawable Thumb { get; set; } = new Android.Graphics.Drawables.ColorDrawable(); // a seek bar always has a thumb
 
         public int ThumbOffset { get; set; }
     }

@@ -6,7 +6,7 @@ using Android.Util;
 
 namespace Android.Widget
 {
-    public class SeekBar : AbsSeekBar
+    public class SeekBar : AbsSeekBar, StandIn.Android.ITypeable
     {
         private IOnSeekBarChangeListener _listener;
         private bool _fromUser;
@@ -31,6 +31,15 @@ namespace Android.Widget
         {
             ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, progress, _fromUser));
             _listener?.OnProgressChanged(this, progress, _fromUser);
+        }
+
+        void StandIn.Android.ITypeable.Type(string text)
+        {
+            DragTo(int.Parse(text, System.Globalization.CultureInfo.InvariantCulture));
+        }
+
+        void StandIn.Android.ITypeable.Enter()
+        {
         }
 
         /// <summary>The user drags the thumb to <paramref name="progress"/>.</summary>

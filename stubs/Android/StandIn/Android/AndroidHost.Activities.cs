@@ -194,6 +194,37 @@ namespace StandIn.Android
         }
 
         /// <summary>The back key: an open dialog is cancelled, else the top activity handles it.</summary>
+        /// <summary>The action bar's home/up button (android.R.id.home) of the top activity: up, or the navigation drawer.</summary>
+        public void Up()
+        {
+            var top = TopActivity;
+            if (top == null) return;
+            // A toolbar whose navigation button has a handler (e.g. a drawer toggle) takes the press itself.
+            var toolbar = FindToolbar(top.Window?.DecorView);
+            if (toolbar != null && toolbar.HasNavigationClick)
+            {
+                toolbar.PerformNavigationClick();
+                return;
+            }
+
+            top.OnMenuItemSelected(0, new MenuItem(new Menu(top), 0, global::Android.Resource.Id.Home, 0, "home"));
+        }
+
+        private static global::Android.Support.V7.Widget.Toolbar FindToolbar(global::Android.Views.View view)
+        {
+            if (view is global::Android.Support.V7.Widget.Toolbar toolbar) return toolbar;
+            if (view is global::Android.Views.ViewGroup group)
+            {
+                for (int i = 0; i < group.ChildCount; i++)
+                {
+                    var found = FindToolbar(group.GetChildAt(i));
+                    if (found != null) return found;
+                }
+            }
+
+            return null;
+        }
+
         public void Back()
         {
             var dialog = OpenDialogs.LastOrDefault();

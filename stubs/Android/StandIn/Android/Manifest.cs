@@ -175,7 +175,8 @@ namespace StandIn.Android
         {
             foreach (var filter in component.GetCustomAttributes<IntentFilterAttribute>(false))
             {
-                if (filter.Actions == null || !filter.Actions.Contains(intent.Action)) continue;
+                // An intent without an action passes a filter that lists at least one action (Android's rule).
+                if (filter.Actions == null || (intent.Action == null ? filter.Actions.Length == 0 : !filter.Actions.Contains(intent.Action))) continue;
                 if (intent.Categories.Any(c => filter.Categories == null || !filter.Categories.Contains(c))) continue;
                 if (intent.Data != null)
                 {

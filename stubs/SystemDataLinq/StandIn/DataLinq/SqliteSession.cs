@@ -31,6 +31,10 @@ namespace StandIn.DataLinq
             }
 
             raw.sqlite3_busy_timeout(_connection.Handle, 10000);
+
+            // The rollback journal in memory: the phone's database is one file, and a journal file beside it would be
+            // counted as another database by code that lists the database files (024 RadioDataContextFactory).
+            _connection.ExecuteScalar<string>("PRAGMA journal_mode=MEMORY");
         }
 
         public void Begin()

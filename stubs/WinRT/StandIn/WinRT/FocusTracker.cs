@@ -1,20 +1,14 @@
-// Stand-in support: which control has focus (GotFocus/LostFocus raised on change).
-using System;
+// Stand-in support: which control has focus (GotFocus/LostFocus raised on change); the shared
+// StandIn.Xaml.Core.FocusTrackerCore for this host's Control.
 using Windows.UI.Xaml.Controls;
+using StandIn.Xaml.Core;
 
 namespace StandIn.WinRT
 {
-    public static class FocusTracker
+    public sealed class FocusTracker : FocusTrackerCore<Control>
     {
-        public static Control Focused { get; private set; }
-
-        public static void SetFocus(Control control)
+        private FocusTracker()
         {
-            if (ReferenceEquals(Focused, control)) return;
-            var old = Focused;
-            Focused = control;
-            old?.RaiseLostFocus();
-            control?.RaiseGotFocus();
         }
     }
 }

@@ -1,10 +1,11 @@
 // Stand-in support: what the launcher's `show` prints of the current page (named elements, texts, list items, open popups,
-// app bars) and how `tap`/`type`/`pick` find an element by name or shown text.
+// app bars) and how `tap`/`type`/`pick` find an element by name or shown text; the tree walk is the shared
+// StandIn.Xaml.Core.PageTextCore, this class says what the Windows Runtime controls show.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using StandIn.Xaml.Core;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Controls.Primitives;
@@ -13,7 +14,7 @@ using Windows.UI.Xaml.Media.Imaging;
 
 namespace StandIn.WinRT
 {
-    internal static class PageText
+    internal sealed class PageText : PageTextCore<PageText, UIElement>
     {
         public static void Write(WinRtHost host, TextWriter output)
         {
@@ -58,88 +59,7 @@ namespace StandIn.WinRT
             return text.Length > 0 ? text : button.Name;
         }
 
-        private static void WriteTree(UIElement element, TextWriter output, int depth)
-        {
-            if (element.Visibility != Visibility.Visible) return;
-            string name = (element as FrameworkElement)?.Name;
-            string text = TextOf(element);
-            bool listed = !string.IsNullOrEmpty(name) || !string.IsNullOrEmpty(text) || element is TextBox || element is PasswordBox;
-            string indent = new string(' ', depth * 2);
-            if (listed)
-            {
-                string line = indent + element.GetType().Name + (string.IsNullOrEmpty(name) ? "" : " " + name);
-                if (text != null) line += ": " + Quote(text);
-                if (element is Control control && !control.IsEnabled) line += " (disabled)";
-                output.WriteLine(line);
-                depth++;
-                indent = new string(' ', depth * 2);
-            }
-            if (element is ItemsControl || element is IListLike)
-            {
-                WriteItems(element, output, indent);
-                if (element is ItemsControl itemsControl && !(element is Selector) && itemsControl.TemplateRoot == null && !(element is IListLike)) return;
-                if (element is Selector || element is IListLike)
-                {
-                    foreach (var child in element.VisualChildren.Where(c => !IsContainerOf(element, c))) WriteTree(child, output, depth);
-                    return;
-                }
-            }
-            if (element is TextBlock || element is TextBox || element is PasswordBox) return;
-            foreach (var child in element.VisualChildren) WriteTree(child, output, depth);
-        }
-
-        private static bool IsContainerOf(UIElement owner, UIElement child)
-        {
-            if (owner is ItemsControl items && items.Containers.Contains(child)) return true;
-            if (owner is IListLike list && list.ContainersForHost.Contains(child)) return true;
-            return false;
-        }
-
-        private static void WriteItems(UIElement element, TextWriter output, string indent)
-        {
-            IList items;
-            IReadOnlyList<UIElement> containers;
-            int selected;
-            if (element is IListLike list)
-            {
-                items = list.ItemsForHost;
-                containers = list.ContainersForHost;
-                selected = list.SelectedIndexForHost;
-            }
-            else
-            {
-                var itemsControl = (ItemsControl)element;
-                items = itemsControl.Items;
-                containers = itemsControl.Containers;
-                selected = element is Selector selector ? selector.SelectedIndex : -1;
-            }
-            output.WriteLine(indent + "items: " + items.Count + (selected >= 0 ? ", selected " + selected : ""));
-            for (int i = 0; i < items.Count; i++)
-            {
-                string summary = i < containers.Count ? SubtreeText(containers[i]) : null;
-                if (string.IsNullOrEmpty(summary)) summary = items[i] is UIElement ? "" : items[i]?.ToString() ?? "(null)";
-                output.WriteLine(indent + "  [" + i + "] " + (i == selected ? "* " : "") + summary);
-            }
-        }
-
-        /// <summary>All visible texts under an element, joined.</summary>
-        public static string SubtreeText(UIElement root)
-        {
-            var parts = new List<string>();
-            Collect(root, parts);
-            return string.Join(" | ", parts.Where(p => !string.IsNullOrWhiteSpace(p)));
-        }
-
-        private static void Collect(UIElement element, List<string> parts)
-        {
-            if (element.Visibility != Visibility.Visible) return;
-            string text = TextOf(element);
-            if (!string.IsNullOrEmpty(text)) parts.Add(text);
-            if (element is TextBlock) return;
-            foreach (var child in element.VisualChildren) Collect(child, parts);
-        }
-
-        public static string TextOf(UIElement element)
+        protected override string ShownText(UIElement element)
         {
             switch (element)
             {
@@ -153,6 +73,8 @@ namespace StandIn.WinRT
                     return rich.PlainText;
                 case ToggleButton toggle:
                     return (toggle.IsChecked == true ? "[x] " : toggle.IsChecked == false ? "[ ] " : "[-] ") + ContentText(toggle) ;
+                case ToggleSwitch toggleSwitch:
+                    return (toggleSwitch.IsOn ? "[x] " : "[ ] ") + HeaderText(element);
                 case ContentControl control when control.ContentVisual == null || !(control.Content is UIElement):
                     {
                         string header = HeaderText(element);
@@ -179,14 +101,33 @@ namespace StandIn.WinRT
             return content.ToString();
         }
 
-        private static string HeaderText(UIElement element)
-        {
-            var property = element.GetType().GetProperty("Header");
-            var value = property != null && property.GetIndexParameters().Length == 0 ? property.GetValue(element) : null;
-            return value is string s ? s : value != null && !(value is UIElement) ? value.ToString() : null;
-        }
+        protected override string AlternateText(UIElement element) => element is ToggleButton toggle ? ContentText(toggle) : null;
 
-        private static string Quote(string text) => "\"" + (text ?? "").Replace("\n", "\\n") + "\"";
+        protected override bool IsListedAlways(UIElement element) => element is TextBox || element is PasswordBox;
+
+        protected override bool IsTextLeaf(UIElement element) => element is TextBlock || element is TextBox || element is PasswordBox;
+
+        protected override bool IsTextBlock(UIElement element) => element is TextBlock;
+
+        protected override bool IsDisabled(UIElement element) => element is Control control && !control.IsEnabled;
+
+        protected override bool IsTappable(UIElement element) => element is ButtonBase || element.HasTapHandler;
+
+        protected override ListFacts ListOf(UIElement element)
+        {
+            var itemsControl = element as ItemsControl;
+            var list = element as IListLike;
+            if (itemsControl == null && list == null) return null;
+            return new ListFacts
+            {
+                Items = list != null ? list.ItemsForHost : itemsControl.Items,
+                Containers = list != null ? list.ContainersForHost : itemsControl.Containers,
+                SelectedIndex = list != null ? list.SelectedIndexForHost : element is Selector selector ? selector.SelectedIndex : -1,
+                Selects = element is Selector || list != null,
+                ItemsOnly = itemsControl != null && !(element is Selector) && itemsControl.TemplateRoot == null && list == null,
+                IsContainer = child => (itemsControl != null && itemsControl.Containers.Contains(child)) || (list != null && list.ContainersForHost.Contains(child)),
+            };
+        }
 
         /// <summary>The buttons of the current page's app bars (bottom, then top), in order.</summary>
         public static List<ButtonBase> BarItems(WinRtHost host)
@@ -222,55 +163,13 @@ namespace StandIn.WinRT
             if (page?.TopAppBar != null) yield return page.TopAppBar;
         }
 
-        private static IEnumerable<UIElement> Visible(UIElement root)
-        {
-            if (root.Visibility != Visibility.Visible) yield break;
-            yield return root;
-            foreach (var child in root.VisualChildren)
-            {
-                foreach (var e in Visible(child)) yield return e;
-            }
-        }
-
         public static UIElement Find(WinRtHost host, string target)
         {
-            var all = Roots(host).SelectMany(Visible).ToList();
-            var byName = all.FirstOrDefault(e => (e as FrameworkElement)?.Name == target);
-            if (byName != null) return byName;
-            var byText = all.FirstOrDefault(e => string.Equals(TextOf(e)?.Trim(), target, StringComparison.OrdinalIgnoreCase)
-                || (e is ToggleButton t && string.Equals(ContentText(t)?.Trim(), target, StringComparison.OrdinalIgnoreCase)));
-            if (byText != null) return byText;
+            var shown = FindShown(Roots(host), target);
+            if (shown != null) return shown;
             var barItem = BarItems(host).FirstOrDefault(i => string.Equals(MenuText(i), target, StringComparison.OrdinalIgnoreCase));
             if (barItem != null) return barItem;
-            // Hidden elements last (a name the code looks up may sit in a collapsed panel).
-            foreach (var root in Roots(host))
-            {
-                var hidden = FindAny(root, target);
-                if (hidden != null) return hidden;
-            }
-            return null;
-        }
-
-        private static UIElement FindAny(UIElement root, string name)
-        {
-            if ((root as FrameworkElement)?.Name == name) return root;
-            foreach (var child in root.VisualChildren)
-            {
-                var found = FindAny(child, name);
-                if (found != null) return found;
-            }
-            return null;
-        }
-
-        public static UIElement FirstTappable(UIElement root)
-        {
-            if (root is ButtonBase || root.HasTapHandler) return root;
-            foreach (var child in root.VisualChildren)
-            {
-                var found = FirstTappable(child);
-                if (found != null) return found;
-            }
-            return null;
+            return FindHidden(Roots(host), target);
         }
 
         public static Hyperlink HyperlinkOf(UIElement element)

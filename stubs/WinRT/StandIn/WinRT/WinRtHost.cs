@@ -1,7 +1,7 @@
 // Stand-in support: the Windows 8 OS's part for a launcher: makes the launcher's thread the UI thread, starts the app
 // (OnLaunched with a splash screen), activates it for search, files, protocols and tiles, runs its background tasks,
 // suspends it on quit, and carries out the shared command loop's commands (show, tap, type, pick, menu, back, open,
-// task, wait, quit, plus search/share/launch/suspend) on the window's current page.
+// task, wait, quit, plus search/share/launch/suspend/select) on the window's current page.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -64,18 +64,7 @@ namespace StandIn.WinRT
         /// <summary>Offers an exception from the UI queue to Application.UnhandledException; reports it when nobody handles it.</summary>
         public static void ReportUnhandled(Exception exception)
         {
-            bool handled = false;
-            try
-            {
-                handled = Application.Current?.RaiseUnhandledException(exception) ?? false;
-            }
-            catch (Exception inHandler)
-            {
-                Console.Error.WriteLine("[unhandled] exception in UnhandledException handler: " + inHandler);
-            }
-            if (handled) return;
-            Console.Error.WriteLine("[unhandled] " + exception);
-            if (Current != null && Current.ExitOnUnhandledException) _exitRequested = true;
+            if (StandIn.Xaml.Core.UnhandledExceptions.Report(Application.Current, exception) && Current != null && Current.ExitOnUnhandledException) _exitRequested = true;
         }
 
         /// <summary>Starts the application as Windows does: creates it on the UI thread, calls OnLaunched with the tile's
@@ -161,6 +150,10 @@ namespace StandIn.WinRT
                     break;
                 case PasswordBox password:
                     password.Password = text;
+                    break;
+                case global::Windows.UI.Xaml.Controls.Primitives.RangeBase range:
+                    // A slider takes the value typed (the user drags it there).
+                    range.Value = double.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
                     break;
                 default:
                     var property = element.GetType().GetProperty("Text") ?? element.GetType().GetProperty("QueryText");
@@ -283,6 +276,10 @@ namespace StandIn.WinRT
                 case "share":
                     Share(string.IsNullOrWhiteSpace(argument) ? "Mail" : argument.Trim(), output);
                     return true;
+                case "select":
+                    // The right-click (or swipe) on a list item: it selects the item rather than clicking it.
+                    SelectItem(argument, output);
+                    return true;
                 case "suspend":
                     Suspend();
                     App.RaiseResuming();
@@ -291,6 +288,17 @@ namespace StandIn.WinRT
                     return true;
             }
             return false;
+        }
+
+        private void SelectItem(string argument, TextWriter output)
+        {
+            var parts = (argument ?? string.Empty).Trim().Split(' ');
+            if (parts.Length != 2 || !int.TryParse(parts[1], out int index)) throw new InvalidOperationException("select NAME INDEX");
+            var list = PageText.Find(this, parts[0]) as ListViewBase ?? throw new InvalidOperationException("No list named '" + parts[0] + "' on this page.");
+            if (index < 0 || index >= list.Items.Count) throw new ArgumentOutOfRangeException(nameof(index), "'" + parts[0] + "' has " + list.Items.Count + " items.");
+            list.SelectItem(index);
+            Settle();
+            output.WriteLine("ok");
         }
 
         private void Share(string target, TextWriter output)

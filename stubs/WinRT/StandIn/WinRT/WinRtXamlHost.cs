@@ -109,6 +109,12 @@ namespace StandIn.WinRT
                 value = type == typeof(Transform) ? new MatrixTransform() : type == typeof(CacheMode) ? new BitmapCache() : null;
                 return true;
             }
+            if (type == typeof(ImageSource) || type == typeof(BitmapSource) || type == typeof(BitmapImage))
+            {
+                // A picture's address bound to an image source (Windows converts it as in XAML).
+                value = text.Length == 0 ? null : new BitmapImage(new Uri(text, UriKind.RelativeOrAbsolute));
+                return value != null;
+            }
             return XamlValueText.TryFromXamlText(text, type, out value);
         }
 

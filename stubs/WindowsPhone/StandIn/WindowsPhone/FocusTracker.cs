@@ -1,19 +1,14 @@
-// Stand-in support: which control has focus (GotFocus/LostFocus raised on change).
+// Stand-in support: which control has focus (GotFocus/LostFocus raised on change); the shared
+// StandIn.Xaml.Core.FocusTrackerCore for this host's Control.
 using System.Windows.Controls;
+using StandIn.Xaml.Core;
 
 namespace StandIn.WindowsPhone
 {
-    public static class FocusTracker
+    public sealed class FocusTracker : FocusTrackerCore<Control>
     {
-        public static Control Focused { get; private set; }
-
-        public static void SetFocus(Control control)
+        private FocusTracker()
         {
-            if (ReferenceEquals(Focused, control)) return;
-            var old = Focused;
-            Focused = control;
-            old?.RaiseLostFocus();
-            control?.RaiseGotFocus();
         }
     }
 }

@@ -118,18 +118,7 @@ namespace StandIn.WindowsPhone
         /// <summary>Offers an exception from the UI queue to Application.UnhandledException; reports it when nobody handles it.</summary>
         public static void ReportUnhandled(Exception exception)
         {
-            bool handled = false;
-            try
-            {
-                handled = Application.Current?.RaiseUnhandledException(exception) ?? false;
-            }
-            catch (Exception inHandler)
-            {
-                Console.Error.WriteLine("[unhandled] exception in UnhandledException handler: " + inHandler);
-            }
-            if (handled) return;
-            Console.Error.WriteLine("[unhandled] " + exception);
-            if (Current != null && Current.ExitOnUnhandledException) _exitRequested = true;
+            if (StandIn.Xaml.Core.UnhandledExceptions.Report(Application.Current, exception) && Current != null && Current.ExitOnUnhandledException) _exitRequested = true;
         }
 
         /// <summary>Registers a background task/agent the `task NAME` command runs.</summary>

@@ -56,6 +56,8 @@ namespace System.Windows
 
         bool StandIn.Xaml.Core.IXamlApplication.TryGetResource(object key, out object value) => Resources.TryGetValue(key, out value);
 
+        bool StandIn.Xaml.Core.IXamlApplication.OfferUnhandledException(Exception exception) => RaiseUnhandledException(exception);
+
         public event EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException;
 
         public event StartupEventHandler Startup;

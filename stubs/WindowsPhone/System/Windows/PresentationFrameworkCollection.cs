@@ -1,47 +1,18 @@
-// Stand-in for Silverlight's System.Windows.PresentationFrameworkCollection<T> (base of the element collections).
-using System.Collections.ObjectModel;
+// Stand-in for Silverlight's System.Windows.PresentationFrameworkCollection<T> (base of the element collections; the shared
+// StandIn.Xaml.Core.ElementCollection<T>).
+using StandIn.Xaml.Core;
 
 namespace System.Windows
 {
-    public class PresentationFrameworkCollection<T> : Collection<T>
+    public class PresentationFrameworkCollection<T> : ElementCollection<T>
     {
-        internal event Action<T> ItemAdded;
-
-        internal event Action<T> ItemRemoved;
-
-        internal event Action Changed;
-
-        protected override void InsertItem(int index, T item)
+        public PresentationFrameworkCollection()
         {
-            base.InsertItem(index, item);
-            ItemAdded?.Invoke(item);
-            Changed?.Invoke();
         }
 
-        protected override void SetItem(int index, T item)
+        private protected PresentationFrameworkCollection(bool itemsMode)
+            : base(itemsMode)
         {
-            var old = this[index];
-            base.SetItem(index, item);
-            ItemRemoved?.Invoke(old);
-            ItemAdded?.Invoke(item);
-            Changed?.Invoke();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            var old = this[index];
-            base.RemoveItem(index);
-            ItemRemoved?.Invoke(old);
-            Changed?.Invoke();
-        }
-
-        protected override void ClearItems()
-        {
-            var olds = new T[Count];
-            CopyTo(olds, 0);
-            base.ClearItems();
-            foreach (var old in olds) ItemRemoved?.Invoke(old);
-            Changed?.Invoke();
         }
     }
 }

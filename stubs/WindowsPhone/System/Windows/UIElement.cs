@@ -216,6 +216,12 @@ namespace System.Windows
             }
         }
 
+        internal override void OnFocusChanged(bool focused)
+        {
+            if (focused) RaiseGotFocus();
+            else RaiseLostFocus();
+        }
+
         internal virtual void OnGotFocusInternal(RoutedEventArgs e)
         {
         }
@@ -237,6 +243,8 @@ namespace System.Windows
         internal virtual void OnKeyInternal(KeyEventArgs args, bool down)
         {
         }
+
+        internal override bool IsVisibleElement => Visibility == Visibility.Visible;
 
         internal bool HasTapHandler => Tap != null;
     }

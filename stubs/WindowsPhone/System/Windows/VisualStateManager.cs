@@ -1,5 +1,5 @@
 // Stand-in for Silverlight's System.Windows.VisualStateManager: GoToState records the control's state and applies the state's
-// storyboard end values (no transitions are animated).
+// storyboard end values (no transitions are animated): the shared StandIn.Xaml.Core.VisualStates.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,8 +15,6 @@ namespace System.Windows
 
         public static readonly DependencyProperty CustomVisualStateManagerProperty =
             DependencyProperty.RegisterAttached("CustomVisualStateManager", typeof(VisualStateManager), typeof(VisualStateManager), null);
-
-        private static readonly ConditionalWeakTable<Control, List<string>> States = new ConditionalWeakTable<Control, List<string>>();
 
         public static IList GetVisualStateGroups(FrameworkElement obj)
         {
@@ -34,45 +32,13 @@ namespace System.Windows
         public static void SetCustomVisualStateManager(FrameworkElement obj, VisualStateManager value) => obj.SetValue(CustomVisualStateManagerProperty, value);
 
         /// <summary>The states a control was last put in (one per group it named), for `show`.</summary>
-        public static IReadOnlyList<string> GetRecordedStates(Control control) => States.TryGetValue(control, out var list) ? list.ToArray() : new string[0];
+        public static IReadOnlyList<string> GetRecordedStates(Control control) => StandIn.Xaml.Core.VisualStates.Recorded(control);
 
         public static bool GoToState(Control control, string stateName, bool useTransitions)
         {
             if (control == null) throw new ArgumentNullException(nameof(control));
             var root = control.TemplateRoot as FrameworkElement ?? (control as UserControl)?.Content as FrameworkElement;
-            VisualStateGroup foundGroup = null;
-            VisualState found = null;
-            if (root != null)
-            {
-                foreach (var group in GetVisualStateGroups(root).OfType<VisualStateGroup>())
-                {
-                    var state = group.States.OfType<VisualState>().FirstOrDefault(s => s.Name == stateName);
-                    if (state != null)
-                    {
-                        foundGroup = group;
-                        found = state;
-                        break;
-                    }
-                }
-            }
-            var recorded = States.GetOrCreateValue(control);
-            if (foundGroup != null)
-            {
-                foreach (var other in foundGroup.States.OfType<VisualState>()) recorded.Remove(other.Name);
-            }
-            recorded.Remove(stateName);
-            recorded.Add(stateName);
-            if (found == null) return false;
-            var args = new VisualStateChangedEventArgs { OldState = foundGroup.CurrentState, NewState = found, Control = control };
-            foundGroup.RaiseChanging(args);
-            foundGroup.CurrentState = found;
-            if (found.Storyboard != null)
-            {
-                found.Storyboard.NameScopeOwner ??= root;
-                found.Storyboard.Begin();
-            }
-            foundGroup.RaiseChanged(args);
-            return true;
+            return StandIn.Xaml.Core.VisualStates.GoToState(control, root, root != null ? GetVisualStateGroups(root) : null, stateName);
         }
 
         protected virtual bool GoToStateCore(Control control, FrameworkElement templateRoot, string stateName, VisualStateGroup group, VisualState state, bool useTransitions)

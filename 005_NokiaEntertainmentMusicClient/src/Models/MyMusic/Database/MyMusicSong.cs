@@ -9,7 +9,9 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Database
     /// </summary>
     internal sealed class MyMusicSong : IMyMusicSong
     {
-        [PrimaryKey]
+        // Unique rather than the primary key: an integer primary key becomes the row id, which would order the rows
+        // by this hash; the lists read songs by position in the order the (sorted) library was written.
+        [Unique]
         public long Id { get; set; }
 
         [Indexed]

@@ -9,7 +9,8 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
 {
     /// <summary>
     /// A read-only list for item controls whose items are fetched on demand: Count comes from
-    /// GetCountAsync when the list is (re)populated; reading an index not fetched yet returns null
+    /// GetCountAsync when the list is (re)populated, first when the list is first used (its Count
+    /// read, e.g. by the list control it is shown in); reading an index not fetched yet returns null
     /// and starts its fetch, and the fetched item replaces the placeholder (Replace notification).
     /// Changes are raised on the thread that called RePopulate (the UI thread).
     /// </summary>
@@ -26,7 +27,15 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
 
         public int Count
         {
-            get { return _count; }
+            get
+            {
+                if (_generation == 0)
+                {
+                    RePopulate();
+                }
+
+                return _count;
+            }
         }
 
         public bool IsReadOnly
@@ -122,7 +131,8 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
 
         public IEnumerator<T> GetEnumerator()
         {
-            for (int i = 0; i < _count; i++)
+            int count = Count;
+            for (int i = 0; i < count; i++)
             {
                 yield return this[i];
             }

@@ -24,9 +24,9 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
 
         // LE proximity sensor
         private readonly DeviceCharacteristics proximitySensor =
-            DeviceCharacteristics.HasImmediateAlertService |
-            DeviceCharacteristics.HasLinkLossService |
-            DeviceCharacteristics.HasTxPowerService;
+            DeviceCharacteristics.ImmediateAlert |
+            DeviceCharacteristics.LinkLoss |
+            DeviceCharacteristics.TxPower;
 
         // BLE HRM
         private readonly DeviceCharacteristics heartRateMonitor = DeviceCharacteristics.TypeEnvSensor;
@@ -141,7 +141,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 Nickname = name,
                 Status = availability,
                 Type = DeviceType.BLEGdevice,
-                UpdateType = DeviceUpdateType.MajorUpdate,
+                UpdateType = DeviceUpdateType.Discovery,
                 Capabilities = new List<ICapability> { cap }
             };
 
@@ -157,7 +157,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
             IDevice dev = BuildGenericBLEDevice(device.BluetoothAddress, status, device.Name);
             // This is set after the generic build so that it overrides the MajorUpdate value set
             // there.
-            dev.UpdateType = DeviceUpdateType.ServiceUpdate;
+            dev.UpdateType = DeviceUpdateType.AvailabilityOfExisting;
             ICapability bleCapa = dev.Capabilities.FirstOrDefault();
 
             if (bleCapa != null)
@@ -218,7 +218,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
             if ((chars & heartRateMonitor) == heartRateMonitor)
             {
                 Tracer.Trace("GetDeviceTypeFromCharacteristics char -> heartRateMonitor");
-                return DeviceType.HRMonitor;
+                return DeviceType.HeartRateMonitor;
             }
 
             if ((chars & DeviceCharacteristics.HasFitBitGuid) == DeviceCharacteristics.HasFitBitGuid)
@@ -270,7 +270,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 // truncated structure is never read past.
                 if (thisLen > limit - i - 1)
                 {
-                    Tracer.Trace("AdvertisingDataChanged: invalid AD data length", TRACE_ZONE.Info);
+                    Tracer.Trace("AdvertisingDataChanged: invalid AD data length", TRACE_ZONE.INFORMATION);
                     break;
                 }
                 i += 1;
@@ -280,7 +280,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 {
                     case 0x01:
                         {
-                            Tracer.Trace("AdvertisingDataChanged: flag", TRACE_ZONE.Info);
+                            Tracer.Trace("AdvertisingDataChanged: flag", TRACE_ZONE.INFORMATION);
                             // The payload must hold at least one byte before the flags byte is
                             // read. Only the exact value 0x06 sets the flag; other flag
                             // combinations are ignored.
@@ -293,8 +293,8 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                     case 0x08:
                     case 0x09:
                         {
-                            Tracer.Trace("AdvertisingDataChanged: got name", TRACE_ZONE.Info);
-                            chars |= DeviceCharacteristics.HasLocalName;
+                            Tracer.Trace("AdvertisingDataChanged: got name", TRACE_ZONE.INFORMATION);
+                            chars |= DeviceCharacteristics.HasName;
 
                             int nameStart = i + 1;
                             int nameEnd = nameStart + (thisLen - 1);
@@ -309,7 +309,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                         break;
                     case 0xFF:
                         {
-                            Tracer.Trace("AdvertisingDataChanged: got manufacturer data", TRACE_ZONE.Info);
+                            Tracer.Trace("AdvertisingDataChanged: got manufacturer data", TRACE_ZONE.INFORMATION);
                             // Exact length 4 means type plus 3 payload bytes. The colour byte must
                             // be 3 to 9, which maps to table index 0 to 6. For example, 5 selects
                             // index 2.
@@ -346,15 +346,15 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
 
                                 if (serviceUuid == 0x1802)
                                 {
-                                    chars |= DeviceCharacteristics.HasImmediateAlertService;
+                                    chars |= DeviceCharacteristics.ImmediateAlert;
                                 }
                                 else if (serviceUuid == 0x1803)
                                 {
-                                    chars |= DeviceCharacteristics.HasLinkLossService;
+                                    chars |= DeviceCharacteristics.LinkLoss;
                                 }
                                 else if (serviceUuid == 0x1804)
                                 {
-                                    chars |= DeviceCharacteristics.HasTxPowerService;
+                                    chars |= DeviceCharacteristics.TxPower;
                                 }
                                 else if (serviceUuid == 0x180D)
                                 {
@@ -453,7 +453,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
             }
             catch (Exception e)
             {
-                Tracer.Trace(e.Message, TRACE_ZONE.Error);
+                Tracer.Trace(e.Message, TRACE_ZONE.ERROR);
             }
 
             // When the ID is unknown, the check fails, or an exception occurs, the first product

@@ -60,7 +60,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                     type = DeviceType.Mobile;
                     break;
                 case ClassOfDeviceType.ClassOfDeviceMinorPhoneType.Smart:
-                    type = DeviceType.Smartphone;
+                    type = DeviceType.SmartPhone;
                     break;
                 // WiredModem is listed explicitly but gives the same Unknown as the default.
                 case ClassOfDeviceType.ClassOfDeviceMinorPhoneType.WiredModem:
@@ -119,7 +119,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                     break;
                 // SetTopBox is reported as Tv.
                 case ClassOfDeviceType.ClassOfDeviceMinorAudioType.SetTopBox:
-                    type = DeviceType.Tv;
+                    type = DeviceType.TVDisplay;
                     break;
                 // A video display with loudspeaker is classed with loudspeakers, not displays.
                 case ClassOfDeviceType.ClassOfDeviceMinorAudioType.Loudspeaker:

@@ -149,7 +149,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
 
         public DiscoveryType Type
         {
-            get { return DiscoveryType.BlueTooth; }
+            get { return DiscoveryType.Continuous; }
         }
 
         public bool IsBusy
@@ -218,11 +218,11 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
             // background service.
             try
             {
-                if (device.Type == ServiceType.Classic)
+                if (device.Type == ServiceType.eClientDeviceStateChanged)
                 {
                     ProcessFoundDevice(device);
                 }
-                else if (device.Type == ServiceType.BluetoothLe || device.Type == ServiceType.AdvertisementBle)
+                else if (device.Type == ServiceType.eAdvertisingDataChanged || device.Type == ServiceType.eAdvertisingDataChanged)
                 {
                     this.ProcessBLEAdvertisement(device);
                 }
@@ -251,7 +251,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 TrackAndGetTrackedDevice(device, out oldEntry, out newEntry, out isNewDetect);
                 // An address first tracked from a BLE advertisement stays a BLE device, so classic
                 // reports for it go through the BLE state handling and are not reported here.
-                if (oldEntry.Type == CapabilityType.Bluetooth_BLE) 
+                if (oldEntry.Type == CapabilityType.BLE) 
                 {
                     HandleBLEDeviceStateChange(oldEntry, device);
                     return;
@@ -283,7 +283,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 DisplayName = device.Name,
                 MacAddress = device.BluetoothAddress,
                 LastServiceReportedState = device.ServiceReportedState,
-                Type = CapabilityType.Bluetooth_Classic, 
+                Type = CapabilityType.Bluetooth, 
                 LastSeen = dateTime.Now
             };
 
@@ -444,7 +444,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                             LastReportedStatus = AvailabilityStatusType.Initial,
                             LastSeen = dateTime.Now,
                             MacAddress = device.BluetoothAddress,
-                            Type = CapabilityType.Bluetooth_BLE,
+                            Type = CapabilityType.BLE,
                             BLEData = new BLEExtension()
                         };
                         foundDevices.Add(newEntry);
@@ -454,7 +454,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                         // setting an empty DisplayName.
                         if (String.IsNullOrWhiteSpace(generic.FriendlyName))
                         {
-                            generic.UpdateType = DeviceUpdateType.Name;
+                            generic.UpdateType = DeviceUpdateType.NameChange;
                         }
                         else
                         {
@@ -500,14 +500,14 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
             }
             Tracer.Trace("BLE report " + known.LastReportedStatus + " " + known.Type + " " + createFreshNewDevice, TRACE_ZONE.VERBOSE);
             if (known.LastReportedStatus == AvailabilityStatusType.Available ||
-                known.Type != CapabilityType.Bluetooth_BLE || createFreshNewDevice)
+                known.Type != CapabilityType.BLE || createFreshNewDevice)
             {
-                known.Type = CapabilityType.Bluetooth_BLE;
+                known.Type = CapabilityType.BLE;
                 IDevice generic = deviceBuilder.BuildUpdatedBLEDeviceChars(found);
                 // Keeps the device type sticky across advertisements that do not carry it.
                 RecordDeviceType(known.BLEData, generic);
                 known.LastReportedStatus = generic.Status;
-                generic.UpdateType = DeviceUpdateType.Data;
+                generic.UpdateType = DeviceUpdateType.BLEDataChange;
                 Tracer.Trace("BLE add data" + found.BluetoothAddress + " " + found.DataLength, TRACE_ZONE.VERBOSE);
                 ReportGenericDevice(generic);
             }
@@ -524,12 +524,12 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 " type:" + known.Type + " addr:" + known.MacAddress, TRACE_ZONE.VERBOSE);
             if (known.LastReportedStatus == AvailabilityStatusType.Available)
             {
-                known.Type = CapabilityType.Bluetooth_BLE;
+                known.Type = CapabilityType.BLE;
                 IDevice generic = deviceBuilder.BuildUpdatedBLEDeviceChars(found);
                 RecordDeviceType(known.BLEData, generic);
                 if (String.IsNullOrWhiteSpace(generic.FriendlyName)) 
                 {
-                    generic.UpdateType = DeviceUpdateType.Name;
+                    generic.UpdateType = DeviceUpdateType.NameChange;
                 }
                 else 
                 {
@@ -570,7 +570,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 IEnumerable<DiscoveredBluetoothDevice> bleDevices = null;
                 lock (foundDevicesSyncRoot)
                 {
-                    bleDevices = foundDevices.Where(d => d.Type == CapabilityType.Bluetooth_BLE).ToList();
+                    bleDevices = foundDevices.Where(d => d.Type == CapabilityType.BLE).ToList();
                 }
                 foreach (DiscoveredBluetoothDevice device in bleDevices)
                 {
@@ -622,10 +622,10 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
         /// </summary>
         private void ReportGenericDevice(IDevice device)
         {
-            if (device.UpdateType != DeviceUpdateType.Name && String.IsNullOrWhiteSpace(device.FriendlyName))
+            if (device.UpdateType != DeviceUpdateType.NameChange && String.IsNullOrWhiteSpace(device.FriendlyName))
             {
                 // assume the name was not reported
-                device.UpdateType = DeviceUpdateType.Name;
+                device.UpdateType = DeviceUpdateType.NameChange;
             }
 
             Tracer.Trace("ReportDevice " + device.FriendlyName + " " + device.Status + " " + device.UpdateType + " " + device.Type, TRACE_ZONE.VERBOSE);

@@ -142,9 +142,9 @@ namespace Nokia.Media.AudioAgent.Core.Data.Types
         /// </summary>
         public Uri Source
         {
-            // Blank stored text reads back as null; non-blank text is parsed with new Uri, which
-            // throws on a relative string.
-            get { return !String.IsNullOrWhiteSpace(SourceUrl) ? new Uri(SourceUrl) : null; }
+            // Blank stored text reads back as null; non-blank text is parsed as an absolute or a
+            // relative (offline cache) address.
+            get { return !String.IsNullOrWhiteSpace(SourceUrl) ? new Uri(SourceUrl, UriKind.RelativeOrAbsolute) : null; }
             set 
             {
                 if (value == null)
@@ -153,8 +153,7 @@ namespace Nokia.Media.AudioAgent.Core.Data.Types
                     return;
                 }
 
-                // Absolute URIs are stored in canonical form, others as given, so a relative value
-                // is stored but the getter cannot parse it back.
+                // Absolute URIs are stored in canonical form, others as given.
                 SourceUrl = value.IsAbsoluteUri ? value.AbsoluteUri : value.OriginalString;
             }
         }
@@ -165,7 +164,7 @@ namespace Nokia.Media.AudioAgent.Core.Data.Types
         public Uri HighQualitySource
         {
             // Same storage rule as Source, applied to the high quality column.
-            get { return !String.IsNullOrWhiteSpace(HighQualitySourceString) ? new Uri(HighQualitySourceString) : null; }
+            get { return !String.IsNullOrWhiteSpace(HighQualitySourceString) ? new Uri(HighQualitySourceString, UriKind.RelativeOrAbsolute) : null; }
             set 
             {
                 if (value == null)
@@ -184,7 +183,7 @@ namespace Nokia.Media.AudioAgent.Core.Data.Types
         public Uri Artwork
         {
             // Same storage rule as Source, applied to the artwork column.
-            get { return !String.IsNullOrWhiteSpace(ArtworkUrl) ? new Uri(ArtworkUrl) : null; }
+            get { return !String.IsNullOrWhiteSpace(ArtworkUrl) ? new Uri(ArtworkUrl, UriKind.RelativeOrAbsolute) : null; }
             set 
             {
                 if (value == null)

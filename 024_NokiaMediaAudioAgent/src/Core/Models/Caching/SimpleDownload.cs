@@ -49,7 +49,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Caching
                     // the catch below.
                     using (var response = webRequest.EndGetResponse(ar))
                     {
-                        using (Stream responseStream = response.GetResponseStream())
+                        using (Stream responseStream = Nokia.Media.AudioAgent.Core.Extensions.StreamExtensions.SafeStream(response.GetResponseStream(), 4096))
                         {
                             Serialiser.CopyTo(responseStream, localPath);
                         }

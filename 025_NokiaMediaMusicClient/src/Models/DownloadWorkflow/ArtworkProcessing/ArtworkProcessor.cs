@@ -100,7 +100,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow.ArtworkProcessing
                 // If we have a sequential response, delete artwork if exists from disk.
                 // This will stop corrupted state in media library
                 this.Serialiser.TryDestroy(downloadRequestWrapper.Download.FileNameArtwork);
-                using (Stream stream = httpWebResponse.GetResponseStream())
+                using (Stream stream = Nokia.Media.AudioAgent.Core.Extensions.StreamExtensions.SafeStream(httpWebResponse.GetResponseStream(), 4096))
                 {
                     // The stream must support Length; a zero length only logs and leaves the
                     // fallback to supply the image.

@@ -927,7 +927,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
             // When the passed mix carries no tracks, the stored copy of the station is used
             // instead.
-            var station = offlineMix.RadioTracks.Any() ? offlineMix : this.GetStation(offlineMix);
+            var station = offlineMix.RadioTracks.AnySafe() ? offlineMix : this.GetStation(offlineMix);
 
             // At least MinimumTracksRequired (10) tracks must have a cache match, so a mix with 9
             // cached tracks is not ready.

@@ -101,6 +101,12 @@ namespace GarvaTo.Droid.ClientSpecific
             {
                 RequestedViewModelType = typeof(PlaylistsHomeViewModel), 
                 DestinationViewModelType = typeof(MainContainerViewModel)
+            },
+            // "Play me" (PlayMeView) is a fragment of the main page too.
+            new NavigationMapping 
+            {
+                RequestedViewModelType = typeof(PlayMeViewModel), 
+                DestinationViewModelType = typeof(MainContainerViewModel)
             }
         };
 

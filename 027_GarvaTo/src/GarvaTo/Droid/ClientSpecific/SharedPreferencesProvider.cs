@@ -50,6 +50,10 @@ namespace GarvaTo.Droid.ClientSpecific
             {
                 settingsEditor.PutFloat(key, (float)value);
             }
+            else if (value is System.Collections.Generic.ICollection<string>)
+            {
+                settingsEditor.PutStringSet(key, (System.Collections.Generic.ICollection<string>)value);
+            }
             else
             {
                 throw new InvalidOperationException(string.Format("The type {0} is not supported with this implementation of ISettingsStorage", type));
@@ -61,6 +65,18 @@ namespace GarvaTo.Droid.ClientSpecific
         public T Value<T>(string key)
         {
             var type = typeof(T);
+
+            // A nullable type reads null while the key is unset (the callers' "never answered").
+            var underlying = Nullable.GetUnderlyingType(type);
+            if (underlying != null)
+            {
+                if (!_sharedPreferences.Contains(key))
+                {
+                    return default(T);
+                }
+
+                type = underlying;
+            }
 
             if (type == typeof(bool))
             {
@@ -77,6 +93,10 @@ namespace GarvaTo.Droid.ClientSpecific
             else if (type == typeof(float))
             {
                 return (T)(Object)_sharedPreferences.GetFloat(key, 0.0f);
+            }
+            else if (type == typeof(System.Collections.Generic.ICollection<string>))
+            {
+                return (T)_sharedPreferences.GetStringSet(key, null);
             }
 
             throw new InvalidOperationException(string.Format("The type {0} is not supported with this implementation of ISettingsStorage", type));

@@ -179,7 +179,14 @@ namespace GarvaTo.Droid.Proxies
         private void OnServiceConnected(object sender, ServiceEventArgs e)
         {
             var proxy = IPlayerProcessProxyStub.AsInterface(e.Binder);
-            proxy.RegisterCallBack(_callback);
+
+            // The service reports to one callback: the app's. A player made inside the playback
+            // process itself (by the shared registrations) only sends commands.
+            if (!AndroidSetup.InPlaybackProcess)
+            {
+                proxy.RegisterCallBack(_callback);
+            }
+
             _connected.TrySetResult(proxy);
         }
 

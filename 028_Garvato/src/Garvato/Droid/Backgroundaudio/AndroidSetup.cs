@@ -33,8 +33,14 @@ namespace GarvaTo.Droid.BackgroundAudio
 
         public IMvxIoCProvider Container { get; private set; }
 
+        /// <summary>
+        /// Whether this process is the playback process (set up here rather than by the app's Setup).
+        /// </summary>
+        public static bool InPlaybackProcess { get; private set; }
+
         public void Setup()
         {
+            InPlaybackProcess = true;
             Container = MvxSimpleIoCContainer.Initialize();
 
             Logger.CreateDefaultLogger(null);

@@ -326,7 +326,9 @@ namespace GarvaTo.Features.Offline
             // Serialises the duplicate check, the limit check and the insert. Without it, two
             // concurrent calls could both pass the checks and exceed the store limit or add the
             // same mix twice. The semaphore is released before the download, so downloads
-            // themselves can overlap.
+            // themselves can overlap. The model is initialised first (stored mixes, folders and the
+            // download listener that reports progress and completion).
+            await InitialiseAsync();
             await _offlineSemaphore.WaitAsync();
             OfflineMix offlineMix;
 

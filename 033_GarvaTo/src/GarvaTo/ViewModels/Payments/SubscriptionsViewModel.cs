@@ -110,7 +110,7 @@ namespace GarvaTo.ViewModels.Payments
 
                     // We have packages. Navigate to the packages page to prompt the user to choose one
                     InProgress = true;
-                    ShowViewModel<SubscriptionPackagesViewModel>(new { id = offering.Details.Id });
+                    ShowViewModel<SubscriptionPackagesViewModel>(new { offeringId = offering.Details.Id });
                 }
                 finally
                 {

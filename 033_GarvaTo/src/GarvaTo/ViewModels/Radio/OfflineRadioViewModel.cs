@@ -75,6 +75,8 @@ namespace GarvaTo.ViewModels.Radio
         public override async Task ResumeHookAsync(bool supressNavigation = false)
         {
             await base.ResumeHookAsync(supressNavigation);
+            // The stored offline mixes are loaded (once) before the page shows them.
+            await _offlineMixesModel.InitialiseAsync();
             // Finished downloads are cleared each time the screen resumes, after the base resume
             // has run.
             ClearFinishedDownloads();

@@ -90,7 +90,9 @@ namespace Nokia.Noa.Sdk.Core
         /// </summary>
         static ProvisioningDataHandler()
         {
-            var visibility = (Visibility)Application.Current.Resources["PhoneLightThemeVisibility"];
+            // The Windows build (NoaManager) runs without the phone application: there the theme is the WinRT application's.
+            var visibility = Application.Current != null ? (Visibility)Application.Current.Resources["PhoneLightThemeVisibility"]
+                : Windows.UI.Xaml.Application.Current != null && Windows.UI.Xaml.Application.Current.RequestedTheme == Windows.UI.Xaml.ApplicationTheme.Light ? Visibility.Visible : Visibility.Collapsed;
             if (visibility == Visibility.Visible)
             {
                 NoaEngine.Instance.IsLightTheme = true;

@@ -10,6 +10,7 @@ using Nokia.Noa.Sdk.View;
 using Nokia.Noa.Sdk.ViewModel;
 using Nokia.Dormevo.Sdk.View;
 using Nokia.Dormevo.Sdk.ViewModel;
+using LandingScreen = Nokia.Dormevo.Sdk.View.LandingScreen; // the Windows sign-in screen (Nokia.Noa.Sdk.View holds the phone one)
 
 namespace Nokia.Noa.Sdk.Core
 {

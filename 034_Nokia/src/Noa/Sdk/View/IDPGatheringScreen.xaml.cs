@@ -141,7 +141,7 @@ namespace Nokia.Noa.Sdk.View
         /// </summary>
         private void CheckForNetwork()
         {
-            var request = WebRequest.CreateHttp(new Uri(@"http://account.vendor.example"));
+            var request = WebRequest.CreateHttp(Nokia.Noa.Sdk.Utilities.ClientConfig.ServerAddress(@"http://account.vendor.example"));
             // Redirects are not followed, so the probe reaches only the first host.
             request.AllowAutoRedirect = false;
             request.Method = "HEAD";

@@ -24,9 +24,13 @@ namespace Cirrious.CrossCore.IoC
             get { return _instance ?? Initialize(); }
         }
 
-        /// <summary>Starts a fresh, empty container and makes it the one Mvx uses.</summary>
+        /// <summary>
+        /// The container Mvx uses: a new, empty one the first time, after that the existing one (as MvvmCross does; a
+        /// service that calls it on its creation keeps the app's registrations).
+        /// </summary>
         public static IMvxIoCProvider Initialize()
         {
+            if (_instance != null) return _instance;
             _instance = new MvxSimpleIoCContainer();
             return _instance;
         }

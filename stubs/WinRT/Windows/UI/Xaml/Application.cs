@@ -42,6 +42,8 @@ namespace Windows.UI.Xaml
 
         bool StandIn.Xaml.Core.IXamlApplication.TryGetResource(object key, out object value) => Resources.TryGetValue(key, out value);
 
+        bool StandIn.Xaml.Core.IXamlApplication.OfferUnhandledException(Exception exception) => RaiseUnhandledException(exception);
+
         public event SuspendingEventHandler Suspending;
 
         public event EventHandler<object> Resuming;
@@ -119,9 +121,23 @@ namespace Windows.UI.Xaml
         /// <summary>Offers an exception to the application's handler; true when it was handled.</summary>
         internal bool RaiseUnhandledException(Exception exception)
         {
+            var handlers = UnhandledException;
+            // One thrown by a handler itself (an async handler's, after an await, comes back here) is not offered to it
+            // again, which would go on for ever: it stays unhandled.
+            if (handlers != null && ThrownByHandler(exception, handlers)) return false;
             var args = new UnhandledExceptionEventArgs(exception);
-            UnhandledException?.Invoke(this, args);
+            handlers?.Invoke(this, args);
             return args.Handled;
+        }
+
+        private static bool ThrownByHandler(Exception exception, UnhandledExceptionEventHandler handlers)
+        {
+            string trace = exception.StackTrace ?? string.Empty;
+            foreach (var handler in handlers.GetInvocationList())
+            {
+                if (trace.Contains(handler.Method.DeclaringType.Name + "." + handler.Method.Name + "(")) return true;
+            }
+            return false;
         }
     }
 }

@@ -229,6 +229,12 @@ namespace Windows.UI.Xaml
             }
         }
 
+        internal override void OnFocusChanged(bool focused)
+        {
+            if (focused) RaiseGotFocus();
+            else RaiseLostFocus();
+        }
+
         internal virtual void OnGotFocusInternal(RoutedEventArgs e)
         {
         }
@@ -250,6 +256,8 @@ namespace Windows.UI.Xaml
         internal virtual void OnKeyInternal(KeyRoutedEventArgs args, bool down)
         {
         }
+
+        internal override bool IsVisibleElement => Visibility == Visibility.Visible;
 
         internal bool HasTapHandler => Tapped != null;
     }

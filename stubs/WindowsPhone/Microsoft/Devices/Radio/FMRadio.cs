@@ -1,5 +1,6 @@
-// Stand-in for Microsoft.Devices.Radio.FMRadio (the phone's FM tuner): a tuner that is there, starts switched off and
-// keeps its power mode and frequency (nothing is received). Power changes are printed as "[fmradio] ...".
+// Stand-in for Microsoft.Devices.Radio.FMRadio (the phone's FM tuner): a tuner that is there, starts switched off (or on,
+// as when the phone's own FM radio plays, with WP_FMRADIO=on) and keeps its power mode and frequency (nothing is
+// received). Power changes are printed as "[fmradio] ...".
 namespace Microsoft.Devices.Radio
 {
     public sealed class FMRadio
@@ -12,6 +13,10 @@ namespace Microsoft.Devices.Radio
         {
             Frequency = 88.1;
             CurrentRegion = RadioRegion.Europe;
+            if (string.Equals(System.Environment.GetEnvironmentVariable("WP_FMRADIO"), "on", System.StringComparison.OrdinalIgnoreCase))
+            {
+                _powerMode = RadioPowerMode.On;
+            }
         }
 
         public static FMRadio Instance

@@ -1,5 +1,6 @@
 // Stand-in for Windows Phone's Microsoft.Phone.Controls.Pivot (a selector of pivot items; the first is selected once there are
-// items; Loading/LoadedPivotItem raised on selection).
+// items; Loading/LoadedPivotItem raised on selection; as on the phone, SelectionChanged for the selection it starts with is
+// raised when the pivot loads, after its page's InitializeComponent and OnNavigatedTo).
 using System;
 using System.Collections.Specialized;
 using System.Windows;
@@ -37,6 +38,14 @@ namespace Microsoft.Phone.Controls
             set => SetValue(HeaderTemplateProperty, value);
         }
 
+        private bool _loadedOnce;
+        private SelectionChangedEventArgs _heldSelection;
+
+        public Pivot()
+        {
+            Loaded += OnFirstLoaded;
+        }
+
         public bool IsLocked { get; set; }
 
         public event EventHandler<PivotItemEventArgs> LoadingPivotItem;
@@ -64,6 +73,26 @@ namespace Microsoft.Phone.Controls
         {
             base.OnItemsChanged(e);
             if (SelectedIndex < 0 && Items.Count > 0) Select(0);
+        }
+
+        protected override void OnSelectionChanged(SelectionChangedEventArgs e)
+        {
+            if (!_loadedOnce)
+            {
+                _heldSelection = e;
+                return;
+            }
+
+            base.OnSelectionChanged(e);
+        }
+
+        private void OnFirstLoaded(object sender, RoutedEventArgs e)
+        {
+            Loaded -= OnFirstLoaded;
+            _loadedOnce = true;
+            var held = _heldSelection;
+            _heldSelection = null;
+            if (held != null) base.OnSelectionChanged(held);
         }
 
         protected virtual void OnLoadingPivotItem(PivotItem item) => LoadingPivotItem?.Invoke(this, new PivotItemEventArgs(item));

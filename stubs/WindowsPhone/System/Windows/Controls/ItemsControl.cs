@@ -1,9 +1,10 @@
 // Stand-in for Silverlight's System.Windows.Controls.ItemsControl: Items / ItemsSource (following collection changes), one container
-// per item built from ItemTemplate with the item as DataContext.
+// per item built from ItemTemplate with the item as DataContext (the shared StandIn.Xaml.Core.ItemsHost).
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows.Markup;
+using StandIn.Xaml.Core;
 
 namespace System.Windows.Controls
 {
@@ -25,13 +26,13 @@ namespace System.Windows.Controls
         public static readonly DependencyProperty ItemContainerStyleProperty =
             DependencyProperty.Register("ItemContainerStyle", typeof(Style), typeof(ItemsControl), null);
 
-        private readonly List<UIElement> _containers = new List<UIElement>();
-        private INotifyCollectionChanged _observed;
+        private readonly ItemsHost<UIElement> _host;
 
         public ItemsControl()
         {
             Items = new ItemCollection();
             Items.CollectionChanged += OnItemsCollectionChanged;
+            _host = new ItemsHost<UIElement>(this, Items, IsItemItsOwnContainerOverride, GetContainerForItemOverride, PrepareContainerForItemOverride);
             ItemContainerGenerator = new ItemContainerGenerator(this);
         }
 
@@ -69,14 +70,14 @@ namespace System.Windows.Controls
             set => SetValue(ItemContainerStyleProperty, value);
         }
 
-        internal List<UIElement> Containers => _containers;
+        internal List<UIElement> Containers => _host.Containers;
 
         internal override IEnumerable<UIElement> VisualChildren
         {
             get
             {
                 foreach (var child in base.VisualChildren) yield return child;
-                foreach (var container in _containers.ToArray()) yield return container;
+                foreach (var container in _host.Containers.ToArray()) yield return container;
             }
         }
 
@@ -139,21 +140,7 @@ namespace System.Windows.Controls
 
         private static void OnItemsSourceChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var control = (ItemsControl)d;
-            if (control._observed != null) control._observed.CollectionChanged -= control.OnSourceCollectionChanged;
-            control._observed = e.NewValue as INotifyCollectionChanged;
-            if (control._observed != null) control._observed.CollectionChanged += control.OnSourceCollectionChanged;
-            control.Items.Mirror((IEnumerable)e.NewValue);
-        }
-
-        private void OnSourceCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
-        {
-            if (!Dispatcher.CheckAccess())
-            {
-                Dispatcher.BeginInvoke(new Action(() => Items.Mirror(ItemsSource)));
-                return;
-            }
-            Items.Mirror(ItemsSource);
+            ((ItemsControl)d)._host.SetSource((IEnumerable)e.NewValue);
         }
 
         private void OnItemsCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
@@ -164,28 +151,7 @@ namespace System.Windows.Controls
 
         internal void Regenerate()
         {
-            var oldItems = new List<object>();
-            foreach (var container in _containers)
-            {
-                if (container.VisualParent == this) container.SetVisualParent(null);
-            }
-            _containers.Clear();
-            foreach (var item in Items)
-            {
-                UIElement container;
-                if (IsItemItsOwnContainerOverride(item))
-                {
-                    container = item as UIElement;
-                }
-                else
-                {
-                    container = GetContainerForItemOverride() as UIElement;
-                }
-                if (container == null) continue;
-                _containers.Add(container);
-                PrepareContainerForItemOverride(container, item);
-                container.SetVisualParent(this);
-            }
+            _host.Regenerate();
             OnContainersRegenerated();
         }
 

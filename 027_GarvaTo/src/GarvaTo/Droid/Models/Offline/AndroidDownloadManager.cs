@@ -15,11 +15,11 @@ namespace GarvaTo.Droid.Models.Offline
 {
     /// <summary>
     /// Offline downloads through the platform's download manager: each download is handed to it,
-    /// and while any is running its progress and status are read back once a second and reported.
+    /// and while any is running its progress and status are read back four times a second and reported.
     /// </summary>
     public class AndroidDownloadManager : IDownloadManager
     {
-        private static readonly TimeSpan PollInterval = TimeSpan.FromSeconds(1);
+        private static readonly TimeSpan PollInterval = TimeSpan.FromMilliseconds(250);
 
         private readonly Context _context;
         private readonly DownloadManager _downloadManager;
@@ -42,7 +42,7 @@ namespace GarvaTo.Droid.Models.Offline
         {
             using (var request = new DownloadManager.Request(Android.Net.Uri.Parse(download.Uri.ToString())))
             {
-                request.SetDestinationUri(Android.Net.Uri.FromFile(new File(download.DownloadPath)));
+                request.SetDestinationUri(Android.Net.Uri.FromFile(new File(GarvaTo.Droid.BackgroundAudio.Extensions.ApplicationContextExtensions.CreateFullFilePathFromFileName(_context, download.DownloadPath))));
                 request.SetAllowedOverRoaming(false);
                 request.SetAllowedNetworkTypes(DownloadNetwork.Mobile | DownloadNetwork.Wifi);
                 request.SetNotificationVisibility(DownloadVisibility.Hidden);
@@ -127,7 +127,15 @@ namespace GarvaTo.Droid.Models.Offline
                 {
                     if (cursor == null || !cursor.MoveToFirst())
                     {
-                        // The platform no longer knows the download: it was removed.
+                        // The platform no longer knows the download: the downloader service removes
+                        // it once it has moved the finished file into place (the download is then
+                        // complete); otherwise it was removed before it finished.
+                        if (download.DownloadStatus == DownloadStatus.Complete)
+                        {
+                            Untrack(download);
+                            return;
+                        }
+
                         Finish(download, DownloadStatus.PermanentFail);
                         return;
                     }
@@ -145,6 +153,13 @@ namespace GarvaTo.Droid.Models.Offline
                     switch (status)
                     {
                         case Android.App.DownloadStatus.Successful:
+                            if (download.DownloadStatus == DownloadStatus.Complete)
+                            {
+                                // The downloader service has already moved it into place.
+                                Untrack(download);
+                                break;
+                            }
+
                             download.Progress = 1;
                             Finish(download, DownloadStatus.Downloaded);
                             break;
@@ -158,6 +173,14 @@ namespace GarvaTo.Droid.Models.Offline
                             break;
                     }
                 }
+            }
+        }
+
+        private void Untrack(IDownload download)
+        {
+            lock (_lock)
+            {
+                _running.Remove(download.Id);
             }
         }
 

@@ -147,7 +147,7 @@ namespace GarvaTo.Droid.Models.Offline
 
                     using (var request = new DownloadManager.Request(Android.Net.Uri.Parse(item.Uri.ToString())))
                     {
-                        request.SetDestinationUri(Android.Net.Uri.FromFile(new File(item.DownloadPath)));
+                        request.SetDestinationUri(Android.Net.Uri.FromFile(new File(GarvaTo.Droid.BackgroundAudio.Extensions.ApplicationContextExtensions.CreateFullFilePathFromFileName(_context, item.DownloadPath))));
                         request.SetAllowedOverRoaming(false);
                         request.SetAllowedNetworkTypes(DownloadNetwork.Mobile | DownloadNetwork.Wifi);
                         request.SetNotificationVisibility(DownloadVisibility.Hidden);
@@ -253,7 +253,7 @@ namespace GarvaTo.Droid.Models.Offline
                     Android.Net.Uri uri = Android.Net.Uri.Parse(download.Uri.ToString());
                     using (var request = new DownloadManager.Request(uri))
                     {
-                        request.SetDestinationUri(Android.Net.Uri.FromFile(new File(download.DownloadPath)));
+                        request.SetDestinationUri(Android.Net.Uri.FromFile(new File(GarvaTo.Droid.BackgroundAudio.Extensions.ApplicationContextExtensions.CreateFullFilePathFromFileName(_context, download.DownloadPath))));
                         request.SetAllowedOverRoaming(false);
                         request.SetAllowedNetworkTypes(DownloadNetwork.Mobile | DownloadNetwork.Wifi);
                         request.SetNotificationVisibility(DownloadVisibility.Hidden);

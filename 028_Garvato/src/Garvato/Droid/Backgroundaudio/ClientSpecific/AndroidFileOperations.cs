@@ -72,7 +72,7 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
             if (directoryExists)
             {
 	            // Only files directly inside are deleted. Subdirectories are left as they are.
-	            foreach (var file in Directory.EnumerateFiles(directory))
+	            foreach (var file in Directory.EnumerateFiles(this.CreateFullFilePathFromFileName(directory)))
 	            {
 		            File.Delete(file);
 	            }
@@ -103,7 +103,7 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
             var exists = await DirectoryExistsAsync(path);
             if (exists)
             {
-				trackNames = Directory.EnumerateFiles(path);
+				trackNames = Directory.EnumerateFiles(this.CreateFullFilePathFromFileName(path));
             }
 
             return trackNames;
@@ -138,7 +138,7 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
                     _encryptor.PartEncryptStream(inputStream, outputStream);
                 }
 
-	            File.Delete(path);
+	            File.Delete(this.CreateFullFilePathFromFileName(path));
             }
             else
             {
@@ -147,10 +147,10 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
                 var destinationFileExists = await ExistsAsync(destinationPath);
                 if (destinationFileExists)
                 {
-                    File.Delete(destinationPath);
+                    File.Delete(this.CreateFullFilePathFromFileName(destinationPath));
                 }
 
-	            File.Move(path, destinationPath);
+	            File.Move(this.CreateFullFilePathFromFileName(path), this.CreateFullFilePathFromFileName(destinationPath));
             }
         }
     }

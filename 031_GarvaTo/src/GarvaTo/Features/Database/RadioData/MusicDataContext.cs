@@ -291,7 +291,9 @@ namespace GarvaTo.Features.Database.RadioData
         /// <returns>The details of the offline station, or null if it is not available offline</returns>
         public GarvaTo.Features.Offline.Types.OfflineMixData FetchOfflineMixData(Mix mix)
         {
-            var offlineMixData = PerformDatabaseRead(() => SqlConnection.Table<OfflineMixData>().FirstOrDefault(x => x.ServiceId == mix.GetServiceId()));
+            // The service id is worked out before the query: a method call inside it would be sent to SQLite as a function.
+            var serviceId = mix.GetServiceId();
+            var offlineMixData = PerformDatabaseRead(() => SqlConnection.Table<OfflineMixData>().FirstOrDefault(x => x.ServiceId == serviceId));
 
             if (offlineMixData != null)
             {
@@ -303,7 +305,8 @@ namespace GarvaTo.Features.Database.RadioData
 
         private IList<GarvaTo.Features.Offline.Types.OfflineMixData> FetchOfflineMixesData(Mix mix)
         {
-            var offlineMixesData = PerformDatabaseRead(() => SqlConnection.Table<OfflineMixData>().Where(x => x.ServiceId == mix.GetServiceId())).ToList();
+            var serviceId = mix.GetServiceId();
+            var offlineMixesData = PerformDatabaseRead(() => SqlConnection.Table<OfflineMixData>().Where(x => x.ServiceId == serviceId)).ToList();
 
             return offlineMixesData.Select(x => x.ToExternalType()).ToList();
         }

@@ -75,7 +75,8 @@ namespace Android.Support.V4.View
             item = Math.Max(0, Math.Min(item, _adapter.Count - 1));
             bool changed = item != _currentItem;
             _currentItem = item;
-            Populate();
+            // Before its first layout (the populate is still posted) the pager only notes the page, as Android's does.
+            if (!_populatePosted) Populate();
             if (changed) DispatchPageSelected(item);
         }
 

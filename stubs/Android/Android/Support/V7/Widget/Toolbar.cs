@@ -51,6 +51,12 @@ namespace Android.Support.V7.Widget
         private Android.Views.View.IOnClickListener _navigationListener;
 
         /// <summary>The navigation (up / drawer) button is tapped.</summary>
+        /// <summary>Whether the navigation button does something (a listener or handler is set).</summary>
+        public bool HasNavigationClick
+        {
+            get { return NavigationClick != null; }
+        }
+
         public void PerformNavigationClick()
         {
             NavigationClick?.Invoke(this, EventArgs.Empty);

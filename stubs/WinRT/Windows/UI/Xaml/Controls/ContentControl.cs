@@ -42,7 +42,8 @@ namespace Windows.UI.Xaml.Controls
             get
             {
                 foreach (var child in base.VisualChildren) yield return child;
-                if (_host.Visual != null) yield return _host.Visual;
+                // With a template, its ContentPresenter shows the content (else it would stand twice).
+                if (_host.Visual != null && TemplateRoot == null) yield return _host.Visual;
             }
         }
 

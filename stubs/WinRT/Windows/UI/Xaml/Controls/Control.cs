@@ -59,8 +59,6 @@ namespace Windows.UI.Xaml.Controls
         public static readonly DependencyProperty TabIndexProperty =
             DependencyProperty.Register("TabIndex", typeof(int), typeof(Control), new PropertyMetadata(int.MaxValue));
 
-        private bool _templateApplied;
-
         public Control()
         {
         }
@@ -165,9 +163,6 @@ namespace Windows.UI.Xaml.Controls
 
         public event DependencyPropertyChangedEventHandler IsEnabledChanged;
 
-        /// <summary>The element tree the template built (null without template).</summary>
-        internal UIElement TemplateRoot { get; private set; }
-
         internal override IEnumerable<UIElement> VisualChildren
         {
             get
@@ -192,36 +187,12 @@ namespace Windows.UI.Xaml.Controls
 
         public bool ApplyTemplate()
         {
-            if (_templateApplied) return false;
-            _templateApplied = true;
-            if (Template == null && ReadLocalValue(StyleProperty) == DependencyProperty.UnsetValue)
-            {
-                ApplyDefaultStyle(DefaultStyleKey);
-            }
-            var template = Template;
-            if (template != null)
-            {
-                var root = template.CreateContent() as UIElement;
-                if (root != null)
-                {
-                    root.MarkTemplated(this);
-                    TemplateRoot = root;
-                    root.SetVisualParent(this);
-                }
-            }
+            if (!BuildTemplate(TemplateProperty, StyleProperty, DefaultStyleKey)) return false;
             OnApplyTemplate();
             return true;
         }
 
-        protected DependencyObject GetTemplateChild(string childName)
-        {
-            if (TemplateRoot is FrameworkElement root)
-            {
-                if (root.NameTable != null && root.NameTable.TryGetValue(childName, out var found)) return found as DependencyObject;
-                if (root.Name == childName) return root;
-            }
-            return null;
-        }
+        protected DependencyObject GetTemplateChild(string childName) => TemplateChild(childName);
 
         internal override void OnGoingLive()
         {
@@ -232,11 +203,7 @@ namespace Windows.UI.Xaml.Controls
         private static void OnTemplateChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var control = (Control)d;
-            if (!control._templateApplied) return;
-            control.TemplateRoot?.SetVisualParent(null);
-            control.TemplateRoot = null;
-            control._templateApplied = false;
-            if (control.IsLive) control.ApplyTemplate();
+            if (control.DropTemplate()) control.ApplyTemplate();
         }
 
         private static void OnIsEnabledChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

@@ -1,5 +1,6 @@
 // Stand-in for Windows.UI.Xaml.Controls.ListViewBase (Windows Runtime): clicking an item raises
-// ItemClick when IsItemClickEnabled, and selects it by SelectionMode (toggling in Multiple mode).
+// ItemClick when IsItemClickEnabled, and selects it by SelectionMode (toggling in Multiple mode). Without a template of
+// the app's, it holds the ScrollViewer that Windows' template has (code looks it up among the descendants).
 using System.Collections.Generic;
 
 namespace Windows.UI.Xaml.Controls
@@ -42,7 +43,23 @@ namespace Windows.UI.Xaml.Controls
             set => SetValue(HeaderProperty, value);
         }
 
+        private readonly ScrollViewer _scrollHost = new ScrollViewer();
+
+        public ListViewBase()
+        {
+            _scrollHost.SetVisualParent(this);
+        }
+
         public IList<object> SelectedItems { get; } = new List<object>();
+
+        internal override IEnumerable<UIElement> VisualChildren
+        {
+            get
+            {
+                foreach (var child in base.VisualChildren) yield return child;
+                if (TemplateRoot == null) yield return _scrollHost;
+            }
+        }
 
         public event ItemClickEventHandler ItemClick;
 
@@ -67,6 +84,14 @@ namespace Windows.UI.Xaml.Controls
                 return;
             }
 
+            SelectItem(index);
+        }
+
+        /// <summary>What a user's right-click (or swipe) on item <paramref name="index"/> does: selects it by SelectionMode,
+        /// whether or not clicks are item clicks.</summary>
+        internal void SelectItem(int index)
+        {
+            var item = Items[index];
             switch (SelectionMode)
             {
                 case ListViewSelectionMode.None:

@@ -36,7 +36,7 @@ namespace Windows.UI.Xaml.Controls
             DependencyProperty.Register("IsMuted", typeof(bool), typeof(MediaElement), null);
 
         private readonly Stopwatch _clock = new Stopwatch();
-        private readonly DispatcherTimer _timer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(250) };
+        private readonly DispatcherTimer _timer = new DispatcherTimer();
         private TimeSpan _startPosition;
         private bool _opened;
 
@@ -100,7 +100,7 @@ namespace Windows.UI.Xaml.Controls
             set
             {
                 _startPosition = value;
-                if (_clock.IsRunning) _clock.Restart();
+                if (_clock.IsRunning) { _clock.Restart(); StartEndTimer(); }
                 else _clock.Reset();
                 SetValue(PositionProperty, value);
                 SeekCompleted?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
@@ -132,7 +132,7 @@ namespace Windows.UI.Xaml.Controls
             if (!_opened) return;
             if (CurrentState == MediaElementState.Stopped && Position >= TrackLength) Position = TimeSpan.Zero;
             _clock.Start();
-            _timer.Start();
+            StartEndTimer();
             SetState(MediaElementState.Playing);
         }
 
@@ -185,11 +185,21 @@ namespace Windows.UI.Xaml.Controls
 
         private void CheckEnded()
         {
-            if (CurrentState != MediaElementState.Playing || _startPosition + _clock.Elapsed < TrackLength) return;
+            if (CurrentState != MediaElementState.Playing) return;
+            if (_startPosition + _clock.Elapsed < TrackLength) { StartEndTimer(); return; }
             _clock.Stop();
             _timer.Stop();
             SetState(MediaElementState.Stopped);
             MediaEnded?.Invoke(this, new RoutedEventArgs { OriginalSource = this });
+        }
+
+        /// <summary>Ticks once when the track is due to end (rather than every quarter second, so the UI queue
+        /// counts as idle while a track plays).</summary>
+        private void StartEndTimer()
+        {
+            var left = TrackLength - (_startPosition + _clock.Elapsed);
+            _timer.Interval = left > TimeSpan.FromMilliseconds(10) ? left : TimeSpan.FromMilliseconds(10);
+            _timer.Start();
         }
 
         private void SetState(MediaElementState state)

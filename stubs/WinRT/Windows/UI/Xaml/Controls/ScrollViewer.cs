@@ -22,9 +22,33 @@ namespace Windows.UI.Xaml.Controls
             set => SetValue(HorizontalScrollBarVisibilityProperty, value);
         }
 
-        public ScrollMode HorizontalScrollMode { get; set; } = ScrollMode.Enabled;
+        public static readonly DependencyProperty HorizontalScrollModeProperty =
+            DependencyProperty.RegisterAttached("HorizontalScrollMode", typeof(ScrollMode), typeof(ScrollViewer), new PropertyMetadata(ScrollMode.Enabled));
 
-        public ScrollMode VerticalScrollMode { get; set; } = ScrollMode.Enabled;
+        public static readonly DependencyProperty VerticalScrollModeProperty =
+            DependencyProperty.RegisterAttached("VerticalScrollMode", typeof(ScrollMode), typeof(ScrollViewer), new PropertyMetadata(ScrollMode.Enabled));
+
+        public ScrollMode HorizontalScrollMode
+        {
+            get => (ScrollMode)GetValue(HorizontalScrollModeProperty);
+            set => SetValue(HorizontalScrollModeProperty, value);
+        }
+
+        public ScrollMode VerticalScrollMode
+        {
+            get => (ScrollMode)GetValue(VerticalScrollModeProperty);
+            set => SetValue(VerticalScrollModeProperty, value);
+        }
+
+        public ZoomMode ZoomMode { get; set; } = ZoomMode.Enabled;
+
+        public static ScrollMode GetHorizontalScrollMode(DependencyObject element) => (ScrollMode)element.GetValue(HorizontalScrollModeProperty);
+
+        public static void SetHorizontalScrollMode(DependencyObject element, ScrollMode value) => element.SetValue(HorizontalScrollModeProperty, value);
+
+        public static ScrollMode GetVerticalScrollMode(DependencyObject element) => (ScrollMode)element.GetValue(VerticalScrollModeProperty);
+
+        public static void SetVerticalScrollMode(DependencyObject element, ScrollMode value) => element.SetValue(VerticalScrollModeProperty, value);
 
         public ScrollBarVisibility VerticalScrollBarVisibility
         {

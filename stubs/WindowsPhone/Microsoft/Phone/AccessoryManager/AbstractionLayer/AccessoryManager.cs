@@ -1,5 +1,5 @@
 // Stand-in for the phone's accessory manager: the apps installed on the phone that send toast notifications
-// (from the "id|name" lines of the file DEVICEHUB_PHONE_APPS names, else three built-in apps), the app's
+// (from the "id|name" lines of the file DEVICEHUB_PHONE_APPS names, else five built-in apps), the app's
 // registration as the accessory app and the notification kinds it asked for.
 using System;
 using System.Collections.Generic;
@@ -34,7 +34,9 @@ namespace Microsoft.Phone.AccessoryManager.AbstractionLayer
                 {
                     "{5B04B775-356B-4AA0-AAF8-6491FFEA5611}|Messaging",
                     "{5B04B775-356B-4AA0-AAF8-6491FFEA5612}|Mail",
-                    "{5B04B775-356B-4AA0-AAF8-6491FFEA5613}|Calendar"
+                    "{5B04B775-356B-4AA0-AAF8-6491FFEA5613}|Calendar",
+                    "{5B04B775-356B-4AA0-AAF8-6491FFEA5615}|Social",
+                    "{5B04B775-356B-4AA0-AAF8-6491FFEA5616}|Weather"
                 };
             foreach (var line in lines)
             {

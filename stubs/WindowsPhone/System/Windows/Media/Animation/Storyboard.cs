@@ -1,6 +1,8 @@
 // Stand-in for Silverlight's System.Windows.Media.Animation.Storyboard: nothing is animated; Begin sets each animation's end value
-// on its target at once and raises Completed on the UI queue (never for a storyboard that repeats forever).
+// on its target at once and raises Completed on the UI queue (never for a storyboard that repeats forever): the shared
+// StandIn.Xaml.Core.StoryboardClock.
 using System.Windows.Markup;
+using System.Collections.Generic;
 
 namespace System.Windows.Media.Animation
 {
@@ -13,10 +15,13 @@ namespace System.Windows.Media.Animation
         public static readonly DependencyProperty TargetPropertyProperty =
             DependencyProperty.RegisterAttached("TargetProperty", typeof(PropertyPath), typeof(Storyboard), null);
 
-        private ClockState _state = ClockState.Stopped;
-        private int _run;
+        private StandIn.Xaml.Core.StoryboardClock _clock;
 
         public TimelineCollection Children { get; } = new TimelineCollection();
+
+        private StandIn.Xaml.Core.StoryboardClock Clock => _clock ??= new StandIn.Xaml.Core.StoryboardClock(this);
+
+        internal override IEnumerable<StandIn.Xaml.Core.ITimelineCore> ChildTimelines => Children;
 
         public static void SetTarget(Timeline timeline, DependencyObject target) => timeline.Target = target;
 
@@ -28,25 +33,9 @@ namespace System.Windows.Media.Animation
 
         public static PropertyPath GetTargetProperty(Timeline element) => element.TargetProperty;
 
-        public void Begin()
-        {
-            _state = ClockState.Active;
-            int run = ++_run;
-            foreach (var child in Children) Apply(child);
-            if (RepeatBehavior.IsForever) return;
-            Dispatcher.BeginInvoke(new Action(() =>
-            {
-                if (run != _run || _state != ClockState.Active) return;
-                _state = ClockState.Filling;
-                RaiseCompleted();
-            }));
-        }
+        public void Begin() => Clock.Begin(RepeatBehavior.IsForever, RaiseCompleted);
 
-        public void Stop()
-        {
-            _run++;
-            _state = ClockState.Stopped;
-        }
+        public void Stop() => Clock.Stop();
 
         public void Pause()
         {
@@ -64,31 +53,10 @@ namespace System.Windows.Media.Animation
         {
         }
 
-        public void SkipToFill()
-        {
-            foreach (var child in Children) Apply(child);
-            _state = ClockState.Filling;
-        }
+        public void SkipToFill() => Clock.SkipToFill();
 
-        public ClockState GetCurrentState() => _state;
+        public ClockState GetCurrentState() => (ClockState)Clock.State;
 
         public TimeSpan GetCurrentTime() => TimeSpan.Zero;
-
-        private void Apply(Timeline child)
-        {
-            if (child is Storyboard nested)
-            {
-                nested.NameScopeOwner ??= NameScopeOwner;
-                foreach (var grandChild in nested.Children) nested.Apply(grandChild);
-                return;
-            }
-            if (!child.TryGetEndValue(out var value)) return;
-            var target = child.Target ?? Target;
-            string name = child.TargetName ?? TargetName;
-            if (target == null && name != null) target = ((child.NameScopeOwner ?? NameScopeOwner)?.FindName(name)) as DependencyObject;
-            var path = child.TargetProperty ?? TargetProperty;
-            if (target == null || path == null) return;
-            StandIn.Xaml.Core.AnimationTargets.Set(target, path.Path, value);
-        }
     }
 }

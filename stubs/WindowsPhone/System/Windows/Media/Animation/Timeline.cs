@@ -1,7 +1,9 @@
 // Stand-in for Silverlight's System.Windows.Media.Animation.Timeline.
+using System.Collections.Generic;
+
 namespace System.Windows.Media.Animation
 {
-    public abstract class Timeline : DependencyObject
+    public abstract class Timeline : DependencyObject, StandIn.Xaml.Core.ITimelineCore
     {
         public Duration Duration { get; set; } = Duration.Automatic;
 
@@ -34,5 +36,26 @@ namespace System.Windows.Media.Animation
             value = null;
             return false;
         }
+
+        /// <summary>A storyboard's children (null for an animation).</summary>
+        internal virtual IEnumerable<StandIn.Xaml.Core.ITimelineCore> ChildTimelines => null;
+
+        StandIn.Xaml.Core.ObjectCore StandIn.Xaml.Core.ITimelineCore.NameScopeOwnerCore
+        {
+            get => NameScopeOwner;
+            set => NameScopeOwner = (FrameworkElement)value;
+        }
+
+        StandIn.Xaml.Core.ObjectCore StandIn.Xaml.Core.ITimelineCore.TargetCore => Target;
+
+        string StandIn.Xaml.Core.ITimelineCore.TargetNameCore => TargetName;
+
+        bool StandIn.Xaml.Core.ITimelineCore.HasTargetProperty => TargetProperty != null;
+
+        string StandIn.Xaml.Core.ITimelineCore.TargetPathCore => TargetProperty?.Path;
+
+        bool StandIn.Xaml.Core.ITimelineCore.TryGetEndValueCore(out object value) => TryGetEndValue(out value);
+
+        IEnumerable<StandIn.Xaml.Core.ITimelineCore> StandIn.Xaml.Core.ITimelineCore.ChildrenCore => ChildTimelines;
     }
 }

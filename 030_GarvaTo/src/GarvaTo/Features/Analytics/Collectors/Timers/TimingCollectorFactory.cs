@@ -15,6 +15,7 @@ namespace GarvaTo.Features.Analytics.Collectors.Timers
         private static PlaybackStartTimer _offlinePlaybackTimingCollector;
         private static PlaybackStartTimer _offlineSkipTimingCollector;
         private static PlaybackStartTimer _onlineSkipTimingCollector;
+        private static readonly System.Collections.Generic.Dictionary<UserEventTarget, PlaybackStartTimer> _playlistTimingCollectors = new System.Collections.Generic.Dictionary<UserEventTarget, PlaybackStartTimer>();
 
         public TimingCollectorFactory(IAnalyticsEngine engine, IClock clock, ClientSpecific.IDeviceDetails deviceDetails)
             : base(engine, clock, deviceDetails)
@@ -73,6 +74,23 @@ namespace GarvaTo.Features.Analytics.Collectors.Timers
                             _offlineSkipTimingCollector = new PlaybackStartTimer(Engine, Clock, target, _player, DeviceDetails);
                         }
                         return _offlineSkipTimingCollector;
+                    }
+                case UserEventTarget.PlaylistMixStreaming:
+                case UserEventTarget.PlaylistMixOffline:
+                case UserEventTarget.PlaylistFullTrack:
+                case UserEventTarget.PlaylistInternalSong:
+                    // The playlist timers (a mix started, a track of it played through or skipped),
+                    // one per target, shared like the timers above.
+                    lock (Lock)
+                    {
+                        PlaybackStartTimer timer;
+                        if (!_playlistTimingCollectors.TryGetValue(target, out timer))
+                        {
+                            timer = new PlaybackStartTimer(Engine, Clock, target, _player, DeviceDetails);
+                            _playlistTimingCollectors[target] = timer;
+                        }
+
+                        return timer;
                     }
             }
 

@@ -53,6 +53,9 @@ namespace Windows.UI.Xaml.Controls.Primitives
 
         internal override bool IsLiveForChildren => IsOpen;
 
+        /// <summary>A closed popup shows nothing in the page (an open one is listed above it).</summary>
+        internal override bool IsVisibleElement => base.IsVisibleElement && IsOpen;
+
         internal override IEnumerable<UIElement> VisualChildren
         {
             get

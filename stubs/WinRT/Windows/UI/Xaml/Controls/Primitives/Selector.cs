@@ -1,7 +1,9 @@
-// Stand-in for Windows.UI.Xaml.Controls.Primitives.Selector (Windows Runtime) (SelectedIndex and SelectedItem kept in step; SelectionChanged).
+// Stand-in for Windows.UI.Xaml.Controls.Primitives.Selector (Windows Runtime) (SelectedIndex and SelectedItem kept in step; SelectionChanged: the shared
+// StandIn.Xaml.Core.SelectionHost).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using StandIn.Xaml.Core;
 
 namespace Windows.UI.Xaml.Controls.Primitives
 {
@@ -19,7 +21,7 @@ namespace Windows.UI.Xaml.Controls.Primitives
         public static readonly DependencyProperty SelectedValuePathProperty =
             DependencyProperty.Register("SelectedValuePath", typeof(string), typeof(Selector), null);
 
-        private bool _syncing;
+        private SelectionHost _selection;
 
         public int SelectedIndex
         {
@@ -47,6 +49,9 @@ namespace Windows.UI.Xaml.Controls.Primitives
 
         public event SelectionChangedEventHandler SelectionChanged;
 
+        private SelectionHost Selection => _selection ??= new SelectionHost(this, Items, SelectedIndexProperty, SelectedItemProperty, SelectedValueProperty,
+            SelectedValuePathProperty, ReportSelection);
+
         protected virtual void OnSelectionChanged(SelectionChangedEventArgs e)
         {
             SelectionChanged?.Invoke(this, e);
@@ -55,9 +60,7 @@ namespace Windows.UI.Xaml.Controls.Primitives
         protected override void OnItemsChanged(NotifyCollectionChangedEventArgs e)
         {
             base.OnItemsChanged(e);
-            var item = SelectedItem;
-            if (item != null && !Items.Contains(item)) Select(-1);
-            else if (item != null && Items.IndexOf(item) != SelectedIndex) Select(Items.IndexOf(item));
+            Selection.ItemsChanged();
         }
 
         internal virtual void OnSelectionApplied(object oldItem, object newItem)
@@ -66,44 +69,19 @@ namespace Windows.UI.Xaml.Controls.Primitives
 
         private static void OnSelectedIndexChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var selector = (Selector)d;
-            if (selector._syncing) return;
-            int index = (int)e.NewValue;
-            if (index < -1 || index >= selector.Items.Count)
-            {
-                selector._syncing = true;
-                try { selector.SetValue(SelectedIndexProperty, e.OldValue); } finally { selector._syncing = false; }
-                throw new ArgumentOutOfRangeException("SelectedIndex");
-            }
-            selector.Select(index);
+            ((Selector)d).Selection.IndexChanged(e.OldValue, e.NewValue);
         }
 
         private static void OnSelectedItemChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var selector = (Selector)d;
-            if (selector._syncing) return;
-            selector.Select(e.NewValue == null ? -1 : selector.Items.IndexOf(e.NewValue), e.OldValue);
+            ((Selector)d).Selection.ItemChanged(e.OldValue, e.NewValue);
         }
 
         /// <summary>Selects an item by index (what a user's pick does).</summary>
-        internal void Select(int index, object previous = null)
+        internal void Select(int index, object previous = null) => Selection.Select(index, previous);
+
+        private void ReportSelection(object oldItem, object newItem)
         {
-            object oldItem = previous ?? (_syncing ? null : SelectedItem);
-            object newItem = index >= 0 && index < Items.Count ? Items[index] : null;
-            _syncing = true;
-            try
-            {
-                SetValue(SelectedIndexProperty, newItem == null ? -1 : index);
-                SetValue(SelectedItemProperty, newItem);
-                SetValue(SelectedValueProperty, newItem != null && !string.IsNullOrEmpty(SelectedValuePath)
-                    ? newItem.GetType().GetProperty(SelectedValuePath)?.GetValue(newItem)
-                    : newItem);
-            }
-            finally
-            {
-                _syncing = false;
-            }
-            if (ReferenceEquals(oldItem, newItem) && previous == null) return;
             OnSelectionApplied(oldItem, newItem);
             var removed = new List<object>();
             if (oldItem != null) removed.Add(oldItem);

@@ -1,8 +1,10 @@
 // Stand-in for Windows.UI.Xaml.Media.Animation.Storyboard (Windows Runtime): nothing is animated; Begin sets each animation's end value
-// on its target at once and raises Completed on the UI queue (never for a storyboard that repeats forever).
+// on its target at once and raises Completed on the UI queue (never for a storyboard that repeats forever): the shared
+// StandIn.Xaml.Core.StoryboardClock.
 using System;
 using Windows.UI.Core;
 using Windows.UI.Xaml.Markup;
+using System.Collections.Generic;
 
 namespace Windows.UI.Xaml.Media.Animation
 {
@@ -15,10 +17,13 @@ namespace Windows.UI.Xaml.Media.Animation
         public static readonly DependencyProperty TargetPropertyProperty =
             DependencyProperty.RegisterAttached("TargetProperty", typeof(PropertyPath), typeof(Storyboard), null);
 
-        private ClockState _state = ClockState.Stopped;
-        private int _run;
+        private StandIn.Xaml.Core.StoryboardClock _clock;
 
         public TimelineCollection Children { get; } = new TimelineCollection();
+
+        private StandIn.Xaml.Core.StoryboardClock Clock => _clock ??= new StandIn.Xaml.Core.StoryboardClock(this);
+
+        internal override IEnumerable<StandIn.Xaml.Core.ITimelineCore> ChildTimelines => Children;
 
         public static void SetTarget(Timeline timeline, DependencyObject target) => timeline.Target = target;
 
@@ -33,25 +38,9 @@ namespace Windows.UI.Xaml.Media.Animation
 
         public static PropertyPath GetTargetProperty(Timeline element) => element.TargetProperty;
 
-        public void Begin()
-        {
-            _state = ClockState.Active;
-            int run = ++_run;
-            foreach (var child in Children) Apply(child);
-            if (RepeatBehavior.IsForever) return;
-            Dispatcher.BeginInvoke(new Action(() =>
-            {
-                if (run != _run || _state != ClockState.Active) return;
-                _state = ClockState.Filling;
-                RaiseCompleted();
-            }));
-        }
+        public void Begin() => Clock.Begin(RepeatBehavior.IsForever, RaiseCompleted);
 
-        public void Stop()
-        {
-            _run++;
-            _state = ClockState.Stopped;
-        }
+        public void Stop() => Clock.Stop();
 
         public void Pause()
         {
@@ -69,31 +58,10 @@ namespace Windows.UI.Xaml.Media.Animation
         {
         }
 
-        public void SkipToFill()
-        {
-            foreach (var child in Children) Apply(child);
-            _state = ClockState.Filling;
-        }
+        public void SkipToFill() => Clock.SkipToFill();
 
-        public ClockState GetCurrentState() => _state;
+        public ClockState GetCurrentState() => (ClockState)Clock.State;
 
         public TimeSpan GetCurrentTime() => TimeSpan.Zero;
-
-        private void Apply(Timeline child)
-        {
-            if (child is Storyboard nested)
-            {
-                nested.NameScopeOwner ??= NameScopeOwner;
-                foreach (var grandChild in nested.Children) nested.Apply(grandChild);
-                return;
-            }
-            if (!child.TryGetEndValue(out var value)) return;
-            var target = child.Target ?? Target;
-            string name = child.TargetName ?? TargetName;
-            if (target == null && name != null) target = ((child.NameScopeOwner ?? NameScopeOwner)?.FindName(name)) as DependencyObject;
-            var path = child.TargetProperty ?? TargetProperty;
-            if (target == null || path == null) return;
-            StandIn.Xaml.Core.AnimationTargets.Set(target, path.Path, value);
-        }
     }
 }

@@ -1,0 +1,165 @@
+using Xunit;
+
+namespace AndroidMusic.Tests
+{
+    /// <summary>
+    /// Issue 13: one short run per job, from the launcher's start on the stand-ins.
+    /// </summary>
+    public class JobTests
+    {
+        // Job 2: sign in on the web page; a refused password keeps the page with the reason.
+        [Fact]
+        public void SignInRefusesAWrongPasswordThenSignsInAndPlays()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(
+                    "tap DialogButton1\nwait 3\nshow\n" +
+                    "submit webView username=listener@example.org&password=wrong\nwait 2\nshow\n" +
+                    "submit webView username=listener@example.org&password=open-sesame\nwait 5\nrequests");
+
+                string signInPage = LauncherRun.After(output, "submit webView username=listener@example.org&password=wrong");
+                Assert.Contains("activity: AuthenticationView", signInPage);
+                Assert.Contains("Wrong username or password", signInPage);
+
+                // The code went to the token service and the farewell mix's play session was made.
+                string requests = LauncherRun.After(output, "requests");
+                Assert.Contains("POST /1.x/authorize?", requests);
+                Assert.Contains("-> 302", requests);
+                Assert.Contains("POST /1.x/authorize/oauth/token/", requests);
+                Assert.Contains("/adsplaysessions/", requests);
+            }
+        }
+
+        // Jobs 1 and 7: the farewell page's mix plays in the playback service; the player shows it.
+        [Fact]
+        public void CueTheMusicPlaysTheFarewellMixInThePlayer()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.SignInAndPlay + "show\nnotifications");
+
+                string show = LauncherRun.LastShow(output);
+                Assert.Contains("activity: PlayerView", show);
+                Assert.Contains("player_song_name: Dusk Road", show);
+                Assert.Contains("player_artist_name: The Paper Lanterns", show);
+                Assert.Contains("player_mix_name: Farewell Mix", show);
+                // The playback service's notification offers pause while the track plays.
+                Assert.Contains("Dusk Road — The Paper Lanterns - Farewell Mix {dislike, pause, next, like}", LauncherRun.After(output, "notifications"));
+            }
+        }
+
+        // Job 7: pause from the player; the service pauses and its notification offers play.
+        [Fact]
+        public void PauseInThePlayerPausesThePlaybackService()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.SignInAndPlay + "tap playerPause\nwait 2\nshow\nnotifications");
+
+                Assert.Contains("playerPlay", LauncherRun.LastShow(output));
+                Assert.Contains("{dislike, play, next, like}", LauncherRun.After(output, "notifications"));
+            }
+        }
+
+        // Job 8: a headset button reaches the playback service outside the app's screens.
+        [Fact]
+        public void HeadsetButtonPausesPlayback()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.SignInAndPlay + "media playpause\nwait 2\nnotifications");
+
+                Assert.Contains("{dislike, play, next, like}", LauncherRun.After(output, "notifications"));
+            }
+        }
+
+        // Job 9: six skips an hour; the seventh is not made and the notification drops "next".
+        [Fact]
+        public void SkipsStopAtTheSkipLimit()
+        {
+            using (var run = new LauncherRun())
+            {
+                string skips = string.Concat(System.Linq.Enumerable.Repeat("tap playerSkipforward\nwait 1\n", 6));
+                string output = run.Run(LauncherRun.SignInAndPlay + "show\n" + skips + "show\ntap playerSkipforward\nwait 1\nshow\nnotifications");
+
+                string afterSix = LauncherRun.LastShow(output);
+                // The skips-left count shows once skipping is restricted.
+                Assert.Contains("player_skips_left: 0", afterSix);
+                // The sixth skip reached Ice Roads; the seventh changed nothing.
+                Assert.Contains("player_song_name: Ice Roads", afterSix);
+                Assert.Contains("Ice Roads — Mira Sol - Farewell Mix {dislike, pause, like}", LauncherRun.After(output, "notifications"));
+            }
+        }
+
+        // Jobs 1 and 4: a deep link to the main page opens the shell with its drawer and home list.
+        [Fact]
+        public void DeepLinkToMainShowsHomeAndTheDrawer()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.SignInAndPlay + "open garvato://show/main/\nwait 4\nshow");
+
+                string show = LauncherRun.LastShow(output);
+                Assert.Contains("activity: MainContainerView", show);
+                Assert.Contains("NavigationList", show);
+                Assert.Contains("Guitar Anthems", show);
+                Assert.Contains("Late Night Jazz", show);
+                Assert.Contains("[4] Home view offline mixes", show);
+            }
+        }
+
+        // Job 1: the app opened with a link to a mix plays it (after sign-in).
+        [Fact]
+        public void OpenedWithAMixLinkPlaysTheMix()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(
+                    "wait 2\nshow\nsubmit webView username=listener@example.org&password=open-sesame\nwait 5\nshow",
+                    "garvato://play/mix/104358835");
+
+                Assert.Contains("activity: AuthenticationView", LauncherRun.After(output, "wait 2"));
+                string show = LauncherRun.LastShow(output);
+                Assert.Contains("activity: PlayerView", show);
+                Assert.Contains("player_mix_name: Farewell Mix", show);
+            }
+        }
+
+        // Job 1, error path: a link to a mix the service does not have plays nothing.
+        [Fact]
+        public void LinkToAnUnknownMixDoesNotPlay()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.SignInAndPlay + "tap playerPause\nwait 1\nrequests\nopen garvato://play/mix/999\nwait 4\nrequests\nnotifications");
+
+                // The session for the unknown mix is refused by the service.
+                string requests = LauncherRun.After(output, "requests");
+                Assert.Contains("/adsplaysessions/", requests);
+                Assert.Contains("-> 404", requests);
+            }
+        }
+        // Job 5: the drawer's genres page lists the service's mix groups; a group's mixes; one plays.
+        [Fact]
+        public void GenresPageListsGroupsAndAGroupsMixPlays()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.SignInAndPlay +
+                    "open garvato://show/main/\nwait 3\nup\npick NavigationList 1\nwait 3\nshow\n" +
+                    "pick genreList 0\nwait 3\nshow\npick MixesList 1\nwait 4\nshow");
+
+                string genres = LauncherRun.After(output, "pick NavigationList 1");
+                Assert.Contains("[0] Genres | 3", genres);
+                Assert.Contains("[1] Moods | 2", genres);
+                string group = LauncherRun.After(output, "pick genreList 0");
+                Assert.Contains("activity: RadioGroupDrilldownView \"Genres\"", group);
+                Assert.Contains("[1] Late Night Jazz", group);
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("player_mix_name: Late Night Jazz", player);
+                Assert.Contains("player_artist_name: Blue Harbour Quartet", player);
+            }
+        }
+    }
+}

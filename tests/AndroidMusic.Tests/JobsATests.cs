@@ -1,0 +1,126 @@
+using Xunit;
+
+namespace AndroidMusic.Tests
+{
+    /// <summary>
+    /// Issue 13, jobs 3, 6, 10-14: one short run per job from the launcher's start on the stand-ins.
+    /// </summary>
+    public class JobsATests
+    {
+        /// <summary>Opened with a link to the main page: sign in on the web page, then the main shell.</summary>
+        private const string SignInToMain = "wait 2\nsubmit webView username=listener@example.org&password=open-sesame\nwait 4\n";
+
+        private const string MainLink = "garvato://show/main/";
+
+        // Job 6: two artists found through the service's artist suggestions make a mix that plays.
+        [Fact]
+        public void CreateAMixFromTwoArtistSeedsPlaysIt()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInToMain +
+                    "up\npick NavigationList 3\nwait 2\ntap createMixButton\nwait 2\n" +
+                    "type artistSearchBox Mira\nwait 2\npick artistSuggestionsList 0\nwait 1\n" +
+                    "tap addArtistButton\ntype artistSearchBox Lanterns\nwait 2\npick artistSuggestionsList 0\nwait 1\nshow\n" +
+                    "tap playMixButton\nwait 4\nshow\nrequests", MainLink);
+
+                string seeds = LauncherRun.After(output, "pick artistSuggestionsList 0");
+                Assert.Contains("mixName: Mira Sol & The Paper Lanterns", seeds);
+                Assert.Contains("playMixButton", seeds);
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("activity: PlayerView", player);
+                Assert.Contains("player_mix_name: Mira Sol & The Paper Lanterns", player);
+                Assert.Contains("player_artist_name: Mira Sol", player);
+                Assert.Contains("GET /1.x/gb/suggestions/musicartist?token=local&q=Lanterns", LauncherRun.After(output, "requests"));
+            }
+        }
+
+        // Job 10: a group's mix taken offline is downloaded (tracks fetched from the service, moved into place) and
+        // plays from the offline page with no network.
+        [Fact]
+        public void MixTakenOfflinePlaysWithoutNetwork()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInToMain +
+                    "up\npick NavigationList 1\nwait 2\npick genreList 0\nwait 2\ntap expanded_menu_first\nwait 5\ntap DialogButton1\n" +
+                    "notifications\nrequests\nback\nwait 1\nup\npick NavigationList 4\nwait 2\nshow\n" +
+                    "net none\npick OfflineMixes 0\nwait 3\nshow", MainLink);
+
+                Assert.Contains("[notification 1] Guitar Anthems — Ready to play offline", LauncherRun.After(output, "notifications"));
+                string requests = LauncherRun.After(output, "requests");
+                Assert.Contains("&offline=true", requests);
+                Assert.Contains("GET /streams/t300/high.mp3 -> 200", requests);
+                Assert.Contains("[0] Guitar Anthems | Complete", LauncherRun.After(output, "pick NavigationList 4"));
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("activity: PlayerView", player);
+                Assert.Contains("player_mix_name: Guitar Anthems", player);
+                Assert.Contains("player_song_name: Dusk Road", player);
+            }
+        }
+
+        // Jobs 3 and 14: without a taste profile the "my mix" tile opens the taste selection: a genre, then an artist
+        // found by search; done likes the ticked artists at the service (favourites); then the tile plays "play me"
+        // from them.
+        [Fact]
+        public void TasteSelectionLikesTheChosenArtistsAndPlayMePlaysThem()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInToMain +
+                    "pick rvDataList 0\nwait 3\nshow\npick genreSelectionList 0\ntap genreSelectionNextButton\nwait 3\nshow\n" +
+                    "type artistSelectionSearchBox Mira\nwait 2\npick artistSelectionSuggestions 0\nwait 2\n" +
+                    "tap artistSelectionDoneButton\nwait 3\nshow\nrequests\n" +
+                    "tap artistSelectionContinueButton\nwait 2\npick rvDataList 0\nwait 3\nshow", MainLink);
+
+                int tile = output.IndexOf("> pick rvDataList 0", System.StringComparison.Ordinal);
+                string genres = output.Substring(tile, output.IndexOf("> pick genreSelectionList", System.StringComparison.Ordinal) - tile);
+                Assert.Contains("activity: GenreSelectionView", genres);
+                Assert.Contains("genreSelectionNextButton: Continue (disabled)", genres);
+                string artists = LauncherRun.After(output, "tap genreSelectionNextButton");
+                Assert.Contains("[1] [ ] The Paper Lanterns", artists);
+                string done = LauncherRun.After(output, "tap artistSelectionDoneButton");
+                Assert.Contains("[0] [x] Mira Sol", done);
+                Assert.Contains("artistSelectionContinueButton: Continue", done);
+                string requests = LauncherRun.After(output, "requests");
+                Assert.Contains("PUT /1.x/users/6f1c1b2e-4f7d-4d52-9a3c-2b7e5c1d0a11/relationships/genres/", requests);
+                Assert.Contains("PUT /1.x/users/6f1c1b2e-4f7d-4d52-9a3c-2b7e5c1d0a11/relationships/favourite/", requests);
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("player_mix_name: Play me", player);
+                Assert.Contains("player_artist_name: Mira Sol", player);
+            }
+        }
+
+        // Job 11: search finds the artist (and nothing for an unknown name); the artist's page and one of
+        // their albums show the catalogue's details.
+        [Fact]
+        public void SearchFindsAnArtistAndShowsTheirPageAndAlbum()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInToMain +
+                    "up\npick NavigationList 1\nwait 2\npick genreList 0\nwait 2\nmenu 0\nwait 2\n" +
+                    "type searchView Zzyzx\nenter searchView\nwait 2\nshow\n" +
+                    "menu 0\ntype searchView Lanterns\nenter searchView\nwait 3\nshow\n" +
+                    "pick artists_list_search 0\nwait 3\nshow\npick artist_details_albums 0\nwait 3\nshow", MainLink);
+
+                string nothing = LauncherRun.After(output, "type searchView Zzyzx");
+                nothing = nothing.Substring(0, nothing.IndexOf("> menu 0", System.StringComparison.Ordinal));
+                Assert.Contains("track_count_button: Tracks (0)", nothing);
+                Assert.DoesNotContain("artists_list_search", nothing);
+                string results = LauncherRun.After(output, "type searchView Lanterns");
+                Assert.Contains("track_count_button: Tracks (6)", results);
+                Assert.Contains("[0] The Paper Lanterns", results);
+                string artist = LauncherRun.After(output, "pick artists_list_search 0");
+                Assert.Contains("activity: ArtistDetailsView", artist);
+                Assert.Contains("artist_details_biography: A four-piece guitar band", artist);
+                Assert.Contains("[0] Northern Static", artist);
+                string album = LauncherRun.LastShow(output);
+                Assert.Contains("activity: AlbumDetailsView", album);
+                Assert.Contains("AlbumName: Northern Static", album);
+                Assert.Contains("album_detail: Rock, 2014, 2 tracks", album);
+                Assert.Contains("[1] Canal Street Lights", album);
+            }
+        }
+    }
+}

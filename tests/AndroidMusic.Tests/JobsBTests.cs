@@ -1,0 +1,118 @@
+using Xunit;
+
+namespace AndroidMusic.Tests
+{
+    /// <summary>
+    /// Issue 13, jobs 15-22: one short run per job, from the launcher's start on the stand-ins.
+    /// </summary>
+    public class JobsBTests
+    {
+        private const string SignInShort = "tap DialogButton1\nwait 2\nsubmit webView username=listener@example.org&password=open-sesame\nwait 3\n";
+
+        // Jobs 15 and 16: the account page lists the service's offer with its free trial; the trial is
+        // refused (402); "Buy" opens the package picker; a package is paid by operator billing on
+        // the operator's page, which refuses (no credit): the purchase-failed dialog, nothing bought.
+        [Fact]
+        public void SubscriptionPurchasesAreRefusedAndTheFailureIsShown()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInShort +
+                    "open garvato://show/account/\nwait 2\nshow\ntap AcquireFreeTrialTextView\nwait 1\n" +
+                    "tap AcquireSubscriptionTextView\nwait 1\nshow\ntap £49.99 for 1 year\nwait 1\nshow\n" +
+                    "submit OperatorBillingWebView msisdn=07700900123\nwait 1\nback\nshow\nrequests");
+
+                Assert.Contains("[1] Premium | Subscription:  | Try 1 month free | Buy", LauncherRun.After(output, "open garvato://show/account/"));
+                string packages = LauncherRun.After(output, "tap AcquireSubscriptionTextView");
+                Assert.Contains("activity: SubscriptionPackagesView \"Premium\"", packages);
+                Assert.Contains("[1] £49.99 for 1 year", packages);
+                Assert.Contains("Pay for o800-P1Y with your phone bill.", LauncherRun.After(output, "tap £49.99 for 1 year"));
+                string result = LauncherRun.LastShow(output);
+                Assert.Contains("activity: SubscriptionPackagesView", result);
+                Assert.Contains("DialogTitle: Purchase failed", result);
+                string requests = LauncherRun.After(output, "requests");
+                Assert.Contains("POST /1.x/gb/users/6f1c1b2e-4f7d-4d52-9a3c-2b7e5c1d0a11/subscriptions/?token=local&lang=en -> 402", requests);
+                Assert.Contains("POST /1.x/users/6f1c1b2e-4f7d-4d52-9a3c-2b7e5c1d0a11/payments/?token=local&lang=en -> 200", requests);
+                Assert.Contains("POST /operatorbilling/pay?packageid=o800-P1Y", requests);
+            }
+        }
+
+        // Job 18: settings: high quality over mobile data is switched on, a mix language is chosen
+        // and sent to the service when the page is left; About leads to the open-source notice.
+        [Fact]
+        public void SettingsSwitchAudioQualityAndSendTheChosenLanguage()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInShort +
+                    "open garvato://show/main/\nwait 2\nup\ntap NavigationDrawerSettingsButton\nwait 1\nshow\n" +
+                    "pick SettingsList 1\nwait 1\ntap switchCellular\nback\npick SettingsList 2\nwait 1\ntap Deutsch\nback\nwait 2\nshow\nrequests\n" +
+                    "pick SettingsList 5\nwait 1\ntap aboutLicensesTextView\nwait 1\nshow");
+
+                Assert.Contains("[1] Audio quality | Wi-Fi: high, mobile data: standard", LauncherRun.After(output, "tap NavigationDrawerSettingsButton"));
+                string settings = LauncherRun.After(output, "tap Deutsch");
+                Assert.Contains("activity: SettingsView \"Settings\"", settings);
+                Assert.Contains("[1] Audio quality | Wi-Fi: high, mobile data: high", settings);
+                Assert.Contains("PUT /1.x/users/6f1c1b2e-4f7d-4d52-9a3c-2b7e5c1d0a11/preferences/languages/?token=local&lang=en -> 204", LauncherRun.After(output, "requests"));
+                // About, then its open-source notice.
+                Assert.Contains("activity: OpenSourceView", LauncherRun.LastShow(output));
+            }
+        }
+
+        // Job 20: the device registers for push at start; a push whose link the app can't open
+        // shows nothing, one with an app link shows a notification whose tap opens the link.
+        [Fact]
+        public void PushRegistersTheDeviceAndAMappableLinkBecomesANotification()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(
+                    "wait 1\npush title=Lost;body=Nowhere;action=garvato://nothing/here\nwait 1\nnotifications\n" +
+                    "push title=New mixes;body=Fresh mixes for you;action=garvato://show/main/\nwait 1\nnotifications\n" +
+                    "notification 2131493085\nwait 2\nshow\nrequests");
+
+                Assert.DoesNotContain("Lost", output.Substring(output.IndexOf("> notifications")));
+                Assert.Contains("[notification 2131493085] New mixes — Fresh mixes for you", LauncherRun.After(output, "notifications"));
+                // The link needs a signed-in user: the app asks for sign-in first.
+                Assert.Contains("activity: AuthenticationView", LauncherRun.LastShow(output));
+                Assert.Contains("PUT /1.x/devices/000000000000000/?token=local&lang=en -> 201", LauncherRun.After(output, "requests"));
+            }
+        }
+
+        // Job 17: a mix whose play session carries an audio advert plays it first (no skip, no
+        // thumbs), reports its impression and play events to the advert server, then the music.
+        [Fact]
+        public void AudioAdvertPlaysFirstAndIsTracked()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInShort +
+                    "open garvato://show/main/\nwait 1\nup\npick NavigationList 1\nwait 1\npick genreList 1\nwait 1\n" +
+                    "pick MixesList 0\nwait 1\nnotifications\nwait 5\nshow\nrequests");
+
+                Assert.Contains("Sunday Morning —  - Sunday Morning {pause}", LauncherRun.After(output, "notifications"));
+                Assert.Contains("player_song_name: The Ferryman", LauncherRun.LastShow(output));
+                string requests = LauncherRun.After(output, "requests");
+                Assert.Contains("GET /adserver/ad900/impression -> 200", requests);
+                Assert.Contains("GET /adserver/ad900/start -> 200", requests);
+                Assert.Contains("GET /adserver/ad900/complete -> 200", requests);
+            }
+        }
+
+        // Job 22: the phone's search box gets artist suggestions from the app's provider (the
+        // music service's suggestions); text that matches nothing gets none.
+        [Fact]
+        public void SystemSearchSuggestsArtists()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run("wait 1\nsuggest pap\nsuggest zzzz");
+
+                string suggestions = LauncherRun.After(output, "suggest pap");
+                Assert.Contains("[0] The Paper Lanterns -> a100/The Paper Lanterns", suggestions);
+                Assert.Contains("[1] Paper Kites of Ohm -> a101/Paper Kites of Ohm", suggestions);
+                Assert.Contains("(no suggestions)", LauncherRun.After(output, "suggest zzzz"));
+            }
+        }
+    }
+}

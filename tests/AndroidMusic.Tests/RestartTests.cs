@@ -1,0 +1,23 @@
+using Xunit;
+
+namespace AndroidMusic.Tests
+{
+    /// <summary>
+    /// Issue 12: a later start on the same phone (data folder) keeps the sign-in of the first.
+    /// </summary>
+    public class RestartTests
+    {
+        [Fact]
+        public void SecondStartPlaysWithoutSigningInAgain()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.Run(LauncherRun.SignIn);
+                string output = run.Run("tap DialogButton1\nwait 4\nshow\nrequests");
+
+                Assert.Contains("player_song_name: Dusk Road", LauncherRun.LastShow(output));
+                Assert.DoesNotContain("/authorize", LauncherRun.After(output, "requests"));
+            }
+        }
+    }
+}

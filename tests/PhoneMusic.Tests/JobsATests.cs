@@ -1,0 +1,198 @@
+using Xunit;
+
+namespace PhoneMusic.Tests
+{
+    /// <summary>
+    /// Jobs 2 (mini player), 5 (artist radio), 6 (offline mixes), 9 (artist pages), 11 (download manager),
+    /// 13 (account, terms), 14 (premium, voucher), 16 (favourites, inbox), 21 (lyrics), from the launcher's commands on
+    /// the stand-ins.
+    /// </summary>
+    public class JobsATests
+    {
+        [Fact]
+        public void MiniPlayerOnHomeFollowsThePlayingMix()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "tap MixRadioButton\ntap Guitar Anthems\nwait 1\nback\nback\nshow\ntask AudioPlayer.SkipNext\nwait 3\nshow");
+
+                string home = LauncherRun.After(output, "show");
+                Assert.Contains("TextBlock StationName: \"Guitar Anthems\"", home);
+                Assert.Contains("TextBlock TrackName: \"Dusk Road\"", home);
+                Assert.Contains("TextBlock ArtistName: \"The Paper Lanterns\"", home);
+                // The phone's next button while home is shown: the mini player shows the next track.
+                Assert.Contains("TextBlock TrackName: \"Paper Heart\"", LauncherRun.LastShow(output));
+            }
+        }
+
+        [Fact]
+        public void ArtistRadioIsMadeFromSearchedArtists()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "tap CreateRadioButton\ntap PickArtistsButton\ntype SearchBox zzqx\nwait 2\nshow\n" +
+                    "type SearchBox lant\nwait 2\ntap The Paper Lanterns\ntap AddArtistButton\ntype SearchBox mira\nwait 2\ntap Mira Sol\nshow\n" +
+                    "tap CreateMixButton\nwait 2\nshow");
+
+                Assert.Contains("TextBlock NotAvailableText: \"artist not available\"", LauncherRun.After(output, "show"));
+                int creation = output.IndexOf("page: Nokia.Media.MusicClient.Pages.Radio.ArtistRadioCreation");
+                Assert.True(creation > 0, output);
+                Assert.Contains("[0] The Paper Lanterns\n          [1] Mira Sol", output.Substring(creation).Replace("\r", string.Empty));
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("Pivot PlayerPivot: \"The Paper Lanterns and Mira Sol\"", player);
+                Assert.Contains("TextBlock PlayStateText: \"Playing\"", player);
+            }
+        }
+
+        [Fact]
+        public void MixesKeptOfflineNeedTenTracksAndPlayAfterARestart()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string saved = phone.Run(LauncherRun.PassFirstUse +
+                    "tap MixRadioButton\nhold Guitar Anthems\ntap save offline\nwait 1\nback\nhold Farewell Mix\ntap save offline\nwait 2\nshow");
+
+                // Farewell Mix has ten tracks (enough to play offline); Guitar Anthems only eight.
+                string offline = LauncherRun.LastShow(saved);
+                Assert.Contains("Farewell Mix | Finished", offline);
+                Assert.Contains("Guitar Anthems | Failed", offline);
+
+                string output = phone.Run("tap OfflineRadioButton\nhold Farewell Mix\ntap refresh\nwait 2\nshow\ntap Farewell Mix\nwait 1\nshow");
+
+                Assert.Contains("[transfer] queued", LauncherRun.After(output, "tap refresh"));
+                Assert.Contains("Farewell Mix | Finished", LauncherRun.After(output, "show"));
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("Pivot PlayerPivot: \"Farewell Mix\"", player);
+                Assert.Contains("TextBlock PlayStateText: \"Playing\"", player);
+            }
+        }
+
+        [Fact]
+        public void ArtistBiographyGalleryAndTweets()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "type SearchBox lantern\nenter SearchBox\nwait 2\ntap The Paper Lanterns\nwait 2\ntap BiographyButton\nshow\nback\n" +
+                    "tap GalleryButton\ntap /images/a100/panorama2.png\nshow\nmenu 0\nback\nback\n" +
+                    "tap TweetsButton\nwait 1\nshow\ntap New single Paper Heart out now");
+
+                Assert.Contains("TextBlock BiographyText: \"A four-piece guitar band from the north of England.\"", LauncherRun.After(output, "show"));
+                int gallery = output.IndexOf("page: Nokia.Media.MusicClient.Pages.Store.ArtistImageGalleryFull");
+                Assert.True(gallery > 0, output);
+                Assert.Contains("items: 3, selected 1", output.Substring(gallery));
+                Assert.Contains("[messagebox] Saved", output);
+                string tweets = LauncherRun.LastShow(output);
+                Assert.Contains("[0] New single Paper Heart out now | paperlanterns", tweets);
+                Assert.Contains("[launched] WebBrowserTask Uri=http://www.twitter.com/paperlanterns", tweets);
+            }
+        }
+
+        [Fact]
+        public void FavouriteArtistsAndTheInbox()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "type SearchBox lantern\nenter SearchBox\nwait 2\ntap The Paper Lanterns\nwait 2\ntap FavouriteToggle\nwait 1\ntap NotNowButton\nshow\n" +
+                    "back\nback\ntap InboxButton\nwait 1\ntap NotNowButton\nshow\n" +
+                    "pick InboxPivot 1\nhold The Paper Lanterns\ntap remove\nwait 1\nshow\nback\nshow");
+
+                Assert.Contains("Button FavouriteToggle: \"UserFavourite\"", LauncherRun.After(output, "show"));
+                int inbox = output.IndexOf("page: Nokia.Media.MusicClient.Pages.NotificationInbox.Inbox");
+                Assert.True(inbox > 0, output);
+                string first = output.Substring(inbox);
+                Assert.Contains("[0] New album", first);
+                Assert.Contains("The Paper Lanterns", first.Substring(first.IndexOf("FavouriteGroupsList")));
+                int removed = output.LastIndexOf("FavouriteGroupsList");
+                Assert.Contains("FavouriteGroupsList\n              items: 0", output.Substring(removed - 10).Replace("\r", string.Empty));
+                // The inbox's message was read: the home menu's unread count went from 1 to 0.
+                Assert.Contains("TextBlock UnreadMessages: \"0\"", LauncherRun.LastShow(output));
+            }
+        }
+
+        [Fact]
+        public void SignedInAccountShowsInSettingsAndTheTermsOpen()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(LauncherRun.PassFirstUse + "tap AccountButton\nwait 1\nshow\ntap AboutBtn\ntap ServiceTermsButton");
+
+                // The account signed in at first use is a full account on the free tier.
+                Assert.Contains("TextBlock SubscriptionText: \"Basic\"", LauncherRun.After(output, "show"));
+                Assert.Contains("[launched] WebBrowserTask Uri=http://www.vendor.example/mmo-serviceterms", output);
+            }
+
+            using (var phone = new LauncherRun())
+            {
+                // An account that has not accepted the updated terms is asked to before it is signed in.
+                string output = phone.Run("tap ContinueButton\ntype UserNameTextBox newterms\ntype PasswordMaskedBox Passw0rd!\ntap SignInButton\nwait 4\nshow\nmenu 0\nwait 3\nshow");
+
+                Assert.Contains("0: button \"Accept\"", LauncherRun.After(output, "show"));
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.LastShow(output));
+            }
+        }
+
+        [Fact]
+        public void PremiumCannotBeSetUpUnpaidAndAVoucherIsCheckedByTheService()
+        {
+            using (var phone = new LauncherRun())
+            {
+                phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "open /Pages/Premium/Premium.xaml\nwait 1\ntap SubscribeButton\nwait 2\nshow\n" +
+                    "open /Pages/Settings/RedeemVoucher.xaml\nwait 1\ntype VoucherCodeBox ABCD1234\nmenu 0\nwait 2\nshow");
+
+                string premium = LauncherRun.After(output, "show");
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.Premium.Premium", premium);
+                Assert.Contains("TextBlock PriceText: \"4.99\"", premium);
+                Assert.Matches(@"\[music service\] POST /1\.x/us/users/\S+/subscriptions/\S* -> 402", phone.ErrorOutput);
+                Assert.DoesNotContain("BusyText", premium);
+                Assert.DoesNotContain("SubscribedText", premium);
+                Assert.Contains("TextBlock VoucherErrorText: \"This voucher code is not valid.\"", LauncherRun.LastShow(output));
+            }
+        }
+
+        [Fact]
+        public void AnUnpaidPurchaseStaysInTheDownloadManagerUntilRemoved()
+        {
+            using (var phone = new LauncherRun())
+            {
+                // A card is stored (storing charges nothing), the payment service refuses the payment itself.
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "tap StoreButton\nwait 1\ntap Lanterns at Dusk\nwait 1\ntap Buy £0.99\nwait 2\n" +
+                    "type CardNumberTextBox 4111111111111111\ntype CardHolderNameTextBox Test User\ntype ExpiryTextBox 1229\n" +
+                    "type CscTextBox 123\ntype NicknameTextBox Mycard\ntype USZipCodeTxtBox 94107\ntype USStreetTextBox 1 Main St\n" +
+                    "type USCityTextBox Springfield\ntype USStateTextBox CA\ntap SaveButton\nwait 2\n" +
+                    "tap PayButton\nwait 1\ntype CSCTextBox 123\nmenu 0\nwait 2\nshow\nmenu 0\nwait 1\nback\nback\n" +
+                    "tap DownloadsButton\nwait 1\nshow\ntap remove\nwait 1\nshow");
+
+                Assert.Contains("TextBlock ErrorTitleText: \"payment not completed\"", LauncherRun.After(output, "show"));
+                int downloads = output.IndexOf("page: Nokia.Media.MusicClient.Pages.DownloadManager.DownloadManager");
+                Assert.True(downloads > 0, output);
+                Assert.Contains("[0] Dusk Road | The Paper Lanterns | Payment failed | remove", output.Substring(downloads));
+                Assert.Contains("ListBox DownloadsList\n          items: 0", LauncherRun.LastShow(output).Replace("\r", string.Empty));
+            }
+        }
+
+        [Fact]
+        public void LyricsOfThePlayingTrackFollowItsPosition()
+        {
+            using (var phone = new LauncherRun())
+            {
+                // An artist mix from a link (the artist radio's deep link) starts with "Midnight Sun", which has lyrics.
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "open musicclient:play?HistoryPlaybackContainerType=DeepLinkRadioStation&Artists=Mira%20Sol\nwait 3\n" +
+                    "tap ActualLyricsButton\nwait 2\nshow");
+
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("TextBlock TrackTitle: \"Midnight Sun\"", player);
+                Assert.Contains("TextBlock CurrentLine: \"", player);
+                Assert.Contains("The sun does not set tonight", player);
+                Assert.Contains("we walk the shore till morning", player);
+            }
+        }
+    }
+}

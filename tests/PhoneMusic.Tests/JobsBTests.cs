@@ -1,0 +1,185 @@
+using System;
+using System.Linq;
+using Xunit;
+
+namespace PhoneMusic.Tests
+{
+    /// <summary>
+    /// Jobs 15 (gig finder), 17 (push notifications and tiles), 18 (share), 19 (settings), 22 (FM radio),
+    /// 23 (diagnostics, debug menu, exceptions log, log upload), 24 (analytics and the feedback survey), 25 (app update),
+    /// from the launcher's commands on the stand-ins.
+    /// </summary>
+    public class JobsBTests
+    {
+        /// <summary>First use as the other tests pass it, with a second more for the sign-in on a loaded machine.</summary>
+        private const string FirstUse = LauncherRun.PassFirstUse + "wait 1\n";
+
+        [Fact]
+        public void GigsAreFoundNearbyByVenueByArtistAndBySearch()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(FirstUse +
+                    "tap GigsButton\nwait 1\nshow\ntap Folk night\nshow\ntap Ticket desk\ntap VenueGigsButton\nshow\nback\n" +
+                    "tap ArtistEventsButton\nwait 1\nshow\nback\nback\ntap SearchButton\ntype SearchBox harbour\nenter SearchBox\nwait 1\nshow\n" +
+                    "type SearchBox zzzz\nenter SearchBox\nwait 1\nshow");
+
+                string[] shows = Shows(output);
+                Assert.Contains("[2] Folk night | The Corn Exchange", shows[0]);
+                Assert.Contains("TextBlock Performers: \"Old Oak Ramblers, The Paper Lanterns\"", shows[1]);
+                Assert.Contains("TextBlock Address: \"1 Market Street, Leeds, LS1 1AA\"", shows[1]);
+                Assert.Matches(@"\[launched\] WebBrowserTask Uri=http://127\.0\.0\.1:\d+/tickets/e702", output);
+                Assert.Contains("TextBlock VenueCity: \"Leeds\"", shows[2]);
+                Assert.Contains("items: 2", shows[2]);
+                Assert.DoesNotContain("Hafenhalle", shows[2]);
+                Assert.Contains("TextBlock PageTitle: \"Old Oak Ramblers\"", shows[3]);
+                Assert.Contains("[0] Folk night | The Corn Exchange", shows[3]);
+                Assert.Contains("[0] Blue Harbour Quartet: Harbour Lights | Hafenhalle", shows[4]);
+                // A search that matches nothing lists no gigs; both searches are kept as recent ones.
+                Assert.Contains("ListBox SearchResultsList\n              items: 0", shows[5].Replace("\r", string.Empty));
+                Assert.Contains("[0] zzzz", shows[5]);
+                Assert.Contains("[1] harbour", shows[5]);
+            }
+        }
+
+        [Fact]
+        public void PushChannelAndPinnedGigsAndMixesMakeTheTiles()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(FirstUse +
+                    "tap AccountButton\ntap FavouritesBtn\nwait 1\ntap LiveTileSwitch\nwait 1\nshow\nback\nback\n" +
+                    "tap GigsButton\nwait 1\ntap Folk night\nmenu 1\nback\nback\ntap MixRadioButton\nhold Guitar Anthems\ntap pin to start\nwait 1");
+
+                Assert.Contains("ToggleSwitch LiveTileSwitch: \"news of my favourites on the live tile: On\"", LauncherRun.LastShow(output));
+                // The service pushes the unread inbox count to the channel the app registered; the app's tile shows it.
+                Assert.Contains("[push] tile notification on MusicTileChannel", output);
+                Assert.Contains("Count=1 BackContent=New album", output);
+                // Pinning a gig renders its tile image and pins a tile that opens the gig.
+                Assert.Contains("[tile] created /Pages/GigFinder/GigFinderEventDrilldown.xaml?GigKey=e702", output);
+                // A pinned mix's tile (its artwork rendered) starts the mix from the landing page.
+                Assert.Contains("[tile] created /Pages/LandingPage.xaml?HistoryPlaybackContainerType=Mix&Mix=%7B%22id%22%3A%22m500%22", output);
+            }
+        }
+
+        [Fact]
+        public void MixesAndGigsAreSharedByMessageAndLink()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(FirstUse +
+                    "tap MixRadioButton\ntap Guitar Anthems\nwait 1\ntap ShareButton\ntap SmsButton\ntap SocialButton\nback\nback\nback\n" +
+                    "tap GigsButton\nwait 1\ntap Folk night\nmenu 0\ntap SmsButton\ntap SocialButton");
+
+                Assert.Contains("[launched] SmsComposeTask To= Body=Listen to Guitar Anthems: http://127.0.0.1:", output);
+                Assert.Matches(@"\[launched\] ShareLinkTask LinkUri=http://127\.0\.0\.1:\d+/share/\w+", output);
+                Assert.Contains("Folk night at The Corn Exchange", output);
+                Assert.Matches(@"\[launched\] ShareLinkTask LinkUri=http://127\.0\.0\.1:\d+/venues/v600", output);
+            }
+        }
+
+        [Fact]
+        public void SettingsPagesShowAndKeepTheirSettings()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(FirstUse +
+                    "tap AccountButton\nshow\ntap AutoRefreshBtn\ntap RefreshOverWiFiSwitch\nshow\nback\ntap LicencesBtn\nshow\nback\n" +
+                    "tap ScanPcHelpBtn\ntap ScannerLink\nback\ntap AboutBtn\nshow\nback\ntap LocationBtn\ntap LocationSwitch\nshow");
+                string again = phone.Run("tap AccountButton\ntap AutoRefreshBtn\nshow\nback\ntap LocationBtn\nshow");
+
+                string[] shows = Shows(output);
+                Assert.Contains("Button AudioBtn: \"audio\"", shows[0]);
+                Assert.Contains("TextBlock VersionText: \"1.0.0.0\"", shows[0]);
+                // Auto-refresh over cellular is offered only while it is on over WiFi.
+                Assert.Contains("ToggleSwitch RefreshOverWiFiSwitch: \"refresh offline mixes over WiFi: Off\"", shows[1]);
+                Assert.DoesNotContain("RefreshOverCellularSwitch", shows[1]);
+                Assert.Contains("[0] OPEN SOURCE SOFTWARE | Open source software", shows[2]);
+                Assert.Contains("[launched] WebBrowserTask Uri=http://www.musicservice.example/US/en/scanner", output);
+                Assert.Contains("TextBlock Version: \"Version 1.0.0.0\"", shows[3]);
+                Assert.Contains("ToggleSwitch LocationSwitch: \"use my location: Off\"", shows[4]);
+                string[] later = Shows(again);
+                Assert.Contains("refresh offline mixes over WiFi: Off", later[0]);
+                Assert.Contains("use my location: Off", later[1]);
+            }
+        }
+
+        [Fact]
+        public void PlayingAMixSwitchesOffThePhonesFmRadio()
+        {
+            using (var phone = new LauncherRun())
+            {
+                phone.Settings["WP_FMRADIO"] = "on";
+                string output = phone.Run(FirstUse + "tap MixRadioButton\ntap Guitar Anthems\nwait 1");
+
+                int off = output.IndexOf("[fmradio] power Off", StringComparison.Ordinal);
+                Assert.True(off > 0, output);
+                Assert.True(off < output.IndexOf("[audio] Playing:", StringComparison.Ordinal), output);
+            }
+        }
+
+        [Fact]
+        public void DiagnosticsAndTheExceptionsLogShowAndTheLogIsUploadedNextStart()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(FirstUse +
+                    "tap AccountButton\ntap DiagnosticsBtn\nwait 1\nshow\nopen /Pages/Missing.xaml\n" +
+                    "open /Pages/Debugging/DebugMenuPage.xaml\ntap LogLink\ntap Toggle\npick ExceptionsList 0\nshow");
+                phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
+                phone.Run("wait 1");
+
+                string diagnostics = LauncherRun.After(output, "show");
+                Assert.Contains("[0] Version | True | Assembly | 1.0.0.0", diagnostics);
+                Assert.Contains("Signed in | Yes", diagnostics);
+                Assert.Contains("Location | True | Source | Live | Position | 51.507, -0.128", diagnostics);
+                Assert.Contains("TextBlock Details: \"System.InvalidOperationException - Navigation to /Pages/Missing.xaml failed", LauncherRun.LastShow(output));
+                Assert.Matches(@"\[music service\] POST /1\.x/logs/\S* -> 201", phone.ErrorOutput);
+            }
+        }
+
+        [Fact]
+        public void AGigSharedBringsTheFeedbackQuestionAndAnalyticsReachTheCollector()
+        {
+            using (var collector = new AnalyticsCollector.CollectorServer().Start())
+            using (var phone = new LauncherRun())
+            {
+                phone.Settings["ANALYTICS_COLLECTOR_URL"] = collector.BaseUri.ToString();
+                string output = phone.Run(FirstUse +
+                    "tap GigsButton\nwait 1\ntap Folk night\nmenu 0\ntap SmsButton\ndeactivate\nwait 1");
+
+                Assert.Contains("[messagebox] Tell us what you think: Would you recommend this app to a friend? -> OK", output);
+                Assert.Contains("[launcher] nokiafeedback://app/?projectId=phone-music&sourceId=phone&release=1.0.0.0", phone.ErrorOutput);
+                Assert.True(collector.WaitForBatch(b => b.EventNames.Contains("Share"), TimeSpan.FromSeconds(5)), output);
+                Assert.Contains(collector.Batches, b => b.EventNames.Contains("GigFinder"));
+            }
+        }
+
+        [Fact]
+        public void AnUpdateIsOfferedOnlyTwoDaysAfterFirstUseAndOpensTheStore()
+        {
+            using (var phone = new LauncherRun())
+            {
+                phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
+                string fresh = phone.Run(FirstUse + "wait 1\nshow");
+                string freshLog = phone.ErrorOutput;
+                phone.Settings["PHONEMUSIC_INSTALLED_DAYS_AGO"] = "3";
+                string later = phone.Run("wait 1\nshow\ntap UpdateButton");
+
+                Assert.DoesNotContain("/versions/", freshLog);
+                Assert.DoesNotContain("UpdateButton", LauncherRun.LastShow(fresh));
+                Assert.Contains("/clients/local/versions/?token=local&lang=en&version=1.0.0.0", phone.ErrorOutput);
+                Assert.Contains("Button UpdateButton: \"update available\"", LauncherRun.LastShow(later));
+                Assert.Contains("[launched] MarketplaceDetailTask ContentIdentifier={00000000-0000-0000-0000-000000000025} ContentType=Applications", later);
+            }
+        }
+
+        /// <summary>The outputs of the run's "show" commands, in order.</summary>
+        private static string[] Shows(string output)
+        {
+            return output.Split(new[] { "> show" }, StringSplitOptions.None).Skip(1)
+                .Select(part => { int next = part.IndexOf("\n> ", StringComparison.Ordinal); return next < 0 ? part : part.Substring(0, next); })
+                .ToArray();
+        }
+    }
+}

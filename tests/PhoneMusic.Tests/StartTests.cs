@@ -1,0 +1,39 @@
+using Xunit;
+
+namespace PhoneMusic.Tests
+{
+    /// <summary>Job 1 (start-up, deep links) and job 20 (first-time use).</summary>
+    public class StartTests
+    {
+        [Fact]
+        public void FirstRunWelcomesSignsInThenOpensTheHomePanorama()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run("show\n" + LauncherRun.PassFirstUse + "show");
+
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.FTU.WelcomePrompt", LauncherRun.After(output, "show"));
+                string home = LauncherRun.LastShow(output);
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage (/Pages/Main/MainPage.xaml)", home);
+                Assert.Contains("Button MixRadioButton: \"mix radio\"", home);
+            }
+        }
+
+        [Fact]
+        public void LaterRunsGoStraightHomeAndFollowTheAppsLinks()
+        {
+            using (var phone = new LauncherRun())
+            {
+                phone.Run(LauncherRun.PassFirstUse);
+                string output = phone.Run("show\nopen musicclient:radiomixes\nwait 1\nshow\nopen othersite:radiomixes\nshow");
+
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.After(output, "show"));
+                int radio = output.IndexOf("page: Nokia.Media.MusicClient.Pages.Radio.RadioMixes");
+                Assert.True(radio > 0, output);
+                Assert.Contains("Guitar Anthems", output.Substring(radio));
+                // A link of another app's protocol just starts the app (the landing page routes home).
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.LastShow(output));
+            }
+        }
+    }
+}

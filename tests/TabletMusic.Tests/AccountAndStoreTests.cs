@@ -1,0 +1,63 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TabletMusic.Tests
+{
+    /// <summary>Issue 11's account, store and subscription jobs (15, 13, 14), one run each.</summary>
+    public class AccountAndStoreTests
+    {
+        [Fact]
+        public void SignInRefusesAWrongPasswordThenSignsInAndCallsTheServiceAsTheUser()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse
+                    + "settings\ntap Sign in\ntype UserNameField tester\ntype PasswordField wrong\ntap SignInButton\nshow\n"
+                    + "type PasswordField Passw0rd!\ntap SignInButton\nsettings\nshow");
+                int second = output.LastIndexOf("> show");
+                Assert.Contains("TextBlock ErrorText: \"The username or password is incorrect.\"", output.Substring(0, second));
+                Assert.Contains("command \"Sign out\"", output.Substring(second));
+                Assert.Contains("[sign-in] POST /oauth2/access_token -> 400", run.ErrorOutput);
+                Assert.Contains("[sign-in] POST /oauth2/access_token -> 200", run.ErrorOutput);
+                // The push channel is registered for the signed-in user too (notifications, job 17).
+                Assert.Matches(new Regex(@"POST /1\.x/users/a1000001/devices/[0-9a-f]+/notification\?[^ ]* -> 201"), run.ErrorOutput);
+            }
+        }
+
+        [Fact]
+        public void BuyingAnAlbumStoresTheCardAndEndsWhereThePaymentIsRefused()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + LauncherRun.SignIn
+                    + "search Blue\npick Groups 1\npick Results 0\ntap PurchaseAlbumButton\n"
+                    + "type CardNumberBox 4111111111111111\ntype NameOnCardBox Test User\npick CardEndMonthBox 11\npick CardEndYearBox 2\n"
+                    + "type CardCscBox 123\ntap PaymentPrimaryButton\nshow\ntype CardCscBox 123\ntap PaymentPrimaryButton\nshow");
+                int second = output.LastIndexOf("> show");
+                Assert.Contains("PaymentStateName: \"PaymentStateCardList\"", output.Substring(0, second));
+                string shown = output.Substring(second);
+                Assert.Contains("ProductDescription: \"Harbour Lights\"", shown);
+                Assert.Contains("PaymentStateName: \"PaymentStatePaymentFail\"", shown);
+                Assert.Contains("PaymentErrorTitle: \"payment not completed\"", shown);
+                Assert.Contains("POST /1.x/users/a1000001/purchases/", run.ErrorOutput);
+            }
+        }
+
+        [Fact]
+        public void SubscribingAsAFreeUserIsRefusedByTheServiceWithAnErrorDialog()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + LauncherRun.SignIn
+                    + "settings\ntap Music plus heading\nshow\ntap PurchaseSubscriptionButton\nshow");
+                int second = output.LastIndexOf("> show");
+                Assert.Contains("Button PurchaseSubscriptionButton", output.Substring(0, second));
+                // The service's premium mixes free trial is offered (the service refuses it too, 402, like the purchase).
+                Assert.Contains("FreeTrialPricePeriod: \"Music plus trial period message: 14\"", output.Substring(0, second));
+                Assert.Contains("dialog: \"Music plus buy subscription service error header\"", output.Substring(second));
+                Assert.Contains("POST /1.x/gb/users/a1000001/subscriptions/?token=local&lang=en -> 402", run.ErrorOutput);
+                Assert.Contains("Subscription not acquired: PaymentRequired", run.DebugLog);
+            }
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TabletMusic.Tests
+{
+    /// <summary>Issue 11's artist, favourites, gallery, search box, settings pane and survey jobs (8, 9, 10, 12, 16, 21), one run each.</summary>
+    public class ArtistAndSettingsTests
+    {
+        [Fact]
+        public void ArtistPageShowsTheServicesBiographyAlbumsSongsGigsAndPlaysTheArtistMix()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\npick Results 0\nshow\ntap PlayArtistMixButton\nshow");
+                int second = output.LastIndexOf("> show");
+                string artist = output.Substring(0, second);
+                Assert.Contains("TextBlock BiographyText: \"Jazz quartet", artist);
+                Assert.Matches(new Regex("TopAlbumsList\\s+items: 1\\s+\\[0\\] Harbour Lights"), artist);
+                Assert.Matches(new Regex("TopSongsList\\s+items: 2"), artist);
+                Assert.Matches(new Regex("GigList\\s+items: 1\\s+\\[0\\] [^\\n]*Hamburg"), artist);
+                Assert.Contains("TextBlock PlaylistText: \"Blue Harbour Quartet\"", output.Substring(second));
+            }
+        }
+
+        [Fact]
+        public void AFavouriteArtistIsSentToTheServiceAndSeedsPlayMe()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + LauncherRun.SignIn
+                    + "search Blue\npick Results 0\ntap FavouriteButton\nback\nback\nback\npick RecentStations 0\nwait 1\nshow");
+                Assert.Contains("POST /1.x/users/a1000001/relationships/favourite/a103/", run.ErrorOutput);
+                string shown = LauncherRun.LastShow(output);
+                Assert.Contains("TextBlock PlaylistText: \"Play me\"", shown);
+                Assert.Contains("TextBlock ArtistName: \"Blue Harbour Quartet\"", shown);
+            }
+        }
+
+        [Fact]
+        public void GallerySavesTheArtistsPictureAndSetsItAsLockScreen()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\npick Results 0\ntap GalleryButton\nshow\nmenu 0\nmenu 1\nshow");
+                Assert.Contains("a103/panorama1.png", output);
+                Assert.True(File.Exists(Path.Combine(run.LocalState, "..", "PicturesLibrary", "Blue Harbour Quartet.jpg")));
+                Assert.Contains("[lockscreen] picture set", run.ErrorOutput);
+                Assert.Contains("dialog: \"The picture is now your lock screen.\"", LauncherRun.LastShow(output));
+            }
+        }
+
+        [Fact]
+        public void SearchBoxSuggestsFromTheServiceAndAChosenSuggestionIsSearched()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "type SearchBox Blu\nshow\npick SearchBox 2\nshow\nback\n"
+                    + "type SearchBox zzzqqq\ntap SearchBox\nshow");
+                Assert.Contains("TextBlock SearchState: \"NoResultsFound\"", LauncherRun.LastShow(output));
+                output = output.Substring(0, output.LastIndexOf("> show"));
+                int second = output.LastIndexOf("> show");
+                Assert.Matches(new Regex("SearchBox SearchBox: \"Blu\"\\s+items: 3\\s+\\[0\\] result: Blue Harbour Quartet"), output.Substring(0, second));
+                Assert.Contains("GET /1.x/gb/suggestions/?token=local&q=Blu", run.ErrorOutput);
+                string results = output.Substring(second);
+                Assert.Contains("TextBlock ResultsTitle: \"Search results title format: Fog Horn Blues\"", results);
+                Assert.Contains("[0] * Songs (1)", results);
+            }
+        }
+
+        [Fact]
+        public void SettingsPaneOpensAboutLicenceAndUsageDataWhoseSwitchTurnsAnalyticsOff()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "settings\ntap Settings about link\ntap LicenseButton\nshow\nback\nback\n"
+                    + "settings\ntap Settings usage data\ntap MusicAnalyticsSwitch\nshow");
+                int second = output.LastIndexOf("> show");
+                Assert.Contains("TextBlock AboutVersion: \"About version prefix: 1.0.0.0\"", output.Substring(0, second));
+                Assert.Contains("TextBlock LicenseText: \"About license text\"", output.Substring(0, second));
+                Assert.Contains("ToggleSwitch MusicAnalyticsSwitch: \"[ ] \"", output.Substring(second));
+            }
+        }
+
+        [Fact]
+        public void FeedbackSurveyWaitsForARatingThenSendsItToTheSurveyServer()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "settings\ntap Settings feedback link\ntap SubmitButton\n"
+                    + "type RatingSlider 9\ntype CommentsBox Lovely mixes\ntap SubmitButton\nwait 1\nshow");
+                Assert.Contains("error: InvalidOperationException: 'SubmitButton' is disabled.", output);
+                Assert.Contains("dialog: \"Nps thanks page title\"", LauncherRun.LastShow(output));
+                Assert.Matches(new Regex(@"\[nps\] GET /api\.php\?projid=tablet-music-survey&[^ ]*rec=9&fb-text=Lovely%20mixes[^ ]* -> 200"), run.ErrorOutput);
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TabletMusic.Tests
+{
+    /// <summary>Issue 11's job 18: a station pinned to Start with its drawn tile image.</summary>
+    public class PinTileTests
+    {
+        [Fact]
+        public void PinningAStationDrawsItsTileImageAndPinsTheTile()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.Run(LauncherRun.PassFirstUse + "select TopStations 0\nmenu 5\nwait 1");
+                Match pinned = Regex.Match(run.ErrorOutput, @"\[start\] pinned tile (\S+-Streaming) \((.+)\)");
+                Assert.True(pinned.Success, run.ErrorOutput);
+                Assert.Contains("Secondary tile '" + pinned.Groups[2].Value + "' created by user.", run.DebugLog);
+
+                // The tile's logo is the PNG the provider drew: 150 x 150 pixels (PNG header width and height).
+                byte[] image = File.ReadAllBytes(Path.Combine(run.LocalState, pinned.Groups[1].Value + ".png"));
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, image[0..4]);
+                Assert.Equal(new byte[] { 0, 0, 0, 150, 0, 0, 0, 150 }, image[16..24]);
+            }
+        }
+    }
+}

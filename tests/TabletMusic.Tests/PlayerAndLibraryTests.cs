@@ -1,0 +1,96 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace TabletMusic.Tests
+{
+    /// <summary>Issue 11's player, offline, My Music, history, lyrics and scrobbling jobs (4, 5, 6, 7, 11, 20), one run each.</summary>
+    public class PlayerAndLibraryTests
+    {
+        [Fact]
+        public void AudioQualitySettingChangesTheStreamsAskedForAndTheLastMixResumesOnTheNextStart()
+        {
+            using (var run = new LauncherRun())
+            {
+                string first = LauncherRun.LastShow(run.Run(LauncherRun.PassFirstUse
+                    + "settings\ntap Music plus heading\ntap HighQualityOverWiFiSwitch\nback\npick TopStations 0\nshow"));
+                Assert.Matches(new Regex(@"radio/stations/[^?]+\?[^ ]*quality=normal"), run.ErrorOutput);
+                string mix = Regex.Match(first, "TextBlock PlaylistText: \"([^\"]+)\"").Groups[1].Value;
+                Assert.NotEqual(string.Empty, mix);
+
+                string second = LauncherRun.LastShow(run.Run("show"));
+                Assert.Contains("TextBlock PlaylistText: \"" + mix + "\"", second);
+            }
+        }
+
+        [Fact]
+        public void AMixMadeOfflineDownloadsAndPlaysFromTheTablet()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "select TopStations 0\nmenu 2\nwait 3\npick OfflineStations 0\nwait 1\nshow");
+                string mix = Regex.Match(run.ErrorOutput, @"\[toast\] Notification download finished title \| (.+)").Groups[1].Value.Trim();
+                Assert.NotEqual(string.Empty, mix);
+                string shown = LauncherRun.LastShow(output);
+                Assert.Contains("TextBlock PlaylistText: \"" + mix + "\"", shown);
+                Assert.Matches(new Regex("GridView OfflineStations\\s+items: 1\\s+\\[0\\] " + Regex.Escape(mix)), shown);
+                Assert.NotEmpty(Directory.GetFiles(Path.Combine(run.LocalState, "Offline"), "track_*.enc"));
+            }
+        }
+
+        [Fact]
+        public void MyMusicPlaysAnAlbumOfTheLocalLibraryAsTheQueue()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + "tap SeeAllMyMusicButton\nshow\npick Albums 3\ntap QueueButton\ntap SkipForward\nshow");
+                int second = output.LastIndexOf("> show");
+                Assert.Contains("[3] Midnight Sun", output.Substring(0, second));
+                string shown = output.Substring(second);
+                Assert.Contains("TextBlock TrackName: \"Sauna Song\"", shown);
+                Assert.Matches(new Regex("ListView Queue\\s+items: 2\\s+\\[0\\] Midnight Sun\\s+\\[1\\] Sauna Song"), shown);
+            }
+        }
+
+        [Fact]
+        public void PlayedTracksShowInTheHistoryAndTheMixAmongRecentMixes()
+        {
+            using (var run = new LauncherRun())
+            {
+                string shown = LauncherRun.LastShow(run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\ntap SkipForward\ntap HistoryButton\nshow"));
+                string mix = Regex.Match(shown, "TextBlock PlaylistText: \"([^\"]+)\"").Groups[1].Value;
+                Assert.Matches(new Regex("ListView HistoryGroups\\s+items: 1\\s+\\[0\\] " + Regex.Escape(mix) + " \\| [^|]+ \\| [^|]+ \\| "), shown);
+                Assert.Matches(new Regex("GridView RecentStations\\s+items: 2\\s+\\[0\\] [^\\n]+\\s+\\[1\\] " + Regex.Escape(mix)), shown);
+                // The live tile shows what plays (notifications, job 17).
+                Assert.Matches(new Regex(@"\[tile\] [^|]+ \| [^|]+ \| " + Regex.Escape(mix) + " "), run.ErrorOutput);
+            }
+        }
+
+        [Fact]
+        public void LyricsOfASignedInUserFollowThePlayingTrack()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.PassFirstUse + LauncherRun.SignIn
+                    + "open nokia-music://play/mix/?id=104358835\ntap SkipForward\nshow\nwait 5\nshow");
+                int second = output.LastIndexOf("> show");
+                Assert.Contains("TextBlock TrackName: \"Paper Heart\"", output.Substring(0, second));
+                Assert.Matches(new Regex("LyricsList\\s+items: 3, selected 0"), output.Substring(0, second));
+                Assert.Matches(new Regex("LyricsList\\s+items: 3, selected 1\\s+\\[0\\] [^\\n]+\\s+\\[1\\] \\* I carried you through the rain"), output.Substring(second));
+            }
+        }
+
+        [Fact]
+        public void ThumbsUpAndSkipsReachTheUsersHistoryWithoutUnlikingTheNextTrack()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\ntap ThumbUpButton\ntap SkipForward\nwait 1");
+                string liked = Regex.Match(run.ErrorOutput, "history [^:]+: .*\"action\":\"like\".*?\"product\":\\{\"id\":\"(t\\d+)\"").Groups[1].Value;
+                Assert.NotEqual(string.Empty, liked);
+                Assert.Matches(new Regex("\"action\":\"skip\"[^\\n]*\"id\":\"" + liked + "\""), run.ErrorOutput);
+                Assert.DoesNotContain("\"action\":\"unlike\"", run.ErrorOutput);
+            }
+        }
+    }
+}
