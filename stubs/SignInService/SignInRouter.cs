@@ -17,8 +17,8 @@ namespace SignInService
     /// GET rest/1.0/services/{name}, POST rest/1.0/autodetection (never detects), POST oauth2/access_token (password and refresh_token grants),
     /// GET federation/prov/provisioning, GET legal/terms and legal/privacy (the documents named by the service
     /// answer), HEAD (server time).
-    /// Wrong credentials are refused with 403 invalidCredentails; unknown, forged or expired tokens with 403
-    /// notAuthorized; an unknown client or a bad signature (when clients are listed) with 401.
+    /// Wrong credentials, like unknown, forged or expired tokens, are refused with 403 notAuthorized; an unknown
+    /// client or a bad signature (when clients are listed) with 401.
     /// </summary>
     public sealed class SignInRouter
     {
@@ -278,9 +278,13 @@ namespace SignInService
             return null;
         }
 
+        /// <summary>
+        /// A refused digest sign-in. The SDK reads it as E_NOT_AUTHORIZED, the status its sign-in screens answer with the
+        /// wrong-credentials message (E_INVALID_CREDENTIALS, from "invalidCredentails", is not one they handle).
+        /// </summary>
         private static ServiceResponse InvalidCredentials()
         {
-            return ServiceResponse.Xml(Replies.Error("invalidCredentails", "Invalid user name or password."), 403);
+            return ServiceResponse.Xml(Replies.Error("notAuthorized", "Invalid user name or password."), 403);
         }
 
         private static ServiceResponse NotAuthorized(string text)

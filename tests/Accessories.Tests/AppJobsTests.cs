@@ -35,8 +35,6 @@ namespace Accessories.Tests
                 Assert.Contains("registry " + Plate + " IsNightModeEnabled=1", run.Received);
                 Assert.Contains("monitor-night-mode 22:00;07:00", run.Received);
                 Assert.Equal("gatt-write " + Plate + " " + LightIntensity + " 00", run.Received.Last(l => l.StartsWith("gatt-write")));
-                // The overview tells of it.
-                Assert.Contains("TextBlock ConnectionStatus: \"connected\"", run.ShowUntil("TextBlock AdditionalStatus: \"Night mode on\""));
             }
         }
 

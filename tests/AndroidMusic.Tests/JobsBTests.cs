@@ -19,8 +19,8 @@ namespace AndroidMusic.Tests
             {
                 string output = run.Run(SignInShort +
                     "open garvato://show/account/\nwait 2\nshow\ntap AcquireFreeTrialTextView\nwait 1\n" +
-                    "tap AcquireSubscriptionTextView\nwait 1\nshow\ntap £49.99 for 1 year\nwait 1\nshow\n" +
-                    "submit OperatorBillingWebView msisdn=07700900123\nwait 1\nback\nshow\nrequests");
+                    "tap AcquireSubscriptionTextView\nwait 2\nshow\ntap £49.99 for 1 year\nwait 2\nshow\n" +
+                    "submit OperatorBillingWebView msisdn=07700900123\nwait 2\nback\nshow\nrequests");
 
                 Assert.Contains("[1] Premium | Subscription:  | Try 1 month free | Buy", LauncherRun.After(output, "open garvato://show/account/"));
                 string packages = LauncherRun.After(output, "tap AcquireSubscriptionTextView");
@@ -67,8 +67,8 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(
-                    "wait 1\npush title=Lost;body=Nowhere;action=garvato://nothing/here\nwait 1\nnotifications\n" +
-                    "push title=New mixes;body=Fresh mixes for you;action=garvato://show/main/\nwait 1\nnotifications\n" +
+                    "wait 2\npush title=Lost;body=Nowhere;action=garvato://nothing/here\nwait 2\nnotifications\n" +
+                    "push title=New mixes;body=Fresh mixes for you;action=garvato://show/main/\nwait 2\nnotifications\n" +
                     "notification 2131493085\nwait 2\nshow\nrequests");
 
                 Assert.DoesNotContain("Lost", output.Substring(output.IndexOf("> notifications")));

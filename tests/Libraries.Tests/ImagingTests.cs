@@ -34,6 +34,19 @@ namespace Libraries.Tests
             }
         }
 
+        [Fact]
+        public async Task HalfTransparentOverlayBlendsAtHalfStrength()
+        {
+            using (var source = new BufferImageSource(Png(4, 4, new SKColor(0, 0, 0)).AsBuffer()))
+            using (var overlay = new BufferImageSource(Png(4, 4, new SKColor(255, 255, 255, 128)).AsBuffer()))
+            using (var effect = new FilterEffect(source) { Filters = new IFilter[] { new BlendFilter(overlay) } })
+            using (var renderer = new JpegRenderer(effect))
+            using (SKBitmap result = SKBitmap.Decode((await renderer.RenderAsync()).ToArray()))
+            {
+                Assert.InRange(result.GetPixel(2, 2).Red, 120, 136);
+            }
+        }
+
         private static byte[] Png(int width, int height, SKColor colour)
         {
             using (var bitmap = new SKBitmap(width, height, SKColorType.Rgba8888, SKAlphaType.Unpremul))

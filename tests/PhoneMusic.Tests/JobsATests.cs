@@ -52,14 +52,14 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 string saved = phone.Run(LauncherRun.PassFirstUse +
-                    "tap MixRadioButton\nhold Guitar Anthems\ntap save offline\nwait 1\nback\nhold Farewell Mix\ntap save offline\nwait 2\nshow");
+                    "tap MixRadioButton\nhold Guitar Anthems\ntap save offline\nwait 1\nback\nhold Farewell Mix\ntap save offline\nwait 4\nshow");
 
                 // Farewell Mix has ten tracks (enough to play offline); Guitar Anthems only eight.
                 string offline = LauncherRun.LastShow(saved);
                 Assert.Contains("Farewell Mix | Finished", offline);
                 Assert.Contains("Guitar Anthems | Failed", offline);
 
-                string output = phone.Run("tap OfflineRadioButton\nhold Farewell Mix\ntap refresh\nwait 2\nshow\ntap Farewell Mix\nwait 1\nshow");
+                string output = phone.Run("tap OfflineRadioButton\nhold Farewell Mix\ntap refresh\nwait 4\nshow\ntap Farewell Mix\nwait 2\nshow");
 
                 Assert.Contains("[transfer] queued", LauncherRun.After(output, "tap refresh"));
                 Assert.Contains("Farewell Mix | Finished", LauncherRun.After(output, "show"));

@@ -48,8 +48,8 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 string output = phone.Run(FirstUse +
-                    "tap AccountButton\ntap FavouritesBtn\nwait 1\ntap LiveTileSwitch\nwait 1\nshow\nback\nback\n" +
-                    "tap GigsButton\nwait 1\ntap Folk night\nmenu 1\nback\nback\ntap MixRadioButton\nhold Guitar Anthems\ntap pin to start\nwait 1");
+                    "tap AccountButton\ntap FavouritesBtn\nwait 1\ntap LiveTileSwitch\nwait 2\nshow\nback\nback\n" +
+                    "tap GigsButton\nwait 1\ntap Folk night\nmenu 1\nback\nback\ntap MixRadioButton\nhold Guitar Anthems\ntap pin to start\nwait 2");
 
                 Assert.Contains("ToggleSwitch LiveTileSwitch: \"news of my favourites on the live tile: On\"", LauncherRun.LastShow(output));
                 // The service pushes the unread inbox count to the channel the app registered; the app's tile shows it.

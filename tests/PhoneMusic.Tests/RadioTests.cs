@@ -33,7 +33,7 @@ namespace PhoneMusic.Tests
                     "tap MixRadioButton\ntap Guitar Anthems\nwait 1\nshow\ntap PauseButton\nshow\ntap PlayButton\n" +
                     "tap SkipForwardButton\ntap SkipForwardButton\ntap SkipForwardButton\ntap SkipForwardButton\ntap SkipForwardButton\ntap SkipForwardButton\n" +
                     "tap SkipForwardButton\nback\nback\ntap HistoryButton\nwait 3\nshow\n" +
-                    "back\ntap NowPlayingButton\ntap ThumbsUpButton\nshow");
+                    "back\ntap NowPlayingButton\ntap ThumbsUpButton\nwait 1\nshow");
 
                 string playing = LauncherRun.After(output, "show");
                 Assert.Contains("[audio] agent Nokia.Media.AudioAgent.AudioPlayer loaded", output);

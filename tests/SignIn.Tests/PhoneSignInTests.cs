@@ -26,7 +26,7 @@ namespace SignIn.Tests
         {
             using (var session = new SignInSession())
             {
-                Assert.Equal(ErrorStatus.E_INVALID_CREDENTIALS, session.SignIn("wrong password"));
+                Assert.Equal(ErrorStatus.E_NOT_AUTHORIZED, session.SignIn("wrong password"));
 
                 Assert.Null(session.Account);
                 Assert.False(session.Noa.IsSignedIn());

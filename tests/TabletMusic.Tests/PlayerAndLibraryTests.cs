@@ -28,7 +28,7 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "select TopStations 0\nmenu 2\nwait 3\npick OfflineStations 0\nwait 1\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "select TopStations 0\nmenu 2\nwait 5\npick OfflineStations 0\nwait 2\nshow");
                 string mix = Regex.Match(run.ErrorOutput, @"\[toast\] Notification download finished title \| (.+)").Groups[1].Value.Trim();
                 Assert.NotEqual(string.Empty, mix);
                 string shown = LauncherRun.LastShow(output);

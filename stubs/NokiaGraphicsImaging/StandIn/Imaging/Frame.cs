@@ -43,7 +43,10 @@ namespace StandIn.Imaging
         {
             using (var converted = new SKBitmap(new SKImageInfo(bitmap.Width, bitmap.Height, SKColorType.Bgra8888, SKAlphaType.Unpremul)))
             {
-                bitmap.CopyTo(converted, SKColorType.Bgra8888);
+                using (var source = bitmap.PeekPixels())
+                {
+                    source.ReadPixels(converted.Info, converted.GetPixels(), converted.RowBytes);
+                }
                 var pixels = new uint[bitmap.Width * bitmap.Height];
                 var bytes = converted.Bytes;
                 Buffer.BlockCopy(bytes, 0, pixels, 0, Math.Min(bytes.Length, pixels.Length * 4));

@@ -1,6 +1,6 @@
 // Stand-in for System.Net.Sockets.UdpAnySourceMulticastClient (Windows Phone): receives the datagrams sent to a
-// multicast group and port, over a real .NET socket. A loopback "group" (e.g. 127.0.0.1) is bound directly, so
-// announcements sent to it on this machine are received without multicast.
+// multicast group and port, over a real .NET socket. A loopback "group" (e.g. 127.0.0.1) is received as plain datagrams
+// to that port (see BeginJoinGroup), so announcements sent to it on this machine are received without multicast.
 using System.Threading.Tasks;
 
 namespace System.Net.Sockets
@@ -28,7 +28,11 @@ namespace System.Net.Sockets
                 client.Client.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
                 if (IPAddress.IsLoopback(groupAddress))
                 {
-                    client.Client.Bind(new IPEndPoint(groupAddress, localPort));
+                    // A group member gets its copy without taking the datagrams from the other listeners (the
+                    // devices answering searches on this port). Bound to any address, it receives what is sent to
+                    // 127.0.0.1:port where nobody listens on that address itself; a device bound to 127.0.0.1:port
+                    // still gets the searches, whichever bound first (the later of two equal binds would take them all).
+                    client.Client.Bind(new IPEndPoint(IPAddress.Any, localPort));
                 }
                 else
                 {
