@@ -3,9 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using LocalHttp;
 
 namespace NetPromoterScore
 {
@@ -13,16 +13,13 @@ namespace NetPromoterScore
     /// Listens on 127.0.0.1. `GET api.php?...` with a project id (projid) and a rating (rec, 0 to 10) is a survey
     /// answer: kept (Answers) and answered 200 "OK"; without them 400. Any other path is 404.
     /// </summary>
-    public sealed class SurveyHost : IDisposable
+    public sealed class SurveyHost : LocalHttpHost
     {
         private readonly object _gate = new object();
         private readonly List<string> _answers = new List<string>();
-        private HttpListener _listener;
-        private Task _loop;
 
-        public int Port { get; private set; }
-
-        public string BaseAddress
+        /// <summary>e.g. "http://127.0.0.1:8803" (no slash at the end).</summary>
+        public override string BaseAddress
         {
             get { return "http://127.0.0.1:" + this.Port.ToString(CultureInfo.InvariantCulture); }
         }
@@ -42,65 +39,7 @@ namespace NetPromoterScore
             }
         }
 
-        public void Start(int port = 0)
-        {
-            if (port == 0)
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-            }
-
-            this._listener = new HttpListener();
-            this._listener.Prefixes.Add("http://127.0.0.1:" + port.ToString(CultureInfo.InvariantCulture) + "/");
-            this._listener.Start();
-            this.Port = port;
-            this._loop = Task.Run(this.AcceptLoopAsync);
-        }
-
-        public void Stop()
-        {
-            var listener = this._listener;
-            if (listener == null)
-            {
-                return;
-            }
-
-            this._listener = null;
-            listener.Close();
-        }
-
-        public void Dispose()
-        {
-            this.Stop();
-        }
-
-        private async Task AcceptLoopAsync()
-        {
-            while (true)
-            {
-                var listener = this._listener;
-                if (listener == null)
-                {
-                    return;
-                }
-
-                HttpListenerContext context;
-                try
-                {
-                    context = await listener.GetContextAsync().ConfigureAwait(false);
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-
-                this.Handle(context);
-            }
-        }
-
-        private void Handle(HttpListenerContext context)
+        protected override Task HandleAsync(HttpListenerContext context)
         {
             var request = context.Request;
             int status;
@@ -133,6 +72,7 @@ namespace NetPromoterScore
             context.Response.ContentType = "text/plain";
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();
+            return Task.CompletedTask;
         }
     }
 }

@@ -1,4 +1,6 @@
-// Stand-in support: the launcher command loop (show, tap, type, pick, menu, back, open, task, wait, quit) over stdin or a script file.
+// Stand-in support: the launcher command loop (show, tap, type, pick, menu, back, open, task, wait, until, quit) over stdin or a script file.
+// `until SECONDS TEXT` lets the program work until TEXT shows on the page or has been written by it (standard output or
+// error, since the loop began), at most SECONDS.
 using System;
 using System.Globalization;
 using System.IO;
@@ -8,7 +10,7 @@ namespace StandIn.Xaml
     public static class CommandLoop
     {
         public const string Help =
-            "commands: show | tap NAME | type NAME TEXT | pick NAME INDEX | menu INDEX | back | open URI | task NAME | wait SECONDS | quit";
+            "commands: show | tap NAME | type NAME TEXT | pick NAME INDEX | menu INDEX | back | open URI | task NAME | wait SECONDS | until SECONDS TEXT | quit";
 
         /// <summary>Standard input, or the script file named by the first argument that is an existing file (echoing commands).</summary>
         public static TextReader OpenInput(string[] args, out bool echo)
@@ -33,6 +35,9 @@ namespace StandIn.Xaml
         public static int Run(ICommandHost host, TextReader input, TextWriter output, bool echo = false)
         {
             int failures = 0;
+            var written = new WrittenText();
+            Console.SetOut(written.Tee(Console.Out));
+            Console.SetError(written.Tee(Console.Error));
             host.Settle();
             // Lines are read on another thread so the program's own work (UI queue, timers) goes on while the user types.
             var lines = new System.Collections.Concurrent.BlockingCollection<string>();
@@ -74,7 +79,7 @@ namespace StandIn.Xaml
                 }
                 try
                 {
-                    Execute(host, verb, rest, output);
+                    Execute(host, verb, rest, output, written);
                 }
                 catch (Exception ex)
                 {
@@ -89,7 +94,7 @@ namespace StandIn.Xaml
             return failures == 0 ? 0 : 1;
         }
 
-        private static void Execute(ICommandHost host, string verb, string rest, TextWriter output)
+        private static void Execute(ICommandHost host, string verb, string rest, TextWriter output, WrittenText written)
         {
             switch (verb)
             {
@@ -129,6 +134,23 @@ namespace StandIn.Xaml
                     host.Wait(TimeSpan.FromSeconds(double.Parse(Required(rest, "wait SECONDS"), CultureInfo.InvariantCulture)));
                     output.WriteLine("ok");
                     return;
+                case "until":
+                    {
+                        string seconds = FirstToken(Required(rest, "until SECONDS TEXT"), out string text);
+                        text = Unquote(Required(text, "until SECONDS TEXT"));
+                        var deadline = DateTime.UtcNow + TimeSpan.FromSeconds(double.Parse(seconds, CultureInfo.InvariantCulture));
+                        while (!written.Contains(text) && !Shows(host, text))
+                        {
+                            if (DateTime.UtcNow >= deadline)
+                            {
+                                output.WriteLine("timeout: '" + text + "' did not show in " + seconds + " s");
+                                return;
+                            }
+                            host.Wait(TimeSpan.FromMilliseconds(200));
+                        }
+                        output.WriteLine("ok");
+                        return;
+                    }
                 case "help":
                     output.WriteLine(Help);
                     return;
@@ -138,6 +160,20 @@ namespace StandIn.Xaml
             }
             host.Settle();
             output.WriteLine(host.IsRunning ? "ok" : "ended");
+        }
+
+        private static bool Shows(ICommandHost host, string text)
+        {
+            var page = new StringWriter();
+            try
+            {
+                host.Show(page);
+            }
+            catch (Exception)
+            {
+                return false; // a page half built (navigation under way) shows nothing yet
+            }
+            return page.ToString().Contains(text);
         }
 
         private static string Required(string value, string usage)

@@ -99,6 +99,21 @@ namespace AndroidMusic.Tests
             }
         }
 
+        // Job 21: taking a mix offline is a high-priority user event: the analytics engine hands it to
+        // the batcher, which sends it with the queued events to the user's history at the service.
+        [Fact]
+        public void MixDownloadSendsTheUserHistory()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInShort +
+                    "open garvato://show/main/\nwait 1\nup\npick NavigationList 1\nwait 1\npick genreList 0\nwait 1\n" +
+                    "tap expanded_menu_first\nuntil 20 \"Mix taken offline\"\nwait 6\nrequests");
+
+                Assert.Contains("POST /2.x/users/6f1c1b2e-4f7d-4d52-9a3c-2b7e5c1d0a11/history/?token=local&lang=en -> 202", LauncherRun.After(output, "requests"));
+            }
+        }
+
         // Job 22: the phone's search box gets artist suggestions from the app's provider (the
         // music service's suggestions); text that matches nothing gets none.
         [Fact]

@@ -15,7 +15,8 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "tap MixRadioButton\ntap Guitar Anthems\nwait 1\nback\nback\nshow\ntask AudioPlayer.SkipNext\nwait 3\nshow");
+                    "tap MixRadioButton\nuntil 60 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 [audio] Playing:\nback\nback\nuntil 60 TrackName: \"Dusk Road\"\nshow\n" +
+                    "task AudioPlayer.SkipNext\nuntil 60 TrackName: \"Paper Heart\"\nshow");
 
                 string home = LauncherRun.After(output, "show");
                 Assert.Contains("TextBlock StationName: \"Guitar Anthems\"", home);
@@ -32,9 +33,9 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "tap CreateRadioButton\ntap PickArtistsButton\ntype SearchBox zzqx\nwait 2\nshow\n" +
-                    "type SearchBox lant\nwait 2\ntap The Paper Lanterns\ntap AddArtistButton\ntype SearchBox mira\nwait 2\ntap Mira Sol\nshow\n" +
-                    "tap CreateMixButton\nwait 2\nshow");
+                    "tap CreateRadioButton\ntap PickArtistsButton\ntype SearchBox zzqx\nuntil 60 artist not available\nshow\n" +
+                    "type SearchBox lant\nuntil 60 [0] The Paper Lanterns\ntap The Paper Lanterns\ntap AddArtistButton\ntype SearchBox mira\nuntil 60 [0] Mira Sol\n" +
+                    "tap Mira Sol\nuntil 60 [1] Mira Sol\nshow\ntap CreateMixButton\nuntil 60 PlayStateText: \"Playing\"\nshow");
 
                 Assert.Contains("TextBlock NotAvailableText: \"artist not available\"", LauncherRun.After(output, "show"));
                 int creation = output.IndexOf("page: Nokia.Media.MusicClient.Pages.Radio.ArtistRadioCreation");
@@ -52,14 +53,16 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 string saved = phone.Run(LauncherRun.PassFirstUse +
-                    "tap MixRadioButton\nhold Guitar Anthems\ntap save offline\nwait 1\nback\nhold Farewell Mix\ntap save offline\nwait 4\nshow");
+                    "tap MixRadioButton\nuntil 60 [4] Farewell Mix\nhold Guitar Anthems\ntap save offline\nuntil 60 Guitar Anthems | Failed\nback\n" +
+                    "hold Farewell Mix\ntap save offline\nuntil 60 Farewell Mix | Finished\nshow");
 
                 // Farewell Mix has ten tracks (enough to play offline); Guitar Anthems only eight.
                 string offline = LauncherRun.LastShow(saved);
                 Assert.Contains("Farewell Mix | Finished", offline);
                 Assert.Contains("Guitar Anthems | Failed", offline);
 
-                string output = phone.Run("tap OfflineRadioButton\nhold Farewell Mix\ntap refresh\nwait 4\nshow\ntap Farewell Mix\nwait 2\nshow");
+                string output = phone.Run("tap OfflineRadioButton\nhold Farewell Mix\ntap refresh\nuntil 60 Farewell Mix | Finished\nshow\n" +
+                    "tap Farewell Mix\nuntil 60 PlayStateText: \"Playing\"\nshow");
 
                 Assert.Contains("[transfer] queued", LauncherRun.After(output, "tap refresh"));
                 Assert.Contains("Farewell Mix | Finished", LauncherRun.After(output, "show"));
@@ -75,9 +78,10 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "type SearchBox lantern\nenter SearchBox\nwait 2\ntap The Paper Lanterns\nwait 2\ntap BiographyButton\nshow\nback\n" +
+                    "type SearchBox lantern\nenter SearchBox\nuntil 60 [1] The Paper Lanterns\ntap The Paper Lanterns\nuntil 60 [0] Old Oak Ramblers\n" +
+                    "tap BiographyButton\nuntil 60 north of England\nshow\nback\n" +
                     "tap GalleryButton\ntap /images/a100/panorama2.png\nshow\nmenu 0\nback\nback\n" +
-                    "tap TweetsButton\nwait 1\nshow\ntap New single Paper Heart out now");
+                    "tap TweetsButton\nuntil 60 [0] New single\nshow\ntap New single Paper Heart out now");
 
                 Assert.Contains("TextBlock BiographyText: \"A four-piece guitar band from the north of England.\"", LauncherRun.After(output, "show"));
                 int gallery = output.IndexOf("page: Nokia.Media.MusicClient.Pages.Store.ArtistImageGalleryFull");
@@ -96,9 +100,10 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "type SearchBox lantern\nenter SearchBox\nwait 2\ntap The Paper Lanterns\nwait 2\ntap FavouriteToggle\nwait 1\ntap NotNowButton\nshow\n" +
-                    "back\nback\ntap InboxButton\nwait 1\ntap NotNowButton\nshow\n" +
-                    "pick InboxPivot 1\nhold The Paper Lanterns\ntap remove\nwait 1\nshow\nback\nshow");
+                    "type SearchBox lantern\nenter SearchBox\nuntil 60 [1] The Paper Lanterns\ntap The Paper Lanterns\nuntil 60 [0] Old Oak Ramblers\n" +
+                    "tap FavouriteToggle\nuntil 60 NotNowButton\ntap NotNowButton\nuntil 60 FavouriteToggle: \"UserFavourite\"\nshow\n" +
+                    "back\nback\ntap InboxButton\nuntil 60 [0] New album\nshow\n" +
+                    "pick InboxPivot 1\nhold The Paper Lanterns\ntap remove\nuntil 60 items: 0\nshow\nback\nuntil 60 UnreadMessages: \"0\"\nshow");
 
                 Assert.Contains("Button FavouriteToggle: \"UserFavourite\"", LauncherRun.After(output, "show"));
                 int inbox = output.IndexOf("page: Nokia.Media.MusicClient.Pages.NotificationInbox.Inbox");
@@ -118,7 +123,7 @@ namespace PhoneMusic.Tests
         {
             using (var phone = new LauncherRun())
             {
-                string output = phone.Run(LauncherRun.PassFirstUse + "tap AccountButton\nwait 1\nshow\ntap AboutBtn\ntap ServiceTermsButton");
+                string output = phone.Run(LauncherRun.PassFirstUse + "tap AccountButton\nuntil 60 SubscriptionText: \"Basic\"\nshow\ntap AboutBtn\ntap ServiceTermsButton");
 
                 // The account signed in at first use is a full account on the free tier.
                 Assert.Contains("TextBlock SubscriptionText: \"Basic\"", LauncherRun.After(output, "show"));
@@ -128,7 +133,8 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 // An account that has not accepted the updated terms is asked to before it is signed in.
-                string output = phone.Run("tap ContinueButton\ntype UserNameTextBox newterms\ntype PasswordMaskedBox Passw0rd!\ntap SignInButton\nwait 4\nshow\nmenu 0\nwait 3\nshow");
+                string output = phone.Run("tap ContinueButton\nuntil 60 UserNameTextBox\ntype UserNameTextBox newterms\ntype PasswordMaskedBox Passw0rd!\n" +
+                    "tap SignInButton\nuntil 60 button \"Accept\"\nshow\nmenu 0\nuntil 60 page: Nokia.Media.MusicClient.Pages.MainPage\nshow");
 
                 Assert.Contains("0: button \"Accept\"", LauncherRun.After(output, "show"));
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.LastShow(output));
@@ -141,9 +147,10 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
+                // After the service's refusal (402) the page only stops being busy, nothing new shows: a second for that.
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "open /Pages/Premium/Premium.xaml\nwait 1\ntap SubscribeButton\nwait 2\nshow\n" +
-                    "open /Pages/Settings/RedeemVoucher.xaml\nwait 1\ntype VoucherCodeBox ABCD1234\nmenu 0\nwait 2\nshow");
+                    "open /Pages/Premium/Premium.xaml\nuntil 60 PriceText: \"4.99\"\ntap SubscribeButton\nuntil 60 -> 402\nwait 1\nshow\n" +
+                    "open /Pages/Settings/RedeemVoucher.xaml\ntype VoucherCodeBox ABCD1234\nmenu 0\nuntil 60 not valid\nshow");
 
                 string premium = LauncherRun.After(output, "show");
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.Premium.Premium", premium);
@@ -162,12 +169,12 @@ namespace PhoneMusic.Tests
             {
                 // A card is stored (storing charges nothing), the payment service refuses the payment itself.
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "tap StoreButton\nwait 1\ntap Lanterns at Dusk\nwait 1\ntap Buy £0.99\nwait 2\n" +
+                    "tap StoreButton\nuntil 60 ] Lanterns at Dusk\ntap Lanterns at Dusk\nuntil 60 Dusk Road | Buy\ntap Buy £0.99\nuntil 60 CardNumberTextBox\n" +
                     "type CardNumberTextBox 4111111111111111\ntype CardHolderNameTextBox Test User\ntype ExpiryTextBox 1229\n" +
                     "type CscTextBox 123\ntype NicknameTextBox Mycard\ntype USZipCodeTxtBox 94107\ntype USStreetTextBox 1 Main St\n" +
-                    "type USCityTextBox Springfield\ntype USStateTextBox CA\ntap SaveButton\nwait 2\n" +
-                    "tap PayButton\nwait 1\ntype CSCTextBox 123\nmenu 0\nwait 2\nshow\nmenu 0\nwait 1\nback\nback\n" +
-                    "tap DownloadsButton\nwait 1\nshow\ntap remove\nwait 1\nshow");
+                    "type USCityTextBox Springfield\ntype USStateTextBox CA\ntap SaveButton\nuntil 60 Mycard | ****\n" +
+                    "tap PayButton\nuntil 60 CSCTextBox\ntype CSCTextBox 123\nmenu 0\nuntil 60 payment not completed\nshow\nmenu 0\nuntil 60 Dusk Road | Payment failed\n" +
+                    "back\nback\ntap DownloadsButton\nuntil 60 Payment failed | remove\nshow\ntap remove\nuntil 60 items: 0\nshow");
 
                 Assert.Contains("TextBlock ErrorTitleText: \"payment not completed\"", LauncherRun.After(output, "show"));
                 int downloads = output.IndexOf("page: Nokia.Media.MusicClient.Pages.DownloadManager.DownloadManager");
@@ -184,8 +191,8 @@ namespace PhoneMusic.Tests
             {
                 // An artist mix from a link (the artist radio's deep link) starts with "Midnight Sun", which has lyrics.
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "open musicclient:play?HistoryPlaybackContainerType=DeepLinkRadioStation&Artists=Mira%20Sol\nwait 3\n" +
-                    "tap ActualLyricsButton\nwait 2\nshow");
+                    "open musicclient:play?HistoryPlaybackContainerType=DeepLinkRadioStation&Artists=Mira%20Sol\nuntil 60 TrackTitle: \"Midnight Sun\"\n" +
+                    "tap ActualLyricsButton\nuntil 60 CurrentLine: \"\nshow");
 
                 string player = LauncherRun.LastShow(output);
                 Assert.Contains("TextBlock TrackTitle: \"Midnight Sun\"", player);

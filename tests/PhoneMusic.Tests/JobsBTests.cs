@@ -11,18 +11,15 @@ namespace PhoneMusic.Tests
     /// </summary>
     public class JobsBTests
     {
-        /// <summary>First use as the other tests pass it, with a second more for the sign-in on a loaded machine.</summary>
-        private const string FirstUse = LauncherRun.PassFirstUse + "wait 1\n";
-
         [Fact]
         public void GigsAreFoundNearbyByVenueByArtistAndBySearch()
         {
             using (var phone = new LauncherRun())
             {
-                string output = phone.Run(FirstUse +
-                    "tap GigsButton\nwait 1\nshow\ntap Folk night\nshow\ntap Ticket desk\ntap VenueGigsButton\nshow\nback\n" +
-                    "tap ArtistEventsButton\nwait 1\nshow\nback\nback\ntap SearchButton\ntype SearchBox harbour\nenter SearchBox\nwait 1\nshow\n" +
-                    "type SearchBox zzzz\nenter SearchBox\nwait 1\nshow");
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "tap GigsButton\nuntil 60 [2] Folk night\nshow\ntap Folk night\nuntil 60 LS1 1AA\nshow\ntap Ticket desk\ntap VenueGigsButton\nuntil 60 [1] Folk night\nshow\n" +
+                    "back\ntap ArtistEventsButton\nuntil 60 [0] Folk night\nshow\nback\nback\ntap SearchButton\ntype SearchBox harbour\nenter SearchBox\n" +
+                    "until 60 [0] Blue Harbour\nshow\ntype SearchBox zzzz\nenter SearchBox\nuntil 60 [1] harbour\nshow");
 
                 string[] shows = Shows(output);
                 Assert.Contains("[2] Folk night | The Corn Exchange", shows[0]);
@@ -47,9 +44,10 @@ namespace PhoneMusic.Tests
         {
             using (var phone = new LauncherRun())
             {
-                string output = phone.Run(FirstUse +
-                    "tap AccountButton\ntap FavouritesBtn\nwait 1\ntap LiveTileSwitch\nwait 2\nshow\nback\nback\n" +
-                    "tap GigsButton\nwait 1\ntap Folk night\nmenu 1\nback\nback\ntap MixRadioButton\nhold Guitar Anthems\ntap pin to start\nwait 2");
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "tap AccountButton\ntap FavouritesBtn\nuntil 60 live tile: Off\ntap LiveTileSwitch\nuntil 60 BackContent=New album\nshow\nback\nback\n" +
+                    "tap GigsButton\nuntil 60 [2] Folk night\ntap Folk night\nmenu 1\nuntil 60 [tile] created\nback\nback\n" +
+                    "tap MixRadioButton\nuntil 60 [0] Guitar Anthems\nhold Guitar Anthems\ntap pin to start\nuntil 60 [tile] created /Pages/LandingPage");
 
                 Assert.Contains("ToggleSwitch LiveTileSwitch: \"news of my favourites on the live tile: On\"", LauncherRun.LastShow(output));
                 // The service pushes the unread inbox count to the channel the app registered; the app's tile shows it.
@@ -67,9 +65,11 @@ namespace PhoneMusic.Tests
         {
             using (var phone = new LauncherRun())
             {
-                string output = phone.Run(FirstUse +
-                    "tap MixRadioButton\ntap Guitar Anthems\nwait 1\ntap ShareButton\ntap SmsButton\ntap SocialButton\nback\nback\nback\n" +
-                    "tap GigsButton\nwait 1\ntap Folk night\nmenu 0\ntap SmsButton\ntap SocialButton");
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "tap MixRadioButton\nuntil 60 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\ntap ShareButton\n" +
+                    "tap SmsButton\nuntil 60 [launched] SmsComposeTask\ntap SocialButton\nuntil 60 [launched] ShareLinkTask\nback\nback\nback\n" +
+                    "tap GigsButton\nuntil 60 [2] Folk night\ntap Folk night\nmenu 0\ntap SmsButton\nuntil 60 Folk night at The Corn Exchange\n" +
+                    "tap SocialButton\nuntil 60 /venues/v600");
 
                 Assert.Contains("[launched] SmsComposeTask To= Body=Listen to Guitar Anthems: http://127.0.0.1:", output);
                 Assert.Matches(@"\[launched\] ShareLinkTask LinkUri=http://127\.0\.0\.1:\d+/share/\w+", output);
@@ -83,7 +83,7 @@ namespace PhoneMusic.Tests
         {
             using (var phone = new LauncherRun())
             {
-                string output = phone.Run(FirstUse +
+                string output = phone.Run(LauncherRun.PassFirstUse +
                     "tap AccountButton\nshow\ntap AutoRefreshBtn\ntap RefreshOverWiFiSwitch\nshow\nback\ntap LicencesBtn\nshow\nback\n" +
                     "tap ScanPcHelpBtn\ntap ScannerLink\nback\ntap AboutBtn\nshow\nback\ntap LocationBtn\ntap LocationSwitch\nshow");
                 string again = phone.Run("tap AccountButton\ntap AutoRefreshBtn\nshow\nback\ntap LocationBtn\nshow");
@@ -110,7 +110,7 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 phone.Settings["WP_FMRADIO"] = "on";
-                string output = phone.Run(FirstUse + "tap MixRadioButton\ntap Guitar Anthems\nwait 1");
+                string output = phone.Run(LauncherRun.PassFirstUse + "tap MixRadioButton\nuntil 60 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 [audio] Playing:");
 
                 int off = output.IndexOf("[fmradio] power Off", StringComparison.Ordinal);
                 Assert.True(off > 0, output);
@@ -123,10 +123,11 @@ namespace PhoneMusic.Tests
         {
             using (var phone = new LauncherRun())
             {
-                string output = phone.Run(FirstUse +
-                    "tap AccountButton\ntap DiagnosticsBtn\nwait 1\nshow\nopen /Pages/Missing.xaml\n" +
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "tap AccountButton\ntap DiagnosticsBtn\nuntil 60 Position | 51.507\nshow\nopen /Pages/Missing.xaml\n" +
                     "open /Pages/Debugging/DebugMenuPage.xaml\ntap LogLink\ntap Toggle\npick ExceptionsList 0\nshow");
                 phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
+                // The upload starts with the app, often before the command loop (and `until`) begins: a second for it.
                 phone.Run("wait 1");
 
                 string diagnostics = LauncherRun.After(output, "show");
@@ -145,8 +146,10 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 phone.Settings["ANALYTICS_COLLECTOR_URL"] = collector.BaseUri.ToString();
-                string output = phone.Run(FirstUse +
-                    "tap GigsButton\nwait 1\ntap Folk night\nmenu 0\ntap SmsButton\ndeactivate\nwait 1");
+                // The last "wait 1": the analytics batches go out in the background, unseen; the collector is checked after the run.
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "tap GigsButton\nuntil 60 [2] Folk night\ntap Folk night\nmenu 0\ntap SmsButton\nuntil 60 [launched] SmsComposeTask\n" +
+                    "deactivate\nuntil 60 nokiafeedback://\nwait 1");
 
                 Assert.Contains("[messagebox] Tell us what you think: Would you recommend this app to a friend? -> OK", output);
                 Assert.Contains("[launcher] nokiafeedback://app/?projectId=phone-music&sourceId=phone&release=1.0.0.0", phone.ErrorOutput);
@@ -161,10 +164,11 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
-                string fresh = phone.Run(FirstUse + "wait 1\nshow");
+                // "wait 1": time in which a fresh install must not ask for updates (nothing shows to wait for).
+                string fresh = phone.Run(LauncherRun.PassFirstUse + "wait 1\nshow");
                 string freshLog = phone.ErrorOutput;
                 phone.Settings["PHONEMUSIC_INSTALLED_DAYS_AGO"] = "3";
-                string later = phone.Run("wait 1\nshow\ntap UpdateButton");
+                string later = phone.Run("until 60 update available\nshow\ntap UpdateButton");
 
                 Assert.DoesNotContain("/versions/", freshLog);
                 Assert.DoesNotContain("UpdateButton", LauncherRun.LastShow(fresh));

@@ -10,9 +10,13 @@ namespace PhoneMusic.Tests
     /// </summary>
     public sealed class LauncherRun : IDisposable
     {
-        /// <summary>First run: continue past the welcome prompt, sign in when the app asks (shipped account).</summary>
+        /// <summary>
+        /// First run: continue past the welcome prompt, sign in when the app asks (shipped account), until home shows. (The
+        /// home page shows for a moment before the sign-in page too: the sign-in page is waited for first.)
+        /// </summary>
         public const string PassFirstUse =
-            "tap ContinueButton\ntype UserNameTextBox tester\ntype PasswordMaskedBox Passw0rd!\ntap SignInButton\nwait 4\n";
+            "tap ContinueButton\nuntil 60 UserNameTextBox\ntype UserNameTextBox tester\ntype PasswordMaskedBox Passw0rd!\ntap SignInButton\n" +
+            "until 60 page: Nokia.Media.MusicClient.Pages.MainPage\n";
 
         private readonly string folder;
 

@@ -10,7 +10,8 @@ namespace PhoneMusic.Tests
         {
             using (var phone = new LauncherRun())
             {
-                string output = phone.Run(LauncherRun.PassFirstUse + "tap MyMusicButton\nwait 2\nshow\ntap Crosswalk\nwait 2\nshow");
+                string output = phone.Run(LauncherRun.PassFirstUse + "tap MyMusicButton\nuntil 60 [0] Evening Mix\nshow\ntap Crosswalk\n" +
+                    "until 60 [audio] Playing: Cobalt Avenue - Crosswalk\nuntil 60 TrackTitle: \"Crosswalk\"\nshow");
 
                 string library = LauncherRun.After(output, "show");
                 Assert.Contains("[0] Cobalt Avenue | play", library);

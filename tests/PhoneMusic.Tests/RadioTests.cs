@@ -11,7 +11,7 @@ namespace PhoneMusic.Tests
         {
             using (var phone = new LauncherRun())
             {
-                string output = phone.Run(LauncherRun.PassFirstUse + "tap MixRadioButton\nshow\ntap Genres\nwait 1\nshow");
+                string output = phone.Run(LauncherRun.PassFirstUse + "tap MixRadioButton\nuntil 60 [1] Late Night Jazz\nshow\ntap Genres\nuntil 60 GroupName: \"Genres\"\nuntil 60 Electro Pop\nshow");
 
                 string mixes = LauncherRun.After(output, "show");
                 Assert.Contains("Guitar Anthems", mixes);
@@ -30,10 +30,13 @@ namespace PhoneMusic.Tests
             {
                 phone.Run(LauncherRun.PassFirstUse);
                 string output = phone.Run(
-                    "tap MixRadioButton\ntap Guitar Anthems\nwait 1\nshow\ntap PauseButton\nshow\ntap PlayButton\n" +
-                    "tap SkipForwardButton\ntap SkipForwardButton\ntap SkipForwardButton\ntap SkipForwardButton\ntap SkipForwardButton\ntap SkipForwardButton\n" +
-                    "tap SkipForwardButton\nback\nback\ntap HistoryButton\nwait 3\nshow\n" +
-                    "back\ntap NowPlayingButton\ntap ThumbsUpButton\nwait 1\nshow");
+                    "tap MixRadioButton\nuntil 60 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\nshow\n" +
+                    "tap PauseButton\nuntil 60 PlayStateText: \"Paused\"\nshow\ntap PlayButton\nuntil 60 PlayStateText: \"Playing\"\n" +
+                    "tap SkipForwardButton\nuntil 60 now playing Paper Heart\ntap SkipForwardButton\nuntil 60 now playing Last Light\n" +
+                    "tap SkipForwardButton\nuntil 60 now playing Static\ntap SkipForwardButton\nuntil 60 now playing Canal Street Lights\n" +
+                    "tap SkipForwardButton\nuntil 60 now playing Paper Heart (Single Edit)\ntap SkipForwardButton\nuntil 60 now playing The Ferryman\n" +
+                    "tap SkipForwardButton\nuntil 60 Skip limit reached\nback\nback\ntap HistoryButton\nuntil 60 Paper Heart | The Paper Lanterns | Guitar Anthems\nshow\n" +
+                    "back\ntap NowPlayingButton\ntap ThumbsUpButton\nuntil 60 TrackPopularity: \"Like\"\nshow");
 
                 string playing = LauncherRun.After(output, "show");
                 Assert.Contains("[audio] agent Nokia.Media.AudioAgent.AudioPlayer loaded", output);
@@ -59,8 +62,8 @@ namespace PhoneMusic.Tests
             {
                 phone.Run(LauncherRun.PassFirstUse);
                 string output = phone.Run(
-                    "tap PlayMeButton\nwait 1\nshow\ntap AddArtistButton\ntype SearchBox lantern\nenter SearchBox\nwait 2\n" +
-                    "pick ResultsList 0\nwait 1\ntap PlayButton\nwait 2\nshow");
+                    "tap PlayMeButton\nuntil 60 AddArtistButton\nshow\ntap AddArtistButton\ntype SearchBox lantern\nenter SearchBox\nuntil 60 [0] The Paper Lanterns\n" +
+                    "pick ResultsList 0\nuntil 60 FirstArtistName: \"The Paper Lanterns\"\ntap PlayButton\nuntil 60 TrackArtist: \"The Paper Lanterns\"\nshow");
 
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.FTU.SelectArtistsFTU", LauncherRun.After(output, "show"));
                 string player = LauncherRun.LastShow(output);

@@ -10,8 +10,8 @@ namespace PhoneMusic.Tests
         {
             using (var phone = new LauncherRun())
             {
-                string output = phone.Run("tap ContinueButton\ntype UserNameTextBox tester\ntype PasswordMaskedBox wrong\ntap SignInButton\nwait 2\nshow\n"
-                    + "type PasswordMaskedBox Passw0rd!\ntap SignInButton\nwait 4\nshow");
+                string output = phone.Run("tap ContinueButton\nuntil 60 UserNameTextBox\ntype UserNameTextBox tester\ntype PasswordMaskedBox wrong\ntap SignInButton\n"
+                    + "until 60 Sign-in failed\nshow\ntype PasswordMaskedBox Passw0rd!\ntap SignInButton\nuntil 60 page: Nokia.Media.MusicClient.Pages.MainPage\nshow");
 
                 Assert.Contains("[messagebox] Sign-in failed: The username or password is incorrect.", output);
                 string refused = LauncherRun.After(output, "show");

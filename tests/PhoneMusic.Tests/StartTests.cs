@@ -25,7 +25,8 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 phone.Run(LauncherRun.PassFirstUse);
-                string output = phone.Run("show\nopen musicclient:radiomixes\nwait 1\nshow\nopen othersite:radiomixes\nshow");
+                string output = phone.Run("show\nopen musicclient:radiomixes\nuntil 60 [0] Guitar Anthems\nshow\nopen othersite:radiomixes\n" +
+                    "until 60 page: Nokia.Media.MusicClient.Pages.MainPage\nshow");
 
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.After(output, "show"));
                 int radio = output.IndexOf("page: Nokia.Media.MusicClient.Pages.Radio.RadioMixes");

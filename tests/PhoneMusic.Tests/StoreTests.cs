@@ -11,7 +11,8 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "tap StoreButton\nwait 1\npick StorePivot 1\nwait 1\npick StorePivot 3\nwait 1\nshow\ntap Lanterns at Dusk\nwait 2\nshow");
+                    "tap StoreButton\nuntil 60 ] Lanterns at Dusk\npick StorePivot 1\nuntil 60 [0] Dusk Road\npick StorePivot 3\nuntil 60 [2] Jazz\nshow\n" +
+                    "tap Lanterns at Dusk\nuntil 60 Last Light | Buy\nshow");
 
                 string store = LauncherRun.After(output, "show");
                 Assert.Contains("[0] Dusk Road", store);
@@ -29,8 +30,8 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "type SearchBox lantern\nwait 1\nshow\nenter SearchBox\nwait 3\nshow\nback\n" +
-                    "type SearchBox zzqx\nenter SearchBox\nwait 3\nshow\nback\nshow");
+                    "type SearchBox lantern\nuntil 60 [0] Lanterns at Dusk\nshow\nenter SearchBox\nuntil 60 [1] The Paper Lanterns\nshow\nback\n" +
+                    "type SearchBox zzqx\nenter SearchBox\nuntil 60 no results\nshow\nback\nuntil 60 [1] lantern\nshow");
 
                 Assert.Contains("KeyInvokableAutoCompleteBox SearchBox: \"lantern\"", LauncherRun.After(output, "show"));
                 Assert.Contains("[0] Lanterns at Dusk", LauncherRun.After(output, "show"));
@@ -51,9 +52,10 @@ namespace PhoneMusic.Tests
         {
             using (var phone = new LauncherRun())
             {
+                // The last "wait 1" gives the download manager time to list a purchase: it checks that none is listed.
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "tap StoreButton\nwait 1\ntap Lanterns at Dusk\nwait 2\ntap Buy £0.99\nwait 3\nshow\nback\nwait 2\nshow\n" +
-                    "back\nback\ntap DownloadsButton\nwait 1\nshow");
+                    "tap StoreButton\nuntil 60 ] Lanterns at Dusk\ntap Lanterns at Dusk\nuntil 60 Dusk Road | Buy\ntap Buy £0.99\nuntil 60 CardNumberTextBox\nshow\n" +
+                    "back\nuntil 60 Dusk Road | Waiting\nshow\nback\nback\ntap DownloadsButton\nwait 1\nshow");
 
                 // The music service answers the acquisition with "payment required": the card payment of the payment
                 // service opens (no stored card: the card form).

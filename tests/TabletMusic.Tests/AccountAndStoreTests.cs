@@ -12,8 +12,8 @@ namespace TabletMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(LauncherRun.PassFirstUse
-                    + "settings\ntap Sign in\ntype UserNameField tester\ntype PasswordField wrong\ntap SignInButton\nshow\n"
-                    + "type PasswordField Passw0rd!\ntap SignInButton\nsettings\nshow");
+                    + "settings\ntap Sign in\nuntil 60 UserNameField\ntype UserNameField tester\ntype PasswordField wrong\ntap SignInButton\n"
+                    + "until 60 The username or password is incorrect.\nshow\ntype PasswordField Passw0rd!\ntap SignInButton\n" + LauncherRun.SignedIn + "settings\nshow");
                 int second = output.LastIndexOf("> show");
                 Assert.Contains("TextBlock ErrorText: \"The username or password is incorrect.\"", output.Substring(0, second));
                 Assert.Contains("command \"Sign out\"", output.Substring(second));
@@ -30,9 +30,9 @@ namespace TabletMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(LauncherRun.PassFirstUse + LauncherRun.SignIn
-                    + "search Blue\npick Groups 1\npick Results 0\ntap PurchaseAlbumButton\n"
+                    + "search Blue\nuntil 60 SearchState: \"ResultsFound\"\npick Groups 1\npick Results 0\nuntil 60 Fog Horn Blues\ntap PurchaseAlbumButton\nuntil 60 CardNumberBox\n"
                     + "type CardNumberBox 4111111111111111\ntype NameOnCardBox Test User\npick CardEndMonthBox 11\npick CardEndYearBox 2\n"
-                    + "type CardCscBox 123\ntap PaymentPrimaryButton\nshow\ntype CardCscBox 123\ntap PaymentPrimaryButton\nshow");
+                    + "type CardCscBox 123\ntap PaymentPrimaryButton\nuntil 60 PaymentStateCardList\nshow\ntype CardCscBox 123\ntap PaymentPrimaryButton\nuntil 60 PaymentStatePaymentFail\nshow");
                 int second = output.LastIndexOf("> show");
                 Assert.Contains("PaymentStateName: \"PaymentStateCardList\"", output.Substring(0, second));
                 string shown = output.Substring(second);
@@ -49,7 +49,7 @@ namespace TabletMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(LauncherRun.PassFirstUse + LauncherRun.SignIn
-                    + "settings\ntap Music plus heading\nshow\ntap PurchaseSubscriptionButton\nshow");
+                    + "settings\ntap Music plus heading\nuntil 60 Music plus trial period message: 14\nshow\ntap PurchaseSubscriptionButton\nuntil 60 Music plus buy subscription service error header\nshow");
                 int second = output.LastIndexOf("> show");
                 Assert.Contains("Button PurchaseSubscriptionButton", output.Substring(0, second));
                 // The service's premium mixes free trial is offered (the service refuses it too, 402, like the purchase).

@@ -12,7 +12,7 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\npick Results 0\nshow\ntap PlayArtistMixButton\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\nuntil 60 SearchState: \"ResultsFound\"\npick Results 0\nuntil 60 Hamburg\nshow\ntap PlayArtistMixButton\n" + LauncherRun.UntilPlaying + "show");
                 int second = output.LastIndexOf("> show");
                 string artist = output.Substring(0, second);
                 Assert.Contains("TextBlock BiographyText: \"Jazz quartet", artist);
@@ -29,7 +29,8 @@ namespace TabletMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(LauncherRun.PassFirstUse + LauncherRun.SignIn
-                    + "search Blue\npick Results 0\ntap FavouriteButton\nback\nback\nback\npick RecentStations 0\nwait 1\nshow");
+                    + "search Blue\nuntil 60 SearchState: \"ResultsFound\"\npick Results 0\nuntil 60 Hamburg\ntap FavouriteButton\nuntil 60 relationships/favourite/a103/\n"
+                    + "back\nback\nback\npick RecentStations 0\n" + LauncherRun.UntilPlaying + "show");
                 Assert.Contains("POST /1.x/users/a1000001/relationships/favourite/a103/", run.ErrorOutput);
                 string shown = LauncherRun.LastShow(output);
                 Assert.Contains("TextBlock PlaylistText: \"Play me\"", shown);
@@ -42,7 +43,8 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\npick Results 0\ntap GalleryButton\nshow\nmenu 0\nmenu 1\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\nuntil 60 SearchState: \"ResultsFound\"\npick Results 0\nuntil 60 Hamburg\ntap GalleryButton\nuntil 60 a103/panorama1.png\nshow\n"
+                    + "menu 0\nuntil 60 GET /images/a103/panorama1.png\nmenu 1\nuntil 60 The picture is now your lock screen.\nshow");
                 Assert.Contains("a103/panorama1.png", output);
                 Assert.True(File.Exists(Path.Combine(run.LocalState, "..", "PicturesLibrary", "Blue Harbour Quartet.jpg")));
                 Assert.Contains("[lockscreen] picture set", run.ErrorOutput);
@@ -55,8 +57,8 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "type SearchBox Blu\nshow\npick SearchBox 2\nshow\nback\n"
-                    + "type SearchBox zzzqqq\ntap SearchBox\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "type SearchBox Blu\nuntil 60 result: Blue Harbour Quartet\nshow\npick SearchBox 2\nuntil 60 * Songs (1)\nshow\nback\n"
+                    + "type SearchBox zzzqqq\ntap SearchBox\nuntil 60 q=zzzqqq&category=album\nshow");
                 Assert.Contains("TextBlock SearchState: \"NoResultsFound\"", LauncherRun.LastShow(output));
                 output = output.Substring(0, output.LastIndexOf("> show"));
                 int second = output.LastIndexOf("> show");
@@ -73,7 +75,7 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "settings\ntap Settings about link\ntap LicenseButton\nshow\nback\nback\n"
+                string output = run.Run(LauncherRun.PassFirstUse + "settings\ntap Settings about link\ntap LicenseButton\nuntil 60 About license text\nshow\nback\nback\n"
                     + "settings\ntap Settings usage data\ntap MusicAnalyticsSwitch\nshow");
                 int second = output.LastIndexOf("> show");
                 Assert.Contains("TextBlock AboutVersion: \"About version prefix: 1.0.0.0\"", output.Substring(0, second));
@@ -88,7 +90,7 @@ namespace TabletMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(LauncherRun.PassFirstUse + "settings\ntap Settings feedback link\ntap SubmitButton\n"
-                    + "type RatingSlider 9\ntype CommentsBox Lovely mixes\ntap SubmitButton\nwait 1\nshow");
+                    + "type RatingSlider 9\ntype CommentsBox Lovely mixes\ntap SubmitButton\nuntil 60 Nps thanks page title\nshow");
                 Assert.Contains("error: InvalidOperationException: 'SubmitButton' is disabled.", output);
                 Assert.Contains("dialog: \"Nps thanks page title\"", LauncherRun.LastShow(output));
                 Assert.Matches(new Regex(@"\[nps\] GET /api\.php\?projid=tablet-music-survey&[^ ]*rec=9&fb-text=Lovely%20mixes[^ ]* -> 200"), run.ErrorOutput);

@@ -11,7 +11,7 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "show\npick TopStations 0\nwait 4\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "show\npick TopStations 0\n" + LauncherRun.UntilPlaying + "show");
                 // The hub shuffles its featured mixes: the mix first shown at [0] is the one picked.
                 string picked = Regex.Match(output.Substring(0, output.IndexOf("> pick")), "GridView TopStations\\s+items: \\d+\\s+\\[0\\] ([^\\r\\n]+)").Groups[1].Value;
                 string main = LauncherRun.LastShow(output);
@@ -27,7 +27,7 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\nwait 3\nshow\nsearch zzzqqq\nwait 3\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\nuntil 60 SearchState: \"ResultsFound\"\nshow\nsearch zzzqqq\nuntil 60 q=zzzqqq&category=album\nshow");
                 int second = output.LastIndexOf("> search zzzqqq");
                 string found = output.Substring(0, second);
                 string none = output.Substring(second);
@@ -56,7 +56,7 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\nwait 3\npick Results 0\nwait 3\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "search Blue\nuntil 60 SearchState: \"ResultsFound\"\npick Results 0\nuntil 60 Hamburg\nshow");
                 string shown = LauncherRun.LastShow(output);
                 Assert.Contains("page: Nokia.Entertainment.Music.Client.Views.MoreFromArtist.ArtistDetails", shown);
                 Assert.Contains("TextBlock ArtistName: \"Blue Harbour Quartet\"", shown);
@@ -69,7 +69,7 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "tap InboxButton\nwait 2\nshow\nback\nwait 1\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "tap InboxButton\nuntil 60 Views.Inbox.InboxView\nshow\nback\nuntil 60 Views.MainPage\nshow");
                 int back = output.LastIndexOf("> back");
                 Assert.Contains("page: Nokia.Entertainment.Music.Client.Views.Inbox.InboxView", output.Substring(0, back));
                 Assert.Contains("page: Nokia.Entertainment.Music.Client.Views.MainPage", output.Substring(back));
@@ -81,7 +81,9 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\nwait 4\nshow\ntap SkipForward\nwait 3\ntap Pause\nwait 1\nshow");
+                // Mix m500 (its second track known) so the wait can end when the skip has led to the next track.
+                string output = run.Run(LauncherRun.PassFirstUse + "open nokia-music://play/mix/?id=m500\n" + LauncherRun.UntilPlaying
+                    + "show\ntap SkipForward\nuntil 60 [tile] Paper Heart\ntap Pause\nuntil 60 [media] Paused\nshow");
                 int second = output.LastIndexOf("> show");
                 string first = output.Substring(0, second);
                 string after = output.Substring(second);
@@ -99,7 +101,7 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "tap CreateMixButton\ntype CreatePanelSearchBox Mira\nwait 3\nshow\npick ArtistSuggestions 0\nwait 1\ntap PlayMixButton\nwait 4\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "tap CreateMixButton\ntype CreatePanelSearchBox Mira\nuntil 60 Mira Sol\nshow\npick ArtistSuggestions 0\ntap PlayMixButton\n" + LauncherRun.UntilPlaying + "show");
                 int second = output.LastIndexOf("> show");
                 Assert.Contains("[0] Mira Sol", output.Substring(0, second));
                 string after = output.Substring(second);
@@ -114,7 +116,7 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "open nokia-music://search/anything/?term=Mira\nwait 3\nshow\nopen nokia-music://play/mix/?id=m502\nwait 4\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "open nokia-music://search/anything/?term=Mira\nuntil 60 SearchState: \"ResultsFound\"\nshow\nopen nokia-music://play/mix/?id=m502\n" + LauncherRun.UntilPlaying + "show");
                 int second = output.LastIndexOf("> open nokia-music://play");
                 string search = output.Substring(0, second);
                 Assert.Contains("Search results title format: Mira", search);
@@ -127,7 +129,8 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\nwait 4\ntap SkipForward\nwait 2");
+                // The skip's event goes to a file and the next track of a shuffled mix is unknown: nothing shows to wait for.
+                run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\n" + LauncherRun.UntilPlaying + "tap SkipForward\nwait 2");
                 string log = System.IO.File.ReadAllText(System.IO.Path.Combine(run.LocalState, "analytics", "events.log"));
                 Assert.Contains("\"event\":\"UserHasAgreedToFtuTerms\"", log);
                 Assert.Contains("\"event\":\"MixChosenToPlay\"", log);

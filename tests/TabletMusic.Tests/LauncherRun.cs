@@ -12,11 +12,19 @@ namespace TabletMusic.Tests
     /// </summary>
     public sealed class LauncherRun : IDisposable
     {
-        /// <summary>First run: agree to the terms, skip picking favourite artists, reach the main page.</summary>
-        public const string PassFirstUse = "tap AgreeButton\ntap SkipButton\nwait 2\n";
+        /// <summary>First run: agree to the terms, skip picking favourite artists, reach the main page with the
+        /// service's featured mixes (each `until` returns as soon as its text shows).</summary>
+        public const string PassFirstUse = "until 60 AgreeButton\ntap AgreeButton\nuntil 60 SkipButton\ntap SkipButton\nuntil 60 Late Night Jazz\n";
 
         /// <summary>Signs in from the settings charm with the sign-in stand-in's test account.</summary>
-        public const string SignIn = "settings\ntap Sign in\ntype UserNameField tester\ntype PasswordField Passw0rd!\ntap SignInButton\n";
+        public const string SignIn = "settings\ntap Sign in\nuntil 60 UserNameField\ntype UserNameField tester\ntype PasswordField Passw0rd!\ntap SignInButton\n"
+            + SignedIn;
+
+        /// <summary>Waits until the signed-in user's favourites have been asked for (the app's last sign-in step).</summary>
+        public const string SignedIn = "until 60 users/a1000001/relationships/favourite/\n";
+
+        /// <summary>Waits until the first track played in this run shows (the live tile is updated with it).</summary>
+        public const string UntilPlaying = "until 60 [tile]\n";
 
         private readonly string folder;
 
@@ -69,7 +77,8 @@ namespace TabletMusic.Tests
                 process.StandardInput.Write(commands.Replace("\r", string.Empty) + "\nquit\n");
                 process.StandardInput.Close();
                 var output = process.StandardOutput.ReadToEndAsync();
-                if (!process.WaitForExit(120000))
+                // Room for several `until`s that run out, so a failing script still ends with its output.
+                if (!process.WaitForExit(300000))
                 {
                     process.Kill(true);
                     throw new TimeoutException("launcher did not end: " + output.Result);

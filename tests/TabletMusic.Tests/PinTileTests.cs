@@ -12,7 +12,9 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                run.Run(LauncherRun.PassFirstUse + "select TopStations 0\nmenu 5\nwait 1");
+                // The app bar's commands are enabled from a hop through the thread pool, and an enabled menu item has no text
+                // of its own for `until` to wait for: the wait gives that hop time.
+                run.Run(LauncherRun.PassFirstUse + "select TopStations 0\nwait 2\nmenu 5\nuntil 60 [start] pinned tile");
                 Match pinned = Regex.Match(run.ErrorOutput, @"\[start\] pinned tile (\S+-Streaming) \((.+)\)");
                 Assert.True(pinned.Success, run.ErrorOutput);
                 Assert.Contains("Secondary tile '" + pinned.Groups[2].Value + "' created by user.", run.DebugLog);

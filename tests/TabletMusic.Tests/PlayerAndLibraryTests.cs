@@ -13,12 +13,13 @@ namespace TabletMusic.Tests
             using (var run = new LauncherRun())
             {
                 string first = LauncherRun.LastShow(run.Run(LauncherRun.PassFirstUse
-                    + "settings\ntap Music plus heading\ntap HighQualityOverWiFiSwitch\nback\npick TopStations 0\nshow"));
+                    + "settings\ntap Music plus heading\ntap HighQualityOverWiFiSwitch\nback\npick TopStations 0\n" + LauncherRun.UntilPlaying + "show"));
                 Assert.Matches(new Regex(@"radio/stations/[^?]+\?[^ ]*quality=normal"), run.ErrorOutput);
                 string mix = Regex.Match(first, "TextBlock PlaylistText: \"([^\"]+)\"").Groups[1].Value;
                 Assert.NotEqual(string.Empty, mix);
 
-                string second = LauncherRun.LastShow(run.Run("show"));
+                // The mix resumes during the start, before the command loop sees what is written: the page is waited for.
+                string second = LauncherRun.LastShow(run.Run("until 60 PlaylistText: \"" + mix + "\"\nshow"));
                 Assert.Contains("TextBlock PlaylistText: \"" + mix + "\"", second);
             }
         }
@@ -28,7 +29,9 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "select TopStations 0\nmenu 2\nwait 5\npick OfflineStations 0\nwait 2\nshow");
+                // The app bar's commands are enabled from a hop through the thread pool, and an enabled menu item has no text
+                // of its own for `until` to wait for: the wait gives that hop time.
+                string output = run.Run(LauncherRun.PassFirstUse + "select TopStations 0\nwait 2\nmenu 2\nuntil 60 Notification download finished\npick OfflineStations 0\n" + LauncherRun.UntilPlaying + "show");
                 string mix = Regex.Match(run.ErrorOutput, @"\[toast\] Notification download finished title \| (.+)").Groups[1].Value.Trim();
                 Assert.NotEqual(string.Empty, mix);
                 string shown = LauncherRun.LastShow(output);
@@ -43,7 +46,7 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "tap SeeAllMyMusicButton\nshow\npick Albums 3\ntap QueueButton\ntap SkipForward\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "tap SeeAllMyMusicButton\nuntil 60 Midnight Sun\nshow\npick Albums 3\ntap QueueButton\ntap SkipForward\nuntil 60 [tile] Sauna Song\nshow");
                 int second = output.LastIndexOf("> show");
                 Assert.Contains("[3] Midnight Sun", output.Substring(0, second));
                 string shown = output.Substring(second);
@@ -57,7 +60,9 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string shown = LauncherRun.LastShow(run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\ntap SkipForward\ntap HistoryButton\nshow"));
+                // Mix m500 (its second track known) so the wait can end when the skip has led to the next track.
+                string shown = LauncherRun.LastShow(run.Run(LauncherRun.PassFirstUse + "open nokia-music://play/mix/?id=m500\n" + LauncherRun.UntilPlaying
+                    + "tap SkipForward\nuntil 60 [tile] Paper Heart\ntap HistoryButton\nshow"));
                 string mix = Regex.Match(shown, "TextBlock PlaylistText: \"([^\"]+)\"").Groups[1].Value;
                 Assert.Matches(new Regex("ListView HistoryGroups\\s+items: 1\\s+\\[0\\] " + Regex.Escape(mix) + " \\| [^|]+ \\| [^|]+ \\| "), shown);
                 Assert.Matches(new Regex("GridView RecentStations\\s+items: 2\\s+\\[0\\] [^\\n]+\\s+\\[1\\] " + Regex.Escape(mix)), shown);
@@ -72,7 +77,8 @@ namespace TabletMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(LauncherRun.PassFirstUse + LauncherRun.SignIn
-                    + "open nokia-music://play/mix/?id=104358835\ntap SkipForward\nshow\nwait 5\nshow");
+                    + "open nokia-music://play/mix/?id=104358835\n" + LauncherRun.UntilPlaying + "tap SkipForward\nuntil 60 * Folded into a paper heart\nshow\n"
+                    + "until 60 * I carried you through the rain\nshow");
                 int second = output.LastIndexOf("> show");
                 Assert.Contains("TextBlock TrackName: \"Paper Heart\"", output.Substring(0, second));
                 Assert.Matches(new Regex("LyricsList\\s+items: 3, selected 0"), output.Substring(0, second));
@@ -85,7 +91,8 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\ntap ThumbUpButton\ntap SkipForward\nwait 1");
+                // Mix m500 (its second track known) so the wait can end when the skip has led to the next track.
+                run.Run(LauncherRun.PassFirstUse + "open nokia-music://play/mix/?id=m500\n" + LauncherRun.UntilPlaying + "tap ThumbUpButton\ntap SkipForward\nuntil 60 [tile] Paper Heart");
                 string liked = Regex.Match(run.ErrorOutput, "history [^:]+: .*\"action\":\"like\".*?\"product\":\\{\"id\":\"(t\\d+)\"").Groups[1].Value;
                 Assert.NotEqual(string.Empty, liked);
                 Assert.Matches(new Regex("\"action\":\"skip\"[^\\n]*\"id\":\"" + liked + "\""), run.ErrorOutput);

@@ -13,7 +13,7 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run("show\n" + LauncherRun.PassFirstUse + "show");
+                string output = run.Run("until 60 AgreeButton\nshow\n" + LauncherRun.PassFirstUse + "show");
                 Assert.True(output.IndexOf(FtuPage) >= 0, output);
                 Assert.Contains("Button AgreeButton", output);
 
@@ -39,7 +39,7 @@ namespace TabletMusic.Tests
             using (var run = new LauncherRun())
             {
                 run.Run(LauncherRun.PassFirstUse);
-                string output = run.Run("wait 2\nshow");
+                string output = run.Run("until 60 Late Night Jazz\nshow");
                 Assert.DoesNotContain(FtuPage, output);
                 Assert.Contains(MainPage, output);
             }

@@ -11,8 +11,8 @@ using System;
 namespace GarvaTo
 {
 	/// <summary>
-	/// MvvmCross app start entry point; it always shows the startup view model, whatever hint is
-	/// passed, and never routes deep links itself.
+	/// MvvmCross app start entry point; it shows the startup view model, or follows the link the
+	/// app was opened with.
 	/// </summary>
 	public class AppStartup : MvxNavigatingObject, IMvxAppStart
 	{
@@ -68,7 +68,14 @@ namespace GarvaTo
 					// The app is initialised first (device details, cache folder, client
 					// configuration), as a plain launch does on its start-up page.
 					await this._appInitialisation.StartAsync();
-					await this._deepLinkHandler.HandleUriAsync(uri);
+					var shown = await this._deepLinkHandler.HandleUriAsync(uri);
+					if (shown != typeof(ViewModels.AppStartupViewModel))
+					{
+						// The start-up page runs the work after start (analytics, error logs, push) itself;
+						// a link that opens another page starts it here.
+						await this._appInitialisation.DoDelayedInitialisationAsync();
+					}
+
 					return;
 				}
 			}

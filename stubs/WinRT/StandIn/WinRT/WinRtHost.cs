@@ -24,11 +24,12 @@ namespace StandIn.WinRT
     {
         private static bool _exitRequested;
         private bool _running;
+        private TextWriter _output;
         private ApplicationExecutionState _previousState = ApplicationExecutionState.NotRunning;
 
         public WinRtHost(TextWriter output = null)
         {
-            Output = output ?? Console.Out;
+            _output = output;
             Current = this;
             Dispatcher.TakeOver();
             CoreDispatcher.UnhandledException = ReportUnhandled;
@@ -36,8 +37,12 @@ namespace StandIn.WinRT
 
         public static WinRtHost Current { get; private set; }
 
-        /// <summary>Where the host writes events (unhandled exceptions, shares).</summary>
-        public TextWriter Output { get; set; }
+        /// <summary>Where the host writes events (unhandled exceptions, shares). (by default standard output as it is at the time)</summary>
+        public TextWriter Output
+        {
+            get => _output ?? Console.Out;
+            set => _output = value;
+        }
 
         /// <summary>After each command, work runs until the UI queue has been quiet this long...</summary>
         public TimeSpan SettleIdle { get; set; } = TimeSpan.FromMilliseconds(300);

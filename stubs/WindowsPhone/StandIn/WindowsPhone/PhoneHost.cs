@@ -25,10 +25,11 @@ namespace StandIn.WindowsPhone
         private static bool _exitRequested;
         private readonly Dictionary<string, Func<Task>> _tasks = new Dictionary<string, Func<Task>>(StringComparer.OrdinalIgnoreCase);
         private bool _running;
+        private TextWriter _output;
 
         public PhoneHost(TextWriter output = null)
         {
-            Output = output ?? Console.Out;
+            _output = output;
             Current = this;
             Deployment.Current.Dispatcher.TakeOver();
             // On the phone an app's relative paths (XElement.Load("WMAppManifest.xml")) start in its install folder.
@@ -50,8 +51,12 @@ namespace StandIn.WindowsPhone
 
         public static PhoneHost Current { get; private set; }
 
-        /// <summary>Where the host writes events (message boxes, launched tasks, unhandled exceptions).</summary>
-        public TextWriter Output { get; set; }
+        /// <summary>Where the host writes events (message boxes, launched tasks, unhandled exceptions). (by default standard output as it is at the time)</summary>
+        public TextWriter Output
+        {
+            get => _output ?? Console.Out;
+            set => _output = value;
+        }
 
         /// <summary>After each command, work runs until the UI queue has been quiet this long...</summary>
         public TimeSpan SettleIdle { get; set; } = TimeSpan.FromMilliseconds(300);

@@ -474,11 +474,19 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Offline
             {
                 // This counts every download that finishes under the group, whatever its status
                 // code, so a download that ends badly still moves the station toward Complete.
-                radioStation.FilesOfflined++;
+                // Downloads finish on several threads at once, so the count and its comparison are
+                // taken together.
+                bool allOfflined;
+                lock (radioStation)
+                {
+                    radioStation.FilesOfflined++;
+                    allOfflined = radioStation.FilesOfflined == radioStation.FilesToOffline;
+                }
+
                 // Completion needs the count of finished downloads to equal FilesToOffline
                 // exactly. The status check keeps the toast and the analytics event to the first
                 // time the counts meet.
-                if (radioStation.FilesOfflined == radioStation.FilesToOffline && radioStation.OfflineStatus != OfflineStationStatus.Complete)
+                if (allOfflined && radioStation.OfflineStatus != OfflineStationStatus.Complete)
                 {
                     radioStation.OfflineStatus = OfflineStationStatus.Complete;
 
@@ -715,12 +723,14 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Offline
                         Encrypt = false
                     };
 
-                    _backgroundTransferAgent.QueueDownload(downloadItem);
+                    // The expected total only grows when an artist image exists, and before the
+                    // download is queued, so its completion is never counted ahead of it.
+                    lock (radioStation)
+                    {
+                        radioStation.FilesToOffline++;
+                    }
 
-                    // The expected total only grows when an artist image exists. This method is
-                    // async void and is not awaited, so the increment can happen after some
-                    // downloads have already finished.
-                    radioStation.FilesToOffline++;
+                    _backgroundTransferAgent.QueueDownload(downloadItem);
 
                     Logger.Debug(this, "Queued artwork for track '{0}'", track.TrackId);
                 }

@@ -9,7 +9,7 @@ namespace GarvaTo.Droid.UIControls
     /// Row of tab views under a SlidingPageIndicator, with an indicator line under the selected
     /// tab that follows the pager while it scrolls.
     /// </summary>
-    internal sealed class SlidingTabStrip : LinearLayout
+    public sealed class SlidingTabStrip : LinearLayout
     {
         private readonly Paint _indicatorPaint;
         private readonly float _indicatorThickness;

@@ -8,11 +8,12 @@ namespace Nokia.Music.Private.Types.PrivatePartials
         Primary = 0,
 
         Secondary = 1,
-        // Members the callers name that this enum lacked, added after the existing ones.
-        High = 2,
-        Discardable = 3,
+        // Names the callers use, on the two levels the batcher knows: a high-priority event goes out at
+        // once with the queue; the others wait in the queue (trimmed from its tail when it overflows).
+        High = Primary,
+        Discardable = Secondary,
         Normal = Secondary,
         Default = Secondary,
-        Debug = 4
+        Debug = Secondary
     }
 }

@@ -28,7 +28,7 @@ namespace Nokia.Music.Droid.Backgroundaudio {
 		/// Callbacks registered here receive the notifications defined by
 		/// IBackgroundAudioServiceCallback.
 		/// </summary>
-		void RegisterCallBack (global::Nokia.Music.Droid.Backgroundaudio.IBackgroundAudioServiceCallback callback);
+		void RegisterCallBack (global::Garvato.Droid.Backgroundaudio.IBackgroundAudioServiceCallback callback);
 
 		void Restore ();
 
