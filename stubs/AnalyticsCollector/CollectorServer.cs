@@ -24,7 +24,7 @@ namespace AnalyticsCollector
 
         private readonly HttpListener listener = new HttpListener();
         private readonly List<ReceivedBatch> batches = new List<ReceivedBatch>();
-        private readonly Queue<HttpStatusCode> scriptedFailures = new Queue<HttpStatusCode>();
+        private readonly Queue<KeyValuePair<HttpStatusCode, string>> scriptedFailures = new Queue<KeyValuePair<HttpStatusCode, string>>();
         private readonly object sync = new object();
         private readonly string configurationTemplate;
         private Thread worker;
@@ -70,16 +70,16 @@ namespace AnalyticsCollector
         }
 
         /// <summary>
-        /// The next count uploads are answered with status instead of being accepted (to try the
-        /// libraries' retry rules).
+        /// The next count uploads (that hold the event named, when one is) are answered with status
+        /// instead of being accepted (to try the libraries' retry rules).
         /// </summary>
-        public void FailNextUploads(int count, HttpStatusCode status)
+        public void FailNextUploads(int count, HttpStatusCode status, string withEvent = null)
         {
             lock (sync)
             {
                 for (int i = 0; i < count; i++)
                 {
-                    scriptedFailures.Enqueue(status);
+                    scriptedFailures.Enqueue(new KeyValuePair<HttpStatusCode, string>(status, withEvent));
                 }
             }
         }
@@ -209,10 +209,10 @@ namespace AnalyticsCollector
             ReceivedBatch batch = new ReceivedBatch(WebUtility.UrlDecode(form.Substring(2)), compressed);
             lock (sync)
             {
-                if (scriptedFailures.Count > 0)
+                if (scriptedFailures.Count > 0 && (scriptedFailures.Peek().Value == null || batch.EventNames.Contains(scriptedFailures.Peek().Value)))
                 {
                     RejectedUploads++;
-                    Answer(response, scriptedFailures.Dequeue(), "text/plain", "scripted failure");
+                    Answer(response, scriptedFailures.Dequeue().Key, "text/plain", "scripted failure");
                     return;
                 }
 

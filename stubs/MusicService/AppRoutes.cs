@@ -138,15 +138,15 @@ namespace MusicService
         }
 
         /// <summary>
-        /// The user view the app starts from: features (the free tier: the user has no
-        /// subscription), territory, variants, profile, the offerings and payment providers, and
+        /// The user view the app starts from: features (the free tier, unless a test made the user a
+        /// subscriber: then unlimited on-demand play and track saving), territory, variants, profile, the offerings and payment providers, and
         /// the liked artists.
         /// </summary>
         public void UserView(Action<string, JToken> slot, ServiceRequest request, UserAccount user, Func<string, string, UserAccount, JObject> relationshipJson)
         {
             var territory = user != null ? user.Territory : request.Territory ?? "gb";
             slot("defaultfeatures", this._catalogue.Data["features"]);
-            slot("activefeatures", this._catalogue.Data["features"]);
+            slot("activefeatures", user != null && user.Subscriber ? this.SubscriberFeatures() : this._catalogue.Data["features"]);
             slot("territory", new JObject { { "territory", territory } });
             slot("config", new JObject { { "territory", territory } });
             slot("variants", new JObject { { "variants", this._catalogue.Data["variants"] } });
@@ -173,6 +173,16 @@ namespace MusicService
                 slot("profile", new JObject { { "userid", user.Id }, { "items", new JObject { { "name", user.Name } } } });
                 slot("tasteFavorites", new JObject { { "items", new JArray(user.Relationships.Select(r => relationshipJson(r.Key, r.Value, user))) } });
             }
+        }
+
+        /// <summary>The free tier's features with unlimited on-demand play and track saving (a subscriber's).</summary>
+        private JToken SubscriberFeatures()
+        {
+            var features = (JObject)this._catalogue.Data["features"].DeepClone();
+            features["ondemand"] = new JObject { { "unlimited", true } };
+            features["tracksave"] = new JObject { { "unlimited", true } };
+            features["unlimitedstreaming"] = true;
+            return features;
         }
 
         /// <summary>The offering's free trial: the catalogue's free-trial offering of the same type, if any.</summary>

@@ -28,6 +28,12 @@ namespace MusicService
 
         public bool Anonymous { get; set; }
 
+        /// <summary>
+        /// Whether the user holds a paid subscription (unlimited on-demand play and track saving). Nothing the service
+        /// answers sets it; only a test's own call (UserStore.MakeSubscriber) does.
+        /// </summary>
+        public bool Subscriber { get; set; }
+
         public List<JObject> History { get; private set; }
 
         /// <summary>

@@ -11,8 +11,8 @@ namespace MusicService
 {
     /// <summary>
     /// Users (from the catalogue file, plus anonymous ones made on request), authorisation codes
-    /// and token grants. Only the file's user name and password sign in; nothing grants a paid
-    /// subscription. Tokens are sealed, not stored: each carries its kind, user, expiry, grant id and scope with an
+    /// and token grants. Only the file's user name and password sign in; no request grants a paid
+    /// subscription (only a test's own in-process MakeSubscriber call does). Tokens are sealed, not stored: each carries its kind, user, expiry, grant id and scope with an
     /// HMAC under the token key (the MUSICSERVICE_TOKEN_KEY setting, else a random key per start), so a service
     /// started again with the same key keeps the tokens it granted valid until they expire; forged, expired and
     /// refreshed ones are refused.
@@ -182,6 +182,26 @@ namespace MusicService
             }
 
             return user;
+        }
+
+        /// <summary>
+        /// In-process only (no request, setting or command reaches it): a test makes the user with this user name a
+        /// subscriber; false when no such user signs in here.
+        /// </summary>
+        public bool MakeSubscriber(string username)
+        {
+            lock (this._lock)
+            {
+                string entry;
+                UserAccount user;
+                if (username == null || !this._passwords.TryGetValue(username, out entry) || !this._users.TryGetValue(entry.Split('\n')[1], out user))
+                {
+                    return false;
+                }
+
+                user.Subscriber = true;
+                return true;
+            }
         }
 
         public UserAccount Find(string userId)

@@ -55,7 +55,7 @@ namespace Analytics.Tests
             Backend.SetConsent(true);
             analytics.MinimumBundleSize = 1;
             string first = Backend.NewName("First");
-            Backend.Collector.FailNextUploads(1, HttpStatusCode.ServiceUnavailable);
+            Backend.Collector.FailNextUploads(1, HttpStatusCode.ServiceUnavailable, first);
 
             analytics.LogEvent(InApp.EventTypes.ActivityEvent, "Home", first);
             Assert.False(Backend.Received(first, 3));
@@ -72,7 +72,7 @@ namespace Analytics.Tests
             analytics.MinimumBundleSize = 1;
             string rejected = Backend.NewName("Rejected");
             string next = Backend.NewName("Next");
-            Backend.Collector.FailNextUploads(1, HttpStatusCode.BadRequest);
+            Backend.Collector.FailNextUploads(1, HttpStatusCode.BadRequest, rejected);
 
             analytics.LogEvent(InApp.EventTypes.ActivityEvent, "Home", rejected);
             Assert.False(Backend.Received(rejected, 3));

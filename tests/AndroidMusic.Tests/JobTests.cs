@@ -14,8 +14,8 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(
-                    "tap DialogButton1\nwait 3\nshow\n" +
-                    "submit webView username=listener@example.org&password=wrong\nwait 2\nshow\n" +
+                    "tap DialogButton1\nuntil 30 webView: web page http\nshow\n" +
+                    "submit webView username=listener@example.org&password=wrong\nuntil 30 Wrong username or password\nshow\n" +
                     "submit webView username=listener@example.org&password=open-sesame\nwait 5\nrequests");
 
                 string signInPage = LauncherRun.After(output, "submit webView username=listener@example.org&password=wrong");

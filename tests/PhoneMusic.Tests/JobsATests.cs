@@ -61,10 +61,11 @@ namespace PhoneMusic.Tests
                 Assert.Contains("Farewell Mix | Finished", offline);
                 Assert.Contains("Guitar Anthems | Failed", offline);
 
-                string output = phone.Run("tap OfflineRadioButton\nhold Farewell Mix\ntap refresh\nuntil 60 Farewell Mix | Finished\nshow\n" +
+                // The refresh queues its downloads after a service call, which may end after the tap has settled.
+                string output = phone.Run("tap OfflineRadioButton\nhold Farewell Mix\ntap refresh\nuntil 60 [transfer] queued\nuntil 60 Farewell Mix | Finished\nshow\n" +
                     "tap Farewell Mix\nuntil 60 PlayStateText: \"Playing\"\nshow");
 
-                Assert.Contains("[transfer] queued", LauncherRun.After(output, "tap refresh"));
+                Assert.Contains("ok", LauncherRun.After(output, "until 60 [transfer] queued"));
                 Assert.Contains("Farewell Mix | Finished", LauncherRun.After(output, "show"));
                 string player = LauncherRun.LastShow(output);
                 Assert.Contains("Pivot PlayerPivot: \"Farewell Mix\"", player);

@@ -312,6 +312,7 @@ namespace StandIn.AndroidLauncher
             var activity = _host.TopActivity ?? throw new InvalidOperationException("no activity");
             var menu = VisibleMenu(activity);
             if (index < 0 || index >= menu.Count) throw new InvalidOperationException("the menu has no item " + index);
+            if (!menu[index].IsEnabled) throw new InvalidOperationException("menu item " + index + " is disabled");
             bool handled = activity.OnMenuItemSelected(0, menu[index]);
             // As Android's menu does: an item with a collapsible action view (a search box) opens it when tapped.
             if (!handled && menu[index].ActionView != null && menu[index] is StandIn.Android.MenuItem standInItem && (standInItem.ShowAsAction & ShowAsAction.CollapseActionView) != 0) menu[index].ExpandActionView();

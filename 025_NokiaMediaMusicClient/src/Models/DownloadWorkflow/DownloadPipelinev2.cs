@@ -48,6 +48,9 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         private IProcessor _zuneProcessor;
         private readonly TimeSpan _cacheExpiry = new TimeSpan(30, 0, 0, 0);
 
+        // The elements being added to the cache; a download is completed only after them.
+        private readonly List<Task> _addingToCache = new List<Task>();
+
         private readonly object _metaDataCachePadlock = new object();
 
         public DownloadPipelinev2(IDownloadBtsProcessor downloadBtsProcessor, IPaymentProcessor paymentProcessor, IArtworkProcessor artworkProcessor, IOpePaymentProcessor opePaymentProcessor, ISerialiser serialiser, IProcessor processor, IStoreSettings storeSettings, Account.ISignInManager signInManager, IDownloadPipelineMasterListContextFactory downloadPipelineMasterListContextFactory, IMusicClientAnalytics musicClientAnalytics, IUserIdleDetection userIdleDetection, IMusicClientLogger clientLogger, IMediaCache mediaCache, IMusicClientFactory musicClient)
@@ -937,7 +940,14 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
 
                 if (IsOfflineStation(download))
                 {
-                    await AddToCache(download, downloadElement).ConfigureAwait(false);
+                    Task adding = AddToCache(download, downloadElement);
+                    lock (_addingToCache)
+                    {
+                        _addingToCache.RemoveAll(t => t.IsCompleted);
+                        _addingToCache.Add(adding);
+                    }
+
+                    await adding.ConfigureAwait(false);
                 }
 
                 _musicClientAnalytics.LogDownloadComplete(download, downloadElement);
@@ -1020,6 +1030,17 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
                     }
                     else
                     {
+                        // The element handlers have returned before this is raised, having listed
+                        // their cache writes; these are waited for, so a complete offline list is in
+                        // the cache when it shows complete.
+                        Task[] adding;
+                        lock (_addingToCache)
+                        {
+                            adding = _addingToCache.ToArray();
+                        }
+
+                        Task.WaitAll(adding);
+
                         // Yay!
                         download.SetDownloadState(DownloadState.Complete);
                         OnPipelineComplete(download);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Nokia.Utilities.Phone.Application;
 
 namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
@@ -23,6 +24,11 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// Download queue
         /// </summary>
         private readonly List<IChangeDownload> _queue;
+
+        /// <summary>
+        /// Done when the element handlers raised so far have returned; ProcessComplete waits for it.
+        /// </summary>
+        private Task _elementsProcessed = Task.CompletedTask;
 
         /// <summary>
         /// Set once by Shutdown; after that ProcessNext refuses every download. It is read and
@@ -187,8 +193,9 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
             if (this.ProcessComplete != null)
             {
                 // The event is raised on the thread pool after the lock is released, so handlers
-                // never run while the lock is held.
-                this.Dispatcher.ThreadPoolDispatch(() => this.ProcessComplete(download));
+                // never run while the lock is held, and once the handlers of the elements
+                // processed before have returned, so a download is not completed ahead of them.
+                this._elementsProcessed.ContinueWith(t => this.Dispatcher.ThreadPoolDispatch(() => this.ProcessComplete(download)), System.Threading.CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default);
             }
         }
 
@@ -244,7 +251,23 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         {
             if (this.ProcessElementComplete != null)
             {
-                this.Dispatcher.ThreadPoolDispatch(() => this.ProcessElementComplete(download, downloadElement));
+                var processed = new TaskCompletionSource<bool>();
+                this.Dispatcher.ThreadPoolDispatch(() =>
+                {
+                    try
+                    {
+                        this.ProcessElementComplete(download, downloadElement);
+                    }
+                    finally
+                    {
+                        processed.SetResult(true);
+                    }
+                });
+
+                lock (this._queuePadlock)
+                {
+                    this._elementsProcessed = this._elementsProcessed.IsCompleted ? processed.Task : Task.WhenAll(this._elementsProcessed, processed.Task);
+                }
             }
         }
     }

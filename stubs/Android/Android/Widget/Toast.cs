@@ -18,17 +18,27 @@ namespace Android.Widget
 
         public static Toast MakeText(Context context, string text, ToastLength duration)
         {
-            return new Toast(context) { _text = text, Duration = duration };
+            return new Toast(context) { _text = text, Duration = duration, View = MessageView(context, text) };
+        }
+
+        /// <summary>As Android's toast: its view holds the text in a TextView with the id android:id/message.</summary>
+        private static View MessageView(Context context, string text)
+        {
+            var frame = new LinearLayout(context);
+            var message = new TextView(context) { Id = global::Android.Resource.Id.Message, Text = text };
+            frame.AddView(message);
+            return frame;
         }
 
         public static Toast MakeText(Context context, int resId, ToastLength duration)
         {
-            return new Toast(context) { _text = context.GetString(resId), Duration = duration };
+            var text = context.GetString(resId);
+            return new Toast(context) { _text = text, Duration = duration, View = MessageView(context, text) };
         }
 
         public static Toast MakeText(Context context, Java.Lang.ICharSequence text, ToastLength duration)
         {
-            return new Toast(context) { _text = text?.ToString(), Duration = duration };
+            return new Toast(context) { _text = text?.ToString(), Duration = duration, View = MessageView(context, text?.ToString()) };
         }
 
         public void SetText(string text)

@@ -106,8 +106,9 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             Serialiser.WriteJToken(CreateStationPath(radioStation), radioStation.ToJToken(false));
 
 			// The new entry is placed at the top of the list on the UI thread, as the list is
-			// shown on screen.
-			this._applicationDispatcher.UiDispatch(() =>
+			// shown on screen, and is awaited: the tracks fetched next are kept only for a
+			// station in the list.
+			await this._applicationDispatcher.UiDispatchAsync(async () =>
 			{
 				var viewEntry = new RadioOfflineViewModelEntry(this._applicationDispatcher, radioStation, this, true) { LastRefreshed = DateTime.UtcNow };
 				this.OfflineStations.Insert(0, viewEntry);
