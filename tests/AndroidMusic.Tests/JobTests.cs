@@ -14,9 +14,9 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(
-                    "tap DialogButton1\nuntil 30 webView: web page http\nshow\n" +
+                    "until 60 DialogButton1: Cue the music button\ntap DialogButton1\nuntil 30 webView: web page http\nshow\n" +
                     "submit webView username=listener@example.org&password=wrong\nuntil 30 Wrong username or password\nshow\n" +
-                    "submit webView username=listener@example.org&password=open-sesame\nwait 5\nrequests");
+                    "submit webView username=listener@example.org&password=open-sesame\nuntil 60 player_song_name: Dusk Road\nrequests");
 
                 string signInPage = LauncherRun.After(output, "submit webView username=listener@example.org&password=wrong");
                 Assert.Contains("activity: AuthenticationView", signInPage);
@@ -55,7 +55,7 @@ namespace AndroidMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.SignInAndPlay + "tap playerPause\nwait 2\nshow\nnotifications");
+                string output = run.Run(LauncherRun.SignInAndPlay + "tap playerPause\nuntil 60 playerPlay\nshow\nnotifications");
 
                 Assert.Contains("playerPlay", LauncherRun.LastShow(output));
                 Assert.Contains("{dislike, play, next, like}", LauncherRun.After(output, "notifications"));
@@ -68,7 +68,7 @@ namespace AndroidMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.SignInAndPlay + "media playpause\nwait 2\nnotifications");
+                string output = run.Run(LauncherRun.SignInAndPlay + "media playpause\nuntil 60 playerPlay\nnotifications");
 
                 Assert.Contains("{dislike, play, next, like}", LauncherRun.After(output, "notifications"));
             }
@@ -80,7 +80,9 @@ namespace AndroidMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string skips = string.Concat(System.Linq.Enumerable.Repeat("tap playerSkipforward\nwait 1\n", 6));
+                string skips = string.Concat(System.Linq.Enumerable.Select(new[] { "Midnight Sun", "Tidal Glow", "Paper Heart", "Sauna Song", "Last Light", "Ice Roads" },
+                    song => "tap playerSkipforward\nuntil 60 player_song_name: " + song + "\n"));
+                // The seventh skip is refused and nothing changes, so a fixed wait gives it time to (wrongly) happen.
                 string output = run.Run(LauncherRun.SignInAndPlay + "show\n" + skips + "show\ntap playerSkipforward\nwait 1\nshow\nnotifications");
 
                 string afterSix = LauncherRun.LastShow(output);
@@ -98,7 +100,7 @@ namespace AndroidMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.SignInAndPlay + "open garvato://show/main/\nwait 4\nshow");
+                string output = run.Run(LauncherRun.SignInAndPlay + "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nshow");
 
                 string show = LauncherRun.LastShow(output);
                 Assert.Contains("activity: MainContainerView", show);
@@ -116,10 +118,10 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(
-                    "wait 2\nshow\nsubmit webView username=listener@example.org&password=open-sesame\nwait 5\nshow",
+                    "until 60 webView: web page http\nshow\nsubmit webView username=listener@example.org&password=open-sesame\nuntil 60 player_mix_name: Farewell Mix\nshow",
                     "garvato://play/mix/104358835");
 
-                Assert.Contains("activity: AuthenticationView", LauncherRun.After(output, "wait 2"));
+                Assert.Contains("activity: AuthenticationView", LauncherRun.After(output, "until 60 webView"));
                 string show = LauncherRun.LastShow(output);
                 Assert.Contains("activity: PlayerView", show);
                 Assert.Contains("player_mix_name: Farewell Mix", show);
@@ -132,7 +134,8 @@ namespace AndroidMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.SignInAndPlay + "tap playerPause\nwait 1\nrequests\nopen garvato://play/mix/999\nwait 4\nrequests\nnotifications");
+                // The refused mix shows nothing the script could wait for (the app only logs an error): a fixed wait.
+                string output = run.Run(LauncherRun.SignInAndPlay + "tap playerPause\nuntil 60 playerPlay\nrequests\nopen garvato://play/mix/999\nwait 4\nrequests\nnotifications");
 
                 // The session for the unknown mix is refused by the service.
                 string requests = LauncherRun.After(output, "requests");
@@ -147,8 +150,8 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(LauncherRun.SignInAndPlay +
-                    "open garvato://show/main/\nwait 3\nup\npick NavigationList 1\nwait 3\nshow\n" +
-                    "pick genreList 0\nwait 3\nshow\npick MixesList 1\nwait 4\nshow");
+                    "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nup\npick NavigationList 1\nuntil 60 [1] Moods | 2\nshow\n" +
+                    "pick genreList 0\nuntil 60 [2] Electro Pop | Take offline\nshow\npick MixesList 1\nuntil 60 player_artist_name: Blue Harbour Quartet\nshow");
 
                 string genres = LauncherRun.After(output, "pick NavigationList 1");
                 Assert.Contains("[0] Genres | 3", genres);

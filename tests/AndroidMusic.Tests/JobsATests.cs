@@ -8,7 +8,7 @@ namespace AndroidMusic.Tests
     public class JobsATests
     {
         /// <summary>Opened with a link to the main page: sign in on the web page, then the main shell.</summary>
-        private const string SignInToMain = "wait 2\nsubmit webView username=listener@example.org&password=open-sesame\nwait 4\n";
+        private const string SignInToMain = "until 60 webView: web page http\nsubmit webView username=listener@example.org&password=open-sesame\nuntil 60 [5] Farewell Mix | Farewell Mix\n";
 
         private const string MainLink = "garvato://show/main/";
 
@@ -19,10 +19,10 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInToMain +
-                    "up\npick NavigationList 3\nwait 2\ntap createMixButton\nwait 2\n" +
-                    "type artistSearchBox Mira\nwait 2\npick artistSuggestionsList 0\nwait 1\n" +
-                    "tap addArtistButton\ntype artistSearchBox Lanterns\nwait 2\npick artistSuggestionsList 0\nwait 1\nshow\n" +
-                    "tap playMixButton\nwait 4\nshow\nrequests", MainLink);
+                    "up\npick NavigationList 3\nuntil 60 createMixButton\ntap createMixButton\nuntil 60 activity: CreateAMixView\n" +
+                    "type artistSearchBox Mira\nuntil 60 [0] Mira Sol\npick artistSuggestionsList 0\nuntil 60 mixName: Mira Sol\n" +
+                    "tap addArtistButton\ntype artistSearchBox Lanterns\nuntil 60 [0] The Paper Lanterns\npick artistSuggestionsList 0\nuntil 60 mixName: Mira Sol & The Paper Lanterns\nshow\n" +
+                    "tap playMixButton\nuntil 60 player_mix_name: Mira Sol & The Paper Lanterns\nshow\nrequests", MainLink);
 
                 string seeds = LauncherRun.After(output, "pick artistSuggestionsList 0");
                 Assert.Contains("mixName: Mira Sol & The Paper Lanterns", seeds);
@@ -43,9 +43,9 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInToMain +
-                    "up\npick NavigationList 1\nwait 2\npick genreList 0\nwait 2\ntap expanded_menu_first\nwait 5\ntap DialogButton1\n" +
-                    "notifications\nrequests\nback\nwait 1\nup\npick NavigationList 4\nwait 2\nshow\n" +
-                    "net none\npick OfflineMixes 0\nwait 3\nshow", MainLink);
+                    "up\npick NavigationList 1\nuntil 60 [1] Moods | 2\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\ntap expanded_menu_first\nuntil 60 Ready to play offline\ntap DialogButton1\n" +
+                    "notifications\nrequests\nback\nuntil 60 [1] Moods | 2\nup\npick NavigationList 4\nuntil 60 [0] Guitar Anthems | Complete\nshow\n" +
+                    "net none\npick OfflineMixes 0\nuntil 60 player_mix_name: Guitar Anthems\nshow", MainLink);
 
                 Assert.Contains("[notification 1] Guitar Anthems — Ready to play offline", LauncherRun.After(output, "notifications"));
                 string requests = LauncherRun.After(output, "requests");
@@ -68,10 +68,11 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInToMain +
-                    "pick rvDataList 0\nwait 3\nshow\npick genreSelectionList 0\ntap genreSelectionNextButton\nwait 3\nshow\n" +
-                    "type artistSelectionSearchBox Mira\nwait 2\npick artistSelectionSuggestions 0\nwait 2\n" +
-                    "tap artistSelectionDoneButton\nwait 3\nshow\nrequests\n" +
-                    "tap artistSelectionContinueButton\nwait 2\npick rvDataList 0\nwait 3\nshow", MainLink);
+                    "pick rvDataList 0\nuntil 60 genreSelectionNextButton: Continue (disabled)\nshow\npick genreSelectionList 0\ntap genreSelectionNextButton\nuntil 60 [1] [ ] The Paper Lanterns\nshow\n" +
+                    "type artistSelectionSearchBox Mira\nuntil 60 [0] Mira Sol\npick artistSelectionSuggestions 0\nuntil 60 [0] [x] Mira Sol\n" +
+                    // The genre and artist saves show nothing when they are done: a fixed wait before the requests are read.
+                    "tap artistSelectionDoneButton\nuntil 60 artistSelectionContinueButton: Continue\nwait 3\nshow\nrequests\n" +
+                    "tap artistSelectionContinueButton\nuntil 60 [5] Farewell Mix | Farewell Mix\npick rvDataList 0\nuntil 60 player_mix_name: Play me\nshow", MainLink);
 
                 int tile = output.IndexOf("> pick rvDataList 0", System.StringComparison.Ordinal);
                 string genres = output.Substring(tile, output.IndexOf("> pick genreSelectionList", System.StringComparison.Ordinal) - tile);
@@ -99,10 +100,11 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInToMain +
-                    "up\npick NavigationList 1\nwait 2\npick genreList 0\nwait 2\nmenu 0\nwait 2\n" +
-                    "type searchView Zzyzx\nenter searchView\nwait 2\nshow\n" +
-                    "menu 0\ntype searchView Lanterns\nenter searchView\nwait 3\nshow\n" +
-                    "pick artists_list_search 0\nwait 3\nshow\npick artist_details_albums 0\nwait 3\nshow", MainLink);
+                    "up\npick NavigationList 1\nuntil 60 [1] Moods | 2\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\nmenu 0\nuntil 60 [0] Search (open)\n" +
+                    "type searchView Zzyzx\nenter searchView\nuntil 60 no_search_results: Search results no results\nuntil 60 track_count_button: Tracks (0)\nshow\n" +
+                    "menu 0\ntype searchView Lanterns\nenter searchView\nuntil 60 track_count_button: Tracks (6)\nuntil 60 [0] The Paper Lanterns\nshow\n" +
+                    "pick artists_list_search 0\nuntil 60 artist_details_biography: A four-piece\nuntil 60 [0] Northern Static\nshow\n" +
+                    "pick artist_details_albums 0\nuntil 60 album_detail: Rock, 2014, 2 tracks\nuntil 60 [1] Canal Street Lights\nshow", MainLink);
 
                 string nothing = LauncherRun.After(output, "type searchView Zzyzx");
                 nothing = nothing.Substring(0, nothing.IndexOf("> menu 0", System.StringComparison.Ordinal));

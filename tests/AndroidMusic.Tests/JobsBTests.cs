@@ -7,7 +7,7 @@ namespace AndroidMusic.Tests
     /// </summary>
     public class JobsBTests
     {
-        private const string SignInShort = "tap DialogButton1\nwait 2\nsubmit webView username=listener@example.org&password=open-sesame\nwait 3\n";
+        private const string SignInShort = LauncherRun.SignIn;
 
         // Jobs 15 and 16: the account page lists the service's offer with its free trial; the trial is
         // refused (402); "Buy" opens the package picker; a package is paid by operator billing on
@@ -18,9 +18,11 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInShort +
-                    "open garvato://show/account/\nwait 2\nshow\ntap AcquireFreeTrialTextView\nwait 1\n" +
-                    "tap AcquireSubscriptionTextView\nwait 2\nshow\ntap £49.99 for 1 year\nwait 2\nshow\n" +
-                    "submit OperatorBillingWebView msisdn=07700900123\nwait 2\nback\nshow\nrequests");
+                    "open garvato://show/account/\nuntil 60 Try 1 month free | Buy\nshow\n" +
+                    // The free-trial tap shows nothing of its own: a fixed wait lets it end.
+                    "tap AcquireFreeTrialTextView\nwait 1\n" +
+                    "tap AcquireSubscriptionTextView\nuntil 60 [1] £49.99 for 1 year\nshow\ntap £49.99 for 1 year\nuntil 60 Pay for o800-P1Y with your phone bill.\nshow\n" +
+                    "submit OperatorBillingWebView msisdn=07700900123\nuntil 60 status=insufficientbalance\nback\nuntil 60 DialogTitle: Purchase failed\nshow\nrequests");
 
                 Assert.Contains("[1] Premium | Subscription:  | Try 1 month free | Buy", LauncherRun.After(output, "open garvato://show/account/"));
                 string packages = LauncherRun.After(output, "tap AcquireSubscriptionTextView");
@@ -45,9 +47,10 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInShort +
-                    "open garvato://show/main/\nwait 2\nup\ntap NavigationDrawerSettingsButton\nwait 1\nshow\n" +
-                    "pick SettingsList 1\nwait 1\ntap switchCellular\nback\npick SettingsList 2\nwait 1\ntap Deutsch\nback\nwait 2\nshow\nrequests\n" +
-                    "pick SettingsList 5\nwait 1\ntap aboutLicensesTextView\nwait 1\nshow");
+                    "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nup\ntap NavigationDrawerSettingsButton\nuntil 60 [1] Audio quality | Wi-Fi: high, mobile data: standard\nshow\n" +
+                    // The languages are sent when the page is left, which shows nothing: a fixed wait before the requests are read.
+                    "pick SettingsList 1\nuntil 60 switchCellular: [ ]\ntap switchCellular\nback\npick SettingsList 2\nuntil 60 [1] [ ] Deutsch\ntap Deutsch\nback\nwait 2\nshow\nrequests\n" +
+                    "pick SettingsList 5\nuntil 60 aboutLicensesTextView\ntap aboutLicensesTextView\nuntil 60 activity: OpenSourceView\nshow");
 
                 Assert.Contains("[1] Audio quality | Wi-Fi: high, mobile data: standard", LauncherRun.After(output, "tap NavigationDrawerSettingsButton"));
                 string settings = LauncherRun.After(output, "tap Deutsch");
@@ -67,9 +70,11 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(
-                    "wait 2\npush title=Lost;body=Nowhere;action=garvato://nothing/here\nwait 2\nnotifications\n" +
-                    "push title=New mixes;body=Fresh mixes for you;action=garvato://show/main/\nwait 2\nnotifications\n" +
-                    "notification 2131493085\nwait 2\nshow\nrequests");
+                    "until 60 DialogButton1: Cue the music button\n" +
+                    // The first push must show nothing: a fixed wait gives it time to (wrongly) show.
+                    "push title=Lost;body=Nowhere;action=garvato://nothing/here\nwait 2\nnotifications\n" +
+                    "push title=New mixes;body=Fresh mixes for you;action=garvato://show/main/\nuntil 60 Fresh mixes for you\nnotifications\n" +
+                    "notification 2131493085\nuntil 60 activity: AuthenticationView\nshow\nrequests");
 
                 Assert.DoesNotContain("Lost", output.Substring(output.IndexOf("> notifications")));
                 Assert.Contains("[notification 2131493085] New mixes — Fresh mixes for you", LauncherRun.After(output, "notifications"));
@@ -87,8 +92,8 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInShort +
-                    "open garvato://show/main/\nwait 1\nup\npick NavigationList 1\nwait 1\npick genreList 1\nwait 1\n" +
-                    "pick MixesList 0\nwait 1\nnotifications\nwait 5\nshow\nrequests");
+                    "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nup\npick NavigationList 1\nuntil 60 [1] Moods | 2\npick genreList 1\nuntil 60 [0] Sunday Morning | Take offline\n" +
+                    "pick MixesList 0\nuntil 60 Sunday Morning {pause}\nnotifications\nuntil 60 player_song_name: The Ferryman\nshow\nrequests");
 
                 Assert.Contains("Sunday Morning —  - Sunday Morning {pause}", LauncherRun.After(output, "notifications"));
                 Assert.Contains("player_song_name: The Ferryman", LauncherRun.LastShow(output));
@@ -107,8 +112,9 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInShort +
-                    "open garvato://show/main/\nwait 1\nup\npick NavigationList 1\nwait 1\npick genreList 0\nwait 1\n" +
-                    "tap expanded_menu_first\nuntil 20 \"Mix taken offline\"\nwait 6\nrequests");
+                    "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nup\npick NavigationList 1\nuntil 60 [1] Moods | 2\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\n" +
+                    // The batched history upload shows nothing: a fixed wait before the requests are read.
+                    "tap expanded_menu_first\nuntil 60 \"Mix taken offline\"\nwait 6\nrequests");
 
                 Assert.Contains("POST /2.x/users/6f1c1b2e-4f7d-4d52-9a3c-2b7e5c1d0a11/history/?token=local&lang=en -> 202", LauncherRun.After(output, "requests"));
             }
@@ -121,7 +127,7 @@ namespace AndroidMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run("wait 1\nsuggest pap\nsuggest zzzz");
+                string output = run.Run("until 60 DialogButton1: Cue the music button\nsuggest pap\nsuggest zzzz");
 
                 string suggestions = LauncherRun.After(output, "suggest pap");
                 Assert.Contains("[0] The Paper Lanterns -> a100/The Paper Lanterns", suggestions);

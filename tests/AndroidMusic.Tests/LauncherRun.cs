@@ -15,9 +15,11 @@ namespace AndroidMusic.Tests
         /// in on the web page and the farewell mix starts playing (the page's dialog comes back over
         /// the player, as the app shows it on every return to that page).
         /// </summary>
-        public const string SignIn = "tap DialogButton1\nwait 3\nsubmit webView username=listener@example.org&password=open-sesame\nwait 5\n";
+        public const string SignIn = "until 60 DialogButton1: Cue the music button\ntap DialogButton1\nuntil 60 webView: web page http\n" +
+            "submit webView username=listener@example.org&password=open-sesame\nuntil 60 player_song_name: Dusk Road\nuntil 60 DialogButton1: Cue the music button\n";
 
         /// <summary>Sign in, then close the farewell dialog that came back over the player (it plays the mix again).</summary>
+        /// The replay after the tap shows nothing new (same track, page and notification as before it), so a fixed wait lets it end.
         public const string SignInAndPlay = SignIn + "tap DialogButton1\nwait 4\n";
 
         private readonly string folder;
@@ -54,7 +56,7 @@ namespace AndroidMusic.Tests
                 if (!process.WaitForExit(180000))
                 {
                     process.Kill(true);
-                    throw new TimeoutException("launcher did not end: " + output.Result);
+                    throw new TimeoutException("launcher did not end: " + output.Result + "\nstandard error: " + error.Result);
                 }
 
                 ErrorOutput = error.Result;

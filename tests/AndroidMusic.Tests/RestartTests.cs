@@ -13,7 +13,7 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 run.Run(LauncherRun.SignIn);
-                string output = run.Run("tap DialogButton1\nwait 4\nshow\nrequests");
+                string output = run.Run("until 60 DialogButton1: Cue the music button\ntap DialogButton1\nuntil 60 player_song_name: Dusk Road\nshow\nrequests");
 
                 Assert.Contains("player_song_name: Dusk Road", LauncherRun.LastShow(output));
                 Assert.DoesNotContain("/authorize", LauncherRun.After(output, "requests"));

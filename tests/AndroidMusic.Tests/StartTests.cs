@@ -12,7 +12,7 @@ namespace AndroidMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string show = LauncherRun.LastShow(run.Run("show\nrequests"));
+                string show = LauncherRun.LastShow(run.Run("until 60 DialogButton1: Cue the music button\nshow\nrequests"));
 
                 // The app's start-up page after its configuration loads: the last-mix page with
                 // the farewell dialog and its one button.

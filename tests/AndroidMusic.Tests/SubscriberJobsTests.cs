@@ -17,7 +17,7 @@ namespace AndroidMusic.Tests
     {
         private const string Listener = "listener@example.org";
 
-        private const string SignInToMain = "wait 2\nsubmit webView username=" + Listener + "&password=open-sesame\nuntil 15 rvDataList\n";
+        private const string SignInToMain = "until 60 webView: web page http\nsubmit webView username=" + Listener + "&password=open-sesame\nuntil 15 rvDataList\n";
 
         private const string SearchLanternsTracks =
             "up\npick NavigationList 1\nuntil 10 genreList\npick genreList 0\nwait 2\nmenu 0\ntype searchView Lanterns\nenter searchView\n" +

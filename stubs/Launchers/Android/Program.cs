@@ -25,12 +25,28 @@ namespace StandIn.AndroidLauncher
                 else rest.Add(args[i]);
             }
 
-            using (var app = AndroidApp.Start(Console.Out, data, open))
+            using (var app = AndroidApp.Start(new CurrentOut(), data, open))
             {
                 bool echo;
                 var input = CommandLoop.OpenInput(rest.ToArray(), out echo);
                 return CommandLoop.Run(app.Commands, input, Console.Out, echo);
             }
+        }
+
+        /// <summary>
+        /// The host's lines ("[notification ...]") go to Console.Out as it is when they are written, so the command loop's
+        /// recorder (installed when the loop begins) sees them and `until` can wait for them. The loop's own echo goes to the
+        /// writer given to CommandLoop.Run (the original Console.Out) and is not recorded.
+        /// </summary>
+        private sealed class CurrentOut : TextWriter
+        {
+            public override System.Text.Encoding Encoding => Console.Out.Encoding;
+
+            public override void Write(char value) => Console.Out.Write(value);
+
+            public override void Write(string value) => Console.Out.Write(value);
+
+            public override void WriteLine(string value) => Console.Out.WriteLine(value);
         }
     }
 }
