@@ -101,20 +101,6 @@ namespace TabletMusic.Tests
             try { Directory.Delete(folder, true); } catch (IOException) { } catch (UnauthorizedAccessException) { }
         }
 
-        private static string LauncherPath()
-        {
-            string here = AppContext.BaseDirectory;
-            string configuration = new DirectoryInfo(here).Parent.Name;
-            var dir = new DirectoryInfo(here);
-            while (dir != null && !File.Exists(Path.Combine(dir.FullName, "All.sln")))
-            {
-                dir = dir.Parent;
-            }
-
-            if (dir == null) throw new InvalidOperationException("repository root not found from " + here);
-            string path = Path.Combine(dir.FullName, "stubs", "Launchers", "TabletMusic", "bin", configuration, "net10.0", "TabletMusic.Launcher.dll");
-            if (!File.Exists(path)) throw new FileNotFoundException("launcher not built", path);
-            return path;
-        }
+        private static string LauncherPath() => global::Tests.Shared.LauncherFiles.Find("TabletMusic");
     }
 }
