@@ -40,6 +40,23 @@ namespace Accessories.Tests
         }
 
         [Fact]
+        public void AnAccessoryPairedInOneRunIsPairedInTheNext()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.MainPage();
+                run.Do("tap Portable Speaker");
+                run.ShowUntil("ConnectHeader: \"Pair with Portable Speaker\"");
+                run.Do("type PinEntryTextBox 0000\ntap OkButton");
+                run.ShowPage("DeviceDetailsPage");
+                run.Quit();
+                run.Do("pick MainPagePivot 0");
+                run.Until(o => LauncherRun.MyDevices(o).Contains("Portable Speaker"));
+                Assert.Single(run.Received, l => l.StartsWith("accept-pairing "));
+            }
+        }
+
+        [Fact]
         public void PairingWithAWrongPinLeavesTheAccessoryUnpaired()
         {
             using (var run = new LauncherRun())

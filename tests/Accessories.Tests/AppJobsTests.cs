@@ -12,6 +12,7 @@ namespace Accessories.Tests
         internal const string Plate = "00:1A:7D:DA:71:20";
         private const string Headset = "00:1A:7D:DA:71:13";
         internal const string LightIntensity = "99003303-0000-1000-8000-0002ee000001";
+        private const string BatteryLow = "99003304-0000-1000-8000-0002ee000001";
 
         /// <summary>Opens the charging plate's page from the main page; the page writes the user's light level to the plate.</summary>
         internal static void OpenPlate(LauncherRun run)
@@ -62,6 +63,39 @@ namespace Accessories.Tests
                 run.ShowUntil("0: button \"Pin\" (disabled)");
                 run.Do("menu 2\ntype DeviceNameTextBox Desk Headset\nmenu 0");
                 run.WaitUntil(() => run.Output.Contains("[tile] updated /Pages/PeltoriSettingsView.xaml?address=" + Headset + " Title=Desk Headset Count=80"));
+            }
+        }
+
+        [Fact]
+        public void APinnedTileIsFoundInTheNextRunAndRemovingTheAccessoryDeletesIt()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.OpenHeadset();
+                run.Do("menu 0");
+                run.WaitUntil(() => run.Output.Contains("[tile] created /Pages/PeltoriSettingsView.xaml?address=" + Headset));
+                run.Quit();
+                run.Do("pick MainPagePivot 0");
+                run.Until(o => LauncherRun.MyDevices(o).Contains("Stereo Headset"));
+                run.Do("tap Stereo Headset");
+                run.ShowUntil("0: button \"Pin\" (disabled)");
+                run.Do("menu 4");
+                run.WaitUntil(() => run.Output.Contains("[tile] deleted /Pages/PeltoriSettingsView.xaml?address=" + Headset));
+            }
+        }
+
+        [Fact]
+        public void ThePlatesLowBatteryIndicationFollowsThePhonesBatteryWhileItsBatteryNotificationIsOn()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.Environment["WP_POWER_SOURCE"] = "battery";
+                run.Environment["WINRT_BATTERY_PERCENT"] = "25";
+                OpenPlate(run);
+                run.ReceivedUntil(l => l == "gatt-write " + Plate + " " + BatteryLow + " 01");
+                run.Do("tap BatteryNotificationToggle");
+                run.ReceivedUntil(l => l == "gatt-write " + Plate + " " + BatteryLow + " 00");
+                Assert.Contains("registry " + Plate + " IsPhoneBatteryListener=0", run.Received);
             }
         }
 
@@ -123,6 +157,19 @@ namespace Accessories.Tests
                 int before = run.Received.Count;
                 run.Do("task AppUpdateTask\nwait 0.5");
                 Assert.DoesNotContain(run.Received.Skip(before), l => l == "service unload");
+            }
+        }
+
+        [Fact]
+        public void AboutShowsTheServiceVersionTheUpdateTaskInstalled()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.Do("task AppUpdateTask");
+                run.ReceivedUntil(l => l == "service load");
+                run.MainPage();
+                run.Do("menu 2");
+                run.ShowUntil("TextBlock ServiceVersion: \"Service 1.1.0.0\"");
             }
         }
     }

@@ -76,6 +76,7 @@ namespace Nokia.DeviceHub.AppBLEDevices
                 if (SetProperty(ref isBatteryNotificationStatusEnabled, value))
                 {
                     Write(ExtendedDeviceProperties.IsPhoneBatteryListenerKey, value);
+                    UpdateBatteryLowIndication();
                 }
             }
         }
@@ -147,6 +148,7 @@ namespace Nokia.DeviceHub.AppBLEDevices
             string appList;
             props.TryGetValue(ExtendedDeviceProperties.NotificationsAppsKey, out appList);
             apps = Nokia.DeviceHub.WirelessChargingPlate.Models.NotificationApps.Parse(appList);
+            UpdateBatteryLowIndication();
             await bleDevice.RegisterForPropertyChanged(ExtendedGattServiceUuids.MyrskyService, ExtendedGattCharacteristicUuids.MyrskyLightIntensity, "DeviceNotificationIndicatorLevel");
             SetProperty(ref isInitialized, true, "IsInitialized");
             NotifyPropertyChanged("NotificationIndicatorLevel");
@@ -221,6 +223,16 @@ namespace Nokia.DeviceHub.AppBLEDevices
             bool dark = isNightModeEnabled && nightMode.IsInNightMode;
             byte level = dark ? (byte)0 : (byte)notificationIndicatorLevel;
             await bleDevice.WriteByteAsync(level, ExtendedGattServiceUuids.MyrskyService, ExtendedGattCharacteristicUuids.MyrskyLightIntensity);
+        }
+
+        /// <summary>
+        /// While the battery notification is on, the plate shows the low battery indication when the phone runs on its
+        /// battery and its charge is at or below ExtendedDeviceProperties.BatteryLowLevel or battery saver is on.
+        /// </summary>
+        private void UpdateBatteryLowIndication()
+        {
+            IsBatteryLowActive = isBatteryNotificationStatusEnabled && !phonePower.IsOnExternalPower
+                && (phonePower.BatteryLevel <= ExtendedDeviceProperties.BatteryLowLevel || phonePower.IsBatterySaverActive);
         }
 
         private void WriteIndication(Guid characteristic, bool on)

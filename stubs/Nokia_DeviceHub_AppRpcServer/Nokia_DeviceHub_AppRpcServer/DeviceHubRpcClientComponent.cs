@@ -1,5 +1,6 @@
 // Stand-in for the native RPC client of the accessories service: carries out pairing, connecting and radio
 // requests on the simulated accessories (stubs/Accessories) and reports back through the registered callback.
+using System.Linq;
 using System.Threading.Tasks;
 using Stubs.Accessories;
 
@@ -121,9 +122,27 @@ namespace Nokia_DeviceHub_AppRpcServer
             return Ok;
         }
 
+        /// <summary>
+        /// The version of the installed service: service.version in the service folder the updater installs to
+        /// (DEVICEHUB_SERVICE_DIR, default DeviceHubService under the temporary folder); until the app installs one,
+        /// the service the phone came with, 1.0.
+        /// </summary>
         public string GetServiceVersion()
         {
-            return "1.0";
+            string folder = System.Environment.GetEnvironmentVariable("DEVICEHUB_SERVICE_DIR");
+            if (string.IsNullOrEmpty(folder))
+            {
+                folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "DeviceHubService");
+            }
+            string file = System.IO.Path.Combine(folder, "service.version");
+            try
+            {
+                return System.IO.File.Exists(file) ? System.IO.File.ReadLines(file).FirstOrDefault()?.Trim() ?? string.Empty : "1.0";
+            }
+            catch (System.IO.IOException)
+            {
+                return string.Empty;
+            }
         }
 
         public int LaunchUri(string uri)

@@ -1,6 +1,8 @@
 // Stand-in for the accessories around the phone and the phone's Bluetooth radio: the simulated devices of
 // accessories.json (or the file DEVICEHUB_ACCESSORIES names), with a log of what the devices received
-// (kept in Received and, where DEVICEHUB_ACCESSORIES_LOG names a file, appended there).
+// (kept in Received and, where DEVICEHUB_ACCESSORIES_LOG names a file, appended there). Their state (pairing,
+// connection, registry values, GATT values) is kept with the phone's data, <local app data>/StandIn.Accessories/<file
+// name>, as the phone keeps it; a fresh data folder starts from the file.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,6 +18,7 @@ namespace Stubs.Accessories
         private static readonly List<string> received = new List<string>();
         private static readonly Dictionary<string, string> values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         private static bool radioOn = true;
+        private static string statePath;
 
         /// <summary>Raised when an accessory's pairing or connection changes (the accessory, as it is now).</summary>
         public static event Action<SimulatedAccessory> AccessoryChanged;
@@ -61,11 +64,17 @@ namespace Stubs.Accessories
                 path = Path.Combine(AppContext.BaseDirectory, "accessories.json");
             }
             var list = new List<SimulatedAccessory>();
+            var state = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "StandIn.Accessories", Path.GetFileName(path));
+            if (File.Exists(state)) path = state;
             if (File.Exists(path))
             {
                 list = JsonSerializer.Deserialize<List<SimulatedAccessory>>(File.ReadAllText(path), new JsonSerializerOptions { PropertyNameCaseInsensitive = true, ReadCommentHandling = JsonCommentHandling.Skip }) ?? list;
             }
-            lock (Sync) accessories = list;
+            lock (Sync)
+            {
+                accessories = list;
+                statePath = state;
+            }
         }
 
         /// <summary>Replaces the devices (a test's own set).</summary>
@@ -74,6 +83,7 @@ namespace Stubs.Accessories
             lock (Sync)
             {
                 accessories = devices.ToList();
+                statePath = null;
                 received.Clear();
                 values.Clear();
                 radioOn = true;
@@ -100,6 +110,7 @@ namespace Stubs.Accessories
         public static void Changed(SimulatedAccessory accessory)
         {
             values["LastUpdatedFlag"] = DateTime.UtcNow.Ticks.ToString();
+            Save();
             AccessoryChanged?.Invoke(accessory);
         }
 
@@ -121,6 +132,23 @@ namespace Stubs.Accessories
             if (!string.IsNullOrEmpty(log))
             {
                 try { lock (Sync) File.AppendAllText(log, line + Environment.NewLine); } catch (IOException) { }
+            }
+            Save();
+        }
+
+        /// <summary>Keeps the devices' state in the phone's data (each change is recorded or announced after it is made).</summary>
+        private static void Save()
+        {
+            lock (Sync)
+            {
+                if (statePath == null) return;
+                try
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(statePath));
+                    File.WriteAllText(statePath, JsonSerializer.Serialize(accessories, new JsonSerializerOptions { WriteIndented = true, IgnoreReadOnlyProperties = true }));
+                }
+                catch (IOException) { }
+                catch (InvalidOperationException) { } // changed while written: the change's own record saves it again
             }
         }
     }

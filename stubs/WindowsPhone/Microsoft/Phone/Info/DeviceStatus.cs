@@ -1,5 +1,5 @@
 // Stand-in for Microsoft.Phone.Info.DeviceStatus (Windows Phone): fixed stand-in device names, memory figures
-// from this process.
+// from this process, the power source from WP_POWER_SOURCE.
 namespace Microsoft.Phone.Info
 {
     using System;
@@ -48,9 +48,10 @@ namespace Microsoft.Phone.Info
             get { return GC.GetGCMemoryInfo().TotalAvailableMemoryBytes; }
         }
 
+        /// <summary>External power unless WP_POWER_SOURCE=battery.</summary>
         public static PowerSource PowerSource
         {
-            get { return PowerSource.External; }
+            get { return string.Equals(Environment.GetEnvironmentVariable("WP_POWER_SOURCE"), "battery", StringComparison.OrdinalIgnoreCase) ? PowerSource.Battery : PowerSource.External; }
         }
 
         public static bool IsKeyboardDeployed
