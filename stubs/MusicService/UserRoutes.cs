@@ -546,7 +546,7 @@ namespace MusicService
         /// <summary>
         /// users/{id}/devices/{imei}/notification (POST, the phone's push channel as "notificationtoken"): registers the
         /// channel and, as the service does when it has news for the user, pushes a tile notification to it at once:
-        /// the count of unread inbox messages and the newest message's title.
+        /// the count of unread inbox messages and the newest message's title (a Windows channel in the Windows format).
         /// </summary>
         private ServiceResponse RegisterDevice(ServiceRequest request, UserAccount user)
         {
@@ -566,6 +566,12 @@ namespace MusicService
                 var inbox = ((JArray)this._catalogue.Data["inbox"]).Cast<JObject>().ToList();
                 int unread = user.InboxRead ? 0 : inbox.Count;
                 var newest = inbox.OrderByDescending(m => (string)m["datetime"]).FirstOrDefault();
+                if ((string)body["clienttype"] == "Windows8")
+                {
+                    PushToWindows(channel, unread, newest != null ? (string)newest["title"] : string.Empty);
+                    return ServiceResponse.Empty(HttpStatusCode.Created);
+                }
+
                 XNamespace wp = "WPNotification";
                 var tile = new System.Xml.Linq.XElement(wp + "Notification", new System.Xml.Linq.XAttribute(XNamespace.Xmlns + "wp", "WPNotification"),
                     new System.Xml.Linq.XElement(wp + "Tile",
@@ -594,6 +600,40 @@ namespace MusicService
             }
 
             return ServiceResponse.Empty(HttpStatusCode.Created);
+        }
+
+        /// <summary>
+        /// A Windows channel (device registered with "clienttype" Windows8) takes the Windows notification format: the
+        /// count of unread messages as the app tile's badge, the newest message's title as a tile text, each posted with
+        /// its X-WNS-Type.
+        /// </summary>
+        private static void PushToWindows(Uri channel, int unread, string title)
+        {
+            var badge = new XElement("badge", new XAttribute("value", unread));
+            var tile = new XElement("tile", new XElement("visual", new XElement("binding", new XAttribute("template", "TileSquareText04"),
+                new XElement("text", new XAttribute("id", 1), title))));
+            System.Threading.Tasks.Task.Run(async () =>
+            {
+                try
+                {
+                    using (var client = new System.Net.Http.HttpClient())
+                    {
+                        foreach (var push in new[] { Tuple.Create("wns/badge", badge), Tuple.Create("wns/tile", tile) })
+                        {
+                            var message = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Post, channel)
+                            {
+                                Content = new System.Net.Http.StringContent(push.Item2.ToString(), System.Text.Encoding.UTF8, "text/xml")
+                            };
+                            message.Headers.Add("X-WNS-Type", push.Item1);
+                            await client.SendAsync(message).ConfigureAwait(false);
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                    // The push service is gone: the notification is lost, as on the real service.
+                }
+            });
         }
 
         private ServiceResponse Inbox(ServiceRequest request, UserAccount user)

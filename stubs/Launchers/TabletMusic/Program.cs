@@ -9,6 +9,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using Nokia.Music.Private.Settings;
 using StandIn.WinRT;
 
@@ -56,6 +57,8 @@ namespace TabletMusic.Launcher
                 musicService.RequestAnswered += line => Console.Error.WriteLine("[music service] " + line);
                 musicService.Start(0);
                 MusicServiceEndpoint.BaseUrl = musicService.BaseAddress;
+                // The app's settings that name a page of the music service read its address from the environment.
+                Environment.SetEnvironmentVariable(MusicServiceEndpoint.BaseUrlVariable, musicService.BaseAddress.TrimEnd('/'));
                 Console.Error.WriteLine("[music service] " + musicService.BaseAddress);
             }
 
@@ -124,6 +127,12 @@ namespace TabletMusic.Launcher
             try
             {
                 var host = new WinRtHost();
+                // `back` goes back as the app's back button does: through the app's navigation service, which also
+                // drops the page parameters of the page left (the pages' own back button is not in their XAML).
+                var navigation = typeof(Nokia.Entertainment.Music.Client.App).Assembly
+                    .GetType("Nokia.Entertainment.Music.Client.DependencyInjection.Kernel_Navigation")
+                    .GetMethod("Get", BindingFlags.Static | BindingFlags.NonPublic);
+                host.GoBack = () => ((Nokia.Music.Features.Navigation.INavigation)navigation.Invoke(null, null)).NavigateBack();
                 host.Launch(() => new Nokia.Entertainment.Music.Client.App());
                 return host.RunCommands(args);
             }

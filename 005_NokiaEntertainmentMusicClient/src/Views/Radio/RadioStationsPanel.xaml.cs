@@ -30,10 +30,20 @@ namespace Nokia.Entertainment.Music.Client.Views.Radio
 
         protected override void AttachEventHandlers()
         {
+            _viewModel.ClearSelections += OnClearSelections;
         }
 
         protected override void RemoveEventHandlers()
         {
+            _viewModel.ClearSelections -= OnClearSelections;
+        }
+
+        /// <summary>
+        /// The view model has deselected its stations (after an app bar command): the list lets go of them too.
+        /// </summary>
+        private void OnClearSelections()
+        {
+            Stations.SelectedItems.Clear();
         }
 
         protected override async void LoadedControl()

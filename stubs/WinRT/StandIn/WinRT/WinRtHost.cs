@@ -55,6 +55,9 @@ namespace StandIn.WinRT
 
         public Application App { get; private set; }
 
+        /// <summary>The app's own way back (what its pages' back button calls), set by the launcher; without one the frame goes back.</summary>
+        public Action GoBack { get; set; }
+
         public bool IsRunning => _running && !_exitRequested;
 
         private static CoreDispatcher Dispatcher => Window.Current.Dispatcher;
@@ -208,7 +211,7 @@ namespace StandIn.WinRT
             TapElement(items[index], PageText.MenuText(items[index]));
         }
 
-        /// <summary>Closes the top popup, else taps the page's own back button, else goes back in the frame.</summary>
+        /// <summary>Closes the top popup, else taps the page's own back button, else goes back the app's way (GoBack) or in the frame.</summary>
         public void Back()
         {
             var dialog = global::Windows.UI.Popups.MessageDialog.Open.LastOrDefault();
@@ -238,7 +241,8 @@ namespace StandIn.WinRT
             }
             var frame = Frame ?? throw new InvalidOperationException("No frame.");
             if (!frame.CanGoBack) throw new InvalidOperationException("There is no page to go back to.");
-            frame.GoBack();
+            if (GoBack != null) GoBack();
+            else frame.GoBack();
         }
 
         /// <summary>Activates the app for a file (an existing path) or a URI of its protocol.</summary>

@@ -1,6 +1,7 @@
 // Stand-in for Windows.Networking.PushNotifications.PushNotificationChannelManager (Windows Runtime):
 // the app's push channel is a URI under the address in the WINRT_PUSH_SERVICE environment variable
-// (default http://127.0.0.1:8790/push), named after the app and this device, valid for 30 days.
+// (default: the stand-in OS's own push service, StandIn.WinRT.PushNotificationService), named after the app and
+// this device, valid for 30 days.
 using System;
 using System.Runtime.InteropServices.WindowsRuntime;
 using System.Threading.Tasks;
@@ -20,12 +21,10 @@ namespace Windows.Networking.PushNotifications
             return AsyncInfo.Run(token =>
             {
                 string service = Environment.GetEnvironmentVariable(ServiceVariable);
-                if (string.IsNullOrEmpty(service))
-                {
-                    service = "http://127.0.0.1:8790/push";
-                }
-
-                string uri = service.TrimEnd('/') + "/" + Uri.EscapeDataString(Package.Current.Id.Name) + "/" + new EasClientDeviceInformation().Id.ToString("N");
+                string device = new EasClientDeviceInformation().Id.ToString("N");
+                string uri = string.IsNullOrEmpty(service)
+                    ? StandIn.WinRT.PushNotificationService.Current.Channel(Package.Current.Id.Name, device)
+                    : service.TrimEnd('/') + "/" + Uri.EscapeDataString(Package.Current.Id.Name) + "/" + device;
                 return Task.FromResult(new PushNotificationChannel(uri, DateTimeOffset.Now.AddDays(30)));
             });
         }

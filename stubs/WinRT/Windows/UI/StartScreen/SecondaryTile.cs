@@ -97,6 +97,11 @@ namespace Windows.UI.StartScreen
                     Save(tiles);
                 }
 
+                if (removed)
+                {
+                    Console.Error.WriteLine("[start] unpinned tile " + this.TileId);
+                }
+
                 return Task.FromResult(removed);
             });
         }
