@@ -13,7 +13,8 @@ namespace TabletMusic.Tests
             {
                 string output = run.Run(LauncherRun.PassFirstUse
                     + "settings\ntap Sign in\nuntil 60 UserNameField\ntype UserNameField tester\ntype PasswordField wrong\ntap SignInButton\n"
-                    + "until 60 The username or password is incorrect.\nshow\ntype PasswordField Passw0rd!\ntap SignInButton\n" + LauncherRun.SignedIn + "settings\nshow");
+                    + "until 60 The username or password is incorrect.\nshow\ntype PasswordField Passw0rd!\ntap SignInButton\n" + LauncherRun.SignedIn
+                    + "until 60 [push] wns/tile\nsettings\nshow");
                 int second = output.LastIndexOf("> show");
                 Assert.Contains("TextBlock ErrorText: \"The username or password is incorrect.\"", output.Substring(0, second));
                 Assert.Contains("command \"Sign out\"", output.Substring(second));
@@ -21,6 +22,10 @@ namespace TabletMusic.Tests
                 Assert.Contains("[sign-in] POST /oauth2/access_token -> 200", run.ErrorOutput);
                 // The push channel is registered for the signed-in user too (notifications, job 17).
                 Assert.Matches(new Regex(@"POST /1\.x/users/a1000001/devices/[0-9a-f]+/notification\?[^ ]* -> 201"), run.ErrorOutput);
+                // The service pushes to the tablet's channel in the Windows format; the stand-in OS takes it and shows it on
+                // the tile: the inbox's newest message, its unread count as the badge.
+                Assert.Matches(new Regex(@"\[push\] wns/badge /push/\S+"), run.ErrorOutput);
+                Assert.Contains("[tile] New album", run.ErrorOutput);
             }
         }
 

@@ -85,6 +85,17 @@ namespace TabletMusic.Tests
         }
 
         [Fact]
+        public void HelpAndSupportOpensTheSupportPageOfThisMachinesSettings()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.Run(LauncherRun.PassFirstUse + "settings\ntap Settings help and support link\nuntil 60 [launcher]");
+                Assert.Matches(new Regex(@"\[launcher\] http://127\.0\.0\.1:\d+/support"), run.ErrorOutput);
+                Assert.DoesNotContain("No support page is configured", run.DebugLog);
+            }
+        }
+
+        [Fact]
         public void FeedbackSurveyWaitsForARatingThenSendsItToTheSurveyServer()
         {
             using (var run = new LauncherRun())

@@ -65,6 +65,26 @@ namespace TabletMusic.Tests
         }
 
         [Fact]
+        public void BackReturnsToEachEarlierPageWithItsOwnData()
+        {
+            using (var run = new LauncherRun())
+            {
+                // Artist, search, another artist; going back goes back the app's way, so each earlier page loads its own data again.
+                string output = run.Run(LauncherRun.PassFirstUse + "search Mira\nuntil 60 SearchState: \"ResultsFound\"\npick Results 0\nuntil 60 Singer and songwriter\n"
+                    + "search Oak\nuntil 60 [0] Old Oak Ramblers\npick Results 0\nuntil 60 Folk band with fiddles\n"
+                    + "back\nuntil 60 Search results title format: Oak\nshow\nback\nuntil 60 Singer and songwriter\nshow");
+                int second = output.LastIndexOf("> show");
+                string results = output.Substring(0, second);
+                results = results.Substring(results.LastIndexOf("> show"));
+                Assert.Contains("page: Nokia.Entertainment.Music.Client.Views.Search.SearchResultsView", results);
+                Assert.Matches(new Regex("GridView Results\\s+items: 1\\s+\\[0\\] Old Oak Ramblers"), results);
+                Assert.Contains("page: Nokia.Entertainment.Music.Client.Views.MoreFromArtist.ArtistDetails", output.Substring(second));
+                Assert.Contains("TextBlock ArtistName: \"Mira Sol\"", output.Substring(second));
+                Assert.DoesNotContain("error:", output);
+            }
+        }
+
+        [Fact]
         public void InboxOpensFromTheHubAndBackReturnsToIt()
         {
             using (var run = new LauncherRun())

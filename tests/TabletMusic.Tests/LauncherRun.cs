@@ -23,8 +23,9 @@ namespace TabletMusic.Tests
         /// <summary>Waits until the signed-in user's favourites have been asked for (the app's last sign-in step).</summary>
         public const string SignedIn = "until 60 users/a1000001/relationships/favourite/\n";
 
-        /// <summary>Waits until the first track played in this run shows (the live tile is updated with it).</summary>
-        public const string UntilPlaying = "until 60 [tile]\n";
+        /// <summary>Waits until the first track played in this run plays (the stand-in media element says so; the live
+        /// tile, updated with the track, also shows the service's pushes).</summary>
+        public const string UntilPlaying = "until 60 [media] Playing\n";
 
         private readonly string folder;
 

@@ -25,6 +25,23 @@ namespace TabletMusic.Tests
         }
 
         [Fact]
+        public void OnTheMakersTabletTheFreeSkipLimitStopsTheSeventhSkipAndOffersTheSubscription()
+        {
+            using (var run = new LauncherRun())
+            {
+                // The firmware reports a serial number: the app keeps its skip count there (SkipManager, DeviceIdentifier).
+                run.Environment["WINRT_SERIAL_NUMBER"] = "SN-0001";
+                string output = run.Run(LauncherRun.PassFirstUse + "pick TopStations 0\n" + LauncherRun.UntilPlaying
+                    + string.Concat(System.Linq.Enumerable.Repeat("tap SkipForward\n", 7))
+                    + "until 60 skip limit reached\nshow\ntap Music plus start trial button\nuntil 60 Music plus trial period message\nshow");
+                int second = output.LastIndexOf("> show");
+                // The service's free tier allows 6 skips an hour: the seventh is refused with the upsell.
+                Assert.Contains("dialog: \"Now playing skip limit reached message: 6\"", output.Substring(0, second));
+                Assert.Contains("TextBlock FreeTrialPricePeriod: \"Music plus trial period message: 14\"", output.Substring(second));
+            }
+        }
+
+        [Fact]
         public void AMixMadeOfflineDownloadsAndPlaysFromTheTablet()
         {
             using (var run = new LauncherRun())
