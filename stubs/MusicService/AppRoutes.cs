@@ -37,10 +37,16 @@ namespace MusicService
         }
 
         /// <summary>
-        /// Stream addresses of each known track id, in each quality asked for.
+        /// Stream addresses of each known track id, in each quality asked for; subscribers only
+        /// (on-demand play and saved tracks), others are refused.
         /// </summary>
-        public ServiceResponse MediaLinks(ServiceRequest request)
+        public ServiceResponse MediaLinks(ServiceRequest request, UserAccount user)
         {
+            if (user == null || !user.Subscriber)
+            {
+                return ServiceResponse.Error(HttpStatusCode.Forbidden, "subscriptionrequired");
+            }
+
             var qualities = request.All("quality");
             if (qualities.Length == 0)
             {

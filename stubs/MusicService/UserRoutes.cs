@@ -75,7 +75,7 @@ namespace MusicService
                     case "home":
                         return this._appRoutes.Home(request, caller);
                     case "medialinks":
-                        return this._appRoutes.MediaLinks(request);
+                        return this._appRoutes.MediaLinks(request, caller);
                     case "payments":
                         return this.StartOperatorPayment(request) ?? this._appRoutes.Payments(request);
                     case "playlists":

@@ -41,6 +41,7 @@ namespace AndroidMusic.Tests
 
         // Job 18: settings: high quality over mobile data is switched on, a mix language is chosen
         // and sent to the service when the page is left; About leads to the open-source notice.
+        // The signed-in listener's list has the account and sign-out rows instead of sign-in.
         [Fact]
         public void SettingsSwitchAudioQualityAndSendTheChosenLanguage()
         {
@@ -52,7 +53,12 @@ namespace AndroidMusic.Tests
                     "pick SettingsList 1\nuntil 60 switchCellular: [ ]\ntap switchCellular\nback\npick SettingsList 2\nuntil 60 [1] [ ] Deutsch\ntap Deutsch\nback\nwait 2\nshow\nrequests\n" +
                     "pick SettingsList 5\nuntil 60 aboutLicensesTextView\ntap aboutLicensesTextView\nuntil 60 activity: OpenSourceView\nshow");
 
-                Assert.Contains("[1] Audio quality | Wi-Fi: high, mobile data: standard", LauncherRun.After(output, "tap NavigationDrawerSettingsButton"));
+                string list = LauncherRun.After(output, "tap NavigationDrawerSettingsButton");
+                Assert.Contains("[1] Audio quality | Wi-Fi: high, mobile data: standard", list);
+                // Issue 17, item 10: signed in, the list offers the account and sign-out, not sign-in.
+                Assert.Contains("[0] Account view", list);
+                Assert.Contains("[6] Signout button", list);
+                Assert.DoesNotContain("Signin link", list);
                 string settings = LauncherRun.After(output, "tap Deutsch");
                 Assert.Contains("activity: SettingsView \"Settings\"", settings);
                 Assert.Contains("[1] Audio quality | Wi-Fi: high, mobile data: high", settings);

@@ -51,8 +51,9 @@ namespace MusicApi.Tests
             Assert.Contains("activefeatures", view.RawResponse);
         }
 
+        // Stream links (on-demand play, saved tracks) are for subscribers: the user without a subscription is refused.
         [Fact]
-        public async Task HomeScreenAndStreamLinksComeForTheUser()
+        public async Task HomeScreenComesForTheUserAndStreamLinksAreRefusedWithoutASubscription()
         {
             var client = await this.SignedInAsync();
 
@@ -61,9 +62,8 @@ namespace MusicApi.Tests
 
             Assert.Equal(HomeItemType.MyMix, home.Result.Items.First().ItemType);
             Assert.Contains(home.Result.Items, i => i.Mix != null && i.Mix.Id == "m500");
-            var link = Assert.Single(links.Result.Links);
-            Assert.Equal("t300", link.Id);
-            Assert.EndsWith("/streams/t300/high.mp3", link.LinkUris[SoundQuality.High].AbsoluteUri);
+            Assert.False(links.Succeeded);
+            Assert.Equal(HttpStatusCode.Forbidden, links.StatusCode);
         }
 
         [Fact]

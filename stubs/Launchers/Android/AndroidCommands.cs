@@ -221,6 +221,9 @@ namespace StandIn.AndroidLauncher
                 throw new InvalidOperationException("no view named or showing \"" + target + "\"");
             }
 
+            // As a touch on a phone: a disabled view takes the tap and does nothing.
+            if (!view.Enabled) return;
+
             if (view is CompoundButton compound && !compound.HasOnClickListeners)
             {
                 compound.Toggle();
@@ -238,7 +241,8 @@ namespace StandIn.AndroidLauncher
             // A view that does not handle clicks passes them to the nearest parent that does.
             var current = view;
             while (current != null && !current.HasOnClickListeners && current.Parent is View parent) current = parent;
-            (current != null && current.HasOnClickListeners ? current : view).PerformClick();
+            var clicked = current != null && current.HasOnClickListeners ? current : view;
+            if (clicked.Enabled) clicked.PerformClick();
         }
 
         private bool TapMenuItem(string title)

@@ -57,7 +57,7 @@ namespace GarvaTo.Droid.BackgroundAudio
             // The player side holds the like/dislike state itself; the app reaches it through
             // PreferencesService.
             Mvx.RegisterSingleton<IThumbs>(() => new PreferencesModel(Mvx.Resolve<ICurrentStoreConfiguration>()));
-            Mvx.RegisterType<IMediaPlayer>(() => new MediaPlayerController(_applicationContext));
+            Mvx.RegisterSingleton<IMediaPlayer>(() => new MediaPlayerController(_applicationContext));
             Mvx.LazyConstructAndRegisterSingleton<IBacgkroundTimingCollectionFactory, BackgroundTimingCollectorFactory>();
             Mvx.LazyConstructAndRegisterSingleton<IMediaSessionHolder, MediaSessionHolder>();
             Mvx.LazyConstructAndRegisterSingleton<IPackageValidator, PackageValidator>();

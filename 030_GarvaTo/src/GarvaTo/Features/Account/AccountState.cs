@@ -21,6 +21,6 @@ namespace GarvaTo.Features.Account
         NotAuthenticated = Anonymous,
         SignedIn = FullAccount,
         SignedOut = Anonymous,
-        Subscriber = 7
+        Subscriber = FullAccount
     }
 }

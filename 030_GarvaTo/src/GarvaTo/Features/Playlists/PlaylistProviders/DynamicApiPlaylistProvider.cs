@@ -57,6 +57,16 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
         private IList<IPlaylistItem> _queue;
         private List<string> _recentEntities = new List<string>();
         private int _queueSize = DefaultQueueSize;
+
+        /// <summary>
+        /// Where in the session the last page read began (the step it was asked for).
+        /// </summary>
+        private int _sessionStep;
+
+        /// <summary>
+        /// Set when the service gave no more tracks: the session has ended.
+        /// </summary>
+        private bool _sessionEnded;
         private SoundQuality _quality = SoundQuality.High;
         private bool _isOffline;
         private string _shareId;
@@ -124,12 +134,12 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
         public bool IsRestoring { get; set; }
 
         /// <summary>
-        /// Gets whether the session can give another track (a radio session always can, until it
-        /// fails).
+        /// Gets whether the session can give another track (a radio session can until it fails or
+        /// the service has no more).
         /// </summary>
         public bool HasNext
         {
-            get { return ErrorState == ErrorState.None; }
+            get { return ErrorState == ErrorState.None && !_sessionEnded; }
         }
 
         public bool AutoPlayTrack
@@ -277,6 +287,11 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
                     ClearCurrentSession();
                 }
 
+                if (newSession)
+                {
+                    _sessionEnded = false;
+                }
+
                 if (forceRefresh || newSession)
                 {
                     _queue.Clear();
@@ -382,6 +397,11 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
 
         private async Task RefreshQueueCoreAsync(int size)
         {
+            if (_sessionEnded)
+            {
+                return;
+            }
+
             AuthResult auth = await _account.ToStateAsync(AccountStateRequirement.Anonymous);
             if (auth == null || auth.Status != AuthStatus.Ok)
             {
@@ -403,15 +423,27 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
 
         private async Task GetCurrentSessionAsync(int size, bool isRetryAttempt)
         {
-            int step = _queueSize - _queue.Count;
-            if (step <= 0 && _queue.Count > 0)
+            // The step is where the next page begins in the session: the last page's start plus
+            // the tracks taken from that page since.
+            int taken = _queueSize - _queue.Count;
+            if (taken <= 0 && _queue.Count > 0)
             {
                 return;
             }
 
-            var response = await _musicClient.GetAdsPlaySessionStateAsync(SessionId, size, Math.Max(step, 0), _quality);
+            int step = Math.Max(_sessionStep + taken, 0);
+            var response = await _musicClient.GetAdsPlaySessionStateAsync(SessionId, size, step, _quality);
             if (response.Succeeded)
             {
+                _sessionStep = step;
+                if (response.Result.PlaySessionItems == null || !response.Result.PlaySessionItems.Any())
+                {
+                    // The service has no more tracks for this session: it ends here.
+                    Logger.Info(this, "Dynamic session {0} has no more tracks", SessionId);
+                    _sessionEnded = true;
+                    ClearCurrentSession();
+                }
+
                 UpdateQueue(response.Result.PlaySessionItems);
                 return;
             }
@@ -466,6 +498,7 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
             if (response.Succeeded)
             {
                 SessionId = response.Result.SessionId;
+                _sessionStep = 0;
                 Name = Name ?? response.Result.Name;
                 Thumb200Uri = Thumb200Uri ?? response.Result.Thumb200Uri;
                 if (!_isOffline)
@@ -499,6 +532,7 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
             }
 
             SessionId = string.Empty;
+            _sessionStep = 0;
         }
 
         private void UpdateQueue(IEnumerable<IPlaySessionItem> tracks)

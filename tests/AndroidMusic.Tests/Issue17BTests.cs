@@ -1,0 +1,91 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace AndroidMusic.Tests
+{
+    /// <summary>
+    /// Issue 17 (faults seen when the jobs were run from the start), items 2, 3, 7 and 9: one short run each
+    /// from the launcher's start on the stand-ins. Item 10 is checked in JobsBTests' settings run.
+    /// </summary>
+    public class Issue17BTests
+    {
+        /// <summary>Opened with a link to the main page: sign in on the web page, then the main shell.</summary>
+        private const string SignInToMain = "until 60 webView: web page http\nsubmit webView username=listener@example.org&password=open-sesame\nuntil 60 [5] Farewell Mix | Farewell Mix\n";
+
+        private const string MainLink = "garvato://show/main/";
+
+        // Item 2: a mix whose session has two tracks asks the service for the next page once per track taken
+        // (step 1, then step 2) and ends when the service has no more, rather than asking again and again.
+        [Fact]
+        public void AMixSessionPagesOnAndEndsWhenTheServiceHasNoMore()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.SignInAndPlay +
+                    "open garvato://show/main/\nuntil 60 [2] Late Night Jazz\npick rvDataList 2\nuntil 60 Fog Horn Blues\nmedia next\nuntil 60 Elbe Walk\n" +
+                    // The session's end shows nothing: a fixed wait gives a flood time to (wrongly) happen.
+                    "wait 3\nrequests");
+
+                string requests = LauncherRun.After(output, "requests");
+                var steps = Regex.Matches(requests, @"adsplaysessions/\w+/\?\S*step=(\d+)").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
+                Assert.Contains("2", steps);
+                Assert.True(steps.Count < 10, steps.Count + " session page requests");
+            }
+        }
+
+        // Item 3: the home-screen widget shows the track the playback service plays, and follows a skip.
+        [Fact]
+        public void WidgetShowsThePlayingTrack()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(LauncherRun.SignIn +
+                    "widget\nuntil 60 [widget 1] trackName=Dusk Road\nmedia next\nuntil 60 [widget 1] trackName=Midnight Sun");
+
+                string widget = LauncherRun.After(output, "widget");
+                Assert.Contains("[widget 1] trackName=Dusk Road | artistName=The Paper Lanterns", widget);
+                Assert.Contains("[widget 1] trackName=Midnight Sun | artistName=Mira Sol", widget);
+                Assert.DoesNotContain("Tooltip player link alternative", widget);
+            }
+        }
+
+        // Item 7: a tap on the taste selection's Continue while it is disabled (no genre chosen) does nothing, as a
+        // touch on a phone: the page stays and only the chosen genre is saved once Continue is enabled.
+        [Fact]
+        public void TapOnADisabledViewDoesNothing()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInToMain +
+                    "pick rvDataList 0\nuntil 60 genreSelectionNextButton: Continue (disabled)\ntap genreSelectionNextButton\nshow\n" +
+                    "pick genreSelectionList 0\ntap genreSelectionNextButton\nuntil 60 [1] [ ] The Paper Lanterns\n" +
+                    // The genre save shows nothing when it is done: a fixed wait before the requests are read.
+                    "wait 3\nrequests", MainLink);
+
+                Assert.Contains("activity: GenreSelectionView", LauncherRun.After(output, "show"));
+                string requests = LauncherRun.After(output, "requests");
+                Assert.Single(Regex.Matches(requests, @"PUT /1\.x/users/[^/]+/relationships/genres/"));
+            }
+        }
+
+        // Item 9: saving a found track offline as a listener without a subscription: the service refuses its media
+        // links, and the app's own path for a refused save runs (no error-log upload).
+        [Fact]
+        public void UnpaidSaveOfAFoundTrackIsRefusedByTheService()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInToMain +
+                    "up\npick NavigationList 1\nuntil 60 genreList\npick genreList 0\nuntil 60 [0] Guitar Anthems | Take offline\nmenu 0\ntype searchView Lanterns\nenter searchView\n" +
+                    "until 60 \"Tracks (6)\"\ntap track_count_button\nuntil 60 \"[0] Dusk Road\"\ntap expanded_menu_first\n" +
+                    // The refused save shows nothing: a fixed wait before the requests are read.
+                    "wait 4\nrequests", MainLink);
+
+                string requests = LauncherRun.After(output, "requests");
+                Assert.Contains("/medialinks/?token=local&id=t300&quality=high&lang=en -> 403", requests);
+                Assert.DoesNotContain("POST /1.x/logs", requests);
+            }
+        }
+    }
+}
