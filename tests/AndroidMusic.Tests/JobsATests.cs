@@ -59,6 +59,66 @@ namespace AndroidMusic.Tests
             }
         }
 
+        // Issue 17, item 1: the drawer's themes page (the views container's GarvaTo.Droid.Views.ThemesView) lists the
+        // service's mix groups; a group's mixes show.
+        [Fact]
+        public void ThemesPageListsTheGroupsAndAGroupsMixes()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInToMain +
+                    "up\npick NavigationList 2\nuntil 60 [1] Moods | 2\nshow\npick themeList 1\nuntil 60 [1] Electro Pop | Take offline\nshow", MainLink);
+
+                string themes = LauncherRun.After(output, "pick NavigationList 2");
+                Assert.Contains("activity: MainContainerView \"Mixes categories view\"", themes);
+                Assert.Contains("themeList", themes);
+                Assert.Contains("[0] Genres | 3", themes);
+                string group = LauncherRun.LastShow(output);
+                Assert.Contains("activity: RadioGroupDrilldownView \"Moods\"", group);
+                Assert.Contains("[0] Sunday Morning | Take offline", group);
+            }
+        }
+
+        // Issue 17, item 4: a link to the mixes page shows the genre groups, as the drawer's genres item does.
+        [Fact]
+        public void LinkToTheMixesPageShowsTheGenreGroups()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInToMain + "open garvato://show/mixes/\nuntil 60 [1] Moods | 2\nshow", MainLink);
+
+                string genres = LauncherRun.LastShow(output);
+                Assert.Contains("activity: MainContainerView \"Mix genres view\"", genres);
+                Assert.Contains("genreList", genres);
+                Assert.Contains("[0] Genres | 3", genres);
+                Assert.DoesNotContain("rvDataList", genres);
+            }
+        }
+
+        // Issue 17, item 6: minimizing the player of a playing mix leaves the mini player with the playing track on the
+        // group page it came from.
+        [Fact]
+        public void MinimizedPlayerShowsTheMiniPlayerOnTheGroupPage()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInToMain +
+                    "up\npick NavigationList 1\nuntil 60 [1] Moods | 2\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\npick MixesList 1\n" +
+                    "until 60 player_artist_name: Blue Harbour Quartet\nshow\ntap playerMinimize\nuntil 60 miniplayer_song_detail\nshow", MainLink);
+
+                string player = LauncherRun.After(output, "until 60 player_artist_name: Blue Harbour Quartet");
+                int at = player.IndexOf("player_song_name: ", System.StringComparison.Ordinal);
+                Assert.True(at >= 0, player);
+                string song = player.Substring(at + 18).Split('\n')[0].Trim();
+                string group = LauncherRun.LastShow(output);
+                Assert.Contains("activity: RadioGroupDrilldownView \"Genres\"", group);
+                Assert.Contains("miniplayer_placeholder", group);
+                Assert.Contains("  song_name: " + song, group);
+                Assert.Contains("artist_name: Blue Harbour Quartet", group);
+                Assert.Contains("playerPause", group);
+            }
+        }
+
         // Jobs 3 and 14: without a taste profile the "my mix" tile opens the taste selection: a genre, then an artist
         // found by search; done likes the ticked artists at the service (favourites); then the tile plays "play me"
         // from them.

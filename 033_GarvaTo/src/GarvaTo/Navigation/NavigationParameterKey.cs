@@ -19,8 +19,5 @@ namespace GarvaTo.Navigation
         /// True to show the mini player with the animation if one is available.
         /// </summary>
         ShowMiniPlayerWithAnimationIfAvailable,
-        // Members the callers name that this enum lacked, added after the existing ones.
-        CustomDataAnimateInNeeded = 2,
-        CustomDataCloseAppKey = 3
     }
 }

@@ -455,12 +455,12 @@ namespace GarvaTo.ViewModels
         }
 
         /// <summary>
-        /// Only on winStore and winSL, and only for screens that opt in. Shows the mini player at
+        /// Only on winStore, winSL and the Android handset app, and only for screens that opt in. Shows the mini player at
         /// most once per view model instance, because ShownMiniPlayer is never reset here.
         /// </summary>
         protected void ShowMiniPlayerIfNeeded()
         {
-            if (this.ClientDetails.Platform == Platform.winStore || this.ClientDetails.Platform == Platform.winSL)
+            if (this.ClientDetails.Platform == Platform.winStore || this.ClientDetails.Platform == Platform.winSL || this.ClientDetails.Platform == Platform.AndroidHandset)
             {
                 if (this.SupportsMiniPlayer && !this.ShownMiniPlayer)
                 {

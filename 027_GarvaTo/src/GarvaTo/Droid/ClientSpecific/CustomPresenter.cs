@@ -120,15 +120,15 @@ namespace GarvaTo.Droid.ClientSpecific
         {
             if (request.ParameterValues != null)
             {
-                // A close-app key only re-shows the mini player without any animation and shows
-                // nothing else for this request.
-                if (request.ParameterValues.ContainsKey(NavigationParameterKey.CustomDataCloseAppKey.ToString()))
+                // The key a page sends when it finds playback going (BaseViewModel.ShowMiniPlayerIfNeeded) only
+                // re-shows the mini player without any animation and shows nothing else for this request.
+                if (request.ParameterValues.ContainsKey(NavigationParameterKey.ShowMiniPlayerIfAvailable.ToString()))
                 {
                     Show(MvxViewModelRequest.GetDefaultRequest(typeof(MiniPlayerViewModel)), Resource.Id.miniplayer_placeholder);
                     return;
                 }
 
-                if (request.ParameterValues.ContainsKey(NavigationParameterKey.CustomDataAnimateInNeeded.ToString()))
+                if (request.ParameterValues.ContainsKey(NavigationParameterKey.ShowMiniPlayerWithAnimationIfAvailable.ToString()))
                 {
                     Show(
                         MvxViewModelRequest.GetDefaultRequest(typeof(MiniPlayerViewModel)),

@@ -127,7 +127,9 @@ namespace GarvaTo.Droid.Views
       // default.
       SetCurrentItem(bundle != null ? bundle.GetInt(NavItemId) : 0);
 
-      if (MainContainerViewModel != null)
+      // An intent carrying a sub-navigation (a link or a notification to one of the main pages) opens that page on
+      // resume (OnIntent, which consumes the extra); the selected item's screen would otherwise arrive after it and cover it.
+      if (MainContainerViewModel != null && string.IsNullOrEmpty(Intent.GetStringExtra(BackgroundAudio.Extensions.IntentExtensions.SubNavigationKey)))
       {
         // Opens the screen for the selected item straight away, since no drawer close is pending
         // to trigger it.
