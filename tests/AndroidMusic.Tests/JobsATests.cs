@@ -95,6 +95,25 @@ namespace AndroidMusic.Tests
             }
         }
 
+        // Issue 17, item 5: after the audio advert that starts "Sunday Morning" the next track plays; the player page offers
+        // pause as the playback service's notification does, from the moment the track shows.
+        [Fact]
+        public void PlayerPageFollowsPlaybackAfterTheAudioAdvert()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInToMain +
+                    "pick rvDataList 4\nuntil 60 player_song_name: The Ferryman\nshow\nnotifications", MainLink);
+
+                string player = LauncherRun.LastShow(output);
+                player = player.Substring(0, player.IndexOf("> notifications", System.StringComparison.Ordinal));
+                Assert.Contains("activity: PlayerView \"Sunday Morning\"", player);
+                Assert.Contains("playerPause", player);
+                Assert.DoesNotContain("playerPlay", player);
+                Assert.Contains("The Ferryman — Old Oak Ramblers - Sunday Morning {dislike, pause, next, like}", LauncherRun.After(output, "notifications"));
+            }
+        }
+
         // Issue 17, item 6: minimizing the player of a playing mix leaves the mini player with the playing track on the
         // group page it came from.
         [Fact]
@@ -120,8 +139,8 @@ namespace AndroidMusic.Tests
         }
 
         // Jobs 3 and 14: without a taste profile the "my mix" tile opens the taste selection: a genre, then an artist
-        // found by search; done likes the ticked artists at the service (favourites); then the tile plays "play me"
-        // from them.
+        // found by search; done likes the ticked artists at the service (favourites); continue opens the "Play me" page,
+        // whose button plays "play me" from them.
         [Fact]
         public void TasteSelectionLikesTheChosenArtistsAndPlayMePlaysThem()
         {
@@ -132,7 +151,7 @@ namespace AndroidMusic.Tests
                     "type artistSelectionSearchBox Mira\nuntil 60 [0] Mira Sol\npick artistSelectionSuggestions 0\nuntil 60 [0] [x] Mira Sol\n" +
                     // The genre and artist saves show nothing when they are done: a fixed wait before the requests are read.
                     "tap artistSelectionDoneButton\nuntil 60 artistSelectionContinueButton: Continue\nwait 3\nshow\nrequests\n" +
-                    "tap artistSelectionContinueButton\nuntil 60 [5] Farewell Mix | Farewell Mix\npick rvDataList 0\nuntil 60 player_mix_name: Play me\nshow", MainLink);
+                    "tap artistSelectionContinueButton\nuntil 60 playMeButton: Play me\ntap playMeButton\nuntil 60 player_mix_name: Play me\nshow", MainLink);
 
                 int tile = output.IndexOf("> pick rvDataList 0", System.StringComparison.Ordinal);
                 string genres = output.Substring(tile, output.IndexOf("> pick genreSelectionList", System.StringComparison.Ordinal) - tile);

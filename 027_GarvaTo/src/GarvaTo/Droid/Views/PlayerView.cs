@@ -74,13 +74,15 @@ namespace GarvaTo.Droid.Views
             set.Bind(FindViewById<TextView>(Resource.Id.player_skips_left)).To(vm => vm.PlayerDetails.SkipsRemaining);
             set.Bind(FindViewById<TextView>(Resource.Id.player_skips_left)).For(v => v.Visibility).To(vm => vm.PlayerDetails.IsSkipforwardRestricted).WithConversion(new BooleanToVisibilityConverter(), null);
 
+            // A track being buffered (the next one of a playing mix, e.g. after an advert) is playback going on, as the
+            // playback service's notification shows it: the page offers pause then too.
             var pause = FindViewById(Resource.Id.playerPause);
             set.Bind(pause).For("Click").To(vm => vm.PauseCommand);
-            set.Bind(pause).For(v => v.Visibility).To(vm => vm.PlayerDetails.PlayerState).WithConversion(new EnumToVisibilityConverter(), "Playing");
+            set.Bind(pause).For(v => v.Visibility).To(vm => vm.PlayerDetails.PlayerState).WithConversion(new EnumToVisibilityConverter(), "Playing|Buffering");
 
             var play = FindViewById(Resource.Id.playerPlay);
             set.Bind(play).For("Click").To(vm => vm.PlayCommand);
-            set.Bind(play).For(v => v.Visibility).To(vm => vm.PlayerDetails.PlayerState).WithConversion(new InvertedEnumToVisibilityConverter(), "Playing");
+            set.Bind(play).For(v => v.Visibility).To(vm => vm.PlayerDetails.PlayerState).WithConversion(new InvertedEnumToVisibilityConverter(), "Playing|Buffering");
 
             set.Bind(FindViewById(Resource.Id.playerSkipforward)).For("Click").To(vm => vm.SkipForwardCommand);
             var skipBack = FindViewById(Resource.Id.playerSkipback);
