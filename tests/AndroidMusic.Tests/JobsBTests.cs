@@ -24,7 +24,11 @@ namespace AndroidMusic.Tests
                     "tap AcquireSubscriptionTextView\nuntil 60 [1] £49.99 for 1 year\nshow\ntap £49.99 for 1 year\nuntil 60 Pay for o800-P1Y with your phone bill.\nshow\n" +
                     "submit OperatorBillingWebView msisdn=07700900123\nuntil 60 status=insufficientbalance\nback\nuntil 60 DialogTitle: Purchase failed\nshow\nrequests");
 
-                Assert.Contains("[1] Premium | Subscription:  | Try 1 month free | Buy", LauncherRun.After(output, "open garvato://show/account/"));
+                // Issue 17, item 8: the header (free plan), the offer without an empty "Subscription:" line, the footer.
+                string account = LauncherRun.After(output, "open garvato://show/account/");
+                Assert.Contains("[0] Free | Mixes free of charge\n", account);
+                Assert.Contains("[1] Premium | Try 1 month free | Buy\n", account);
+                Assert.Contains("[2] Sub dialog subscription view page footer\n", account);
                 string packages = LauncherRun.After(output, "tap AcquireSubscriptionTextView");
                 Assert.Contains("activity: SubscriptionPackagesView \"Premium\"", packages);
                 Assert.Contains("[1] £49.99 for 1 year", packages);
