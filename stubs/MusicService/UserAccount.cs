@@ -34,6 +34,12 @@ namespace MusicService
         /// </summary>
         public bool Subscriber { get; set; }
 
+        /// <summary>
+        /// When the user's free trial started (null: none). Nothing the service answers sets it; only a test's own call
+        /// (UserStore.StartTrial) does.
+        /// </summary>
+        public System.DateTime? TrialStarted { get; set; }
+
         public List<JObject> History { get; private set; }
 
         /// <summary>

@@ -10,8 +10,8 @@ namespace MusicService
 {
     /// <summary>
     /// Answers users/{id}/...: the caller's bearer token must belong to that user. Subscription
-    /// answers always say the user has no paid subscription, and buying or redeeming one is
-    /// refused.
+    /// answers always say the user has no paid subscription (only a trial a test started is
+    /// listed), and buying or redeeming one is refused.
     /// </summary>
     public sealed class UserRoutes
     {
@@ -84,7 +84,7 @@ namespace MusicService
                     case "adsplaysessions":
                         return this.PlaySessions(request, caller);
                     case "subscriptions":
-                        return this.Subscriptions(request);
+                        return this.Subscriptions(request, caller);
                     case "purchases":
                         return this.Purchase(request);
                     case "transactions":
@@ -486,7 +486,7 @@ namespace MusicService
             return (artist != null ? (string)artist["name"] : (string)first["name"] ?? "Your") + " mix";
         }
 
-        private ServiceResponse Subscriptions(ServiceRequest request)
+        private ServiceResponse Subscriptions(ServiceRequest request, UserAccount user)
         {
             switch (request.Method)
             {
@@ -496,7 +496,7 @@ namespace MusicService
                         return NotFound("offeringnotavailable");
                     }
 
-                    return NotFound("nosubscription");
+                    return this.RunningTrial(user) ?? NotFound("nosubscription");
                 case "POST":
                     // A package bought on the device starts the payment flow (the payment itself is
                     // refused at startpayment); anything else, a free trial included, is unpaid.
@@ -517,6 +517,33 @@ namespace MusicService
                 default:
                     return NotFound("nosubscription");
             }
+        }
+
+        /// <summary>
+        /// The user's free trial while it runs (started by a test's own call; as long as the catalogue's
+        /// free-trial offering lasts): the offering as a subscription on an ad-free trial, with its
+        /// start and end; null when there is none.
+        /// </summary>
+        private ServiceResponse RunningTrial(UserAccount user)
+        {
+            var offering = ((JArray)this._catalogue.Data["offerings"]).Cast<JObject>().FirstOrDefault(o => (bool)o["freetrial"]);
+            if (user.TrialStarted == null || offering == null)
+            {
+                return null;
+            }
+
+            var expires = user.TrialStarted.Value + System.Xml.XmlConvert.ToTimeSpan((string)offering["membership"]);
+            if (expires <= DateTime.UtcNow)
+            {
+                return null;
+            }
+
+            var trial = this._catalogue.OfferingJson(offering);
+            trial["id"] = "s-" + user.Id + "-" + (string)offering["id"];
+            trial["status"] = "AdFreeTrial";
+            trial["territory"] = user.Territory;
+            trial["validity"] = new JObject { { "starts", user.TrialStarted.Value }, { "expires", expires } };
+            return ServiceResponse.Json(new JObject { { "subscriptions", new JArray(trial) } });
         }
 
         /// <summary>

@@ -204,6 +204,26 @@ namespace MusicService
             }
         }
 
+        /// <summary>
+        /// In-process only (no request, setting or command reaches it): a test starts the free trial of the user with
+        /// this id (a user signed in here or, on the account service's token, served here before); false when there
+        /// is no such user.
+        /// </summary>
+        public bool StartTrial(string userId)
+        {
+            lock (this._lock)
+            {
+                UserAccount user;
+                if (userId == null || !this._users.TryGetValue(userId, out user))
+                {
+                    return false;
+                }
+
+                user.TrialStarted = DateTime.UtcNow;
+                return true;
+            }
+        }
+
         public UserAccount Find(string userId)
         {
             lock (this._lock)

@@ -1,3 +1,4 @@
+using System;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -62,6 +63,41 @@ namespace TabletMusic.Tests
                 Assert.Contains("dialog: \"Music plus buy subscription service error header\"", output.Substring(second));
                 Assert.Contains("POST /1.x/gb/users/a1000001/subscriptions/?token=local&lang=en -> 402", run.ErrorOutput);
                 Assert.Contains("Subscription not acquired: PaymentRequired", run.DebugLog);
+            }
+        }
+
+        // Issue 19, item 3: a listener on a running trial (only a test's own call starts one: the service refuses trials
+        // to requests) is offered the paid Music plus, with the price and period of the service's offering. The test
+        // starts the music and sign-in stand-ins itself, wired as the launcher wires its own; the app reads the
+        // subscription when it starts, so the trial is started between a run that signs in and the next one.
+        [Fact]
+        public void AListenerOnARunningTrialIsShownThePriceAndPeriodOfMusicPlus()
+        {
+            using (var service = new MusicService.MusicServiceHost())
+            using (var signIn = new SignInService.SignInServiceHost(SignInService.AccountStore.Load()))
+            using (var run = new LauncherRun())
+            {
+                service.Start();
+                signIn.Start();
+                service.Users.ExternalTokenAccount = token =>
+                {
+                    var grant = signIn.Tokens.Read(token, SignInService.TokenGrant.AccessToken);
+                    return grant == null ? null : grant.AccountId;
+                };
+                run.Environment["MUSIC_API_BASE_URL"] = service.BaseAddress;
+                run.Environment["NOA_SERVER_URL"] = signIn.BaseAddress;
+                string first = run.Run(LauncherRun.PassFirstUse + "settings\ntap Sign in\nuntil 60 UserNameField\ntype UserNameField tester\ntype PasswordField Passw0rd!\n"
+                    + "tap SignInButton\nsettings\nuntil 60 Sign out");
+                Assert.DoesNotContain("timeout", first);
+                Assert.True(service.Users.StartTrial("a1000001"));
+
+                string output = run.Run("until 60 Late Night Jazz\nsettings\ntap Music plus heading\nuntil 60 Music plus price and period message\nshow");
+                string shown = LauncherRun.LastShow(output);
+                // The paid offering (4.99 GBP a month) in the client configuration's currency format, its month in days.
+                int days = (int)Math.Ceiling((DateTime.UtcNow.AddMonths(1) - DateTime.UtcNow).TotalDays);
+                Assert.Contains("PriceAndPeriod: \"Music plus price and period message: £4.99 " + days + "\"", shown);
+                Assert.Contains("FreeTrialPricePeriod: \"\"", shown);
+                Assert.Contains("SubscriptionHeading: \"Music plus active trial heading\"", shown);
             }
         }
     }
