@@ -557,6 +557,13 @@ namespace MusicService
                     slot("TopCollections", newReleases);
                     slot("Genres", new JArray(this._catalogue.Genres.Select(g => this._catalogue.GenreJson((string)g["id"]))));
                     break;
+                case "genre":
+                    // The store's genre page: the genre's top tracks and top albums, the most popular artists' first.
+                    var genreId = request.Q("genre");
+                    Func<JObject, int> popularity = p => (int)this._catalogue.Find(this._catalogue.Artists, (string)p["artist"])["popularity"];
+                    slot("TopTracks", new JObject { { "musictracklist", new JArray(this._catalogue.Tracks.Where(t => (string)t["genre"] == genreId).OrderByDescending(popularity).Select(t => this._catalogue.ProductJson(t, false))) } });
+                    slot("TopCollections", new JObject { { "musiccollectionlist", new JArray(this._catalogue.Albums.Where(a => (string)a["genre"] == genreId).OrderByDescending(popularity).Select(a => this._catalogue.ProductJson(a, false))) } });
+                    break;
                 case "artist":
                     return this.ArtistView(request);
                 case "premiumartist":

@@ -135,9 +135,13 @@ namespace PhoneMusic.Tests
             {
                 // An account that has not accepted the updated terms is asked to before it is signed in.
                 string output = phone.Run("tap ContinueButton\nuntil 60 UserNameTextBox\ntype UserNameTextBox newterms\ntype PasswordMaskedBox Passw0rd!\n" +
-                    "tap SignInButton\nuntil 60 button \"Accept\"\nshow\nmenu 0\nuntil 60 page: Nokia.Media.MusicClient.Pages.MainPage\nshow");
+                    "tap SignInButton\nuntil 60 button \"Accept\"\nuntil 60 Please accept the updated\nshow\nmenu 0\nuntil 60 page: Nokia.Media.MusicClient.Pages.MainPage\nshow");
 
-                Assert.Contains("0: button \"Accept\"", LauncherRun.After(output, "show"));
+                string terms = LauncherRun.After(output, "show");
+                Assert.Contains("0: button \"Accept\"", terms);
+                // The page's texts: its header and the sentence the code puts together around the two links.
+                Assert.Matches("TextBlock TermsUpdateHeader: \"[^\"]+\"", terms);
+                Assert.Contains("RichTextBox RichText: \"Please accept the updated terms of service and privacy policy.\"", terms);
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.LastShow(output));
             }
         }
@@ -148,15 +152,18 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
-                // After the service's refusal (402) the page only stops being busy, nothing new shows: a second for that.
+                // The service refuses (402) the subscription and the free trial; the app tells each refusal.
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "open /Pages/Premium/Premium.xaml\nuntil 60 PriceText: \"4.99\"\ntap SubscribeButton\nuntil 60 -> 402\nwait 1\nshow\n" +
+                    "open /Pages/Premium/Premium.xaml\nuntil 60 PriceText: \"4.99\"\ntap SubscribeButton\nuntil 60 [messagebox] Payment failed\nshow\n" +
+                    "tap TryButton\nuntil 60 [messagebox] Trial not available\n" +
                     "open /Pages/Settings/RedeemVoucher.xaml\ntype VoucherCodeBox ABCD1234\nmenu 0\nuntil 60 not valid\nshow");
 
                 string premium = LauncherRun.After(output, "show");
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.Premium.Premium", premium);
                 Assert.Contains("TextBlock PriceText: \"4.99\"", premium);
-                Assert.Matches(@"\[music service\] POST /1\.x/us/users/\S+/subscriptions/\S* -> 402", phone.ErrorOutput);
+                Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(phone.ErrorOutput, @"\[music service\] POST /1\.x/us/users/\S+/subscriptions/\S* -> 402").Count);
+                Assert.Contains("[messagebox] Payment failed: We could not take your subscription payment.", output);
+                Assert.Contains("[messagebox] Trial not available: The free trial is not available for your account.", output);
                 Assert.DoesNotContain("BusyText", premium);
                 Assert.DoesNotContain("SubscribedText", premium);
                 Assert.Contains("TextBlock VoucherErrorText: \"This voucher code is not valid.\"", LauncherRun.LastShow(output));
@@ -173,11 +180,13 @@ namespace PhoneMusic.Tests
                     "tap StoreButton\nuntil 60 ] Lanterns at Dusk\ntap Lanterns at Dusk\nuntil 60 Dusk Road | Buy\ntap Buy £0.99\nuntil 60 CardNumberTextBox\n" +
                     "type CardNumberTextBox 4111111111111111\ntype CardHolderNameTextBox Test User\ntype ExpiryTextBox 1229\n" +
                     "type CscTextBox 123\ntype NicknameTextBox Mycard\ntype USZipCodeTxtBox 94107\ntype USStreetTextBox 1 Main St\n" +
-                    "type USCityTextBox Springfield\ntype USStateTextBox CA\ntap SaveButton\nuntil 60 Mycard | ****\n" +
+                    "type USCityTextBox Springfield\ntype USStateTextBox CA\ntap SaveButton\nuntil 60 Mycard | ****\nshow\n" +
                     "tap PayButton\nuntil 60 CSCTextBox\ntype CSCTextBox 123\nmenu 0\nuntil 60 payment not completed\nshow\nmenu 0\nuntil 60 Dusk Road | Payment failed\n" +
                     "back\nback\ntap DownloadsButton\nuntil 60 Payment failed | remove\nshow\ntap remove\nuntil 60 items: 0\nshow");
 
-                Assert.Contains("TextBlock ErrorTitleText: \"payment not completed\"", LauncherRun.After(output, "show"));
+                // The checkout names the track with the price the service gives for it.
+                Assert.Contains("TextBlock ProductText: \"Dusk Road - £0.99\"", LauncherRun.After(output, "show"));
+                Assert.Contains("TextBlock ErrorTitleText: \"payment not completed\"", LauncherRun.After(output.Substring(output.IndexOf("> until 60 payment not completed")), "show"));
                 int downloads = output.IndexOf("page: Nokia.Media.MusicClient.Pages.DownloadManager.DownloadManager");
                 Assert.True(downloads > 0, output);
                 Assert.Contains("[0] Dusk Road | The Paper Lanterns | Payment failed | remove", output.Substring(downloads));

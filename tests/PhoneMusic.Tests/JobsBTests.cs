@@ -57,6 +57,8 @@ namespace PhoneMusic.Tests
                 Assert.Contains("[tile] created /Pages/GigFinder/GigFinderEventDrilldown.xaml?GigKey=e702", output);
                 // A pinned mix's tile (its artwork rendered) starts the mix from the landing page.
                 Assert.Contains("[tile] created /Pages/LandingPage.xaml?HistoryPlaybackContainerType=Mix&Mix=%7B%22id%22%3A%22m500%22", output);
+                // The mix's tile is titled with the mix's name.
+                Assert.Matches(@"\[tile\] created /Pages/LandingPage\.xaml\?\S*%22m500%22\S* Title=Guitar Anthems ", output);
             }
         }
 

@@ -19,6 +19,37 @@ namespace PhoneMusic.Tests
                 Assert.Contains("[0] Evening Mix | play", library);
                 Assert.Contains("[audio] Playing: Cobalt Avenue - Crosswalk", output);
                 Assert.Contains("TextBlock TrackTitle: \"Crosswalk\"", LauncherRun.LastShow(output));
+                // The phone's own songs play without the mixes' skip limit.
+                Assert.DoesNotContain("skip limit reached", LauncherRun.LastShow(output));
+            }
+        }
+
+        [Fact]
+        public void AnArtistAnAlbumAndAPlaylistOpenWithTheirSongsAndASongOfThePlaylistPlays()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(LauncherRun.PassFirstUse + "tap MyMusicButton\nuntil 60 [0] Evening Mix\n" +
+                    "tap Mira Solstice\nuntil 60 [1] Slow Rain\nshow\nback\ntap Low Tide\nuntil 60 [2] Undertow\nshow\nback\n" +
+                    "tap Evening Mix\nuntil 60 [2] Crosswalk\nshow\ntap Midnight Tram\nuntil 60 TrackTitle: \"Midnight Tram\"\nshow");
+
+                string artist = LauncherRun.After(output, "show");
+                Assert.Contains("Pivot MyMusicArtistPivot: \"Mira Solstice\"", artist);
+                Assert.Contains("[0] Blue Hours", artist);
+                Assert.Contains("[0] Midnight Tram", artist);
+                int albumAt = output.IndexOf("page: Nokia.Media.MusicClient.Pages.MyMusic.MyMusicAlbum ");
+                Assert.True(albumAt > 0, output);
+                string album = output.Substring(albumAt);
+                Assert.Contains("TextBlock: \"Low Tide\"", album);
+                Assert.Contains("TextBlock ArtistName: \"The Harbour Lights\"", album);
+                Assert.Contains("[0] Shoreline", album);
+                int playlistAt = output.IndexOf("page: Nokia.Media.MusicClient.Pages.MyMusic.MyMusicPlaylist ");
+                Assert.True(playlistAt > 0, output);
+                string playlist = output.Substring(playlistAt);
+                Assert.Contains("TextBlock PageTitle: \"Evening Mix\"", playlist);
+                Assert.Contains("[0] Lanterns on the Pier", playlist);
+                Assert.Contains("[audio] Playing: Mira Solstice - Midnight Tram", output);
+                Assert.DoesNotContain("skip limit reached", LauncherRun.LastShow(output));
             }
         }
     }

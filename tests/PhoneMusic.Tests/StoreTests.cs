@@ -2,7 +2,7 @@ using Xunit;
 
 namespace PhoneMusic.Tests
 {
-    /// <summary>Job 7 (browse the store), job 8 (search), job 10 (buying as an unpaid user).</summary>
+    /// <summary>Job 7 (browse the store: charts, genres, an album with its prices), job 8 (search), job 10 (buying as an unpaid user).</summary>
     public class StoreTests
     {
         [Fact]
@@ -12,14 +12,26 @@ namespace PhoneMusic.Tests
             {
                 string output = phone.Run(LauncherRun.PassFirstUse +
                     "tap StoreButton\nuntil 60 ] Lanterns at Dusk\npick StorePivot 1\nuntil 60 [0] Dusk Road\npick StorePivot 3\nuntil 60 [2] Jazz\nshow\n" +
+                    "tap Jazz\nuntil 60 [1] Elbe Walk\npick GenreDrilldownPivot 1\nuntil 60 [0] Harbour Lights\nshow\nback\n" +
                     "tap Lanterns at Dusk\nuntil 60 Last Light | Buy\nshow");
 
                 string store = LauncherRun.After(output, "show");
                 Assert.Contains("[0] Dusk Road", store);
                 Assert.Contains("[2] Jazz", store);
+                // A genre's page lists the genre's top songs and top albums, and only the genre's.
+                int genreAt = output.IndexOf("page: Nokia.Media.MusicClient.Pages.Store.StoreGenreDrilldownMain");
+                Assert.True(genreAt > 0, output);
+                string genre = output.Substring(genreAt, output.IndexOf("> back", genreAt) - genreAt);
+                Assert.Contains("Pivot GenreDrilldownPivot: \"Jazz\"", genre);
+                Assert.Contains("[0] Fog Horn Blues", genre);
+                Assert.Contains("[1] Elbe Walk", genre);
+                Assert.Contains("[0] Harbour Lights", genre);
+                Assert.DoesNotContain("Dusk Road", genre);
                 string album = LauncherRun.LastShow(output);
                 Assert.Contains("productId=p200", album);
                 Assert.Contains("TextBlock ProductArtist: \"The Paper Lanterns\"", album);
+                // The album's price as the service gives it, in the store's currency format.
+                Assert.Contains("TextBlock ProductPrice: \"£7.99\"", album);
                 Assert.Contains("Last Light | Buy £0.99", album);
             }
         }

@@ -162,7 +162,7 @@ namespace Nokia.OPE.OpeUI.ViewModels
 
                 return string.IsNullOrEmpty(this.ProductInfo.CurrencyFormat)
                     ? string.Format(CultureInfo.CurrentCulture, "{0:0.00} {1}", this.ProductInfo.Price, this.ProductInfo.CurrencyCode)
-                    : string.Format(CultureInfo.CurrentCulture, this.ProductInfo.CurrencyFormat, this.ProductInfo.Price);
+                    : this.ProductInfo.Price.ToString(this.ProductInfo.CurrencyFormat, CultureInfo.CurrentCulture);
             }
         }
 

@@ -29,7 +29,7 @@ namespace Nokia.Media.MusicClient.Models.Subscription
     /// The user's unlimited music subscription: read from the music service (kept in isolated storage between
     /// runs), set up through the payment processor (a trial or a paid subscription to the store's offering), and
     /// given to the user's entitlements. While a setup is under way the premium pages show it busy; the payment
-    /// processor's answer ends it.
+    /// processor's answer ends it, and the service's refusal is told to the user.
     /// </summary>
     public class Subscription : ISubscriptionTemp
     {
@@ -420,6 +420,15 @@ namespace Nokia.Media.MusicClient.Models.Subscription
                     _analytics.LogSubscriptionActivated(transaction.UserId, _setupIsFreeTrial);
                     EndSubscriptionSetup(userId);
                     GetUserSubscriptions(userId);
+                    break;
+                case TransactionStatus.InitialisationFailed:
+                    // The service refused the subscription or the trial (an unpaid user gets 402): the user is told.
+                    bool trial = _setupIsFreeTrial;
+                    NotifyPaymentFailed(userId);
+                    _dispatcher.UiDispatch(() => _messageBox.BeginShow(
+                        trial ? Resource.PremiumTrialNotAvailableTitle : Resource.RecurringSubscriptionFailedTitle,
+                        trial ? Resource.PremiumTrialNotAvailableText : Resource.RecurringSubscriptionFailedText1,
+                        new[] { Resource.MessageBoxOkButton }));
                     break;
                 default:
                     NotifyPaymentFailed(userId);

@@ -426,6 +426,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
                     _currentTrackFromRadio = value;
                     RaisePropertyChanged("CurrentTrackFromRadio");
                     RaisePropertyChanged("CanDownloadTrack");
+                    RaisePropertyChanged("SkipForwardEnabled");
                 }
             }
         }

@@ -92,7 +92,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.LiveTile
 
         private void OnRenderCallback(Mix mix, string frontImageFilename, string backImageFilename)
         {
-            var flipTileData = new FlipTileData();
+            var flipTileData = new FlipTileData { Title = mix.Name };
 
             if (!string.IsNullOrEmpty(frontImageFilename))
             {
