@@ -13,7 +13,7 @@ namespace PhoneMusic.Tests
                 string output = phone.Run(LauncherRun.PassFirstUse +
                     "tap StoreButton\nuntil 60 ] Lanterns at Dusk\npick StorePivot 1\nuntil 60 [0] Dusk Road\npick StorePivot 3\nuntil 60 [2] Jazz\nshow\n" +
                     "tap Jazz\nuntil 60 [1] Elbe Walk\npick GenreDrilldownPivot 1\nuntil 60 [0] Harbour Lights\nshow\nback\n" +
-                    "tap Lanterns at Dusk\nuntil 60 Last Light | Buy\nshow");
+                    "tap Lanterns at Dusk\nuntil 60 Last Light | Buy\nuntil 60 ProductPrice: \"£\nshow");
 
                 string store = LauncherRun.After(output, "show");
                 Assert.Contains("[0] Dusk Road", store);
@@ -67,13 +67,14 @@ namespace PhoneMusic.Tests
                 // The last "wait 1" gives the download manager time to list a purchase: it checks that none is listed.
                 string output = phone.Run(LauncherRun.PassFirstUse +
                     "tap StoreButton\nuntil 60 ] Lanterns at Dusk\ntap Lanterns at Dusk\nuntil 60 Dusk Road | Buy\ntap Buy £0.99\nuntil 60 CardNumberTextBox\nshow\n" +
-                    "back\nuntil 60 Dusk Road | Waiting\nshow\nback\nback\ntap DownloadsButton\nwait 1\nshow");
+                    "back\nuntil 60 Dusk Road | Buy £0.99\nshow\nback\nback\ntap DownloadsButton\nwait 1\nshow");
 
                 // The music service answers the acquisition with "payment required": the card payment of the payment
                 // service opens (no stored card: the card form).
                 Assert.Contains("page: Nokia.OPE.OpeUI.Views.AddCardView", LauncherRun.After(output, "show"));
                 int back = output.IndexOf("> back");
-                Assert.Contains("Dusk Road | Waiting | Buy £0.99", output.Substring(back));
+                // Back on the album, the track is offered for sale again.
+                Assert.Contains("Dusk Road | Buy £0.99", LauncherRun.After(output.Substring(back), "show"));
                 string downloads = LauncherRun.LastShow(output);
                 Assert.Contains("ListBox DownloadsList\n", downloads);
                 Assert.Contains("items: 0", downloads);

@@ -282,6 +282,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
                     _product = value;
 
                     RaisePropertyChanged("Product");
+                    RaisePropertyChanged("FormattedPriceString");
                     RaisePropertyChanged("PurchaseButtonLabel");
                 }
             }
