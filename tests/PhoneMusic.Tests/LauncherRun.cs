@@ -31,10 +31,13 @@ namespace PhoneMusic.Tests
         /// <summary>Environment settings given to the launcher on top of the ones above (e.g. WP_FMRADIO=on).</summary>
         public System.Collections.Generic.Dictionary<string, string> Settings { get; } = new System.Collections.Generic.Dictionary<string, string>();
 
-        /// <summary>Runs the launcher with the commands (one per line, then quit); returns its standard output.</summary>
-        public string Run(string commands)
+        /// <summary>
+        /// Runs the launcher with the commands (one per line, then quit); returns its standard output. A link given starts
+        /// the app from it (the README's <c>-- --open URI</c>).
+        /// </summary>
+        public string Run(string commands, string openUri = null)
         {
-            var start = new ProcessStartInfo("dotnet", "\"" + LauncherPath() + "\"")
+            var start = new ProcessStartInfo("dotnet", "\"" + LauncherPath() + "\"" + (openUri == null ? string.Empty : " --open \"" + openUri + "\""))
             {
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,

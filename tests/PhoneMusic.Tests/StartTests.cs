@@ -20,6 +20,26 @@ namespace PhoneMusic.Tests
         }
 
         [Fact]
+        public void FirstRunFromAPlayLinkMakesAnAnonymousAccountAndPlaysTheArtistsMix()
+        {
+            using (var phone = new LauncherRun())
+            {
+                phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
+                string output = phone.Run("tap ContinueButton\nuntil 60 PlayStateText: \"Playing\"\nshow",
+                    "musicclient:play?HistoryPlaybackContainerType=DeepLinkRadioStation&Artists=Mira%20Sol");
+
+                // Nobody signed in: the app makes an anonymous account with the service and plays the link's mix with it.
+                Assert.DoesNotContain("[unhandled]", output + phone.ErrorOutput);
+                Assert.Contains("[music service] POST /1.x/authorize/oauth/token/", phone.ErrorOutput);
+                Assert.Matches(@"\[music service\] POST /1\.x/users/[0-9a-f-]+/playsessions/\S* -> 200", phone.ErrorOutput);
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.Player", player);
+                Assert.Contains("Pivot PlayerPivot: \"Mira Sol\"", player);
+                Assert.Contains("TextBlock TrackArtist: \"Mira Sol\"", player);
+            }
+        }
+
+        [Fact]
         public void LaterRunsGoStraightHomeAndFollowTheAppsLinks()
         {
             using (var phone = new LauncherRun())

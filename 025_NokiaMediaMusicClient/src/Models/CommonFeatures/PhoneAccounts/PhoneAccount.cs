@@ -28,6 +28,14 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures.PhoneAccounts
             PlatformDevice device,
             IUserSubscriptionsOfflineCache offlineCache)
         {
+            // The account is first read while the sign-in manager is wired, which can be inside the factory's own wiring,
+            // before the factory is handed its auth header provider (that sign-in manager): the account's client signs with it.
+            var apiFactory = musicClientFactory as MusicApiFactory;
+            if (apiFactory != null)
+            {
+                apiFactory.AuthHeaderDataProvider = Kernel_AuthHeaderDataProvider.Get(0);
+            }
+
             var musicClient = musicClientFactory.Create();
             var userSubscriptions = new UserSubscriptions(new FeatureDispatcher(dispatcher), musicClient, offlineCache);
             var clientSettings = new PhoneAccountClientSettings(territory, Kernel_NokiaAccountSettings.Get(0));

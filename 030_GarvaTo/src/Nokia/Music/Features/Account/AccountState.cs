@@ -29,15 +29,16 @@ namespace Nokia.Music.Features.Account
         SilentSignIn,
         SignIn,
 
-        // The tablet app's requirements (appended): no change asked; any working account;
-        // behind a sign-in portal check; a signed-in user (asking to sign in if needed); no
-        // stored credentials needed; the sign-in itself; a state that was reached.
-        None,
+        // The tablet app's requirements (appended): any working account; behind a sign-in
+        // portal check; a signed-in user (asking to sign in if needed); no stored credentials
+        // needed; the sign-in itself; no change asked (the phone's and tablet's plays: the user's
+        // account, else an anonymous one, as Anonymous asks); a state that was reached.
         Connected,
         IsOnPortal,
         MustBeNokiaUser,
         NoCredentials,
         SignInRequired = SignIn,
+        None = Anonymous,
         Success = None
     }
 }
