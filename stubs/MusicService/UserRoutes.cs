@@ -452,8 +452,17 @@ namespace MusicService
                     case "playme":
                         perArtist.Add(user.History.Select(e => (string)e.SelectToken("product.id")).Where(p => p != null)
                             .Select(p => this._catalogue.Find(this._catalogue.Tracks, p)).Where(t => t != null).Distinct().ToList());
-                        // The user's favourite artists seed it too.
-                        perArtist.AddRange(user.Relationships.Where(r => r.Key == "favourite").Select(r => this._catalogue.TracksOf(r.Value).ToList()));
+                        // The user's favourite artists seed it too (favourites as "favourite" or the phone's "allow", and
+                        // the taste profile's liked artists).
+                        perArtist.AddRange(user.Relationships.Where(r => r.Key == "favourite" || r.Key == "allow" || r.Key == "userlikesartist")
+                            .Select(r => this._catalogue.TracksOf(r.Value).ToList()));
+                        if (perArtist.All(l => l.Count == 0))
+                        {
+                            // A listener with nothing played or liked yet starts from the most popular artists.
+                            perArtist.AddRange(this._catalogue.Artists.OrderByDescending(a => (int)a["popularity"]).Take(3)
+                                .Select(a => this._catalogue.TracksOf((string)a["id"]).ToList()));
+                        }
+
                         break;
                 }
             }

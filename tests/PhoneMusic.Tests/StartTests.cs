@@ -40,6 +40,27 @@ namespace PhoneMusic.Tests
         }
 
         [Fact]
+        public void ThePlayMeVoiceCommandPlaysTheListenersOwnMix()
+        {
+            using (var phone = new LauncherRun())
+            {
+                // The app installs its voice commands from its voice command definition file once it has started.
+                string first = phone.Run(LauncherRun.PassFirstUse + "until 60 [voice] installed command sets:");
+                Assert.Contains("ok", LauncherRun.After(first, "until 60 [voice] installed command sets:"));
+
+                phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
+                string output = phone.Run("until 60 PlayStateText: \"Playing\"\nshow",
+                    "/Pages/LandingPage.xaml?voiceCommandName=playme&HistoryPlaybackContainerType=PlayMe");
+
+                Assert.DoesNotContain("[unhandled]", output + phone.ErrorOutput);
+                Assert.Matches(@"\[music service\] POST /1\.x/users/\S+/playsessions/\S* -> 200", phone.ErrorOutput);
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("Pivot PlayerPivot: \"play me\"", player);
+                Assert.Contains("TextBlock PlayStateText: \"Playing\"", player);
+            }
+        }
+
+        [Fact]
         public void LaterRunsGoStraightHomeAndFollowTheAppsLinks()
         {
             using (var phone = new LauncherRun())

@@ -112,6 +112,11 @@ namespace Nokia.Music.Commands
             {
                 this.Seeds.WriteTo(body, false);
             }
+            else if (!string.IsNullOrEmpty(this.UserId))
+            {
+                // No seeds (the seeds argument defaults to null): the user's own mix (Play Me), seeded from the user.
+                new SeedCollection(Seed.FromUserId(this.UserId)).WriteTo(body, false);
+            }
             else
             {
                 throw new ArgumentNullException("Seeds", "Seeds or a share id must be supplied");

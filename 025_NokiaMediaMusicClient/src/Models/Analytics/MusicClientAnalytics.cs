@@ -253,10 +253,10 @@ namespace Nokia.Media.MusicClient.Models.Analytics
 
         public void LogEvent(IAnalyticsLogEvent analyticsLogEvent)
         {
-            // Keys with null values are collected into an array first, because removing entries
-            // while enumerating the dictionary would throw. Null properties are therefore never
+            // Keys with null or empty values (which the analytics library refuses) are collected into an array first,
+            // because removing entries while enumerating the dictionary would throw. Such properties are therefore never
             // sent.
-            var customPropertyKeysToRemove = analyticsLogEvent.CustomProperties.Where(p => p.Value == null).Select(p => p.Key).ToArray();
+            var customPropertyKeysToRemove = analyticsLogEvent.CustomProperties.Where(p => string.IsNullOrEmpty(p.Value)).Select(p => p.Key).ToArray();
             foreach (var propertyKey in customPropertyKeysToRemove)
             {
                 analyticsLogEvent.CustomProperties.Remove(propertyKey);
@@ -339,7 +339,8 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                 analyticsLogEvent.CustomProperties.Add("StationSeeds", nextRadioUsageData.Seed);
                 analyticsLogEvent.CustomProperties.Add("t", nextRadioUsageData.Territory);
 
-                this.analytics.LogEvent(analyticsLogEvent);
+                // Through LogEvent, which leaves out the empty values (a mix without seeds, Play Me, has no StationSeeds).
+                this.LogEvent(analyticsLogEvent);
 
                 // Also log a skip event if skipped and not an error... This is to make funnel reports easier
                 if (nextRadioUsageData.Skipped && nextRadioUsageData.ActionType != AnalyticsActionTypeEnum.Error)

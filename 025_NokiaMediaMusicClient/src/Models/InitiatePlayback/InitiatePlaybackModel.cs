@@ -1410,9 +1410,11 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
         {
             if (VoiceCommandModel.IsPlayMeVoiceCommand(navigationQueryString))
             {
+                // The voice command opens the landing page (the analytics library needs the event's screen).
                 MusicClientAnalytics.LogEvent(new AnalyticsLogEvent()
                 {
                     EventName = "PlayMeVoice",
+                    ViewName = "LandingPage",
                     LogLevel = LogLevel.Primary
                 });
             }

@@ -63,7 +63,7 @@ namespace Nokia.Media.AudioAgent.Core.Data.Common
                 // normally even when no session was saved.
                 try
                 {
-                    var serialisedSeeds = seeds.ToJsonString();
+                    var serialisedSeeds = seeds == null ? null : seeds.ToJsonString(); // none for Play Me
                     _radioDataRepository.Insert(new PlaySessionData { SessionId = sessionId, UserId = user.Id, Seeds = serialisedSeeds, ShareId = shareId });
                 }
                 catch (Exception ex)
@@ -102,7 +102,7 @@ namespace Nokia.Media.AudioAgent.Core.Data.Common
                 // identically to the form stored by CreateDynamicStationAsync.
                 try
                 {
-                    var serialisedSeeds = seeds.ToJsonString();
+                    var serialisedSeeds = seeds == null ? null : seeds.ToJsonString(); // none for Play Me
                     var dynamicSession = _radioDataRepository.FetchPlaySession(user.Id, serialisedSeeds);
                     // Null both when no session matches and when the lookup fails.
                     return null == dynamicSession ? null : dynamicSession.SessionId;
@@ -230,7 +230,7 @@ namespace Nokia.Media.AudioAgent.Core.Data.Common
 
                 try
                 {
-                    var serialisedSeeds = seeds.ToJsonString();
+                    var serialisedSeeds = seeds == null ? null : seeds.ToJsonString(); // none for Play Me
                     // Deletes every session for this user whose stored seeds match exactly, not
                     // only the most recent one.
                     _radioDataRepository.DeletePlaySessions(userId.Id, serialisedSeeds);
