@@ -3,7 +3,7 @@ using Xunit;
 
 namespace PhoneMusic.Tests
 {
-    /// <summary>Job 3 (mix groups), job 4 (playing a mix through the audio agent), job 20 (taste profile).</summary>
+    /// <summary>Job 3 (mix groups), job 4 (playing a mix through the audio agent), job 20 (taste profile, Play Me).</summary>
     public class RadioTests
     {
         [Fact]
@@ -69,6 +69,31 @@ namespace PhoneMusic.Tests
                 string player = LauncherRun.LastShow(output);
                 Assert.Contains("Pivot PlayerPivot: \"play me\"", player);
                 Assert.Contains("TextBlock TrackArtist: \"The Paper Lanterns\"", player);
+            }
+        }
+
+        [Fact]
+        public void AnArtistTappedOnTheSelectorMakesTheTasteProfileThatPlayMeThenPlaysFrom()
+        {
+            using (var phone = new LauncherRun())
+            {
+                phone.Run(LauncherRun.PassFirstUse);
+                phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
+                // The artist typed in full: its suggestion is tapped (a search), then its result (the search box holds the
+                // same text).
+                string output = phone.Run(
+                    "tap PlayMeButton\nuntil 60 AddArtistButton\ntap AddArtistButton\ntype SearchBox Neon Tidal\nuntil 60 [0] Neon Tidal\n" +
+                    "tap Neon Tidal\nuntil 60 ResultsList\ntap Neon Tidal\nuntil 60 FirstArtistName: \"Neon Tidal\"\ntap PlayButton\n" +
+                    "until 60 TrackArtist: \"Neon Tidal\"\nopen /Pages/Main/MainPage.xaml\nuntil 60 PlayMeButton\ntap PlayMeButton\n" +
+                    "until 60 [hub] now playing\nuntil 60 PlayStateText: \"Playing\"\nshow");
+
+                Assert.Matches(@"\[music service\] POST /1\.x/users/\S+/relationships/allow/\S+ -> 201", phone.ErrorOutput);
+                // With the taste profile made, Play Me plays at once (no artist picker) from the liked artist.
+                string second = output.Substring(output.IndexOf("> open /Pages/Main/MainPage.xaml"));
+                Assert.DoesNotContain("SelectArtistsFTU", second);
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("Pivot PlayerPivot: \"play me\"", player);
+                Assert.Contains("TextBlock TrackArtist: \"Neon Tidal\"", player);
             }
         }
     }

@@ -144,13 +144,17 @@ namespace StandIn.Xaml.Core
             }
         }
 
-        /// <summary>The first shown element under the roots named, or else showing, the target (any letter case for text).</summary>
+        /// <summary>
+        /// The first shown element under the roots named, or else showing, the target (any letter case for text); text
+        /// inputs, whose text is what was typed, come last.
+        /// </summary>
         protected static TElement FindShown(IEnumerable<TElement> roots, string target)
         {
             var all = roots.SelectMany(Visible).ToList();
             var byName = all.FirstOrDefault(e => e.NameCore == target);
             if (byName != null) return byName;
-            return all.FirstOrDefault(e => string.Equals(TextOf(e)?.Trim(), target, StringComparison.OrdinalIgnoreCase)
+            return all.Where(e => !Host.IsListedAlways(e)).Concat(all.Where(e => Host.IsListedAlways(e)))
+                .FirstOrDefault(e => string.Equals(TextOf(e)?.Trim(), target, StringComparison.OrdinalIgnoreCase)
                 || string.Equals(Host.AlternateText(e)?.Trim(), target, StringComparison.OrdinalIgnoreCase));
         }
 
