@@ -74,6 +74,37 @@ namespace PhoneMusic.Tests
         }
 
         [Fact]
+        public void ASavedMixPlaysFromThePhoneAlsoAfterARestart()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string saved = phone.Run(LauncherRun.PassFirstUse +
+                    "tap MixRadioButton\nuntil 60 [4] Farewell Mix\nhold Farewell Mix\ntap save offline\nuntil 60 Farewell Mix | Finished\n" +
+                    "open /Pages/Main/MainPage.xaml\nuntil 60 OfflineRadioButton\ntap OfflineRadioButton\nuntil 60 Farewell Mix\ntap Farewell Mix\n" +
+                    "until 60 PlayStateText: \"Playing\"\nshow");
+
+                string player = LauncherRun.LastShow(saved);
+                Assert.Contains("Pivot PlayerPivot: \"Farewell Mix\"", player);
+                Assert.Contains("TextBlock TrackTitle: \"Dusk Road\"", player);
+                Assert.Contains("TextBlock PlayStateText: \"Playing\"", player);
+
+                // After a restart the saved mix plays from the phone: nothing is asked of the service for it.
+                phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
+                string output = phone.Run("tap OfflineRadioButton\nuntil 60 Farewell Mix\ntap Farewell Mix\nuntil 60 PlayStateText: \"Playing\"\n" +
+                    "tap SkipForwardButton\nuntil 60 now playing Midnight Sun\nshow");
+
+                Assert.DoesNotContain("[unhandled]", output + phone.ErrorOutput);
+                Assert.DoesNotContain("expired", output);
+                Assert.DoesNotContain("/streams/", phone.ErrorOutput);
+                Assert.DoesNotContain("/radio/stations/", phone.ErrorOutput);
+                player = LauncherRun.LastShow(output);
+                Assert.Contains("Pivot PlayerPivot: \"Farewell Mix\"", player);
+                Assert.Contains("TextBlock TrackTitle: \"Midnight Sun\"", player);
+                Assert.Contains("TextBlock PlayStateText: \"Playing\"", player);
+            }
+        }
+
+        [Fact]
         public void ArtistBiographyGalleryAndTweets()
         {
             using (var phone = new LauncherRun())

@@ -121,12 +121,6 @@ namespace Nokia.Music.Types
         public string Serialise()
         {
             var json = this.ToJToken(true);
-            json.Add("isoffline", this.IsOffline);
-            if (this.ShareId != null)
-            {
-                json.Add("shareid", this.ShareId);
-            }
-
             if (this.TrackCount > 0)
             {
                 json.Add("trackcount", this.TrackCount);
@@ -146,10 +140,8 @@ namespace Nokia.Music.Types
             }
 
             var json = JObject.Parse(data);
-            var mix = FromJToken(json, null);
+            var mix = FromJTokenPrivate(json, null);
             mix.FeaturedArtists = new ArrayJsonProcessor().ParseList(json["featuredartists"], null, Artist.FromJTokenPerformer, null);
-            mix.IsOffline = json.Value<bool?>("isoffline") ?? false;
-            mix.ShareId = json.Value<string>("shareid");
             return mix;
         }
 
@@ -159,7 +151,8 @@ namespace Nokia.Music.Types
         }
 
         /// <summary>
-        /// The mix as stored and sent; withFeaturedArtists keeps the featured artists too.
+        /// The mix as stored and sent (with whether it plays from the device and its share id, which FromJTokenPrivate
+        /// reads back); withFeaturedArtists keeps the featured artists too.
         /// </summary>
         public JObject ToJToken(bool withFeaturedArtists)
         {
@@ -187,6 +180,12 @@ namespace Nokia.Music.Types
             if (withFeaturedArtists && this.FeaturedArtists != null && this.FeaturedArtists.Count > 0)
             {
                 json.Add("featuredartists", new JArray(this.FeaturedArtists.Select(a => a.ToJToken())));
+            }
+
+            json.Add("isoffline", this.IsOffline);
+            if (this.ShareId != null)
+            {
+                json.Add("shareid", this.ShareId);
             }
 
             return json;
@@ -237,9 +236,19 @@ namespace Nokia.Music.Types
             return mix;
         }
 
+        /// <summary>
+        /// Reads a mix written by ToJToken, with whether it plays from the device and its share id.
+        /// </summary>
         public static Mix FromJTokenPrivate(JToken item, IMusicClientSettings settings = null)
         {
-            return FromJToken(item, settings);
+            var mix = FromJToken(item, settings);
+            if (mix != null)
+            {
+                mix.IsOffline = item.Value<bool?>("isoffline") ?? false;
+                mix.ShareId = item.Value<string>("shareid");
+            }
+
+            return mix;
         }
     }
 }
