@@ -5,7 +5,7 @@ using Newtonsoft.Json.Linq;
 namespace MusicService
 {
     /// <summary>
-    /// The tracks a session plays, in order, and its name.
+    /// The tracks a session plays, in order, its name and where its last page began.
     /// </summary>
     public sealed class PlaySession
     {
@@ -14,5 +14,7 @@ namespace MusicService
         public string Name { get; set; }
 
         public List<JObject> Tracks { get; set; }
+
+        public int Position { get; set; }
     }
 }

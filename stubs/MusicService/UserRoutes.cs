@@ -280,13 +280,13 @@ namespace MusicService
 
         /// <summary>
         /// POST starts a session from seeds (artist ids or names, mix ids, the user) or a share
-        /// id; GET {session}/?step=n gives the page after step n.
+        /// id and gives its first page; GET {session}/?step=n moves the session on by the n tracks
+        /// taken since the last page it gave and gives the page from there (none past its end).
         /// </summary>
         private ServiceResponse PlaySessions(ServiceRequest request, UserAccount user)
         {
             var pageSize = request.Int("itemsperpage", Paging.DefaultItemsPerPage);
             PlaySession session;
-            var step = 0;
             if (request.Method == "POST")
             {
                 var body = JObject.Parse(request.Body ?? "{}");
@@ -334,12 +334,12 @@ namespace MusicService
                     return NotFound("nosession");
                 }
 
-                step = Math.Max(0, request.Int("step", 0));
+                session.Position += Math.Max(0, request.Int("step", 0));
             }
 
-            var page = session.Tracks.Skip(step).Take(pageSize).Select((t, i) => t["advert"] != null
+            var page = session.Tracks.Skip(session.Position).Take(pageSize).Select((t, i) => t["advert"] != null
                 ? this.AdvertJson((JObject)t["advert"])
-                : this._catalogue.PlayableTrackJson(t, step + i, request.All("quality")));
+                : this._catalogue.PlayableTrackJson(t, session.Position + i, request.All("quality")));
             return ServiceResponse.Json(new JObject
             {
                 { "id", session.Id },

@@ -16,21 +16,24 @@ namespace AndroidMusic.Tests
         private const string MainLink = "garvato://show/main/";
 
         // Item 2: a mix whose session has two tracks asks the service for the next page once per track taken
-        // (step 1, then step 2) and ends when the service has no more, rather than asking again and again.
+        // (the step is the tracks taken since the last page: 1, then 1) and ends when the service has no more
+        // (a skip past its last track plays nothing), rather than asking again and again.
         [Fact]
         public void AMixSessionPagesOnAndEndsWhenTheServiceHasNoMore()
         {
             using (var run = new LauncherRun())
             {
                 string output = run.Run(LauncherRun.SignInAndPlay +
-                    "open garvato://show/main/\nuntil 60 [2] Late Night Jazz\npick rvDataList 2\nuntil 60 Fog Horn Blues\nmedia next\nuntil 60 Elbe Walk\n" +
+                    "open garvato://show/main/\nuntil 60 [2] Late Night Jazz\npick rvDataList 2\nuntil 60 Fog Horn Blues\nmedia next\nuntil 60 Elbe Walk\nmedia next\n" +
                     // The session's end shows nothing: a fixed wait gives a flood time to (wrongly) happen.
-                    "wait 3\nrequests");
+                    "wait 3\nshow\nrequests");
 
                 string requests = LauncherRun.After(output, "requests");
-                var steps = Regex.Matches(requests, @"adsplaysessions/\w+/\?\S*step=(\d+)").Cast<Match>().Select(m => m.Groups[1].Value).ToList();
-                Assert.Contains("2", steps);
-                Assert.True(steps.Count < 10, steps.Count + " session page requests");
+                var pages = Regex.Matches(requests, @"adsplaysessions/(\w+)/\?\S*step=(\d+)").Cast<Match>().ToList();
+                string mixSession = pages.Last().Groups[1].Value;
+                var steps = pages.Where(m => m.Groups[1].Value == mixSession).Select(m => m.Groups[2].Value);
+                Assert.Equal(new[] { "1", "1" }, steps);
+                Assert.DoesNotContain("player_song_name: ", LauncherRun.After(output, "show"));
             }
         }
 

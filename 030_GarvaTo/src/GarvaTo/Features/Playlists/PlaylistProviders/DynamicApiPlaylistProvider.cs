@@ -59,11 +59,6 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
         private int _queueSize = DefaultQueueSize;
 
         /// <summary>
-        /// Where in the session the last page read began (the step it was asked for).
-        /// </summary>
-        private int _sessionStep;
-
-        /// <summary>
         /// Set when the service gave no more tracks: the session has ended.
         /// </summary>
         private bool _sessionEnded;
@@ -423,19 +418,17 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
 
         private async Task GetCurrentSessionAsync(int size, bool isRetryAttempt)
         {
-            // The step is where the next page begins in the session: the last page's start plus
-            // the tracks taken from that page since.
-            int taken = _queueSize - _queue.Count;
-            if (taken <= 0 && _queue.Count > 0)
+            // The step tells the service how many tracks were taken since the last page it gave, so
+            // the stored session moves on to where playback has reached.
+            int step = _queueSize - _queue.Count;
+            if (step <= 0 && _queue.Count > 0)
             {
                 return;
             }
 
-            int step = Math.Max(_sessionStep + taken, 0);
-            var response = await _musicClient.GetAdsPlaySessionStateAsync(SessionId, size, step, _quality);
+            var response = await _musicClient.GetAdsPlaySessionStateAsync(SessionId, size, Math.Max(step, 0), _quality);
             if (response.Succeeded)
             {
-                _sessionStep = step;
                 if (response.Result.PlaySessionItems == null || !response.Result.PlaySessionItems.Any())
                 {
                     // The service has no more tracks for this session: it ends here.
@@ -498,7 +491,6 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
             if (response.Succeeded)
             {
                 SessionId = response.Result.SessionId;
-                _sessionStep = 0;
                 Name = Name ?? response.Result.Name;
                 Thumb200Uri = Thumb200Uri ?? response.Result.Thumb200Uri;
                 if (!_isOffline)
@@ -532,7 +524,6 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
             }
 
             SessionId = string.Empty;
-            _sessionStep = 0;
         }
 
         private void UpdateQueue(IEnumerable<IPlaySessionItem> tracks)
