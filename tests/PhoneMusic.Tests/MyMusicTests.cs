@@ -30,8 +30,8 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 string output = phone.Run(LauncherRun.PassFirstUse + "tap MyMusicButton\nuntil 60 [0] Evening Mix\n" +
-                    "tap Mira Solstice\nuntil 60 [1] Slow Rain\nshow\nback\ntap Low Tide\nuntil 60 [2] Undertow\nshow\nback\n" +
-                    "tap Evening Mix\nuntil 60 [2] Crosswalk\nshow\ntap Midnight Tram\nuntil 60 TrackTitle: \"Midnight Tram\"\nshow");
+                    "tap Mira Solstice\nuntil 60 [1] Slow Rain\nshow\nback\nuntil 60 Low Tide\ntap Low Tide\nuntil 60 [2] Undertow\nshow\nback\n" +
+                    "until 60 Evening Mix\ntap Evening Mix\nuntil 60 [2] Crosswalk\nshow\ntap Midnight Tram\nuntil 60 TrackTitle: \"Midnight Tram\"\nshow");
 
                 string artist = LauncherRun.After(output, "show");
                 Assert.Contains("Pivot MyMusicArtistPivot: \"Mira Solstice\"", artist);
