@@ -87,10 +87,14 @@ namespace TabletMusic.Tests
         [Fact]
         public void HelpAndSupportOpensTheSupportPageOfThisMachinesSettings()
         {
+            using (var service = new MusicService.MusicServiceHost())
             using (var run = new LauncherRun())
             {
+                // A music service the setting names (its address ends with "/"): the page is one of its pages.
+                service.Start();
+                run.Environment["MUSIC_API_BASE_URL"] = service.BaseAddress;
                 run.Run(LauncherRun.PassFirstUse + "settings\ntap Settings help and support link\nuntil 60 [launcher]");
-                Assert.Matches(new Regex(@"\[launcher\] http://127\.0\.0\.1:\d+/support"), run.ErrorOutput);
+                Assert.Contains("[launcher] " + service.BaseAddress + "support\n", run.ErrorOutput.Replace("\r", string.Empty));
                 Assert.DoesNotContain("No support page is configured", run.DebugLog);
             }
         }

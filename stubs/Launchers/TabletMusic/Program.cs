@@ -57,10 +57,11 @@ namespace TabletMusic.Launcher
                 musicService.RequestAnswered += line => Console.Error.WriteLine("[music service] " + line);
                 musicService.Start(0);
                 MusicServiceEndpoint.BaseUrl = musicService.BaseAddress;
-                // The app's settings that name a page of the music service read its address from the environment.
-                Environment.SetEnvironmentVariable(MusicServiceEndpoint.BaseUrlVariable, musicService.BaseAddress.TrimEnd('/'));
                 Console.Error.WriteLine("[music service] " + musicService.BaseAddress);
             }
+
+            // The app's settings that name a page of the music service read its address from the environment.
+            Environment.SetEnvironmentVariable(MusicServiceEndpoint.BaseUrlVariable, MusicServiceEndpoint.BaseUrl.TrimEnd('/'));
 
             SignInService.SignInServiceHost signIn = null;
             if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("NOA_SERVER_URL")))

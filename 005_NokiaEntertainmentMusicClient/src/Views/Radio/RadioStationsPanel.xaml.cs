@@ -81,6 +81,13 @@ namespace Nokia.Entertainment.Music.Client.Views.Radio
         {
             foreach (var item in e.AddedItems)
             {
+                // The "play me" entry is no mix to play, keep offline or pin: it never stays selected (as the create panel's placeholder).
+                if (item is RadioRecentMixesViewModel.ObservableRadioStationPlaceholder)
+                {
+                    Stations.SelectedItems.Remove(item);
+                    continue;
+                }
+
                 ((ObservableRadioStation)item).IsSelected = true;
             }
 
