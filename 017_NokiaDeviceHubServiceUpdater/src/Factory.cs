@@ -8,7 +8,7 @@ namespace Nokia.DeviceHub.Service.Updater
     /// <summary>
     /// Builds the service (as Nokia.DeviceHub.Service.Factory does) and its update manager.
     /// The service content is installed in the folder the DEVICEHUB_SERVICE_DIR setting names
-    /// (default: DeviceHubService under the temporary folder).
+    /// (default: DeviceHubService in the app's local folder, where the app's update task can write).
     /// </summary>
     public class Factory : Nokia.DeviceHub.Service.Factory
     {
@@ -17,7 +17,7 @@ namespace Nokia.DeviceHub.Service.Updater
             string target = Environment.GetEnvironmentVariable("DEVICEHUB_SERVICE_DIR");
             if (string.IsNullOrEmpty(target))
             {
-                target = Path.Combine(Path.GetTempPath(), "DeviceHubService");
+                target = Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, "DeviceHubService");
             }
             var plugin = new PluginService();
             return new UpdateManager(

@@ -96,6 +96,19 @@ namespace Accessories.Tests
                 run.Do("tap BatteryNotificationToggle");
                 run.ReceivedUntil(l => l == "gatt-write " + Plate + " " + BatteryLow + " 00");
                 Assert.Contains("registry " + Plate + " IsPhoneBatteryListener=0", run.Received);
+                int before = run.Received.Count;
+                run.Do("tap BatteryNotificationToggle");
+                run.WaitUntil(() => run.Received.Skip(before).Contains("gatt-write " + Plate + " " + BatteryLow + " 01"));
+
+                // The next run, the phone charged: the plate still shows the indication until the app clears it.
+                run.Quit();
+                before = run.Received.Count;
+                run.Environment["WINRT_BATTERY_PERCENT"] = "80";
+                run.Do("pick MainPagePivot 0");
+                run.Until(o => LauncherRun.MyDevices(o).Contains("Wireless Charging Plate"));
+                run.Do("tap Wireless Charging Plate");
+                run.ShowPage("WirelessChargingPlatePage");
+                run.WaitUntil(() => run.Received.Skip(before).Contains("gatt-write " + Plate + " " + BatteryLow + " 00"));
             }
         }
 
@@ -163,13 +176,22 @@ namespace Accessories.Tests
         [Fact]
         public void AboutShowsTheServiceVersionTheUpdateTaskInstalled()
         {
+            // The service is installed with the phone's data (no DEVICEHUB_SERVICE_DIR): a fresh phone has the one it came with.
             using (var run = new LauncherRun())
             {
+                run.Environment.Remove("DEVICEHUB_SERVICE_DIR");
                 run.Do("task AppUpdateTask");
                 run.ReceivedUntil(l => l == "service load");
                 run.MainPage();
                 run.Do("menu 2");
                 run.ShowUntil("TextBlock ServiceVersion: \"Service 1.1.0.0\"");
+            }
+            using (var run = new LauncherRun())
+            {
+                run.Environment.Remove("DEVICEHUB_SERVICE_DIR");
+                run.MainPage();
+                run.Do("menu 2");
+                run.ShowUntil("TextBlock ServiceVersion: \"Service 1.0\"");
             }
         }
     }

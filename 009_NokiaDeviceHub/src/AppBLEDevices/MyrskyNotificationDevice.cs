@@ -148,6 +148,9 @@ namespace Nokia.DeviceHub.AppBLEDevices
             string appList;
             props.TryGetValue(ExtendedDeviceProperties.NotificationsAppsKey, out appList);
             apps = Nokia.DeviceHub.WirelessChargingPlate.Models.NotificationApps.Parse(appList);
+            // The plate may still show the indication from an earlier run: start from what it shows.
+            byte[] shown = await bleDevice.ReadBytesAsync(ExtendedGattServiceUuids.MyrskyService, ExtendedGattCharacteristicUuids.MyrskyBatteryLow);
+            isBatteryLowActive = shown != null && shown.Length > 0 && shown[0] != 0;
             UpdateBatteryLowIndication();
             await bleDevice.RegisterForPropertyChanged(ExtendedGattServiceUuids.MyrskyService, ExtendedGattCharacteristicUuids.MyrskyLightIntensity, "DeviceNotificationIndicatorLevel");
             SetProperty(ref isInitialized, true, "IsInitialized");

@@ -124,7 +124,7 @@ namespace Nokia_DeviceHub_AppRpcServer
 
         /// <summary>
         /// The version of the installed service: service.version in the service folder the updater installs to
-        /// (DEVICEHUB_SERVICE_DIR, default DeviceHubService under the temporary folder); until the app installs one,
+        /// (DEVICEHUB_SERVICE_DIR, default DeviceHubService in the app's local folder); until the app installs one,
         /// the service the phone came with, 1.0.
         /// </summary>
         public string GetServiceVersion()
@@ -132,7 +132,7 @@ namespace Nokia_DeviceHub_AppRpcServer
             string folder = System.Environment.GetEnvironmentVariable("DEVICEHUB_SERVICE_DIR");
             if (string.IsNullOrEmpty(folder))
             {
-                folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "DeviceHubService");
+                folder = System.IO.Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, "DeviceHubService");
             }
             string file = System.IO.Path.Combine(folder, "service.version");
             try
