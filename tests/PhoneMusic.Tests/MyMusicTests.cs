@@ -31,7 +31,8 @@ namespace PhoneMusic.Tests
             {
                 string output = phone.Run(LauncherRun.PassFirstUse + "tap MyMusicButton\nuntil 60 [0] Evening Mix\n" +
                     "tap Mira Solstice\nuntil 60 [1] Slow Rain\nshow\nback\ntap Low Tide\nuntil 60 [2] Undertow\nshow\nback\n" +
-                    "tap Evening Mix\nuntil 60 [2] Crosswalk\nshow\ntap Midnight Tram\nuntil 60 TrackTitle: \"Midnight Tram\"\nshow");
+                    "tap Evening Mix\nuntil 60 [2] Crosswalk\nshow\ntap Midnight Tram\nuntil 60 TrackTitle: \"Midnight Tram\"\nshow\n" +
+                    "back\nback\ntap Cobalt Avenue\nuntil 60 [1] Voltage\ntap Voltage\nuntil 60 [audio] Playing: Cobalt Avenue -");
 
                 string artist = LauncherRun.After(output, "show");
                 Assert.Contains("Pivot MyMusicArtistPivot: \"Mira Solstice\"", artist);
@@ -50,6 +51,8 @@ namespace PhoneMusic.Tests
                 Assert.Contains("[0] Lanterns on the Pier", playlist);
                 Assert.Contains("[audio] Playing: Mira Solstice - Midnight Tram", output);
                 Assert.DoesNotContain("skip limit reached", LauncherRun.LastShow(output));
+                // The artist's songs are listed by title (Crosswalk, Voltage; track 1 is Voltage): the tapped one plays.
+                Assert.Contains("[audio] Playing: Cobalt Avenue - Voltage", output);
             }
         }
     }

@@ -25,17 +25,19 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
-                string output = phone.Run("tap ContinueButton\nuntil 60 PlayStateText: \"Playing\"\nshow",
+                string output = phone.Run("tap ContinueButton\nuntil 60 PlayStateText: \"Playing\"\nuntil 60 [voice] installed command sets:\nshow\nback\nshow",
                     "musicclient:play?HistoryPlaybackContainerType=DeepLinkRadioStation&Artists=Mira%20Sol");
 
                 // Nobody signed in: the app makes an anonymous account with the service and plays the link's mix with it.
                 Assert.DoesNotContain("[unhandled]", output + phone.ErrorOutput);
                 Assert.Contains("[music service] POST /1.x/authorize/oauth/token/", phone.ErrorOutput);
                 Assert.Matches(@"\[music service\] POST /1\.x/users/[0-9a-f-]+/playsessions/\S* -> 200", phone.ErrorOutput);
-                string player = LauncherRun.LastShow(output);
+                string player = LauncherRun.After(output, "show");
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.Player", player);
                 Assert.Contains("Pivot PlayerPivot: \"Mira Sol\"", player);
                 Assert.Contains("TextBlock TrackArtist: \"Mira Sol\"", player);
+                // The app's background checks of the session sign in silently: no sign-in page was opened, not even behind the player.
+                Assert.DoesNotContain("page: Nokia.Noa.Sdk.View.ContainerPage", LauncherRun.LastShow(output));
             }
         }
 

@@ -26,7 +26,12 @@ namespace ZMedia
         /// <summary>Every song, in the phone's song list order: by title, a leading "The " not counted.</summary>
         public ulong[] GetSongs()
         {
-            return Store.SongsWhere(s => true)
+            return InSongListOrder(Store.SongsWhere(s => true));
+        }
+
+        private static ulong[] InSongListOrder(System.Collections.Generic.IEnumerable<StoredSong> songs)
+        {
+            return songs
                 .OrderBy(s => s.Title != null && s.Title.StartsWith("The ", StringComparison.OrdinalIgnoreCase) ? s.Title.Substring(4) : s.Title, StringComparer.CurrentCultureIgnoreCase)
                 .Select(s => s.Id).ToArray();
         }
@@ -125,9 +130,10 @@ namespace ZMedia
             return Store.Albums.ToList().Where(a => a.ArtistId == artistId).Select(a => a.Id).ToArray();
         }
 
+        /// <summary>An artist's songs, in the phone's song list order (as the app lists them).</summary>
         public ulong[] GetArtistSongs(ulong artistId)
         {
-            return Store.SongsWhere(s => s.ArtistId == artistId).Select(s => s.Id).ToArray();
+            return InSongListOrder(Store.SongsWhere(s => s.ArtistId == artistId));
         }
 
         public ulong[] GetGenreAlbums(ulong genreId)

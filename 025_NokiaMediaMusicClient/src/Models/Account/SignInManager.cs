@@ -466,7 +466,7 @@ namespace Nokia.Media.MusicClient.Models.Account
             // ends after either callback.
             Task.Run(async () =>
             {
-                if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SignIn).ConfigureAwait(false))
+                if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SilentSignIn).ConfigureAwait(false))
                 {
                     nonNullAction();
                 }
