@@ -5,10 +5,10 @@ using Xunit;
 namespace AndroidMusic.Tests
 {
     /// <summary>
-    /// Issue 17 (faults seen when the jobs were run from the start), items 2, 3, 7 and 9: one short run each
-    /// from the launcher's start on the stand-ins. Item 10 is checked in JobsBTests' settings run.
+    /// A mix session that runs out, the home-screen widget, a tap on a disabled view and an unpaid save of a found
+    /// track: one short run each from the launcher's start on the stand-ins.
     /// </summary>
-    public class Issue17BTests
+    public class JobsCTests
     {
         /// <summary>Opened with a link to the main page: sign in on the web page, then the main shell.</summary>
         private const string SignInToMain = "until 60 webView: web page http\nsubmit webView username=listener@example.org&password=open-sesame\nuntil 60 [5] Farewell Mix | Farewell Mix\n";
