@@ -48,18 +48,19 @@ namespace PhoneMusic.Tests
         }
 
         [Fact]
-        public void MixesKeptOfflineNeedTenTracksAndPlayAfterARestart()
+        public void MixesKeptOfflineAreRefreshedAndPlayAfterARestart()
         {
             using (var phone = new LauncherRun())
             {
                 string saved = phone.Run(LauncherRun.PassFirstUse +
-                    "tap MixRadioButton\nuntil 60 [4] Farewell Mix\nhold Guitar Anthems\ntap save offline\nuntil 60 Guitar Anthems | Failed\nback\n" +
+                    "tap MixRadioButton\nuntil 60 [4] Farewell Mix\nhold Guitar Anthems\ntap save offline\nuntil 60 Guitar Anthems | F\nshow\nback\n" +
                     "hold Farewell Mix\ntap save offline\nuntil 60 Farewell Mix | Finished\nshow");
 
-                // Farewell Mix has ten tracks (enough to play offline); Guitar Anthems only eight.
+                // Guitar Anthems' seed artists have eight tracks: its offline session is filled up to the ten it needs.
+                Assert.Contains("Guitar Anthems | Finished", LauncherRun.After(saved, "show"));
                 string offline = LauncherRun.LastShow(saved);
                 Assert.Contains("Farewell Mix | Finished", offline);
-                Assert.Contains("Guitar Anthems | Failed", offline);
+                Assert.Contains("[1] Guitar Anthems", offline);
 
                 // The refresh queues its downloads after a service call, which may end after the tap has settled.
                 string output = phone.Run("tap OfflineRadioButton\nhold Farewell Mix\ntap refresh\nuntil 60 [transfer] queued\nuntil 60 Farewell Mix | Finished\nshow\n" +
@@ -78,28 +79,30 @@ namespace PhoneMusic.Tests
         {
             using (var phone = new LauncherRun())
             {
+                // Late Night Jazz's seed artist has two tracks: the mix is kept with tracks of other artists after them.
                 string saved = phone.Run(LauncherRun.PassFirstUse +
-                    "tap MixRadioButton\nuntil 60 [4] Farewell Mix\nhold Farewell Mix\ntap save offline\nuntil 60 Farewell Mix | Finished\n" +
-                    "open /Pages/Main/MainPage.xaml\nuntil 60 OfflineRadioButton\ntap OfflineRadioButton\nuntil 60 Farewell Mix\ntap Farewell Mix\n" +
+                    "tap MixRadioButton\nuntil 60 [4] Farewell Mix\nhold Late Night Jazz\ntap save offline\nuntil 60 Late Night Jazz | Finished\n" +
+                    "open /Pages/Main/MainPage.xaml\nuntil 60 OfflineRadioButton\ntap OfflineRadioButton\nuntil 60 Late Night Jazz\ntap Late Night Jazz\n" +
                     "until 60 PlayStateText: \"Playing\"\nshow");
 
                 string player = LauncherRun.LastShow(saved);
-                Assert.Contains("Pivot PlayerPivot: \"Farewell Mix\"", player);
-                Assert.Contains("TextBlock TrackTitle: \"Dusk Road\"", player);
+                Assert.Contains("Pivot PlayerPivot: \"Late Night Jazz\"", player);
+                Assert.Contains("TextBlock TrackTitle: \"Fog Horn Blues\"", player);
                 Assert.Contains("TextBlock PlayStateText: \"Playing\"", player);
 
-                // After a restart the saved mix plays from the phone: nothing is asked of the service for it.
+                // After a restart the saved mix plays from the phone, past its seed artist's tracks: nothing is asked of
+                // the service for it.
                 phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
-                string output = phone.Run("tap OfflineRadioButton\nuntil 60 Farewell Mix\ntap Farewell Mix\nuntil 60 PlayStateText: \"Playing\"\n" +
-                    "tap SkipForwardButton\nuntil 60 now playing Midnight Sun\nshow");
+                string output = phone.Run("tap OfflineRadioButton\nuntil 60 Late Night Jazz\ntap Late Night Jazz\nuntil 60 PlayStateText: \"Playing\"\n" +
+                    "tap SkipForwardButton\nuntil 60 now playing Elbe Walk\ntap SkipForwardButton\nuntil 60 now playing Dusk Road\nshow");
 
                 Assert.DoesNotContain("[unhandled]", output + phone.ErrorOutput);
                 Assert.DoesNotContain("expired", output);
                 Assert.DoesNotContain("/streams/", phone.ErrorOutput);
                 Assert.DoesNotContain("/radio/stations/", phone.ErrorOutput);
                 player = LauncherRun.LastShow(output);
-                Assert.Contains("Pivot PlayerPivot: \"Farewell Mix\"", player);
-                Assert.Contains("TextBlock TrackTitle: \"Midnight Sun\"", player);
+                Assert.Contains("Pivot PlayerPivot: \"Late Night Jazz\"", player);
+                Assert.Contains("TextBlock TrackTitle: \"Dusk Road\"", player);
                 Assert.Contains("TextBlock PlayStateText: \"Playing\"", player);
             }
         }
