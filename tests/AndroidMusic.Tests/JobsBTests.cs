@@ -72,6 +72,25 @@ namespace AndroidMusic.Tests
             }
         }
 
+        // Issue 24: signing out on the open settings page turns its list into a signed-out listener's: the
+        // sign-in entry first, no account or sign-out entries; that first entry asks for sign-in.
+        [Fact]
+        public void SignOutInSettingsShowsTheSignedOutList()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInShort +
+                    "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nup\ntap NavigationDrawerSettingsButton\nuntil 60 Signout button\n" +
+                    "tap Signout button\nuntil 30 Signin link\nshow\npick SettingsList 0\nuntil 30 activity: AuthenticationView\nshow");
+
+                string list = LauncherRun.After(output, "tap Signout button");
+                Assert.Contains("[0] Signin link", list);
+                Assert.DoesNotContain("Account view", list);
+                Assert.DoesNotContain("Signout button |", list);
+                Assert.Contains("activity: AuthenticationView", LauncherRun.LastShow(output));
+            }
+        }
+
         // Job 20: the device registers for push at start; a push whose link the app can't open
         // shows nothing, one with an app link shows a notification whose tap opens the link.
         [Fact]

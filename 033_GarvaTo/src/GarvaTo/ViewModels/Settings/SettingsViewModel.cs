@@ -85,7 +85,7 @@ namespace GarvaTo.ViewModels.Settings
             try
             {
                 // The semaphore has a count of one, so only one rebuild runs at a time; calls from
-                // the constructor, resume and sign-in all end up here. Wait blocks the calling
+                // the constructor, resume, sign-in and sign-out all end up here. Wait blocks the calling
                 // thread.
                 _semaphore.Wait();
                 var settingsList = new List<SettingsListItem>();
@@ -254,8 +254,9 @@ namespace GarvaTo.ViewModels.Settings
         {
             get
             {
-                // Sign-out is handled by the base class through AccountSignOut.
-                return new AsyncCommand(async () => await AccountSignOut());
+                // Sign-out is handled by the base class through AccountSignOut; the list is then
+                // rebuilt for the signed-out state, as ResetSignin does after a sign-in.
+                return new AsyncCommand(async () => { await AccountSignOut(); ResetSignin(); });
             }
         }
 
