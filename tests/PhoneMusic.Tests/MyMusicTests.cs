@@ -55,5 +55,25 @@ namespace PhoneMusic.Tests
                 Assert.Contains("[audio] Playing: Cobalt Avenue - Voltage", output);
             }
         }
+
+        [Fact]
+        public void AfterAMixTheGenresSongsPlayerFollowsTheNextSongWithoutTheMixsNameOrButtons()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(LauncherRun.PassFirstUse + "tap MixRadioButton\nuntil 60 [0] Guitar Anthems\ntap Guitar Anthems\n" +
+                    "until 60 [audio] Playing: The Paper Lanterns\nback\nback\nuntil 60 page: Nokia.Media.MusicClient.Pages.MainPage\n" +
+                    "tap MyMusicButton\nuntil 60 [0] Evening Mix\ntap Pop\nuntil 60 Undertow\ntap Lanterns on the Pier\n" +
+                    "until 60 [audio] Playing: The Harbour Lights - Lanterns on the Pier\ntask AudioPlayer.SkipNext\n" +
+                    "until 60 [audio] Playing: The Harbour Lights - Undertow\nuntil 30 TrackTitle: \"Undertow\"\nshow");
+
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("TextBlock TrackTitle: \"Undertow\"", player);
+                Assert.Contains("Button SkipBackButton", player);
+                Assert.DoesNotContain("Guitar Anthems", player);
+                Assert.DoesNotContain("ThumbsUpButton", player);
+                Assert.DoesNotContain("ShareButton", player);
+            }
+        }
     }
 }

@@ -427,6 +427,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
                     RaisePropertyChanged("CurrentTrackFromRadio");
                     RaisePropertyChanged("CanDownloadTrack");
                     RaisePropertyChanged("SkipForwardEnabled");
+                    RaisePropertyChanged("SupportsSkipBackward");
                 }
             }
         }

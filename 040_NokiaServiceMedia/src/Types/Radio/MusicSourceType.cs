@@ -6,8 +6,8 @@ namespace Nokia.Service.Media.Types.Radio
     /// sharing and analytics code tells apart. The phone app's parts name the four radio kinds by other names too
     /// (catalogue mix: Simple, Mix, RadioStation, Editorial, Playlist, Dynamic_Playlist, GarvaTo; artist mix:
     /// DynamicArtistOnly, MusicFolderStation, ArtistTrackRadio, Artist_Radio; PlayMe: Happenings, MyGarvaTo; preview:
-    /// MusicCatalogStation), and the phone's own collection by five (Local, LocalMedia, LocalMusicStation, LocalContent,
-    /// DeviceLibrary): those names share the kind's value, as the stations' Type and the mixes' Type() are
+    /// MusicCatalogStation), and the phone's own collection by six (Local, LocalMedia, LocalMusicStation, LocalContent,
+    /// DeviceLibrary, SingleTrack): those names share the kind's value, as the stations' Type and the mixes' Type() are
     /// compared across them.
     /// </summary>
     public enum MusicSourceType
@@ -52,6 +52,6 @@ namespace Nokia.Service.Media.Types.Radio
         RadioTrackMix = 37,
         RadioTrackPreview = 38,
         Simple = Discovery,
-        SingleTrack = 40,
+        SingleTrack = Local,
     }
 }
