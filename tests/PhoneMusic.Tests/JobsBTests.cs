@@ -63,6 +63,23 @@ namespace PhoneMusic.Tests
         }
 
         [Fact]
+        public void APinnedMixsTilePlaysTheMixAfterARestart()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string pinned = phone.Run(LauncherRun.PassFirstUse +
+                    "tap MixRadioButton\nuntil 60 Sunday Morning\nhold Sunday Morning\ntap pin to start\nuntil 60 [tile] created /Pages/LandingPage");
+                string tile = System.Text.RegularExpressions.Regex.Match(pinned, @"\[tile\] created (/Pages/LandingPage\S+)").Groups[1].Value;
+                string output = phone.Run("until 60 PlayStateText: \"Playing\"\nshow", tile);
+
+                Assert.DoesNotContain("Song not found", output);
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("Pivot PlayerPivot: \"Sunday Morning\"", player);
+                Assert.Contains("TextBlock PlayStateText: \"Playing\"", player);
+            }
+        }
+
+        [Fact]
         public void MixesAndGigsAreSharedByMessageAndLink()
         {
             using (var phone = new LauncherRun())

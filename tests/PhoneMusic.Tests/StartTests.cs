@@ -63,6 +63,25 @@ namespace PhoneMusic.Tests
         }
 
         [Fact]
+        public void TheSkipVoiceCommandSkipsThePlayingTrack()
+        {
+            using (var phone = new LauncherRun())
+            {
+                phone.Run(LauncherRun.PassFirstUse);
+                // Nothing plays: the voice command opens the app home; while a mix plays it skips the track as next does.
+                string output = phone.Run("until 60 MixRadioButton\nshow\ntap MixRadioButton\nuntil 60 [0] Guitar Anthems\ntap Guitar Anthems\n" +
+                    "until 60 PlayStateText: \"Playing\"\nopen /Pages/LandingPage.xaml?voiceCommandName=skip\nuntil 60 now playing Paper Heart\nshow",
+                    "/Pages/LandingPage.xaml?voiceCommandName=skip");
+
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.After(output, "show"));
+                Assert.Contains("[audio] user action SkipNext", output);
+                string player = LauncherRun.LastShow(output);
+                Assert.Contains("Pivot PlayerPivot: \"Guitar Anthems\"", player);
+                Assert.Contains("TextBlock TrackTitle: \"Paper Heart\"", player);
+            }
+        }
+
+        [Fact]
         public void LaterRunsGoStraightHomeAndFollowTheAppsLinks()
         {
             using (var phone = new LauncherRun())

@@ -111,6 +111,14 @@ namespace Nokia.Media.MusicClient.Pages
                                         this.NavigationService.Navigate(new Uri("/Pages/Main/MainPage.xaml", UriKind.RelativeOrAbsolute));
                                     }
                                 }
+                                else if (Nokia.Media.MusicClient.Models.VoiceCommands.VoiceCommandModel.IsSkipVoiceCommand(this.NavigationContext.QueryString)
+                                    && ViewModelLocator.PlayerViewModel.PlayerModel.State == Microsoft.Phone.BackgroundAudio.PlayState.Playing)
+                                {
+                                    // The skip voice command skips the playing track as the player's next does, once
+                                    // the player shows it.
+                                    this.NavigationService.Navigate(new Uri("/Pages/Player/Player.xaml", UriKind.RelativeOrAbsolute));
+                                    this.Dispatcher.BeginInvoke(() => ViewModelLocator.PlayerViewModel.SkipForwardCommand.Execute(null));
+                                }
                                 else
                                 {
                                     this.NavigationService.Navigate(new Uri("/Pages/Main/MainPage.xaml", UriKind.RelativeOrAbsolute));

@@ -340,7 +340,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
             // current player state.
             PlayerModel.SyncBackgroundPlayerTrack();
 
-            if (initiatePlaybackType == InitiatePlaybackType.ArtistRadio)
+            if (initiatePlaybackType == InitiatePlaybackType.ArtistRadio || initiatePlaybackType == InitiatePlaybackType.Radio)
             {
                 // The artist radio branch is awaited without ConfigureAwait(false), unlike the
                 // other branches.
