@@ -126,6 +126,27 @@ namespace MusicService
             return artist["genres"].Values<string>();
         }
 
+        /// <summary>
+        /// Adds to a session's tracks up to the count asked for, none twice: the session's artists' other tracks
+        /// first, then those of the artists sharing a genre with them, then those of the other artists, the
+        /// artists of each taking turns.
+        /// </summary>
+        public void FillFromSimilarArtists(List<JObject> tracks, int count)
+        {
+            var seedArtists = tracks.Select(t => (string)t["artist"]).Distinct().ToList();
+            var genres = this.Artists.Where(a => seedArtists.Contains((string)a["id"])).SelectMany(this.GenresOf).ToList();
+            var others = this.Artists.Where(a => !seedArtists.Contains((string)a["id"])).ToList();
+            var similar = others.Where(a => this.GenresOf(a).Intersect(genres).Any()).ToList();
+            foreach (var artists in new[] { this.Artists.Except(others).ToList(), similar, others.Except(similar).ToList() })
+            {
+                var perArtist = artists.Select(a => this.TracksOf((string)a["id"]).ToList()).ToList();
+                for (var i = 0; tracks.Count < count && perArtist.Any(l => i < l.Count); i++)
+                {
+                    tracks.AddRange(perArtist.Where(l => i < l.Count).Select(l => l[i]).Except(tracks).Take(count - tracks.Count).ToList());
+                }
+            }
+        }
+
         public JObject Thumbnails(string id)
         {
             var thumbs = new JObject();

@@ -383,7 +383,8 @@ namespace MusicService
 
         /// <summary>
         /// radio/: a station made from artist names; radio/stations/{id}: a mix's station. Both
-        /// answer the mix with its tracks, paged.
+        /// answer the mix with its tracks, paged: the seed artists' tracks, then, as a radio goes on,
+        /// the tracks of artists like them and then of the others, until the catalogue's are all played.
         /// </summary>
         public ServiceResponse Radio(ServiceRequest request)
         {
@@ -417,6 +418,8 @@ namespace MusicService
                 tracks = artists.SelectMany(a => this._catalogue.TracksOf((string)a["id"])).ToList();
             }
 
+            this._catalogue.FillFromSimilarArtists(tracks, int.MaxValue);
+            mixJson["trackcount"] = tracks.Count;
             var start = Math.Max(0, request.Int("startindex", 0));
             var count = request.Int("itemsperpage", Paging.DefaultItemsPerPage);
             mixJson["items"] = new JArray(tracks.Skip(start).Take(count).Select((t, i) => this._catalogue.PlayableTrackJson(t, start + i, request.All("quality"))));

@@ -309,12 +309,9 @@ namespace MusicService
                     return NotFound("noseeds");
                 }
 
-                if (request.Q("offline") == "true")
-                {
-                    // A session kept on the device draws, like a radio, on artists like the seeds when
-                    // the seed artists' tracks are fewer than the page asked for.
-                    this.FillFromSimilarArtists(tracks, pageSize);
-                }
+                // A session draws, like a radio, on artists like the seeds after the seeds' tracks, then on the others,
+                // until the catalogue has no track it has not played; one kept on the device takes the page asked for.
+                this._catalogue.FillFromSimilarArtists(tracks, request.Q("offline") == "true" ? pageSize : int.MaxValue);
 
                 if (request.Segment(2) == "adsplaysessions")
                 {
@@ -482,26 +479,6 @@ namespace MusicService
             }
 
             return result.Distinct().ToList();
-        }
-
-        /// <summary>
-        /// Adds to a session's tracks up to the count asked for: those of the artists sharing a genre with
-        /// the session's artists first, then those of the other artists, the artists of each taking turns.
-        /// </summary>
-        private void FillFromSimilarArtists(List<JObject> tracks, int count)
-        {
-            var seedArtists = tracks.Select(t => (string)t["artist"]).Distinct().ToList();
-            var genres = this._catalogue.Artists.Where(a => seedArtists.Contains((string)a["id"])).SelectMany(this._catalogue.GenresOf).ToList();
-            var others = this._catalogue.Artists.Where(a => !seedArtists.Contains((string)a["id"])).ToList();
-            var similar = others.Where(a => this._catalogue.GenresOf(a).Intersect(genres).Any()).ToList();
-            foreach (var artists in new[] { similar, others.Except(similar).ToList() })
-            {
-                var perArtist = artists.Select(a => this._catalogue.TracksOf((string)a["id"]).ToList()).ToList();
-                for (var i = 0; tracks.Count < count && perArtist.Any(l => i < l.Count); i++)
-                {
-                    tracks.AddRange(perArtist.Where(l => i < l.Count).Select(l => l[i]).Except(tracks).Take(count - tracks.Count).ToList());
-                }
-            }
         }
 
         private string SessionName(JArray seeds)

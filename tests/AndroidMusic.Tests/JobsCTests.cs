@@ -5,8 +5,8 @@ using Xunit;
 namespace AndroidMusic.Tests
 {
     /// <summary>
-    /// A mix session that runs out, the home-screen widget, a tap on a disabled view and an unpaid save of a found
-    /// track: one short run each from the launcher's start on the stand-ins.
+    /// A mix session paging on past its seed artist, the home-screen widget, a tap on a disabled view and an unpaid
+    /// save of a found track: one short run each from the launcher's start on the stand-ins.
     /// </summary>
     public class JobsCTests
     {
@@ -15,25 +15,25 @@ namespace AndroidMusic.Tests
 
         private const string MainLink = "garvato://show/main/";
 
-        // Item 2: a mix whose session has two tracks asks the service for the next page once per track taken
-        // (the step is the tracks taken since the last page: 1, then 1) and ends when the service has no more
-        // (a skip past its last track plays nothing), rather than asking again and again.
+        // Item 2: a mix whose seed artist has two tracks asks the service for the next page once per track taken
+        // (the step is the tracks taken since the last page: 1 each time), rather than asking again and again, and
+        // goes on past the seed artist's tracks to other artists' (issue 23 item 5).
         [Fact]
-        public void AMixSessionPagesOnAndEndsWhenTheServiceHasNoMore()
+        public void AMixSessionPagesOnOneStepPerTrackPastItsSeedArtistsTracks()
         {
             using (var run = new LauncherRun())
             {
                 string output = run.Run(LauncherRun.SignInAndPlay +
                     "open garvato://show/main/\nuntil 60 [2] Late Night Jazz\npick rvDataList 2\nuntil 60 Fog Horn Blues\nmedia next\nuntil 60 Elbe Walk\nmedia next\n" +
-                    // The session's end shows nothing: a fixed wait gives a flood time to (wrongly) happen.
-                    "wait 3\nshow\nrequests");
+                    // A fixed wait gives a flood of page requests time to (wrongly) happen.
+                    "until 60 player_song_name: Dusk Road\nwait 3\nshow\nrequests");
 
                 string requests = LauncherRun.After(output, "requests");
                 var pages = Regex.Matches(requests, @"adsplaysessions/(\w+)/\?\S*step=(\d+)").Cast<Match>().ToList();
                 string mixSession = pages.Last().Groups[1].Value;
                 var steps = pages.Where(m => m.Groups[1].Value == mixSession).Select(m => m.Groups[2].Value);
-                Assert.Equal(new[] { "1", "1" }, steps);
-                Assert.DoesNotContain("player_song_name: ", LauncherRun.After(output, "show"));
+                Assert.Equal(new[] { "1", "1", "1" }, steps);
+                Assert.Contains("player_song_name: Dusk Road", LauncherRun.After(output, "show"));
             }
         }
 

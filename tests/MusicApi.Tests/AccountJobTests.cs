@@ -49,9 +49,26 @@ namespace MusicApi.Tests
 
             Assert.True(first.Succeeded);
             Assert.Equal("Late Night Jazz", first.Result.Name);
-            Assert.Equal(new[] { "t311", "t312" }, first.Result.Songs.Select(s => s.Id));
-            Assert.Equal("t312", next.Result.Songs.Single().Id);
+            Assert.Equal(new[] { "t311", "t312", "t300" }, first.Result.Songs.Select(s => s.Id));
+            Assert.Equal(new[] { "t312", "t300", "t306" }, next.Result.Songs.Select(s => s.Id));
             Assert.NotNull(next.Result.Songs[0].StandardSource);
+        }
+
+        [Fact]
+        public async Task MixGoesOnToLikeArtistsThenTheOthersUntilTheCatalogueIsPlayed()
+        {
+            var client = this._service.Client(await this.SignedInAsync());
+
+            var first = await client.StartPlaySessionAsync(9, new SeedCollection(Seed.FromMixId("m503")));
+            var rest = await client.GetPlaySessionStateAsync(first.Result.SessionId, 20, 9);
+            var end = await client.GetPlaySessionStateAsync(first.Result.SessionId, 20, rest.Result.Songs.Count);
+            var station = await client.GetRadioStationAsync("m503", 20);
+
+            // Sunday Morning's seed artists (folk and rock, pop, jazz) have 7 tracks; the rock and pop artists' follow, then the others'.
+            Assert.Equal(new[] { "t313", "t308", "t311", "t314", "t309", "t312", "t310", "t300", "t315" }, first.Result.Songs.Select(s => s.Id));
+            Assert.Equal(new[] { "t301", "t302", "t303", "t304", "t305", "t306", "t307" }, rest.Result.Songs.Select(s => s.Id));
+            Assert.Empty(end.Result.Songs);
+            Assert.Equal(first.Result.Songs.Concat(rest.Result.Songs).Select(s => s.Id).OrderBy(i => i), station.Result.RadioTracks.Select(s => s.Id).OrderBy(i => i));
         }
 
         [Fact]
