@@ -42,6 +42,24 @@ namespace PhoneMusic.Tests
         }
 
         [Fact]
+        public void AFirstStartFromAPlayLinkKeepsTheServicesSkipLimitAfterARestartAndSignIn()
+        {
+            using (var phone = new LauncherRun())
+            {
+                // The anonymous account's territory (gb, not the phone's US) reloads the store settings: the service's
+                // configuration (six skips an hour) must then replace the default (none), also in the cache.
+                phone.Run("tap ContinueButton\nuntil 60 PlayStateText: \"Playing\"",
+                    "musicclient:play?HistoryPlaybackContainerType=DeepLinkRadioStation&Artists=Blue%20Harbour%20Quartet");
+                string output = phone.Run("until 60 UserNameTextBox\ntype UserNameTextBox tester\ntype PasswordMaskedBox Passw0rd!\ntap SignInButton\n" +
+                    "until 60 LaterButton\ntap LaterButton\nuntil 60 page: Nokia.Media.MusicClient.Pages.MainPage\ntap MixRadioButton\n" +
+                    "until 60 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\ntap SkipForwardButton\nuntil 60 now playing Paper Heart\nshow");
+
+                Assert.DoesNotContain("Skip limit reached", output);
+                Assert.Contains("TextBlock TrackTitle: \"Paper Heart\"", LauncherRun.LastShow(output));
+            }
+        }
+
+        [Fact]
         public void ThePlayMeVoiceCommandPlaysTheListenersOwnMix()
         {
             using (var phone = new LauncherRun())

@@ -9,7 +9,8 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures.PhoneAccounts
 {
     /// <summary>
     /// The feature layer's store configuration on the phone: the app's store settings (the music service's
-    /// configuration for the user's territory), loaded again when the account's user or territory changes.
+    /// configuration for the user's territory), loaded at start; a change of territory reloads them and asks the
+    /// service again, so loading the config does not read the cache again (that would keep it over the service's).
     /// </summary>
     public sealed class PhoneUserConfig : IUserConfig
     {
@@ -45,7 +46,6 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures.PhoneAccounts
             {
                 try
                 {
-                    _storeSettings.Initialise();
                     this.ErrorState = _storeSettings.Configuration == null ? ErrorState.ServiceIssue : ErrorState.None;
                 }
                 catch (Exception)
