@@ -1063,7 +1063,13 @@ namespace Nokia.Media.MusicClient.Models.Radio.Player
             {
                 _currentTrack = null;
                 ActiveSong = null;
-                Playlist = null;
+                // While a station is loading, DoPlayRadioStation owns the Playlist (see below); it
+                // may run off the UI thread, so this handler can read the player between PlayTrack's
+                // ClearTrack and its new track.
+                if (!IsStationLoading)
+                {
+                    Playlist = null;
+                }
             }
             else
             {
