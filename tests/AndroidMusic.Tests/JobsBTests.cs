@@ -87,6 +87,7 @@ namespace AndroidMusic.Tests
                 Assert.Contains("[0] Signin link", list);
                 Assert.DoesNotContain("Account view", list);
                 Assert.DoesNotContain("Signout button |", list);
+                Assert.DoesNotContain("Mix languages", list);
                 Assert.Contains("activity: AuthenticationView", LauncherRun.LastShow(output));
             }
         }

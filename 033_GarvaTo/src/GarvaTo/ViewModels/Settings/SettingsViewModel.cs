@@ -291,8 +291,9 @@ namespace GarvaTo.ViewModels.Settings
         public bool ShowMixLanguageSelection
         {
             // AnySafe is called on TerritoryLanguages, so the Languages entry appears only when
-            // the territory has at least one language.
-            get { return _language.TerritoryLanguages.AnySafe(); }
+            // the territory has at least one language, and, as the other account entries, only to a signed-in
+            // listener: the languages are the account's, so they go with a sign-out.
+            get { return _account.AccountState == AccountState.Subscriber && _language.TerritoryLanguages.AnySafe(); }
         }
 
         public bool ShowSignInButton
