@@ -47,14 +47,21 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 // The anonymous account's territory (gb, not the phone's US) reloads the store settings: the service's
-                // configuration (six skips an hour) must then replace the default (none), also in the cache.
+                // configuration (six skips an hour) must then replace the default (none), also in the cache. After the
+                // restart the app and the audio agent count skips under one territory: the seventh next is refused.
                 phone.Run("tap ContinueButton\nuntil 60 PlayStateText: \"Playing\"",
                     "musicclient:play?HistoryPlaybackContainerType=DeepLinkRadioStation&Artists=Blue%20Harbour%20Quartet");
                 string output = phone.Run("until 60 UserNameTextBox\ntype UserNameTextBox tester\ntype PasswordMaskedBox Passw0rd!\ntap SignInButton\n" +
                     "until 60 LaterButton\ntap LaterButton\nuntil 60 page: Nokia.Media.MusicClient.Pages.MainPage\ntap MixRadioButton\n" +
-                    "until 60 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\ntap SkipForwardButton\nuntil 60 now playing Paper Heart\nshow");
+                    "until 60 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\ntap SkipForwardButton\nuntil 60 now playing Paper Heart\nshow" +
+                    "\ntap SkipForwardButton\nuntil 60 now playing Last Light\ntap SkipForwardButton\nuntil 60 now playing Static\ntap SkipForwardButton\n" +
+                    "until 60 now playing Canal Street Lights\ntap SkipForwardButton\nuntil 60 now playing Paper Heart (Single Edit)\n" +
+                    "tap SkipForwardButton\nuntil 60 now playing The Ferryman\ntap SkipForwardButton\nuntil 30 You can skip");
 
-                Assert.DoesNotContain("Skip limit reached", output);
+                int sixthSkip = output.IndexOf("[hub] now playing The Ferryman", System.StringComparison.Ordinal);
+                Assert.True(sixthSkip > 0, output);
+                Assert.DoesNotContain("Skip limit reached", output.Substring(0, sixthSkip));
+                Assert.Contains("Skip limit reached: You can skip 6 tracks an hour.", output.Substring(sixthSkip));
                 Assert.Contains("TextBlock TrackTitle: \"Paper Heart\"", LauncherRun.LastShow(output));
             }
         }

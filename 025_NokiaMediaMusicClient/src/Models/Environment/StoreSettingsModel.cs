@@ -52,9 +52,10 @@ namespace Nokia.Media.MusicClient.Models.Environment
 
         public void Initialise()
         {
-            // A cached configuration takes precedence. The bundled resource is read only when
-            // nothing is cached.
-            if (!LoadCacheFromIsolatedStorage())
+            // A cached configuration takes precedence while it is the application territory's (the
+            // audio agent takes its territory from it). The bundled resource is read when nothing
+            // is cached or the cache is another territory's, as on a change of territory.
+            if (!LoadCacheFromIsolatedStorage() || !string.Equals(this.LoadedTerritory, this.ApplicationCulture.Territory, StringComparison.OrdinalIgnoreCase))
             {
                 LoadFromEmbeddedResource(this.ApplicationCulture.Territory);
             }
