@@ -147,6 +147,14 @@ namespace MusicService
             }
         }
 
+        /// <summary>A station's tracks: its seed artists' tracks, then as many as FillFromSimilarArtists adds.</summary>
+        public List<JObject> StationTracks(IEnumerable<string> artistIds)
+        {
+            var tracks = artistIds.SelectMany(this.TracksOf).ToList();
+            this.FillFromSimilarArtists(tracks, int.MaxValue);
+            return tracks;
+        }
+
         public JObject Thumbnails(string id)
         {
             var thumbs = new JObject();
@@ -299,7 +307,8 @@ namespace MusicService
                 { "parentaladvisory", mix["parentaladvisory"] ?? false },
                 { "thumbnails", this.Thumbnails((string)mix["id"]) },
                 { "seeds", new JArray(seeds.Select(s => new JObject { { "type", "artistid" }, { "id", s } })) },
-                { "trackcount", seeds.Sum(s => this.TracksOf(s).Count()) }
+                // As many as the mix's station answers (CatalogueRoutes.Radio), so an offline copy asks for them all.
+                { "trackcount", this.StationTracks(seeds).Count }
             };
             if (featuredArtists)
             {

@@ -399,7 +399,7 @@ namespace MusicService
                 }
 
                 mixJson = this._catalogue.MixJson(mix, false);
-                tracks = mix["seeds"].Values<string>().SelectMany(this._catalogue.TracksOf).ToList();
+                tracks = this._catalogue.StationTracks(mix["seeds"].Values<string>());
             }
             else
             {
@@ -415,10 +415,9 @@ namespace MusicService
                     { "name", string.Join(", ", artists.Select(a => (string)a["name"])) + " radio" },
                     { "seeds", new JArray(artists.Select(a => new JObject { { "type", "artistid" }, { "id", a["id"] } })) }
                 };
-                tracks = artists.SelectMany(a => this._catalogue.TracksOf((string)a["id"])).ToList();
+                tracks = this._catalogue.StationTracks(artists.Select(a => (string)a["id"]));
             }
 
-            this._catalogue.FillFromSimilarArtists(tracks, int.MaxValue);
             mixJson["trackcount"] = tracks.Count;
             var start = Math.Max(0, request.Int("startindex", 0));
             var count = request.Int("itemsperpage", Paging.DefaultItemsPerPage);

@@ -55,6 +55,11 @@ namespace TabletMusic.Tests
                 Assert.Contains("TextBlock PlaylistText: \"" + mix + "\"", shown);
                 Assert.Matches(new Regex("GridView OfflineStations\\s+items: 1\\s+\\[0\\] " + Regex.Escape(mix)), shown);
                 Assert.NotEmpty(Directory.GetFiles(Path.Combine(run.LocalState, "Offline"), "track_*.enc"));
+
+                // The run ended on the saved mix: an offline start resumes it, and the saved mix plays again.
+                run.Environment["WINRT_NETWORK"] = "offline";
+                string again = LauncherRun.LastShow(run.Run("wait 3\npick OfflineStations 0\n" + LauncherRun.UntilPlaying + "show"));
+                Assert.Contains("TextBlock PlaylistText: \"" + mix + "\"", again);
             }
         }
 

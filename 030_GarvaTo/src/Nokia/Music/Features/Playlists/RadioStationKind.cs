@@ -10,18 +10,19 @@ namespace Nokia.Music.Features.Playlists
         PlayMe,
 
         // The tablet app's kinds (appended): catalogue mixes under their several names, stations
-        // the user created, artist mixes, recommended-artist mixes, and "more like this" mixes.
+        // the user created (a catalogue mix is stored and looked up as a recommended-artist one), artist mixes
+        // and "more like this" mixes.
         GarvaTo = Mix,
         CatalogueRadio = Mix,
         Standard = Mix,
         Free = Mix,
         Mixstation = Mix,
+        RecommendedArtist = Mix,
         CreatedRadio = Create,
         Createstation = Create,
         CustomRadio = Create,
         Artist = 10,
         ArtistStation = Artist,
-        RecommendedArtist = 11,
         More = 12,
     }
 }
