@@ -181,11 +181,14 @@ namespace Nokia.Media.MusicClient.Models.Environment
                         AssignConfiguration(config, false);
                     }
                     // priotity remote->preload->default, respect priority               
-                    else if (DataDataOrigin != MusicClientConfigurationDataOrigin.Cache)
+                    else if (DataDataOrigin != MusicClientConfigurationDataOrigin.Cache
+                        && (homeView.Configuration.Territory == null || string.Equals(homeView.Configuration.Territory, this.ApplicationCulture.Territory, StringComparison.OrdinalIgnoreCase)))
                     {
                         // Remote data replaces preload or default data, but never a cached
-                        // configuration. The territory is filled in only when the response omits
-                        // it.
+                        // configuration, nor with another territory's (a home view fetched before
+                        // a change of territory that arrives late; the audio agent takes its
+                        // territory from the cache). The territory is filled in only when the
+                        // response omits it.
                         if (homeView.Configuration.Territory == null)
                         {
                             homeView.Configuration.Territory = this.ApplicationCulture.Territory;
