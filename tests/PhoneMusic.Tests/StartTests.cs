@@ -67,6 +67,25 @@ namespace PhoneMusic.Tests
         }
 
         [Fact]
+        public void ARestartFromAPlayLinkCountsOnTheSkipsOfTheFirstStartsHour()
+        {
+            using (var phone = new LauncherRun())
+            {
+                // Three nexts in the first start and three after a restart from the same link use the anonymous account's
+                // six an hour: the app and the audio agent (which read the phone's US at the restart) count and check them
+                // under the account's territory, so the fourth next after the restart is refused with the message.
+                const string Link = "musicclient:play?HistoryPlaybackContainerType=DeepLinkRadioStation&Artists=Neon%20Tidal";
+                const string Nexts = "tap SkipForwardButton\nwait 4\ntap SkipForwardButton\nwait 4\ntap SkipForwardButton\nwait 4\n";
+                phone.Run("tap ContinueButton\nuntil 60 PlayStateText: \"Playing\"\nwait 3\n" + Nexts, Link);
+                string output = phone.Run("until 60 PlayStateText: \"Playing\"\nwait 3\n" + Nexts + "tap SkipForwardButton\nuntil 30 You can skip", Link);
+
+                int fourth = output.LastIndexOf("> tap SkipForwardButton", System.StringComparison.Ordinal);
+                Assert.DoesNotContain("Skip limit reached", output.Substring(0, fourth));
+                Assert.Contains("Skip limit reached: You can skip 6 tracks an hour.", output.Substring(fourth));
+            }
+        }
+
+        [Fact]
         public void ThePlayMeVoiceCommandPlaysTheListenersOwnMix()
         {
             using (var phone = new LauncherRun())

@@ -56,12 +56,11 @@ namespace Nokia.Media.AudioAgent.Core.Models.UserHistory
 
         public async Task<UserEvent> CreateUserEvent(bool includePosition = true)
         {
-            // The literal string "null" is treated like a missing territory, so the store settings
-            // are initialised again before the event is stamped.
-            if (string.IsNullOrEmpty(this.StoreSettings.Configuration.Territory) || this.StoreSettings.Configuration.Territory == "null")
-            {
-                this.StoreSettings.Initialise(); ////reinitialise store to get territory, workaround for iro because territory is received from network instead of synconized storesettings
-            }
+            // The store settings are initialised again before each event is stamped, not only while the
+            // territory is missing: the app caches another territory's configuration when its account's
+            // territory changes (a sign-in, a play link's anonymous account), and the skip rules count and
+            // check skips under the territory read here.
+            this.StoreSettings.Initialise(); ////reinitialise store to get territory, workaround for iro because territory is received from network instead of synconized storesettings
 
             // Territory is read after any reinitialisation, so it reflects the refreshed
             // configuration.
