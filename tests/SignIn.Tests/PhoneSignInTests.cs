@@ -90,8 +90,10 @@ namespace SignIn.Tests
             // Tokens living 10 minutes are inside the SDK's 15-minute refresh margin.
             using (var session = new SignInSession(tokenTtlSeconds: 600))
             {
+                // The token is taken as the sign-in answers: the refresh may run before SignIn returns, and the account is live.
+                string first = null;
+                session.Noa.SignInResponseEvent += (status, account) => first = first ?? account.Token;
                 session.SignIn(SignInSession.Password);
-                string first = session.Account.Token;
 
                 SignInSession.Pump(() => session.TokenStates.Count > 0);
 

@@ -95,6 +95,9 @@ namespace SignIn.Tests
         /// <summary>Closes the SDK and opens it again, as a restarted app would.</summary>
         internal void Restart()
         {
+            // A user restarts after the sign-in's own follow-up calls (profile, device details), which write the stores.
+            var settle = Stopwatch.StartNew();
+            Pump(() => settle.Elapsed > TimeSpan.FromSeconds(1));
             this.Noa.Close();
             this.Noa = Initialize(ClientSecret);
         }
