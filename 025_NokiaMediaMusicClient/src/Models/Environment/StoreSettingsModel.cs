@@ -185,8 +185,8 @@ namespace Nokia.Media.MusicClient.Models.Environment
                         && (homeView.Configuration.Territory == null || string.Equals(homeView.Configuration.Territory, this.ApplicationCulture.Territory, StringComparison.OrdinalIgnoreCase)))
                     {
                         // Remote data replaces preload or default data, but never a cached
-                        // configuration, nor with another territory's (a home view fetched before
-                        // a change of territory that arrives late; the audio agent takes its
+                        // configuration, and only for the current territory (a home view fetched
+                        // before a change of territory can arrive last; the audio agent takes its
                         // territory from the cache). The territory is filled in only when the
                         // response omits it.
                         if (homeView.Configuration.Territory == null)

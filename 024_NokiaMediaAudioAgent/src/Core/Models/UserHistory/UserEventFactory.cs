@@ -56,10 +56,8 @@ namespace Nokia.Media.AudioAgent.Core.Models.UserHistory
 
         public async Task<UserEvent> CreateUserEvent(bool includePosition = true)
         {
-            // The store settings are initialised again before each event is stamped, not only while the
-            // territory is missing: the app caches another territory's configuration when its account's
-            // territory changes (a sign-in, a play link's anonymous account), and the skip rules count and
-            // check skips under the territory read here.
+            // Initialised again before each event: the app caches another territory's configuration when
+            // its account's territory changes, and the skip rules use the territory read here.
             this.StoreSettings.Initialise(); ////reinitialise store to get territory, workaround for iro because territory is received from network instead of synconized storesettings
 
             // Territory is read after any reinitialisation, so it reflects the refreshed

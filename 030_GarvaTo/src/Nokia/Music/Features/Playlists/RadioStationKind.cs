@@ -9,9 +9,9 @@ namespace Nokia.Music.Features.Playlists
         Create,
         PlayMe,
 
-        // The tablet app's kinds (appended): catalogue mixes under their several names, stations
-        // the user created (a catalogue mix is stored and looked up as a recommended-artist one), artist mixes
-        // and "more like this" mixes.
+        // The tablet app's kinds (appended): catalogue mixes under their several names (stored as
+        // Standard, looked up as RecommendedArtist), stations the user created, artist mixes, and
+        // "more like this" mixes.
         GarvaTo = Mix,
         CatalogueRadio = Mix,
         Standard = Mix,
