@@ -83,7 +83,7 @@ namespace PhoneMusic.Tests
                 string saved = phone.Run(LauncherRun.PassFirstUse +
                     "tap MixRadioButton\nuntil 60 [4] Farewell Mix\nhold Late Night Jazz\ntap save offline\nuntil 60 Late Night Jazz | Finished\n" +
                     "open /Pages/Main/MainPage.xaml\nuntil 60 OfflineRadioButton\ntap OfflineRadioButton\nuntil 60 Late Night Jazz\ntap Late Night Jazz\n" +
-                    "until 60 PlayStateText: \"Playing\"\nshow");
+                    "until 60 PlayStateText: \"Playing\"\nuntil 60 TrackTitle: \"Fog Horn Blues\"\nshow");
 
                 string player = LauncherRun.LastShow(saved);
                 Assert.Contains("Pivot PlayerPivot: \"Late Night Jazz\"", player);
@@ -94,7 +94,7 @@ namespace PhoneMusic.Tests
                 // the service for it.
                 phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
                 string output = phone.Run("tap OfflineRadioButton\nuntil 60 Late Night Jazz\ntap Late Night Jazz\nuntil 60 PlayStateText: \"Playing\"\n" +
-                    "tap SkipForwardButton\nuntil 60 now playing Elbe Walk\ntap SkipForwardButton\nuntil 60 now playing Dusk Road\nshow");
+                    "tap SkipForwardButton\nuntil 60 now playing Elbe Walk\ntap SkipForwardButton\nuntil 60 now playing Dusk Road\nuntil 60 TrackTitle: \"Dusk Road\"\nshow");
 
                 Assert.DoesNotContain("[unhandled]", output + phone.ErrorOutput);
                 Assert.DoesNotContain("expired", output);

@@ -30,7 +30,7 @@ namespace PhoneMusic.Tests
             {
                 phone.Run(LauncherRun.PassFirstUse);
                 string output = phone.Run(
-                    "tap MixRadioButton\nuntil 60 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\nshow\n" +
+                    "tap MixRadioButton\nuntil 60 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\nuntil 60 TrackTitle: \"Dusk Road\"\nshow\n" +
                     "tap PauseButton\nuntil 60 PlayStateText: \"Paused\"\nshow\ntap PlayButton\nuntil 60 PlayStateText: \"Playing\"\n" +
                     "tap SkipForwardButton\nuntil 60 now playing Paper Heart\ntap SkipForwardButton\nuntil 60 now playing Last Light\n" +
                     "tap SkipForwardButton\nuntil 60 now playing Static\ntap SkipForwardButton\nuntil 60 now playing Canal Street Lights\n" +

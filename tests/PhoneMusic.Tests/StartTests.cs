@@ -25,7 +25,7 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 phone.Settings["PHONEMUSIC_SERVICE_LOG"] = "1";
-                string output = phone.Run("tap ContinueButton\nuntil 60 PlayStateText: \"Playing\"\nuntil 60 [voice] installed command sets:\nshow\nback\nshow",
+                string output = phone.Run("tap ContinueButton\nuntil 60 PlayStateText: \"Playing\"\nuntil 60 [voice] installed command sets:\nuntil 60 TrackArtist: \"Mira Sol\"\nshow\nback\nshow",
                     "musicclient:play?HistoryPlaybackContainerType=DeepLinkRadioStation&Artists=Mira%20Sol");
 
                 // Nobody signed in: the app makes an anonymous account with the service and plays the link's mix with it.
@@ -53,7 +53,7 @@ namespace PhoneMusic.Tests
                     "musicclient:play?HistoryPlaybackContainerType=DeepLinkRadioStation&Artists=Blue%20Harbour%20Quartet");
                 string output = phone.Run("until 60 UserNameTextBox\ntype UserNameTextBox tester\ntype PasswordMaskedBox Passw0rd!\ntap SignInButton\n" +
                     "until 60 LaterButton\ntap LaterButton\nuntil 60 page: Nokia.Media.MusicClient.Pages.MainPage\ntap MixRadioButton\n" +
-                    "until 60 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\ntap SkipForwardButton\nuntil 60 now playing Paper Heart\nshow" +
+                    "until 60 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\ntap SkipForwardButton\nuntil 60 now playing Paper Heart\nuntil 60 TrackTitle: \"Paper Heart\"\nshow" +
                     "\ntap SkipForwardButton\nuntil 60 now playing Last Light\ntap SkipForwardButton\nuntil 60 now playing Static\ntap SkipForwardButton\n" +
                     "until 60 now playing Canal Street Lights\ntap SkipForwardButton\nuntil 60 now playing Paper Heart (Single Edit)\n" +
                     "tap SkipForwardButton\nuntil 60 now playing The Ferryman\ntap SkipForwardButton\nuntil 30 You can skip");
@@ -114,7 +114,7 @@ namespace PhoneMusic.Tests
                 phone.Run(LauncherRun.PassFirstUse);
                 // Nothing plays: the voice command opens the app home; while a mix plays it skips the track as next does.
                 string output = phone.Run("until 60 MixRadioButton\nshow\ntap MixRadioButton\nuntil 60 [0] Guitar Anthems\ntap Guitar Anthems\n" +
-                    "until 60 PlayStateText: \"Playing\"\nopen /Pages/LandingPage.xaml?voiceCommandName=skip\nuntil 60 now playing Paper Heart\nshow",
+                    "until 60 PlayStateText: \"Playing\"\nopen /Pages/LandingPage.xaml?voiceCommandName=skip\nuntil 60 now playing Paper Heart\nuntil 60 TrackTitle: \"Paper Heart\"\nshow",
                     "/Pages/LandingPage.xaml?voiceCommandName=skip");
 
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.After(output, "show"));

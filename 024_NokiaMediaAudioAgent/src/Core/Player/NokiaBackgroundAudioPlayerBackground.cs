@@ -21,6 +21,7 @@ namespace Nokia.Media.AudioAgent.Core.Player
         /// Wrapper built from _mstrack; reused while the platform track stays equivalent.
         /// </summary>
         private static NokiaAudioTrack _track;
+        private static readonly object TrackCacheLock = new object();
         private IMusicClientLogger _clientLogger;
 
         public NokiaBackgroundAudioPlayerBackground(IMusicClientLogger clientLogger)
@@ -180,31 +181,36 @@ namespace Nokia.Media.AudioAgent.Core.Player
             {
                 try
                 {
-                    // The wrapper and its parsed tag are rebuilt only when the platform track
-                    // changes.
-                    if (!AudioTrackExtensions.Equivalent(BackgroundAudioPlayer.Instance.Track, _mstrack))
+                    // The foreground and the agent read Track on several threads: the shared cache is checked and
+                    // rebuilt under a lock, so no reader takes the new track's entry before its wrapper is built.
+                    lock (TrackCacheLock)
                     {
-                        _mstrack = BackgroundAudioPlayer.Instance.Track;
-                        if (_mstrack == null)
+                        // The wrapper and its parsed tag are rebuilt only when the platform track
+                        // changes.
+                        if (!AudioTrackExtensions.Equivalent(BackgroundAudioPlayer.Instance.Track, _mstrack))
                         {
-                            return null;
-                        }
+                            _mstrack = BackgroundAudioPlayer.Instance.Track;
+                            if (_mstrack == null)
+                            {
+                                return null;
+                            }
 
-						_track = new NokiaAudioTrack
-                        {
-                            Album = _mstrack.Album,
-                            AlbumArt = _mstrack.AlbumArt,
-                            Artist = _mstrack.Artist,
-                            Duration = _mstrack.Duration,
-                            PlayerControls = _mstrack.PlayerControls,
-                            Source = _mstrack.Source,
-                            Tag = TagData.FromString(_mstrack.Tag),
-                            Title = _mstrack.Title
-                        };
+							_track = new NokiaAudioTrack
+                            {
+                                Album = _mstrack.Album,
+                                AlbumArt = _mstrack.AlbumArt,
+                                Artist = _mstrack.Artist,
+                                Duration = _mstrack.Duration,
+                                PlayerControls = _mstrack.PlayerControls,
+                                Source = _mstrack.Source,
+                                Tag = TagData.FromString(_mstrack.Tag),
+                                Title = _mstrack.Title
+                            };
+                        }
+						// Rechecked because the platform may have dropped its track while the cache
+						// still holds one.
+						return BackgroundAudioPlayer.Instance.Track != null ? _track : null;
                     }
-					// Rechecked because the platform may have dropped its track while the cache
-					// still holds one.
-					return BackgroundAudioPlayer.Instance.Track != null ? _track : null;
                 }
                 catch (InvalidOperationException ex)
                 {
