@@ -66,7 +66,7 @@ namespace PhoneMusic.Tests
                 string output = phone.Run("tap OfflineRadioButton\nhold Farewell Mix\ntap refresh\nuntil 60 [transfer] queued\nuntil 60 Farewell Mix | Finished\nshow\n" +
                     "tap Farewell Mix\nuntil 60 PlayStateText: \"Playing\"\nshow");
 
-                Assert.Contains("ok", LauncherRun.After(output, "until 60 [transfer] queued"));
+                Assert.True(LauncherRun.After(output, "until 60 [transfer] queued").Contains("ok"), output);
                 Assert.Contains("Farewell Mix | Finished", LauncherRun.After(output, "show"));
                 string player = LauncherRun.LastShow(output);
                 Assert.Contains("Pivot PlayerPivot: \"Farewell Mix\"", player);

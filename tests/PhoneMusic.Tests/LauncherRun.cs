@@ -37,7 +37,9 @@ namespace PhoneMusic.Tests
         /// </summary>
         public string Run(string commands, string openUri = null)
         {
-            var start = new ProcessStartInfo("dotnet", "\"" + LauncherPath() + "\"" + (openUri == null ? string.Empty : " --open \"" + openUri + "\""))
+            // In a session of its own (setsid): the app's and its agent's named mutexes are this phone's alone, as on a phone,
+            // not shared with the other phones that tests run at the same time.
+            var start = new ProcessStartInfo("setsid", "-w dotnet \"" + LauncherPath() + "\"" + (openUri == null ? string.Empty : " --open \"" + openUri + "\""))
             {
                 RedirectStandardInput = true,
                 RedirectStandardOutput = true,
