@@ -28,7 +28,7 @@ namespace AndroidMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run("tap NoSuchView\nshow");
+                string output = run.Run("tap NoSuchView\nuntil 60 activity: LastMixInfoView\nshow");
 
                 Assert.Contains("no view named or showing \"NoSuchView\"", output);
                 Assert.Contains("activity: LastMixInfoView", LauncherRun.LastShow(output));
