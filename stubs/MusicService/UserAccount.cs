@@ -48,8 +48,9 @@ namespace MusicService
         public List<KeyValuePair<string, string>> Relationships { get; private set; }
 
         /// <summary>
-        /// {group: {name: value}}
+        /// {group: {name: value}} (set again from the file UserStore.Save keeps it in)
         /// </summary>
+        [Newtonsoft.Json.JsonProperty]
         public JObject Preferences { get; private set; }
 
         public bool InboxRead { get; set; }

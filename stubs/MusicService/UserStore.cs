@@ -1,10 +1,12 @@
-// Stand-in for the music service's sign-in and user stores (in memory; tokens sealed with a key).
+// Stand-in for the music service's sign-in and user stores (in memory, kept in a file the host names; tokens sealed with a key).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace MusicService
@@ -49,6 +51,43 @@ namespace MusicService
         public object SyncRoot
         {
             get { return this._lock; }
+        }
+
+        /// <summary>
+        /// For a host: reads the users, the devices' anonymous users and the refreshed grants that Save kept in the
+        /// file (none there: nothing), so a service started again goes on with them.
+        /// </summary>
+        public void Load(string path)
+        {
+            if (!File.Exists(path))
+            {
+                return;
+            }
+
+            var kept = JObject.Parse(File.ReadAllText(path));
+            lock (this._lock)
+            {
+                foreach (var user in kept["users"].ToObject<Dictionary<string, UserAccount>>())
+                {
+                    this._users[user.Key] = user.Value;
+                }
+
+                foreach (var device in kept["devices"].ToObject<Dictionary<string, string>>())
+                {
+                    this._anonByDevice[device.Key] = device.Value;
+                }
+
+                this._refreshedGrants.UnionWith(kept["refreshed"].ToObject<List<string>>());
+            }
+        }
+
+        /// <summary>Keeps the users with their data, the devices' anonymous users and the refreshed grants in the file.</summary>
+        public void Save(string path)
+        {
+            lock (this._lock)
+            {
+                File.WriteAllText(path, JsonConvert.SerializeObject(new { users = this._users, devices = this._anonByDevice, refreshed = this._refreshedGrants }));
+            }
         }
 
         /// <summary>A snapshot of the users (for a host that reports what the service received).</summary>
@@ -115,7 +154,7 @@ namespace MusicService
         {
             lock (this._lock)
             {
-                // A grant refreshes once; its user must be known (an anonymous user of an earlier start is not).
+                // A grant refreshes once; its user must be known (an anonymous user of an earlier start only when the host kept it).
                 string grantId;
                 TokenGrant old = this.ReadToken(refreshToken, "refresh", out grantId);
                 if (old == null || (old.UserId != null && !this._users.ContainsKey(old.UserId)) || !this._refreshedGrants.Add(grantId))

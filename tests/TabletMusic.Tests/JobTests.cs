@@ -117,7 +117,7 @@ namespace TabletMusic.Tests
             }
         }
             [Fact]
-        public void CreatingAMixFromAnArtistPlaysItAndKeepsItAsARecentMix()
+        public void CreatingAMixFromAnArtistPlaysItAndKeepsItUnderYourMixesAlsoAfterARestart()
         {
             using (var run = new LauncherRun())
             {
@@ -128,6 +128,28 @@ namespace TabletMusic.Tests
                 Assert.Contains("TextBlock PlaylistText: \"Mira Sol\"", after);
                 Assert.Matches(new Regex("TextBlock ArtistName: \"Mira Sol\""), after);
                 Assert.Contains("TextBlock CreateState: \"HiddenCreateState\"", after);
+
+                // A restart on the same tablet: the mix is under Your mixes, and the music stand-in still knows the
+                // anonymous user and the mix's session.
+                string again = LauncherRun.LastShow(run.Run("until 60 PlaylistText: \"Mira Sol\"\npick CreatedStations 1\n" + LauncherRun.UntilPlaying + "show"));
+                Assert.Contains("TextBlock PlaylistText: \"Mira Sol\"", again);
+                Assert.Matches(new Regex("GridView CreatedStations\\s+items: 2\\s+\\[0\\] [^\\n]+\\s+\\[1\\] Mira Sol"), again);
+                Assert.DoesNotContain(" -> 401", run.ErrorOutput);
+            }
+        }
+
+        [Fact]
+        public void ThePlayersRelatedListPlaysTheArtistsRadioAndATapOutsideTheCreatePanelPutsItAway()
+        {
+            using (var run = new LauncherRun())
+            {
+                // Mix m500 starts with The Paper Lanterns: the player lists that artist's radio first.
+                string shown = LauncherRun.LastShow(run.Run(LauncherRun.PassFirstUse + "open nokia-music://play/mix/?id=m500\n" + LauncherRun.UntilPlaying
+                    + "until 60 [0] The Paper Lanterns\npick PlayerRelatedStationsGridView 0\nuntil 60 PlaylistText: \"The Paper Lanterns\"\n"
+                    + "tap CreateMixButton\ntype CreatePanelSearchBox Mira\nuntil 60 Mira Sol\npick ArtistSuggestions 0\ntap OutsidePanel\nshow"));
+                Assert.Contains("TextBlock PlaylistText: \"The Paper Lanterns\"", shown);
+                Assert.Contains("TextBlock CreateState: \"HiddenCreateState\"", shown);
+                Assert.Matches(new Regex("GridView ChosenArtists\\s+items: 0"), shown);
             }
         }
 

@@ -1,7 +1,7 @@
 // Launcher of the tablet music app on the WinRT stand-in (the OS's part only): points the app's settings at this
 // machine's stand-ins, each the one its setting names or else one started here on a free port: the music service
-// (MUSIC_API_BASE_URL), sign-in (NOA_SERVER_URL), payment (OPE_SERVICE_BASE_URL) and the net promoter score survey
-// (NPS_SURVEY_URL); then
+// (MUSIC_API_BASE_URL; else on its usual port 8801 when free, its token key and users kept in the app-data folder),
+// sign-in (NOA_SERVER_URL), payment (OPE_SERVICE_BASE_URL) and the net promoter score survey (NPS_SURVEY_URL); then
 // creates the real App, raises the launch activation (OnLaunched) as Windows does, shows the window's content, then
 // runs the command loop (stdin, or the script file given): show, tap, type, pick, menu, back, open URI, wait, quit,
 // plus search TEXT (search charm), settings (settings charm), share, select LIST N, suspend. A fresh tablet gets the
@@ -28,6 +28,18 @@ namespace TabletMusic.Launcher
             }
         }
 
+        private static string KeptTokenKey(string data)
+        {
+            var path = Path.Combine(data, "musicservice-token-key");
+            if (!File.Exists(path))
+            {
+                Directory.CreateDirectory(data);
+                File.WriteAllText(path, Convert.ToHexString(System.Security.Cryptography.RandomNumberGenerator.GetBytes(32)));
+            }
+
+            return File.ReadAllText(path).Trim();
+        }
+
         public static int Main(string[] args)
         {
             // TABLET_TRACE=1 prints every exception as it is thrown (to stderr), for finding
@@ -51,11 +63,30 @@ namespace TabletMusic.Launcher
             Directory.SetCurrentDirectory(AppContext.BaseDirectory);
 
             MusicService.MusicServiceHost musicService = null;
+            string data = Path.GetDirectoryName(Windows.Storage.ApplicationData.Current.LocalFolder.Path);
+            string musicUsers = Path.Combine(data, "musicservice-users.json");
             if (MusicServiceEndpoint.BaseUrl == null)
             {
+                // The stand-in keeps its token key and its users (with their play sessions, favourites and history)
+                // beside the tablet's data, so what the tablet keeps of them stays valid in a later run on this folder.
+                if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(MusicService.UserStore.TokenKeySetting)))
+                {
+                    Environment.SetEnvironmentVariable(MusicService.UserStore.TokenKeySetting, KeptTokenKey(data));
+                }
+
                 musicService = new MusicService.MusicServiceHost();
                 musicService.RequestAnswered += line => Console.Error.WriteLine("[music service] " + line);
-                musicService.Start(0);
+                try
+                {
+                    musicService.Start(MusicService.Program.DefaultPort);
+                }
+                catch (System.Net.HttpListenerException)
+                {
+                    // The usual port is taken (another copy runs): any free port does as well.
+                    musicService.Start(0);
+                }
+
+                musicService.Users.Load(musicUsers);
                 MusicServiceEndpoint.BaseUrl = musicService.BaseAddress;
                 Console.Error.WriteLine("[music service] " + musicService.BaseAddress);
             }
@@ -150,6 +181,7 @@ namespace TabletMusic.Launcher
                         }
                     }
 
+                    musicService.Users.Save(musicUsers);
                     musicService.Stop();
                 }
 

@@ -10,10 +10,11 @@ namespace Nokia.Music.Features.Playlists
         PlayMe,
 
         // The tablet app's kinds (appended): catalogue mixes under their several names (stored as
-        // Standard, looked up as RecommendedArtist), stations the user created, artist mixes, and
+        // Standard, looked up as RecommendedArtist), stations the user created (stored as CreatedRadio,
+        // looked up as CatalogueRadio), artist mixes (seeded by artist names, as created ones), and
         // "more like this" mixes.
         GarvaTo = Mix,
-        CatalogueRadio = Mix,
+        CatalogueRadio = Create,
         Standard = Mix,
         Free = Mix,
         Mixstation = Mix,
@@ -21,7 +22,7 @@ namespace Nokia.Music.Features.Playlists
         CreatedRadio = Create,
         Createstation = Create,
         CustomRadio = Create,
-        Artist = 10,
+        Artist = Create,
         ArtistStation = Artist,
         More = 12,
     }
