@@ -571,8 +571,11 @@ namespace MusicService
                 case "premiumartist":
                     return this.PremiumArtistView(request);
                 case "groupedmixes":
-                    // The mix groups (the Android app's genres and themes pages).
-                    slot("radioStationGroupedMixes", groups);
+                    // The mix groups (the Android app's genres and themes pages), of the kind asked for
+                    // (radiostationgroup: GenreRadioStationGroup or GeneralRadioStationGroup), else all.
+                    var kind = request.Q("radiostationgroup");
+                    slot("radioStationGroupedMixes", new JObject { { "items", new JArray(this._catalogue.MixGroups
+                        .Where(g => kind == null || (string)g["radiostationgroup"] == kind).Select(g => this._catalogue.MixGroupJson(g))) } });
                     break;
                 case "garvato":
                     slot("radioStations", stations);

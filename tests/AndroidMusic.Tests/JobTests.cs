@@ -128,34 +128,40 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 1, error path: a link to a mix the service does not have plays nothing.
+        // Job 1, error path: a link to a mix the service does not have plays nothing; the app says so (issue 33: its
+        // invalid-mix dialog, on the page the link opened) and its OK goes on to the start page.
         [Fact]
         public void LinkToAnUnknownMixDoesNotPlay()
         {
             using (var run = new LauncherRun())
             {
-                // The refused mix shows nothing the script could wait for (the app only logs an error): a fixed wait.
-                string output = run.Run(LauncherRun.SignInAndPlay + "tap playerPause\nuntil 60 playerPlay\nrequests\nopen garvato://play/mix/999\nwait 4\nrequests\nnotifications");
+                string output = run.Run(LauncherRun.SignInAndPlay + "tap playerPause\nuntil 60 playerPlay\nrequests\nopen garvato://play/mix/999\n" +
+                    "until 60 Invalid mix error title\nshow\ntap DialogButton1\nuntil 60 activity: LastMixInfoView\nshow\nrequests");
 
                 // The session for the unknown mix is refused by the service.
                 string requests = LauncherRun.After(output, "requests");
                 Assert.Contains("/adsplaysessions/", requests);
                 Assert.Contains("-> 404", requests);
+                Assert.Contains("DialogTitle: Invalid mix error title", LauncherRun.After(output, "until 60 Invalid mix error title"));
+                Assert.Contains("activity: LastMixInfoView", LauncherRun.LastShow(output));
+                Assert.DoesNotContain("[unhandled]", run.ErrorOutput);
             }
         }
-        // Job 5: the drawer's genres page lists the service's mix groups; a group's mixes; one plays.
+        // Job 5: the drawer's genres page lists the service's genre groups (issue 33: not the other groups); a group's
+        // mixes; one plays.
         [Fact]
         public void GenresPageListsGroupsAndAGroupsMixPlays()
         {
             using (var run = new LauncherRun())
             {
                 string output = run.Run(LauncherRun.SignInAndPlay +
-                    "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nup\npick NavigationList 1\nuntil 60 [1] Moods | 2\nshow\n" +
+                    "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nup\npick NavigationList 1\nuntil 60 [0] Genres | 3\nshow\n" +
                     "pick genreList 0\nuntil 60 [2] Electro Pop | Take offline\nshow\npick MixesList 1\nuntil 60 player_artist_name: Blue Harbour Quartet\nshow");
 
                 string genres = LauncherRun.After(output, "pick NavigationList 1");
+                genres = genres.Substring(0, genres.IndexOf("> pick genreList 0", System.StringComparison.Ordinal));
                 Assert.Contains("[0] Genres | 3", genres);
-                Assert.Contains("[1] Moods | 2", genres);
+                Assert.DoesNotContain("Moods", genres);
                 string group = LauncherRun.After(output, "pick genreList 0");
                 Assert.Contains("activity: RadioGroupDrilldownView \"Genres\"", group);
                 Assert.Contains("[1] Late Night Jazz", group);

@@ -43,8 +43,8 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInToMain +
-                    "up\npick NavigationList 1\nuntil 60 [1] Moods | 2\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\ntap expanded_menu_first\nuntil 60 Ready to play offline\ntap DialogButton1\n" +
-                    "notifications\nrequests\nback\nuntil 60 [1] Moods | 2\nup\npick NavigationList 4\nuntil 60 [0] Guitar Anthems | Complete\nshow\n" +
+                    "up\npick NavigationList 1\nuntil 60 [0] Genres | 3\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\ntap expanded_menu_first\nuntil 60 Ready to play offline\ntap DialogButton1\n" +
+                    "notifications\nrequests\nback\nuntil 60 [0] Genres | 3\nup\npick NavigationList 4\nuntil 60 [0] Guitar Anthems | Complete\nshow\n" +
                     "net none\npick OfflineMixes 0\nuntil 60 player_mix_name: Guitar Anthems\nshow", MainLink);
 
                 Assert.Contains("[notification 1] Guitar Anthems — Ready to play offline", LauncherRun.After(output, "notifications"));
@@ -60,19 +60,20 @@ namespace AndroidMusic.Tests
         }
 
         // Issue 17, item 1: the drawer's themes page (the views container's GarvaTo.Droid.Views.ThemesView) lists the
-        // service's mix groups; a group's mixes show.
+        // service's mix groups, the general ones only (issue 33: not the genre groups); a group's mixes show.
         [Fact]
         public void ThemesPageListsTheGroupsAndAGroupsMixes()
         {
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInToMain +
-                    "up\npick NavigationList 2\nuntil 60 [1] Moods | 2\nshow\npick themeList 1\nuntil 60 [1] Electro Pop | Take offline\nshow", MainLink);
+                    "up\npick NavigationList 2\nuntil 60 [0] Moods | 2\nshow\npick themeList 0\nuntil 60 [1] Electro Pop | Take offline\nshow", MainLink);
 
                 string themes = LauncherRun.After(output, "pick NavigationList 2");
                 Assert.Contains("activity: MainContainerView \"Mixes categories view\"", themes);
                 Assert.Contains("themeList", themes);
-                Assert.Contains("[0] Genres | 3", themes);
+                Assert.Contains("[0] Moods | 2", themes);
+                Assert.DoesNotContain("Genres | 3", themes);
                 string group = LauncherRun.LastShow(output);
                 Assert.Contains("activity: RadioGroupDrilldownView \"Moods\"", group);
                 Assert.Contains("[0] Sunday Morning | Take offline", group);
@@ -85,7 +86,7 @@ namespace AndroidMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(SignInToMain + "open garvato://show/mixes/\nuntil 60 [1] Moods | 2\nshow", MainLink);
+                string output = run.Run(SignInToMain + "open garvato://show/mixes/\nuntil 60 [0] Genres | 3\nshow", MainLink);
 
                 string genres = LauncherRun.LastShow(output);
                 Assert.Contains("activity: MainContainerView \"Mix genres view\"", genres);
@@ -122,7 +123,7 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInToMain +
-                    "up\npick NavigationList 1\nuntil 60 [1] Moods | 2\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\npick MixesList 1\n" +
+                    "up\npick NavigationList 1\nuntil 60 [0] Genres | 3\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\npick MixesList 1\n" +
                     "until 60 player_artist_name: Blue Harbour Quartet\nshow\ntap playerMinimize\nuntil 60 miniplayer_song_detail\nshow", MainLink);
 
                 string player = LauncherRun.After(output, "until 60 player_artist_name: Blue Harbour Quartet");
@@ -179,7 +180,7 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInToMain +
-                    "up\npick NavigationList 1\nuntil 60 [1] Moods | 2\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\nmenu 0\nuntil 60 [0] Search (open)\n" +
+                    "up\npick NavigationList 1\nuntil 60 [0] Genres | 3\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\nmenu 0\nuntil 60 [0] Search (open)\n" +
                     "type searchView Zzyzx\nenter searchView\nuntil 60 no_search_results: Search results no results\nuntil 60 track_count_button: Tracks (0)\nshow\n" +
                     "menu 0\ntype searchView Lanterns\nenter searchView\nuntil 60 track_count_button: Tracks (6)\nuntil 60 [0] The Paper Lanterns\nshow\n" +
                     "pick artists_list_search 0\nuntil 60 artist_details_biography: A four-piece\nuntil 60 [0] Northern Static\nshow\n" +

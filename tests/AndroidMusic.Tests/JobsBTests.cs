@@ -122,7 +122,7 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInShort +
-                    "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nup\npick NavigationList 1\nuntil 60 [1] Moods | 2\npick genreList 1\nuntil 60 [0] Sunday Morning | Take offline\n" +
+                    "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nup\npick NavigationList 2\nuntil 60 [0] Moods | 2\npick themeList 0\nuntil 60 [0] Sunday Morning | Take offline\n" +
                     "pick MixesList 0\nuntil 60 Sunday Morning {pause}\nnotifications\nuntil 60 player_song_name: The Ferryman\nshow\nrequests");
 
                 Assert.Contains("Sunday Morning —  - Sunday Morning {pause}", LauncherRun.After(output, "notifications"));
@@ -142,7 +142,7 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(SignInShort +
-                    "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nup\npick NavigationList 1\nuntil 60 [1] Moods | 2\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\n" +
+                    "open garvato://show/main/\nuntil 60 [4] Home view offline mixes\nup\npick NavigationList 1\nuntil 60 [0] Genres | 3\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\n" +
                     // The batched history upload shows nothing: a fixed wait before the requests are read.
                     "tap expanded_menu_first\nuntil 60 \"Mix taken offline\"\nwait 6\nrequests");
 

@@ -99,7 +99,9 @@ namespace GarvaTo.Droid.Views
         protected override void TriggerFirstNavigate()
         {
             // An empty string, not null, is passed when there is no deep link, so app start always
-            // receives a non-null argument.
+            // receives a non-null argument. The splash screen is in front while a link is followed, so
+            // the link's dialogs (a link to a mix that doesn't exist) show on it.
+            Mvx.Resolve<GarvaTo.Features.Errors.IMessageBoxDisplayer>().Context = this;
             Mvx.Resolve<IMvxAppStart>().Start(this._deepLink != null ? this._deepLink.ToString() : string.Empty);
         }
 

@@ -10,8 +10,8 @@ namespace GarvaTo.Droid.BackgroundAudio
 {
     /// <summary>
     /// Sends the music client's requests, but only while the device has a network: without one a
-    /// request fails at once, as the platform's own HTTP stack would, instead of waiting for a
-    /// time-out.
+    /// request fails at once, as the platform's own HTTP stack would (the service's host can't be
+    /// resolved), instead of waiting for a time-out.
     /// </summary>
     public class AndroidHttpClientRequestProxy : IHttpClientRequestProxy
     {
@@ -21,7 +21,7 @@ namespace GarvaTo.Droid.BackgroundAudio
             var network = connectivity != null ? connectivity.ActiveNetworkInfo : null;
             if (network == null || !network.IsConnected)
             {
-                throw new HttpRequestException("No network connection for " + request.RequestUri);
+                throw new HttpRequestException(HttpRequestError.NameResolutionError, "No network connection for " + request.RequestUri);
             }
 
             return client.SendAsync(request, HttpCompletionOption.ResponseContentRead, activeCancellationToken);

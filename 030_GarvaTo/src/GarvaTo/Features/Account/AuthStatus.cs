@@ -17,22 +17,24 @@ namespace GarvaTo.Features.Account
         AgeRestricted,
         Disallowed,
         OK = Ok,
-        // Members the callers name that this enum lacked, added after the existing ones.
+        // Members the callers name that this enum lacked, added after the existing ones: each is the status above that
+        // its callers produce or handle it for; HttpStatusForbidden and InvalidCredentials, which none of them is,
+        // keep values of their own.
         Cancel = Cancelled,
-        ConnectionFailed = 11,
-        ContinuationRequired = 12,
+        ConnectionFailed = NoNetwork,
+        ContinuationRequired = External,
         GeneralFailure = Fail,
         HttpStatusForbidden = 13,
-        InProgress = 14,
+        InProgress = External,
         InvalidAge = AgeRestricted,
         InvalidCredentials = 15,
         ServiceFailed = ServiceError,
         SslTrustFailure = SslError,
         Success = Ok,
-        SystemDateSet = 16,
-        Unauthorised = 17,
-        UnknownError = 18,
+        SystemDateSet = SslError,
+        Unauthorised = AccessDenied,
+        UnknownError = Fail,
         UserCanceled = Cancelled,
-        WebError = 19
+        WebError = Fail
     }
 }

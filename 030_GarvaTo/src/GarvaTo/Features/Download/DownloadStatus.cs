@@ -22,7 +22,7 @@ namespace GarvaTo.Features.Download
     LimitedNetwork,
     AlreadyOfflined, // This track is deemed "Already Offlined".
     PermanentDownloadFailure = PermanentFail,
-    PermanentDownloadFailureUnsupported,
+    PermanentDownloadFailureUnsupported = TemporaryFail,
     // Members the callers name that this enum lacked, added after the existing ones.
     ActionRequired = 13,
     AddFailed = 14,

@@ -10,12 +10,12 @@ namespace Nokia.Music.Private.Types.Views
         // Members the callers name that this enum lacked, added after the existing ones.
         AllGroups = 2,
         SmartDisplay = 3,
-        Genre = 4,
-        MixCollection = 5,
-        Mixgenre = 6,
-        Theme = 7,
+        Genre = GenreRadioStation,
+        MixCollection = GeneralRadioStation,
+        Mixgenre = GenreRadioStation,
+        Theme = GeneralRadioStation,
         // Members the callers name that this enum lacked, added after the existing ones.
-        Genres = 8,
-        MixesCategories = 9,
+        Genres = GenreRadioStation,
+        MixesCategories = GeneralRadioStation,
     }
 }
