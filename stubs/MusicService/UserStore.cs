@@ -36,6 +36,22 @@ namespace MusicService
         private readonly byte[] _tokenKey;
         private readonly Dictionary<string, string> _anonByDevice = new Dictionary<string, string>();
 
+        /// <summary>
+        /// For a host: the token key kept in the folder (written there at the first call), so the tokens an app keeps
+        /// stay valid in a later run of the service on the same folder.
+        /// </summary>
+        public static string KeptTokenKey(string folder)
+        {
+            var path = Path.Combine(folder, "musicservice-token-key");
+            if (!File.Exists(path))
+            {
+                Directory.CreateDirectory(folder);
+                File.WriteAllText(path, Convert.ToHexString(RandomNumberGenerator.GetBytes(32)));
+            }
+
+            return File.ReadAllText(path).Trim();
+        }
+
         public UserStore(Catalogue catalogue)
         {
             var key = Environment.GetEnvironmentVariable(TokenKeySetting);

@@ -72,7 +72,7 @@ namespace StandIn.AndroidLauncher
                 // stay valid in a later run on the same data folder (until they expire).
                 if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(global::MusicService.UserStore.TokenKeySetting)))
                 {
-                    Environment.SetEnvironmentVariable(global::MusicService.UserStore.TokenKeySetting, KeptTokenKey(data));
+                    Environment.SetEnvironmentVariable(global::MusicService.UserStore.TokenKeySetting, global::MusicService.UserStore.KeptTokenKey(data));
                     _setTokenKey = true;
                 }
 
@@ -107,18 +107,6 @@ namespace StandIn.AndroidLauncher
             }
             Host.Log = new LineWriter(line => log?.WriteLine(line));
             global::Android.Runtime.ResourceIdManager.UpdateIdValues();
-        }
-
-        private static string KeptTokenKey(string data)
-        {
-            var path = Path.Combine(data, "musicservice-token-key");
-            if (!File.Exists(path))
-            {
-                Directory.CreateDirectory(data);
-                File.WriteAllText(path, Convert.ToHexString(System.Security.Cryptography.RandomNumberGenerator.GetBytes(32)));
-            }
-
-            return File.ReadAllText(path).Trim();
         }
 
         private static string LocaleFromEnvironment()

@@ -28,18 +28,6 @@ namespace TabletMusic.Launcher
             }
         }
 
-        private static string KeptTokenKey(string data)
-        {
-            var path = Path.Combine(data, "musicservice-token-key");
-            if (!File.Exists(path))
-            {
-                Directory.CreateDirectory(data);
-                File.WriteAllText(path, Convert.ToHexString(System.Security.Cryptography.RandomNumberGenerator.GetBytes(32)));
-            }
-
-            return File.ReadAllText(path).Trim();
-        }
-
         public static int Main(string[] args)
         {
             // TABLET_TRACE=1 prints every exception as it is thrown (to stderr), for finding
@@ -71,7 +59,7 @@ namespace TabletMusic.Launcher
                 // beside the tablet's data, so what the tablet keeps of them stays valid in a later run on this folder.
                 if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable(MusicService.UserStore.TokenKeySetting)))
                 {
-                    Environment.SetEnvironmentVariable(MusicService.UserStore.TokenKeySetting, KeptTokenKey(data));
+                    Environment.SetEnvironmentVariable(MusicService.UserStore.TokenKeySetting, MusicService.UserStore.KeptTokenKey(data));
                 }
 
                 musicService = new MusicService.MusicServiceHost();
