@@ -14,7 +14,6 @@ namespace Nokia.Media.AudioAgent.Core.Extensions
                 case RadioError.NetworkUnavailable:
                 case RadioError.NetworkLimited:
                 case RadioError.NetworkFailure:
-                case RadioError.Connection:
                 case RadioError.DeviceOffline:
                 case RadioError.ServiceUnavailable:
                     return true;

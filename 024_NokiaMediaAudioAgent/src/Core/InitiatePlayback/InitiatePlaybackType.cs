@@ -51,17 +51,17 @@ namespace Nokia.Media.AudioAgent.Core.InitiatePlayback
         Mix,
 
         // Members the callers name that this enum lacked, added after the existing ones (an alias where the caller means an existing member).
-        HistoryPlayback,
-        LocalMediaAlbum,
-        LocalMediaArtist,
-        LocalMediaGenre,
-        LocalMediaPlaylist,
-        LocalMediaTracks,
+        HistoryPlayback = RadioStation,
+        LocalMediaAlbum = Album,
+        LocalMediaArtist = Artist,
+        LocalMediaGenre = Genre,
+        LocalMediaPlaylist = Playlist,
+        LocalMediaTracks = Collection,
         PlayMeRadio = PlayMe,
         PlayMeRadioOffline = OfflinePlayMe,
-        DeepLinkRadioStation = RadioStation,
+        DeepLinkRadioStation = DeeplinkArtistRadioStation,
         NowPlayingItem = NowPlaying,
-        ArtistRadio = DeeplinkArtistRadioStation,
+        ArtistRadio = Mix,
         Radio = Mix
     }
 }

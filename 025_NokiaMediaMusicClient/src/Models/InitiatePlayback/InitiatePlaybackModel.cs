@@ -979,8 +979,10 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
             // check if we are already on the station that the User tapped from the tile
             if (itemMusicSourceType == MusicSourceType.RadioStation &&
                 PlayerModel.CurrentStation != null &&
-                PlayerModel.CurrentStation.Type() == MusicSourceType.RadioStation)
+                PlayerModel.CurrentStation.Type() == MusicSourceType.RadioStation &&
+                PlayerModel.CurrentStation.Id == GetRadioStationId(navigationQueryString))
             {
+                NavigateToPlayerIfNecessary(false);
                 return true;
             }
 
@@ -1120,12 +1122,13 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
                     }
                     break;
                 case MusicSourceType.Unknown:
-                    // For an unknown type, an offline flag in the query means the station is
-                    // looked up in offline storage by id; otherwise it is fetched online by share
-                    // id after account activation.
+                case MusicSourceType.RadioStation:
+                    // For an unknown type or a catalogue mix, an offline flag in the query means the
+                    // saved mix with that id is read from offline storage (where a mix with seeds is
+                    // kept under them); otherwise it is fetched online by id after account activation.
                     if (IsOffline(navigationQueryString))
                     {
-                        var id = new Mix { Id = stationId };
+                        var id = OfflineRadio.OfflineStations.Select(s => s.Station).FirstOrDefault(s => s != null && s.Id == stationId) ?? new Mix { Id = stationId };
                         mix = OfflineRadio.GetStation(id);
                         break;
                     }
@@ -1185,9 +1188,6 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
 
                         return false;
                     }
-                    break;
-                case MusicSourceType.RadioStation:
-                    mix = new Mix();
                     break;
                 default:
                     {

@@ -5,7 +5,7 @@ namespace Nokia.Service.Media.Types.Radio
     /// (see MusicSourceTypeExtensions); the other members are the further source names the app's playback,
     /// sharing and analytics code tells apart. The phone app's parts name the four radio kinds by other names too
     /// (catalogue mix: Simple, Mix, RadioStation, Editorial, Playlist, Dynamic_Playlist, GarvaTo; artist mix:
-    /// DynamicArtistOnly, MusicFolderStation, ArtistTrackRadio, Artist_Radio; PlayMe: Happenings, MyGarvaTo; preview:
+    /// DynamicArtistOnly, MusicFolderStation, ArtistRadio, ArtistTrackRadio, Artist_Radio; PlayMe: Happenings, MyGarvaTo; preview:
     /// MusicCatalogStation), and the phone's own collection by six (Local, LocalMedia, LocalMusicStation, LocalContent,
     /// DeviceLibrary, SingleTrack): those names share the kind's value, as the stations' Type and the mixes' Type() are
     /// compared across them.
@@ -19,7 +19,7 @@ namespace Nokia.Service.Media.Types.Radio
         Preview = 4,
         PlayMe = 5,
         ArtistMix = 6,
-        ArtistRadio = 7,
+        ArtistRadio = Artist,
         ArtistTrackRadio = Artist,
         Artist_Radio = Artist,
         BackgroundRadioStation = 10,

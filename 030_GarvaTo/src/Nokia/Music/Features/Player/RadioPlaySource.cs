@@ -32,11 +32,11 @@ namespace Nokia.Music.Features.Player
         Offline = OfflineMixes,
         RadioSearch = SearchResults,
         RecentStations = RecentMixes,
-        RecentStationsPlayMe,
+        RecentStationsPlayMe = 19, // Play Me from the recent mixes: a value of its own, after MoreFromArtist
         RelatedToCurrentlyPlaying = RelatedMixes,
         SecondaryTile = PinnedTile,
-        CreateRadioSetup,
-        CeeUri,
-        CeeCreateRequest
+        CreateRadioSetup = PlayMeButtonFirstTimeUse,
+        CeeUri = ProtocolMix,
+        CeeCreateRequest = ProtocolCreateMix
     }
 }

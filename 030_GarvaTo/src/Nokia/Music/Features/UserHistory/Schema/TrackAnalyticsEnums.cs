@@ -187,7 +187,7 @@ namespace Nokia.Music.Features.UserHistory.Schema
         OfflineMixDetail,
         OfflineRadioLearnMoreTap,
         OkButton = Okbutton,
-        PlayMix,
+        PlayMix = 163, // values of their own, past the numbered names below (the alias above restarts the count)
         PlayerMixOffline,
         RefreshMixFromError,
         TrackCartBuy,
@@ -310,7 +310,7 @@ namespace Nokia.Music.Features.UserHistory.Schema
         LanguageSelectionView,
         MixDetails,
         None = Unknown,
-        OfflineRadio,
+        OfflineRadio = 67, // values of their own, past the numbered names below (the alias above restarts the count)
         OfflineRadioHelp,
         PlayMe,
         SettingsPage,
@@ -420,7 +420,7 @@ namespace Nokia.Music.Features.UserHistory.Schema
         OfflineDeleteDialog,
         OfflineMixExpiredDialog,
         OfflineMixes = Offlinemixes,
-        PageErrorAuthenticationFailed,
+        PageErrorAuthenticationFailed = 77, // values of their own, past the numbered names below (the alias above restarts the count)
         PageErrorDownloadDiskFull,
         PageErrorInvalidMix,
         PageErrorNetworkIssue,
