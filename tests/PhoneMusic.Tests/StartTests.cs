@@ -142,5 +142,37 @@ namespace PhoneMusic.Tests
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.LastShow(output));
             }
         }
+
+        [Fact]
+        public void BackOnTheSignInPageLeavesAnAnonymousListenerWhoseMixRadioPlays()
+        {
+            using (var phone = new LauncherRun())
+            {
+                // Back cancels the sign-in (it once never ended and held the account's lock): the anonymous account
+                // loads mix radio without asking again and plays a mix; home then stays home.
+                string output = phone.Run("tap ContinueButton\nuntil 60 UserNameTextBox\nback\nwait 3\ntap MixRadioButton\n" +
+                    "until 30 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\nback\nwait 2\nback\nwait 3\nshow");
+
+                Assert.DoesNotContain("timeout:", output);
+                Assert.Contains("[audio] Playing: ", output);
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.LastShow(output));
+            }
+        }
+
+        [Fact]
+        public void AnAnonymousListenerPlaysAnArtistMixTheyMade()
+        {
+            using (var phone = new LauncherRun())
+            {
+                // An artist mix asks for any working account: the anonymous one of a link start plays it.
+                string output = phone.Run("tap ContinueButton\nuntil 60 PlayStateText: \"Playing\"\nopen /Pages/Radio/RadioCreate.xaml\nwait 2\n" +
+                    "tap PickArtistsButton\nwait 2\ntype SearchBox lant\nwait 2\ntap The Paper Lanterns\nwait 2\ntap CreateMixButton\n" +
+                    "until 60 TrackArtist: \"The Paper Lanterns\"\nshow",
+                    "musicclient:play?HistoryPlaybackContainerType=DeepLinkRadioStation&Artists=Mira%20Sol");
+
+                Assert.DoesNotContain("Network problem", output);
+                Assert.Contains("TextBlock TrackArtist: \"The Paper Lanterns\"", LauncherRun.LastShow(output));
+            }
+        }
     }
 }

@@ -623,6 +623,8 @@ namespace Nokia.Media.MusicClient.Models.Account
         public Task<SignInResult> SignInAsync(bool silentSignIn = false)
         {
             this._isSilentSignIn = silentSignIn;
+            // A prompt of an earlier sign-in no longer holds this one's statuses back.
+            this._userCredentialsPrompted = false;
 
             var wrapper = new TaskCompletionSource<SignInResult>();
             ErrorStatusDelegate handler = null;

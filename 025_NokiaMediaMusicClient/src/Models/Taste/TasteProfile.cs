@@ -201,7 +201,10 @@ namespace Nokia.Media.MusicClient.Models.Taste
                     }
                     else
                     {
-                        result = TasteProfileState.CheckFailed;
+                        // A sign-in that was declined (or failed) is kept as the check's result,
+                        // so the home page's background refresh does not ask again.
+                        this.CurrentUserTasteProfileState = result = TasteProfileState.CheckFailed;
+                        this._userTasteProfileCheckDate = ServerTime.DateTimeUtc;
                     }
                 }
                 else

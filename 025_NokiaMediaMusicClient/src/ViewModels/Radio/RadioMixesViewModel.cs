@@ -245,7 +245,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
                 }
 
                 Response<GarvaToView> garvatoResponse;
-                if (await FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SignIn))
+                if (await FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SilentSignIn))
                 {
                     garvatoResponse = await MusicApiFactory.Create().GetGarvaToViewAsync(garvaToView).ConfigureAwait(false);
                 }

@@ -2,6 +2,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Nokia.Dormevo.Sdk.ViewModel;
+using Nokia.Noa.Sdk.Core;
 using Nokia.Noa.Sdk.Data;
 using Nokia.Noa.Sdk.Utilities;
 using Nokia.Noa.Sdk.Utilities.NAC;
@@ -36,6 +37,10 @@ namespace Nokia.Noa.Sdk.View
             {
                 _viewModel.AttemptsExpiredDialogVisibility = false;
                 return true;
+            }
+            if (_viewModel != null && !_viewModel.IsOperationInProgress && _parent.NumberOfUisOnStack == 1)
+            {
+                NoaEngine.Instance.CancelSignIn();
             }
             return _viewModel != null && _viewModel.IsOperationInProgress;
         }

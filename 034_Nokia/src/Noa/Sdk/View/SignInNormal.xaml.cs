@@ -34,7 +34,12 @@ namespace Nokia.Noa.Sdk.View
 
         public bool HandleGoBack()
         {
-            // Back is held while a sign-in is running; otherwise the container goes back.
+            // Back is held while a sign-in is running; otherwise the container goes back, and back
+            // on the only screen leaves the sign-in UI as cancelled.
+            if (_viewModel != null && !_viewModel.IsOperationInProgress && _parent.NumberOfUisOnStack == 1)
+            {
+                NoaEngine.Instance.CancelSignIn();
+            }
             return _viewModel != null && _viewModel.IsOperationInProgress;
         }
 

@@ -33,8 +33,8 @@ namespace Nokia.Music.Features.Account
         // portal check; a signed-in user (asking to sign in if needed); no stored credentials
         // needed; the sign-in itself; no change asked (the phone's and tablet's plays: the user's
         // account, else an anonymous one, as Anonymous asks); a state that was reached.
-        Connected,
-        IsOnPortal,
+        Connected = Anonymous,
+        IsOnPortal = 5,
         MustBeNokiaUser,
         NoCredentials,
         SignInRequired = SignIn,
