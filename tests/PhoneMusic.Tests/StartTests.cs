@@ -149,9 +149,10 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 // Back cancels the sign-in (it once never ended and held the account's lock): the anonymous account
-                // loads mix radio without asking again and plays a mix; home then stays home.
+                // loads mix radio without asking again and plays a mix; home then stays home, and now playing opens the player.
                 string output = phone.Run("tap ContinueButton\nuntil 60 UserNameTextBox\nback\nwait 3\ntap MixRadioButton\n" +
-                    "until 30 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\nback\nwait 2\nback\nwait 3\nshow");
+                    "until 30 [0] Guitar Anthems\ntap Guitar Anthems\nuntil 60 PlayStateText: \"Playing\"\nback\nwait 2\nback\nwait 3\nshow\n" +
+                    "tap NowPlayingButton\nuntil 30 page: Nokia.Media.MusicClient.Pages.Player");
 
                 Assert.DoesNotContain("timeout:", output);
                 Assert.Contains("[audio] Playing: ", output);

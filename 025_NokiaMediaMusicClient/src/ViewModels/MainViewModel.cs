@@ -878,7 +878,8 @@ namespace Nokia.Media.MusicClient.ViewModels
         private void OnPlayerNavigateCommand()
         {
             // Offline and device-library playback skip the account step. Any other source needs
-            // sign-in first, and only after that is the player opened and the track resumed.
+            // a working account (the cached one, signed in or anonymous) first, and only after that
+            // is the player opened and the track resumed.
             if (PlayerModel.IsOffline || PlayerModel.RadioType == Service.Media.Types.Radio.MusicSourceType.DeviceLibrary)
             {
                 Navigation.NavigateTo("/Pages/Player/Player.xaml");
@@ -889,7 +890,7 @@ namespace Nokia.Media.MusicClient.ViewModels
             }
 
             var userOperation = NmuUserOperationFactory.CreateNmuActivationRadioOperation(
-                            AccountStateRequirement.SilentSignIn,
+                            AccountStateRequirement.Connected,
                             a => Task.Run(
                                 () => ApplicationDispatcher.UiDispatch(
                                     () =>
