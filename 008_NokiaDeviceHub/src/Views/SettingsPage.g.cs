@@ -11,9 +11,9 @@ namespace Nokia.DeviceHub.Views {
 
         internal Microsoft.Phone.Controls.ToggleSwitch LocationToggle;
 
-        internal System.Windows.Controls.TextBlock TermsOfUse;
+        internal System.Windows.Controls.HyperlinkButton TermsOfUse;
 
-        internal System.Windows.Controls.TextBlock PrivacyPolicy;
+        internal System.Windows.Controls.HyperlinkButton PrivacyPolicy;
 
         private bool _contentLoaded;
 
@@ -28,8 +28,8 @@ namespace Nokia.DeviceHub.Views {
             this.PageTitle = ((System.Windows.Controls.TextBlock)(this.FindName("PageTitle")));
             this.LocationMessage = ((System.Windows.Controls.TextBlock)(this.FindName("LocationMessage")));
             this.LocationToggle = ((Microsoft.Phone.Controls.ToggleSwitch)(this.FindName("LocationToggle")));
-            this.TermsOfUse = ((System.Windows.Controls.TextBlock)(this.FindName("TermsOfUse")));
-            this.PrivacyPolicy = ((System.Windows.Controls.TextBlock)(this.FindName("PrivacyPolicy")));
+            this.TermsOfUse = ((System.Windows.Controls.HyperlinkButton)(this.FindName("TermsOfUse")));
+            this.PrivacyPolicy = ((System.Windows.Controls.HyperlinkButton)(this.FindName("PrivacyPolicy")));
         }
     }
 }
