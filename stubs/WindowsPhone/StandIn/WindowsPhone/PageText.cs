@@ -23,7 +23,8 @@ namespace StandIn.WindowsPhone
             var content = frame?.Content as UIElement;
             output.WriteLine("page: " + (content?.GetType().FullName ?? "(none)") + (frame?.CurrentSource != null ? " (" + frame.CurrentSource.OriginalString + ")" : ""));
             if (frame != null && frame.TemplateRoot != null) WriteTree(frame.TemplateRoot, output, 1);
-            if (content != null) WriteTree(content, output, 1);
+            // With the frame's template, the page stands in its ContentPresenter (written with the template's tree).
+            if (content != null && (frame.TemplateRoot == null || content.VisualParent == frame)) WriteTree(content, output, 1);
             foreach (var popup in PopupTracker.Open)
             {
                 output.WriteLine("popup:" + (string.IsNullOrEmpty(popup.Name) ? "" : " " + popup.Name));

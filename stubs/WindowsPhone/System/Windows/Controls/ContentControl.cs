@@ -1,4 +1,5 @@
-// Stand-in for Silverlight's System.Windows.Controls.ContentControl (content shown directly or through ContentTemplate).
+// Stand-in for Silverlight's System.Windows.Controls.ContentControl (content shown directly or through ContentTemplate; with a template,
+// by the template's ContentPresenter).
 using System.Collections.Generic;
 using System.Windows.Markup;
 using StandIn.WindowsPhone;
@@ -41,7 +42,8 @@ namespace System.Windows.Controls
             get
             {
                 foreach (var child in base.VisualChildren) yield return child;
-                if (_host.Visual != null) yield return _host.Visual;
+                // With a template, its ContentPresenter shows the content (else it would stand twice).
+                if (_host.Visual != null && TemplateRoot == null) yield return _host.Visual;
             }
         }
 

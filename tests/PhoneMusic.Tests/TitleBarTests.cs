@@ -1,0 +1,26 @@
+using Xunit;
+
+namespace PhoneMusic.Tests
+{
+    /// <summary>Issue 39 item 2: the frame's title bar (its style in App.xaml).</summary>
+    public class TitleBarTests
+    {
+        [Fact]
+        public void TheTitleBarsNowPlayingButtonOpensThePlayerAndItsHomeButtonGoesHome()
+        {
+            using (var phone = new LauncherRun())
+            {
+                string output = phone.Run(LauncherRun.PassFirstUse +
+                    "tap MyMusicButton\nuntil 60 page: Nokia.Media.MusicClient.Pages.MyMusic.MyMusic\ntap TrackProgressButton\n" +
+                    "until 60 page: Nokia.Media.MusicClient.Pages.Player\nshow\ntap HomeButton\nuntil 60 page: Nokia.Media.MusicClient.Pages.MainPage\nshow");
+
+                Assert.DoesNotContain("[unhandled]", output + phone.ErrorOutput);
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.Player (/Pages/Player/Player.xaml)", LauncherRun.After(output, "show"));
+                string home = LauncherRun.LastShow(output);
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage (/Pages/Main/MainPage.xaml)", home);
+                // The page stands once, in the template's ContentPresenter.
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(home, "MainPage PageRoot"));
+            }
+        }
+    }
+}
