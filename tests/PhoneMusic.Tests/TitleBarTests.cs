@@ -11,11 +11,13 @@ namespace PhoneMusic.Tests
             using (var phone = new LauncherRun())
             {
                 string output = phone.Run(LauncherRun.PassFirstUse +
-                    "tap MyMusicButton\nuntil 60 page: Nokia.Media.MusicClient.Pages.MyMusic.MyMusic\ntap TrackProgressButton\n" +
-                    "until 60 page: Nokia.Media.MusicClient.Pages.Player\nshow\ntap HomeButton\nuntil 60 page: Nokia.Media.MusicClient.Pages.MainPage\nshow");
+                    "tap MyMusicButton\nuntil 60 page: Nokia.Media.MusicClient.Pages.MyMusic.MyMusic\nshow\ntap TrackProgressButton\n" +
+                    "until 60 page: Nokia.Media.MusicClient.Pages.Player\nshow\nback\nuntil 60 page: Nokia.Media.MusicClient.Pages.MyMusic.MyMusic\n" +
+                    "tap HomeButton\nuntil 60 page: Nokia.Media.MusicClient.Pages.MainPage\nshow");
 
                 Assert.DoesNotContain("[unhandled]", output + phone.ErrorOutput);
-                Assert.Contains("page: Nokia.Media.MusicClient.Pages.Player (/Pages/Player/Player.xaml)", LauncherRun.After(output, "show"));
+                Assert.Contains("TextBlock TitleTextBlock: \"my music\"", output);
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.Player (/Pages/Player/Player.xaml)", output);
                 string home = LauncherRun.LastShow(output);
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage (/Pages/Main/MainPage.xaml)", home);
                 // The page stands once, in the template's ContentPresenter.
