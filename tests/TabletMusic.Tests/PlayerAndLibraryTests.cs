@@ -68,9 +68,9 @@ namespace TabletMusic.Tests
         {
             using (var run = new LauncherRun())
             {
-                string output = run.Run(LauncherRun.PassFirstUse + "tap SeeAllMyMusicButton\nuntil 60 Midnight Sun\nshow\npick Albums 3\ntap QueueButton\ntap SkipForward\nuntil 60 [tile] Sauna Song\nshow");
+                string output = run.Run(LauncherRun.PassFirstUse + "tap SeeAllMyMusicButton\nuntil 60 Midnight Sun\nshow\npick Albums 1\ntap QueueButton\ntap SkipForward\nuntil 60 [tile] Sauna Song\nshow");
                 int second = output.LastIndexOf("> show");
-                Assert.Contains("[3] Midnight Sun", output.Substring(0, second));
+                Assert.Contains("[1] Midnight Sun", output.Substring(0, second));
                 string shown = output.Substring(second);
                 Assert.Contains("TextBlock TrackName: \"Sauna Song\"", shown);
                 Assert.Matches(new Regex("ListView Queue\\s+items: 2\\s+\\[0\\] Midnight Sun\\s+\\[1\\] Sauna Song"), shown);

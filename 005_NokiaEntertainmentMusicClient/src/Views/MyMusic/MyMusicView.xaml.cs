@@ -1,4 +1,5 @@
 using Nokia.Entertainment.Music.Client.DependencyInjection;
+using Nokia.Entertainment.Music.Client.Models.MyMusic;
 using Nokia.Entertainment.Music.Client.Models.MyMusic.Database;
 using Nokia.Entertainment.Music.Client.Strings;
 using Nokia.Entertainment.Music.Client.ViewModels.MyMusic;
@@ -9,8 +10,8 @@ using Windows.UI.Xaml.Navigation;
 namespace Nokia.Entertainment.Music.Client.Views.MyMusic
 {
     /// <summary>
-    /// The My Music page: the local library's albums and songs (grouped as the user chooses);
-    /// an album or song is played with a tap.
+    /// The My Music page: the local library's albums (grouped as the user chooses) and songs;
+    /// an album or song is played with a tap, an album's title opens it (its songs play the album from there).
     /// </summary>
     internal sealed partial class MyMusicView : MyMusicViewTypeDef
     {
@@ -39,6 +40,16 @@ namespace Nokia.Entertainment.Music.Client.Views.MyMusic
         {
             ViewModel.DetachFromVisibilityChanged();
             ViewModel.DeselectAll();
+        }
+
+        private void OnGroupingModeChanged(object sender, SelectionChangedEventArgs e)
+        {
+            Albums.ItemsSource = (MyMusicFilter)GroupingModes.SelectedIndex switch
+            {
+                MyMusicFilter.Artists => ViewModel.MyMusicLibraryView.AlbumsByArtist,
+                MyMusicFilter.Genres => ViewModel.MyMusicLibraryView.AlbumsByGenre,
+                _ => (System.Collections.IEnumerable)ViewModel.MyMusicLibraryView.AlbumsByName,
+            };
         }
 
         private void OnAlbumClick(object sender, ItemClickEventArgs e)

@@ -1,12 +1,15 @@
 using Nokia.Entertainment.Music.Client.DependencyInjection;
+using Nokia.Entertainment.Music.Client.Models.Radio.Data;
 using Nokia.Entertainment.Music.Client.Models.Radio.History;
 using Nokia.Entertainment.Music.Client.UserControls;
 using Nokia.Entertainment.Music.Client.ViewModels.Radio;
+using Windows.UI.Xaml.Controls;
 
 namespace Nokia.Entertainment.Music.Client.Views.Radio
 {
     /// <summary>
-    /// The tracks the radio played, by mix, newest first (the player's history button opens it: RadioHistoryViewModel).
+    /// The tracks the radio played, by mix, newest first (the player's history button opens it: RadioHistoryViewModel);
+    /// a track's Buy starts its purchase, a tap on the track opens its details.
     /// </summary>
     internal sealed partial class RadioHistory : MusicUserControl
     {
@@ -34,6 +37,11 @@ namespace Nokia.Entertainment.Music.Client.Views.Radio
         private void HistoryPopup_OnClosed(object sender, object e)
         {
             _viewModel.EventAggregator.Publish(new RadioHistoryClosedEvent());
+        }
+
+        private void OnHistoryTrackClick(object sender, ItemClickEventArgs e)
+        {
+            _viewModel.ShowProductDetails((RadioHistoryItem)e.ClickedItem);
         }
     }
 }

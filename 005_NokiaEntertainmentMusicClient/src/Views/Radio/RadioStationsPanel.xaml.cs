@@ -10,7 +10,8 @@ namespace Nokia.Entertainment.Music.Client.Views.Radio
     /// templates are not in the first commit). Kind picks the view model the kernel gives:
     /// "Recent" (recent mixes), "Top" (featured mixes of the mix groupings) or "Offline"
     /// (stations kept offline). The view model is loaded on the first Loaded event, and a click on
-    /// a station goes to the view model's StationSelectedCommand, as on the stations page.
+    /// a station goes to the view model's StationSelectedCommand, as on the stations page. The featured
+    /// mixes show "More mixes" (StationGroupMoreCommand: the mixes page).
     /// </summary>
     internal sealed partial class RadioStationsPanel : MusicUserControl
     {
@@ -57,6 +58,7 @@ namespace Nokia.Entertainment.Music.Client.Views.Radio
             {
                 case "Top":
                     _viewModel = Kernel_RadioTopStationsViewModel.Get();
+                    MoreMixesButton.Visibility = Windows.UI.Xaml.Visibility.Visible;
                     break;
                 case "Offline":
                     _viewModel = Kernel_RadioOfflineStationsViewModel.Get();

@@ -1,5 +1,5 @@
 // Stand-in for Windows.UI.Xaml.Controls.Primitives.SelectorItem (Windows Runtime): a list's item
-// container; tapping it is the user's click on the item.
+// container; tapping it is the user's click on the item (a tap on a button in the item is the button's, not the item's).
 namespace Windows.UI.Xaml.Controls.Primitives
 {
     public class SelectorItem : ContentControl
@@ -16,7 +16,7 @@ namespace Windows.UI.Xaml.Controls.Primitives
         internal override void OnTapInternal(Windows.UI.Xaml.Input.TappedRoutedEventArgs args)
         {
             base.OnTapInternal(args);
-            if (VisualParent is ListViewBase list)
+            if (VisualParent is ListViewBase list && !(args.OriginalSource is ButtonBase))
             {
                 int index = list.Containers.IndexOf(this);
                 if (index >= 0) list.ClickItem(index);
