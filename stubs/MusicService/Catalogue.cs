@@ -212,6 +212,7 @@ namespace MusicService
             {
                 json["country"] = artist["country"];
                 json["description"] = artist["description"];
+                json["wikipediaurl"] = artist["wikipediaurl"];
                 json["genres"] = new JArray(this.GenresOf(artist).Select(g => this.GenreJson(g)));
                 var origin = (JObject)artist["origin"];
                 json["origin"] = new JObject

@@ -18,12 +18,14 @@ namespace TabletMusic.Tests
         }
 
         [Fact]
-        public void TheMixesPageShowsTheMixGroupsAndThePickedOnesName()
+        public void TheMixesPageShowsTheMixGroupsAndPlaysAMixOfThePickedOne()
         {
             using (var run = new LauncherRun())
             {
-                string shown = LauncherRun.LastShow(run.Run(LauncherRun.PassFirstUse + "open nokia-music://show/mixes/\nuntil 60 GroupName: \"Genres\"\npick MixGroups 0\nshow"));
-                Assert.Matches(new Regex("TextBlock GroupName: \"Genres\"\\s+ListView MixGroups\\s+items: 1, selected 0"), shown);
+                string output = run.Run(LauncherRun.PassFirstUse + "open nokia-music://show/mixes/\nuntil 60 GroupName: \"Genres\"\npick MixGroups 1\n"
+                    + "until 60 GroupName: \"Moods\"\nshow\ntap Sunday Morning\nuntil 60 PlaylistText: \"Sunday Morning\"\nshow");
+                Assert.Matches(new Regex("TextBlock GroupName: \"Moods\"\\s+ListView MixGroups\\s+items: 2, selected 1"), output);
+                Assert.Contains("PlaylistText: \"Sunday Morning\"", LauncherRun.LastShow(output));
             }
         }
 

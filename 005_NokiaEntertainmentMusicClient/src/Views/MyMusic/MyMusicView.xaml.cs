@@ -44,7 +44,9 @@ namespace Nokia.Entertainment.Music.Client.Views.MyMusic
 
         private void OnGroupingModeChanged(object sender, SelectionChangedEventArgs e)
         {
-            Albums.ItemsSource = (MyMusicFilter)GroupingModes.SelectedIndex switch
+            var mode = (MyMusicFilter)GroupingModes.SelectedIndex;
+            ViewModel.ChangeMode(mode);
+            Albums.ItemsSource = mode switch
             {
                 MyMusicFilter.Artists => ViewModel.MyMusicLibraryView.AlbumsByArtist,
                 MyMusicFilter.Genres => ViewModel.MyMusicLibraryView.AlbumsByGenre,
