@@ -247,6 +247,11 @@ namespace MusicService
                 { "creators", this.Performers((string)product["artist"]) },
                 { "streetreleasedate", product["released"] }
             };
+            if (product["actors"] != null)
+            {
+                json["creators"]["actors"] = new JArray(product["actors"].Values<string>().Select(a => this.ArtistJson(this.Find(this.Artists, a), false)));
+            }
+
             if (isTrack)
             {
                 json["duration"] = product["duration"];

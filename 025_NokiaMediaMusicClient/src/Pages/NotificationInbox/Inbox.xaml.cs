@@ -1,7 +1,11 @@
 using System;
 using System.Globalization;
+using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Navigation;
+using Nokia.Music.Features.Favourites;
+using Nokia.Music.Private.Types.Relationships;
+using Nokia.Music.Types;
 
 namespace Nokia.Media.MusicClient.Pages.NotificationInbox
 {
@@ -47,6 +51,13 @@ namespace Nokia.Media.MusicClient.Pages.NotificationInbox
         {
             ViewModel.LogPivotNavigation(InboxPivot.SelectedIndex == 0 ? "/Pages/NotificationInbox/Inbox.xaml#messages" : "/Pages/NotificationInbox/Inbox.xaml#favourites");
             MarkSeenIfMessagesShown();
+        }
+
+        private void OnPinArtistClick(object sender, RoutedEventArgs e)
+        {
+            // The favourites list holds cached artists; the command takes the artist's relationship.
+            var artist = (FavouriteArtistCacheItem)((FrameworkElement)sender).DataContext;
+            ViewModel.PinArtistCommand.Execute(new Relationship { Entity = new Artist { Id = artist.Id, Name = artist.Name } });
         }
 
         private void MarkSeenIfMessagesShown()

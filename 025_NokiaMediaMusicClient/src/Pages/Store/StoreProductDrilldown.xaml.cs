@@ -81,6 +81,9 @@ namespace Nokia.Media.MusicClient.Pages.Store
         {
             if (e.PropertyName == "Product")
             {
+                // The credits are built from the product, which loads (off the UI thread) after the page is bound.
+                Dispatcher.BeginInvoke(() => CollaboratorsListBox.ItemsSource = ViewModel.Collaborators);
+
                 // Removes the tab at index 1 only while there are more than two tabs, so it is
                 // removed at most once and the last tab stays.
                 if (ViewModel.Collaborators.Count < 1
