@@ -35,8 +35,10 @@ namespace GarvaTo.Features.Download
     DownloadAvailableOnDevice = 20,
     DownloadFinished = 21,
     DownloadInErrorState = 22,
-    Error = 23,
-    Failed = 24,
+    // A download that failed (the rows set these when the service refused it, the download manager when it gave up):
+    // the "download failed" dialog with retry and delete, the retry icon.
+    Error = PermanentFail,
+    Failed = PermanentFail,
     FailedCannotResume = 25,
     FailedToQueue = 26,
     FailedToQueueNotAvailable = 27,
