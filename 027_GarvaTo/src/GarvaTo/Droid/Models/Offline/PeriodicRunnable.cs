@@ -125,7 +125,8 @@ namespace GarvaTo.Droid.Models.Offline
         {
             // Each pass gathers the listeners' downloads, updates them from one cursor, notifies,
             // then sleeps; it ends once no downloads match.
-            return new WrapperRunnable(() =>
+            WrapperRunnable operation = null;
+            operation = new WrapperRunnable(() =>
             {
                 while (true)
                 {
@@ -214,6 +215,16 @@ namespace GarvaTo.Droid.Models.Offline
                     }
                     else
                     {
+                        // The ended loop frees its slot, so a later download of the same mix (a
+                        // refresh) is polled again.
+                        lock (_lock)
+                        {
+                            WrapperRunnable queued;
+                            if (_queue.TryGetValue(download.GetHashCode(), out queued) && queued == operation)
+                            {
+                                _queue.Remove(download.GetHashCode());
+                            }
+                        }
                         return;
                     }
 
@@ -221,6 +232,7 @@ namespace GarvaTo.Droid.Models.Offline
                     Thread.Sleep(_timeInterval);
                 }
             });
+            return operation;
         }
 
         private void Start()

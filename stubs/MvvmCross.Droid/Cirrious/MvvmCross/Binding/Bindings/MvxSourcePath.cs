@@ -140,30 +140,39 @@ namespace Cirrious.MvvmCross.Binding.Bindings
             return true;
         }
 
+        // Sources may raise their changes from several threads at once (downloads' progress): the subscriptions are
+        // changed under a lock.
         private void Resubscribe()
         {
-            Unsubscribe();
-            object value = _root;
-            for (int i = 0; i < _steps.Length && value != null; i++)
+            lock (_subscribed)
             {
-                if (value is INotifyPropertyChanged notifying)
+                Unsubscribe();
+                object value = _root;
+                for (int i = 0; i < _steps.Length && value != null; i++)
                 {
-                    notifying.PropertyChanged += OnPropertyChanged;
-                    _subscribed.Add(notifying);
+                    if (value is INotifyPropertyChanged notifying)
+                    {
+                        notifying.PropertyChanged += OnPropertyChanged;
+                        _subscribed.Add(notifying);
+                    }
+                    if (!TryStep(value, _steps[i], out value)) break;
                 }
-                if (!TryStep(value, _steps[i], out value)) break;
             }
         }
 
         private void Unsubscribe()
         {
-            foreach (var notifying in _subscribed) notifying.PropertyChanged -= OnPropertyChanged;
-            _subscribed.Clear();
+            lock (_subscribed)
+            {
+                foreach (var notifying in _subscribed) notifying.PropertyChanged -= OnPropertyChanged;
+                _subscribed.Clear();
+            }
         }
 
         private void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            int index = _subscribed.IndexOf(sender as INotifyPropertyChanged);
+            int index;
+            lock (_subscribed) index = _subscribed.IndexOf(sender as INotifyPropertyChanged);
             if (index < 0) return;
             if (!string.IsNullOrEmpty(e.PropertyName))
             {
