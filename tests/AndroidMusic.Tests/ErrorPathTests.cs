@@ -45,9 +45,9 @@ namespace AndroidMusic.Tests
                 string output = run.Run(SignInToMain +
                     "up\npick NavigationList 1\nuntil 60 [0] Genres | 3\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\n" +
                     "net none\ntap expanded_menu_first\nuntil 30 Mix taken offline\ntap DialogButton1\n" +
-                    "back\nuntil 30 Network unavailable error title\ntap DialogButton1\nup\npick NavigationList 4\nuntil 60 [0] Guitar Anthems | Failed button\nshow", MainLink);
+                    "back\nuntil 30 Network unavailable error title\ntap DialogButton1\nup\npick NavigationList 4\nuntil 60 [0] Guitar Anthems | Failed\nshow", MainLink);
 
-                Assert.Contains("[0] Guitar Anthems | Failed button", LauncherRun.LastShow(output));
+                Assert.Contains("[0] Guitar Anthems | Failed", LauncherRun.LastShow(output));
             }
         }
     }

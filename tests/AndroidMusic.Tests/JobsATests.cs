@@ -44,14 +44,14 @@ namespace AndroidMusic.Tests
             {
                 string output = run.Run(SignInToMain +
                     "up\npick NavigationList 1\nuntil 60 [0] Genres | 3\npick genreList 0\nuntil 60 [2] Electro Pop | Take offline\ntap expanded_menu_first\nuntil 60 Ready to play offline\ntap DialogButton1\n" +
-                    "notifications\nrequests\nback\nuntil 60 [0] Genres | 3\nup\npick NavigationList 4\nuntil 60 [0] Guitar Anthems | Offline days left plural 30\nshow\n" +
+                    "notifications\nrequests\nback\nuntil 60 [0] Genres | 3\nup\npick NavigationList 4\nuntil 60 [0] Guitar Anthems | 30 days left offline\nshow\n" +
                     "net none\npick OfflineMixes 0\nuntil 60 player_mix_name: Guitar Anthems\nshow", MainLink);
 
                 Assert.Contains("[notification 1] Guitar Anthems — Ready to play offline", LauncherRun.After(output, "notifications"));
                 string requests = LauncherRun.After(output, "requests");
                 Assert.Contains("&offline=true", requests);
                 Assert.Contains("GET /streams/t300/high.mp3 -> 200", requests);
-                Assert.Contains("[0] Guitar Anthems | Offline days left plural 30", LauncherRun.After(output, "pick NavigationList 4"));
+                Assert.Contains("[0] Guitar Anthems | 30 days left offline", LauncherRun.After(output, "pick NavigationList 4"));
                 string player = LauncherRun.LastShow(output);
                 Assert.Contains("activity: PlayerView", player);
                 Assert.Contains("player_mix_name: Guitar Anthems", player);

@@ -19,7 +19,7 @@ namespace AndroidMusic.Tests
             "type artistSearchBox Harbour\nuntil 60 [0] Blue Harbour Quartet\npick artistSuggestionsList 0\nuntil 60 mixName: Blue Harbour Quartet\n" +
             "tap playMixButton\nuntil 60 player_mix_name: Blue Harbour Quartet\ntap playerMinimize\nuntil 60 [0] Blue Harbour Quartet | Take offline\n" +
             "tap expanded_menu_first\nuntil 60 Blue Harbour Quartet — Ready to play offline\ntap DialogButton1\nup\npick NavigationList 4\n" +
-            "until 60 [0] Blue Harbour Quartet | Offline days left plural 30\ntap ib_row_navigation\nuntil 60 [0] Blue Harbour Quartet | Ready to play offline\n" +
+            "until 60 [0] Blue Harbour Quartet | 30 days left offline\ntap ib_row_navigation\nuntil 60 [0] Blue Harbour Quartet | Ready to play offline\n" +
             "tap ib_row_cancel\nuntil 60 DialogTitle: Delete offline mix confirmation title\ntap DialogButton1\nuntil 60 HowToLabel\nshow"));
 
         // A found artist's mix played from its search row (item 5), then the artist's page: all tracks and albums (item 4).
@@ -27,13 +27,13 @@ namespace AndroidMusic.Tests
             "up\npick NavigationList 2\nuntil 60 [0] Moods | 2\npick themeList 0\nuntil 60 [0] Sunday Morning | Take offline\nmenu 0\ntype searchView Paper\nenter searchView\nuntil 60 [1] The Paper Lanterns\ntap expanded_menu_first\n" +
             "until 60 player_mix_name: Paper Kites of Ohm\ntap playerMinimize\nuntil 60 activity: SearchBrowseView\npick artists_list_search 1\n" +
             "until 60 track_seeall\ntap track_seeall\nuntil 60 [5] Paper Heart (Single Edit) | Save track offline\n" +
-            "back\nuntil 60 album_seeall\ntap album_seeall\nuntil 60 Lanterns at Dusk | WP kebab play\nshow"));
+            "back\nuntil 60 album_seeall\ntap album_seeall\nuntil 60 Lanterns at Dusk | Play\nshow"));
 
         [Fact]
         public void OfflineMixRowShowsItsStateAndIsRefreshedAndRemoved()
         {
             string output = CreatedMixRun.Value;
-            Reached(output, "[0] Blue Harbour Quartet | Offline days left plural 30");
+            Reached(output, "[0] Blue Harbour Quartet | 30 days left offline");
             Reached(output, "[0] Blue Harbour Quartet | Ready to play offline");
             Reached(output, "HowToLabel");
             Assert.DoesNotContain("[0] Blue Harbour Quartet", LauncherRun.LastShow(output));
@@ -67,7 +67,7 @@ namespace AndroidMusic.Tests
             Reached(output, "[5] Paper Heart (Single Edit) | Save track offline");
             string albums = LauncherRun.LastShow(output);
             Assert.Contains("activity: ArtistItemsView \"Albums\"", albums);
-            Assert.Contains("[1] Lanterns at Dusk | WP kebab play", albums);
+            Assert.Contains("[1] Lanterns at Dusk | Play", albums);
         }
 
         [Fact]

@@ -41,7 +41,7 @@ namespace AndroidMusic.Tests
                 Assert.True(service.Users.MakeSubscriber(Listener));
 
                 run.Stage("tap row_error_button\nuntil 30 DialogButton2\nshow\ntap Retry\n");
-                Assert.Contains("DialogButton1: Delete button", LauncherRun.LastShow(run.Output));
+                Assert.Contains("DialogButton1: Delete", LauncherRun.LastShow(run.Output));
                 Assert.Contains("DialogButton2: Retry", LauncherRun.LastShow(run.Output));
                 run.WaitForRequest("medialinks/?token=local&id=t311&id=t312&quality=high&lang=en -> 200");
                 Assert.DoesNotContain("error:", run.Output);
@@ -62,7 +62,7 @@ namespace AndroidMusic.Tests
                 run.WaitForRequest("medialinks/?token=local&id=t306&quality=high&lang=en -> 200");
 
                 run.Stage("tap expanded_menu_second\nuntil 30 CreateNewPlaylist_playlistName\ntype CreateNewPlaylist_playlistName Night bus\nmenu 1\n" +
-                    "until 30 \"confirmation body Night bus\"\nopen garvato://show/main/\nuntil 30 rvDataList\nup\ntap Create tab playlist\n" +
+                    "until 30 \"confirmation body Night bus\"\nopen garvato://show/main/\nuntil 30 rvDataList\nup\ntap Playlists\n" +
                     "until 30 \"[0] Night bus\"\npick PlaylistListFragment 0\nuntil 30 \"[0] Resistor | Paper Kites of Ohm\"\n" +
                     "tap PlaylistDetailsView_Play\nuntil 30 \"Resistor — Paper Kites of Ohm - \"\n");
                 Assert.Contains("Resistor — Paper Kites of Ohm - Night bus", run.Output);

@@ -16,11 +16,13 @@ namespace GarvaTo.ViewModels
 
         private void BuildAppStartupTask()
         {
-            // After the app has started (AppInitialisation's delayed work): the analytics engine
-            // and the rest of the client's start-up (error logs, MyMix prefetch, cached push events).
+            // After the app has started (AppInitialisation's delayed work): the analytics engine, the terms' dates
+            // (the accepted one stamped on a first start, the latest issued one fetched) and the rest of the
+            // client's start-up (error logs, MyMix prefetch, cached push events).
             Cirrious.CrossCore.Mvx.Resolve<GarvaTo.Features.Startup.IAppInitialisation>().RegisterPostInitialisations(new System.Func<Task>[]
             {
                 () => Cirrious.CrossCore.Mvx.Resolve<GarvaTo.Features.Analytics.IAnalyticsEngine>().InitialiseAsync(),
+                () => Cirrious.CrossCore.Mvx.Resolve<GarvaTo.Features.TermsAndConditions.ITermsAndConditionsManager>().InitialiseAsync(),
                 InitializeAsync
             });
             AppStartupTask = Task.Run(async () =>
