@@ -88,7 +88,7 @@ namespace AndroidMusic.Tests
             using (var run = new LauncherRun())
             {
                 string output = run.Run(commands, MainLink);
-                Assert.DoesNotContain("[unhandled]", output);
+                Assert.DoesNotContain("[unhandled]", run.ErrorOutput);
                 return output;
             }
         }

@@ -40,18 +40,31 @@ namespace Nokia.Entertainment.Music.Client.Views.MyMusic
         {
             ViewModel.DetachFromVisibilityChanged();
             ViewModel.DeselectAll();
+            // A page that has been left stays bound to the shared view model: its picker no longer speaks for the listener.
+            GroupingModes.SelectionChanged -= OnGroupingModeChanged;
         }
 
         private void OnGroupingModeChanged(object sender, SelectionChangedEventArgs e)
         {
             var mode = (MyMusicFilter)GroupingModes.SelectedIndex;
-            ViewModel.ChangeMode(mode);
-            Albums.ItemsSource = mode switch
+            // The stored mode, set as the page opens, replaces no earlier pick: only a listener's change is one.
+            if (e.RemovedItems.Count > 0)
             {
-                MyMusicFilter.Artists => ViewModel.MyMusicLibraryView.AlbumsByArtist,
-                MyMusicFilter.Genres => ViewModel.MyMusicLibraryView.AlbumsByGenre,
-                _ => (System.Collections.IEnumerable)ViewModel.MyMusicLibraryView.AlbumsByName,
-            };
+                ViewModel.ChangeMode(mode);
+            }
+
+            if (mode == MyMusicFilter.Artists)
+            {
+                Albums.ItemsSource = ViewModel.MyMusicLibraryView.AlbumsByArtist;
+            }
+            else if (mode == MyMusicFilter.Genres)
+            {
+                Albums.ItemsSource = ViewModel.MyMusicLibraryView.AlbumsByGenre;
+            }
+            else
+            {
+                Albums.ItemsSource = ViewModel.MyMusicLibraryView.AlbumsByName;
+            }
         }
 
         private void OnAlbumClick(object sender, ItemClickEventArgs e)

@@ -25,14 +25,20 @@ namespace Android.Views
 
         internal void DispatchGlobalLayout()
         {
-            if (GlobalLayout != null) StandIn.Android.UiQueue.Post(() => GlobalLayout?.Invoke(this, EventArgs.Empty), TimeSpan.Zero);
-            if (PreDraw != null) StandIn.Android.UiQueue.Post(() => PreDraw?.Invoke(this, new PreDrawEventArgs(true)), TimeSpan.Zero);
+            if (GlobalLayout != null) PostWhileInWindow(() => GlobalLayout?.Invoke(this, EventArgs.Empty));
+            if (PreDraw != null) PostWhileInWindow(() => PreDraw?.Invoke(this, new PreDrawEventArgs(true)));
+        }
+
+        // Android raises these only for a view in a window: one that has left it before the queue runs gets none.
+        private void PostWhileInWindow(Action handler)
+        {
+            StandIn.Android.UiQueue.Post(() => { if (_view.IsAttachedToWindow) handler(); }, TimeSpan.Zero);
         }
 
         public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener)
         {
             GlobalLayout += (s, e) => listener.OnGlobalLayout();
-            if (_view.IsAttachedToWindow) StandIn.Android.UiQueue.Post(listener.OnGlobalLayout, TimeSpan.Zero);
+            if (_view.IsAttachedToWindow) PostWhileInWindow(listener.OnGlobalLayout);
         }
 
         public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener listener)
