@@ -143,9 +143,17 @@ namespace SignIn.Tests
             foreach (string folder in new[] { "shared", "data", "winrt" })
             {
                 string path = Path.Combine(Root, folder);
-                if (Directory.Exists(path))
+                // The SDK's last follow-up call may still be writing a store: a delete that meets its new file is tried again.
+                for (int attempt = 0; Directory.Exists(path); attempt++)
                 {
-                    Directory.Delete(path, true);
+                    try
+                    {
+                        Directory.Delete(path, true);
+                    }
+                    catch (IOException) when (attempt < 20)
+                    {
+                        Thread.Sleep(50);
+                    }
                 }
             }
         }
