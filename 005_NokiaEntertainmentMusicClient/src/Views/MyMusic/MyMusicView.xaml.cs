@@ -40,6 +40,15 @@ namespace Nokia.Entertainment.Music.Client.Views.MyMusic
         {
             ViewModel.DetachFromVisibilityChanged();
             ViewModel.DeselectAll();
+        }
+
+        protected override void AttachEventHandlers()
+        {
+            GroupingModes.SelectionChanged += OnGroupingModeChanged;
+        }
+
+        protected override void RemoveEventHandlers()
+        {
             // A page that has been left stays bound to the shared view model: its picker no longer speaks for the listener.
             GroupingModes.SelectionChanged -= OnGroupingModeChanged;
         }
