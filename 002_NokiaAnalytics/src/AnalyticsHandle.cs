@@ -301,6 +301,7 @@ public static void BeginGetInstanceAsync(string appKey, string appName, string a
     {
         AnalyticsHandleAsyncInstanceArgs args = new AnalyticsHandleAsyncInstanceArgs(null, AnalyticsHandleAsyncInstanceArgs.Result.ClientArgumentsInvalid);
         asyncProxy.HandleConstructed(null, args);
+        return;
     }
 
     // Clean the client object.
@@ -373,6 +374,7 @@ public static void BeginGetInstanceAsync(string clientKey, string clientName, st
     {
         AnalyticsHandleAsyncInstanceArgs args = new AnalyticsHandleAsyncInstanceArgs(null, AnalyticsHandleAsyncInstanceArgs.Result.ClientArgumentsInvalid);
         asyncProxy.HandleConstructed(null, args);
+        return;
     }
 
     // Clean the client object.
