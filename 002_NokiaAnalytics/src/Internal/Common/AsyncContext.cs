@@ -50,7 +50,15 @@ namespace Nokia.Analytics.Internal.Common
                     // Try to retrieve a single action from the queue if there is one available
                     lock (this.actionQueueLock)
                     {
-                        action = this.actionQueue.Dequeue();
+                        if (this.actionQueue.Count > 0)
+                        {
+                            action = this.actionQueue.Dequeue();
+                        }
+
+                        if (this.actionQueue.Count > 0)
+                        {
+                            this.actionQueueEvent.Set();
+                        }
 
                     }  // lock (this.actionQueue)
 
