@@ -24,6 +24,7 @@ namespace Nokia.Analytics.Internal.Communication
     public static List<JSONAnalytics> PrepareJsonObjects(IEnumerable<string> jsonDataFiles, ClientDataCounters counters)
     {
       var groupedData = new List<JSONAnalytics>();
+      var countersAdded = false;
 
       foreach (var fileName in jsonDataFiles)
       {
@@ -53,11 +54,12 @@ namespace Nokia.Analytics.Internal.Communication
 
                 lock (counters.ControllerLock)
                 {
-                  if (counters.IsAppropriateToSend)
+                  if (!countersAdded && counters.IsAppropriateToSend)
                   {
-                    // Counters are added only to a new group's message while sending is allowed,
+                    // Counters are added only to one new group's message while sending is allowed,
                     // replacing any counters loaded from that file.
                     targetJsonMessage.Envelope.Counters = new List<JSONAnalyticsCounter>(counters.ToList());
+                    countersAdded = true;
                   }
                 }
 

@@ -21,6 +21,7 @@ namespace Nokia.InAppAnalytics.Internal.Communication
         public static List<JSONAnalytics> PrepareJsonObjects(IEnumerable<string> jsonDataFiles, ClientDataCounters counters)
         {
             var objectsToUpload = new List<JSONAnalytics>();
+            bool countersAdded = false;
 
             foreach (string jsonDataFile in jsonDataFiles)
             {
@@ -51,15 +52,16 @@ namespace Nokia.InAppAnalytics.Internal.Communication
                         if (compatibleJsonObject == null)
                         {
                             // The loaded object itself becomes the upload object for its group.
-                            // Counters are replaced only here: the first file of each group gets
-                            // the current counters, and only when they are due.
+                            // Counters are replaced only here: the first file of the first group
+                            // gets the current counters, and only when they are due.
                             compatibleJsonObject = json;
 
                             lock (counters.ControllerLock)
                             {
-                                if (counters.IsAppropriateToSend)
+                                if (!countersAdded && counters.IsAppropriateToSend)
                                 {
                                     compatibleJsonObject.Envelope.Counters = new List<JSONAnalyticsCounter>(counters.ToList());
+                                    countersAdded = true;
                                 }
                             }
 
