@@ -111,11 +111,11 @@ namespace Nokia.Analytics.Internal.Communication
             {
                 // Removing an uploader that Cancel already cleared is harmless; the list then
                 // stays empty.
-                this.activeRequests.Remove(uploader);
+                bool wasActive = this.activeRequests.Remove(uploader);
                 ProcessSingleChild(result);
 
                 int countOfActiveRequests = this.activeRequests.Count;
-                allDone = countOfActiveRequests == 0;
+                allDone = wasActive && countOfActiveRequests == 0;
             }
 
             if (allDone)
