@@ -13,7 +13,7 @@ namespace Nokia.Analytics.Internal.Data.Client
         #region Constants
 
         /// <summary>
-        ///     The frequency capping value at or below which frequency capping is considered enabled.
+        ///     The frequency capping value at or below which frequency capping is considered disabled.
         /// </summary>
         private const int FREQUENCY_CAPPING_DISABLED_VALUE = 1;
 
@@ -251,9 +251,9 @@ namespace Nokia.Analytics.Internal.Data.Client
         [IgnoreDataMember]
         public bool IsFrequencyCappingEnabled
         {
-            // The test uses <=, so any value of 1 or below, including 0 and negatives, counts as
-            // capping enabled, despite the constant's name.
-            get { return this.FrequencyCapping <= FREQUENCY_CAPPING_DISABLED_VALUE; }
+            // The test uses >, so any value of 1 or below, including 0 and negatives, counts as
+            // capping disabled, as the constant's name says.
+            get { return this.FrequencyCapping > FREQUENCY_CAPPING_DISABLED_VALUE; }
         }
 
         /// <summary>
