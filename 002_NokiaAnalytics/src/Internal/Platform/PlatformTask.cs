@@ -69,8 +69,8 @@ namespace Nokia.Analytics.Internal.Platform
             get
             {
                 bool cancel = false;
-                // eventArgs is never assigned in this class, so this stays false and the setter
-                // does nothing.
+                // eventArgs is assigned when the work starts. Until then this stays false and the
+                // setter does nothing.
                 if (eventArgs != null)
                     cancel = eventArgs.Cancel;
 
@@ -88,7 +88,7 @@ namespace Nokia.Analytics.Internal.Platform
             get 
             {
                 int result = 0;
-                if (eventArgs != null)
+                if (eventArgs != null && eventArgs.Result != null)
                     result = (int)eventArgs.Result;
 
                 return result;
@@ -102,6 +102,7 @@ namespace Nokia.Analytics.Internal.Platform
 
         private void HandleWorkerReadyToWork(object sender, DoWorkEventArgs e)
         {       
+            eventArgs = e;
             // Which event is raised depends only on whether the argument is null. Null always goes
             // to StartWork.
             if (e.Argument == null)
