@@ -24,10 +24,9 @@ namespace Nokia.Analytics.Internal.Platform
         /// </summary>
         public event ConfigurationChangedEventHandler IMEIChanged
         {
-            // Accessors use the engine without calling EnsureSystemResources. Subscribing before a
-            // property read or Initialize has created the engine throws NullReferenceException.
-            add { telephonyEngine.IMEIRetrieved += value; }
-            remove { telephonyEngine.IMEIRetrieved -= value; }
+            // Accessors call EnsureSystemResources so the engine exists before subscribing.
+            add { if (EnsureSystemResources()) telephonyEngine.IMEIRetrieved += value; }
+            remove { if (EnsureSystemResources()) telephonyEngine.IMEIRetrieved -= value; }
         }
 
         /// <summary>
@@ -35,8 +34,8 @@ namespace Nokia.Analytics.Internal.Platform
         /// </summary>
         public event ConfigurationChangedEventHandler IMSIRetrieved
         {
-            add { telephonyEngine.IMSIRetrieved += value; }
-            remove { telephonyEngine.IMSIRetrieved -= value; }
+            add { if (EnsureSystemResources()) telephonyEngine.IMSIRetrieved += value; }
+            remove { if (EnsureSystemResources()) telephonyEngine.IMSIRetrieved -= value; }
         }
 
         /// <summary>
@@ -44,8 +43,8 @@ namespace Nokia.Analytics.Internal.Platform
         /// </summary>
         public event ConfigurationChangedEventHandler ConfigurationChanged
         {
-            add { telephonyEngine.ConfigurationChanged += value; }
-            remove { telephonyEngine.ConfigurationChanged -= value; }
+            add { if (EnsureSystemResources()) telephonyEngine.ConfigurationChanged += value; }
+            remove { if (EnsureSystemResources()) telephonyEngine.ConfigurationChanged -= value; }
         }
 
         /// <summary>
