@@ -365,7 +365,7 @@ namespace Nokia.Analytics.Internal.Platform.Storage
                     System.IO.DirectoryInfo[] subDirs = new System.IO.DirectoryInfo(baseDirectory).GetDirectories();
                     foreach (System.IO.DirectoryInfo subDir in subDirs)
                     {
-                        PlatformDirectoryWP8OEM dir = new PlatformDirectoryWP8OEM(subDir.Name);
+                        PlatformDirectoryWP8OEM dir = new PlatformDirectoryWP8OEM(subDir.FullName);
                         await dir.Delete(false);
                     }
 
