@@ -185,9 +185,9 @@ namespace Nokia.Analytics.Internal.Platform.Storage
 
             bool result = false;
 
-            // The source name goes straight to the search without GetFileForOperation, so a full
-            // path here never matches a file name.
-            List<StorageFile> foundFiles = await InternalFindFiles(sourceFileName);
+            // The source name goes through GetFileForOperation, so a full path here matches by its
+            // file name.
+            List<StorageFile> foundFiles = await InternalFindFiles(GetFileForOperation(sourceFileName));
             if ((foundFiles != null) && (foundFiles.Count == 1))
             {
                 // The destination always lands in this folder and overwrites any file already
@@ -243,9 +243,8 @@ namespace Nokia.Analytics.Internal.Platform.Storage
             if (!replace)
                 openType = CreationCollisionOption.OpenIfExists;
 
-            // The file is created from the raw name, not the stripped one, while the name was
-            // validated above.
-            StorageFile newFile = await baseDirectory.CreateFileAsync(fileName, openType);
+            // The file is created from the stripped name, which was validated above.
+            StorageFile newFile = await baseDirectory.CreateFileAsync(operationName, openType);
 
             if (newFile != null)
             {
@@ -324,7 +323,7 @@ namespace Nokia.Analytics.Internal.Platform.Storage
                 int pos = format.IndexOf("*");
                 int pos2 = pos + 1;
 
-                if (source.Length >= (pos2 + 1))
+                if (source.Length >= (pos2 + 1) && source.Length >= (format.Length - pos2))
                 {
                     string tmp = source.Substring(0, pos);
                     string tmp2 = format.Substring(0, pos);
