@@ -108,9 +108,9 @@ namespace Nokia.Analytics.Internal.Privacy.Consent.Device.Internal
             }
 
             // The expected forms are "N" or "N|millis", with N from 0 to 3, for example
-            // "3|1400000000000". There must be exactly one match, so text with a second config
-            // digit such as "3|12x2" counts as corrupted.
-            MatchCollection consentMatches = Regex.Matches(rawValue, @"(?<CONFIG>[0-3]{1})\|?(?<TIMESTAMP>(?:[0-9]*))?");
+            // "3|1400000000000". The whole value must match exactly once, so text with extra
+            // characters such as "3|12x2" counts as corrupted.
+            MatchCollection consentMatches = Regex.Matches(rawValue, @"^(?<CONFIG>[0-3]{1})\|?(?<TIMESTAMP>(?:[0-9]*))?$");
             if (consentMatches == null || consentMatches.Count != 1)
             {
                 SetSecondaryDefaultValuesForForCorruptedRegistryValueData(state);
