@@ -55,9 +55,9 @@ namespace Nokia.Analytics.Internal.Serialization.Json.Implementation {
                 // Without a DataMemberAttribute the member is never required, whatever its values.
                 if (this.dataMember != null && this.dataMember.IsRequired) {
                     // A required member whose current value equals its declared default is
-                    // reported as not required, so it can be left out. Equals is called on the
-                    // default value, so a default of null with the attribute present throws here.
-                    if (IsDefaultAttributePresent && DefaultAttributeValue.Equals(CurrentValue)) {
+                    // reported as not required, so it can be left out. A default of null is
+                    // compared like any other value.
+                    if (IsDefaultAttributePresent && object.Equals(DefaultAttributeValue, CurrentValue)) {
                         return false;
                     }
                     else {
