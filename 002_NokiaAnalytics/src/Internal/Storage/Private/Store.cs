@@ -599,12 +599,12 @@ namespace Nokia.Analytics.Internal.Storage.Private
 
             try
             {
-                // Each attempt reads the clock again. When the clock has not advanced, consecutive
-                // attempts produce the same name, so the retries help only when time moves on
-                // between them.
+                // Each attempt reads the clock again and adds the attempt offset in ticks, so
+                // consecutive attempts produce different names even when the clock has not
+                // advanced between them.
                 for ( int fileIndex = 1; fileIndex <= 25; fileIndex++ )
                 {
-                    string formatted  = String.Format ( Configuration.FileTemplateFormat, Configuration.TemplateParameter,DateTime.Now.ToString("yyyyMMddHHmmssfffffff"));
+                    string formatted  = String.Format ( Configuration.FileTemplateFormat, Configuration.TemplateParameter,DateTime.Now.AddTicks(fileIndex - 1).ToString("yyyyMMddHHmmssfffffff"));
 
                     bool    exists = false;
 

@@ -682,11 +682,12 @@ namespace Nokia.InAppAnalytics.Internal.Storage.Private
                     EnsureDirectoryExists(store, Configuration.Directory);
 
                     // Up to 25 attempts are made to find a free name. Each one uses the current
-                    // time to a ten-thousandth of a second, so a later attempt can get a different
-                    // name only once the clock has moved on.
+                    // time to a ten-thousandth of a second plus the attempt offset in those units,
+                    // so consecutive attempts get different names even when the clock has not
+                    // moved on.
                     for (int i = 1; i <= 25; i++)
                     {
-                        string parameter = DateTime.Now.ToString("yyyyMMddHHmmssffff");
+                        string parameter = DateTime.Now.AddTicks((i - 1) * 1000).ToString("yyyyMMddHHmmssffff");
                         string filter = string.Format(Configuration.FileTemplateFormat, Configuration.TemplateParameter, parameter);
                         string storeFileName = Path.Combine(Configuration.Directory, filter);
                         if (store.FileExists(storeFileName) == false)
