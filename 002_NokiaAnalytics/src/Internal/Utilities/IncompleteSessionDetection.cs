@@ -130,7 +130,7 @@ namespace Nokia.Analytics.Internal.Utilities
 
                     json.Envelope.CommonFields = new JSONAnalyticsCommonFields(session.IncompleteInfo.IncompleteSessionDetails);
                     json.Envelope.Identifiers = new System.Collections.Generic.List<JSONAnalyticsIdentifier>(session.IncompleteInfo.IncompleteSessionIdentifiers);
-                    json.Envelope.Events.Add(new JSONAnalyticsEvent(session.IncompleteInfo.SessionId, eventData));
+                    json.Envelope.Events.Add(new JSONAnalyticsEvent(eventData is IncompleteEvent ? ((IncompleteEvent)eventData).SessionId : session.IncompleteInfo.SessionId, eventData));
 
                     analyticsClient.InternalCacheWrite(json);
                 }
