@@ -200,6 +200,7 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
         private async Task<byte> GetMyrskyvalue(Guid characteristic)
         {
             IBLEDevice device = null;
+            byte result = 0;
             try
             {
                 device = m_deviceCreator.GetDevice(m_devInfo.Address);
@@ -207,9 +208,8 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
                 byte[] readStatus = await device.ReadBytesAsync(ExtendedGattServiceUuids.MyrskyService, characteristic);
                 if (readStatus != null && readStatus.Length > 0)
                 {
-                    // Only the first byte of the characteristic is used. The device instance is
-                    // not disposed on this path.
-                    return readStatus[0];
+                    // Only the first byte of the characteristic is used.
+                    result = readStatus[0];
                 }
             }
             catch (Exception ex)
@@ -226,8 +226,8 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
                 Logger.Error("GetMyrskyValue ex=" + ex.Message);
             }
             device = null;
-            // Reached only when the read failed or returned no bytes.
-            return 0;
+            // Stays 0 when the read failed or returned no bytes.
+            return result;
         }
     }
 }
