@@ -25,7 +25,7 @@ namespace BackgroundTaskHelper
                 string linked = AssemblyName + "/" + reswFile;
                 // The loader is keyed by "BackgroundTaskHelper/Resources", so lookups hit this
                 // component's resw file, not the host app's.
-                ResourceLoader rl = ResourceLoader.GetForCurrentView(linked);
+                ResourceLoader rl = ResourceLoader.GetForViewIndependentUse(linked);
                 result = rl.GetString(id);
             }
             catch { }

@@ -38,6 +38,11 @@ namespace Windows.ApplicationModel.Resources
             return new ResourceLoader(name);
         }
 
+        public static ResourceLoader GetForViewIndependentUse(string name)
+        {
+            return new ResourceLoader(name);
+        }
+
         public string GetString(string resource)
         {
             if (resource == null)
