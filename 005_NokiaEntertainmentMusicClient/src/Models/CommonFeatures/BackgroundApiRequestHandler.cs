@@ -110,9 +110,8 @@ namespace Nokia.Entertainment.Music.Client.Models.CommonFeatures
                 // https://connect.microsoft.com/VisualStudio/feedback/details/2010257/windows-phone-app-background-file-upload-and-download-do-not-support-header-on-gzip-deflate-compressed-http-content
                 downloader.SetRequestHeader("Accept-Encoding", "gzip, deflate");
 
-                // Tick-based names keep concurrent requests apart; two requests in the same tick
-                // would share one file.
-                var responseFile = string.Format("TempResponse{0}.dat", DateTime.UtcNow.Ticks);
+                // Guid-based names keep concurrent requests apart, so no two requests share one file.
+                var responseFile = string.Format("TempResponse{0}.dat", Guid.NewGuid().ToString("N"));
 
                 // This will overwrite any existing temp file which we want
                 var tempFile = await ApplicationData.Current.TemporaryFolder.CreateFileAsync(
