@@ -90,7 +90,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Download
             // A null or empty group is rejected rather than matching items with no group.
             if (string.IsNullOrEmpty(group)) throw new ArgumentNullException("group");
 
-            CancelCore(x => x.Group == group);
+            CancelCore(x => x.Group == group, false);
         }
 
         public void Suspend()
@@ -195,7 +195,9 @@ namespace Nokia.Entertainment.Music.Client.Models.Download
 
         private void CancelAll()
         {
-            CancelCore(x => true);
+            // Running items stay in the active list, so their engine requeues them and they
+            // download again after the suspension.
+            CancelCore(x => true, true);
         }
 
         private void OnIsNetworkAvailableChanged(bool isNetworkAvailable)
@@ -225,12 +227,18 @@ namespace Nokia.Entertainment.Music.Client.Models.Download
             // in the list and are not revived.
             if (_engineCount == 0)
             {
-                foreach (var download in _downloads)
+                List<DownloadItem> pending;
+                lock (_downloadsPadlock)
+                {
+                    pending = new List<DownloadItem>(_downloads);
+                }
+
+                foreach (var download in pending)
                 {
                     download.ResetRetry();
                 }
 
-                FireDownloadRetrying(_downloads);
+                FireDownloadRetrying(pending);
             }
 
             // Starts only as many engines as needed to bring the count up to SimultaneousWorkers,
@@ -242,7 +250,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Download
             }
         }
 
-        private void CancelCore(Func<DownloadItem, bool> predicate)
+        private void CancelCore(Func<DownloadItem, bool> predicate, bool keepActive)
         {
             var cancelThese = new List<DownloadItem>();
 
@@ -260,13 +268,16 @@ namespace Nokia.Entertainment.Music.Client.Models.Download
                 var activeNoDomain = _active.Where(predicate).ToList();
                 foreach (var item in activeNoDomain)
                 {
-                    _active.Remove(item);
+                    if (!keepActive)
+                    {
+                        _active.Remove(item);
+                    }
                     cancelThese.Add(item);
                 }
             }
 
-            // Cancel is called after the lock is released, once the items are already out of the
-            // active list. Their engine then finishes them as failed attempts.
+            // Cancel is called after the lock is released. Items already taken out of the active
+            // list are then ended by their engine without requeueing them or raising an event.
             foreach (var item in cancelThese)
             {
                 item.Cancel();
@@ -376,12 +387,13 @@ namespace Nokia.Entertainment.Music.Client.Models.Download
                 }
 
                 var retry = false;
+                bool wasActive;
                 lock (_downloadsPadlock)
                 {
-                    _active.Remove(download);
-                    // Only Complete and PermanentFail end an item outright. Every other status,
-                    // including Cancelled and NetworkUnavailable, counts as a failed attempt here.
-                    if (download.DownloadStatus != DownloadStatus.Complete && download.DownloadStatus != DownloadStatus.PermanentFail)
+                    wasActive = _active.Remove(download);
+                    // Complete, PermanentFail and items cancelled out of the active list end an
+                    // item outright. Every other status counts as a failed attempt here.
+                    if (wasActive && download.DownloadStatus != DownloadStatus.Complete && download.DownloadStatus != DownloadStatus.PermanentFail)
                     {
                         // The count is raised before the comparison, so with a RetryLimit of 3 the
                         // first two failures requeue the item and the third gives up. That allows
@@ -402,9 +414,13 @@ namespace Nokia.Entertainment.Music.Client.Models.Download
                 }
 
                 // DownloadComplete is raised for success, permanent failure and for giving up. A
-                // requeued item raises nothing, unless the network is gone, in which case
-                // listeners hear it stalled.
-                if (!retry)
+                // cancelled item raises nothing. A requeued item raises nothing, unless the network
+                // is gone, in which case listeners hear it stalled.
+                if (!wasActive)
+                {
+                    Logger.Debug(this, "Download cancelled, not requeued: {0}", download.FileName);
+                }
+                else if (!retry)
                 {
                     FireDownloadComplete(engineId, download);
                 }
