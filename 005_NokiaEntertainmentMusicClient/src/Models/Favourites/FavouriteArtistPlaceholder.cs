@@ -25,7 +25,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
 
         public Uri Thumbnail
         {
-            get { return new Uri(string.Empty); }
+            get { return new Uri(string.Empty, UriKind.Relative); }
         }
 
         public bool IsSelected { get; set; }
