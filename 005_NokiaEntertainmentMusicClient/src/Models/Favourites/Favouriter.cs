@@ -359,7 +359,20 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
             }
             else
             {
-                await UpdatePrivateFavouriteList();
+                var serverListComplete = await UpdatePrivateFavouriteList();
+
+                // Artists no longer on the server are dropped before the server list is added,
+                // but only when the whole server list was read.
+                if (serverListComplete)
+                {
+                    foreach (var staleArtist in FavouriteArtists
+                        .Where(x => !(x is FavouriteArtistPlaceholder) && !_favourites.Any(y => y.Entity.Id == x.Id))
+                        .ToList())
+                    {
+                        RemoveFavouriteArtist(staleArtist.Id);
+                    }
+                }
+
                 await PopulateFavouriteArtists();
             }
         }
@@ -368,7 +381,8 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
         /// <summary>
         /// Ensures that the complete list of chosen artists has been obtained from the music service.
         /// </summary>
-        private async Task UpdatePrivateFavouriteList()
+        /// <returns>True when the whole server list was read into _favourites.</returns>
+        private async Task<bool> UpdatePrivateFavouriteList()
         {
             if (DeviceNetworkInformation.IsNetworkAvailable)
             {
@@ -382,13 +396,13 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
                 }
                 else
                 {
-                    return;
+                    return false;
                 }
 
                 // With no total count, only the first page is kept.
                 if (result.TotalResults == null)
                 {
-                    return;
+                    return true;
                 }
 
                 var resultCount = result.TotalResults.Value;
@@ -417,7 +431,11 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
                 {
                     _favourites.AddRange(completedTask.Result.Result);
                 }
+
+                return _favourites.Count >= resultCount;
             }
+
+            return false;
         }
 
         /// <summary>
