@@ -204,7 +204,7 @@ namespace Nokia.Entertainment.Music.Client.Models.FileIO
 		{
 			// The ISerialiser methods block the calling thread until the asynchronous operation
 			// has finished.
-			var task = LoadAsync<T>(saveName);
+			var task = Task.Run(() => LoadAsync<T>(saveName));
 			// This call has no effect on the task that is waited on here.
 			task.ConfigureAwait(false);
 			// A failed task makes Wait throw an AggregateException; LoadAsync catches its own
@@ -216,7 +216,7 @@ namespace Nokia.Entertainment.Music.Client.Models.FileIO
 
 		public void Save<T>(string saveName, T data) where T : class
 		{
-			var task = SaveAsync(saveName, data);
+			var task = Task.Run(() => SaveAsync(saveName, data));
 			task.ConfigureAwait(false);
 			task.Wait();
 		}
