@@ -371,8 +371,15 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Database
             Dispatch.ToBackground(
                 async () =>
                 {
-                    await _asyncConnection.CreateTablesAsync(tables);
-                    taskCompletionSource.SetResult(true);
+                    try
+                    {
+                        await _asyncConnection.CreateTablesAsync(tables);
+                        taskCompletionSource.SetResult(true);
+                    }
+                    catch (Exception e)
+                    {
+                        taskCompletionSource.SetException(e);
+                    }
                 });
             await taskCompletionSource.Task;
         }
@@ -876,15 +883,14 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Database
                     using (MethodTimerContext.Begin())
                     {
                         // Only songs that have been played (LastPlayed not 0) take part. The inner
-                        // query sorts them by play time and groups them into one row per Album and
-                        // Artist pair. The limit caps the number of groups before the outer query
-                        // sorts them newest first. Which song's LastPlayed stands for a group is
-                        // left to SQLite's grouping. For example, with maxAlbums 3 and five played
-                        // albums, three album rows are kept and then ordered by LastPlayed desc.
+                        // query groups them into one row per Album and Artist pair, taking each
+                        // group's latest LastPlayed. The outer query sorts the groups newest first
+                        // and then applies the limit. For example, with maxAlbums 3 and five played
+                        // albums, the three most recently played albums are kept, newest first.
                         return
                             await
                                 _asyncConnection.QueryAsync<MyMusicRecentAlbum>(
-                                    "select Album, Artist, Genre from (select Album, Artist, Genre, LastPlayed from (select Album, Artist, Genre, LastPlayed from MyMusicSong where LastPlayed != 0 order by LastPlayed asc) group by Album, Artist limit ?) order by LastPlayed desc",
+                                    "select Album, Artist, Genre from (select Album, Artist, Genre, max(LastPlayed) as LastPlayed from MyMusicSong where LastPlayed != 0 group by Album, Artist) order by LastPlayed desc limit ?",
                                     maxAlbums);
                     }
                 }
