@@ -131,6 +131,7 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
         {
             var actualFileHashes = new HashSet<long>();
             var taskList = new List<Task<List<MyMusicSong>>>();
+            bool scanCompleted = false;
             try
             {
                 // Fetching one file first runs the query so the item count that follows reflects
@@ -168,17 +169,19 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
                     }
                 }
                 while (retrievedCount >= BatchSize);
+
+                scanCompleted = true;
             }
             catch (Exception e)
             {
-                // A failed scan is logged and not rethrown, so the delete step below sees only the
-                // hashes gathered so far.
+                // A failed scan is logged and not rethrown; the delete step below is skipped since
+                // only part of the library was seen.
                 Logger.Error(this, "0x{0:x}: {1}: '{2}'", e.HResult, e.GetType().Name, e.Message);
             }
 
             // Delete songs that are no longer on the device from the database
             var existingFileHashes = await existingFileHashesTask;
-            if (existingFileHashes != null)
+            if (existingFileHashes != null && scanCompleted)
             {
                 // Songs are removed when their stored hash is not among the paths just scanned;
                 // e.g. 100 stored and 98 found deletes 2.
@@ -213,14 +216,14 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
             // forced refresh always gets through so its flag is acted on.
             if (_forceRePopulationFlagged || _pendingUpdateRequestCount <= 1)
             {
-                _pendingUpdateRequestCount++;
+                Interlocked.Increment(ref _pendingUpdateRequestCount);
                 try
                 {
                     await FileSystemEnumerartionAsyncCore();
                 }
                 finally
                 {
-                    _pendingUpdateRequestCount--;
+                    Interlocked.Decrement(ref _pendingUpdateRequestCount);
                 }
             }
         }
