@@ -125,7 +125,8 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic
 
         public void Play(IList<IMyMusicSong> mediaList)
         {
-            ClearCore(true);
+            // The stored list is not cleared here, because AddToQueue writes the new path list.
+            ClearCore(false);
             // This call is not awaited, so Play returns before the restore file is written. The
             // items themselves are added synchronously before the first await.
             AddToQueue(mediaList);
