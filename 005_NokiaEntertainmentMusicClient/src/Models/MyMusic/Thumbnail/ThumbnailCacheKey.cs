@@ -78,9 +78,9 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Thumbnail
 			switch (this.Mode)
 			{
 				case ThumbnailCacheMode.Album:
-					// Album hash uses the default string hash, unlike the case-insensitive artist
-					// and genre hashes below.
-					return this.Album.GetHashCode();
+					// Album hash ignores case like the artist and genre hashes below; a null name
+					// hashes like an empty one.
+					return StringComparer.OrdinalIgnoreCase.GetHashCode(this.Album ?? string.Empty);
 				case ThumbnailCacheMode.Artist:
 					// Hash ignores case to agree with Equals; a null name hashes like an empty
 					// one.
