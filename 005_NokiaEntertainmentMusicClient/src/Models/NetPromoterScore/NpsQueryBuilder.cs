@@ -100,7 +100,7 @@ namespace Nokia.Entertainment.Music.Client.Models.NetPromoterScore
                 if (buffHash.Length != objAlgProv.HashLength)
                     throw new Exception("There was an error creating the hash");
 
-                string hashValue = CryptographicBuffer.EncodeToBase64String(buffHash);
+                string hashValue = Uri.EscapeDataString(CryptographicBuffer.EncodeToBase64String(buffHash));
                 _queryBuilder.Append(key);
                 _queryBuilder.Append('=');
                 _queryBuilder.Append(hashValue);
