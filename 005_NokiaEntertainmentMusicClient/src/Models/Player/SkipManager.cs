@@ -120,8 +120,8 @@ namespace Nokia.Entertainment.Music.Client.Models.Player
             {
                 var playlistProvider = Player.CurrentPlaylistProvider;
 
-                // Throws if no playlist provider is set.
-                if (!playlistProvider.IsSkipRestricted)
+                // Skipping is allowed if no playlist provider is set.
+                if (playlistProvider == null || !playlistProvider.IsSkipRestricted)
                 {
                     return true;
                 }
