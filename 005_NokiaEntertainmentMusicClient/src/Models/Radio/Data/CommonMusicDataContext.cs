@@ -87,12 +87,13 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
             {
                 string jsonSeeds = seeds.ToJsonString();
 
-                // ShareId is not stored here, so a session read back later carries a null ShareId.
+                // ShareId is stored with the session, so a session read back later carries it.
                 await RadioDataContext.InsertPlaySessionDataAsync(new PlaySessionData
                     {
                         SessionId = sessionId,
                         UserId = user.Id,
-                        Seeds = jsonSeeds
+                        Seeds = jsonSeeds,
+                        ShareId = shareId
                     });
             }
             catch (Exception ex)
