@@ -77,7 +77,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
                 ParentalAdvisory = serviceRadioTrack.ParentalAdvisory,
                 Source = SafeSource(serviceRadioTrack),
                 AlbumName = Limit(serviceRadioTrack.TakenFrom.Name, 50),
-                Artwork = serviceRadioTrack.Thumb200Uri.OriginalString,
+                Artwork = serviceRadioTrack.Thumb200Uri == null ? null : serviceRadioTrack.Thumb200Uri.OriginalString,
                 TrackId = serviceRadioTrack.Id,
                 AlbumId = serviceRadioTrack.TakenFrom.Id,
                 StationIndex = serviceRadioTrack.StationTrackIndex,
