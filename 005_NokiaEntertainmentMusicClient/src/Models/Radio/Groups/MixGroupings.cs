@@ -451,7 +451,10 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Groups
                         }
                     )
                     .RandomSingleOrDefault();
-                    FeaturedStations.Add(BuildObservableRadioStation(mix));
+                    if (mix != null)
+                    {
+                        FeaturedStations.Add(BuildObservableRadioStation(mix));
+                    }
                 }
 
                 return;
