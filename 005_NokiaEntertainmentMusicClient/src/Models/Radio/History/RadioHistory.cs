@@ -168,7 +168,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.History
                 historyGroups = historyGroups.OrderByDescending(x => x.First().PlayedAt).ToList();
                 var mostRecentTrack = historyGroups.First().FirstOrDefault();
                 mostRecentTrack.IsFirstItemInHistory = true;
-                HistoryGroups.ReplaceWith(historyGroups);
+                Dispatch.ToUi(() => HistoryGroups.ReplaceWith(historyGroups));
                 return true;
             }
             finally
