@@ -187,25 +187,27 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Mix
         /// </summary>
         private async Task<RadioTrack> GetNextTrackAsync(bool checkReadAhead, bool incrementTrack = true)
         {
+            var loadSemaphoreTaken = false;
             try
             {
-                // Both semaphores are released in the finally block, even when the exception came
-                // before this wait or before the second one.
+                // The load semaphore is released in the finally block only once it has been taken.
                 await _semaphoreGetNextTrack.WaitAsync();
 
                 var nextTrackIndexToUse = this.RadioStation.NextTrackIndexToUse;
-                nextTrackIndexToUse = await CheckReadAheadAsync(checkReadAhead, nextTrackIndexToUse);
-
-                // CheckReadAheadAsync may already have taken this semaphore for a blocking load.
-                // Waiting here makes the read stop until that load's finally block releases it.
-                await _semaphoreLoadNextTracks.WaitAsync();
-
-                Logger.Debug(this, "Moving ahead to next track in playlist");
 
                 if (incrementTrack)
                 {
                     nextTrackIndexToUse++;
                 }
+
+                nextTrackIndexToUse = await CheckReadAheadAsync(checkReadAhead, nextTrackIndexToUse);
+
+                // A blocking load holds this semaphore until its finally block releases it.
+                // Waiting here makes the read stop until any such load has finished.
+                await _semaphoreLoadNextTracks.WaitAsync();
+                loadSemaphoreTaken = true;
+
+                Logger.Debug(this, "Moving ahead to next track in playlist");
 
                 // The pointer is saved before the track is read, so a resumed station carries on
                 // from the advanced index.
@@ -219,7 +221,10 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Mix
             finally
             {
                 _semaphoreGetNextTrack.Release();
-                _semaphoreLoadNextTracks.Release();
+                if (loadSemaphoreTaken)
+                {
+                    _semaphoreLoadNextTracks.Release();
+                }
             }
         }
 
@@ -248,12 +253,9 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Mix
                         // wait until first track is available - eg 1st track may have not been loaded if it was POSTed to the last page to cache
                         Logger.Debug(this, "First track doesn't exist - prevent moving ahead until fetched");
 
-                        // This wait is released by the finally block of the GetNextTrackAsync that
-                        // called this method, and LoadRadioTracksAsync also waits on it. So the
-                        // background load can only start once this caller has released the
-                        // semaphore.
-                        await _semaphoreLoadNextTracks.WaitAsync();
-                        Dispatch.ToBackground(() => LoadRadioTracksAsync(0, true));
+                        // LoadRadioTracksAsync takes and releases the semaphore itself. The load is
+                        // awaited here, so the read that follows finds the first track.
+                        await LoadRadioTracksAsync(0, true);
                     }
                 }
 
@@ -416,7 +418,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Mix
                     return true;
                 }
 
-                var commandMix = await this.GetRadioStation(null);
+                var commandMix = await this.GetRadioStation(0);
 
                 RadioStation radioStation = null;
                 if (commandMix.Result != null)
