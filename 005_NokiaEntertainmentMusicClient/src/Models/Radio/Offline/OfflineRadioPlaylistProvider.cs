@@ -79,6 +79,11 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Offline
                     // change between reads; with 5 tracks, index 4 advances to 5, which wraps to
                     // 0.
                     int count = await RadioDataContext.ReadTrackCount(RadioStation.Id);
+                    if (nextTrackIndex >= count)
+                    {
+                        nextTrackIndex = Math.Max(count - 1, 0);
+                    }
+
                     if (RadioStation.NextTrackIndexToUse >= count)
                     {
                         // Set only on the first wrap, so the stop check applies from then on.
