@@ -251,8 +251,8 @@ namespace Nokia.Entertainment.Music.Client.Models.Scrobbling
         {
             IPlaylistItem item = this.Player.CurrentPlaylistItem;
 
-            // A thumb action with nothing playing is dropped silently.
-            if (item != null)
+            // A thumb action with nothing playing, or before initialisation, is dropped silently.
+            if (item != null && this._userHistoryBatcher != null)
             {
                 this.ScrobblePlayEvent(eventType, item, this.Player.PlayPosition, false);
             }
