@@ -265,19 +265,15 @@ namespace Nokia.Entertainment.Music.Client.Models.Search
 		public event Action SelectionChanged;
 
 		/// <summary>
-		/// Unlike Search, this does not take the semaphore, yet it still calls Clear and so empties
-		/// the grouped results. It returns null, not an empty list, when the term is empty, the
+		/// Unlike Search, this does not take the semaphore, and it leaves the grouped results and
+		/// SearchTerm untouched. It returns null, not an empty list, when the term is empty, the
 		/// call fails or no artists match.
 		/// </summary>
 		public async Task<IList<SelectableArtist>> SearchForArtist(string searchTerm, int maxNumber = 10)
 		{
-			Clear();
-
-			SearchTerm = searchTerm;
-
 			if(!string.IsNullOrEmpty(searchTerm))
 			{
-				ListResponse<MusicItem> artistResponse = await MusicClient.SearchAsync(SearchTerm, Category.Artist, null, null, null, 0, maxNumber);
+				ListResponse<MusicItem> artistResponse = await MusicClient.SearchAsync(searchTerm, Category.Artist, null, null, null, 0, maxNumber);
 
 				if(artistResponse.Succeeded && artistResponse.Result != null)
 				{
