@@ -1010,6 +1010,8 @@ namespace Nokia.Entertainment.Music.Client.Nokia_Entertainment_Music_Client_Xaml
                 xamlMember = new XamlMember(this, "State", "String");
                  
                    xamlMember.SetTargetTypeName("Windows.UI.Xaml.DependencyObject");
+                   xamlMember.Getter = get_111_VisualStateSetter_State;
+                   xamlMember.Setter = set_111_VisualStateSetter_State;
                    
                    
                    xamlMember.SetIsAttachable();
