@@ -105,11 +105,11 @@ namespace Nokia.Entertainment.Music.Client.Proxy
             get { return _mediaElement.Position; }
             set
             {
-                // The position is set on the calling thread, unlike the play and pause calls,
-                // which are marshalled to the UI thread. The seek notification is armed only after
-                // the set succeeds.
-                _mediaElement.Position = value;
-                RegisterForSeekEnded();
+                // The position is set on the UI thread, like the play and pause calls. The seek
+                // notification is armed only after the set succeeds.
+                Dispatcher.RunAsync(
+                               CoreDispatcherPriority.Normal,
+                               () => { _mediaElement.Position = value; RegisterForSeekEnded(); });
             }
         }
 
@@ -134,7 +134,12 @@ namespace Nokia.Entertainment.Music.Client.Proxy
         public Uri Source
         {
             get { return _mediaElement.Source; }
-            set { _mediaElement.Source = value; }
+            set
+            {
+                Dispatcher.RunAsync(
+                               CoreDispatcherPriority.Normal,
+                               () => { _mediaElement.Source = value; });
+            }
         }
 
         /// <summary>
