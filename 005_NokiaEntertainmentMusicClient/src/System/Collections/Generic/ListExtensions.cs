@@ -23,10 +23,15 @@ namespace System.Collections.Generic
         public static IEnumerable<TSource> DistinctBy<TSource, TKey>(this IEnumerable<TSource> source, Func<TSource, TKey> keySelector)
         {
             HashSet<TKey> knownKeys = new HashSet<TKey>();
-            // Lazy, and the key set lives inside the returned query, so enumerating it twice
-            // reuses the set and the second pass yields nothing; the first element per key is
+            // Lazy, and each enumeration starts with its own key set; the first element per key is
             // kept.
-            return source.Where(element => knownKeys.Add(keySelector(element)));
+            foreach (TSource element in source)
+            {
+                if (knownKeys.Add(keySelector(element)))
+                {
+                    yield return element;
+                }
+            }
         }
 
         public static void AddRange<T>(this IList<T> list, IList<T> range)
