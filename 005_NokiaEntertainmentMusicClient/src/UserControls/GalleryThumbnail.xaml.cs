@@ -108,6 +108,7 @@ namespace Nokia.Entertainment.Music.Client.UserControls
                 {
                     // A single image starts no rotation.
                     ForegroundImage.Source = new BitmapImage(new Uri(Images[0].ToString()));
+                    ForegroundImage.Opacity = 1.0;
                     _isInitialised = true;
                 }
             }
