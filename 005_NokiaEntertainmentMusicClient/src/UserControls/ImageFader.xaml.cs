@@ -45,6 +45,8 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         /// </summary>
         private bool _isAnimating;
 
+        private ImageSource _failedSource;
+
         public ImageFader()
         {
             InitializeComponent();
@@ -66,6 +68,11 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         {
             get { return (double) GetValue(MaxOpacityProperty); }
             set { SetValue(MaxOpacityProperty, value); }
+        }
+
+        private ImageSource CurrentSource
+        {
+            get { return Source == _failedSource ? null : Source; }
         }
 
         /// <summary>
@@ -144,6 +151,7 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         private static void OnSourcePropertyAssigned(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var self = (ImageFader) d;
+            self._failedSource = null;
             self.OnSourcePropertyAssigned((ImageSource) e.NewValue);
         }
 
@@ -246,15 +254,16 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         }
 
         /// <summary>
-        /// Both handlers are detached so a later load does not fire them twice. Clearing Source
-        /// re-enters OnSourcePropertyAssigned, which brings back the placeholder.
+        /// Both handlers are detached so a later load does not fire them twice. The failed image
+        /// is then treated as no source, which brings back the placeholder.
         /// </summary>
         private void OnImageFailed(object sender, ExceptionRoutedEventArgs e)
         {
             ImageControl.ImageOpened -= OnImageOpened;
             ImageControl.ImageFailed -= OnImageFailed;
 
-            Source = null;
+            _failedSource = ImageControl.Source;
+            OnSourcePropertyAssigned(null);
         }
 
         private void OnImageOpened(object sender, RoutedEventArgs e)
@@ -282,9 +291,9 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         {
             _isAnimating = false;
 
-            if (ImageControl.Source != Source)
+            if (ImageControl.Source != CurrentSource)
             {
-                SetSourceCore(Source);
+                SetSourceCore(CurrentSource);
             }
             else if (ImageControl.Source == null)
             {
@@ -304,9 +313,9 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         {
             _isAnimating = false;
 
-            if (ImageControl.Source != Source)
+            if (ImageControl.Source != CurrentSource)
             {
-                SetSourceCore(Source);
+                SetSourceCore(CurrentSource);
             }
             else if (ImageControl.Source == null)
             {
@@ -318,9 +327,9 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         {
             _isAnimating = false;
 
-            if (ImageControl.Source != Source)
+            if (ImageControl.Source != CurrentSource)
             {
-                SetSourceCore(Source);
+                SetSourceCore(CurrentSource);
             }
             else if (ImageControl.Source == null)
             {
@@ -340,9 +349,9 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         {
             _isAnimating = false;
 
-            if (ImageControl.Source != Source)
+            if (ImageControl.Source != CurrentSource)
             {
-                SetSourceCore(Source);
+                SetSourceCore(CurrentSource);
             }
             else if (ImageControl.Source != null)
             {
