@@ -45,6 +45,7 @@ namespace Nokia.Entertainment.Music.Client.UserControls
 
         private int _imageIndex;
         private readonly DispatcherTimer _timer = new DispatcherTimer();
+        private bool _handlersAttached;
 
         public ImageSlideshow()
         {
@@ -57,10 +58,11 @@ namespace Nokia.Entertainment.Music.Client.UserControls
             // seconds plus its load and one-second fade.
             this._timer.Interval = TimeSpan.FromSeconds(10);
             this._timer.Tick += this.TimerOnTick;
+            this._handlersAttached = true;
             if (this.Source != null)
             {
-                // Only the collection present when handlers attach is watched; a collection
-                // assigned later gets no CollectionChanged subscription here.
+                // The collection present when handlers attach is watched here; a collection
+                // assigned later is subscribed in ImageSourcePropertyChangedCallback.
                 this.Source.CollectionChanged += this.SourceOnCollectionChanged; 
             }
         }
@@ -86,6 +88,7 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         protected override void RemoveEventHandlers()
         {
             this._timer.Tick -= this.TimerOnTick;
+            this._handlersAttached = false;
             if (this.Source != null)
             {
                 this.Source.CollectionChanged -= this.SourceOnCollectionChanged;
@@ -110,12 +113,25 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         private static void ImageSourcePropertyChangedCallback(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
             var imageSlideshow = (ImageSlideshow)dependencyObject;
-            // A new non-null collection is not started here; that happens on load or on its next
-            // change.
+            // A new non-null collection is watched and started here when handlers are attached;
+            // otherwise that happens on load.
             imageSlideshow._timer.Stop();
+            var oldSource = dependencyPropertyChangedEventArgs.OldValue as OptimisedObservableCollection<Uri>;
+            if (oldSource != null)
+            {
+                oldSource.CollectionChanged -= imageSlideshow.SourceOnCollectionChanged;
+            }
             if (imageSlideshow.Source == null)
             {
                 imageSlideshow.HideImages.Begin();
+            }
+            else if (imageSlideshow._handlersAttached)
+            {
+                imageSlideshow.Source.CollectionChanged += imageSlideshow.SourceOnCollectionChanged;
+                if (imageSlideshow.Source.Count > 0)
+                {
+                    imageSlideshow.Start();
+                }
             }
         }
 
