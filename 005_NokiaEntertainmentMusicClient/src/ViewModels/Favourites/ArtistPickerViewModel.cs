@@ -179,6 +179,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Favourites
         private async void PredictionEngine()
         {
             Logger.Debug(this, "Starting suggestion engine");
+            var cancellationTokenSource = _cancellationTokenSource;
 
             // The loop runs until KillEngine cancels and nulls the token source. Each pass handles
             // only the newest term and then blocks until another keystroke pulses the lock.
@@ -205,6 +206,11 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Favourites
                 // This can return null. UpdateArtistSuggestions treats null the same as an empty
                 // result and shows the error if a term is set.
                 var artists = await ArtistSearchSuggestions.GetSuggestions(location);
+                if (cancellationTokenSource == null || cancellationTokenSource.Token.IsCancellationRequested)
+                {
+                    return;
+                }
+
                 if (artists != null)
                 {
                     artists = artists.Select(x => x.ToTitleCase()).ToList();
@@ -214,6 +220,11 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Favourites
                 lock (_suggestionPadlock)
                 {
                     // wait until there is more input
+                    if (!string.Equals(location, _latestSearchTerm, StringComparison.OrdinalIgnoreCase))
+                    {
+                        continue;
+                    }
+
                     Logger.Debug(this, "Waiting suggestion engine for new input");
                     // If nothing is typed for 10 seconds the engine stops itself. The next
                     // keystroke then finds a null token source and starts a new loop.
