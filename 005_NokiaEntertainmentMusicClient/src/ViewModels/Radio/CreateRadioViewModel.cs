@@ -525,11 +525,12 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
         {
             Logger.Debug(this, "Starting suggestion engine");
 
+            // The source is copied to a local once because KillEngine can null or replace the
+            // field from the UI thread at any moment. A null or cancelled source stops the loop.
+            var localToken = _cancellationTokenSource;
+
             while (true)
             {
-                // The source is copied to a local because KillEngine can null the field from the
-                // UI thread at any moment. A null or cancelled source stops the loop.
-                var localToken = _cancellationTokenSource;
                 if (localToken != null && !localToken.Token.IsCancellationRequested)
                 {
                     string term = _latestSearchTerm;
@@ -570,6 +571,12 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
 
                     lock (_suggestionPadlock)
                     {
+                        // Input that arrived while suggestions were fetched is served without waiting.
+                        if (!String.Equals(term, _latestSearchTerm, StringComparison.Ordinal))
+                        {
+                            continue;
+                        }
+
                         Logger.Debug(this, "Waiting suggestion engine for new input");
 
                         // Monitor.Wait releases the padlock while waiting, so
@@ -587,7 +594,10 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
                 }
                 else
                 {
-                    KillEngine();
+                    if (_cancellationTokenSource == localToken)
+                    {
+                        KillEngine();
+                    }
 
                     break;
                 }
@@ -685,6 +695,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
                 }
             }
 
+            SelectedArtists.Clear();
             RefreshEnabledStates();
         }
 
