@@ -131,6 +131,8 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
                 _radioStation.OfflineStatus = value;
 
                 OnPropertyChanged("OfflineStatus");
+                OnPropertyChanged("Artwork200x200");
+                OnPropertyChanged("Thumb320Uri");
             }
         }
 
