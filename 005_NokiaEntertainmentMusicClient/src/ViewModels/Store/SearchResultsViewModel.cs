@@ -44,6 +44,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Store
 
         private IStoreItemSearchProvider _searchProvider;
         private string _stateName;
+        private string _lastSearchTerm;
 
         #region Constructor
 
@@ -152,6 +153,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Store
 
         public async Task SearchAsync(string searchTerm)
         {
+            _lastSearchTerm = searchTerm;
             if (string.IsNullOrEmpty(searchTerm))
             {
                 Clear();
@@ -301,7 +303,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Store
                 {
                     // Reruns the stored term on the UI thread. Because the state is NoInternet
                     // here, SearchAsync skips its same-term shortcut and runs a full search.
-                    await this.Dispatch.ToUi(async () => await this.SearchAsync(this.SearchProvider.SearchTerm));
+                    await this.Dispatch.ToUi(async () => await this.SearchAsync(_lastSearchTerm));
                 }
             }
             else
