@@ -258,9 +258,13 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Thumbs
             {
                 ThumbsControlModel.Dislike();
             }
-            else if (!_resettingState)
+            else
             {
-                ThumbsControlModel.Undislike();
+                if (!_resettingState)
+                {
+                    ThumbsControlModel.Undislike();
+                }
+
                 return;
             }
 
