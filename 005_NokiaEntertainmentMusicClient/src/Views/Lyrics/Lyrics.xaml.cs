@@ -202,7 +202,10 @@ namespace Nokia.Entertainment.Music.Client.Views.Lyrics
 
                         // When the panel is null the offset stays 0 and the list scrolls back to
                         // the top.
-                        LyricsScrollViewer.ScrollToVerticalOffsetWithAnimation(totalPixelOffeset);
+                        if (LyricsScrollViewer != null)
+                        {
+                            LyricsScrollViewer.ScrollToVerticalOffsetWithAnimation(totalPixelOffeset);
+                        }
                     }
                 }
 
