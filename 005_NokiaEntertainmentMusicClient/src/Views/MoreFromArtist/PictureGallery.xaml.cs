@@ -148,6 +148,11 @@ namespace Nokia.Entertainment.Music.Client.Views.MoreFromArtist
                     selectedIndex = ImageThumbnails.Items.Count - 1;
                 }
 
+                if (selectedIndex < 0)
+                {
+                    return;
+                }
+
                 ImageThumbnails.SelectedIndex = Convert.ToInt32(selectedIndex);
                 ImageThumbnails.ScrollIntoView(ImageThumbnails.Items[Convert.ToInt32(selectedIndex)]);
             }
@@ -174,6 +179,8 @@ namespace Nokia.Entertainment.Music.Client.Views.MoreFromArtist
                 // ActualHeight and ActualWidth size each page, so they must have been measured
                 // first.
                 await StackScreenImages.WaitForLoadedAsync();
+
+                StackScreenImages.Children.Clear();
 
                 foreach (var image in ViewModel.ArtistImages)
                 {
