@@ -240,9 +240,14 @@ namespace Nokia.DeviceHub
         private Uri NokiaAccessoriesFirstConnectProtocolLaunch(string queryString)
         {
             // The decoded text must contain a '?' separating action type and MAC, otherwise
-            // indexing [1] throws.
+            // the main page is shown.
             string fccQuery = WebUtility.UrlDecode(queryString);
             string[] queryStrings = fccQuery.Split('?');
+            if (queryStrings.Length < 2)
+            {
+                return new Uri("/Views/MainPage.xaml", UriKind.Relative);
+            }
+
             string actionType = queryStrings[0];
             string macAddress = queryStrings[1];
 
