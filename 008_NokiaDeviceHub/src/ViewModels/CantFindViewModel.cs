@@ -59,7 +59,7 @@ namespace Nokia.DeviceHub.ViewModels
 
         /// <summary>
         /// False while a radio switch is pending. The radio state event sets it back to true once
-        /// the radio reports on or unknown.
+        /// the radio reports on, off or unknown.
         /// </summary>
         public bool BtToggleState
         {
@@ -128,9 +128,11 @@ namespace Nokia.DeviceHub.ViewModels
             {
                 if (e.State == RADIO_STATE.RADIO_STATE_OFF)
                 {
-                    // Only disables the toggle. The checked state and bluetoothRadioState stay as
-                    // they were until an on or unknown report arrives.
-                    this.BtToggleState = false;
+                    // Records the radio as off and re-enables the toggle so it can be switched on.
+                    this.bluetoothRadioState = false;
+                    UpdateBtString(false);
+                    this.BtIsChecked = false;
+                    this.BtToggleState = true;
                 }
                 else if (e.State == RADIO_STATE.RADIO_STATE_ON || e.State == RADIO_STATE.RADIO_STATE_UNKNOWN)
                 {
