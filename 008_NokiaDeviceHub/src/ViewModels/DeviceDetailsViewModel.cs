@@ -83,6 +83,8 @@ namespace Nokia.DeviceHub.ViewModels
         private IDeviceResetter deviceResetter;
         //The flag is to determine whether the device collection chagned event from the device manager collection is registered or not in OnNavigatedFrom method
         private bool devicesCollectionChangedSubscribed;
+        //Counts page entries and exits, so work resumed after an await can tell whether the page was left meanwhile
+        private int navigationCount;
 
         private ILauncher launcher;
         private bool isRootFrameVisible;
@@ -610,6 +612,7 @@ namespace Nokia.DeviceHub.ViewModels
         public override async void OnNavigatedTo(Uri uri, NavigationMode navigationMode, IDictionary<string, string> queryString)
         {
             base.OnNavigatedTo(uri, navigationMode, queryString);
+            int visit = ++this.navigationCount;
             // Read before any navigation so CanGoBackToMainpage knows whether the back stack
             // belongs to a tile launch.
             this.isTileLaunched = this.IsTileLaunch(queryString);
@@ -698,6 +701,11 @@ namespace Nokia.DeviceHub.ViewModels
             }
 
             await this.SetDeviceDetailsPage();
+            if (visit != this.navigationCount)
+            {
+                return;
+            }
+
             // Called again because SetDeviceDetailsPage may have swapped Device for a placeholder
             // and changed pivot visibility.
             this.UpdateApplicationBar();
@@ -781,7 +789,8 @@ namespace Nokia.DeviceHub.ViewModels
                         {
                             if (device.IsGearAccessory() && !this._isMyrskyDetected)
                             {
-                                var type = device.BluetoothCapability.Properties["DeviceType"];
+                                string type;
+                                device.BluetoothCapability.Properties.TryGetValue("DeviceType", out type);
                                 // Compared case-insensitively; a missing DeviceType gives null and
                                 // keeps the normal details flow.
                                 if (type != null && type.Equals("Myrsky", StringComparison.InvariantCultureIgnoreCase))
@@ -881,6 +890,7 @@ namespace Nokia.DeviceHub.ViewModels
         public override void OnNavigatedFrom()
         {
             base.OnNavigatedFrom();
+            this.navigationCount++;
             this.imageDownloadStatus.DownloadCountChanged -= this.ImageDownloadStatusChanged;
             this.deviceManager.DeviceRemovedEvent -= this.DeviceRemoved;
             this.appManager.InstalledApplicationsChanged -= this.InstalledApplicationsChanged;
@@ -1375,7 +1385,10 @@ namespace Nokia.DeviceHub.ViewModels
                         this.devicesCollectionChangedSubscribed = false;
                         this.contentService.SelectedDevice = this.deviceManager.Devices.First((dev) => this.HasMacAddress(dev, this.toastDevMacAddress));
                         ////Set new device
-                        ((INotifyPropertyChanged)this.Device).PropertyChanged -= this.DevicePropertyChanged;
+                        if (this.Device != null)
+                        {
+                            ((INotifyPropertyChanged)this.Device).PropertyChanged -= this.DevicePropertyChanged;
+                        }
                         this.Device = this.contentService.SelectedDevice;
                         ((INotifyPropertyChanged)this.Device).PropertyChanged += this.DevicePropertyChanged;
                         // Raising "Self" makes DevicePropertyChanged rebuild the page for the
