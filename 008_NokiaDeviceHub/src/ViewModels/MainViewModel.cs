@@ -911,11 +911,13 @@ namespace Nokia.DeviceHub.ViewModels
             {
                 if (e.PropertyName == GetPropertyName(() => this.IsDiscovering))
                 {
-                    // When discovery stops, the nearby list is emptied; the Remove handlers then
-                    // clear the groups.
+                    // When discovery stops, the nearby list is emptied and its groups are
+                    // cleared.
                     if (!this.discoverer.IsDiscovering)
                     {
                         this.NearbyDevices.Clear();
+                        this.GroupedNearbyDevicesList.Clear();
+                        NotifyPropertyChanged(GetPropertyName(() => this.GroupedNearbyDevicesList));
                     }
 
                     NotifyPropertyChanged(GetPropertyName(() => this.IsNotDiscoveringAndNoDevicesFound));
