@@ -30,7 +30,7 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.ApplicationBar
             {
                 _isEnabled = value;
 
-                if (_isEnabled != null)
+                if (_isEnabled != null && _page.ApplicationBar != null)
                 {
                     // The loop variable is typed as IApplicationBarMenuItem so the same code works
                     // for both buttons and menu items.
