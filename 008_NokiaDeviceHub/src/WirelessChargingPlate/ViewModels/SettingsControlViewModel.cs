@@ -147,8 +147,8 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.ViewModels
             // _lightBrightness.
             this.LightBrightness = this._model.LightBrightness;
             // The DisplayControls setter ignores its value and only raises the notification; the
-            // getter computes the result. Initialize does not set _isConnected, so it stays false
-            // until the model raises IsConnected.
+            // getter computes the result. Initialize reads IsConnected from the model first.
+            this.IsConnected = this._model.IsConnected;
             this.DisplayControls = ((this._lightBrightness > 0) && (this._isConnected));
             this.IsNightModeEnabled = this._model.IsNightModeEnabled;
             this.StartTime = this._model.StartTime;
