@@ -127,8 +127,7 @@ namespace Nokia.DeviceHub.AppBLEDevices
 
         /// <summary>
         /// Returns false if the name is already registered, if the characteristic is not found, or
-        /// if notify cannot be enabled. The final return is also false after a successful
-        /// registration, so IsRegistered is the way to confirm it.
+        /// if notify cannot be enabled. It returns true after a successful registration.
         /// </summary>
         public async Task<bool> RegisterForPropertyChanged(Guid service, Guid characteristic, string propertyName)
         {
@@ -149,6 +148,7 @@ namespace Nokia.DeviceHub.AppBLEDevices
                         PropertyName = propertyName,
                         Uuid = characteristic
                     });
+                    return true;
                 }
             }
             return false;
