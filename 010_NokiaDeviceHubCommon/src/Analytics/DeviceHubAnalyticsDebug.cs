@@ -75,7 +75,7 @@ namespace Nokia.DeviceHub.Common.Analytics
         /// </summary>
         private bool CheckGlobalAnalyticsSettings()
         {
-            bool result = false;
+            bool result = true;
 
             //// return false means analytics will be disabled
             //// return true means, analytics is opted-in
@@ -112,7 +112,7 @@ namespace Nokia.DeviceHub.Common.Analytics
             }
             
             // The warning and caption are built but not shown. Flags matching none of the branches
-            // return false.
+            // return true.
             return result;
         }
 
