@@ -127,6 +127,8 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
             // promoted collection, then the rest.
             if (this.masterCollection == null)
             {
+                this.downloader.CollectionDownloaded -= this.Downloader_MasterCollectionDownloaded;
+                this.downloader.CollectionDownloaded += this.Downloader_MasterCollectionDownloaded;
                 this.downloader.Download(this.masterCollectionId);
                 return;
             }
@@ -146,6 +148,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
             // handler removes its id and calls back here.
             if (this.collectionIds.Count > 0)
             {
+                this.downloader.CollectionDownloaded -= this.Downloader_CollectionDownloaded;
                 this.downloader.CollectionDownloaded += this.Downloader_CollectionDownloaded;
                 this.downloader.Download(this.collectionIds.First());
                 return;
