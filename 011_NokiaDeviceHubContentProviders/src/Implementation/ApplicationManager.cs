@@ -444,6 +444,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
 
         private void ApplicationsDownloadCancelled(object sender, EventArgs e)
         {
+            this.applicationsDownloader.AppsDownloadCancelledHandler -= this.ApplicationsDownloadCancelled;
             // Restores the pre-cancel state so ResumeApplicationsDownload calls ResumeDownload
             // rather than starting over.
             this.SavedAppsDownloadStatus = this.tempStatusSave;
