@@ -422,7 +422,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                 ++discoveryIndex;
 
                 // parent may have stopped discovery already (while syncing etc)
-                if (!IsDiscovering)
+                if (!IsPeriodicDiscovering)
                 {
                     // A round-finished handler may have stopped discovery, and then no next turn
                     // is started.
