@@ -234,11 +234,10 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
             // not an earlier one.
             SyncBtDevicesFinished.Reset();
 
-            // StartNew on an async method yields a Task<Task>, and this await finishes when
-            // SyncDevice reaches its first incomplete await, not when it ends. The steps below can
-            // therefore run while the Bluetooth sync is still going. SyncBtDevicesFinished marks
-            // the real end of that sync.
-            await Task.Factory.StartNew(sync.SyncDevice);
+            // SyncDevice is awaited to completion on the calling context, so the steps below run
+            // only after the Bluetooth sync has ended. SyncBtDevicesFinished also marks the end of
+            // that sync.
+            await sync.SyncDevice();
 
             // give this device properties update at the end
             UpdateDeviceProperties();
