@@ -88,18 +88,18 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
 
                 try
                 {
-                    // A child that throws stops the loop, so the children after it are not started
-                    // for this call. The exception is swallowed and the lock is still released by
-                    // the finally block.
-                    try
+                    // A child that throws is traced and the loop goes on, so the children after it
+                    // are still started. The lock is still released by the finally block.
+                    foreach (var listener in listeners)
                     {
-                        foreach (var listener in listeners)
+                        try
                         {
                             listener.Start();
                         }
-                    }
-                    catch
-                    {
+                        catch (System.Exception ex)
+                        {
+                            Tracer.Trace("DeviceStatusListener: Failed to start " + listener.Identifier + ": " + ex);
+                        }
                     }
                 }
                 finally
