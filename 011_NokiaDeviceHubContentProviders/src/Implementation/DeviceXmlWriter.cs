@@ -25,19 +25,21 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                 return;
             }
 
-            // Any failure while writing is swallowed, so the stream may be left with a partial
-            // document and the caller is not told.
+            // Any failure while writing is passed on to the caller, since the stream may be left
+            // with a partial document.
             try
             {
                 WriteToStream_1_0(devices, streamToWrite);
             }
             catch (IOException)
             {
-                // No further action.
+                // Passed on to the caller.
+                throw;
             }
             catch (Exception)
             {
-                // No further action.
+                // Passed on to the caller.
+                throw;
             }
         }
 
