@@ -77,7 +77,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
             if (!string.IsNullOrWhiteSpace(device.AccessoryDeviceType))
             {
                 Tracer.Trace("Add GEAR_ACCESSORY_TYPE");
-                cap.Properties.Add("DeviceType", device.AccessoryDeviceType);
+                cap.Properties["DeviceType"] = device.AccessoryDeviceType;
             }
 
             // Every service class bit set in the class of device becomes one service string named
