@@ -477,7 +477,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
         private void ReportPreviouslyDiscoveredDevice(DiscoveredBluetoothDevice known, ServiceDevice found)
         {
             // Restores the stored name, because later advertisements often carry none.
-            found.Name = known.DisplayName; // to avoid losing the accessory friendly name
+            if (!String.IsNullOrWhiteSpace(known.DisplayName)) { found.Name = known.DisplayName; } else { known.DisplayName = found.Name; } // to avoid losing the accessory friendly name
             known.LastSeen = dateTime.Now;
             bool createFreshNewDevice = false;
             
@@ -579,14 +579,14 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                     double secondsSinceLastSeen = dateTime.Now.Subtract(device.LastSeen).TotalMilliseconds;
                     if (secondsSinceLastSeen > CLEAN_UP_DEVICE_AFTER_TIMEOUT)
                     {
-                        // A stale device whose last status was Paired or NotAvailable is flipped
-                        // to Available once, and later passes skip it until its status changes
-                        // again.
+                        // A stale device whose last status was Paired or NotAvailable is reported
+                        // NotAvailable once and its stored status set to Available, so later passes
+                        // skip it until its status changes again.
                         if (device.LastReportedStatus == AvailabilityStatusType.Paired || device.LastReportedStatus == AvailabilityStatusType.NotAvailable)
                         {
                             device.LastReportedStatus = AvailabilityStatusType.Available;
                             Tracer.Trace("Generating NotAvailable status for BLE device " + device.DisplayName, TRACE_ZONE.VERBOSE);
-                            ReportGenericDevice(deviceBuilder.BuildGenericBLEDevice(device.MacAddress, AvailabilityStatusType.Available, device.DisplayName));
+                            ReportGenericDevice(deviceBuilder.BuildGenericBLEDevice(device.MacAddress, AvailabilityStatusType.NotAvailable, device.DisplayName));
                         }
                     }
                 }
