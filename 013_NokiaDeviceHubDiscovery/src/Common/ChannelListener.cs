@@ -79,11 +79,26 @@ namespace Nokia.DeviceHub.Discovery.Common
         /// </summary>
         private void BeginReceive(IAsyncResult result)
         {
-            client.EndJoinGroup(result);
+            try
+            {
+                client.EndJoinGroup(result);
 
-            // The socket buffer is matched to the local buffer so a datagram up to its size can be
-            // read.
-            client.ReceiveBufferSize = receiveBuffer.Length;
+                // The socket buffer is matched to the local buffer so a datagram up to its size can be
+                // read.
+                client.ReceiveBufferSize = receiveBuffer.Length;
+            }
+            catch (SocketException e)
+            {
+                Tracer.Trace("ChannelListener: join exception: " + e.Message);
+                Start();
+                return;
+            }
+            catch (InvalidOperationException e)
+            {
+                Tracer.Trace("ChannelListener: " + e.Message);
+                Start();
+                return;
+            }
             Tracer.Trace(identifier + " started listening channel");
             ReadDataFromGroup();
         }
