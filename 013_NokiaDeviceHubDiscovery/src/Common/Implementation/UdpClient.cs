@@ -15,6 +15,7 @@ namespace Nokia.DeviceHub.Discovery.Common.Implementation
         private ITimer timer;
         private ISocket socket;
         private byte[] receiveBuffer;
+        private ISocketAsyncEventArgs receiveEvent;
         private class UserToken
         {
             public Action<string, EndPoint, object> Callback
@@ -96,12 +97,15 @@ namespace Nokia.DeviceHub.Discovery.Common.Implementation
                 // Adds a handler each call; reusing the same args object across sends would raise
                 // duplicate completions.
                 sendEvent.Completed += new EventHandler<ISocketAsyncEventArgs>(SendEventCompleted);
-                // MaxWaitTime bounds the whole exchange; when it expires the client reports
-                // success regardless of replies.
-                timer.Start(new Action<object>(TimerFinishSend), MaxWaitTime, null);
 
                 var asyncOperation = Socket.SendToAsync(sendEvent.SocketArgument);
                 IsBusy = asyncOperation;
+                if (asyncOperation)
+                {
+                    // MaxWaitTime bounds the whole exchange; when it expires the client reports
+                    // success regardless of replies.
+                    timer.Start(new Action<object>(TimerFinishSend), MaxWaitTime, null);
+                }
                 return asyncOperation;
             }
             catch (Exception e)
@@ -144,6 +148,7 @@ namespace Nokia.DeviceHub.Discovery.Common.Implementation
                     // Listens on UnicastPort from any address for replies to the probe.
                     e.RemoteEndPoint = new IPEndPoint(IPAddress.Any, UnicastPort);
                     e.SetBuffer(receiveBuffer, 0, receiveBuffer.Length);
+                    receiveEvent = e;
                     Receive(e.SocketArgument);
                 }
                 else if (e.LastOperation == SocketAsyncOperation.ReceiveFrom)
@@ -168,9 +173,10 @@ namespace Nokia.DeviceHub.Discovery.Common.Implementation
         private void Receive(SocketAsyncEventArgs e)
         {
             bool wasError = true;
+            bool pending = true;
             try
             {
-                Socket.ReceiveFromAsync(e);
+                pending = Socket.ReceiveFromAsync(e);
                 wasError = false;
             }
             catch (ObjectDisposedException) // socket is disposed
@@ -186,6 +192,10 @@ namespace Nokia.DeviceHub.Discovery.Common.Implementation
             if (wasError)
             {
                 OnSendDone(true);
+            }
+            else if (!pending)
+            {
+                SendEventCompleted(this, receiveEvent);
             }
         }
 
