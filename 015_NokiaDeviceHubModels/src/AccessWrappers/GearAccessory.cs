@@ -27,9 +27,10 @@ namespace Nokia.DeviceHub.Models.AccessWrappers
                 // the same instance keeps the cached picks.
                 if (device != value)
                 {
-                    // Only the Bluetooth pick is cleared here, so gear and NFC capabilities from a
-                    // previous device stay set if the new one has none.
+                    // All picks are cleared here, so nothing from a previous device stays set.
                     bluetoothCapability = null;
+                    gearCapability = null;
+                    nfcCapability = null;
                     device = value;
                     if (value != null)
                     {
