@@ -75,9 +75,8 @@ namespace Nokia.DeviceHub.Models.Implementation
         }
 
         /// <summary>
-        /// Property order follows dictionary enumeration, so two equal capabilities whose
-        /// dictionaries enumerate differently can get different hash codes; EndPointReference is
-        /// left out.
+        /// Properties are combined independently of dictionary enumeration order and services
+        /// contribute only their count; EndPointReference is left out.
         /// </summary>
         public override int GetHashCode()
         {
@@ -86,18 +85,15 @@ namespace Nokia.DeviceHub.Models.Implementation
             builder.Append(Id);
             builder.Append(Name);
 
+            int propertiesHash = 0;
             foreach (var propertyKey in Properties.Keys)
             {
-                builder.Append(propertyKey);
-                builder.Append(Properties[propertyKey]);
+                propertiesHash ^= (propertyKey + "=" + Properties[propertyKey]).GetHashCode();
             }
 
-            foreach (var service in Services)
-            {
-                builder.Append(service);
-            }
+            builder.Append(Services.Count);
 
-            return builder.ToString().GetHashCode();
+            return builder.ToString().GetHashCode() ^ propertiesHash;
         }
 
         public override bool Equals(Object obj)
