@@ -111,14 +111,24 @@ namespace Nokia.DeviceHub.Models
 
         /// <summary>
         /// This is async void, so callers cannot await it and its exceptions are not observed.
-        /// IsReady stays false until both steps finish.
+        /// IsReady stays false until both steps finish or one of them fails.
         /// </summary>
         private async void SetValueToPair(T value)
         {
             this.IsReady = false;
-            await this.pair.SetValue(value);
-            await this.OnValueSetToPair(value);
-            this.IsReady = true;
+            try
+            {
+                await this.pair.SetValue(value);
+                await this.OnValueSetToPair(value);
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine(ex);
+            }
+            finally
+            {
+                this.IsReady = true;
+            }
         }
 
         private async Task SetValue(T value)
