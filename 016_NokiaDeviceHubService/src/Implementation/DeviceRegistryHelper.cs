@@ -128,7 +128,8 @@ namespace Nokia.DeviceHub.Service.Implementation
             DeviceProperty devProp = new DeviceProperty(property);
             if (devProp.PropertyAccess == DeviceProperty.RWAccess.ReadOnly)
                 return;
-            this.registryManger.SetDeviceProperty(address, property.ToString(), value.ToString());
+            string text = value is bool ? ((bool)value ? "1" : "0") : value.ToString();
+            this.registryManger.SetDeviceProperty(address, property.ToString(), text);
         }
 
         private void AppMainTimer(object state)
