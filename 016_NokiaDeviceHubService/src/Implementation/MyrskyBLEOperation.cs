@@ -124,6 +124,11 @@ namespace Nokia.DeviceHub.Service.Implementation
                     Tuple<string, int, int> tuple;
                     lock (m_lock)
                     {
+                        if (m_eventQ.Count == 0)
+                        {
+                            return;
+                        }
+
                         tuple = m_eventQ.First();
                         m_eventQ.RemoveAt(0);
                     }
