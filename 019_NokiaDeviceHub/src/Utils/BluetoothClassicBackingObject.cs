@@ -102,6 +102,13 @@ namespace Nokia.DeviceHub.Utils
         {
             if (dispose)
             {
+                if (device != null)
+                {
+                    device.ConnectionStatusChanged -= ConnectionStatusChanged;
+                    device.NameChanged -= DeviceNameChanged;
+                    device.SdpRecordsChanged -= SdpRecordsChanged;
+                    device.Dispose();
+                }
                 // Once these are cleared, IsBackingObjectValid returns false.
                 DHDevice = null;
                 device = null;
