@@ -213,10 +213,8 @@ namespace Nokia.DeviceHub.Utils
             {
                 NetworkInterfaceList networkInterfaceList = new NetworkInterfaceList();
 
-                // The list is walked by hand from Current, ending when MoveNext returns false.
-                for (NetworkInterfaceInfo networkInterface = networkInterfaceList.Current;
-                      networkInterface != null;
-                      networkInterface = networkInterfaceList.MoveNext() ? networkInterfaceList.Current : null)
+                // The list is walked through its enumerator, as the status check above does.
+                foreach (NetworkInterfaceInfo networkInterface in networkInterfaceList)
                 {
                     if (networkInterface.InterfaceSubtype == NetworkInterfaceSubType.WiFi
                         && networkInterface.InterfaceState == ConnectState.Connected)
