@@ -228,8 +228,8 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
         }
 
         /// <summary>
-        /// Always works on the head of the queue. A device is removed only after its metadata
-        /// builds a device, or when its request cannot be started.
+        /// Always works on the head of the queue. A device is removed once its metadata request
+        /// completes, or when its request cannot be started.
         /// </summary>
         private void QueryMetadataForNextDevice()
         {
@@ -290,6 +290,8 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
                 return;
             }
 
+            foundWsDevices.Remove(device);
+
             if (e.Error != null)
             {
                 if (e.Error is WebException)
@@ -318,12 +320,16 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
                 {
                     Tracer.Trace("Webclient: Exception: " + e.Error + " [" + device.DeviceIPEndPoint.ToString() + "]");
                 }
+                QueryMetadataForNextDevice();
+                CheckIfDiscoveryFinished();
                 return;
             }
 
             if (string.IsNullOrWhiteSpace(e.Result))
             {
                 Tracer.Trace("[WsDiscovery] {WebClientUploadStringCompleted} result is null");
+                QueryMetadataForNextDevice();
+                CheckIfDiscoveryFinished();
                 return;
             }
 
