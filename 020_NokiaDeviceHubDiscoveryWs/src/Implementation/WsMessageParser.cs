@@ -104,7 +104,9 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
                     Header = header
                 };
             }
-            return parsers[header.Action](doc);
+            WsMessage message = parsers[header.Action](doc);
+            message.Header = header;
+            return message;
         }
 
         private WsHelloMessage ParseHelloBody(XDocument doc)
@@ -176,7 +178,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
                           Manufacturer = XChildValue(model, WSDP + "Manufacturer"),
                           ManufacturerUrl = XChildValue(model, WSDP + "ManufacturerUrl"),
                           PresentationUrl = XChildValue(model, WSDP + "PresentationUrl"),
-                          DeviceGategory = XChildValue(model, UN0 + "DeviceGategory"),
+                          DeviceGategory = XChildValue(model, UN0 + "DeviceCategory"),
                           ModelUrl = XChildValue(model, WSDP + "ModelUrl")
                       };
 
