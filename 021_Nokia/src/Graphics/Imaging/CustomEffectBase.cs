@@ -131,7 +131,7 @@ namespace Nokia.Graphics.Imaging
             // target share the same rect.
             OnProcess(
                 new PixelRegion(m_sourcePixels, (int)m_size.Width, m_size, rect),
-                new PixelRegion(m_targetPixels, (int)m_size.Width, m_size, rect)
+                new PixelRegion(m_isInplace ? m_sourcePixels : m_targetPixels, (int)m_size.Width, m_size, rect)
                 );
         }
 
