@@ -221,7 +221,7 @@ namespace Nokia.Graphics.Imaging
             // width, so it carries no margins.
             m_targetPixelRegion.StartIndex = 0;
             m_targetPixelRegion.Pitch = blockParameters.Width;
-            m_targetPixelRegion.Bounds = new Rect(blockParameters.X, blockParameters.Y, blockParameters.Width, blockParameters.Height);
+            m_targetPixelRegion.Bounds = new Rect(0, 0, blockParameters.Width, blockParameters.Height);
             m_targetPixelRegion.ImageSize = new Size(blockParameters.Width, blockParameters.Height);
 
             OnProcess(m_sourcePixelRegion, m_targetPixelRegion);
