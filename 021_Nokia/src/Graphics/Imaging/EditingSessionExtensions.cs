@@ -33,6 +33,8 @@ namespace Nokia.Graphics.Imaging
             // The output size is the bitmap's own size; outputOption decides how the image fits
             // it.
             await editingSession.RenderToBitmapAsync(bitmap, outputOption);
+
+            writeableBitmap.Invalidate();
         }
 
         /// <summary>
