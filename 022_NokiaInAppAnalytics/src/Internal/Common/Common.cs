@@ -30,9 +30,11 @@ namespace Nokia.InAppAnalytics.Internal.Common
             // The salt is written big-endian. For example, 63 becomes 00 00 00 3F.
             byte[] salt = new byte[4] { (byte)(iSalt >> 24), (byte)(iSalt >> 16), (byte)(iSalt >> 8), (byte)iSalt };
             
-            byte[] saltedSource = new byte[currentTimeBytes.Length + salt.Length];
-            Array.Copy(currentTimeBytes, 0, saltedSource, 0, currentTimeBytes.Length);
-            Array.Copy(salt, 0, saltedSource, currentTimeBytes.Length, salt.Length);
+            byte[] sourceBytes = System.Text.Encoding.UTF8.GetBytes(source);
+            byte[] saltedSource = new byte[sourceBytes.Length + currentTimeBytes.Length + salt.Length];
+            Array.Copy(sourceBytes, 0, saltedSource, 0, sourceBytes.Length);
+            Array.Copy(currentTimeBytes, 0, saltedSource, sourceBytes.Length, currentTimeBytes.Length);
+            Array.Copy(salt, 0, saltedSource, sourceBytes.Length + currentTimeBytes.Length, salt.Length);
 
             // Every '/' in the Base64 output is replaced with '~', so the returned text contains
             // no slash. '+' and '=' are left as they are.
