@@ -15,7 +15,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
         #region Constants
 
         /// <summary>
-        /// The frequency capping value at or below which this configuration object reports frequency capping as enabled.
+        /// The frequency capping value at or below which this configuration object reports frequency capping as disabled.
         /// </summary>
         private const int FREQUENCY_CAPPING_DISABLED_VALUE = 1;
 
@@ -277,9 +277,9 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
         {
             get
             {
-                // This compares against FREQUENCY_CAPPING_DISABLED_VALUE and covers values at or
-                // below it.
-                return this.FrequencyCapping <= FREQUENCY_CAPPING_DISABLED_VALUE;
+                // This compares against FREQUENCY_CAPPING_DISABLED_VALUE; values at or below it
+                // count as disabled.
+                return this.FrequencyCapping > FREQUENCY_CAPPING_DISABLED_VALUE;
             }
         }
 
