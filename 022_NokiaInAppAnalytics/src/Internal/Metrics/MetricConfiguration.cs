@@ -43,18 +43,18 @@ namespace Nokia.InAppAnalytics.Internal.Metrics {
                         case "aac.metrics.communication":
                             // Order of precedence: the event's own setting, then this
                             // configuration, then DefaultInstance, then false. The event's
-                            // MetricsConfiguration must be non-null here.
-                            isAllowed = metricEvent.MetricsConfiguration.CommunicationMetricsEnabled ?? metricsConfiguration.CommunicationMetricsEnabled ??
+                            // MetricsConfiguration may be null here.
+                            isAllowed = metricEvent.MetricsConfiguration?.CommunicationMetricsEnabled ?? metricsConfiguration.CommunicationMetricsEnabled ??
                                         JSONCCSMetrics.DefaultInstance.CommunicationMetricsEnabled.GetValueOrDefault();
                             break;
 
                         case "aac.metrics.data.management":
-                            isAllowed = metricEvent.MetricsConfiguration.DataManagementMetricsEnabled ?? metricsConfiguration.DataManagementMetricsEnabled ??
+                            isAllowed = metricEvent.MetricsConfiguration?.DataManagementMetricsEnabled ?? metricsConfiguration.DataManagementMetricsEnabled ??
                                         JSONCCSMetrics.DefaultInstance.DataManagementMetricsEnabled.GetValueOrDefault();
                             break;
 
                         case "aac.metrics.error":
-                            isAllowed = metricEvent.MetricsConfiguration.ErrorMetricsEnabled ?? metricsConfiguration.ErrorMetricsEnabled ??
+                            isAllowed = metricEvent.MetricsConfiguration?.ErrorMetricsEnabled ?? metricsConfiguration.ErrorMetricsEnabled ??
                                         JSONCCSMetrics.DefaultInstance.ErrorMetricsEnabled.GetValueOrDefault();
                             break;
                     }
