@@ -126,8 +126,8 @@ namespace Nokia.InAppAnalytics.Internal.Metrics
         }
 
         /// <summary>
-        /// The finalizer path only logs. Explicit disposal just sets the flag; the analytics
-        /// instance is removed later by whichever code next sees the flag.
+        /// The finalizer path only logs. Explicit disposal sets the flag and removes the analytics
+        /// instance at once, unless a step is being processed, which then removes it when it ends.
         /// </summary>
         protected void Dispose(bool isDisposing)
         {
@@ -135,9 +135,17 @@ namespace Nokia.InAppAnalytics.Internal.Metrics
 
             if (isDisposing)
             {
-                isDisposed = true;
+                lock (locker)
+                {
+                    isDisposed = true;
 
-                ApiInstanceManager.QueueChanged -= HandleQueueChanged;
+                    ApiInstanceManager.QueueChanged -= HandleQueueChanged;
+
+                    if (!isProcessing)
+                    {
+                        ProcessCleanup(true);
+                    }
+                }
 
                 GC.SuppressFinalize(this);
             }
