@@ -41,9 +41,9 @@ namespace Nokia.InAppAnalytics.Internal.Metrics {
                 LoggingManager.Info(LogCategory.Metrics, "Got {0} events in memory to write to disk...", numSavedEvents);
                 if (numSavedEvents > 0) {
                     int cacheSize = diskCache.CacheSize;
-                    // This runs only when the cache holds exactly 19 files (19 + 1 == 20). With 20
-                    // or more files, the purge step is skipped.
-                    if (cacheSize + 1 == 20) {
+                    // This runs when the cache holds 19 or more files (cacheSize + 1 >= 20), so
+                    // expired files are purged whenever the limit is reached.
+                    if (cacheSize + 1 >= 20) {
                         // Limit has been reached.  
                         // Before adding a new log, make sure there's room (by deleting old ones)
                         int numRemovedFiles = diskCache.PurgeExpired(6);
