@@ -64,8 +64,24 @@ namespace Nokia.InAppAnalytics.Internal.Storage
 			lock(clientData.Lock)
 			{
 				controller = clientData.EventContainer;
-				Save(controller.Json);
-				controller.ClearAllEvents();
+				JSONAnalytics jsonData = controller.Json;
+				try
+				{
+					// don't write json data without events to cache
+					if(jsonData.Envelope.Events.Count > 0)
+					{
+						Cache.CreateCacheFile(jsonData, false);
+					}
+					controller.ClearAllEvents();
+				}
+				catch(AnalyticsCacheFullException)
+				{
+					throw;
+				}
+				catch(Exception ex)
+				{
+					LoggingManager.Exception(ex);
+				}
 			}			
 			
 			LoggingManager.InfoExit(LogCategory.Store);
