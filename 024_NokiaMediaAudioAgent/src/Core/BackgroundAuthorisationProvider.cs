@@ -192,11 +192,12 @@ namespace Nokia.Media.AudioAgent.Core
                     Logger.Info(this, "GetUserTokenAsync: token has expired ({0:s})",
                         userToken.Expiry);
                     
-                    await this.DoTokenRefresh(userToken);
+                    OAuthToken refreshed = await this.DoTokenRefresh(userToken);
+                    if (refreshed != null)
+                        return refreshed.BearerToken;
                 }
 
-                // Re-reads accountInfo.Token after the refresh; if DoTokenRefresh does not update
-                // that object, the old bearer token is returned.
+                // Without a new token from the refresh, the cached bearer token is returned.
                 return accountInfo.Token.BearerToken;
             }
 
@@ -219,8 +220,8 @@ namespace Nokia.Media.AudioAgent.Core
         /// <summary>
         /// Executes a token refresh
         /// </summary>
-        /// <returns>An awaitable task</returns>
-        private async Task DoTokenRefresh(OAuthToken userToken)
+        /// <returns>The new token, or null when the refresh gave none</returns>
+        private async Task<OAuthToken> DoTokenRefresh(OAuthToken userToken)
         {
             Logger.Info(this, "DoTokenRefresh: refreshing anonymous user token");
             
@@ -244,7 +245,10 @@ namespace Nokia.Media.AudioAgent.Core
                 Logger.Info(this, "DoTokenRefresh: refreshed OK");
                 
                 PlayerEventsManager.OnAnonTokenRefresh.Raise(anonInfo.Token);
+                return anonInfo.Token;
             }
+
+            return null;
         }
 
         /// <summary>
