@@ -121,7 +121,7 @@ namespace Nokia.Media.AudioAgent.Core
 
                 // Tick-based file names keep messages distinct across raises, so several can queue
                 // up before a subscriber reads them.
-                _serialiser.WriteJToken(Path.Combine(eventFolder, DateTime.UtcNow.Ticks.ToString(CultureInfo.InvariantCulture)), _toJToken.Invoke(message));
+                _serialiser.WriteJToken(Path.Combine(eventFolder, DateTime.UtcNow.Ticks.ToString(CultureInfo.InvariantCulture) + "-" + Guid.NewGuid().ToString("N")), _toJToken.Invoke(message));
                 // The event is set only after the file is written, so a woken reader always finds
                 // the message.
                 _namedEvent.Set();
@@ -211,8 +211,8 @@ namespace Nokia.Media.AudioAgent.Core
                 // default(TMessage) before any message arrives.
                 _subject = !replayLastevent ? new Subject<TMessage>() : (ISubject<TMessage>)new BehaviorSubject<TMessage>(default(TMessage));
 
-                // Background loop that waits on the named event; any error from the wait or the
-                // read ends the loop for good.
+                // Background loop that waits on the named event; an error from the wait ends the
+                // loop for good, while an error from the read is logged and listening continues.
                 ThreadPool.QueueUserWorkItem(async param =>
                 {
                     while (Listening)
@@ -224,7 +224,14 @@ namespace Nokia.Media.AudioAgent.Core
                             // not deliver messages.
                             if (Listening)
                             {
-                                await Task.Run(() => RaiseSignaled());
+                                try
+                                {
+                                    await Task.Run(() => RaiseSignaled());
+                                }
+                                catch (Exception signalException)
+                                {
+                                    Logger.Warning(this, "Exception caught while delivering background event messages: {0}", signalException.Message);
+                                }
                             }
                         }
                         catch
