@@ -16,13 +16,16 @@ namespace Nokia.Media.AudioAgent.Core.Data.Common
         /// </summary>
         private static readonly System.Threading.Mutex SyncRoot = MutexFactory.Create(false, "CommonDataContext");
 
+        private bool hasLock;
+
         public CommonDataContextLock()
         {
             try
             {
                 // After five seconds the constructor returns without the lock, and Dispose will
-                // then try to release a mutex it does not own.
+                // then leave the mutex alone.
                 var receivedSignal = SyncRoot.WaitOne(TimeSpan.FromSeconds(5));
+                hasLock = receivedSignal;
                 if (!receivedSignal)
                 {
                     Logger.Error(this, "Could not obtain lock on CommonDataContext");
@@ -32,6 +35,10 @@ namespace Nokia.Media.AudioAgent.Core.Data.Common
                     }
                 }
             }
+            catch (AbandonedMutexException)
+            {
+                hasLock = true;
+            }
             catch
             {
             }
@@ -39,7 +46,11 @@ namespace Nokia.Media.AudioAgent.Core.Data.Common
 
         void IDisposable.Dispose()
         {
-            SyncRoot.ReleaseMutex();
+            if (hasLock)
+            {
+                hasLock = false;
+                SyncRoot.ReleaseMutex();
+            }
         }
     }
 }
