@@ -34,17 +34,23 @@ namespace Nokia.Media.AudioAgent.Core.DependencyInjection
                     return _BackgroundAuthorisationProvider;
                 }
 
-                _BackgroundAuthorisationProvider = new BackgroundAuthorisationProvider();
+                var provider = new BackgroundAuthorisationProvider();
+
+                // The properties are set inside the lock, before the field is published, so a
+                // concurrent fast-path Get only sees a fully assigned object.
+                provider.ClientLogger = Kernel_MusicClientLogger.Get(depth+1);
+                provider.MusicApiFactory = Kernel_MusicClientFactory.Get(depth+1);
+                provider.NokiaAccountSettings = Kernel_NokiaAccountSettings.Get(depth+1);
+                provider.PlayerEventsManager = Kernel_PlayerEventsManager.Get(depth+1);
+                provider.Serialiser = Kernel_Serialiser.Get(depth+1);
+
+                // The music client factory asks for the auth-header view on this thread, which
+                // may already have published a provider; that one is kept, so both views share it.
+                if (_BackgroundAuthorisationProvider == null)
+                {
+                    Volatile.Write(ref _BackgroundAuthorisationProvider, provider);
+                }
             } 
-
-
-            // The properties are set outside the lock, after the field is published, so a
-            // concurrent fast-path Get can return the object before its dependencies are assigned.
-            _BackgroundAuthorisationProvider.ClientLogger = Kernel_MusicClientLogger.Get(depth+1);
-            _BackgroundAuthorisationProvider.MusicApiFactory = Kernel_MusicClientFactory.Get(depth+1);
-            _BackgroundAuthorisationProvider.NokiaAccountSettings = Kernel_NokiaAccountSettings.Get(depth+1);
-            _BackgroundAuthorisationProvider.PlayerEventsManager = Kernel_PlayerEventsManager.Get(depth+1);
-            _BackgroundAuthorisationProvider.Serialiser = Kernel_Serialiser.Get(depth+1);
 
             return _BackgroundAuthorisationProvider;
         }
