@@ -366,9 +366,8 @@ namespace Nokia.Media.AudioAgent.Core.DependencyInjection
         static ILocalPlaylistManager _LocalPlaylistManager;
         
         /// <summary>
-        /// The instance is published before its properties are set, so another thread can receive
-        /// it with ClientLogger, Media or Serialiser still null. Setting them outside the lock also
-        /// avoids holding it during nested Get calls.
+        /// The instance is published only after ClientLogger, Media and Serialiser are set. Setting
+        /// them outside the lock also avoids holding it during nested Get calls.
         /// </summary>
         public static ILocalPlaylistManager Get(int depth = 0)
         {
@@ -376,21 +375,20 @@ namespace Nokia.Media.AudioAgent.Core.DependencyInjection
             {
                 return _LocalPlaylistManager;
             }
-            LocalPlaylistManager value;
+            LocalPlaylistManager value = new LocalPlaylistManager();
+            // These run on every call that finds no cached instance; callers that find it
+            // already cached return early without reassigning.
+            value.ClientLogger = Kernel_MusicClientLogger.Get(depth + 1);
+            value.Media = Kernel_ZMedia.Get(depth + 1);
+            value.Serialiser = Kernel_Serialiser.Get(depth + 1);
             lock(typeof(ILocalPlaylistManager))
             {
                 if(_LocalPlaylistManager != null)
                 {
                     return _LocalPlaylistManager;
                 }
-                value = new LocalPlaylistManager();
                 _LocalPlaylistManager = value;
             }
-            // These run on every call where this thread created the instance; callers that find it
-            // already cached return early without reassigning.
-            value.ClientLogger = Kernel_MusicClientLogger.Get(depth + 1);
-            value.Media = Kernel_ZMedia.Get(depth + 1);
-            value.Serialiser = Kernel_Serialiser.Get(depth + 1);
             return _LocalPlaylistManager;
         }
         
