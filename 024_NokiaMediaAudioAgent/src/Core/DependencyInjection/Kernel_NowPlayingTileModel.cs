@@ -4,7 +4,7 @@ using System.Threading;
 namespace Nokia.Media.AudioAgent.Core.DependencyInjection
 {
     /// <summary>
-    /// Singleton tile model, published under the lock and wired afterwards.
+    /// Singleton tile model, wired first and then published under the lock.
     /// </summary>
     [CoverageExcludeAttribute]
     public static class Kernel_NowPlayingTileModel
@@ -35,16 +35,22 @@ namespace Nokia.Media.AudioAgent.Core.DependencyInjection
                 }
 
                 nowPlayingTileModel = new NowPlayingTileModel();
-                _NowPlayingTileModel = nowPlayingTileModel;
             } 
 
 
-            // The dependencies are assigned outside the lock, so another thread can get the model
-            // before Serialiser and TileFactory are set.
+            // The dependencies are assigned outside the lock, before the model is published, so no
+            // other thread can get it before Serialiser and TileFactory are set.
             nowPlayingTileModel.Serialiser = Kernel_Serialiser.Get(depth+1);
             // TileFactory.Get may take its own lock and build the serialiser, which is why it runs
             // outside this lock.
             nowPlayingTileModel.TileFactory = Kernel_TileFactory.Get(depth+1);
+            lock (typeof (INowPlayingTileModel))
+            {
+                if (_NowPlayingTileModel == null)
+                {
+                    _NowPlayingTileModel = nowPlayingTileModel;
+                }
+            }
             return _NowPlayingTileModel;
         }
 
