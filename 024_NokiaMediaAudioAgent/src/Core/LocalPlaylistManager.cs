@@ -50,10 +50,11 @@ namespace Nokia.Media.AudioAgent.Core
         public LocalMediaTrackData FetchLastLocalTrack(IList<int> playIndexes)
         {
             var songs = GetSongs();
-            var lastIndexAlbum = songs.Last();
+            int lastPosition = playIndexes.Count > 0 ? playIndexes.Count - 1 : songs.Length - 1;
+            var lastIndexAlbum = playIndexes.Count > 0 ? songs[playIndexes[lastPosition]] : songs.Last();
             var track = this.Media.GetSongDetails(lastIndexAlbum);
-            // PlayIndex is set to the last position in the song list.
-            track.PlayIndex = songs.Length - 1;
+            // PlayIndex is set to the last position in the play order.
+            track.PlayIndex = lastPosition;
             return track;
         }
 
