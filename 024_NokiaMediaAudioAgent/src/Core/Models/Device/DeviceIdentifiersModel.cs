@@ -82,7 +82,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Device
 
         public string FriendlyDeviceName
         {
-            get { return _model; }
+            get { return Model; }
         }
 
         public string HardwareVersion
