@@ -289,7 +289,7 @@ namespace Nokia.Media.AudioAgent.Core.Models
                                                InitialisationStatus = RadioInitialisationStatus.None,
                                                PlaybackMode = playbackMode,
                                                Name = station.Name,
-                                               Artwork200x200 = station.Thumb200Uri.ToString(),
+                                               Artwork200x200 = station.Thumb200Uri?.ToString(),
                                                PlayIndex = playIndex,
                                                LastListenedDate = null,
                                                DateRefreshed = DateTime.UtcNow,
