@@ -75,7 +75,7 @@ namespace Nokia.Media.AudioAgent.Core.Player
 				ArtistName = Artist,
 				Artwork = AlbumArt,
 				EntityId = Tag.EntityId,
-				Duration = Duration.Seconds,
+				Duration = (int)Duration.TotalSeconds,
 				Source = Tag.HighQuality ? null : Source,
 				HighQualitySource = Tag.HighQuality ? Source : null,
 				PlayIndex = Tag.TrackIndex,
