@@ -124,7 +124,7 @@ namespace Nokia.Media.AudioAgent.Core.Player
             get
             {
                 // While buffering, progress is the buffer fill rather than the playback fraction.
-                if (PlayerState == PlayState.Buffering || PlayerState == PlayState.TrackReady)
+                if (PlayerState == PlayState.BufferingStarted || PlayerState == PlayState.TrackReady)
                 {
 					return BackgroundAudioPlayer.Instance.BufferingProgress;
                 }
