@@ -179,6 +179,11 @@ namespace Nokia.Media.AudioAgent.Core
                 if (candidateTrackData != null)
                 {
                     IRadioStationData radioStationData = GetRadioStationData(StationId);
+                    if (radioStationData == null)
+                    {
+                        return null;
+                    }
+
                     bool requiresHighQuality = HighQualityModel.ShouldUseHighQuality(radioStationData.PlaybackMode);
 
                     await CheckCacheForTrackIfOfflineAsync(candidateTrackData, requiresHighQuality);
@@ -264,7 +269,7 @@ namespace Nokia.Media.AudioAgent.Core
                     if (radioStationData != null)
                     {
                         var requestData = _repositoryProvider.Value.FetchRadioRequestData(StationId);
-                        var usageData = track.ToRadioUsageData(ApplicationCulture.Territory, requestData.Seed);
+                        var usageData = track.ToRadioUsageData(ApplicationCulture.Territory, requestData != null ? requestData.Seed : null);
 
                         // The station's play index is updated only after the usage data has been
                         // built from the track.
