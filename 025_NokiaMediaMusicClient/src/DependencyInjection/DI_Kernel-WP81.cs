@@ -299,9 +299,10 @@ namespace Nokia.Media.MusicClient.DependencyInjection
 		private static Nokia.Media.MusicClient.Models.Media.NowPlayingModel _NowPlayingModel;
 		public static Nokia.Media.MusicClient.Models.Media.NowPlayingModel Get(int depth = 0)
 		{
-			// This class never caches. Each Get constructs a new NowPlayingModel, so
-			// Kernel_NowPlayingModel and Kernel_PlayPosition each hold their own separate
+			// The first Get constructs a NowPlayingModel and later calls return it, so
+			// Kernel_NowPlayingModel and Kernel_PlayPosition share the same
 			// instance. There is also no lock here.
+			if (_NowPlayingModel != null) return _NowPlayingModel;
 			var _depInstance = new Nokia.Media.MusicClient.Models.Media.NowPlayingModel(
 				Kernel_ApplicationSettings.Get(depth+1),
 				Kernel_PlayerModel.Get(depth+1),
@@ -362,8 +363,8 @@ namespace Nokia.Media.MusicClient.DependencyInjection
 		public static Nokia.Music.Features.Lyrics.IPlayPosition Get(int depth = 0)
 		{
 			if (_PlayPosition != null) return _PlayPosition;
-			// This object is separate from the one held by Kernel_NowPlayingModel, because
-			// Concrete_NowPlayingModel.Get builds a new one on every call.
+			// This object is the one held by Kernel_NowPlayingModel, because
+			// Concrete_NowPlayingModel.Get returns its cached instance.
 			var _depInstance = Concrete_NowPlayingModel.Get(depth+1);
 			_PlayPosition = _depInstance;
 			return _depInstance;
