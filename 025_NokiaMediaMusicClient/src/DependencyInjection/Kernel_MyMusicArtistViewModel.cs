@@ -3,23 +3,31 @@ namespace Nokia.Media.MusicClient.DependencyInjection
     using Nokia.Media.MusicClient.ViewModels.MyMusic;
     
     /// <summary>
-    /// Each Get builds and wires a new MyMusicArtistViewModel. The field keeps only the latest one.
+    /// Get builds and wires a MyMusicArtistViewModel once and keeps it in the field for later calls.
     /// </summary>
     [CoverageExclude]
     public static class Kernel_MyMusicArtistViewModel
     {
         private static Nokia.Media.MusicClient.ViewModels.MyMusic.MyMusicArtistViewModel _MyMusicArtistViewModel;
         
+        private static readonly object _syncRoot = new object();
+        
         /// <summary>
         /// Gets an object of type MyMusicArtistViewModel.
         /// </summary>
         public static Nokia.Media.MusicClient.ViewModels.MyMusic.MyMusicArtistViewModel Get(int depth = 0)
         {
-            // There is no cache check, so a new instance is made on every call.
+            lock (Kernel_MyMusicArtistViewModel._syncRoot)
+            {
+            // The cached instance is returned when one exists.
+            if (Kernel_MyMusicArtistViewModel._MyMusicArtistViewModel != null)
+            {
+                return Kernel_MyMusicArtistViewModel._MyMusicArtistViewModel;
+            }
             Nokia.Media.MusicClient.ViewModels.MyMusic.MyMusicArtistViewModel result = new Nokia.Media.MusicClient.ViewModels.MyMusic.MyMusicArtistViewModel();
-            // The field is assigned before the properties are set and is replaced on each call.
+            // The field is assigned before the properties are set.
             Kernel_MyMusicArtistViewModel._MyMusicArtistViewModel = result;
-            // Every property is set on each new instance.
+            // Every property is set on the new instance.
             result.ArtistToImageUrl = Kernel_ArtistToImage.Get(depth + 1);
             result.MoreInfo = Kernel_MoreInfoModel.Get(depth + 1);
             result.ApplicationSettings = Kernel_ApplicationSettings.Get(depth + 1);
@@ -41,6 +49,7 @@ namespace Nokia.Media.MusicClient.DependencyInjection
             result.ErrorAlerter = Kernel_ErrorAlerter.Get(depth + 1);
             result.ApplicationDispatcher = Kernel_ApplicationDispatcherService.Get(depth + 1);
             return Kernel_MyMusicArtistViewModel._MyMusicArtistViewModel;
+            }
         }
         
         /// <summary>
@@ -48,8 +57,7 @@ namespace Nokia.Media.MusicClient.DependencyInjection
         /// </summary>
         public static void Clear()
         {
-            // This only drops the reference to the last instance built. It has no effect on later
-            // calls to Get.
+            // This drops the cached instance, so the next call to Get builds a new one.
             Kernel_MyMusicArtistViewModel._MyMusicArtistViewModel = null;
         }
         
@@ -58,7 +66,7 @@ namespace Nokia.Media.MusicClient.DependencyInjection
         /// </summary>
         public static void Rebind(Nokia.Media.MusicClient.ViewModels.MyMusic.MyMusicArtistViewModel value)
         {
-            // Get overwrites this value on its next call without ever returning it.
+            // Get returns this value on its next call.
             Kernel_MyMusicArtistViewModel._MyMusicArtistViewModel = value;
         }
     }
