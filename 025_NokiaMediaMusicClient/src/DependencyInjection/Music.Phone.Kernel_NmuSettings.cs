@@ -15,21 +15,30 @@ namespace Nokia.Media.MusicClient.DependencyInjection
         /// </summary>
         private static Nokia.Music.Features.Account.INmuSettings _NmuSettings = null;
         /// <summary>
+        /// Guards creation of the settings object.
+        /// </summary>
+        private static readonly object _NmuSettingsLock = new object();
+        /// <summary>
         /// Gets the instance <see cref="Nokia.Media.MusicClient.Models.Account.NmuSettings"/>.
         /// </summary>
         /// <param name="depth">The current call depth when constructing dependencies.</param>
         /// <returns>The instance <see cref="Nokia.Media.MusicClient.Models.Account.NmuSettings"/>.</returns>
         public static Nokia.Music.Features.Account.INmuSettings Get(int depth = 0)
         {
-            // Get does not check the field, so every call builds a new NmuSettings and overwrites
-            // the cached one. A value set with Rebind is replaced on the next Get.
-            NmuSettings nmuSettings = new NmuSettings();
-            _NmuSettings = nmuSettings;
-            // Dependencies are assigned after the field is set, with no lock.
-            nmuSettings.ApplicationSettings = Kernel_ApplicationSettings.Get(depth + 1);
-            nmuSettings.Serialiser = Kernel_Serialiser.Get(depth + 1);
-            nmuSettings.ClientLogger = Kernel_MusicClientLogger.Get(depth + 1);
-            return _NmuSettings;
+            // The settings object is built once and reused; a value set with Rebind is kept.
+            lock (_NmuSettingsLock)
+            {
+                if (_NmuSettings == null)
+                {
+                    NmuSettings nmuSettings = new NmuSettings();
+                    _NmuSettings = nmuSettings;
+                    // Dependencies are assigned after the field is set, under the lock.
+                    nmuSettings.ApplicationSettings = Kernel_ApplicationSettings.Get(depth + 1);
+                    nmuSettings.Serialiser = Kernel_Serialiser.Get(depth + 1);
+                    nmuSettings.ClientLogger = Kernel_MusicClientLogger.Get(depth + 1);
+                }
+                return _NmuSettings;
+            }
         }
         /// <summary>
         /// Clears the singleton instance so that it will be recreated the next time it is requested.
