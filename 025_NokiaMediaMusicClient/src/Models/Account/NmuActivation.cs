@@ -576,6 +576,7 @@ namespace Nokia.Media.MusicClient.Models.Account
 
                     break;
                 case SignedInState.NmuActivationFailure:
+                case SignedInState.AlreadyRegisteredDevice:
                 case SignedInState.NmuActivated:
                 case SignedInState.NmuMergeDeclined:
                 case SignedInState.DeviceEntitlementsServiceError:
