@@ -86,12 +86,10 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow.ArtworkProcessing
             {
                 return;
             }
-            // EndGetResponse can throw on network or HTTP errors. There is no catch, so such a
-            // failure skips the fallback and never calls DownloadProcessed.
-            using (var webResponse = downloadRequestWrapper.HttpWebRequest.EndGetResponse(asyncResult))
-            {
-                httpWebResponse = webResponse as IHttpWebResponse;
-            }
+            // EndGetResponse gives the error response, or null, on network or HTTP errors rather
+            // than throwing. The response is disposed only after its stream has been read below.
+            var webResponse = downloadRequestWrapper.HttpWebRequest.EndGetResponse(asyncResult);
+            httpWebResponse = webResponse as IHttpWebResponse;
 
             // Any status other than 200, including a 304, keeps whatever file already exists, and
             // the default image is used only if no file exists.
@@ -113,6 +111,10 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow.ArtworkProcessing
                         this.ClientLogger.LogInfoAsync("Artwork for download not found", ClientLogCategory.Download);
                     }
                 }
+            }
+            if (webResponse != null)
+            {
+                webResponse.Dispose();
             }
 
             // If Artwork doesn't exist, and download didn't provide then copy default artwork to file that we
