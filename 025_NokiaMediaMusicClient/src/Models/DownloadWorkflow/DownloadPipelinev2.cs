@@ -1314,16 +1314,20 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
                     foreach (IChangeDownload download in downloads)
                     {
                         List<IDownloadElement> downloadElement = download.DownloadElements;
-                        // A download with at least one live transfer is resumed; all others are
-                        // reset to pending with every transfer id cleared, and are picked up later
-                        // by ReEvaluateAllProcessing.
+                        // A download with at least one live transfer is resumed; all others have
+                        // every transfer id cleared (active download states are reset to pending,
+                        // other states are kept), and are picked up later by ReEvaluateAllProcessing.
                         if (downloadElement.Any(x => validIds.Contains(x.BackgroundTransferServiceId)))
                         {
                             ProcessNextThenSerialise(_chosenDownloadProcessor, download);
                         }
                         else
                         {
-                            download.SetDownloadState(DownloadState.DownloadPending);
+                            if (download.DownloadState.IsADownloadState() && !download.DownloadState.IsADownloadWaitingState())
+                            {
+                                download.SetDownloadState(DownloadState.DownloadPending);
+                            }
+
                             download.DownloadElements.ForEach(x => x.SetBackgroundTransferServiceId(String.Empty));
                             Serialise(download);
                         }
