@@ -114,6 +114,10 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow.DownloadProcessing.Pro
                         this.BackgroundTransferService.FindMatch(
                                                                  new Uri(downloadElement.Url, UriKind.RelativeOrAbsolute), new Uri(
                                                                                                        destinationFilename, UriKind.RelativeOrAbsolute));
+                    if (createdRequest != null)
+                    {
+                        download.ToChangeableDownload().Subscribe(createdRequest, downloadElement);
+                    }
                 }
             }
 
