@@ -117,7 +117,11 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow.PaymentProcessing
                             case HttpStatusCode.Accepted:
                                 // Keeps the payment product id for the operator payment screen,
                                 // which the OPE processor passes on as PaymentProductId.
-                                updatedDownload.PaymentProductId = result.PaymentProductId;
+                                if (result != null)
+                                {
+                                    updatedDownload.PaymentProductId = result.PaymentProductId;
+                                }
+
                                 updatedDownload.SetDownloadState(DownloadState.PaymentByOpeRequired);
                                 break;
 
