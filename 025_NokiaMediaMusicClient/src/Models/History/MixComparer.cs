@@ -52,12 +52,12 @@ namespace Nokia.Media.MusicClient.Models.History
                 return false;
             }
 
-            // The online one of the pair is checked; a mix that cannot get an offline instance is
-            // taken as matching the offline entry.
+            // The online one of the pair is checked; a mix that cannot get an offline instance
+            // (its offline copy already exists) is taken as matching its own offline entry.
             var mix = one.IsOffline ? two : one;
             var maybeAnOfflineVariant = _offlineRadio.CanCreateOfflineInstance(mix);
 
-            return !maybeAnOfflineVariant;
+            return !maybeAnOfflineVariant && one.IsEquivalent(two);
         }
     }
 }
