@@ -1395,12 +1395,15 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
             else
             {
                 Mix mix = null;
-                // A mix is built here only when the station name matches "Play Me" ignoring case;
-                // for any other non-preview station the mix stays null when handed to the player
-                // model.
+                // A mix is built from the id and name when the station name matches "Play Me"
+                // ignoring case; any other non-preview station is converted to its mix.
                 if ("Play Me".Equals(station.Name, StringComparison.InvariantCultureIgnoreCase))
                 {
                     mix = new Mix { Id = station.Id, Name = station.Name, IsOffline = station.IsOffline };
+                }
+                else
+                {
+                    mix = station.ToMix();
                 }
                 await this.PlayerModel.PlayRadioStation(mix, historySettings).ConfigureAwait(false);
             }
