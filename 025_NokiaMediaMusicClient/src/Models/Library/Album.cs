@@ -209,14 +209,14 @@ namespace Nokia.Media.MusicClient.Models.Library
                 return true;
             }
 
-            // The hash is derived from Id alone, so albums with the same Id end here without
-            // loading duration, songs or art.
-            if (GetHashCode() == other.GetHashCode())
+            // Albums with the same Id end here without loading duration, songs or art.
+            var otherAlbum = other as Album;
+            if (otherAlbum != null && otherAlbum.Id == Id)
             {
                 return true;
             }
 
-            // With different hashes, albums still count as equal when duration, art presence, name
+            // With different Ids, albums still count as equal when duration, art presence, name
             // and the multiple-artist flag all match. This comparison forces the lazy duration,
             // songs and library lookup on both sides.
             return Duration.Equals(other.Duration) && HasArt.Equals(other.HasArt) && string.Equals(Name, other.Name, StringComparison.Ordinal) && HasMultipleArtists.Equals(other.HasMultipleArtists);
@@ -261,7 +261,7 @@ namespace Nokia.Media.MusicClient.Models.Library
         /// <returns>The hash code of the album.</returns>
         public override int GetHashCode()
         {
-            return Id.GetHashCode();
+            return Name == null ? 0 : Name.GetHashCode();
         }
 
         /// <summary>
