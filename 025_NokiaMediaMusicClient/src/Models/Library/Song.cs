@@ -238,9 +238,12 @@ namespace Nokia.Media.MusicClient.Models.Library
         /// </returns>
         public override int GetHashCode()
         {
-            // The hash depends only on Id, which has a public setter. Changing Id on a song held
-            // in a hashed collection leaves it under its old hash.
-            return this.Id.GetHashCode();
+            // The hash uses only the non-lazy fields that Equals compares, so it loads nothing and
+            // songs that compare equal share a hash.
+            unchecked
+            {
+                return (((this.name ?? string.Empty).GetHashCode() * 397) ^ this.duration.GetHashCode()) * 397 ^ this.trackNumber;
+            }
         }
 
         /// <summary>
