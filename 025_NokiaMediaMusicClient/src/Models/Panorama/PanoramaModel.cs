@@ -86,9 +86,8 @@ namespace Nokia.Media.MusicClient.Models.Panorama
                 return;
             }
 
-            // The territory is recorded before the request completes, so after a failed fetch a
-            // repeat call for the same territory still takes the cached branch, with the HomeView
-            // from that failed attempt.
+            // The territory is recorded before the request completes and cleared again if the
+            // fetch fails, so a repeat call after a failure fetches again.
             _lastFetchedTerritory = this._applicationCulture.Territory;
 
             // Listeners hear about the fetch before the await, so a loading state can show while
@@ -133,8 +132,8 @@ namespace Nokia.Media.MusicClient.Models.Panorama
             }
 
 
-            // On success the event carries the response's HomeView, while _homeView keeps the
-            // request object built above.
+            // On success the event carries the response's HomeView: the client fills the request
+            // object in place and returns it, so _homeView holds the fetched view too.
             Response<HomeView> request = await client.GetHomeViewAsync(this._homeView);
             if (request.Succeeded)
             {
@@ -144,6 +143,7 @@ namespace Nokia.Media.MusicClient.Models.Panorama
             }
             else
             {
+                _lastFetchedTerritory = null;
                 // Any failure that is not recognised below is reported as ServiceUnavailable.
                 HttpStatusCode errorCode = HttpStatusCode.ServiceUnavailable;
                 if (request.Error is NetworkUnavailableException)
