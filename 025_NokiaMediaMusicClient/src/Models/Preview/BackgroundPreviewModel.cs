@@ -294,6 +294,8 @@ namespace Nokia.Media.MusicClient.Models.Preview
         private void InitiatePlayback(IFullLengthClipStation clipStation)
         {
             // We should fetch the data first, before attempting to play the station, usage of a context is close to this approach
+            PlayerModel.PlayerStateChanged -= OnPlayerStateChanged;
+            NowPlaying.ActiveSongChanged -= OnActiveSongChanged;
             PlayerModel.PlayerStateChanged += OnPlayerStateChanged;
             NowPlaying.ActiveSongChanged += OnActiveSongChanged;
 
