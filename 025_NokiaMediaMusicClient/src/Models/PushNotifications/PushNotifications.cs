@@ -85,7 +85,7 @@ namespace Nokia.Media.MusicClient.Models.PushNotifications
 
         public void RegisterDevice()
         {
-            // An existing channel already has a URI, so it is just re-registered; a new one is
+            // An existing channel is re-registered and follows later URI changes; a new one is
             // registered later from ChannelUriUpdated once opened.
             HttpNotificationChannel pushChannel = HttpNotificationChannel.Find(TileChannelName);
 
@@ -103,6 +103,8 @@ namespace Nokia.Media.MusicClient.Models.PushNotifications
             }
             else
             {
+                pushChannel.ChannelUriUpdated -= PushChannelOnChannelUriUpdated;
+                pushChannel.ChannelUriUpdated += PushChannelOnChannelUriUpdated;
                 RegisterPushUrlWithServices(pushChannel.ChannelUri);
             }
         }
