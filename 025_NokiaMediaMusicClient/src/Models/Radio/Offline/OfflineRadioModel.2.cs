@@ -62,7 +62,9 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                 return null;
             }
 
-            return songs.Count;
+            // Only the stored songs whose files are on the phone count, as for IsReadyToPlay.
+            var cachedTracks = await GetCachedTracksAsync();
+            return songs.SelectMany(sd => sd.Songs).Where(p => CacheMatchFound(p, cachedTracks)).Select(p => p.Id).Distinct().Count();
         }
         #endregion Public methods 
 
