@@ -843,6 +843,17 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             this.FeatureInjection.AccountInstance.ToStateAsync(operation);
         }
 
+        private void PerformAsSecureOperationIfRequired(Func<Task> nmuAction)
+        {
+            IUserOperation operation = this.NmuUserOperationFactory.CreateNmuActivationRadioOperation(
+                default(AccountStateRequirement),
+                account => Task.Run(nmuAction),
+                null);
+
+            var task = this.FeatureInjection.AccountInstance.ToStateAsync(operation);
+            task.ContinueWith(t => Debug.WriteLine("[Offline] Secure operation failed : " + t.Exception), TaskContinuationOptions.OnlyOnFaulted);
+        }
+
         /// <summary>
         /// Deletes a mix from the offline radio.
         /// </summary>
@@ -1016,7 +1027,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             // recently refreshed.
             serialisedStations.Sort((x, y) => y.Station.LastUpdate.CompareTo(x.Station.LastUpdate));
 
-            if (this.StationLimitExceeded)
+            if (serialisedStations.Count > this.UserEntitlements.OfflineLimit)
             {
                 await this.RemoveStationsBeyondLimit(serialisedStations);
             }
