@@ -18,6 +18,8 @@ namespace Nokia.Media.MusicClient.Models.Search
         private readonly object _padlock = new object();
         private event EventHandler<SearchSuggestionsEventArgs> OnSearchCompleted;
         private const int MaxSuggestions = 4;
+        // Id of the most recently issued request; guarded by _padlock
+        private Guid _latestRequestId;
         public abstract bool SuggestOnlyArtists { get; }
 
         #region Constructors
@@ -70,8 +72,12 @@ namespace Nokia.Media.MusicClient.Models.Search
             {
                 // get suggestions from music client
                 Guid requestId = Guid.NewGuid();
-                // A fresh client per call; the request id is compared with the response id before
-                // the collection is touched.
+                lock (_padlock)
+                {
+                    _latestRequestId = requestId;
+                }
+                // A fresh client per call; the request id is compared with the response id and the
+                // latest issued id before the collection is touched.
                 IMusicClient musicClient = MusicClientFactory.Create();
                 ListResponse<string> suggestionsResponse;
                 if (SuggestOnlyArtists)
@@ -88,11 +94,12 @@ namespace Nokia.Media.MusicClient.Models.Search
                 // marshal updates to suggestions property to ui thread
                 lock (_padlock)
                 {
+                    bool isLatestRequest = requestId == _latestRequestId;
                     Dispatcher.UiDispatch(() =>
                     {
-                        // A null response, a null result or a mismatched request id is dropped
+                        // A null response, a null result, a mismatched or superseded request id is dropped
                         // silently and no SearchCompleted is raised.
-                        if (suggestionsResponse != null && suggestionsResponse.Result != null && requestId == suggestionsResponse.RequestId)
+                        if (isLatestRequest && suggestionsResponse != null && suggestionsResponse.Result != null && requestId == suggestionsResponse.RequestId)
                         {
                             // update suggestions collection in model with a different set of suggestions
                             Suggestions.ReplaceWith(suggestionsResponse, MaxSuggestions);
