@@ -68,7 +68,7 @@ namespace Nokia.Media.MusicClient.Models.Share
         {
             SeedCollection seedCollection = null;
             // The station id from the playlist is the key for every repository lookup below.
-            IRadioStationData radio = this._radioDataRepository.FetchRadioStation(this.PlaylistProvider.StationId);
+            IRadioStationData radio = this._radioDataRepository != null ? this._radioDataRepository.FetchRadioStation(this.PlaylistProvider.StationId) : null;
             
             if (radio == null)
             {
