@@ -15,7 +15,7 @@ namespace Nokia.Media.MusicClient.Models.Share
     {
         /// <summary>
         /// Returns false for a missing mix, for a preview, and for any mix type not listed. A null
-        /// playlist is tolerated by the preview check, but the PlayMe case reads it directly.
+        /// playlist is tolerated by the preview check and by the PlayMe case.
         /// </summary>
         public static bool MixShareEnabled(Mix mix, IPlaylistProvider playlist, IStoreSettings storeSettings)
         {
@@ -38,7 +38,7 @@ namespace Nokia.Media.MusicClient.Models.Share
                 case MusicSourceType.PlayMe:
                     {
                         // A PlayMe mix that came from someone else's share cannot be shared again.
-                        return storeSettings.Configuration.SharePlayMeEnabled && !playlist.IsSharedMix;
+                        return storeSettings.Configuration.SharePlayMeEnabled && (playlist == null || !playlist.IsSharedMix);
                     }
 
                 default:
