@@ -62,10 +62,9 @@ namespace Nokia.Media.MusicClient.Models.Store
 
         private static Uri GetUriForStoreArtistTile(IMoreInfoModel artistMoreInfo)
         {
-            // Placeholders are swapped: {1} is the name and {0} the id. Values are inserted
-            // without URL encoding.
+            // Placeholders are swapped: {1} is the name and {0} the id. The name is URL encoded.
             string uriForTile = string.Format("/Pages/Store/StoreArtistDrilldown.xaml?artistName={1}&artistId={0}",
-                                                artistMoreInfo.ArtistId, artistMoreInfo.ArtistName);
+                                                artistMoreInfo.ArtistId, Uri.EscapeDataString(artistMoreInfo.ArtistName ?? string.Empty));
             return new Uri(uriForTile, UriKind.Relative);
         }
 
