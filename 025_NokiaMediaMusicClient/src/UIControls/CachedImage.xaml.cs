@@ -184,6 +184,7 @@ namespace Nokia.Media.MusicClient.UIControls
             ImageControl.SetBinding(Image.StretchProperty, new Binding() { Path = new PropertyPath("Stretch"), Source = this });
             // Loaded only resets the load flag; the first load is started from OnLayoutUpdated.
             Loaded += OnLoaded;
+            LayoutUpdated += OnLayoutUpdated;
         }
 
         /// <summary>
