@@ -100,6 +100,9 @@ namespace Nokia.Media.MusicClient.UIControls
                 }
                 else
                 {
+                    ForegroundImage.ImageOpened -= ForegroundImage_ImageOpened;
+                    ImageRotation.Stop();
+                    _incCount = 0;
                     ForegroundImage.Source = Images[0].ToString();
                     _isInitialised = true;
                 }
