@@ -7,7 +7,7 @@ namespace Nokia.Media.MusicClient.UIControls
     {
         public static readonly DependencyProperty IsContentVisibleProperty
                                           = DependencyProperty.Register(
-                                                "IsVisible",
+                                                "IsContentVisible",
                                                 typeof(bool),
                                                 typeof(ProductViewPurchaseBar),
                                                 new PropertyMetadata(IsContentVisibleChanged));
