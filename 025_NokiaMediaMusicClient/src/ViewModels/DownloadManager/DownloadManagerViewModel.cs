@@ -119,11 +119,11 @@ namespace Nokia.Media.MusicClient.ViewModels.DownloadManager
 
 		private void OnDownloadFinished(IDownload download)
 		{
-			// This lookup runs on the calling thread, before the dispatch.
-			var entry = Downloads.FirstOrDefault(x => x.Download == download);
-			if (entry != null)
+			// This lookup runs on the UI thread, inside the dispatch.
+			ApplicationDispatcher.UiDispatch(() =>
 			{
-				ApplicationDispatcher.UiDispatch(() =>
+				var entry = Downloads.FirstOrDefault(x => x.Download == download);
+				if (entry != null)
 				{
 					if (ShouldBeRemoved(download))
 					{
@@ -136,8 +136,8 @@ namespace Nokia.Media.MusicClient.ViewModels.DownloadManager
 							Downloads.Remove(entry);
 						}
 					}
-				});
-			}
+				}
+			});
 		}
 
 		private void OnRemoveAddDownloadsCommand()
@@ -150,20 +150,23 @@ namespace Nokia.Media.MusicClient.ViewModels.DownloadManager
 			int? selectedIndex = MessageBox.EndShow(asyncResult);
 			if (selectedIndex == 0)
 			{
-				// Removal runs on the thread pool, with the list snapshot taken there, so the
-				// confirm callback returns at once.
-				ApplicationDispatcher.ThreadPoolDispatch(() =>
+				// The list snapshot is taken on the UI thread; removal then runs on the thread
+				// pool, so the confirm callback returns at once.
+				ApplicationDispatcher.UiDispatch(() =>
 				{
 					var downloads = this.Downloads.Select(x => x.Download).ToList();
-					foreach (var download in downloads)
+					ApplicationDispatcher.ThreadPoolDispatch(() =>
 					{
-						this.DownloadPipeline.Remove(download);
-					}
+						foreach (var download in downloads)
+						{
+							this.DownloadPipeline.Remove(download);
+						}
 
-					// Each song's ParentEntityId is used to find its album download; duplicates
-					// are dropped, so two songs of one album give one id.
-					var albums = downloads.Select(x => x.ParentEntityId).Distinct().ToList();
-					this.RemoveStaleAlbums(albums);
+						// Each song's ParentEntityId is used to find its album download; duplicates
+						// are dropped, so two songs of one album give one id.
+						var albums = downloads.Select(x => x.ParentEntityId).Distinct().ToList();
+						this.RemoveStaleAlbums(albums);
+					});
 				});
 			}
 		}
