@@ -48,8 +48,7 @@ namespace Nokia.Media.MusicClient.ViewModels
         {
             get
             {
-                // Every read rebuilds by appending to the same collection, so the same logs can
-                // appear more than once.
+                // Every read rebuilds the same collection from the current logs.
                 Build();
                 return _logFiles;
             }
@@ -62,6 +61,7 @@ namespace Nokia.Media.MusicClient.ViewModels
                 // Any failure while reading the logs is swallowed, and the collection keeps
                 // whatever was added before the failure.
                 var logs = _exceptionView.GetExceptionLogs();
+                _logFiles.Clear();
                 foreach (var log in logs)
                 {
                     _logFiles.Add(log);
