@@ -316,6 +316,7 @@ namespace Nokia.Media.MusicClient.ViewModels.GigFinder
             PhoneLocationOff = false;
             LoadingInitiated = false;
             GigsServiceError = false;
+            GigsNetworkLimited = false;
             ApplicationScopeProgressIndicator.End(this);
         }
 
