@@ -241,10 +241,10 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
         protected override void NavigatedFromHook()
         {
             base.NavigatedFromHook();
-            // Detaches the handler added by LoadMessages' callers; the anonymous lambda subscribed
-            // in NavigatedToHook cannot be removed here, because only a named delegate can be
-            // unsubscribed.
+            // Detaches the handler added by LoadMessages' callers and the deferred sign-in handler
+            // subscribed in NavigatedToHook.
             this.SignInManager.SignInAttemptCompleted -= this.LoadMessages;
+            this.SignInManager.SignInAttemptCompleted -= this.OnSignInAttemptCompleted;
             this.FavouriteArtistsCache.RemovalFailure -= this.OnRemovalFailure;
 
             if (this.SignInManager.CurrentUser != null && this.Inbox != null)
@@ -272,6 +272,9 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
             base.NavigatedToHook();
 
             this.SignInManager.SigninStateChanged += this.OnSignInManagerSigninStateChanged;
+            // Stays attached while the page is away, so a user change made elsewhere still
+            // rebuilds the inbox; removed first so repeated visits attach it once.
+            this.SignInManager.UserChanged -= this.OnSignInManagerUserChanged;
             this.SignInManager.UserChanged += this.OnSignInManagerUserChanged;
 
             this.FavouriteArtistsCache.RemovalFailure += this.OnRemovalFailure;
@@ -285,20 +288,21 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
             else
             {
                 // With no inbox yet (typically nobody signed in), message loading is deferred
-                // until a sign-in attempt finishes. This lambda is a new delegate on each
-                // navigation and is never detached, so repeated visits stack up handlers.
-                this.SignInManager.SignInAttemptCompleted += () =>
-                {
-                    if (this.Inbox != null)
-                    {
-                        this.Inbox.MessagesUpdated += this.OnNotificationInboxModelMessagesUpdated;
-                    }
-
-                    this.LoadMessages();
-                };
+                // until a sign-in attempt finishes. The handler is detached when the page is left.
+                this.SignInManager.SignInAttemptCompleted += this.OnSignInAttemptCompleted;
             }
 
             await this.InitialiseFavoriteArtist();
+        }
+
+        private void OnSignInAttemptCompleted()
+        {
+            if (this.Inbox != null)
+            {
+                this.Inbox.MessagesUpdated += this.OnNotificationInboxModelMessagesUpdated;
+            }
+
+            this.LoadMessages();
         }
 
         private async Task CreateRelationshipForFavouritedArtists()
