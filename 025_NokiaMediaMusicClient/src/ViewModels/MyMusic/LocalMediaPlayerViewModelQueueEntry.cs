@@ -33,7 +33,7 @@ namespace Nokia.Media.MusicClient.ViewModels.MyMusic
 
         public string AlbumName { get { return _child.AlbumName; } }
 
-        public string ArtistId { get { return null; } }
+        public string ArtistId { get { return _child.ArtistId; } }
 
         public string ArtistName { get { return _child.ArtistName; } }
 
