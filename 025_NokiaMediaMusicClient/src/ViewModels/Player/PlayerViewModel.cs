@@ -1116,6 +1116,8 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
             PlayerModel.SkipStateChanged -= RadioPlayerModelOnSkipStateChanged;
             PlayerModel.Skipping -= OnPlayerSkipping;
 
+            TasteProfile.UserTasteProfileStateChanged -= OnUserTasteProfileStateChanged;
+
             NowPlayingModel.NavigatedFrom();
             Lyrics.SynchedLyricsAvailable -= SyncLyrics;
 
