@@ -265,9 +265,16 @@ namespace Nokia.Media.MusicClient.ViewModels.PlayerHistory
                 });
 
             // Re-arms the one-shot timer only while the screen is shown.
-            if (this.timer != null)
+            var currentTimer = this.timer;
+            if (currentTimer != null)
             {
-                this.timer.Change(1000, 0);
+                try
+                {
+                    currentTimer.Change(1000, 0);
+                }
+                catch (ObjectDisposedException)
+                {
+                }
             }
         }
 
