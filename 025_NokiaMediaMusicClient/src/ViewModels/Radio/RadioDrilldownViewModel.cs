@@ -168,8 +168,9 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
                 Mix offlineInstance;
                 bool isOffline = OfflineRadio.Exists(radioStation, out offlineInstance);
                 // A station is flagged for parental advisory only when both the store setting and
-                // the station flag are true.
-                radioStation.ParentalAdvisory = StoreSettings.Configuration.ParentalAdvisory && radioStation.ParentalAdvisory;
+                // the station flag are true; without a store configuration the station's own flag
+                // is kept.
+                radioStation.ParentalAdvisory = (StoreSettings.Configuration == null || StoreSettings.Configuration.ParentalAdvisory) && radioStation.ParentalAdvisory;
                 return new RadioDrilldownViewModelEntry(ApplicationDispatcher, radioStation)
                 {
                     IsOffline = isOffline,
@@ -240,11 +241,13 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
             // another reload on the next read.
             _loadedTerritory = ApplicationCulture.Territory;
 
+            string groupId = _radioStationGroupId;
+
             IMusicClient client = MusicApiFactory.Create();
 
             ListResponse<Mix> mixes =
                 await
-                    client.GetMixesAsync(_radioStationGroupId,
+                    client.GetMixesAsync(groupId,
                         StoreSettings.Configuration != null
                             ? StoreSettings.Configuration.Exclusivity
                             : null)
@@ -254,13 +257,19 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
             // may start a second load that clears this one's results.
             IsRadioStationsCommandInProgress = false;
 
+            if (groupId != _radioStationGroupId)
+            {
+                SignInManager.EnsureValidAuthenticatedSession(() => ApplicationDispatcher.UiDispatchAsync(UpdateRadioStationsAsync));
+                return;
+            }
+
             if (mixes.StatusCode == HttpStatusCode.OK)
             {
                 pummelMixes = () =>
                 {
                     // An OK response with no mixes leaves the list empty, and the next read of
                     // RadioStations will request again.
-                    if (mixes.Count > 0)
+                    if (mixes.Count > 0 && groupId == _radioStationGroupId)
                     {
                         IEnumerable<RadioDrilldownViewModelEntry> radioStationEntries = CreateEntries(mixes);
 
