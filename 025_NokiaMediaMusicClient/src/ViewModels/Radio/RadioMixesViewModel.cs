@@ -132,9 +132,9 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
                 Mix offlineInstance;
                 bool isOffline = OfflineRadio.Exists(radioStation, out offlineInstance);
                 // The station keeps its parental advisory flag only when the store configuration
-                // also enables it. This reads StoreSettings.Configuration without a null check,
-                // unlike the load path.
-                radioStation.ParentalAdvisory = StoreSettings.Configuration.ParentalAdvisory && radioStation.ParentalAdvisory;
+                // also enables it. When StoreSettings.Configuration is not loaded, the station's
+                // own flag is kept, as the load path also tolerates a missing configuration.
+                radioStation.ParentalAdvisory = (StoreSettings.Configuration == null || StoreSettings.Configuration.ParentalAdvisory) && radioStation.ParentalAdvisory;
                 return new RadioDrilldownViewModelEntry(ApplicationDispatcher, radioStation) { IsOffline = isOffline, OfflineInstance = offlineInstance };
             });
         }
