@@ -240,7 +240,22 @@ namespace Nokia.Media.MusicClient.ViewModels.Share
             // The loading screen covers only the build step; it is cleared before the share task
             // launches or the error is shown, so a failed build does not leave it visible.
             this.ShowLoadingScreen = true;
-            T result = await buildAction();
+            T result;
+            try
+            {
+                result = await buildAction();
+            }
+            catch (Exception e)
+            {
+                // A failed build is logged and reported, so it does not escape the command handler.
+                this.ExceptionLog.LogException(e);
+                this.GenericServiceError();
+                return;
+            }
+            finally
+            {
+                this.ShowLoadingScreen = false;
+            }
 
             // log user event
             var shareEvent = ShareItem.UserEvent;
