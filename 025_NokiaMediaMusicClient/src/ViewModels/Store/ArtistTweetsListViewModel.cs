@@ -81,9 +81,8 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
 
         private void OnArtistTweetsListNavigateCommand(ArtistTweetsListViewEntry obj)
         {
-            // The first tweet is used whatever entry was tapped, so the profile opened comes from
-            // the head of the list.
-            ArtistTweetsListViewEntry artistTweet = this.Tweets.FirstOrDefault();
+            // The tapped entry is used, so the profile opened comes from that tweet.
+            ArtistTweetsListViewEntry artistTweet = obj;
             if (artistTweet == null)
             {
                 return;
