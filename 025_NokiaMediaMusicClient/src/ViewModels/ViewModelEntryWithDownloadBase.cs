@@ -69,6 +69,9 @@ namespace Nokia.Media.MusicClient.ViewModels
                     _download.ProgressChanged -= OnDownloadProgressChanged;
                     _download.TransferDownloadElementCompleted -= OnElementDownloadCompleted;
                     _download.StateChanged -= OnDownloadStateChanged;
+
+                    // The shown state belonged to the previous download.
+                    DownloadState = Models.DownloadWorkflow.DownloadState.NotStarted;
                 }
 
                 _download = value;
@@ -256,7 +259,10 @@ namespace Nokia.Media.MusicClient.ViewModels
                 // State is applied before progress so the progress message is built with the
                 // current state.
                 OnDownloadStateChanged(Download);
-                OnDownloadProgressChanged(Download.Progress);
+                if (Download.DownloadState != Models.DownloadWorkflow.DownloadState.DownloadFinished)
+                {
+                    OnDownloadProgressChanged(Download.Progress);
+                }
             }
             else
             {
