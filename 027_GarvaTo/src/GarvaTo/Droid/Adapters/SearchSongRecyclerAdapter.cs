@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 
 using Android.Animation;
 using Android.Support.V7.Widget;
@@ -41,6 +42,8 @@ namespace GarvaTo.Droid.Adapters
     public class SearchSongRecyclerViewHolder : MvxCustomRecyclerViewHolder
     {
         private bool _attachedPropChange;
+        private SearchResult<Product> _subscribedProduct;
+        private PropertyChangedEventHandler _statusHandler;
         private object _lockOject = new object();
 
         public SearchSongRecyclerViewHolder(View itemView, IMvxAndroidBindingContext context)
@@ -88,20 +91,26 @@ namespace GarvaTo.Droid.Adapters
         }
 
         /// <summary>
-        /// _attachedPropChange is set once and not reset anywhere in this class. So only one
-        /// handler is ever attached per holder, on the SearchResult bound at the first tap.
+        /// At most one handler is attached per holder, on the SearchResult bound at the latest tap.
+        /// It is moved when a different SearchResult is tapped and removed on Reset.
         /// </summary>
         void RespondToDownloadStatusChange(SearchResult<Product> searchProduct){
             lock(_lockOject){
+                if(_attachedPropChange && !ReferenceEquals(_subscribedProduct, searchProduct)){
+                    _subscribedProduct.PropertyChanged -= _statusHandler;
+                    _subscribedProduct = null;
+                    _attachedPropChange = false;
+                }
                 if(!_attachedPropChange){
                     _attachedPropChange = true;
+                    _subscribedProduct = searchProduct;
 
 
-                    searchProduct.PropertyChanged += (sender, args) => {
+                    _statusHandler = (sender, args) => {
                         // Property names are compared ignoring case. The handler acts only while
-                        // this holder's DataContext is a SearchResult<Product>.
+                        // this holder's DataContext is the SearchResult it was attached to.
                         if(args.PropertyName.Equals("DownloadStatus", StringComparison.CurrentCultureIgnoreCase) 
-                           && DataContext is SearchResult<Product>){
+                           && ReferenceEquals(DataContext, searchProduct)){
 
                             switch(searchProduct.DownloadStatus){
 
@@ -131,6 +140,7 @@ namespace GarvaTo.Droid.Adapters
                             }
                         }
                     };
+                    searchProduct.PropertyChanged += _statusHandler;
                 }
             }
 
@@ -171,6 +181,14 @@ namespace GarvaTo.Droid.Adapters
         /// </summary>
         public override void Reset()
         {
+            lock(_lockOject){
+                if(_attachedPropChange){
+                    _subscribedProduct.PropertyChanged -= _statusHandler;
+                    _subscribedProduct = null;
+                    _attachedPropChange = false;
+                }
+            }
+
             var rlMainContainer = base.ItemView.FindViewById<RelativeLayout>(Resource.Id.RlSearchProductMainContainer);
             if(rlMainContainer != null)
             {
