@@ -1,4 +1,5 @@
 using Cirrious.CrossCore.Droid.Platform;
+using GarvaTo.Features.Account;
 using GarvaTo.Features.Account.Authentication;
 using GarvaTo.Features.Account.Subscriptions;
 using GarvaTo.Features.Utilities.Logging;
@@ -69,6 +70,8 @@ namespace GarvaTo.Droid
         return;
       }
 
+      _taskCompletionSource.TrySetResult(default(AuthenticationResult));
+
       var error = Android.Webkit.ClientError.Unknown; 
       // Messages that name a WebView ClientError value, in any case (e.g. "timeout"), are
       // page-load failures and go to OnError as raw text. Numeric text such as "5" parses too.
@@ -108,6 +111,7 @@ namespace GarvaTo.Droid
     void OnSubscribeCompleted(object sender, AuthenticatorCompletedEventArgs args)
     {
       Logger.Info(this, "Subscription finished, is authenticated: {0}", args.IsAuthenticated);
+      _taskCompletionSource.TrySetResult(args.IsAuthenticated ? new AuthenticationResult(AuthStatus.Ok, null, null) : default(AuthenticationResult));
 
       if (args.IsAuthenticated)
       {
