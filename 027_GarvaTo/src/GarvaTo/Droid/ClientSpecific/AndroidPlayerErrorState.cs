@@ -13,11 +13,11 @@ namespace GarvaTo.Droid.ClientSpecific
         Unknown = -1,
 
         /// Bitstream is not conforming to the related coding standard or file spec.
-        MediaNotValid = 100,
+        MediaNotValid = 200,
 
         /// Media server died.
         /// In this case, the application must release the MediaPlayer object and instantiate a new one.
-        MediaServerDied = 200,
+        MediaServerDied = 100,
 
         /// Some operation takes too long to complete, usually more than 3-5 seconds.
         MediaTimedOut = -110,
