@@ -27,7 +27,8 @@ namespace GarvaTo.Droid.ClientSpecific
                 var resolveInfo = _currentActivity.Activity.PackageManager.ResolveActivity(checkBrowserIntent, Android.Content.PM.PackageInfoFlags.MatchDefaultOnly);
                 // Setting the component explicitly keeps apps registered for this link's host from
                 // capturing it.
-                webIntent.SetComponent(new ComponentName(resolveInfo.ActivityInfo.ApplicationInfo.PackageName, resolveInfo.ActivityInfo.Name));
+                if (resolveInfo?.ActivityInfo != null)
+                    webIntent.SetComponent(new ComponentName(resolveInfo.ActivityInfo.ApplicationInfo.PackageName, resolveInfo.ActivityInfo.Name));
                 _currentActivity.Activity.StartActivity(webIntent);
             }
         }
