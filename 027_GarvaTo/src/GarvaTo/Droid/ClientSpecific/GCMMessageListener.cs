@@ -216,10 +216,12 @@ namespace GarvaTo.Droid.ClientSpecific
             {
                 var request = WebRequest.Create(uri);
                 request.Method = "HEAD";
-                var response = request.GetResponse();
-                if (response.ResponseUri != null)
+                using (var response = request.GetResponse())
                 {
-                    responseUri = response.ResponseUri;
+                    if (response.ResponseUri != null)
+                    {
+                        responseUri = response.ResponseUri;
+                    }
                 }
             }
             catch (NotSupportedException)
