@@ -135,6 +135,16 @@ namespace Accessories.Tests
         }
 
         [Fact]
+        public void AFirstConnectLinkWithoutAnAddressOpensTheMainPage()
+        {
+            using (var run = new LauncherRun())
+            {
+                run.Do(LauncherRun.AcceptFirstUse + "open /Protocol?encodedLaunchUri=nokia-accessories-first-connect%3A%2F%2FPeltori");
+                run.Until(o => LauncherRun.LastPage(o).StartsWith("page: Nokia.DeviceHub.Views.MainPage (/Protocol?encodedLaunchUri=nokia-accessories-first-connect"));
+            }
+        }
+
+        [Fact]
         public void RenamedAccessoryKeepsItsNameInTheNextRun()
         {
             using (var run = new LauncherRun())
