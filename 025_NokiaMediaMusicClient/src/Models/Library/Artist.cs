@@ -88,7 +88,7 @@ namespace Nokia.Media.MusicClient.Models.Library
         }
 
         /// <summary>
-        /// Equal if same reference, same Id (through the hash code), or same Name compared
+        /// Equal if same reference, same Id, or same Name compared
         /// ordinally and case-sensitively. Two artists with different Ids but the same name are
         /// therefore equal.
         /// </summary>
@@ -104,7 +104,7 @@ namespace Nokia.Media.MusicClient.Models.Library
                 return true;
             }
 
-            if (this.GetHashCode() == other.GetHashCode())
+            if (this.Id == other.Id)
             {
                 return true;
             }
@@ -123,8 +123,8 @@ namespace Nokia.Media.MusicClient.Models.Library
 
         public override int GetHashCode()
         {
-            // Based on Id alone, so artists that are equal only by name can hash differently.
-            return this.Id.GetHashCode();
+            // Based on Name alone, so artists that are equal only by name hash alike.
+            return this.Name == null ? 0 : this.Name.GetHashCode();
         }
 
         public override string ToString()
