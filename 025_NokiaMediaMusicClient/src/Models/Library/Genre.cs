@@ -88,7 +88,7 @@ namespace Nokia.Media.MusicClient.Models.Library
         }
 
         /// <summary>
-        /// Equal if same reference, same Id (through the hash code), or same Name compared
+        /// Equal if same reference, same Id, or same Name compared
         /// ordinally and case-sensitively.
         /// </summary>
         public bool Equals(IGenre other)
@@ -103,7 +103,7 @@ namespace Nokia.Media.MusicClient.Models.Library
                 return true;
             }
 
-            if (this.GetHashCode() == other.GetHashCode())
+            if (this.Id == other.Id)
             {
                 return true;
             }
@@ -122,8 +122,8 @@ namespace Nokia.Media.MusicClient.Models.Library
 
         public override int GetHashCode()
         {
-            // Based on Id alone, so genres that are equal only by name may hash differently.
-            return this.Id.GetHashCode();
+            // Based on Name alone, so genres that are equal only by name hash alike.
+            return this.Name == null ? 0 : this.Name.GetHashCode();
         }
 
         public override string ToString()
