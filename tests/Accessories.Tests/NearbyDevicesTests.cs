@@ -22,7 +22,7 @@ namespace Accessories.Tests
     /// machine.
     /// </summary>
     [Collection("network devices")]
-    public class DiscoveryFixesTests
+    public class NearbyDevicesTests
     {
         [Fact]
         public void AHelmetInRangeIsListedNearby()

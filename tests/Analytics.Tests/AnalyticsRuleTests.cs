@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Threading;
 using Nokia.Analytics;
 using Xunit;
 
@@ -58,6 +60,23 @@ namespace Analytics.Tests
 
             Assert.NotNull(Backend.ReceivedEvent(screen, "appDeactivated"));
             Assert.NotNull(Backend.ReceivedEvent(screen, "appActivated"));
+        }
+
+        [Fact]
+        public void AnInstanceRequestWithAnEmptyVersionIsAnsweredOnceAsInvalid()
+        {
+            var proxy = new AnalyticsHandleAsyncProxy();
+            var results = new List<AnalyticsHandleAsyncInstanceArgs.Result>();
+            proxy.HandleConstructionNotification += e => { lock (results) { results.Add(e.ConstructionResult); } };
+
+            AnalyticsHandle.BeginGetInstanceAsync(Backend.NewName("empty-version"), "DeviceHubAnalytics", string.Empty, proxy);
+            Thread.Sleep(3000); // time for a registration task, had one been started, to answer too
+
+            lock (results)
+            {
+                Assert.Equal(new[] { AnalyticsHandleAsyncInstanceArgs.Result.ClientArgumentsInvalid }, results);
+            }
+            Assert.Null(proxy.Handle);
         }
     }
 }
