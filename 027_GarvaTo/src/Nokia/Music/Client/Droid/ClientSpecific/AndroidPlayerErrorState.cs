@@ -13,12 +13,12 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
         /// <summary>
         /// Bad rtsp description, or incorrect mp3 format.
         /// </summary>
-        MediaNotValid = 100,
+        MediaNotValid = 200,
 
         /// <summary>
         /// Media server died, likely a badly formed stream.  Expect an OnPlaybackComplete event.
         /// </summary>
-        MediaServerDied = 200,
+        MediaServerDied = 100,
 
         /// <summary>
         /// Stream timed out, or bad stream.
