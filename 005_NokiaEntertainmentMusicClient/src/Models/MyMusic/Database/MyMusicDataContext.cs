@@ -279,9 +279,9 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Database
 
                 if (deleteAndRecreate)
                 {
-                    // The shared pool is reset first so it lets go of the file before the delete
-                    // below.
-                    SQLiteConnectionPool.Shared.Reset();
+                    // This database's connection is closed first so it lets go of the file before
+                    // the delete below; the other database, starting in parallel, keeps its own.
+                    await _asyncConnection.CloseAsync();
                     await DeleteDatabaseFile();
                     // This reuses the existing connection object, because CreateDatabaseConnection
                     // only builds one when the field is null.

@@ -56,9 +56,9 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
 
                 if (success)
                 {
-                    // Resetting the shared pool closes its open connections first, so the file is
-                    // not held open when the next step deletes it.
-                    SQLiteConnectionPool.Shared.Reset();
+                    // This database's connection is closed first, so the file is not held open when
+                    // the next step deletes it; the other database, starting in parallel, keeps its own.
+                    await _asyncConnection.CloseAsync();
 
                     await DeleteDatabaseFile();
 
