@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -114,6 +115,22 @@ namespace Accessories.Tests
                 run.ShowUntil("TextBlock DeviceName: \"Stereo Headset\"");
                 Assert.Equal("registry " + Headset + " DEVICE_NICKNAME=Stereo Headset",
                     run.Received.Last(line => line.StartsWith("registry " + Headset + " DEVICE_NICKNAME=")));
+            }
+        }
+
+        [Fact]
+        public void AHelmetInRangeIsListedNearby()
+        {
+            using (var run = new LauncherRun())
+            {
+                // Class of device 0x000710: major class wearable (7), minor class helmet (4).
+                string file = Path.Combine(Path.GetDirectoryName(run.Environment["DEVICEHUB_ACCESSORIES_LOG"]), "helmet.json");
+                File.WriteAllText(file, "[{ \"Address\": \"00:1A:7D:DA:71:40\", \"Name\": \"Bike Helmet\", \"ClassOfDevice\": 1808,"
+                    + " \"LowEnergy\": false, \"Paired\": false, \"Connected\": false, \"InRange\": true, \"PinCode\": \"0000\","
+                    + " \"Registry\": {}, \"Gatt\": {} }]");
+                run.Environment["DEVICEHUB_ACCESSORIES"] = file;
+                run.Do(LauncherRun.AcceptFirstUse + "pick MainPagePivot 0");
+                run.Until(o => LauncherRun.Nearby(o).Contains("Bike Helmet"));
             }
         }
     }

@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using Nokia.DeviceHub.Discovery;
 using Nokia.DeviceHub.Discovery.UPnP.Implementation;
 using Nokia.DeviceHub.Discovery.Ws.Implementation;
@@ -71,6 +75,46 @@ namespace Accessories.Tests
                 run.Until(o => LauncherRun.Nearby(o).Contains("Living Room Media Server"), seconds: 45);
                 Assert.Contains(server.Received, line => line.StartsWith("upnp M-SEARCH"));
             }
+        }
+
+        [Fact]
+        public void AfterADeviceWhoseMetadataCannotBeReadTheNextDeviceIsQueried()
+        {
+            var discoverer = new WsDiscoveryFactory().BuildDiscoverer(Guid.NewGuid());
+            // A device answers the probe, then is gone: nothing listens at its address when its metadata is asked for.
+            using (var gone = new UdpClient(new IPEndPoint(IPAddress.Loopback, int.Parse(WsPort))))
+            {
+                Task.Run(async () =>
+                {
+                    var probe = await gone.ReceiveAsync();
+                    byte[] match = Encoding.UTF8.GetBytes(ProbeMatch(LauncherRun.FreeTcpPort()));
+                    await gone.SendAsync(match, match.Length, probe.RemoteEndPoint);
+                });
+                Discover(discoverer);
+            }
+            // Stopped between the runs, as the app stops a discoverer, so the first run's socket is closed and done with.
+            discoverer.Stop();
+            Thread.Sleep(500);
+
+            using (var server = new NetworkDeviceServer(NetworkDeviceServer.Load(null)))
+            {
+                server.Start();
+                Assert.Contains(Discover(discoverer), d => d.FriendlyName == "OFFICE-PC");
+            }
+        }
+
+        private static string ProbeMatch(int httpPort)
+        {
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>"
+                + "<soap:Envelope xmlns:soap=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:wsa=\"http://schemas.xmlsoap.org/ws/2004/08/addressing\" xmlns:wsd=\"http://schemas.xmlsoap.org/ws/2005/04/discovery\">"
+                + "<soap:Header><wsa:Action>http://schemas.xmlsoap.org/ws/2005/04/discovery/ProbeMatches</wsa:Action>"
+                + "<wsa:MessageID>urn:uuid:" + Guid.NewGuid() + "</wsa:MessageID></soap:Header>"
+                + "<soap:Body><wsd:ProbeMatches><wsd:ProbeMatch>"
+                + "<wsa:EndpointReference><wsa:Address>urn:uuid:" + Guid.NewGuid() + "</wsa:Address></wsa:EndpointReference>"
+                + "<wsd:Types>wsdp:Device pub:Computer</wsd:Types>"
+                + "<wsd:XAddrs>http://127.0.0.1:" + httpPort + "/ws/0</wsd:XAddrs>"
+                + "<wsd:MetadataVersion>1</wsd:MetadataVersion>"
+                + "</wsd:ProbeMatch></wsd:ProbeMatches></soap:Body></soap:Envelope>";
         }
 
         private static List<IDevice> Discover(IDiscoverer discoverer)
