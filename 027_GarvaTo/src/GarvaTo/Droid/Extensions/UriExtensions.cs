@@ -26,8 +26,8 @@ namespace GarvaTo.Droid.Extensions
         /// </summary>
         public static IList<string> SafePathSegments(this Android.Net.Uri uri)
         {
-            // Java.Lang.String.IsEmpty is broken, so just split the string form of the uri
-            return uri.ToString().Split('/');
+            // Java.Lang.String.IsEmpty is broken, so just split the path of the uri
+            return (uri.Path ?? string.Empty).Split('/');
         }
     }
 }
