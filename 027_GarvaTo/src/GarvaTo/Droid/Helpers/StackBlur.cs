@@ -98,7 +98,7 @@ namespace GarvaTo.Droid.Helpers
                 int yp1 = -radius * w;
                 for (int i = -radius; i <= radius; i++)
                 {
-                    yi = Math.Max(0, yp1) + x;
+                    yi = Math.Min(hm * w, Math.Max(0, yp1)) + x;
                     rSum += r[yi];
                     gSum += g[yi];
                     bSum += b[yi];
