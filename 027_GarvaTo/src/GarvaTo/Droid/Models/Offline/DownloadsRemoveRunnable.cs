@@ -64,7 +64,7 @@ namespace GarvaTo.Droid.Models.Offline
                 foreach (var item in download.Where(item => !_downloads.ContainsKey(item.Id)))
                 {
                     _downloads.Add(item.Id, item);
-                    _generations.Add(item.Id, 0);
+                    _generations[item.Id] = 0;
                 }
             }
 
@@ -109,7 +109,10 @@ namespace GarvaTo.Droid.Models.Offline
             }
 
             // Reschedules itself as a one-shot task, which makes the run repeat every interval.
-            Start();
+            lock (_runningLock)
+            {
+                _futureTask = _periodicExecutor.Schedule(this, _timeInterval, TimeUnit.Milliseconds);
+            }
         }
 
         private void Start()
@@ -119,8 +122,8 @@ namespace GarvaTo.Droid.Models.Offline
                 if (!_isRunning)
                 {
                     _isRunning = true;
+                    _futureTask = _periodicExecutor.Schedule(this, _timeInterval, TimeUnit.Milliseconds);
                 }
-                _futureTask = _periodicExecutor.Schedule(this, _timeInterval, TimeUnit.Milliseconds);
             }
         }
 
