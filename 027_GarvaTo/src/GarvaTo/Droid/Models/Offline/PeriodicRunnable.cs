@@ -209,7 +209,13 @@ namespace GarvaTo.Droid.Models.Offline
                         foreach (var listener in listeners)
                         {
                             // Each listener is told only of the items its own predicate selects.
-                            var downloadItems = downloads.Where(listener.GetDownloadsPredicate(download)).ToList();
+                            var listenerPredicate = listener.GetDownloadsPredicate(download);
+                            if (listenerPredicate == null)
+                            {
+                                continue;
+                            }
+
+                            var downloadItems = downloads.Where(listenerPredicate).ToList();
                             listener.UpdateProgressAndStatus(downloadItems, true, true);
                         }
                     }
