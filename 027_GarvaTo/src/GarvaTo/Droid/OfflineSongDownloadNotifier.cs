@@ -66,7 +66,14 @@ namespace GarvaTo.Droid
             {
               // Picasso's Get() loads synchronously and throws on the main thread, so updates must
               // come from a background thread. It blocks while holding the lock.
-              builder.SetLargeIcon(cacheEngine.LoadEx(item.ArtworkUri.ToString()).Resize(width, height).Get());
+              try
+              {
+                builder.SetLargeIcon(cacheEngine.LoadEx(item.ArtworkUri.ToString()).Resize(width, height).Get());
+              }
+              catch (Exception)
+              {
+                builder.SetLargeIcon(cacheEngine.Load(Resource.Drawable.no_image).Resize(width, height).Get());
+              }
             }
             else
             {
