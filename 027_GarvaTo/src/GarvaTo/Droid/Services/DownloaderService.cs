@@ -107,6 +107,8 @@ namespace GarvaTo.Droid.Services
                 _downloadManager.Remove(_downloadIds.ToArray());
             }
             UnregisterReceiver(_networkBroadcastReceiver);
+            _periodicRunnable.CancelAll();
+            _threadPoolExecutor.ShutdownNow();
             base.OnDestroy();
         }
 
