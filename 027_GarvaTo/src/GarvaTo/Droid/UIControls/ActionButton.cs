@@ -21,6 +21,7 @@ namespace GarvaTo.Droid.UIControls
         private ProgressBar _progress;
         private ProgressBar _pendingProgress;
         private bool _isPending;
+        private ViewStates _imageVisibleBeforePending;
         private int _imageResId;
         private int _offlineButtonResourceId;
         private bool _disablePressedState;
@@ -161,8 +162,12 @@ namespace GarvaTo.Droid.UIControls
                 // spinner exist.
                 if (_image != null && _pendingProgress != null)
                 {
+                    if (!_isPending)
+                    {
+                        _imageVisibleBeforePending = _image.Visibility;
+                    }
                     _isPending = value;
-                    _image.Visibility = _isPending ? ViewStates.Gone : ImageVisible;
+                    _image.Visibility = _isPending ? ViewStates.Gone : _imageVisibleBeforePending;
                     // The pending spinner is shown and indeterminate only while pending.
                     _pendingProgress.Visibility = _isPending ? ViewStates.Visible : ViewStates.Gone;
                     _pendingProgress.Indeterminate = _isPending;
