@@ -60,7 +60,7 @@ namespace GarvaTo.Droid.UIControls
         protected override void LoadImage(string imageUri)
         {
             // While a load or fade is in progress, later requests are dropped; the flag is cleared
-            // only when the new bitmap starts fading in.
+            // when the new bitmap starts fading in or when the load fails.
             if (_animating)
             {
                 return;
@@ -131,6 +131,7 @@ namespace GarvaTo.Droid.UIControls
 
         public void OnBitmapFailed(Drawable p0)
         {
+            _animating = false;
         }
 
         public void OnPrepareLoad(Drawable p0)
