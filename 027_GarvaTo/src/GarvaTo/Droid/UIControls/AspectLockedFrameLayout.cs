@@ -74,10 +74,10 @@ namespace GarvaTo.Droid.UIControls
             width -= horizontalPadding;
             height -= verticalPadding;
 
-            // Height takes priority. When it is positive, width is derived from it. For example,
-            // height 900 at 16:9 gives width 1600. Only a zero height falls back to deriving
-            // height from width.
-            if (height > 0)
+            // Height takes priority. When it is positive and the derived width fits the available
+            // width, width is derived from it. For example, height 900 at 16:9 gives width 1600.
+            // Otherwise height is derived from width.
+            if (height > 0 && (width <= 0 || height * aspectRatio <= width))
             {
                 width = (int)(height * aspectRatio);
             }
