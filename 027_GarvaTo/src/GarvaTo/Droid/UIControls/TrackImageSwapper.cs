@@ -560,11 +560,11 @@ namespace GarvaTo.Droid.UIControls
             // ends.
             if (e.Action == MotionEventActions.Up)
             {
-                if (v == _primaryView)
+                if (v == _primaryView && _secondaryViewXOffset == 0)
                 {
                     OnPrimaryViewTouch(e);
                 }
-                else if (v == _secondaryView)
+                else if (v == _secondaryView || v == _primaryView)
                 {
                     OnSecondaryViewTouch(e);
                 }
