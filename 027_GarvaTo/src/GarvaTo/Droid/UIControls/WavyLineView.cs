@@ -128,7 +128,7 @@ namespace GarvaTo.Droid.UIControls
         {
             var p = new Path();
             var amplitude = Height / 2;
-            var b = ((float) Bottom);
+            var b = ((float) Height);
 
             // One full sine period spans _waveWidth pixels. A _waveWidth of 0, from a zero
             // measured width or wave_length, makes this infinite.
@@ -136,7 +136,7 @@ namespace GarvaTo.Droid.UIControls
             var IP = amplitude;
 
             float Y1 = b - IP;
-            p.MoveTo(Left, Y1);
+            p.MoveTo(0, Y1);
             // Points are placed every DrawStepSize pixels, and the loop runs one step past the
             // width so the last segment reaches the right edge.
             for (float X = 0; X <= Width + DrawStepSize; X += DrawStepSize)
@@ -149,8 +149,8 @@ namespace GarvaTo.Droid.UIControls
             // Unfilled styles need the outline to closed and have the fill space cut out
             if (_initialWaveThickness == 0)
             {
-                p.LineTo(Width + DrawStepSize, Bottom);
-                p.LineTo(0, Bottom);
+                p.LineTo(Width + DrawStepSize, Height);
+                p.LineTo(0, Height);
                 p.LineTo(0, b - IP);
                 p.SetFillType(Path.FillType.EvenOdd);
             }
@@ -266,13 +266,14 @@ namespace GarvaTo.Droid.UIControls
         {
             base.OnLayout(changed, left, top, right, bottom);
 
-            // Runs on every layout pass and builds a new motion animator each time. The new
-            // animator replaces the reference held in _motionAnimation.
+            // Runs on every layout pass and builds a new motion animator each time; StartMoving
+            // cancels the one it replaces.
             StartMoving();
         }
 
         private void StartMoving()
         {
+            _motionAnimation?.Cancel();
             _motionAnimation = ObjectAnimator.OfFloat(this, "translationX", 0, -_waveWidth);
             _motionAnimation.SetDuration(_speed);
             _motionAnimation.RepeatMode = ValueAnimatorRepeatMode.Restart;
