@@ -76,6 +76,7 @@ namespace GarvaTo.Droid.ViewModels.Dialogs
                 // A fresh result for each dialog, so a checkbox state never carries over from the
                 // previous one.
                 MessageBoxResult = new MessageBoxResult();
+                _isOptionChecked = false;
 
                 // Upsell dialogs with two or more parts show the first two in separate fields; any
                 // later parts are ignored.
