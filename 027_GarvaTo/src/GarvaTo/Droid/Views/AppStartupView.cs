@@ -148,7 +148,7 @@ namespace GarvaTo.Droid.Views
                 return true;
             }
 
-            if (CustomWebView.Visibility == ViewStates.Visible)
+            if (keyCode == Keycode.Back && CustomWebView != null && CustomWebView.Visibility == ViewStates.Visible)
             {
                 CustomWebView.Visibility = ViewStates.Invisible;
                 return true;
