@@ -29,6 +29,10 @@ namespace GarvaTo.Droid.Views.Fragments.Dialog
             }
         }
 
+        public MessageBoxDialogFragment()
+        {
+        }
+
         public MessageBoxDialogFragment(Context context)
         {
             _context = context;
@@ -45,7 +49,7 @@ namespace GarvaTo.Droid.Views.Fragments.Dialog
             var dialogView = this.BindingInflate(Resource.Layout.MessageBoxView, null);
 
             // you can use your own style here
-            var builder = new AlertDialog.Builder(_context);
+            var builder = new AlertDialog.Builder(_context ?? Activity);
 
             // Set title and view
             builder.SetTitle(DialogViewModel.MessageBoxInfo.MessageTitle);
