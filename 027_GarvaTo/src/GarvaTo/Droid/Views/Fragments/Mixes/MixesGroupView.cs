@@ -163,7 +163,7 @@ namespace GarvaTo.Droid.Views.Fragments.Mixes
         {
             // Also rebuilds on any property change while no adapter is set, so data loaded before
             // subscription is still shown.
-            if ("MixGroups".Equals(e.PropertyName) || _recyclerView.GetAdapter() == null)
+            if (MixesViewModel.MixGroups != null && ("MixGroups".Equals(e.PropertyName) || _recyclerView.GetAdapter() == null))
             {
                 var items = GetItems();
 
