@@ -20,6 +20,12 @@ namespace GarvaTo.Droid.Views
 
         public HomescreenView() : base(Resource.Layout.HomescreenView) { }
 
+        public override void OnDestroyView()
+        {
+            base.OnDestroyView();
+            _recyclerView = null;
+        }
+
         public override void OnResume()
         {
             base.OnResume();
@@ -58,7 +64,7 @@ namespace GarvaTo.Droid.Views
         public MvxCustomRecyclerView ItemsRecyclerView
         {
             // Needs the fragment's View, so this must not be read before the layout is inflated;
-            // the lookup is cached after the first call.
+            // the lookup is cached until the fragment's view is destroyed.
             get { return _recyclerView ?? (_recyclerView = View.FindViewById<MvxCustomRecyclerView>(Resource.Id.rvDataList)); }
         }
     }
