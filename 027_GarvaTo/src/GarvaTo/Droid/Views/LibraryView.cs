@@ -39,6 +39,13 @@ namespace GarvaTo.Droid.Views
             }
         }
 
+        public override void OnDestroyView()
+        {
+            base.OnDestroyView();
+            _libraryItemsRecyclerView = null;
+            _emptyLibraryView = null;
+        }
+
         public MvxCustomRecyclerView LibraryItemsRecyclerView
         {
             // The lookup goes through the fragment's View, so it works only after the view is
