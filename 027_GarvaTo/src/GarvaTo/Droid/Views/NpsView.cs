@@ -36,8 +36,8 @@ namespace GarvaTo.Droid.Views
 
         public SwitchCompat NpsSwitch
         {
-            // Looked up once and cached, so the binding keeps pointing at the first view found
-            // even if the content view is set again in OnResume.
+            // Looked up once per content view; OnResume clears it before setting the content view
+            // again.
             get { return _npsSwitch ?? (_npsSwitch = FindViewById<SwitchCompat>(Resource.Id.NPSEmailSwitch)); }
         }
 
@@ -105,6 +105,9 @@ namespace GarvaTo.Droid.Views
             // survives a pause and resume once sending has been enabled.
             if (!NpsViewModel.SubmitEnabled)
             {
+                // The new layout's switch and send button are looked up again for its bindings.
+                _npsSwitch = null;
+                _sendButton = null;
                 SetContentView(Resource.Layout.NpsView_Content);
 
                 _seekBar = FindViewById<SeekBar>(Resource.Id.NPSSeekBar);
