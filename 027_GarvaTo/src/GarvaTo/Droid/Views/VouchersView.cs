@@ -144,9 +144,9 @@ namespace GarvaTo.Droid.Views
             set.Bind(VoucherLayout).For(vm => vm.Visibility).To(vm => vm.IsSignedIn).WithConversion(new BooleanToVisibilityConverter(), null);
             set.Bind(VoucherCode).To(vm => vm.VoucherCode);
             set.Bind(GetVoucherButton).For("Click").To(vm => vm.RedeemVoucherCommand);
-            // While a redemption is in progress the button is shown at 0.25 opacity instead of
+            // While a redemption is in progress the button is shown at half opacity instead of
             // being hidden.
-            set.Bind(GetVoucherButton).For(x => x.Visibility).To(vm => vm.VoucherRedeemInProgress).WithConversion(new BooleanToOpacityConverter(), 0.25);
+            set.Bind(GetVoucherButton).For(x => x.Alpha).To(vm => vm.VoucherRedeemInProgress).WithConversion(new BooleanToHalfOpacityConverter(), null);
             set.Bind(ProgressRedeem).For(x => x.Visibility).To(vm => vm.VoucherRedeemInProgress).WithConversion(new BooleanToVisibilityConverter(), null);
 
             // Exactly one of the sign-in and voucher panels is visible, both driven by IsSignedIn.
