@@ -6,10 +6,10 @@ using Nokia.Music.Client.Droid.Models.Offline;
 namespace Nokia.Music.Client.Droid.ClientSpecific
 {
     /// <summary>
-    /// Not exported, so only the system broadcast reaches it through the intent filter.
+    /// Exported, so the platform download service's broadcast reaches it through the intent filter.
     /// </summary>
     [BroadcastReceiver(Enabled = true, Name = "com.nokia.garvato.client.DOWNLOAD_COMPLETE",
-        Exported = false)]
+        Exported = true)]
     [IntentFilter(new[] { "android.intent.action.DOWNLOAD_COMPLETE" })]
     internal class DownloadBroadcastReceiver : BroadcastReceiver
     {
