@@ -42,7 +42,7 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
             // only views.
             foreach (Fragment currentFragment in _fragmentManager.Fragments)
             {
-                if (currentFragment.View == page)
+                if (currentFragment != null && currentFragment.View == page)
                     return currentFragment as IParallaxView;
             }
 
