@@ -45,7 +45,7 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
                 page.ScaleY = scaleFactor;
 
                 // Fade the page relative to its size.
-                page.Alpha = (.5f + (scaleFactor - .85f) / ((1 - .85f) * (1 - .5f)));
+                page.Alpha = (.5f + (scaleFactor - .85f) / (1 - .85f) * (1 - .5f));
 
             }
             else
