@@ -80,21 +80,25 @@ namespace Nokia.Music.Client.Droid.Models.Offline
 
                 // Done after the first loop, which leaves _downloads unchanged while it is being
                 // enumerated.
-                foreach (var item in _generations.Where(item => item.Value == MaximumGeneration))
+                foreach (var item in _generations.Where(item => item.Value == MaximumGeneration).ToList())
                 {
                     _downloads.Remove(item.Key);
+                    _generations.Remove(item.Key);
                 }
             }
 
-            if (_downloads.Count == 0)
+            lock (_runningLock)
             {
-                Stop();
+                if (_downloads.Count == 0)
+                {
+                    Stop();
+                }
+                else
+                {
+                    // Schedule is one-shot, so each run that leaves work must queue the next.
+                    _futureTask = _periodicExecutor.Schedule(this, _timeInterval, TimeUnit.Milliseconds);
+                }
             }
-            else
-            {
-                // Schedule is one-shot, so each run that leaves work must queue the next.
-                Start();
-            }            
         }
 
         private void Start()
@@ -104,11 +108,10 @@ namespace Nokia.Music.Client.Droid.Models.Offline
                 if (!_isRunning)
                 {
                     _isRunning = true;
-                }
 
-                // Every call schedules another one-shot run, and only the latest future is kept
-                // for Stop to cancel.
-                _futureTask = _periodicExecutor.Schedule(this, _timeInterval, TimeUnit.Milliseconds);
+                    // Only the first call schedules a run; later runs are queued by Run itself.
+                    _futureTask = _periodicExecutor.Schedule(this, _timeInterval, TimeUnit.Milliseconds);
+                }
             }
         }
 
