@@ -34,10 +34,35 @@ namespace Nokia.Music.Client.Droid
             this._titleText = title;
             this._clickListener = clickListener;
             this._showNextButton = showNextButton;
+
+            var args = new Bundle();
+            args.PutInt("backgroundImgId", backgroundImgId);
+            args.PutInt("iconImgId", iconImgId);
+            args.PutInt("title", title);
+            args.PutInt("message", message);
+            args.PutBoolean("showNextButton", showNextButton);
+            this.Arguments = args;
+        }
+
+        /// <summary>
+        /// Used by the framework when it recreates the fragment; values come from Arguments.
+        /// </summary>
+        public PlayMeFragment()
+        {
         }
 
         public override View OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup container, Android.OS.Bundle savedInstanceState)
         {
+            var args = this.Arguments;
+            if (args != null)
+            {
+                this._backgroundImgResId = args.GetInt("backgroundImgId");
+                this._iconImg = args.GetInt("iconImgId");
+                this._titleText = args.GetInt("title");
+                this._messageText = args.GetInt("message");
+                this._showNextButton = args.GetBoolean("showNextButton");
+            }
+
             var view = inflater.Inflate(Resource.Layout.playme_item, container, false);
 
             this._backgroundImg = view.FindViewById<ImageView>(Resource.Id.imgPlayMeBg);
