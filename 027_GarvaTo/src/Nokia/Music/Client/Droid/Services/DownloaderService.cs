@@ -186,12 +186,12 @@ namespace Nokia.Music.Client.Droid.Services
         }
 
         /// <summary>
-        /// Does nothing unless canMoveFile is true, so progress events from OnCalculateProgress
-        /// never reach the status query.
+        /// Posts progress to listeners; the status query runs only when canMoveFile is true, so
+        /// progress events from OnCalculateProgress never reach the status query.
         /// </summary>
         private void CalculateProgressAndStatus(IDownload download, bool canMoveFile = false)
         {
-            if (canMoveFile && download != null)
+            if (download != null)
             {
                 IDownload downloadItem = download;
                 Action runnable = () =>
@@ -242,7 +242,10 @@ namespace Nokia.Music.Client.Droid.Services
 
                 // The status query runs on the pool, while progress posting below happens right
                 // away, before the query has finished.
-                this._threadPoolExecutor.Execute(new WrapperRunnable(runnable));
+                if (canMoveFile)
+                {
+                    this._threadPoolExecutor.Execute(new WrapperRunnable(runnable));
+                }
 
                 foreach (IDownloadingListener observer in this.Downloader.Listeners)
                 {
@@ -269,8 +272,8 @@ namespace Nokia.Music.Client.Droid.Services
         private void OnCalculateProgress(object sender, DownloadEventArgs e)
         {
             long id = e.Id;
-            // First() throws if the download was removed after its observer fired.
-            IDownload item = this.Downloader.GetDownloads(download => download.Id == id).First();
+            // The download may have been removed after its observer fired, giving null here.
+            IDownload item = this.Downloader.GetDownloads(download => download.Id == id).FirstOrDefault();
 
             this.CalculateProgressAndStatus(item);
         }
