@@ -94,7 +94,7 @@ namespace Nokia.Music.Client.Droid.Views
                 }
 
                 //Send the location of the child that had it's context click requested
-                Activity.OpenContextMenu(MixesListView.GetChildAt(index));
+                Activity.OpenContextMenu(MixesListView.GetChildAt(index - MixesListView.FirstVisiblePosition));
 
                 //unregister for the next context menu click because we need to receive individual responses
                 UnregisterForContextMenu(MixesListView);
