@@ -122,7 +122,7 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.MainContainer
                     case DownloadStatus.InProgress:
                     case DownloadStatus.OnExternalDevice:
                     case DownloadStatus.Queued:
-                        Activity.OpenContextMenu(MixesListView.GetChildAt(index));
+                        Activity.OpenContextMenu(MixesListView.GetChildAt(index - MixesListView.FirstVisiblePosition));
                         break;
                     case DownloadStatus.Expired:
                         OfflineRadioViewModel.ExpiredMixCommand.Execute(mix);
