@@ -117,7 +117,10 @@ namespace Nokia.Music.Client.Droid.Views
             base.OnResume();
 
             // Logs a page view for the current tab on every resume, not only on first display.
-            Mvx.Resolve<INavigationAnalyticsCollector>().RegisterPage(this.CurrentTab.NavigationPage);
+            if (this.CurrentTab != null)
+            {
+                Mvx.Resolve<INavigationAnalyticsCollector>().RegisterPage(this.CurrentTab.NavigationPage);
+            }
         }
 
         protected override void OnPause()
