@@ -555,7 +555,10 @@ namespace GarvaTo.Droid.BackgroundAudio
                 // Volume returns to 1 even without a duck before it. Playback resumes only when a
                 // transient loss set the flag.
                 case AudioFocus.Gain:
-                    AcquireLocks();
+                    if (_commonPlayerProcess.MediaPlayer.State == PlayerState.Playing)
+                    {
+                        AcquireLocks();
+                    }
 
                     // Return the volume to normal and resume if paused
                     _commonPlayerProcess.MediaPlayer.Volume = 1f;
