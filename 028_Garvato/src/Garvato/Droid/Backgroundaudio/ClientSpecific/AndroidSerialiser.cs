@@ -139,17 +139,9 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
 				{
 					lock (SerializeLock)
 					{
-                        var json = string.Empty;
-                        try
-                        {
-                            // Any read failure, including a missing file, substitutes the fixed
-                            // JSON below. A missing file therefore gives an object, not null.
-                            json = File.ReadAllText(fullPath);
-                        }
-                        catch
-                        {
-                            json = @"{""SigninExperiance"":""signin"",""Variants"":{""ftu"":""FTUGroup2""},""Territory"":""gb""}";
-                        }
+                        // Any read failure, including a missing file, passes to the handlers
+                        // below. A missing file therefore gives null.
+                        var json = File.ReadAllText(fullPath);
 						return JsonConvert.DeserializeObject<T>(json, _minimalSettings);
 					}
 				}
