@@ -32,6 +32,7 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
         private IThumbs _preferencesModel;
         private RemoteViews _remoteView;
         private string _lastArtwork;
+        private Bitmap _lastBitmap;
         private IOnDemandConfiguration _onDemandConfiguration;
         private ISkipLimitModel _skipLimitModel;
         private int _iconSize;
@@ -181,6 +182,10 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
                 {
                     _remoteView.SetImageViewResource(Resource.Id.notificationArtwork, Resource.Drawable.icon_notification_advertising_big);
                 }
+                else if (_lastBitmap != null && MediaPlayer.CurrentTrack.Artwork.ToString() == _lastArtwork)
+                {
+                    _remoteView.SetImageViewBitmap(Resource.Id.notificationArtwork, _lastBitmap);
+                }
 
                 if (ids == null)
                 {
@@ -204,6 +209,7 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
                     _widgetManager.PartiallyUpdateAppWidget(ids, _remoteView);
 
                     _lastArtwork = MediaPlayer.CurrentTrack.Artwork.ToString();
+                    _lastBitmap = null;
                     // Completes on another thread. The lock has been released by then, so
                     // UpdateArtwork may act on a RemoteViews built by a later Update.
                     _loader.LoadBitmap(MediaPlayer.CurrentTrack.Artwork, _iconSize, _iconSize).ContinueWith(tsk => UpdateArtwork(tsk, ids));
@@ -220,6 +226,7 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
             var artwork = task.Result;
             if (artwork != null && _remoteView != null)
             {
+                _lastBitmap = artwork;
                 _remoteView.SetImageViewBitmap(Resource.Id.notificationArtwork, artwork);
                 _widgetManager.PartiallyUpdateAppWidget(ids, _remoteView);
             }
