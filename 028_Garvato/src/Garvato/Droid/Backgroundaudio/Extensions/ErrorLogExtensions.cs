@@ -18,7 +18,7 @@ namespace GarvaTo.Droid.BackgroundAudio.Extensions
 		/// </summary>
 		public static void RegisterForExceptions(this IErrorLogStore errorLog)
 		{
-			_nativeExceptionHandler = new NativeUnhandledExceptionHandler(errorLog);
+			_nativeExceptionHandler = new NativeUnhandledExceptionHandler(errorLog) { Enabled = true };
 
 			AndroidEnvironment.UnhandledExceptionRaiser += (sender, args) =>
 			{
