@@ -8,9 +8,9 @@ namespace GarvaTo.Droid.BackgroundAudio {
 
 		MediaMalformed = -1007,
 
-		MediaNotValid = 100,
+		MediaNotValid = 200,
 
-		MediaServerDied = 200,
+		MediaServerDied = 100,
 
 		MediaTimedOut = -110,
 
