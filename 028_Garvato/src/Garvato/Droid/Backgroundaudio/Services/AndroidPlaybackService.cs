@@ -336,6 +336,7 @@ namespace GarvaTo.Droid.BackgroundAudio.Services
         public override void OnTaskRemoved(Intent rootIntent)
         {
             this.ReleaseMedia();
+            StopSelf();
             base.OnTaskRemoved(rootIntent);
         }
 
@@ -647,7 +648,8 @@ namespace GarvaTo.Droid.BackgroundAudio.Services
             switch (focusChange)
             {
                 case AudioFocus.Gain:
-                    AcquireLocks();
+                    if (_commonPlayerProcess.MediaPlayer.State == PlayerState.Playing)
+                        AcquireLocks();
                     _commonPlayerProcess.MediaPlayer.Volume = 1.0f;
                     if (_commonPlayerProcess.MediaPlayer.State != PlayerState.Playing && PlayOnAudioGain)
                     {
@@ -746,10 +748,7 @@ namespace GarvaTo.Droid.BackgroundAudio.Services
 
                     if (playable != null)
                     {
-                        if (_commonPlayerProcess.MediaPlayer.State != PlayerState.Playing)
-                        {
-                            Play();
-                        }
+                        Launch(parameter, string.Empty);
                     }
                     break;
                 case "pause":
