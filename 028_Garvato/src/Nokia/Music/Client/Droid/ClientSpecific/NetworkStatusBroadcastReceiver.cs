@@ -9,6 +9,8 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
     {
         private static Android.Content.Context _context;
 
+        private bool _registered;
+
         public Action<NetworkInfo> NetworkStatusChanged
         {
             get;
@@ -20,6 +22,7 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
             _context = context;
             var receiver = new NetworkStatusBroadcastReceiver();
             _context.RegisterReceiver(receiver, new IntentFilter(ConnectivityManager.ConnectivityAction));
+            receiver._registered = true;
             return receiver;
         }
 
@@ -36,7 +39,11 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
 
         protected override void Dispose(bool disposing)
         {
-            _context.UnregisterReceiver(this);
+            if (_registered && _context != null)
+            {
+                _context.UnregisterReceiver(this);
+                _registered = false;
+            }
             base.Dispose(disposing);
         }
     }
