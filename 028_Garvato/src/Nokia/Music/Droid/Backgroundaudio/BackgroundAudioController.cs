@@ -449,6 +449,8 @@ namespace Nokia.Music.Droid.Backgroundaudio
         private void OnError(ErrorState errorState, String errorCode, bool isFatal = false)
         {
             this.PlayerState = PlayerState.StoppedWithError;
+            this._wifiLock.Release();
+            this._wakeLock.Release();
             this._disposeMediaPlayerRequired = isFatal;
             Logger.Info(this, "OnError, State: {0}, Error code: {1}", this.PlayerState, errorCode);
             this.SafeCallbackExecute(() => this._callbackProxy.NotifyError((int) errorState, errorCode, isFatal));
@@ -562,7 +564,8 @@ namespace Nokia.Music.Droid.Backgroundaudio
             }
             // When next is false the current item is reloaded, for example when Play is called
             // with no prepared player. If no item was ever set, this goes to the error path.
-            var playlistItem = next ? await PlaylistProvider.NextAsync() : PlaylistItem;
+            var playlistProvider = PlaylistProvider;
+            var playlistItem = next ? (playlistProvider != null ? await playlistProvider.NextAsync() : null) : PlaylistItem;
 
             if (playlistItem != null)
             {
@@ -589,7 +592,7 @@ namespace Nokia.Music.Droid.Backgroundaudio
             {
                 // Provider-specific errors take priority. The fallback only tells "no network"
                 // apart from a generic remote error.
-                OnError(PlaylistProvider.ErrorState != ErrorState.NoError ? PlaylistProvider.ErrorState : GetFallbackErrorState(), "BGA1");
+                OnError(playlistProvider != null && playlistProvider.ErrorState != ErrorState.NoError ? playlistProvider.ErrorState : GetFallbackErrorState(), "BGA1");
                 Logger.Error(
                     this,
                     "Failed to fetch next track. Code: BGA1");
@@ -708,10 +711,15 @@ namespace Nokia.Music.Droid.Backgroundaudio
         {
             StopForeground(true);
             DisposeMediaPlayer(this._mediaPlayer);
+            this._mediaPlayer = null;
 
             this._audioManager.AbandonAudioFocus(this);
             this._audioManager.UnregisterRemoteControlClient(this._remoteClient);
-            this.UnregisterReceiver(this._headsetRemoteReceiver);
+            if (this._headsetRemoteReceiver != null)
+            {
+                this.UnregisterReceiver(this._headsetRemoteReceiver);
+                this._headsetRemoteReceiver = null;
+            }
 
             NotificationManager.CancelNotification(PlayerNotification);
             NotificationManager.CancelNotification(SkipLimitNotification);
@@ -1002,6 +1010,9 @@ namespace Nokia.Music.Droid.Backgroundaudio
 
         private void OnAudioFocusGain()
         {
+            if (this.PlayerState != PlayerState.Playing)
+                return;
+
             this._wifiLock.Acquire();
             this._wakeLock.Acquire();
         }
@@ -1189,9 +1200,9 @@ namespace Nokia.Music.Droid.Backgroundaudio
                     Logger.Info(this, "Track duration: {0}", _playerDetails.Duration);
 
                 // The position comes from the media player directly rather than from the player
-                // details, so this reads the live offset at the moment the action fires. It relies
-                // on a media player still being assigned when any handler is subscribed.
-                copy(_playerDetails, TimeSpan.FromMilliseconds(_mediaPlayer.CurrentPosition), playerAction);
+                // details, so this reads the live offset at the moment the action fires. With no
+                // media player assigned the offset is 0.
+                copy(_playerDetails, TimeSpan.FromMilliseconds(_mediaPlayer != null ? _mediaPlayer.CurrentPosition : 0), playerAction);
             }
         }
 
