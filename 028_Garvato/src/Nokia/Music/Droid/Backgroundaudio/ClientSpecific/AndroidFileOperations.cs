@@ -93,7 +93,7 @@ namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
             IEnumerable<string> files = new List<string>();
             if (await DirectoryExistsAsync(path))
             {
-                files = Directory.EnumerateFiles(path);
+                files = Directory.EnumerateFiles(CreateFullFilePathFromFileName(path));
             }
 
             return files;
@@ -127,12 +127,12 @@ namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
                     _encryptor.PartEncryptStream(source, destination);
                 }
 
-                System.IO.File.Delete(path);
+                System.IO.File.Delete(CreateFullFilePathFromFileName(path));
             }
             else
             {
                 // File.Move throws if destinationPath already exists.
-                System.IO.File.Move(path, destinationPath);
+                System.IO.File.Move(CreateFullFilePathFromFileName(path), CreateFullFilePathFromFileName(destinationPath));
             }
         }
     }
