@@ -177,9 +177,9 @@ namespace Nokia.Music.Droid.Backgroundaudio.Notifications
                 intent.SetAction("com.android.music.musicservicecommand");
                 intent.PutExtra("command", "next");
                 // The button intents differ only in their extras. PendingIntents compare without
-                // extras, so the request codes are what keep them apart. A shared millisecond with
-                // flags 0 would hand back an earlier PendingIntent with the wrong command.
-                var pressedNextIntent = PendingIntent.GetBroadcast(this._context, DateTime.Now.Millisecond, intent, 0);
+                // extras, so the request codes are what keep them apart. Each button therefore
+                // uses its own fixed request code.
+                var pressedNextIntent = PendingIntent.GetBroadcast(this._context, 0, intent, 0);
                 notificationView.SetOnClickPendingIntent(Resource.Id.notificationNextButton, pressedNextIntent);
             }
 
@@ -188,7 +188,7 @@ namespace Nokia.Music.Droid.Backgroundaudio.Notifications
             {
                 intent.SetAction("com.android.music.musicservicecommand");
                 intent.PutExtra("command", "togglepause");
-                var pressedPlaypPauseIntent = PendingIntent.GetBroadcast(this._context, DateTime.Now.Millisecond, intent, 0);
+                var pressedPlaypPauseIntent = PendingIntent.GetBroadcast(this._context, 1, intent, 0);
                 notificationView.SetOnClickPendingIntent(Resource.Id.notificationPlayPauseButton, pressedPlaypPauseIntent);
             }
 
@@ -196,7 +196,7 @@ namespace Nokia.Music.Droid.Backgroundaudio.Notifications
             {
                 intent.SetAction("com.android.music.musicservicecommand");
                 intent.PutExtra("command", "stop");
-                PendingIntent pressedStopIntent = PendingIntent.GetBroadcast(this._context, DateTime.Now.Millisecond, intent, 0);
+                PendingIntent pressedStopIntent = PendingIntent.GetBroadcast(this._context, 2, intent, 0);
                 notificationView.SetOnClickPendingIntent(Resource.Id.notificationCloseButton, pressedStopIntent);
             }
 
