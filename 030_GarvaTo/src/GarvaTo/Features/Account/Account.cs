@@ -91,8 +91,8 @@ namespace GarvaTo.Features.Account
             {
                 Logger.Critical(this, "ConfigureTerritory: _previousTerritory={0} -> territory={1}", _previousTerritory, territory);
 
-                // Stores the territory held before this update, not the new value.
-                _previousTerritory = _accountInfo.Territory;
+                // Stores the new territory, so a repeat call with the same value does nothing.
+                _previousTerritory = territory;
                 _accountInfo.UpdateTerritory(territory);
 
                 if (UserTerritoryChanged != null)
