@@ -49,9 +49,10 @@ namespace GarvaTo.Features.Advertising
             await UpdateAdvertAsync(type, trigger, mixId).ConfigureAwait(false);
             // Can return an advert left over from an earlier fetch of the same type, not
             // necessarily the one just fetched.
-            var advert = _adverts.FirstOrDefault(x => x.Type == type);
+            IAdvert advert;
             lock (_lock)
             {
+                advert = _adverts.FirstOrDefault(x => x.Type == type);
                 // IndexOf with a null advert gives -1, so nothing is removed when none of this
                 // type is cached.
                 var index = _adverts.IndexOf(advert);
