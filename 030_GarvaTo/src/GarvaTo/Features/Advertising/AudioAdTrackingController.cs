@@ -140,8 +140,8 @@ namespace GarvaTo.Features.Advertising
         }
 
         /// <summary>
-        /// The handler is async void because the timer needs an Action, so an exception after the
-        /// first await has no caller to reach.
+        /// The handler is async void because the timer needs an Action, so a failed tracking
+        /// request has no caller to reach and is logged here.
         /// </summary>
         private async void ExecuteTrackingEventsAsync()
         {
@@ -171,7 +171,14 @@ namespace GarvaTo.Features.Advertising
             foreach (var matchingEvent in matchingEvents)
             {
                 Logger.Debug(this, "Tracking MatchingEvent {0}, {1}, {2}", matchingEvent.Uri, matchingEvent.TriggerInterval, matchingEvent.Event);
-                await CallTrackingUriAsync(matchingEvent.Uri);
+                try
+                {
+                    await CallTrackingUriAsync(matchingEvent.Uri);
+                }
+                catch (Exception ex)
+                {
+                    Logger.Debug(this, "Tracking MatchingEvent failed {0}, {1}", matchingEvent.Uri, ex.Message);
+                }
             }
         }
 
