@@ -172,7 +172,14 @@ namespace GarvaTo.Features.Advertising
             {
                 Features.Utilities.Logging.Logger.Debug(this, "Tracking MatchingEvent {0}, {1}, {2}", matchingEvent.Uri, matchingEvent.TriggerInterval, matchingEvent.Event);
 
-                await CallTrackingUriAsync(matchingEvent.Uri);
+                try
+                {
+                    await CallTrackingUriAsync(matchingEvent.Uri);
+                }
+                catch (Exception ex)
+                {
+                    Features.Utilities.Logging.Logger.Debug(this, "Tracking call failed {0}, {1}", matchingEvent.Uri, ex.Message);
+                }
             }
         }
 
