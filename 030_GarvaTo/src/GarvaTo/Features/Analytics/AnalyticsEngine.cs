@@ -148,12 +148,19 @@ namespace GarvaTo.Features.Analytics
             _resetEvent.Set();
 
             // Flush so that we batch up the event for the next session
-            if (_eventQueue.Count > 0)
+            UserEvent[] remainingEvents;
+            lock (_eventQueue)
             {
-                Logger.Debug(this, "Sending {0} events", _eventQueue.Count);
+                remainingEvents = _eventQueue.ToArray();
+                _eventQueue.Clear();
+            }
+
+            if (remainingEvents.Length > 0)
+            {
+                Logger.Debug(this, "Sending {0} events", remainingEvents.Length);
 
                 // Push to background as we won't be around to finish if running directly
-                _dispatcher.ToBackground(async () => await _analyticsBatcher.AddAsync(_eventQueue));
+                _dispatcher.ToBackground(async () => await _analyticsBatcher.AddAsync(remainingEvents));
             }
         }
 
