@@ -22,14 +22,15 @@ namespace GarvaTo.Features.Analytics
         private readonly List<UserEvent> _userEvents = new List<UserEvent>();
         private IFileOperations _fileOperations;
         private string _filename;
+        private DateTime _lastFilenameTime;
         private ISerialiser _serialiser;
 
         public BackgroundAnalyticsBatcher(IFileOperations fileOperations, ISerialiser serialiser, int cacheLimit = 1)
         {
             _fileOperations = fileOperations;
             _serialiser = serialiser;
-            // Names come from UTC time to the millisecond, so they sort by creation time; two
-            // files made in the same millisecond share a name.
+            // Names come from UTC time to the millisecond, so they sort by creation time; a
+            // name made in the same millisecond as the previous one is moved on by a millisecond.
             _filename = GetNewBackgroundFilename();
             _cacheLimit = cacheLimit;
         }
@@ -75,7 +76,14 @@ namespace GarvaTo.Features.Analytics
 
         private string GetNewBackgroundFilename()
         {
-            return string.Format("{0}.dat", DateTime.UtcNow.ToString("yyyyMMddHHmmssfff"));
+            var now = DateTime.UtcNow;
+            now = new DateTime(now.Ticks - now.Ticks % TimeSpan.TicksPerMillisecond, DateTimeKind.Utc);
+            if (now <= _lastFilenameTime)
+            {
+                now = _lastFilenameTime.AddMilliseconds(1);
+            }
+            _lastFilenameTime = now;
+            return string.Format("{0}.dat", now.ToString("yyyyMMddHHmmssfff"));
         }
 
         public int CacheLimit
