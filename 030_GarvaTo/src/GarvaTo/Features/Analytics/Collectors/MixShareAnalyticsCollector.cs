@@ -28,9 +28,9 @@ namespace GarvaTo.Features.Analytics.Collectors
 		    {
                 var currentMix = (Features.Playables.RadioPlayable)_player.CurrentPlayable;
                 userEvent.Mix = currentMix.ToMixAnalytics();
-                // Milliseconds is only the 0 to 999 component of the position, not the total
-                // position.
-                userEvent.Offset = (int?)_player.PlayerDetails.PlayPosition.Milliseconds;
+                // TotalMilliseconds is the whole position, not only the 0 to 999 component
+                // of the position.
+                userEvent.Offset = (int?)_player.PlayerDetails.PlayPosition.TotalMilliseconds;
                 userEvent.PlaySessionId = _player.PlayerDetails.PlaySessionId;
                 userEvent.LinkId = linkId;
 		    }
