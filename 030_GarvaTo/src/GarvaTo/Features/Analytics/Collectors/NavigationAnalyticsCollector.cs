@@ -99,11 +99,9 @@ namespace GarvaTo.Features.Analytics.Collectors
         /// <param name="subPage">The <see cref="NavigationSubPage"/> to register.</param>
         public void RegisterSubpageNavigation(NavigationPage page, NavigationSubPage? subPage)
         {
-            // The event is queued before _subPage is set, but it runs later on the background and
-            // reads _subPage then, so the new sub page may already be the source; the reset at the
-            // end of that event then clears it again.
+            // The queued event sets the sub page once it has run, so it becomes the source sub
+            // page of the next event rather than of this one.
             ProcessEvent(page, subPage);
-            _subPage = subPage;
         }
 
         /// <summary>
@@ -277,8 +275,8 @@ namespace GarvaTo.Features.Analytics.Collectors
                         Logger.Debug(this, "CurrentPage = {0}", CurrentPage);
                     }
 
-                    // clear state
-                    _subPage = null;
+                    // clear state; a sub page navigated to becomes the source of the next event
+                    _subPage = subPage;
                     _control = null;
                     _sourceTag = null;
                     _sourceIndex = null;
