@@ -199,9 +199,9 @@ namespace GarvaTo.Features.Analytics.Collectors
                 userEvent.Target = UserEventTarget.Track;
                 userEvent.Product = CreateProductFromplayerDetails(playerDetails);
 
-                // For Play the offset is the larger of the track length and the given time.
-                // Example: a 200s track with time 5s gives 200; for Pause at 5s it gives 5.
-                userEvent.Offset = action == UserEventAction.Play ? Math.Max((int)playerDetails.Duration.TotalSeconds, (int)time.TotalSeconds) : (int)time.TotalSeconds;
+                // For Play the offset is the smaller of the track length and the given time.
+                // Example: a 200s track with time 5s gives 5; for Pause at 5s it gives 5.
+                userEvent.Offset = action == UserEventAction.Play ? Math.Min((int)playerDetails.Duration.TotalSeconds, (int)time.TotalSeconds) : (int)time.TotalSeconds;
 
                 userEvent.AudioQuality = playerDetails.Quality;
             }
