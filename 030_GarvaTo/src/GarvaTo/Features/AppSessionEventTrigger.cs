@@ -66,9 +66,12 @@ namespace GarvaTo.Features
             // the device clock.
             var nextEventTime = fireImmediately ? ServerTime.UtcNow : ServerTime.UtcNow.Add(interval);
 
-            // The list is not locked, so registering an event while TryFireAsync is looping over
-            // it can throw during the enumeration.
-            _appSessionEvents.Add(new AppSessionEvent(appSessionEvent, interval, nextEventTime));
+            // The list is locked, and TryFireAsync loops over a copy, so registering an event
+            // while a pass is running does not disturb the enumeration.
+            lock (_appSessionEvents)
+            {
+                _appSessionEvents.Add(new AppSessionEvent(appSessionEvent, interval, nextEventTime));
+            }
         }
 
         /// <summary>
@@ -93,7 +96,12 @@ namespace GarvaTo.Features
 
                 // The due check reads the clock for each item as the loop runs, so an event that
                 // becomes due partway through is still run in this pass.
-                foreach (var appSessionEvent in _appSessionEvents.Where(ev => ev.NextEventTime <= ServerTime.UtcNow))
+                List<AppSessionEvent> sessionEvents;
+                lock (_appSessionEvents)
+                {
+                    sessionEvents = _appSessionEvents.ToList();
+                }
+                foreach (var appSessionEvent in sessionEvents.Where(ev => ev.NextEventTime <= ServerTime.UtcNow))
                 {
                     var sessionEventResult = await appSessionEvent.SessionEventAsync();
                     // An event that returns false keeps its past NextEventTime, so it is retried
