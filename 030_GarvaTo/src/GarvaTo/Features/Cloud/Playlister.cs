@@ -181,13 +181,10 @@ namespace GarvaTo.Features.Cloud
             {
                 Logger.Info(this, "Removing '{0}' (id:{1}) from collection", song.Name, song.Id);
                 OptimisedObservableCollection<ISong> songs = this._library.Songs;
-                // This removes the song from the library's live collection before the post, so the
-                // list sent leaves it out. If the post fails the song stays removed from that
-                // collection.
-                songs.Remove(song);
-
+                // The list sent leaves the song out; the library's live collection is changed
+                // only after the post succeeds.
                 Response response = await this._musicClient.UpdateMidTierPlaylistAsync(
-                                             songs.Select(s => s.ToPlaylistItem()).ToArray(),
+                                             songs.Where(s => !Equals(s, song)).Select(s => s.ToPlaylistItem()).ToArray(),
                                              this._clientDetails.Platform,
                                              this._deviceDetails.Mcc,
                                              this._deviceDetails.Mnc,
@@ -197,6 +194,7 @@ namespace GarvaTo.Features.Cloud
                 if (response.Succeeded)
                 {
                     Logger.Info(this, "Removed '{0}' (id:{1}) from playlist", song.Name, song.Id);
+                    songs.Remove(song);
                     // Worked out before Library.Remove, from the collection the song has already
                     // left, so true means the song was the last from its album.
                     bool noSongFromAlbumInLibrary = this._library.Songs.Count(s => s.AlbumId == song.AlbumId) == 0;
