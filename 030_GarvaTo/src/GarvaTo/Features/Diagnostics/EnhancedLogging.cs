@@ -80,7 +80,7 @@ namespace GarvaTo.Features.Diagnostics
         {
             try
             {
-                string deviceId = this._deviceDetails.DeviceIdentifier;
+                string deviceId = this._deviceDetails != null ? this._deviceDetails.DeviceIdentifier : null;
 
                 string logSetting = this._variants.Value("errorlog");
 
