@@ -108,6 +108,7 @@ namespace GarvaTo.Features.Diagnostics
             }
 
             _logLevel = logLevel;
+            _configSource = configSource;
 
             // Setting the level to None deletes the file instead of writing "None" into it.
             if (logLevel == LogLevel.None)
