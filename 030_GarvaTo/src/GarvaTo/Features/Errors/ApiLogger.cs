@@ -62,7 +62,7 @@ namespace GarvaTo.Features.Errors
             }
 
             // rule to remove requests that weren't seen by the GarvaTo application 
-            if (garvaTo.Value.Equals("false", StringComparison.OrdinalIgnoreCase))
+            if (string.Equals(garvaTo.Value, "false", StringComparison.OrdinalIgnoreCase))
             {
                 return;
             }
