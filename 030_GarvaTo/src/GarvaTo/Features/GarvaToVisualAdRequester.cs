@@ -57,7 +57,16 @@ namespace GarvaTo.Features
 
                 // The trigger passed in is not forwarded; the service always receives
                 // AdTriggerType.None.
-                IAdvert ad = await _adService.GetAdvertAsync(adType, AdTriggerType.None, mixId).ConfigureAwait(false);
+                IAdvert ad;
+                try
+                {
+                    ad = await _adService.GetAdvertAsync(adType, AdTriggerType.None, mixId).ConfigureAwait(false);
+                }
+                catch
+                {
+                    IsBusy = false;
+                    throw;
+                }
 
                 if (ad != null)
                 {
@@ -72,7 +81,7 @@ namespace GarvaTo.Features
                 }
 
                 // Only reached when the service call returns normally. If GetAdvertAsync throws,
-                // IsBusy stays true and every later call returns null.
+                // IsBusy is cleared before the exception is rethrown.
                 IsBusy = false;
 
                 return ad;
