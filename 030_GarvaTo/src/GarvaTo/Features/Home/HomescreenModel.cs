@@ -127,12 +127,13 @@ namespace GarvaTo.Features.Home
 		{
 			// A refresh that starts during the favourites await cancels this source, and that
 			// makes the cached content back off.
-			_cancellationToken = new CancellationTokenSource();
+			var cancellationSource = new CancellationTokenSource();
+			_cancellationToken = cancellationSource;
 
 			// Ensure liked artists are initialised before presenting list
 			await _favourites.InitialiseAsync();
 
-			if(_cancellationToken != null && _cancellationToken.IsCancellationRequested)
+			if(cancellationSource.IsCancellationRequested)
 			{
 				// Cancellation has requested (likely a subsequent refresh call), so just abort this task,
 				// we don't want the cached home content to override it
@@ -140,7 +141,10 @@ namespace GarvaTo.Features.Home
 			}
 
 			// No cancellation requested, so this is the current task
-			_cancellationToken = null;
+			if(_cancellationToken == cancellationSource)
+			{
+				_cancellationToken = null;
+			}
 
 		    // Don't overwrite the first 'My Mix' item, we don't need to refresh it as taste profile handles all updates
 			await UpdateItemList(cachedResponse);
