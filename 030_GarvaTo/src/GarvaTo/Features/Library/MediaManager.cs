@@ -84,6 +84,8 @@ namespace GarvaTo.Features.Library
             Response<MediaLinksResponse> mediaLinksResponse = await _musicClient.GetMediaLinksAsync(SoundQuality.High, uniqueIds);
             if (!mediaLinksResponse.Succeeded)
             {
+                _downloadedEntities.RemoveAll(i => uniqueIds.Contains(i));
+
                 Logger.Error(this,
                     "Could not generate download links for entities [{0}]: {1} {2}",
                     string.Join(",", ids),
