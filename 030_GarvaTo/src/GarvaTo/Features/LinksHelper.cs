@@ -13,10 +13,11 @@ namespace GarvaTo.Features
         /// </summary>
         public static string FormatSettingsLink(string rawLink, Platform platform)
         {
-            // The UI culture name needs a region part, as in "en-GB"; a neutral name such as "en"
-            // leaves the array with one element, and the index [1] below then throws.
+            // The UI culture name usually carries a region part, as in "en-GB"; a neutral name such as "en"
+            // leaves the array with one element, and the region is then left empty.
             string[] cultureInfoDetails = CultureInfo.CurrentUICulture.Name.Split('-');
-            return string.Format(rawLink, cultureInfoDetails[0], cultureInfoDetails[1], platform.ToString().ToLower());
+            string region = cultureInfoDetails.Length > 1 ? cultureInfoDetails[1] : string.Empty;
+            return string.Format(rawLink, cultureInfoDetails[0], region, platform.ToString().ToLower());
         }
     }
 }
