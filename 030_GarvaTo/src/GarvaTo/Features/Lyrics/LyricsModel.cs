@@ -175,7 +175,12 @@ namespace GarvaTo.Features.Lyrics
         {
             // A seek restarts the timer cycle from the new position instead of waiting for the old
             // interval.
+            var oldId = ActiveLyricIndex;
             ActiveLyricIndex = LyricCollection.LyricIndexFor(playPosition);
+            if (ActiveLyricIndex != -1 && oldId != ActiveLyricIndex && ActiveLyricUpdated != null)
+            {
+                ActiveLyricUpdated();
+            }
             _timer.Dispose();
             MoveToNextSyncedLyric();
         }
