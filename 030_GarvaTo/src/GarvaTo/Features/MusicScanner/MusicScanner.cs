@@ -170,7 +170,7 @@ namespace GarvaTo.Features.MusicScanner
                                                    ScannedData.ToList();
 
             // Send the first
-            await SendUsersCollectionAsync(scannedDataList.FirstOrDefault(), scannedDataList.Any());
+            await SendUsersCollectionAsync(scannedDataList.FirstOrDefault(), scannedDataList.Count <= 1);
         }
 
         public void CancelScan()
@@ -309,7 +309,7 @@ namespace GarvaTo.Features.MusicScanner
             Response response =
                 await _apiClient.UpdateUserCollectionAsync(batch, finalBatch, ClientType);
 
-            int currentBatch = BatchIndex;
+            int currentBatch = BatchIndex + 1;
             // ScannedData is counted on each call, so totalBatches matches the number of stored
             // batches.
             int totalBatches = ScannedData.Count();
@@ -318,10 +318,10 @@ namespace GarvaTo.Features.MusicScanner
             // stored batch.
             if (response.Succeeded)
             {
-                if (BatchIndex < totalBatches)
+                if (currentBatch < totalBatches)
                 {
                     // Check if this batch is the last batch
-                    finalBatch = BatchIndex == totalBatches;
+                    finalBatch = currentBatch == totalBatches - 1;
 
                     // Increment the batch counter
                     BatchIndex++;
@@ -342,7 +342,7 @@ namespace GarvaTo.Features.MusicScanner
                         await SendUsersCollectionAsync(songsToUpload, finalBatch);
                     }
                 }
-                else if (BatchIndex == totalBatches)
+                else if (currentBatch == totalBatches)
                 {
                     // Raise the completed event
                     RaiseMusicScannerUpdated(new MusicScannerUpdatedEventArg(MusicScanProgessState.Completed, currentBatch, totalBatches));
