@@ -7,7 +7,7 @@ using GarvaTo.Features.Utilities.Logging;
 namespace GarvaTo.Features.NPS
 {
     /// <summary>
-    /// Counts new mix playbacks and, on the fourth, marks the feedback prompt as shown.
+    /// Counts new mix playbacks and, on the fourth, shows the feedback prompt.
     /// </summary>
     public class NpsDelightsOnlinePlaybackListener : BaseNpsDelights, IInitialisable
     {
@@ -65,13 +65,13 @@ namespace GarvaTo.Features.NPS
                     _applicationSettings.NPSDelightsOnlinePlayCount++;
                 }
 
-                // Here the prompt is only marked as shown; nothing in this method calls
-                // ShowNpsMessageBox.
+                // Here the prompt is marked as shown and then displayed.
                 if (_applicationSettings.NPSDelightsOnlinePlayCount == OnlinePlaybackThreshold)
                 {
                     _applicationSettings.NPSDelightsHasBeenShownPrompt = true;
                     StopListening();
                     Logger.Debug(this, "Show NPS delight prompt");
+                    ShowNpsMessageBox();
                 }
             }
             else
