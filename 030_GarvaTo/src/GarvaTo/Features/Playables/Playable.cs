@@ -129,7 +129,7 @@ namespace GarvaTo.Features.Playables
 
         public override int GetHashCode()
         {
-            return ToString().GetHashCode();
+            return ToEqualityString().GetHashCode();
         }
 
         public override bool Equals(object obj)
