@@ -273,9 +273,12 @@ namespace GarvaTo.Features.Playback.IosProcess
 
                 Logger.Debug(this, "LaunchAsync  | Building playlist from the provider factory - Playable:  {0}", playable != null); 
                 _currentPlaylistProvider = _playlistProviderFactory.Build(playable);
-                // This runs before the null check on the next line, so a factory returning null
-                // throws here rather than reaching the IPP1 error path.
-                _currentPlaylistProvider.IsRestoring = isRestoring;
+                // Only set when the factory built a provider; a null result reaches the IPP1
+                // error path below.
+                if (_currentPlaylistProvider != null)
+                {
+                    _currentPlaylistProvider.IsRestoring = isRestoring;
+                }
 
                 if (_currentPlaylistProvider != null && await _currentPlaylistProvider.InitialiseAsync())
                 {
@@ -506,6 +509,7 @@ namespace GarvaTo.Features.Playback.IosProcess
         public Task Stop()
         {
             //stop the track
+            _pausedByUser = true;
             _mediaPlayer.Pause();
 
             //Null this out 
@@ -732,7 +736,7 @@ namespace GarvaTo.Features.Playback.IosProcess
             RaisePlayerStateChanged(PlayerState.Error);
 
             //if no internet connectivity
-            if (!_deviceDetails.IsNetworkAvailable && _currentPlaylistProvider.IsStreamingPlaylist)
+            if (!_deviceDetails.IsNetworkAvailable && _currentPlaylistProvider != null && _currentPlaylistProvider.IsStreamingPlaylist)
             {
                 errorState = ErrorState.NotConnected;
             }
