@@ -261,7 +261,7 @@ namespace GarvaTo.Features.Playback
 
             // Only a provider that reports it handled the error gets a retry; otherwise the error
             // goes straight to OnError and the consecutive counter is left as it is.
-            if (this.PlaylistProvider.HandleError(e.Data.ErrorState))
+            if (this.PlaylistProvider != null && this.PlaylistProvider.HandleError(e.Data.ErrorState))
             {
                 // we trust the playlist to handle the error internally.
                 var count = ++this._consecutiveErrorCount;
@@ -520,7 +520,7 @@ namespace GarvaTo.Features.Playback
 
             CurrentPlayerDetails.Artwork = playlistItem.Artwork?.ConvertToFullNativeUri(this._fileOperations);
             CurrentPlayerDetails.ArtworkForNextTrack = playlistItem.NextArtwork?.ConvertToFullNativeUri(this._fileOperations);
-            CurrentPlayerDetails.PlaylistName = this.PlaylistProvider.Name;
+            CurrentPlayerDetails.PlaylistName = this.PlaylistProvider?.Name;
             CurrentPlayerDetails.Quality = playlistItem.Quality;
             // Advert and Product become null for other item types, so values from an earlier
             // advert or product item do not linger.
