@@ -432,6 +432,14 @@ namespace GarvaTo.Features.Player
                 {
                     value = (SoundQuality)(int)(long)jval.Value;
                 }
+                else if (prop.PropertyType == typeof(ErrorState))
+                {
+                    value = (ErrorState)(int)(long)jval.Value;
+                }
+                else if (prop.PropertyType == typeof(float))
+                {
+                    value = Convert.ToSingle(jval.Value, System.Globalization.CultureInfo.InvariantCulture);
+                }
                 else if (prop.PropertyType == typeof(TimeSpan))
                 {
                     // If the string is missing or doesn't parse, time is left at TimeSpan.Zero and
