@@ -107,7 +107,7 @@ namespace GarvaTo.Features.Playlists
                 // Store first 
                 _initalPlayedItem = currentQueuedTrack;
             }
-            else if (_initalPlayedItem != null && currentQueuedTrack.StoreId == _initalPlayedItem.StoreId)
+            else if (currentQueuedTrack != null && currentQueuedTrack.StoreId == _initalPlayedItem.StoreId)
             {
                 AutoPlayTrack = false;
             }
@@ -139,12 +139,14 @@ namespace GarvaTo.Features.Playlists
 
         public async Task RefreshAsync(bool forceRefresh = false, bool newSession = false)
         {
+            bool waited = false;
             try
             {
                 // During a restore, this waits until the background restore has set the index.
                 if (_isRestoring)
                 {
                     await _restoreSemaphore.WaitAsync();
+                    waited = true;
                 }
 
                 await LoadProducts();
@@ -153,8 +155,11 @@ namespace GarvaTo.Features.Playlists
             }
             finally
             {
-                // Releases even when no wait was taken, which can raise the count above one.
-                _restoreSemaphore.Release();
+                // Releases only when a wait was taken, so the count stays at most one.
+                if (waited)
+                {
+                    _restoreSemaphore.Release();
+                }
             }
         }
 
@@ -175,36 +180,42 @@ namespace GarvaTo.Features.Playlists
             await _restoreSemaphore.WaitAsync();
             Dispatch.ToBackground(async () =>
             {
-                // Ensure we load the products before we try to set the track
-                await LoadProducts();
-
-                _nextSongIndex = OnRestoreItemFetchNextSongIndex(item);
-                if (_nextSongIndex == -1)
+                try
                 {
-                    // track not found. 'Add to' one-track playlist have no play me next list so _nextSong index will be -1.
-                    // Set to the next embedded track (Play Me Next) or the first track.
-                    var playMeNextTrack = PlaylistProducts.FirstOrDefault(p => p.Id == item.StoreId);
-                    if (playMeNextTrack != null)
+                    // Ensure we load the products before we try to set the track
+                    await LoadProducts();
+
+                    _nextSongIndex = OnRestoreItemFetchNextSongIndex(item);
+                    if (_nextSongIndex == -1)
                     {
-                        // The playMeNextTrack was in the list
-                        _nextSongIndex = PlaylistProducts.IndexOf(playMeNextTrack) + 1; // Want to move to the next track
-                        // Example: with 10 products and the match at index 9, the next index would
-                        // be 10, so it wraps to 0.
-                        if (_nextSongIndex == PlaylistProducts.Count)
+                        // track not found. 'Add to' one-track playlist have no play me next list so _nextSong index will be -1.
+                        // Set to the next embedded track (Play Me Next) or the first track.
+                        var playMeNextTrack = PlaylistProducts.FirstOrDefault(p => p.Id == item.StoreId);
+                        if (playMeNextTrack != null)
                         {
-                            // It was the last - wrap around
+                            // The playMeNextTrack was in the list
+                            _nextSongIndex = PlaylistProducts.IndexOf(playMeNextTrack) + 1; // Want to move to the next track
+                            // Example: with 10 products and the match at index 9, the next index would
+                            // be 10, so it wraps to 0.
+                            if (_nextSongIndex == PlaylistProducts.Count)
+                            {
+                                // It was the last - wrap around
+                                _nextSongIndex = 0;
+                            }
+                        }
+                        else
+                        {
+                            // This is the song replayed,(The song is  played a second time in a one-track playlist revealed by add to playlist) play the first track
                             _nextSongIndex = 0;
                         }
                     }
-                    else
-                    {
-                        // This is the song replayed,(The song is  played a second time in a one-track playlist revealed by add to playlist) play the first track
-                        _nextSongIndex = 0;
-                    }
+                    Logger.Debug(this, "Playback of track at index {0} restored", _nextSongIndex);
                 }
-                Logger.Debug(this, "Playback of track at index {0} restored", _nextSongIndex);
-                _restoreSemaphore.Release();
-                _isRestoring = false;
+                finally
+                {
+                    _restoreSemaphore.Release();
+                    _isRestoring = false;
+                }
             });
         }
 
