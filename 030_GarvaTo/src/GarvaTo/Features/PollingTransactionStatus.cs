@@ -51,7 +51,18 @@ namespace GarvaTo.Features
         /// </summary>
         private async void PoleTransaction()
         {
-            TransactionStatus status = (await _musicClient.PaymentTransactionStatusAsync(_transactionId)).Result;
+            TransactionStatus status;
+
+            try
+            {
+                status = (await _musicClient.PaymentTransactionStatusAsync(_transactionId)).Result;
+            }
+            catch (Exception ex)
+            {
+                // Leave the timer running so the next tick polls again or the timeout completes.
+                Features.Utilities.Logging.Logger.Debug(this, "Transaction status request failed {0}", ex);
+                return;
+            }
 
             Features.Utilities.Logging.Logger.Debug(this, "Transaction status {0}", status);
 
