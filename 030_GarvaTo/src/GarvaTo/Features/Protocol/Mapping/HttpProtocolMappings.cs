@@ -10,8 +10,8 @@ namespace GarvaTo.Features.Protocol.Mapping
             Rules.Add( new RegexPageMapper( "/mixes(?:/personal/?|/seeded/?|/[0-9]+/?|/?$)", RedirectType.PlaySharedMix,
                                                             new QueryParameter { Name = "s", MappedName = "Id", Optional = false, DefaultValue = "" }
                                          ) );
-            // http://mixes/0/[id]
-            Rules.Add( new RegexPageMapper( "/mixes/(\\d+)", RedirectType.PlayMix,
+            // http://mixes/[id] and http://mixes/0/[id]
+            Rules.Add( new RegexPageMapper( "/mixes/(?:\\d+/)?(\\d+)", RedirectType.PlayMix,
                                                             new QueryParameter { Name = string.Empty, MappedName = "Id", Optional = false, DefaultValue = "" }
                                          ) );
             // http://mixes/seeded?
