@@ -167,6 +167,7 @@ namespace GarvaTo.Features.Startup
 				_variants.Set(view.Variants.ToDictionary(kvp => kvp.Key, kvp => kvp.Value));
 				Profile = view.Profile;
 				ErrorState = ErrorState.None;
+				StoreNotFound = false;
 
                 if (IdentifyTerritory)
                 {
