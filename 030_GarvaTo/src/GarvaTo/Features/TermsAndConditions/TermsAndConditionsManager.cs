@@ -81,6 +81,7 @@ namespace GarvaTo.Features.TermsAndConditions
                 // A successful response with a null Result stores null. That clears the issued
                 // time and suppresses the new-version flag.
                 _applicationSettings.TermsAndConditionsLatestIssuedTimestamp = response.Result?.Date.ToUniversalTime();
+                IsInitialised = true;
             }
 
             // On failure the previously stored issued time is kept unchanged.
