@@ -111,7 +111,16 @@ namespace GarvaTo.Features.Utilities
             // A missing file and an empty string both give a null object, and both count as "no
             // data on disk".
             if (json != null)
-                ftuDataObject = FtuDataSeriazation.Parse(json.ToString());
+            {
+                try
+                {
+                    ftuDataObject = FtuDataSeriazation.Parse(json.ToString());
+                }
+                catch (JsonException ex)
+                {
+                    Logger.Warning(this, ex.Message);
+                }
+            }
 
             //check to see if the Deserialisation worked fine and proceed if so
             if (ftuDataObject != null)
