@@ -11,6 +11,7 @@ namespace GarvaTo.Features.Utilities.Threading
     public sealed class WriteLock : GlobalReadWriteLockBase, IDisposable
     {
         private readonly Semaphore _semaphore;
+        private readonly int _taken;
 
         public WriteLock(string path)
         {
@@ -27,14 +28,15 @@ namespace GarvaTo.Features.Utilities.Threading
                 // acquire the read lock for each user (write waits for all readers to finish)
                 for (var i = 0; i < 3; i++)
                 {
-                    // The count of 3 has to match the slot count in the semaphore and the
-                    // Release(3) in Dispose.
+                    // The count of 3 has to match the slot count in the semaphore; Dispose
+                    // gives back as many as were taken here.
                     this._semaphore.WaitOne();
+                    this._taken++;
                 }
             }
             catch (Exception)
             {
-                // A failed wait is only logged, and Dispose still releases all three slots.
+                // A failed wait is only logged; Dispose gives back only the slots taken.
                 Logger.Debug(this, "Exception thrown in ReadLock constructor.");
             }
             finally
@@ -48,8 +50,11 @@ namespace GarvaTo.Features.Utilities.Threading
         {
             if (this._semaphore != null)
             {
-                // release the read lock for each user
-                this._semaphore.Release(3);
+                // release the read lock for each user taken
+                if (this._taken > 0)
+                {
+                    this._semaphore.Release(this._taken);
+                }
                 this._semaphore.Dispose();
             }
         }
