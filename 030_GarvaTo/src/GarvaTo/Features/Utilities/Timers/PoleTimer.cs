@@ -40,13 +40,14 @@ namespace GarvaTo.Features.Utilities.Timers
 
             _disposed = false;
             _run = true;
+            var generation = ++_generation;
 
             _dispatcher.ToBackground(async () =>
             {
                 do
                 {
                     await Task.Delay(interval).ConfigureAwait(false);
-                    if (_disposed)
+                    if (_disposed || generation != _generation)
                     {
                         return;
                     }
@@ -86,6 +87,7 @@ namespace GarvaTo.Features.Utilities.Timers
         private TimeSpan _maxDuration;
         private TimeSpan _interval;
         private Action _callback;
+        private int _generation;
         #endregion
     }
 }
