@@ -77,6 +77,8 @@ namespace Nokia.Music.Features.Account.SignInStates
                 if (anonAccount != null)
                 {
                     Account.ConfigureUser(anonAccount.Id, anonAccount.Token);
+                    _originalAnonUserId = Account.Id;
+                    _originalBearerAccountToken = Account.Token.BearerToken;
                     return new AuthResult(AuthStatus.Ok, null);
                 }
                 // A failed refresh drops the user to signed-out before reporting failure, so no
