@@ -27,8 +27,8 @@ namespace Nokia.Music.Features.Account.Taste
             }
             set
             {
-                // The value is written to settings only when it differs from the cached field.
-                if (_hasProfile != value)
+                // The value is written to settings only when it differs from the current value.
+                if (HasProfile != value)
                 {
                     _hasProfile = value;
                     _applicationSettings.PutValue(ApplicationSettingsKeys.HasTasteProfile, value);
