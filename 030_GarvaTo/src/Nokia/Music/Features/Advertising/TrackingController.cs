@@ -24,6 +24,7 @@ namespace Nokia.Music.Features.Advertising
         private bool _trackPaused;
         private IPlayerDetailsBase _currentPlayerDetails;
         private bool _executedTrackingEventsForCompanion;
+        private bool _firingTrackingEvents;
 
         public List<TrackingItem> TrackingEvents { get; private set; }
 
@@ -129,21 +130,44 @@ namespace Nokia.Music.Features.Advertising
                 List<TrackingItem> itemsToFire;
                 lock (_collectionLock)
                 {
+                    if (_firingTrackingEvents)
+                    {
+                        return;
+                    }
+
                     var list = TrackingEvents.ToList();
                     // Items are chosen under the lock but fired after it is released, so no
                     // network call runs while the lock is held. The position delegate is called
                     // once per item, so every item is tested against a fresh position reading.
                     itemsToFire = list.Where(x => x.TriggerInterval <= _trackingMethod()).ToList();
+                    _firingTrackingEvents = true;
                 }
 
-                foreach (var matchingEvent in itemsToFire)
+                try
                 {
-                    Logger.Debug(this, "Tracking MatchingEvent {0}, {1}, {2}", matchingEvent.Uri, matchingEvent.TriggerInterval, matchingEvent.Event);
-                    await CallTrackingUriAsync(matchingEvent.Uri);
-                    // An item is removed only after its call has been awaited, so each item fires
-                    // at most once per registration. If the call throws, the item stays in the
-                    // list and is retried on the next tick.
-                    RemoveTrackingEvent(matchingEvent);
+                    foreach (var matchingEvent in itemsToFire)
+                    {
+                        Logger.Debug(this, "Tracking MatchingEvent {0}, {1}, {2}", matchingEvent.Uri, matchingEvent.TriggerInterval, matchingEvent.Event);
+                        try
+                        {
+                            await CallTrackingUriAsync(matchingEvent.Uri);
+                            // An item is removed only after its call has been awaited, so each item fires
+                            // at most once per registration. If the call throws, the item stays in the
+                            // list and is retried on the next tick.
+                            RemoveTrackingEvent(matchingEvent);
+                        }
+                        catch (Exception ex)
+                        {
+                            Logger.Debug(this, "Tracking call failed {0}, {1}", matchingEvent.Uri, ex.Message);
+                        }
+                    }
+                }
+                finally
+                {
+                    lock (_collectionLock)
+                    {
+                        _firingTrackingEvents = false;
+                    }
                 }
             }
         }
