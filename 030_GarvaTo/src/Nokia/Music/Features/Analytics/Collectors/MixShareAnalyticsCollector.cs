@@ -33,8 +33,8 @@ namespace Nokia.Music.Features.Analytics.Collectors
             if (radioPlayable != null)
             {
                 userEvent.Mix = radioPlayable.ToMixAnalytics();
-                // Milliseconds is just the 0-999 component of the position, not the total offset.
-                userEvent.Offset = _player.PlayerDetails.PlayPosition.Milliseconds;
+                // TotalMilliseconds is the whole position, not just its 0-999 component.
+                userEvent.Offset = (int)_player.PlayerDetails.PlayPosition.TotalMilliseconds;
                 userEvent.PlaySessionId = _player.PlayerDetails.PlaySessionId;
                 userEvent.LinkId = linkId;        
             }
