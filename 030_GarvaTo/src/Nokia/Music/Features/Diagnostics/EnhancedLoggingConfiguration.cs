@@ -115,6 +115,7 @@ namespace Nokia.Music.Features.Diagnostics
             // The level is updated before the write, so the memory value changes even when the
             // file write then fails.
             _logLevel = logLevel;
+            _configSource = configSource;
 
             // Saving None removes the file rather than writing "None", which also resets the
             // source so either side can set it next.
