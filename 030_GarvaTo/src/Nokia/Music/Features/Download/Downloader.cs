@@ -179,6 +179,7 @@ namespace Nokia.Music.Features.Download
                 using (var httpClient = parent._httpClientFactory.GetHttpClient())
                 {
                     HttpResponseMessage response = null;
+                    bool requestFailed = false;
                     try
                     {
                         // ResponseHeadersRead returns once headers arrive, so the body is streamed
@@ -190,12 +191,19 @@ namespace Nokia.Music.Features.Download
                         Logger.Error(parent, "Download timed out for URL {0}", downloadToProcess.Uri);
 
                         downloadToProcess.DownloadStatus = DownloadStatus.LimitedNetwork;
-                        return;
+                        requestFailed = true;
                     }
                     catch (Exception ex)
                     {
                         Logger.Error(parent, "Download failed for URL {0}, Exception caught: {1}", downloadToProcess.Uri, ex);
                         downloadToProcess.DownloadStatus = DownloadStatus.TemporaryFail;
+                        requestFailed = true;
+                    }
+
+                    if (requestFailed)
+                    {
+                        parent._listener.UpdateProgressAndStatus(parent.GetDownloadsList(predicate), true, true);
+                        await parent._listener.OnDownloadFinished(downloadToProcess);
                         return;
                     }
 
@@ -260,6 +268,12 @@ namespace Nokia.Music.Features.Download
                                         parent._listener.UpdateProgressAndStatus(parent.GetDownloadsList(predicate), true, true);
                                         return;
                                     }
+                                }
+                                catch (Exception ex)
+                                {
+                                    // Any other error falls through to the generic failure
+                                    // handling below.
+                                    Logger.Warning(parent, "Download failed for URL - {0} due to exception {1}", downloadToProcess.Uri, ex);
                                 }
                             }
                         }
