@@ -44,7 +44,7 @@ namespace Nokia.Music.Features.Errors
         protected override async Task<bool> InitialiseCore()
         {
             Logger.Debug(this, "InitialiseCore");
-            await StartAsync();
+            var loopTask = StartAsync();
             return true;
         }
 
@@ -56,7 +56,7 @@ namespace Nokia.Music.Features.Errors
         private async Task StartAsync()
         {
             IsFinished = false;
-            // Never exits, so the task awaited by InitialiseCore never completes while the
+            // Never exits, so the task started by InitialiseCore never completes while the
             // processor runs.
             while (true)
             {
