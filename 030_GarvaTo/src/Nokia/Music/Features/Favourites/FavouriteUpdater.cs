@@ -244,9 +244,12 @@ namespace Nokia.Music.Features.Favourites
                 }
             }
 
-            // Cleared straight away even though the addition result arrives later through the
-            // events.
-            this.FavouriteActionInProgress = false;
+            // Cleared here only when no addition was requested; otherwise the addition result
+            // events clear it.
+            if (this.FavouriteType != FavouriteType.UserFavourite)
+            {
+                this.FavouriteActionInProgress = false;
+            }
         }
 
         private async Task RemoveUserFavourite()
@@ -297,11 +300,13 @@ namespace Nokia.Music.Features.Favourites
         {
             Logger.Instance.WriteLog("FavouriteUpdater", "FavouriteArtistsAdditionSuccess: '{0}'", args.CacheItem.Name);
 
+            // Any result ends the pending addition, as the handlers detach below.
+            this.FavouriteActionInProgress = false;
+
             // The cache raises these events for every addition, so only an item matching this
             // artist by id or case-insensitive name changes state here.
             if (args.CacheItem.Id == this._artistId || string.Equals(args.CacheItem.Name, this._artistName, StringComparison.InvariantCultureIgnoreCase))
             {
-                this.FavouriteActionInProgress = false;
                 this._cacheFavourite = args.CacheItem;
                 await this.InvokeAlerter(this._cacheFavourite.IsAutoFavourite);
             }
@@ -316,14 +321,13 @@ namespace Nokia.Music.Features.Favourites
         {
             Logger.Instance.WriteLog("FavouriteUpdater", "FavouriteArtistsAdditionFailure: '{0}'", args.CacheItem.Name);
 
-            // Failure points other than these three leave the flag and the optimistic state as
-            // they are.
+            this.FavouriteActionInProgress = false;
+
+            // Failure points other than these three leave the optimistic state as it is.
             if (args.FailurePoint == FavouriteFailurePointEnum.Service
                 || args.FailurePoint == FavouriteFailurePointEnum.Catalogue
                 || args.FailurePoint == FavouriteFailurePointEnum.LimitedInternet)
             {
-                this.FavouriteActionInProgress = false;
-
                 // Since we are editing the FavouriteType we should act only on the object the Favourite Updater belongs to.
                 if (args.CacheItem.Id == this._artistId || string.Equals(args.CacheItem.Name, this._artistName, StringComparison.InvariantCultureIgnoreCase))
                 {
