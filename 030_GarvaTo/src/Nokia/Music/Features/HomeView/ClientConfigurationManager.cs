@@ -198,12 +198,13 @@ namespace Nokia.Music.Features.HomeView
                 await this._currentStoreConfiguration.SetConfiguration(storeConfiguration);
 
                 this.ErrorState = ErrorState.None;
+                this.StoreNotFound = false;
 
                 if (this.IdentifyTerritory)
                 {
                     // Only a non-empty territory from the service replaces the current setting, so
                     // an empty value keeps the previous one.
-                    if (!string.IsNullOrEmpty(response.Result.Configuration.Territory))
+                    if (response.Result.Configuration != null && !string.IsNullOrEmpty(response.Result.Configuration.Territory))
                     {
                         this._clientSettings.SetTerritory(response.Result.Configuration.Territory);
                     }
@@ -220,8 +221,7 @@ namespace Nokia.Music.Features.HomeView
                 if (response.Result != null && response.Result.StoreNotFound)
                 {
                     this.ErrorState = ErrorState.None;
-                    // StoreNotFound is set here but never reset, so it stays true after a later
-                    // successful load.
+                    // StoreNotFound is set here and reset by a later successful load.
                     this.StoreNotFound = true;
 
                     // A not-found store counts as a completed update, so listeners refresh and the
