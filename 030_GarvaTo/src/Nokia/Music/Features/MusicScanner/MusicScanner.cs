@@ -136,9 +136,9 @@ namespace Nokia.Music.Features.MusicScanner
                 IList<List<Product>> nonEmptyBatches = this.ScannedData as IList<List<Product>> ??
                                                        this.ScannedData.ToList();
 
-                // The first batch is sent with finalBatch set to true whenever any batch exists,
+                // The first batch is sent with finalBatch set to true only when it is the only batch,
                 // including a single empty batch.
-                await SendUsersCollectionAsync(nonEmptyBatches.FirstOrDefault(), nonEmptyBatches.Any());
+                await SendUsersCollectionAsync(nonEmptyBatches.FirstOrDefault(), nonEmptyBatches.Count <= 1);
             }
         }
 
@@ -272,15 +272,14 @@ namespace Nokia.Music.Features.MusicScanner
 
             if (response.Succeeded)
             {
-                // BatchIndex starts at 0 and is advanced after each successful send. The send of
-                // batch 0 is followed by sending ScannedData[0] again, so the first batch goes out
-                // twice.
+                // BatchIndex starts at 0 and is advanced after each successful send, so it then
+                // points at the next batch to send.
+                this.BatchIndex++;
+                batchIndex = this.BatchIndex;
                 if (this.BatchIndex < totalBatches)
                 {
-                    // Always false here, because this branch requires BatchIndex to be less than
-                    // totalBatches.
-                    finalBatch = this.BatchIndex == totalBatches;
-                    this.BatchIndex++;
+                    // True when the next batch is the last one.
+                    finalBatch = this.BatchIndex == totalBatches - 1;
                     this.RaiseMusicScannerUpdated(new MusicScannerUpdatedEventArg(MusicScanProgessState.Sending, batchIndex, totalBatches));
 
                     var tracks = this.ScannedData.ElementAt(batchIndex);
