@@ -99,8 +99,7 @@ namespace Nokia.Music.Features.Playables
         /// <returns>A <see cref="JObject"/> representing the playable</returns>
         public JObject ToJson()
         {
-            // Key insertion order fixes the compact string form, which ToString and GetHashCode
-            // rely on.
+            // Key insertion order fixes the compact string form, which ToString relies on.
             return new JObject
                        {
                            { NameKey, new JValue(this.Name) },
@@ -194,8 +193,8 @@ namespace Nokia.Music.Features.Playables
         /// <returns>A unique hashcode for the playable</returns>
         public override int GetHashCode()
         {
-            // Rebuilds the full JSON, attributes and data, on every call.
-            return this.ToString().GetHashCode();
+            // Rebuilds the equality JSON, attributes and data, on every call.
+            return this.ToEqualityString().GetHashCode();
         }
 
         /// <summary>
@@ -223,11 +222,11 @@ namespace Nokia.Music.Features.Playables
         /// <returns>True if the two playables are equal, false otherwise</returns>
         public static bool operator ==(Playable<T> a, Playable<T> b)
         {
-            // Object.Equals avoids re-entering this operator. Any null operand gives false, so
-            // even null == null is false.
+            // Object.Equals avoids re-entering this operator. Two nulls are equal; a single null
+            // operand gives false.
             if (Object.Equals(a, null) || Object.Equals(b, null))
             {
-                return false;
+                return Object.Equals(a, null) && Object.Equals(b, null);
             }
 
             return a.Equals(b);
@@ -241,7 +240,7 @@ namespace Nokia.Music.Features.Playables
         /// <returns>True if the two playables are not equal, false otherwise</returns>
         public static bool operator !=(Playable<T> a, Playable<T> b)
         {
-            // Plain negation, so null != null is true.
+            // Plain negation, so null != null is false.
             return !(a == b);
         }
     }
