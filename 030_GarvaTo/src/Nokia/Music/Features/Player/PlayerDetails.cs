@@ -561,6 +561,10 @@ namespace Nokia.Music.Features.Player
                 {
                     propValue = (SoundQuality)(int)(long)valueProperty.Value;
                 }
+                else if (prop.PropertyType == typeof(ErrorState))
+                {
+                    propValue = (ErrorState)(int)(long)valueProperty.Value;
+                }
                 else if (prop.PropertyType == typeof(TimeSpan))
                 {
                     TimeSpan parsed;
