@@ -28,6 +28,7 @@ namespace Nokia.Music.Features.Playlists
         private const int MinQueueSize = 5;
         
         private readonly int _resumeIndex;
+        private bool _resumeIndexUsed;
         private readonly SoundQuality _quality;
         private readonly bool _offlineMode;
 
@@ -217,8 +218,8 @@ namespace Nokia.Music.Features.Playlists
             }
 
             // A resume index from the constructor takes precedence over the computed index on
-            // every fetch, not just the first.
-            int startIndex = _resumeIndex > -1 ? _resumeIndex : GetNextRequestIndexForStation();
+            // the first request only.
+            int startIndex = _resumeIndex > -1 && !_resumeIndexUsed ? _resumeIndex : GetNextRequestIndexForStation();
 
             bool createdNewSession = (await Account.ToStateAsync(AccountStateRequirement.Anonymous)).Status == AuthStatus.Ok;
 
@@ -230,6 +231,7 @@ namespace Nokia.Music.Features.Playlists
             }
 
             var response = await MusicClient.GetRadioStationAsync(Mix.Id, NumTracksToRequest, startIndex);
+            _resumeIndexUsed = true;
 
             await HandleRadioResponseAsync(response, resetIfRequired: true);
         }
