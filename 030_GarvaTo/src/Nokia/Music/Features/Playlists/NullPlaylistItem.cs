@@ -120,14 +120,13 @@ namespace Nokia.Music.Features.Playlists
         }
 
         /// <summary>
-        /// Reported as valid even though it carries no track, so checks on IsValid do not reject
-        /// it.
+        /// Reported as invalid because it carries no track, so checks on IsValid reject it.
         /// </summary>
         public bool IsValid
         {
             get
             {
-                return true;
+                return false;
             }
         }
 
