@@ -145,6 +145,7 @@ namespace Nokia.Music.Features.Startup
                 this._variants.Set(response.Result.Variants.ToDictionary(kvp => kvp.Key, kvp => kvp.Value));
 
                 this.ErrorState = ErrorState.None;
+                this.StoreNotFound = false;
 
                 // The server's territory is applied only while it is still identifying territory;
                 // after ChangeTerritoryAsync the user's choice is kept.
