@@ -52,7 +52,8 @@ namespace Nokia.Music.Features.Utilities
 		/// </summary>
 		public string Value(string key)
 		{
-			return (key != null && VariantList.ContainsKey(key.ToLower())) ? VariantList[key.ToLower()] : null;
+			var variantList = VariantList;
+			return (key != null && variantList.ContainsKey(key.ToLower())) ? variantList[key.ToLower()] : null;
 		}
 
 		protected override async System.Threading.Tasks.Task<bool> InitialiseCore()
@@ -129,9 +130,9 @@ namespace Nokia.Music.Features.Utilities
 
 			if (apiResponse.Succeeded)
 			{
-				// The list is cleared before repopulating, so variants from the cache that the
+				// A new list is built and then swapped in, so variants from the cache that the
 				// service no longer returns are dropped.
-				VariantList.Clear();
+				var variants = new Dictionary<string, string>();
 
 				foreach (var v in apiResponse.Result.Variants)
 				{
@@ -141,7 +142,7 @@ namespace Nokia.Music.Features.Utilities
 						{
 							// A duplicate key throws ArgumentException; it is logged and the
 							// remaining variants are still added.
-							VariantList.Add(v.Key, v.Value);
+							variants.Add(v.Key, v.Value);
 						}
 					}
 					catch (ArgumentException ex)
@@ -150,6 +151,7 @@ namespace Nokia.Music.Features.Utilities
 					}
 				}
 
+				VariantList = variants;
 				SignInExperience = apiResponse.Result.SigninExperience;
 
 				Nokia.Music.Features.Utilities.Logging.Logger.Info(this, "Setting clientSettings for territory '{0}'", apiResponse.Result.Territory);
