@@ -8,6 +8,7 @@ namespace Nokia.Music.Features.Utilities.Timers
         private readonly IDispatcher _dispatcher;
         private bool _disposed;
         private bool _looping;
+        private int _generation;
 
         public TimedEvent(IDispatcher dispatcher)
         {
@@ -35,6 +36,7 @@ namespace Nokia.Music.Features.Utilities.Timers
             // Starting again clears the disposed flag, so a disposed instance can be restarted.
             _disposed = false;
             _looping = looping;
+            var generation = ++_generation;
 
             _dispatcher.ToBackground(async () =>
             {
@@ -45,7 +47,7 @@ namespace Nokia.Music.Features.Utilities.Timers
                     await Task.Delay(interval).ConfigureAwait(false);
                     // Dispose sets this flag; the check after the delay keeps a callback from
                     // running once disposed, though a delay already pending still completes.
-                    if (_disposed)
+                    if (_disposed || generation != _generation)
                     {
                         break;
                     }
