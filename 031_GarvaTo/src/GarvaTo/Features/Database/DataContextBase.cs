@@ -141,9 +141,10 @@ namespace GarvaTo.Features.Database
                 catch (InvalidOperationException iex)
                 {
                     Logger.Error(this, "InvalidOperationException thrown. Exception: {0}", iex);
+                    this.SqlConnection.Rollback();
 
-                    // On this path there is no rollback, so the fallback runs with the transaction
-                    // still open and the exception is rethrown even after the fallback has run.
+                    // The transaction is rolled back before the fallback runs, and the exception
+                    // is rethrown even after the fallback has run.
                     if (onInvalidOperationException != null)
                     {
                         onInvalidOperationException.Invoke();
@@ -191,11 +192,12 @@ namespace GarvaTo.Features.Database
                 catch (InvalidOperationException iex)
                 {
                     Logger.Error(this, "InvalidOperationException thrown. Message: {0}", iex.Message);
+                    this.SqlConnection.Rollback();
 
                     if (onInvalidOperationException != null)
                     {
                         // Unlike the write action, a fallback result replaces the exception here,
-                        // and the transaction is left open with no rollback.
+                        // after the transaction has been rolled back.
                         return onInvalidOperationException.Invoke();
                     }
 
