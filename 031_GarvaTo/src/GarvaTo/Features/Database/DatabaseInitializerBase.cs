@@ -32,6 +32,11 @@ namespace GarvaTo.Features.Database
         private SQLiteConnection _connection;
 
         /// <summary>
+        /// Set when the last upgrade did not complete, so the old files are kept.
+        /// </summary>
+        private bool _upgradeFailed;
+
+        /// <summary>
         /// Set from the constructor; when false, no create or upgrade steps run and the file is
         /// only opened with the Create flag, so a brand new file gets no schema.
         /// </summary>
@@ -181,10 +186,13 @@ namespace GarvaTo.Features.Database
             }
             else if (dbUpgradeResult.UpgradeState == DatabaseUpgradeState.UpgradeRequired)
             {
-                // The old files are cleared even when the upgrade below fails, because
-                // UpgradeDatabase logs and swallows its own errors.
+                // The old files are kept when the upgrade below fails, so their data is not lost.
+                this._upgradeFailed = false;
                 this.UpgradeDatabase(dbUpgradeResult.VersionToUpgradeFrom, dbUpgradeResult.FilenameToUpgradeFrom);
-                this.ClearOldDbs(dbUpgradeResult.OldFilenamesToDelete);
+                if (!this._upgradeFailed)
+                {
+                    this.ClearOldDbs(dbUpgradeResult.OldFilenamesToDelete);
+                }
             }
         }
 
@@ -260,6 +268,7 @@ namespace GarvaTo.Features.Database
                     {
                         Logger.Critical(this, "Failed to migrate data. Rolling back. Error:{0}", ex);
                         newDatabaseConn.Rollback();
+                        this._upgradeFailed = true;
                     }
 
                     Logger.Critical(this, "Data migration complete");
@@ -267,6 +276,7 @@ namespace GarvaTo.Features.Database
             }
             catch (Exception ex)
             {
+                this._upgradeFailed = true;
                 Logger.Error(this, "Database upgrade failed:{0}", ex);
             }
         }
