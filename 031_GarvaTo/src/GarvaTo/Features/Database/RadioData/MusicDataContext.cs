@@ -115,7 +115,7 @@ namespace GarvaTo.Features.Database.RadioData
             PerformDatabaseWriteAction(() =>
                 {
                     // Ensure FileName is unique within the table
-                    if (SqlConnection.Table<DownloadManager>().Any(x => x.FileName == fileName))
+                    if (SqlConnection.Table<DownloadManager>().Any(x => x.FileName == fileName && (x.MixId != mixId || x.DownloadId != downloadId)))
                     {
                         throw new ArgumentException("FileName must be unique");
                     }
@@ -123,7 +123,7 @@ namespace GarvaTo.Features.Database.RadioData
                     // repeated calls for the same download leave one row.
                     if (SqlConnection.Table<DownloadManager>().Any(x => x.MixId == mixId && x.DownloadId == downloadId) == false)
                     {
-                        SqlConnection.Insert(new DownloadManager { MixId = mixId, DownloadId = downloadId });
+                        SqlConnection.Insert(new DownloadManager { MixId = mixId, DownloadId = downloadId, FileName = fileName });
                     }
                 });
         }
@@ -467,8 +467,8 @@ namespace GarvaTo.Features.Database.RadioData
         /// <returns>An <see cref="IList{Mix}"/> of created dynamic radio stations</returns>
         public IList<Mix> GetDynamicStations(int maxStations)
         {
-            // Takes the first rows as stored with no ordering, capped at maxStations.
-            var sessions = PerformDatabaseRead(() => SqlConnection.Table<PlaySession>().Take(maxStations).ToList());
+            // Takes the most recently inserted rows first, capped at maxStations.
+            var sessions = PerformDatabaseRead(() => SqlConnection.Query<PlaySession>("SELECT * FROM PlaySession ORDER BY rowid DESC LIMIT ?", maxStations));
             IList<Mix> mixes = new List<Mix>();
             if (sessions != null)
             {
