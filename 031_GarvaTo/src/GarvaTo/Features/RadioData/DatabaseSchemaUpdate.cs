@@ -18,12 +18,20 @@ namespace GarvaTo.Features.RadioData
             SqLiteConnection = sqlConnection;
 
             sqlConnection.BeginTransaction();
-            PerformSchemaUpdates();
-            PerformDataUpdates();
-            // The user version is set before commit so the new version and the schema changes are
-            // saved together.
-            sqlConnection.SetUserVersion(VersionAfterUpdate);
-            sqlConnection.Commit();
+            try
+            {
+                PerformSchemaUpdates();
+                PerformDataUpdates();
+                // The user version is set before commit so the new version and the schema changes are
+                // saved together.
+                sqlConnection.SetUserVersion(VersionAfterUpdate);
+                sqlConnection.Commit();
+            }
+            catch
+            {
+                sqlConnection.Rollback();
+                throw;
+            }
 
             // Reached only when every step succeeded; an exception skips the commit and leaves the
             // version unchanged.
