@@ -225,7 +225,7 @@ namespace GarvaTo.Features.RadioData
 
                 // FileName must be unique to be safe
                 var outcome = from DownloadManager x in table
-                              where x.FileName == fileName
+                              where x.FileName == fileName && (x.MixId != mixId || x.DownloadId != downloadId)
                               select x;
                 if (outcome.Any())
                 {
@@ -239,12 +239,13 @@ namespace GarvaTo.Features.RadioData
                 // Only insert if downloadId does not exist
                 if (addedDownload.Any() == false)
                 {
-                    // The fileName is checked for uniqueness, but it is not stored in the new row.
+                    // The fileName is checked for uniqueness and stored in the new row.
                     SqlConnection.Insert(
                         new DownloadManager
                         {
                             MixId = mixId,
-                            DownloadId = downloadId
+                            DownloadId = downloadId,
+                            FileName = fileName
                         });
                 }
             });
@@ -302,10 +303,10 @@ namespace GarvaTo.Features.RadioData
             // the lock.
             var outcome =
                 PerformDatabaseRead(() =>
-                    from DownloadManager x in SqlConnection.Table<DownloadManager>()
+                    (from DownloadManager x in SqlConnection.Table<DownloadManager>()
                     where x.MixId == mixId
-                    select x
-                ).ToList();
+                    select x).ToList()
+                );
 
             return outcome.Select(x => x.ToExternalType()).ToList();
         }
@@ -425,8 +426,8 @@ namespace GarvaTo.Features.RadioData
         /// <returns>Returns a list of all the offline mixes.</returns>
         public IList<Offline.Types.OfflineMixData> FetchOfflineMixesData()
         {
-            // The table query is enumerated by ToList after the lock has been released.
-            var outcome = PerformDatabaseRead(() => SqlConnection.Table<OfflineMixData>()).ToList();
+            // The table query is enumerated by ToList inside the read lock.
+            var outcome = PerformDatabaseRead(() => SqlConnection.Table<OfflineMixData>().ToList());
 
             return outcome.Select(x => x.ToExternalType()).ToList();
         }
@@ -471,13 +472,16 @@ namespace GarvaTo.Features.RadioData
         public void AddArtistMix(Mix mix)
         {
             // Matching is by Name only, so two mixes with the same name store one row.
-            var result = SqlConnection.Table<ArtistMix>().Any(x => x.Name == mix.Name);
-
-            if (result == false)
+            PerformDatabaseWriteAction(() =>
             {
-                var artistMix = ArtistMix.ToInternalType(mix);
-                PerformDatabaseWriteAction(() => { SqlConnection.Insert(artistMix); });
-            }
+                var result = SqlConnection.Table<ArtistMix>().Any(x => x.Name == mix.Name);
+
+                if (result == false)
+                {
+                    var artistMix = ArtistMix.ToInternalType(mix);
+                    SqlConnection.Insert(artistMix);
+                }
+            });
         }
 
         /// <summary>
@@ -645,7 +649,7 @@ namespace GarvaTo.Features.RadioData
                 // enclosing write's lock and transaction without blocking. First throws if no
                 // artist mix has a matching name, and the enclosing write then rolls back and
                 // rethrows.
-                var artistMix = PerformDatabaseRead(() => SqlConnection.Table<ArtistMix>().First(x => x.ToMix().Name == mix.Name));
+                var artistMix = PerformDatabaseRead(() => SqlConnection.Table<ArtistMix>().First(x => x.Name == mix.Name));
                 SqlConnection.Delete(artistMix);
             });
         }
@@ -676,7 +680,7 @@ namespace GarvaTo.Features.RadioData
             var playSession = PerformDatabaseRead(() => SqlConnection.Table<PlaySession>().FirstOrDefault(ps => ps.SessionId == sessionId));
             if (playSession != null)
             {
-                SqlConnection.Delete(playSession);
+                PerformDatabaseWriteAction(() => SqlConnection.Delete(playSession));
 
                 // The returned data comes from the row read before the delete, so the caller gets
                 // the seeds and shareId of the removed station.
@@ -711,7 +715,7 @@ namespace GarvaTo.Features.RadioData
 
             if (playSession != null)
             {
-                SqlConnection.Delete(playSession);
+                PerformDatabaseWriteAction(() => SqlConnection.Delete(playSession));
             }
         }
 
