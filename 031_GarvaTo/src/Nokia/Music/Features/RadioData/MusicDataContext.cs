@@ -173,7 +173,7 @@ namespace Nokia.Music.Features.RadioData
         {
             this.PerformDatabaseWriteAction(() =>
             {
-                if (this.SqlConnection.Table<DownloadManager>().Where(x => x.FileName == fileName).Any())
+                if (this.SqlConnection.Table<DownloadManager>().Where(x => x.FileName == fileName && (x.MixId != mixId || x.DownloadId != downloadId)).Any())
                 {
                     // Throwing inside the write action rolls back the transaction before the
                     // exception reaches the caller.
@@ -184,7 +184,7 @@ namespace Nokia.Music.Features.RadioData
                 // repeated calls add only one row.
                 if (!this.SqlConnection.Table<DownloadManager>().Where(x => x.MixId == mixId && x.DownloadId == downloadId).Any())
                 {
-                    this.SqlConnection.Insert(new DownloadManager { MixId = mixId, DownloadId = downloadId });
+                    this.SqlConnection.Insert(new DownloadManager { MixId = mixId, DownloadId = downloadId, FileName = fileName });
                 }
             });
         }
@@ -214,7 +214,10 @@ namespace Nokia.Music.Features.RadioData
                 () =>
                     {
                         var download = this.SqlConnection.Table<DownloadManager>().SingleOrDefault(x => x.DownloadId == downloadId);
-                        this.SqlConnection.Delete<DownloadManager>(download.Id);
+                        if (download != null)
+                        {
+                            this.SqlConnection.Delete<DownloadManager>(download.Id);
+                        }
                     });
         }
 
