@@ -61,12 +61,12 @@ namespace Nokia.Music.Features.RadioData
             {
                 // And catch any exceptions so that they don't disrupt the app flow
                 Logger.Error(this, "Encountered exception while initializing database: {0}", ex);
-                // If initialization fails after the open succeeded, connection is not null here,
-                // so the delete-and-retry block below does not run and a closed connection is
-                // returned.
+                // If initialization fails after the open succeeded, the connection is closed and
+                // cleared here, so the delete-and-retry block below runs.
                 if (connection != null)
                 {
                     connection.Close();
+                    connection = null;
                 }
             }
 
