@@ -1,6 +1,7 @@
 using Newtonsoft.Json.Linq;
 using Nokia.Music.Types;
 using System;
+using System.Globalization;
 
 namespace Nokia.Music.Private.Types.Advertising
 {
@@ -57,14 +58,14 @@ namespace Nokia.Music.Private.Types.Advertising
             // zero.
             if (Latitude != null)
             {
-                // Numbers are sent as strings formatted with the current culture, so 28.5 may be
-                // written as "28,5".
-                advertParams.Add("lat", Latitude.Value.ToString());
+                // Numbers are sent as strings formatted with the invariant culture, so 28.5 is
+                // written as "28.5".
+                advertParams.Add("lat", Latitude.Value.ToString(CultureInfo.InvariantCulture));
             }
 
             if (Longitude != null)
             {
-                advertParams.Add("long", Longitude.Value.ToString());
+                advertParams.Add("long", Longitude.Value.ToString(CultureInfo.InvariantCulture));
             }
 
             if (Width != null)
