@@ -206,6 +206,7 @@ namespace Nokia.Music.Private.Types.Config
                 || this.IsHighQualityAudioEnabled != features.IsHighQualityAudioEnabled
                 || this.IsLyricsEnabled != features.IsLyricsEnabled
                 || this.IsGarvaToEnabled != features.IsGarvaToEnabled
+                || this.IsShareMixesEnabled != features.IsShareMixesEnabled
                 || this.OfflineStationLimit != features.OfflineStationLimit
                 || this.SkipSettings.HasChangedRelativeTo(features.SkipSettings)
                 || this.IsALaCarteStoreEnabled != features.IsALaCarteStoreEnabled
