@@ -171,6 +171,16 @@ namespace Nokia.Music.Private.Types.Gamification
                 token[RankKey] = Rank.Value;
             }
 
+            if (!string.IsNullOrEmpty(UserIdHash))
+            {
+                token[UserIdHashKey] = UserIdHash;
+            }
+
+            if (!string.IsNullOrEmpty(UserId))
+            {
+                token[UserIdKey] = UserId;
+            }
+
             token[IsMeKey] = IsMe;
             token[ParticipatingKey] = Participating;
 
