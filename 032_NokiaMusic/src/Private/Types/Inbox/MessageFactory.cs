@@ -166,7 +166,7 @@ namespace Nokia.Music.Private.Types.Inbox
             {
                 foreach (var link in arrayLinks)
                 {
-                    var linkedUri = new Uri(link.Value<string>("href"));
+                    var linkedUri = new Uri(link.Value<string>("href"), UriKind.RelativeOrAbsolute);
 
                     if (link.Value<string>("rel") == "http://api.ent.example/rel/app")
                     {
