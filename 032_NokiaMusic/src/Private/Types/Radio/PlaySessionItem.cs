@@ -70,8 +70,7 @@ namespace Nokia.Music.Private.Types.Radio
                                 .Where(x => x.Linear != null)
                                 .Select(x => x.Linear)
                                 .Where(x => x.MediaFiles.Any())
-                                .FirstOrDefault()
-                                .MediaFiles
+                                .SelectMany(x => x.MediaFiles)
                                 .FirstOrDefault();
                             return mediaFile != null ? mediaFile.Value : null;
                         });
