@@ -68,7 +68,7 @@ namespace Nokia.Music.Private.Views
 
         internal override List<KeyValuePair<string, string>> CreateQueryParams()
         {
-            var list = new List<KeyValuePair<string, string>>();
+            var list = base.CreateQueryParams();
             // Null values are left out, so only the device and carrier details actually known
             // reach the query.
             list.AddIfNotNull("manufacturer", this.Manufacturer);
