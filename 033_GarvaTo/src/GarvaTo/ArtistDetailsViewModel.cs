@@ -676,11 +676,10 @@ namespace GarvaTo
 
                     if (libraryAlbum.DownloadStatus == DownloadStatus.Complete)
                     {
-                        // Blocks the calling thread for 1.2 s so the Complete state stays visible
-                        // before it is reset to Unknown. Because the handler waits synchronously,
-                        // later librarian events on the same thread queue behind it.
-                        Task.Delay(1200).Wait();
-                        libraryAlbum.DownloadStatus = DownloadStatus.Unknown;
+                        // Keeps the Complete state visible for 1.2 s before it is reset to
+                        // Unknown, without blocking the calling thread.
+                        Task.Delay(1200).ContinueWith(t => Dispatcher.ToUi(() =>
+                            libraryAlbum.DownloadStatus = DownloadStatus.Unknown));
                     }
                 }
             }
@@ -705,10 +704,10 @@ namespace GarvaTo
 
                     if (libraryTrack.DownloadStatus == DownloadStatus.Complete)
                     {
-                        // Same 1.2 s blocking wait as the album handler: Complete is shown
+                        // Same 1.2 s non-blocking delay as the album handler: Complete is shown
                         // briefly, then the row returns to Unknown.
-                        Task.Delay(1200).Wait();
-                        libraryTrack.DownloadStatus = DownloadStatus.Unknown;
+                        Task.Delay(1200).ContinueWith(t => Dispatcher.ToUi(() =>
+                            libraryTrack.DownloadStatus = DownloadStatus.Unknown));
                     }
                 }
             }
