@@ -22,7 +22,9 @@ namespace GarvaTo
             {
                 // The parameter must be an enumerable of exactly two entries, false value first
                 // and true value second; "0,5" style pairs give 0 for false and 5 for true.
-                var values = ((System.Collections.IEnumerable)parameter).Cast<object>().Select(x => x.ToString()).ToArray();
+                var values = parameter is string
+                    ? ((string)parameter).Split(',')
+                    : ((System.Collections.IEnumerable)parameter).Cast<object>().Select(x => x.ToString()).ToArray();
                 if (values != null &&
                     values.Count() == 2)
                 {
