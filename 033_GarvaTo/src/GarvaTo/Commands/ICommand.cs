@@ -161,9 +161,9 @@ namespace GarvaTo.Commands
         /// <returns>True is the command is currently invokable.</returns>
         public bool CanExecute(object parameter)
         {
-            // A null parameter casts to default(T) when T is a value type; a parameter of the
-            // wrong type throws InvalidCastException.
-            return this.CanExecute((T)parameter);
+            // A null parameter gives default(T); a parameter of the wrong type throws
+            // InvalidCastException.
+            return this.CanExecute(parameter == null ? default(T) : (T)parameter);
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace GarvaTo.Commands
         /// <returns>True is the command is currently invokable.</returns>
         public bool CanExecute(object parameter)
         {
-            return this.CanExecute((T)parameter);
+            return this.CanExecute(parameter == null ? default(T) : (T)parameter);
         }
 
         /// <summary>
