@@ -26,8 +26,8 @@ namespace GarvaTo.Converters
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // The parameter must be a string. An unparseable one throws, and it is parsed with the
-            // current culture. With no parameter, -0.05 applies, so 200 becomes -10.
-            var val = (parameter != null) ? Double.Parse((string)parameter) : DefaultFactor;
+            // invariant culture. With no parameter, -0.05 applies, so 200 becomes -10.
+            var val = (parameter != null) ? Double.Parse((string)parameter, CultureInfo.InvariantCulture) : DefaultFactor;
             // Only a boxed double is multiplied. An int value gives 0.
             double result = value is double ? (double)value * val : 0;
             return result;
