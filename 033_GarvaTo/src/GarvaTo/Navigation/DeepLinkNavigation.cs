@@ -90,7 +90,7 @@ namespace GarvaTo.Navigation
             }
             else
             {
-                _messageBoxDisplayer.ShowGarvaToError(ErrorState.NoContent, "IPM4", result => this.ShowViewModel<AppStartupViewModel>());
+                _messageBoxDisplayer.ShowGarvaToError(ErrorState.NoContent, "IPM4", dialogResult => this.ShowViewModel<AppStartupViewModel>());
             }
 
             return null;
