@@ -199,10 +199,15 @@ namespace GarvaTo.ViewModels.Advertising
 			}
 
 			_timerStarted = true;
+			var timer = _refreshTimer;
 
 			Dispatcher.ToBackground(() =>
 			{
-				_refreshTimer.Start(TimeSpan.FromSeconds(BannerRefreshPeriod), OnRefreshTimerTickAsync, true);
+				if (timer != _refreshTimer)
+				{
+					return TaskUtility.NoOperation();
+				}
+				timer.Start(TimeSpan.FromSeconds(BannerRefreshPeriod), OnRefreshTimerTickAsync, true);
 				return TaskUtility.NoOperation();
 			});
 		}
@@ -333,7 +338,7 @@ namespace GarvaTo.ViewModels.Advertising
 				CheckIfBannerShouldBeVisible();
 			});
 
-			if (_advertisingController.ShouldShowBannerAds)
+			if (advert != null && _advertisingController.ShouldShowBannerAds)
 			{
 				Dispatcher.ToBackground(() =>
 				{
