@@ -102,6 +102,7 @@ namespace GarvaTo.ViewModels
                 // The id is stored before the awaits, so a later call compares against the id
                 // being loaded.
                 _artistId = playerDetails.ArtistId;
+                var requestedArtistId = _artistId;
 
                 BackgroundImage image = null;
                 if (_artistId != null)
@@ -114,6 +115,12 @@ namespace GarvaTo.ViewModels
                     {
                         image = await LoadImageFromServiceAsync(_artistId);
                     }
+                }
+
+                // A newer artist was requested while this load was awaiting, so its result is dropped.
+                if (_artistId != requestedArtistId)
+                {
+                    return;
                 }
 
                 // With a null artist id, the packshot is always used.
