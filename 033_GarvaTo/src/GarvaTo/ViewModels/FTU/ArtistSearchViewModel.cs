@@ -117,6 +117,7 @@ namespace GarvaTo.ViewModels.FTU
             // AddArtistSeed again, so the handler is removed first and the add done directly once.
             _suggestions.SelectedSuggestionChanged -= AddArtistSeed;
             _suggestions.SelectedSuggestion = artist;
+            _suggestions.SelectedSuggestionChanged += AddArtistSeed;
             AddArtistSeed(artist);
         }
 
