@@ -47,6 +47,7 @@ namespace GarvaTo.ViewModels.Library
         private ICooldownTimer _coolDownTimer;
         private Task _updateLoop;
         private bool _runRefreshLoop;
+        private CancellationTokenSource _refreshLoopCancellation = new CancellationTokenSource();
         private ILibraryItem _item;
 
         public LibraryViewModel(
@@ -209,12 +210,13 @@ namespace GarvaTo.ViewModels.Library
         }
 
         /// <summary>
-        /// Only clears the flag. A loop blocked in Wait keeps waiting until the event is next set.
+        /// Clears the flag and cancels the running loop's token, so a loop blocked in Wait ends.
         /// </summary>
         private void StopRefreshLoop()
         {
             _updateLoop = null;
             _runRefreshLoop = false;
+            _refreshLoopCancellation.Cancel();
         }
 
         /// <summary>
@@ -301,7 +303,10 @@ namespace GarvaTo.ViewModels.Library
 
         private void StartRefreshLoop()
         {
-            _updateLoop = new Task(() => RefreshLoop());
+            _refreshLoopCancellation.Cancel();
+            _refreshLoopCancellation = new CancellationTokenSource();
+            var token = _refreshLoopCancellation.Token;
+            _updateLoop = new Task(() => RefreshLoop(token));
             _runRefreshLoop = true;
             _updateLoop.Start();
         }
@@ -503,14 +508,21 @@ namespace GarvaTo.ViewModels.Library
 
         /// <summary>
         /// Waits for the library-changed signal, then for the cool-down, so that a burst of changes
-        /// causes one refresh. The event is reset only after the refresh. _runRefreshLoop is
-        /// checked only when the loop comes round, after a signal and a refresh.
+        /// causes one refresh. The event is reset only after the refresh. _runRefreshLoop and the
+        /// loop's token are checked when the loop comes round; cancelling the token also ends a wait.
         /// </summary>
-        private async Task RefreshLoop()
+        private async Task RefreshLoop(CancellationToken token)
         {
-            while (_runRefreshLoop)
+            while (_runRefreshLoop && !token.IsCancellationRequested)
             {
-                _resetEvent.Wait();
+                try
+                {
+                    _resetEvent.Wait(token);
+                }
+                catch (OperationCanceledException)
+                {
+                    return;
+                }
                 Logger.Debug(this, "Changes to library detected while library visible - refreshing");
                 await _coolDownTimer.Wait();
                 await RefreshItems();
@@ -594,7 +606,7 @@ namespace GarvaTo.ViewModels.Library
             var albums = _librarian.FetchArtistAlbums(item.Id);
             var artistSongs = await _librarian.FetchAlbumSongs(albums[0].Id, albums[0].DetailArtistId);
             int index = 0;
-            for (; index < artistSongs.Count() && artistSongs[index].IsFailed(); index++) ;
+            for (; index < artistSongs.Count() - 1 && artistSongs[index].IsFailed(); index++) ;
 
             return artistSongs[index];
         }
@@ -671,7 +683,7 @@ namespace GarvaTo.ViewModels.Library
             RemoveItem(album);
 
 
-            if (_librarian.FetchArtistAlbums(album.ArtistId).Length == 0)
+            if (_librarian.FetchArtistAlbums(album.ArtistId).Length == 0 && indexOfAlbumItem > 0 && Items[indexOfAlbumItem - 1] is IArtist)
             {
                 if (Items.Count == 1)
                 {
@@ -730,7 +742,7 @@ namespace GarvaTo.ViewModels.Library
             {                
                 RemoveItem(indexOfSongItem - 1);
 
-                if (_librarian.FetchArtistAlbums(song.AlbumArtistId).Length == 0)
+                if (_librarian.FetchArtistAlbums(song.AlbumArtistId).Length == 0 && indexOfSongItem >= 2 && Items[indexOfSongItem - 2] is IArtist)
                 {
                     // The only row left is the artist itself, so the list is cleared.
                     if (Items.Count == 1)
@@ -744,7 +756,7 @@ namespace GarvaTo.ViewModels.Library
                 }
                 else
                 {
-                    UpdateArtistSongCount(1, indexOfSongItem);
+                    UpdateArtistSongCount(1, indexOfSongItem - 1);
                 }
             }
             else
