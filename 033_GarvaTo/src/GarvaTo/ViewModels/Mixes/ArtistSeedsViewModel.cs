@@ -381,6 +381,7 @@ namespace GarvaTo.ViewModels.Mixes
             if (!mix.Seeds.AnySafe())
             {
                 FeaturingArtists = null;
+                IsPeeking = false;
                 return;
             }
 
