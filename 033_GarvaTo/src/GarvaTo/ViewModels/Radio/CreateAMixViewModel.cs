@@ -272,6 +272,7 @@ namespace GarvaTo.ViewModels.Radio
             else if (this.ViewState == CreateRadioViewState.ArtistSeeds && count > 0)
             {
                 this._artistSeedsModel.Remove(this._artistSeedsModel.Artists[this._artistSeedsModel.Artists.Count - 1]);
+                RaisePropertyChanged("IsArtistBoxEnabled");
 
                 // Removing the only seed sends the user straight to search, so they can choose a
                 // new one.
@@ -331,9 +332,16 @@ namespace GarvaTo.ViewModels.Radio
         /// </summary>
         private async void ArtistSuggestionsRequested(SearchBoxSuggestionsRequest request)
         {
-            if (!string.IsNullOrEmpty(request.QueryText))
+            try
             {
-                request.Suggestions = await SuggestionsEngine.GetArtistSuggestionsAsync(request.QueryText, MaxArtistSuggestions).ConfigureAwait(false);
+                if (!string.IsNullOrEmpty(request.QueryText))
+                {
+                    request.Suggestions = await SuggestionsEngine.GetArtistSuggestionsAsync(request.QueryText, MaxArtistSuggestions).ConfigureAwait(false);
+                }
+            }
+            catch (Exception)
+            {
+                // Suggestions are left unset when the lookup does not succeed.
             }
 
             request.Complete();
