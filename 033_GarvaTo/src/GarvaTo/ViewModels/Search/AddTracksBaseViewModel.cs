@@ -81,6 +81,10 @@ namespace GarvaTo.ViewModels.Search
         {
             // The notification uses the playlist name looked up by id among the loaded playlists.
             var playlist = _playlister.Playlists.FirstOrDefault(x => x.DatabaseId == playlistId);
+            if (playlist == null)
+            {
+                return;
+            }
             var text = string.Format(Translation.C_PremiumPlaylistAddConfirmationBody, playlist.Name);
             _notifications.ShowNotification(NotificationType.TracksAddedToPlaylistConfirmation, null, text);
         }
