@@ -185,7 +185,7 @@ namespace GarvaTo.ViewModels.Search
             }
             else
             {
-                _songGlobal = Song.FromProduct(Track);
+                _songGlobal = _library.Songs.First(s => s.Id == Track.Id);
             }
 
             // Raised explicitly because _songGlobal is assigned directly rather than through a
