@@ -151,8 +151,7 @@ namespace GarvaTo.ViewModels
         }
 
         /// <summary>
-        /// IsSigningIn stays true on success and on cancel. Only the failure path resets it, so
-        /// after a cancel the UI keeps showing that sign-in is in progress.
+        /// IsSigningIn stays true on success. The cancel and failure paths reset it.
         /// </summary>
         private async Task OnSignInCommandAsync(AuthenticationStartPoint startPoint)
         {
@@ -169,9 +168,10 @@ namespace GarvaTo.ViewModels
             AuthResult result = await this._account.ToStateAsync(AccountStateRequirement.Authenticated);
             switch (result.Status)
             {
-                // Cancel returns with no message and no state reset.
+                // Cancel returns with no message.
                 case AuthStatus.Cancel:
                     {
+                        this.IsSigningIn = false;
                         return;
                     }
 
