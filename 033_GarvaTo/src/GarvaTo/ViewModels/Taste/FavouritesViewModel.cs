@@ -361,17 +361,11 @@ namespace GarvaTo.ViewModels.Taste
 			// Cast flattens the 2D array row by row. This matches the X * 6 + Y index used in
 			// ProcessChanges.
 			List<ArtistTile> newArtists = _artist.Cast<ArtistTile>().ToList();
+			// The caller already holds InitLock while awaiting this UI action, so the action
+			// must not take it again.
 			await _dispatcher.ToUiLazyAsync(async () =>
 				{
-					try
-					{
-						await InitLock.WaitAsync();
-						Artists.ReplaceWith(newArtists);
-					}
-					finally
-					{
-						InitLock.Release();
-					}
+					Artists.ReplaceWith(newArtists);
 				});
 
 		}
@@ -608,16 +602,17 @@ namespace GarvaTo.ViewModels.Taste
 				return;
 			}
 
-			_cancel= new CancellationTokenSource();
+			var cancel = new CancellationTokenSource();
+			_cancel = cancel;
 
 			try
 			{
                 Task.Run(async () =>
 			    {
-			        while (!_cancel.IsCancellationRequested)
+			        while (!cancel.IsCancellationRequested)
 			        {
 			            await Task.Delay(_minimum + _rand.Next(_range));
-			            if (!_cancel.IsCancellationRequested)
+			            if (!cancel.IsCancellationRequested)
 			            {
 			                Fired.SafeInvoke(this, EventArgs.Empty);
 			            }
@@ -625,8 +620,8 @@ namespace GarvaTo.ViewModels.Taste
 
 			        // Clearing the source after cancellation lets a later Resume or Start begin a
 			        // new loop.
-			        _cancel = null;
-			    }, _cancel.Token);
+			        Interlocked.CompareExchange(ref _cancel, null, cancel);
+			    }, cancel.Token);
 			}
 			catch (TaskCanceledException)
 			{
@@ -641,9 +636,10 @@ namespace GarvaTo.ViewModels.Taste
 
 		public void Stop()
 		{
-			if (_cancel != null)
+			CancellationTokenSource cancel = Interlocked.Exchange(ref _cancel, null);
+			if (cancel != null)
 			{
-				_cancel.Cancel();
+				cancel.Cancel();
 			}
 		}
 	}
