@@ -265,6 +265,11 @@ namespace Nokia.Music.Features.Search
                 try
                 {
                     Monitor.Enter(_suggestionPadlock, ref lockTaken);
+                    if (!string.Equals(searchTerm, _latestSearchTerm, StringComparison.Ordinal))
+                    {
+                        continue;
+                    }
+
                     // Waits up to 10000 ms for a pulse. With no new term in that time the loop
                     // stops, and the next FetchSuggestions starts a fresh one.
                     if (!Monitor.Wait(_suggestionPadlock, 10000))
