@@ -12,13 +12,14 @@ using System.Threading.Tasks;
 namespace Nokia.Music
 {
     /// <summary>
-    /// Lets the user pick content languages for the territory; the choice is submitted on confirm
-    /// and again when the page pauses.
+    /// Lets the user pick content languages for the territory; the choice is submitted on confirm,
+    /// or when the page pauses before a choice has been submitted.
     /// </summary>
     public class LanguageSelectionViewModel
         : BaseViewModel
     {
         private readonly ILanguageSelectionModel _languages;
+        private bool _selectionSubmitted;
 
         public LanguageSelectionViewModel(ILanguageSelectionModel languages)
         {
@@ -49,6 +50,7 @@ namespace Nokia.Music
 
         public async override Task ResumeHookAsync(bool supressNavigation = false)
         {
+            _selectionSubmitted = false;
             // Base resume and language loading run at the same time; the list is announced only
             // after both complete.
             await Task.WhenAll(
@@ -61,6 +63,7 @@ namespace Nokia.Music
         async private Task OnLanguageSelectionCompleteAsync(IEnumerable<LanguageModel> languages)
         {
             await _languages.SubmitLanguageSelection(languages);
+            _selectionSubmitted = true;
             // Close runs only after submission finishes, so a failed submit leaves the page open.
             Close(this);
         }
@@ -68,11 +71,16 @@ namespace Nokia.Music
 
         /// <summary>
         /// async void: failures in the save are not seen by the caller. Pausing submits the whole
-        /// available list as the selection, then closes the page.
+        /// available list as the selection, then closes the page, unless a selection was already submitted.
         /// </summary>
         async public override void PauseHook()
         {
             base.PauseHook();
+            if (_selectionSubmitted)
+            {
+                return;
+            }
+
             await OnLanguageSelectionCompleteAsync(AvailableLanguages);
         }
     }
