@@ -160,9 +160,13 @@ namespace Nokia.Music
 
         private async Task DoShareMixCommandAsync()
         {
-            // The cast yields null when the current playable is not a RadioPlayable; unlike the
-            // offline command, there is no check before ToMix.
+            // The cast yields null when the current playable is not a RadioPlayable; as in the
+            // offline command, nothing is shared then.
             var radio = _player.CurrentPlayable as RadioPlayable;
+            if (radio == null)
+            {
+                return;
+            }
             var mix = radio.ToMix();
             var currentSongId = _player.PlayerDetails.SongId;
 
