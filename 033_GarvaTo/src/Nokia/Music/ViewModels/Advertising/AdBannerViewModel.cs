@@ -204,9 +204,13 @@ namespace Nokia.Music.ViewModels.Advertising
 			// The flag is set before the background start so a second call in the meantime does
 			// not start another timer.
 			_timerStarted = true;
+			var timer = this._refreshTimer;
 			this.Dispatcher.ToBackground(() =>
 			{
-				this._refreshTimer.Start(TimeSpan.FromSeconds(this.BannerRefreshPeriod), this.OnRefreshTimerTick, true);
+				if (timer == this._refreshTimer)
+				{
+					timer.Start(TimeSpan.FromSeconds(this.BannerRefreshPeriod), this.OnRefreshTimerTick, true);
+				}
 				return TaskUtility.NoOperation();
 			});
         }
