@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using System.Threading.Tasks;
 using Cirrious.MvvmCross.ViewModels;
 using Nokia.Music.Commands;
@@ -25,6 +26,7 @@ namespace Nokia.Music.ViewModels
         /// </summary>
         private static BackgroundImage _currentImage;
         private string _artistId;
+        private int _requestId;
         private readonly IPlayer _player;
         private readonly IMusicClient _musicClient;
         private readonly IDeviceDetails _deviceDetails;
@@ -100,6 +102,7 @@ namespace Nokia.Music.ViewModels
             {
                 // This defaults to the scaled-up packshot from the player's artwork, which is kept
                 // when no full artist image is found.
+                int requestId = Interlocked.Increment(ref this._requestId);
                 BackgroundImageType type = BackgroundImageType.ScaledUpPackshot;
                 Uri url = playerDetails.Artwork;
 
@@ -148,6 +151,11 @@ namespace Nokia.Music.ViewModels
 
                 // The artist id is recorded even on the packshot fallback, so the same artist is
                 // not fetched again until the artist changes.
+                if (requestId != this._requestId)
+                {
+                    return;
+                }
+
                 this._artistId = playerDetails.ArtistId;
                 this.CurrentImage = new BackgroundImage(type, url);
             }
