@@ -73,6 +73,7 @@ namespace Nokia.Music.ViewModels.FTU
             // time through the event, so each choice adds one seed.
             _suggestions.SelectedSuggestionChanged -= AddArtistSeed;
             _suggestions.SelectedSuggestion = artist;
+            _suggestions.SelectedSuggestionChanged += AddArtistSeed;
             AddArtistSeed(artist);
         }
 
