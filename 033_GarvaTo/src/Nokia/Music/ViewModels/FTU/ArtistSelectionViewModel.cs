@@ -118,7 +118,10 @@ namespace Nokia.Music.ViewModels.FTU
 
                 // The pending fetch is cleared once awaited, so a later request with no new typing
                 // gets an empty list.
-                _fetchTask = null;
+                if (_fetchTask == searchTask)
+                {
+                    _fetchTask = null;
+                }
 
                 request.Suggestions = SuggestionsEngine.Suggestions;
             }
@@ -319,6 +322,9 @@ namespace Nokia.Music.ViewModels.FTU
 
         public override async Task ResumeHookAsync(bool supressNavigation = false)
         {
+            SuggestionsEngine.SelectedSuggestionChanged -= AddChosenArtist;
+            SuggestionsEngine.SelectedSuggestionChanged += AddChosenArtist;
+
             IsLoading = true;
             // The genres saved by the previous first-run step fill the list; each resume loads
             // them again.
