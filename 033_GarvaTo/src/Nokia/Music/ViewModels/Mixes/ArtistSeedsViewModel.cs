@@ -335,6 +335,7 @@ namespace Nokia.Music.ViewModels.Mixes
             {
                 // if there are no seeds, bail out and make sure they are removed from the UI because the mix is empty.
                 FeaturingArtists = null;
+                IsPeeking = false;
                 return;
             }
 
