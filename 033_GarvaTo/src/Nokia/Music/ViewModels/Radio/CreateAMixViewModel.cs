@@ -153,6 +153,7 @@ namespace Nokia.Music.ViewModels.Radio
                 // numberOfArtists was read before the removal, so a value of 1 here means the list
                 // is now empty.
                 _artistSeedsModel.Remove(_artistSeedsModel.Artists[ArtistSeedsModel.Artists.Count - 1]);
+                RaisePropertyChanged("IsArtistBoxEnabled");
                 if (numberOfArtists == 1)
                 {
                     // With the last seed gone there is nothing left to show in the seeds view, so
