@@ -402,17 +402,12 @@ namespace Nokia.Music.ViewModels.Taste
                 // this list.
                 var newArtists = this._artist.Cast<ArtistTile>().ToList();
 
+                // The caller, InitialiseAsync, already holds InitLock while awaiting this action,
+                // so the lock is not taken again here.
                 await this._dispatcher.ToUiLazyAsync(async () =>
                 {
-                    try
-                    {
-                        await InitLock.WaitAsync();
-                        this.Artists.ReplaceWith(newArtists);
-                    }
-                    finally
-                    {
-                        InitLock.Release();
-                    }
+                    this.Artists.ReplaceWith(newArtists);
+                    await Task.FromResult(true);
                 });
             }
         }
