@@ -33,20 +33,20 @@ namespace Nokia.Music.ViewModels.Taste
 
         private void DoStart()
         {
-            // A non-null source means a loop is already running, so Start and Resume never start a
-            // second one; a restart after Stop only takes effect once the loop has reached its
-            // end.
-            if (_cancel != null)
+            // A non-cancelled source means a loop is already running, so Start and Resume never start a
+            // second one; after Stop a new loop with its own source starts at once.
+            if (_cancel != null && !_cancel.IsCancellationRequested)
             {
                 return;
             }
 
-            _cancel = new CancellationTokenSource();
+            var cancel = new CancellationTokenSource();
+            _cancel = cancel;
             try
             {
                 Task.Run(async () =>
                 {
-                    while (!_cancel.IsCancellationRequested)
+                    while (!cancel.IsCancellationRequested)
                     {
                         // The minimum and range are read on each pass, so a later Start changes
                         // intervals of the running loop without restarting it.
@@ -55,15 +55,14 @@ namespace Nokia.Music.ViewModels.Taste
                         
                         // Checked again after the delay so a Stop during the wait suppresses the
                         // pending Fired.
-                        if (!_cancel.IsCancellationRequested)
+                        if (!cancel.IsCancellationRequested)
                         {
                             Fired.SafeInvoke(this, EventArgs.Empty);
                         }
                     }
-                    // Cleared only when the loop ends, which is what lets Resume start it again
-                    // after Stop.
-                    _cancel = null;
-                }, _cancel.Token);
+                    // Cleared when the loop ends, unless a later start has already replaced it.
+                    Interlocked.CompareExchange(ref _cancel, null, cancel);
+                }, cancel.Token);
             }
             catch (TaskCanceledException)
             {
