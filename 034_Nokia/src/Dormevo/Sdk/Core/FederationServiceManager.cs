@@ -244,7 +244,7 @@ namespace Nokia.Dormevo.Sdk.Core
                     firstName =_partnerData.PartnerProfile.FirstName,
                     lastName = _partnerData.PartnerProfile.LastName,
                     language = _partnerData.PartnerProfile .Language ,
-                    gender=_partnerData.PartnerProfile .Gender .ToLower ()
+                    gender=_partnerData.PartnerProfile .Gender != null ? _partnerData.PartnerProfile .Gender .ToLower () : null
                 };
 
                 linkInfo.PartnerRegistrationWithNoAComplete += (error, account) =>
