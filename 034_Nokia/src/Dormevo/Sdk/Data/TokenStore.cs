@@ -107,12 +107,12 @@ namespace Nokia.Dormevo.Sdk.Data
                         // the write time.
                         if (acc.TokenExpiry.Subtract(NoaEngine.Instance.ServerTimeOffset).ToUniversalTime().Ticks > DateTime.UtcNow.Ticks)
                         {
-                            existingTokens.Add(ClientConfig.ConsumerKey, new TokenStoreData(acc.Oauth10Token, acc.TokenSecret, acc.TokenExpiry.ToUniversalTime(), acc.Oauth20Token, acc.OAuth20RefreshToken, consumerKey, consumerSecret));
+                            existingTokens.Add(consumerKey, new TokenStoreData(acc.Oauth10Token, acc.TokenSecret, acc.TokenExpiry.ToUniversalTime(), acc.Oauth20Token, acc.OAuth20RefreshToken, consumerKey, consumerSecret));
                         }
                         else
                         {
                             // special scenario of LB, where the token returned comes down as invalid. 
-                            existingTokens.Add(ClientConfig.ConsumerKey, new TokenStoreData(null, null, DateTime.UtcNow, null, null, consumerKey, consumerSecret));
+                            existingTokens.Add(consumerKey, new TokenStoreData(null, null, DateTime.UtcNow, null, null, consumerKey, consumerSecret));
                         }
                     }
                 }
