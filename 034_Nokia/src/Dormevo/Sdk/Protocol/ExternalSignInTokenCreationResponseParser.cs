@@ -171,7 +171,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
             bool hasAccptedTos, hasAccptedServiceSpecificTos, hasAccptedPrivacyPolicy;
             // bool.TryParse writes false on failure, so a missing or unparseable child reads as
             // not accepted.
-            if (termsInfoElement != null)
+            if (termsInfoElement != null && account != null)
             {
                 bool.TryParse(this.SafeElementParseString(termsInfoElement.Element(this.Namespace + "hasAcceptedTos")), out hasAccptedTos);
                 bool.TryParse(this.SafeElementParseString(termsInfoElement.Element(this.Namespace + "hasAcceptedServiceSpecificTos")), out hasAccptedServiceSpecificTos);
@@ -182,7 +182,7 @@ namespace Nokia.Dormevo.Sdk.Protocol
                 account.HasAcceptedPrivacyPolicy = hasAccptedPrivacyPolicy;
             }
 
-            if (accessTokenInfo != null)
+            if (accessTokenInfo != null && account != null)
             {
                 int.TryParse(accessTokenInfo.Element(this.Namespace + "conditions").Element(this.Namespace + "ttl").Value, out timetoLive);
                 // Missing token or tokenSecret children give empty strings.
