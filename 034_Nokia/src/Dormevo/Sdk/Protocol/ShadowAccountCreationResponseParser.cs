@@ -75,12 +75,12 @@ namespace Nokia.Dormevo.Sdk.Protocol
                                        ? serverTokenExpireTime + new TimeSpan(0, 0, 0, timetoLive)
                                        : DateTime.UtcNow + new TimeSpan(0, 0, 0, timetoLive);
 
-                // Both tokenInfo and userInfo are read directly here, so both must be present
-                // under the root. AccountType is always Shadow, whatever the reply says.
+                // userInfo is read directly here, so it must be present under the root; tokenInfo
+                // may be absent. AccountType is always Shadow, whatever the reply says.
                 account = new Account
                 {
-                    Oauth10Token = this.SafeElementParseString(tokenInfo.Element(this.Namespace + "token")),
-                    TokenSecret = this.SafeElementParseString(tokenInfo.Element(this.Namespace + "tokenSecret")),
+                    Oauth10Token = this.SafeElementParseString(tokenInfo != null ? tokenInfo.Element(this.Namespace + "token") : null),
+                    TokenSecret = this.SafeElementParseString(tokenInfo != null ? tokenInfo.Element(this.Namespace + "tokenSecret") : null),
                     AccountId =
                         this.SafeElementParseString(userInfo.Element(this.Namespace + "accountId")),
                     UserName = this.SafeElementParseString(userInfo.Element(this.Namespace + "username")),
