@@ -172,6 +172,7 @@ namespace Nokia.Dormevo.Sdk.UI
             // this test.
             if (((Hyperlink)sender).Name == "TosButton")
             {
+                pageLoaded = true;
                 GetTosAndPP(true);
                 TosLink.Foreground = (SolidColorBrush)(Resources["PhoneSubtleBrush"]);
             }
@@ -247,6 +248,11 @@ namespace Nokia.Dormevo.Sdk.UI
                 Dispatcher.BeginInvoke(() =>
                 {
                     m_parent.ShellProgressBar.IsIndeterminate = false;
+                    if (e.Error != null || e.Cancelled)
+                    {
+                        overlayCanvas.Visibility = Visibility.Collapsed;
+                        return;
+                    }
                     browserPanel.Visibility = Visibility.Visible;
                     TitleGrid.Visibility = Visibility.Collapsed;
                     if (bWeCareMode)
