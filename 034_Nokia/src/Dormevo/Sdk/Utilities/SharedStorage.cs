@@ -66,6 +66,7 @@ namespace Nokia.Dormevo.Sdk.Utilities
                 byteData = hData.AddrOfPinnedObject();
                 int size = data.Length;
                 objStorage.Write(filename,byteData, out size);
+                hData.Free();
             }
         }
 
@@ -106,10 +107,12 @@ namespace Nokia.Dormevo.Sdk.Utilities
                 {
                     byte[] retData = new byte[size];
                     Marshal.Copy(byteData, retData, 0, size);
+                    hData.Free();
                     return Convert.ToBase64String(retData);
                 }
                 else
                 {
+                    hData.Free();
                     return String.Empty;
                 }
             }
@@ -168,6 +171,8 @@ namespace Nokia.Dormevo.Sdk.Utilities
             // The key has exactly as many bytes as the native side reports in size.
             key = new byte[size];
             Marshal.Copy(outData, key, 0, size);
+            hData.Free();
+            hOUT.Free();
         }
 
         #region IDisposable Members
