@@ -134,7 +134,7 @@ namespace Nokia.Dormevo.Sdk.View
             this._viewModel.ProgressBarMessage = StringLibrary.A187;
             this.InitializeApplicationBar();
             ShowEmailOrMobileGrid();
-            // This handler is added on every load and never removed in the Unloaded handler.
+            // This handler is added on every load and removed again in the Unloaded handler.
             DeviceStatus.KeyboardDeployedChanged += new EventHandler(this.OnKeyboardDeployedChanged);
             // Black or white text is picked from the theme resource so the app-bar icons stay
             // readable.
@@ -190,6 +190,7 @@ namespace Nokia.Dormevo.Sdk.View
             // The app bar belongs to the container page, so it is hidden and the click handler
             // detached. This keeps a later screen from firing this control's submit.
             this._parent.ApplicationBar.IsVisible = false;
+            DeviceStatus.KeyboardDeployedChanged -= this.OnKeyboardDeployedChanged;
 
             if (this._doneButton != null)
             {
