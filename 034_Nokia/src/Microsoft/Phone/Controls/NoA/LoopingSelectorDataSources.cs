@@ -15,7 +15,7 @@ namespace Microsoft.Phone.Controls.NoA
         protected abstract DateTime? GetRelativeTo(DateTime relativeDate, int delta);
 
         /// <summary>
-        /// Looks two steps ahead, so a neighbour whose own next step is null is withheld and the
+        /// Looks two steps ahead, so a neighbour that can step in neither direction is withheld and the
         /// bounding value is never shown. With YearDataSource, 3000 is reached from 2999 but 3001
         /// never is.
         /// </summary>
@@ -25,7 +25,7 @@ namespace Microsoft.Phone.Controls.NoA
             if (newDate.HasValue)
             {
                 var oneMore = GetRelativeTo(newDate.Value, +1);
-                if (!oneMore.HasValue)
+                if (!oneMore.HasValue && !GetRelativeTo(newDate.Value, -1).HasValue)
                 {
                     return null;
                 }
@@ -40,7 +40,7 @@ namespace Microsoft.Phone.Controls.NoA
             if (newDate.HasValue)
             {
                 var oneLess = GetRelativeTo(newDate.Value, -1);
-                if (!oneLess.HasValue)
+                if (!oneLess.HasValue && !GetRelativeTo(newDate.Value, +1).HasValue)
                 {
                     return null;
                 }
