@@ -68,7 +68,7 @@ namespace Microsoft.Phone.Controls.NoA
             return new ExponentialEase()
             {
                 Exponent = stopTime * Math.Log(MotionParameters.Friction),
-                EasingMode = EasingMode.EaseOut
+                EasingMode = EasingMode.EaseIn
             };
         }
     }
