@@ -93,7 +93,8 @@ namespace Nokia.Noa.Sdk.Core
 
         private Task<NoaErrorPrivate> TrySignInSilently(bool canLaunchUi)
         {
-            _signInCompletionTask = new TaskCompletionSource<NoaErrorPrivate>();
+            var completion = new TaskCompletionSource<NoaErrorPrivate>();
+            _signInCompletionTask = completion;
 
             if (ClientSession.Account != null && ClientSession.Account.TokenInfo != null)
             {
@@ -118,22 +119,22 @@ namespace Nokia.Noa.Sdk.Core
                     {
                         if (task1.Result == NoaErrorPrivate.DiskAccessDenied || task1.Result == NoaErrorPrivate.InsufficientDiskSpace || task1.Result == NoaErrorPrivate.GenericIOError)
                         {
-                            _signInCompletionTask.SetResult(task1.Result);
+                            completion.SetResult(task1.Result);
                         }
                         else if (canLaunchUi)
                         {
-                            // The UI path completes _signInCompletionTask later through
+                            // The UI path completes this call's completion source later through
                             // ShowSignInUiAsync.
-                            ShowSignInUiAsync();
+                            ShowSignInUiAsync(completion);
                         }
                         else
                         {
-                            _signInCompletionTask.SetResult(NoaErrorPrivate.NotSignedIn);
+                            completion.SetResult(NoaErrorPrivate.NotSignedIn);
                         }
                     }
                     else
                     {
-                        _signInCompletionTask.SetResult(task1.Result);
+                        completion.SetResult(task1.Result);
                     }
                 });
             }
@@ -150,12 +151,17 @@ namespace Nokia.Noa.Sdk.Core
 
         private void ShowSignInUiAsync()
         {
+            ShowSignInUiAsync(_signInCompletionTask);
+        }
+
+        private void ShowSignInUiAsync(TaskCompletionSource<NoaErrorPrivate> completion)
+        {
             var signInController = new SignInController();
             var task = signInController.SignInExplicitly();
 
             task.ContinueWith((signintask) =>
                 {
-                    _signInCompletionTask.SetResult(signintask.Result);
+                    completion.SetResult(signintask.Result);
                 });
         }
 
