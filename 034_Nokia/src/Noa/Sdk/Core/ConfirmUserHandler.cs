@@ -87,7 +87,7 @@ namespace Nokia.Noa.Sdk.Core
                  {
                      // When saving fails, SaveSessionDetails has presumably completed the caller's
                      // task already, so returning here avoids setting it twice.
-                     if (!SaveSessionDetails(account, _signInTask))
+                     if (!SaveSessionDetails(ClientSession.Account, _signInTask))
                      {
                          return;
                      }
