@@ -863,15 +863,15 @@ namespace Nokia.Noa.Sdk.Core
                 errorData = PersistentDataHandler.Instance.WriteToSharedStore();
             }
 
-            Deployment.Current.Dispatcher.BeginInvoke(() =>
+            System.Threading.ThreadPool.QueueUserWorkItem((state) =>
                 {
                     //Will Wait till the requests are sent for maximum 60 sec
                     if (sendSignOutCompletedEvent)
                     {
                         // Polling is limited to 30 rounds of 2000 ms, so this waits at most 60
                         // seconds for the notification requests to finish before SignOutCompleted
-                        // is raised. It runs inside the dispatcher callback, so the sleeps happen
-                        // on the thread that runs the dispatcher.
+                        // is raised. It runs on a thread-pool thread, so the sleeps do not block
+                        // the dispatcher thread.
                         int count = 30;
                         while (requestCount != 0)
                         {
@@ -886,10 +886,13 @@ namespace Nokia.Noa.Sdk.Core
                         // cannot leave a stale count behind. SignOutCompleted is raised exactly
                         // once whether or not every notification was answered.
                         requestCount = 0;
-                        if (null != SignOutCompleted)
+                        Deployment.Current.Dispatcher.BeginInvoke(() =>
                         {
-                            SignOutCompleted(null);
-                        }
+                            if (null != SignOutCompleted)
+                            {
+                                SignOutCompleted(null);
+                            }
+                        });
                     }
                 });
         }
@@ -904,10 +907,11 @@ namespace Nokia.Noa.Sdk.Core
                 // are used only when there is no session.
                 if (string.IsNullOrEmpty(PersistentDataHandler.Instance.Session.Account.Country) || string.IsNullOrEmpty(PersistentDataHandler.Instance.Session.Account.Language))
                 {
-                    // The handler stays subscribed after it runs, so later
-                    // ProfileInfoRetrievalCompleted events call it again.
+                    // The handler removes itself when it runs, so it answers only one
+                    // ProfileInfoRetrievalCompleted event.
                     ProfileInfoRetrievalCompleted += handlerProfileInfoRetrievalCompleted = handlerProfileInfoRetrievalCompleted ?? new NoaGenericResponseHandler((error) =>
                     {
+                        ProfileInfoRetrievalCompleted -= handlerProfileInfoRetrievalCompleted;
                         if (error == null)
                         {
                             country = PersistentDataHandler.Instance.Session.Account.Country;
