@@ -80,8 +80,7 @@ namespace Nokia.Noa.Sdk.Core
 
             if (_profileTask != null)
             {
-                // Blocks until retTask is set; if OnProfileFetchingComplete returns early after a
-                // failed save, _profileTask is never set and this does not return.
+                // Blocks until retTask is set.
                 return retTask.Task.Result;
             }
             else
@@ -138,11 +137,10 @@ namespace Nokia.Noa.Sdk.Core
                     }
                 }
 
-                // When saving fails, returns without setting _profileTask, so a waiting caller
-                // gets no result.
+                // When saving fails, the result passed to _profileTask becomes UnknownError.
                 if (saveSession && (!SaveSessionDetails<NoaErrorPrivate>(ClientSession.Account)))
                 {
-                    return;
+                    error = NoaErrorPrivate.UnknownError;
                 }
             }
 
