@@ -158,7 +158,14 @@ namespace Nokia.Noa.Sdk.Core
                             // its user info were already restored.
                             if (this._noaUiInternal != NoaUiInternal.ConfirmUser)
                             {
-                                result = await UpdateProfileFromNoA();
+                                try
+                                {
+                                    result = await UpdateProfileFromNoA();
+                                }
+                                catch (Exception)
+                                {
+                                    result = NoaErrorPrivate.NotSignedIn;
+                                }
                             }
                             // The public result is set before the device update so callers are not
                             // held up by it.
@@ -196,6 +203,10 @@ namespace Nokia.Noa.Sdk.Core
                                 _signInTask.SetResult(task.Result);
                             }
                         }
+                    }
+                    else if (task.Status == TaskStatus.Canceled)
+                    {
+                        _signInTask.SetResult(NoaErrorPrivate.NotSignedIn);
                     }
                     else if (task.Status == TaskStatus.Faulted)
                     {
