@@ -81,7 +81,7 @@ namespace Nokia.Noa.Sdk.Core
 								else if (!string.IsNullOrEmpty(eventArgs.Response))
 								{
 									errorData = new ErrorData();
-									errorData = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response);
+									errorData = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response) ?? new ErrorData("errorUnknown", string.Empty, string.Empty);
 								}
 								else
 								{
