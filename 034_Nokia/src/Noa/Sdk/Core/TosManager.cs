@@ -131,6 +131,10 @@ namespace Nokia.Noa.Sdk.Core
 							errorData = new ErrorData("errorUnknown", string.Empty, string.Empty);
 							NoaUtility.SendSystemErrorNacEvent(ex);
 						}
+						if (errorData == null && urls == null)
+						{
+							errorData = new ErrorData("errorUnknown", string.Empty, string.Empty);
+						}
 						RetrieveTosResponse(errorData, urls);
 					}
 				});
@@ -202,6 +206,10 @@ namespace Nokia.Noa.Sdk.Core
 							NoaUtility.SendSystemErrorNacEvent(ex);
 						}
 
+						if (errorData == null && eventArgs.Error != null)
+						{
+							errorData = new ErrorData("errorUnknown", string.Empty, string.Empty);
+						}
 						UpdateTosResponse(errorData);
 					}
 				});
