@@ -63,6 +63,7 @@ namespace GarvaTo.Droid.Models.Offline
             {
                 _queue.Clear();
             }
+            _executor.ShutdownNow();
         }
 
         /// <summary>
