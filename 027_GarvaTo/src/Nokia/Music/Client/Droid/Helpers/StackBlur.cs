@@ -92,7 +92,7 @@ namespace Nokia.Music.Client.Droid.Helpers
 
                 for (i = -radius; i <= radius; i++)
                 {
-                    yi = System.Math.Max(0, ym) + x;
+                    yi = System.Math.Min(hm*w, System.Math.Max(0, ym)) + x;
 
                     rsump += r[yi];
                     gsump += g[yi];
