@@ -13,8 +13,8 @@ namespace Nokia.Music.Client.Droid.Extensions
 
         public static IList<string> SafePathSegments(this global::Android.Net.Uri uri)
         {
-            string protocol = uri.ToString();
-            string[] parts = protocol.Split('/');
+            string path = uri.Path ?? string.Empty;
+            string[] parts = path.Split('/');
             return parts;
         }
     }
