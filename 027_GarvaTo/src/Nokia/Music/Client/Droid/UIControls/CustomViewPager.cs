@@ -71,5 +71,10 @@ namespace Nokia.Music.Client.Droid.UIControls
             }
             return _isSwipeEnabled && base.OnInterceptTouchEvent(ev);
         }
+
+        public override bool OnTouchEvent(MotionEvent ev)
+        {
+            return _isSwipeEnabled && base.OnTouchEvent(ev);
+        }
     }
 }
