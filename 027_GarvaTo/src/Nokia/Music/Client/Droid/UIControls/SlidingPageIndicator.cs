@@ -23,7 +23,7 @@ namespace Nokia.Music.Client.Droid.UIControls
         private int selectedIndex;
 
         public SlidingPageIndicator(Context context)
-            : base(context, null)
+            : this(context, null)
         {
         }
 
@@ -63,7 +63,7 @@ namespace Nokia.Music.Client.Droid.UIControls
             int viewWidthRatio = this.MeasuredWidth / itemCount;
 
             // Centre all views in the stack 
-            for (int i = 0; i < itemCount; ++i)
+            for (int i = 0; i < itemCount && i < this.tabStrip.ChildCount; ++i)
             {
                 this.tabStrip.GetChildAt(i).SetMinimumWidth(viewWidthRatio);
             }
