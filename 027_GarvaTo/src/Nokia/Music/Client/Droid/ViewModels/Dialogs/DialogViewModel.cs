@@ -76,6 +76,7 @@ namespace Nokia.Music.Client.Droid.ViewModels.Dialogs
                 // A fresh result for each dialog, so a checkbox state never carries over from the
                 // previous one.
                 MessageBoxResult = new MessageBoxResult();
+                _isOptionChecked = false;
 
                 CombinedMessageBody = PrepareMessageBody(MessageBoxInfo.MessageBody);
 
