@@ -29,6 +29,10 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Dialog
             get { return (DialogViewModel)ViewModel; }
         }
 
+        public MessageBoxDialogFragment()
+        {
+        }
+
         public MessageBoxDialogFragment(Context context)
         {
             _context = context;
@@ -42,7 +46,7 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Dialog
 
             View view = this.BindingInflate(Resource.Layout.sharepopup, null);
 
-            var alert = new AlertDialog.Builder(_context);
+            var alert = new AlertDialog.Builder(_context ?? Activity);
             
             alert.SetTitle(DialogViewModel.MessageBoxInfo.MessageTitle);
 
