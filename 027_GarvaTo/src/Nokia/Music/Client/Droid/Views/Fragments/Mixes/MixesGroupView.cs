@@ -172,7 +172,7 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Mixes
         private void MixesViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             // Rebuilds on a MixGroups change, or on any property change while no adapter is set.
-            if ((("MixGroups".Equals(e.PropertyName) || (this._recyclerView.GetAdapter() == null))))
+            if (this.MixesViewModel.MixGroups != null && (("MixGroups".Equals(e.PropertyName) || (this._recyclerView.GetAdapter() == null))))
             {
                 IList<RecyclerViewItemBase> itemList = this.GetItems();
                 
