@@ -46,9 +46,9 @@ namespace GarvaTo.Droid.ClientSpecific
                 page.ScaleX = scaleFactor;
                 page.ScaleY = scaleFactor;
 
-                // At scale 1 this gives 0.5 + 0.15 / 0.075 = 2.5 and at 0.85 it gives 0.5, so
+                // At scale 1 this gives 0.5 + 0.15 / 0.15 * 0.5 = 1 and at 0.85 it gives 0.5, so
                 // neighbouring pages end at half opacity.
-                page.Alpha = 0.5f + ((scaleFactor - MinScale) / ((1 - MinScale) * (1 - MinAlpha)));
+                page.Alpha = 0.5f + ((scaleFactor - MinScale) / (1 - MinScale) * (1 - MinAlpha));
             }
             else
             {
