@@ -31,7 +31,7 @@ namespace GarvaTo.Droid.ClientSpecific
         {
             foreach (var fragment in _fragmentManager.Fragments)
             {
-                if (fragment.View == page)
+                if (fragment != null && fragment.View == page)
                 {
                     return fragment as IParallaxView;
                 }
