@@ -8,10 +8,10 @@ namespace GarvaTo.Droid.ClientSpecific
     /// <summary>
     /// Hands each finished system download to the downloader service as a status change (the
     /// service's StatusChanged action); the service then moves the file into place, marks the
-    /// download complete and tells its listeners. Not exported, so only the system broadcast
-    /// reaches it through the intent filter.
+    /// download complete and tells its listeners. Exported, so the platform download service's
+    /// broadcast reaches it through the intent filter.
     /// </summary>
-    [BroadcastReceiver(Enabled = true, Exported = false)]
+    [BroadcastReceiver(Enabled = true, Exported = true)]
     [IntentFilter(new[] { DownloadManager.ActionDownloadComplete })]
     internal class DownloadBroadcastReceiver : BroadcastReceiver
     {
