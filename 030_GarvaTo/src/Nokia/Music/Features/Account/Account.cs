@@ -127,11 +127,9 @@ namespace Nokia.Music.Features.Account
             if (this._previousTerritory != territory)
             {
                 Logger.Critical(this, "ConfigureTerritory: _previousTerritory={0} -> territory={1}", this._previousTerritory, territory);
-                // _previousTerritory takes the territory held before this update, not the new
-                // value, so a later call with the same territory still differs from it and raises
-                // the event again. Example: stored "gb", call with "us" sets _previousTerritory to
-                // "gb"; a second "us" call compares "gb" to "us" and fires once more.
-                this._previousTerritory = this._accountInfo.Territory;
+                // _previousTerritory takes the new value, so a later call with the same territory
+                // does nothing.
+                this._previousTerritory = territory;
                 this._accountInfo.UpdateTerritory(territory);
                 if (this.UserTerritoryChanged != null)
                 {
