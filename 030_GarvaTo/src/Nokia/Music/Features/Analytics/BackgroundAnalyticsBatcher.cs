@@ -18,6 +18,7 @@ namespace Nokia.Music.Features.Analytics
         private readonly int _cacheLimit;
         private IFileOperations _fileOperations;
         private string _filename;
+        private DateTime _lastFilenameTime;
         private ISerialiser _serialiser;
 
         public BackgroundAnalyticsBatcher(IFileOperations fileOperations, ISerialiser serialiser, int cacheLimit = 20)
@@ -76,9 +77,16 @@ namespace Nokia.Music.Features.Analytics
 
         private string GetNewBackgroundFilename()
         {
-            // Millisecond precision keeps names sortable; two files created within the same
-            // millisecond would share a name.
-            return string.Format("{0}.dat", DateTime.UtcNow.ToString("yyyyMMddHHmmssfff"));
+            // Millisecond precision keeps names sortable; a name made in the same millisecond as
+            // the previous one is moved on by a millisecond.
+            var now = DateTime.UtcNow;
+            now = new DateTime(now.Ticks - now.Ticks % TimeSpan.TicksPerMillisecond, DateTimeKind.Utc);
+            if (now <= _lastFilenameTime)
+            {
+                now = _lastFilenameTime.AddMilliseconds(1);
+            }
+            _lastFilenameTime = now;
+            return string.Format("{0}.dat", now.ToString("yyyyMMddHHmmssfff"));
         }
 
         public int CacheLimit { get { return _cacheLimit; } }
