@@ -21,6 +21,11 @@ namespace Nokia.Music.Features.Utilities.Threading
         /// </summary>
         private readonly Semaphore _semaphore;
 
+        /// <summary>
+        /// The slots taken in the constructor.
+        /// </summary>
+        private readonly int _taken;
+
         #endregion
 
         #region Constructors and Destructors
@@ -47,6 +52,7 @@ namespace Nokia.Music.Features.Utilities.Threading
                 for (int i = 0; i < MoreThanMaxNumberOfReadersEver; i++)
                 {
                     this._semaphore.WaitOne();
+                    this._taken++;
                 }
             }
             catch
@@ -72,8 +78,12 @@ namespace Nokia.Music.Features.Utilities.Threading
         {
             if (this._semaphore != null)
             {
-                // Returns all the slots at once so that waiting readers and writers can go on.
-                this._semaphore.Release(MoreThanMaxNumberOfReadersEver);
+                // Returns the slots taken at once so that waiting readers and writers can go on.
+                if (this._taken > 0)
+                {
+                    this._semaphore.Release(this._taken);
+                }
+
                 this._semaphore.Dispose();
             }
         }
