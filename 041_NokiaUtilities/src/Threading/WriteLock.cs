@@ -12,6 +12,8 @@ namespace Nokia.Utilities.Threading
     {
         private readonly Semaphore _semaphore;
 
+        private readonly int _taken;
+
         /// <summary>
         /// Initializes a new instance of the WriteLock class. Acquire a write lock on the file.
         /// Use in a using() { } block.
@@ -33,6 +35,7 @@ namespace Nokia.Utilities.Threading
                 for (int i = 0; i < MoreThanMaxNumberOfReadersEver; i++)
                 {
                     this._semaphore.WaitOne();
+                    this._taken++;
                 }
             }
             catch
@@ -53,8 +56,11 @@ namespace Nokia.Utilities.Threading
         {
             if (this._semaphore != null)
             {
-                // Returns all slots in one call, matching the count taken in the constructor.
-                this._semaphore.Release(MoreThanMaxNumberOfReadersEver);
+                // Returns the slots in one call, matching the count taken in the constructor.
+                if (this._taken > 0)
+                {
+                    this._semaphore.Release(this._taken);
+                }
             }
         }
     }
