@@ -11,6 +11,7 @@ namespace GarvaTo.Features.Utilities.Threading
     public sealed class ReadLock : GlobalReadWriteLockBase, IDisposable
     {
         private readonly Semaphore _semaphore;
+        private readonly bool _taken;
 
         public ReadLock(string path)
         {
@@ -18,9 +19,9 @@ namespace GarvaTo.Features.Utilities.Threading
 
             try
             {
-                // A failed wait is only logged, so the instance is still returned and Dispose will
-                // release a slot it may never have taken.
+                // A failed wait is only logged, and Dispose then gives back no slot.
                 this._semaphore.WaitOne();
+                this._taken = true;
             }
             catch (Exception)
             {
@@ -32,7 +33,10 @@ namespace GarvaTo.Features.Utilities.Threading
         {
             if (this._semaphore != null)
             {
-                this._semaphore.Release();
+                if (this._taken)
+                {
+                    this._semaphore.Release();
+                }
                 this._semaphore.Dispose();    
             }
         }
