@@ -21,6 +21,11 @@ namespace Nokia.Music.Features.Utilities.Threading
         /// </summary>
         private readonly Semaphore _semaphore;
 
+        /// <summary>
+        /// Whether the constructor took its slot.
+        /// </summary>
+        private readonly bool _taken;
+
         #endregion
 
         #region Constructors and Destructors
@@ -38,9 +43,9 @@ namespace Nokia.Music.Features.Utilities.Threading
             try
             {
                 // Takes one slot and so blocks while a writer holds all the slots. If the wait
-                // throws, that is only logged, and Dispose still releases a slot that was never
-                // taken.
+                // throws, that is only logged, and Dispose then releases no slot.
                 this._semaphore.WaitOne();
+                this._taken = true;
             }
             catch
             {
@@ -61,7 +66,11 @@ namespace Nokia.Music.Features.Utilities.Threading
             { 
                 // Gives back the single slot taken in the constructor before closing this handle
                 // on the named semaphore.
-                this._semaphore.Release();
+                if (this._taken)
+                {
+                    this._semaphore.Release();
+                }
+
                 this._semaphore.Dispose();
             }
         }
