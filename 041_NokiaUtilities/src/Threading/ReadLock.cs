@@ -12,6 +12,8 @@ namespace Nokia.Utilities.Threading
     {
         private readonly Semaphore _semaphore;
 
+        private readonly bool _taken;
+
         /// <summary>
         /// Initializes a new instance of the ReadLock class. Acquire a read lock on the file.
         /// Use in a using() { } block.
@@ -19,14 +21,14 @@ namespace Nokia.Utilities.Threading
         /// <param name="path">Path to acquire a read lock for</param>
         public ReadLock(string path)
         {
-            // Opened before waiting, so Dispose still has a semaphore to release even if the wait
-            // throws.
+            // Opened before waiting; Dispose gives the slot back only if the wait took it.
             _semaphore = BuildSemaphoreForResource(path);
 
             try
             {
                 // Takes one slot and blocks while a writer holds all of them.
                 _semaphore.WaitOne();
+                _taken = true;
             }
             catch
             {
@@ -42,7 +44,10 @@ namespace Nokia.Utilities.Threading
             {
                 // Returns the single slot taken in the constructor. Dispose must run exactly once
                 // per lock.
-                _semaphore.Release();
+                if (_taken)
+                {
+                    _semaphore.Release();
+                }
             }
         }
     }
