@@ -63,9 +63,10 @@ namespace Nokia.Utilities.Serialisation
 
         public static SerialiserContext OpenForCopy(string fromPath, string toPath)
         {
-            // The source read locks are taken before the destination write locks. When the two
-            // paths share ancestors, the same path gets both a read lock and a write lock.
-            var locks = BuildReadLocks(fromPath).Concat(BuildWriteLocks(toPath)).ToList();
+            // The source read locks are taken before the destination write locks. A path the two
+            // share (a common ancestor, or the destination above the source) is locked once.
+            var paths = DecomposePath(fromPath).Concat(DecomposePath(toPath)).Distinct(StringComparer.Ordinal);
+            var locks = paths.Select(p => p == toPath ? (IDisposable)new WriteLock(p) : new ReadLock(p)).ToList();
             return new SerialiserContext(locks);
         }
 
