@@ -114,6 +114,8 @@ namespace GarvaTo.Features
 
         public Task Stop()
         {
+            // A stop counts as a user pause, so the end of an interruption does not play again.
+            _pausedByUser = true;
             _commonPlayerProcess.Stop(true);
             // Stopping releases the session holder that OnTrackEnd may have started.
             _playbackSessionManager.ReleasePlaybackSessionHolder();
