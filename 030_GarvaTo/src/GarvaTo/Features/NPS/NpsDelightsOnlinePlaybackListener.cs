@@ -41,6 +41,7 @@ namespace GarvaTo.Features.NPS
                 _nps.NpsSent += OnNpsSent;
             }
 
+            IsInitialised = true;
             return Task.FromResult(true);
         }
 
