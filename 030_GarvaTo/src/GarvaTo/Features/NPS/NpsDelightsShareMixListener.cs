@@ -40,6 +40,7 @@ namespace GarvaTo.Features.NPS
                 _nps.NpsSent += OnNpsSent;
             }
 
+            IsInitialised = true;
             return Task.FromResult(true);
         }
 
