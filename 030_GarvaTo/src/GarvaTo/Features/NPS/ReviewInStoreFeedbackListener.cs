@@ -62,6 +62,7 @@ namespace GarvaTo.Features.NPS
                 _nps.NpsSent += OnNpsSent;
             }
 
+            IsInitialised = true;
             return Task.FromResult(true);
         }
 
