@@ -149,7 +149,7 @@ namespace Nokia.Music.Features.Startup
 
                 // The server's territory is applied only while it is still identifying territory;
                 // after ChangeTerritoryAsync the user's choice is kept.
-                if (this.IdentifyTerritory && !string.IsNullOrEmpty(response.Result.Configuration.Territory))
+                if (this.IdentifyTerritory && response.Result.Configuration != null && !string.IsNullOrEmpty(response.Result.Configuration.Territory))
                 {
                     _clientSettings.SetTerritory(response.Result.Configuration.Territory);
                 }
