@@ -15,6 +15,7 @@ namespace GarvaTo.Features.Utilities.Timers
         private readonly IDispatcher _dispatcher;
         private bool _disposed;
         private bool _looping;
+        private int _generation;
 
         //Constructors
         public TimedEvent(IDispatcher dispatcher)
@@ -53,10 +54,11 @@ namespace GarvaTo.Features.Utilities.Timers
                 throw new ArgumentNullException("callback");
             }
 
-            // State is shared by the whole instance. Calling Start again starts a second loop, and
-            // both read the same flags.
+            // State is shared by the whole instance. Calling Start again ends the earlier loop
+            // after its current delay, so only the latest loop calls back.
             _disposed = false;
             _looping = looping;
+            var generation = ++_generation;
             _dispatcher.ToBackground(async () =>
             {
             do
@@ -64,7 +66,7 @@ namespace GarvaTo.Features.Utilities.Timers
                 await Task.Delay(interval).ConfigureAwait(false);
                 // Checked after each delay, so Dispose stops the callback due at the end of the
                 // current wait.
-                if (_disposed)
+                if (_disposed || generation != _generation)
                 {
                     return;
                 }
