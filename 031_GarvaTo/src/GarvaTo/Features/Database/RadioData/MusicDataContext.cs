@@ -168,11 +168,11 @@ namespace GarvaTo.Features.Database.RadioData
         /// <param name="mixId">The mix that is being downloaded</param>
         public IList<GarvaTo.Features.Offline.Types.DownloadManager> FetchOfflineMixDownload(string mixId)
         {
-            // The query is materialised with ToList before mapping, so mapping works on loaded
-            // rows rather than a live table query.
-            IEnumerable<DownloadManager> downloadManagers = PerformDatabaseRead(() => SqlConnection.Table<DownloadManager>().Where(x => x.MixId == mixId));
+            // The query is materialised with ToList inside the read lock, so mapping works on
+            // loaded rows rather than a live table query.
+            IEnumerable<DownloadManager> downloadManagers = PerformDatabaseRead(() => SqlConnection.Table<DownloadManager>().Where(x => x.MixId == mixId).ToList());
 
-            return downloadManagers.ToList().Select(x => x.ToExternalType()).ToList();
+            return downloadManagers.Select(x => x.ToExternalType()).ToList();
         }
 
         /// <summary>
@@ -318,7 +318,7 @@ namespace GarvaTo.Features.Database.RadioData
         public IList<GarvaTo.Features.Offline.Types.OfflineMixData> FetchOfflineMixesData()
         {
             var offlineMixesData =
-                PerformDatabaseRead(() => SqlConnection.Table<OfflineMixData>()).ToList();
+                PerformDatabaseRead(() => SqlConnection.Table<OfflineMixData>().ToList());
 
             return offlineMixesData.Select(x => x.ToExternalType()).ToList();
         }
@@ -366,16 +366,15 @@ namespace GarvaTo.Features.Database.RadioData
         public void AddArtistMix(Mix mix)
         {
             // Mixes are keyed by name; adding a name that already exists is ignored. This check
-            // runs before entering the write action.
-            if (SqlConnection.Table<ArtistMix>().Any(x => x.Name == mix.Name) == false)
-            {
-                var artistMix = ArtistMix.ToInternalType(mix);
-                PerformDatabaseWriteAction(() =>
+            // runs inside the write action, together with the insert.
+            PerformDatabaseWriteAction(() =>
+                {
+                    if (SqlConnection.Table<ArtistMix>().Any(x => x.Name == mix.Name) == false)
                     {
                         // Add the artist mix data
-                        SqlConnection.Insert(artistMix);
-                    });
-            }
+                        SqlConnection.Insert(ArtistMix.ToInternalType(mix));
+                    }
+                });
         }
 
         /// <summary>
@@ -561,7 +560,7 @@ namespace GarvaTo.Features.Database.RadioData
             PerformDatabaseWriteAction(() =>
             {
                 var entry = PerformDatabaseRead(
-                () => SqlConnection.Table<ArtistMix>().First(am => am.ToMix().Name == mix.Name));
+                () => SqlConnection.Table<ArtistMix>().First(am => am.Name == mix.Name));
                 SqlConnection.Delete(entry);
             });
         }
@@ -582,7 +581,7 @@ namespace GarvaTo.Features.Database.RadioData
 
             if (playSession != null)
             {
-                SqlConnection.Delete(playSession);
+                PerformDatabaseWriteAction(() => SqlConnection.Delete(playSession));
                 // The removed session's seeds and share ID are returned so the caller can still
                 // use them after the row is gone.
                 return new DynamicSessionData { Seeds = SeedCollection.Parse(playSession.Seeds), ShareId = playSession.ShareId };
@@ -608,7 +607,7 @@ namespace GarvaTo.Features.Database.RadioData
 
             if (playSession != null)
             {
-                SqlConnection.Delete(playSession);
+                PerformDatabaseWriteAction(() => SqlConnection.Delete(playSession));
             }
         }
 
