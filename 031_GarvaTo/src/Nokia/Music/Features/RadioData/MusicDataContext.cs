@@ -230,7 +230,7 @@ namespace Nokia.Music.Features.RadioData
         {
             var downloads =
                 this.PerformDatabaseRead(
-                    () => this.SqlConnection.Table<DownloadManager>().Where(x => x.MixId == mixId)).ToList();
+                    () => this.SqlConnection.Table<DownloadManager>().Where(x => x.MixId == mixId).ToList());
 
             return downloads.Select(x => x.ToExternalType()).ToList();
         }
@@ -357,7 +357,7 @@ namespace Nokia.Music.Features.RadioData
         {
             var data =
                 this.PerformDatabaseRead(
-                    () => this.SqlConnection.Table<OfflineMixData>()).ToList();
+                    () => this.SqlConnection.Table<OfflineMixData>().ToList());
 
             return data.Select(x => x.ToExternalType()).ToList();
         }
@@ -676,7 +676,7 @@ namespace Nokia.Music.Features.RadioData
 
             if (returnedStation != null)
             {
-                this.SqlConnection.Delete(returnedStation);
+                this.PerformDatabaseWriteAction(() => this.SqlConnection.Delete(returnedStation));
                 var data = new DynamicSessionData
                     {
                         Seeds = SeedCollection.Parse(returnedStation.Seeds), 
@@ -712,7 +712,7 @@ namespace Nokia.Music.Features.RadioData
 
             if (returnedStation != null)
             {
-                this.SqlConnection.Delete(returnedStation);
+                this.PerformDatabaseWriteAction(() => this.SqlConnection.Delete(returnedStation));
             }
         }
 
