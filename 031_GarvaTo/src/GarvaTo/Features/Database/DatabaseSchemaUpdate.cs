@@ -15,16 +15,23 @@ namespace GarvaTo.Features.Database
         {
             this.SqLiteConnection = sqlConnection;
             // Schema changes, data changes and the version stamp commit together, so the stored
-            // version only moves forward once the whole step has worked. An exception skips the
-            // commit and leaves the transaction open.
+            // version only moves forward once the whole step has worked. An exception rolls the
+            // step back and is rethrown.
             sqlConnection.BeginTransaction();
+            try
+            {
+                this.PerformSchemaUpdates();
+                this.PerformDataUpdates();
 
-            this.PerformSchemaUpdates();
-            this.PerformDataUpdates();
+                sqlConnection.SetUserVersion(this.VersionAfterUpdate);
 
-            sqlConnection.SetUserVersion(this.VersionAfterUpdate);
-
-            sqlConnection.Commit();
+                sqlConnection.Commit();
+            }
+            catch
+            {
+                sqlConnection.Rollback();
+                throw;
+            }
 
             Logger.Critical(this, "Performed updates. Schema now at version: {0}", this.VersionAfterUpdate);
         }
