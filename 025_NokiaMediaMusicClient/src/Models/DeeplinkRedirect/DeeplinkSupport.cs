@@ -8,10 +8,16 @@ namespace Nokia.Media.MusicClient.Models.DeeplinkRedirect
         /// <summary>
         /// Asks the app's protocol mapper whether it would handle the launch URI. The URI is
         /// wrapped as the relative "/Protocol" path and escaped. Returns false when no mapper
-        /// resource is registered.
+        /// resource is registered. A relative URI is a page of the app, which NavigateToDeepLink
+        /// opens as it is.
         /// </summary>
         public bool IsSupportedDeeplink(Uri uri)
         {
+            if (!uri.IsAbsoluteUri)
+            {
+                return true;
+            }
+
             var mapper = Application.Current.Resources["ProtocolMapper"] as ProtocolUriMapper;
           
             if (mapper != null)
