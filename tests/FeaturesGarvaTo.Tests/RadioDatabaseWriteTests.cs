@@ -42,5 +42,17 @@ namespace FeaturesGarvaTo.Tests
             Assert.Single(data.FetchOfflineMixesData());
             Assert.Equal("track-1", Assert.Single(data.FetchTracksForOfflineMix(mix)).ServiceId);
         }
+
+        [Fact]
+        public void CreatedStationIsRemovedByItsName()
+        {
+            var data = MusicData();
+            data.AddArtistMix(new Mix { Name = "Artist One", Seeds = new SeedCollection(Seed.FromArtistId("artist-1")) });
+            data.AddArtistMix(new Mix { Name = "Artist Two", Seeds = new SeedCollection(Seed.FromArtistId("artist-2")) });
+
+            data.RemoveCreatedStation(new Mix { Name = "Artist One" });
+
+            Assert.Equal("Artist Two", Assert.Single(data.FetchRecentArtistMixes()).Name);
+        }
     }
 }
