@@ -136,6 +136,7 @@ namespace Nokia.Noa.Sdk.View
 
         private void OnPageUnloaded(object sender, RoutedEventArgs e)
         {
+            DeviceStatus.KeyboardDeployedChanged -= OnKeyboardDeployedChanged;
             if (_doneButton != null) _doneButton.Click -= OnDoneButtonClick;
             _doneButton = null;
         }
