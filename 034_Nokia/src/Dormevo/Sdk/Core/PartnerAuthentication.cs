@@ -212,7 +212,7 @@ namespace Nokia.Dormevo.Sdk.Core
                     errorData = new ErrorData();
                     // If the server sent a body, its own error is parsed from it. This replaces
                     // the empty ErrorData created on the line above.
-                    errorData = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response);
+                    errorData = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response) ?? new ErrorData("errorUnknown", string.Empty, string.Empty);
                 }
                 else
                 {
