@@ -89,9 +89,7 @@ namespace Nokia.Noa.Sdk.Core
                                 else if (!string.IsNullOrEmpty(eventArgs.Response))
                                 {
                                     error = new ErrorData();
-                                    // If the body parses to null, the event reports success even
-                                    // though the request failed.
-                                    error = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response);
+                                    error = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response) ?? new ErrorData("errorUnknown", String.Empty, String.Empty);
                                 }
                                 else
                                 {
