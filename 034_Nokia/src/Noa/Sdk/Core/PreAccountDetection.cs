@@ -85,9 +85,7 @@ namespace Nokia.Noa.Sdk.Core
                                 else if (!string.IsNullOrEmpty(eventArgs.Response))
                                 {
                                     error = new ErrorData();
-                                    // A body that parses to null leaves both arguments null for
-                                    // the caller.
-                                    error = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response);
+                                    error = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response) ?? new ErrorData("errorUnknown", String.Empty, String.Empty);
                                 }
                                 else
                                 {
