@@ -86,7 +86,7 @@ namespace Nokia.Noa.Sdk.Core
                                     // A non-empty response body with an error is treated as a
                                     // server error document and parsed; the new ErrorData above is
                                     // replaced by the parse result.
-                                    error = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response);
+                                    error = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response) ?? new ErrorData("errorUnknown", string.Empty, string.Empty);
                                 }
                                 else
                                 {
