@@ -540,7 +540,7 @@ namespace Nokia.Noa.Sdk.Core
                 {
                     // In case we have some error message from the server, we display that error
                     errorData = new ErrorData();
-                    errorData = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response);
+                    errorData = ResponseParser.ParseDCS<ErrorData>(eventArgs.Response) ?? new ErrorData("errorUnknown", string.Empty, string.Empty);
                 }
                 else
                 {
