@@ -248,7 +248,7 @@ namespace Nokia.Noa.Sdk.Core
 				errorData = new ErrorData("errorUnknown", string.Empty, string.Empty);
 				NoaUtility.SendSystemErrorNacEvent(ex);
 			}
-			return errorData;
+			return errorData ?? new ErrorData("errorUnknown", string.Empty, string.Empty);
 		} 
 		#endregion ErrorHandler
 
