@@ -285,9 +285,14 @@ namespace Nokia.Music.Features.Lyrics
         /// </param>
         private void OnSeekEnded(TimeSpan playPosition)
         {
-            // After a seek the index is set straight away, and the pending timer is disposed so
-            // two timer chains never run at once.
+            // After a seek the index is set straight away (renderers are told when it changed), and
+            // the pending timer is disposed so two timer chains never run at once.
+            var oldId = ActiveLyricIndex;
             ActiveLyricIndex = LyricCollection.LyricIndexFor(playPosition);
+            if (ActiveLyricIndex != -1 && oldId != ActiveLyricIndex && ActiveLyricUpdated != null)
+            {
+                ActiveLyricUpdated();
+            }
             _timer.Dispose();
             MoveToNextSyncedLyric();
         }
