@@ -119,6 +119,8 @@ namespace Nokia.Music.Client.Droid.Services
         public override void OnDestroy()
         {
             this.ReleaseResources();
+            this._periodicRunnable.CancelAll();
+            this._threadPoolExecutor.ShutdownNow();
             base.OnDestroy();
         }
 

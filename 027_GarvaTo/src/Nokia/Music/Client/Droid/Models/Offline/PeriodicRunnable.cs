@@ -55,6 +55,7 @@ namespace Nokia.Music.Client.Droid.Models.Offline
             {                
                 _queue.Clear();
             }
+            _executor.ShutdownNow();
         }
 
         public void CancelOperation(params IDownload[] download)
