@@ -156,9 +156,9 @@ namespace GarvaTo.Features.Utilities
             var ftu = await _musicClient.GetDeviceFtuDataAsync(mnc, mcc, deviceid, _clientDetails.Platform, true);
             if (ftu.Succeeded)
             {
-                // The list is cleared and refilled in place, so anyone holding the same dictionary
-                // sees the new contents.
-                VariantList.Clear();
+                // A new list is built and then swapped in, so a reader during a background refresh
+                // sees either the old or the new contents.
+                var variants = new Dictionary<string, string>();
                 foreach (var variant in ftu.Result.Variants)
                 {
                     try
@@ -169,7 +169,7 @@ namespace GarvaTo.Features.Utilities
                         }
                         // Add throws ArgumentException on a duplicate or null key; that single
                         // entry is logged and skipped and the rest still load.
-                        VariantList.Add(variant.Key, variant.Value);
+                        variants.Add(variant.Key, variant.Value);
                     }
                     catch (ArgumentException ex)
                     {
@@ -177,6 +177,7 @@ namespace GarvaTo.Features.Utilities
                     }
                 }
 
+                VariantList = variants;
                 SignInExperience = ftu.Result.SigninExperience;
                 _storeConfig.SetSignInExperience(SignInExperience);
                 if (ftu.Result.SigninExperience != SigninExperienceEnum.NoStore)
@@ -296,9 +297,10 @@ namespace GarvaTo.Features.Utilities
         {
             // The key is lower-cased before lookup, so a stored key that holds upper-case letters
             // is never found.
-            if (key != null && VariantList.ContainsKey(key.ToLower()))
+            var variantList = VariantList;
+            if (key != null && variantList.ContainsKey(key.ToLower()))
             {
-                return VariantList[key.ToLower()];
+                return variantList[key.ToLower()];
             }
             return null;
 
