@@ -103,9 +103,9 @@ namespace Nokia.Music.Commands
 
         public bool CanExecute(object parameter)
         {
-            // The cast throws InvalidCastException for a parameter of the wrong type, and
-            // NullReferenceException for null when T is a value type.
-            return this.CanExecute((T)parameter);
+            // The cast throws InvalidCastException for a parameter of the wrong type; null gives
+            // default(T).
+            return this.CanExecute(parameter == null ? default(T) : (T)parameter);
         }
 
         public void Execute(object parameter)
