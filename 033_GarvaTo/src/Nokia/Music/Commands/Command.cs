@@ -43,8 +43,8 @@ namespace Nokia.Music.Commands
 
         public bool CanExecute(object parameter)
         {
-            // The cast throws for a wrong type, or for null when T is a value type.
-            return this.CanExecute((T)parameter);
+            // The cast throws for a wrong type; null gives default(T).
+            return this.CanExecute(parameter == null ? default(T) : (T)parameter);
         }
 
         public void Execute(T parameter)
