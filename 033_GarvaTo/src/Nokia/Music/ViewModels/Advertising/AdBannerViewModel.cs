@@ -251,8 +251,8 @@ namespace Nokia.Music.ViewModels.Advertising
                     }
                     else
                     {
-                        // Non-streaming playback gets no fetch; this still logs an impression for
-                        // the current advert and starts the timer.
+                        // Non-streaming playback gets no fetch; this keeps the current advert and
+                        // starts the timer.
                         this.SetUpBanner(null);
                     }
 
@@ -328,9 +328,9 @@ namespace Nokia.Music.ViewModels.Advertising
                 this.CheckIfBannerShouldBeVisible();
             });
 
-            // The impression time drives BannerRefreshIsDue, so it is only recorded when banners
-            // are actually shown.
-            if (this._advertisingController.ShouldShowBannerAds)
+            // The impression time drives BannerRefreshIsDue, so it is only recorded when an advert
+            // is set and banners are actually shown.
+            if (advert != null && this._advertisingController.ShouldShowBannerAds)
             {
                 this.Dispatcher.ToBackground(() =>
                 {
