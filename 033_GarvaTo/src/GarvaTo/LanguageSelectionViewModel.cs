@@ -20,6 +20,7 @@ namespace GarvaTo
         /// A model of the currently available languages
         /// </summary>
         readonly ILanguageSelectionModel _languages;
+        bool _selectionSubmitted;
 
         /// <summary>
         /// View Model for the language selection.
@@ -63,6 +64,7 @@ namespace GarvaTo
         /// </summary>
         public override async Task ResumeHookAsync(bool supressNavigation = false)
         {
+            _selectionSubmitted = false;
             // The base resume and the language loading run at the same time. The change
             // notification waits for both, so the bound list shows the loaded languages.
             await Task.WhenAll(
@@ -81,6 +83,7 @@ namespace GarvaTo
             // both finish. If either call throws, Close is never reached.
             await _languages.SubmitLanguageSelection(languages);
             await PlayerModel.ForceRefresh(false);
+            _selectionSubmitted = true;
             Close(this);
         }
 
@@ -90,8 +93,12 @@ namespace GarvaTo
         public override async void PauseHook()
         {
             // The base pause runs first. Leaving the screen then submits every available language
-            // as the user's selection.
+            // as the user's selection, unless a selection was already submitted.
             base.PauseHook();
+            if (_selectionSubmitted)
+            {
+                return;
+            }
 
             // As user navigated back, take it as Confirm
             await OnLanguageSelectionCompleteAsync(AvailableLanguages);
