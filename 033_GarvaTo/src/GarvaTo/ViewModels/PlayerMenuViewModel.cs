@@ -298,9 +298,15 @@ namespace GarvaTo.ViewModels
 		private async System.Threading.Tasks.Task DoShareMixCommandAsync()
 		{
 			NavigationAnalyticsCollector.RegisterControl(NavigationControl.PlayerMenuShareMix);
-			// Assumes the current playable is a RadioPlayable; any other type, or none, makes the
-			// cast give null and ToMix fail.
-			Mix mix = (this._player.CurrentPlayable as GarvaTo.Features.Playables.RadioPlayable).ToMix();
+			// Only a RadioPlayable can be shared; any other type, or none, shares nothing, as in the
+			// offline command.
+			GarvaTo.Features.Playables.RadioPlayable radioPlayable = this._player.CurrentPlayable as GarvaTo.Features.Playables.RadioPlayable;
+			if (radioPlayable == null)
+			{
+				return;
+			}
+
+			Mix mix = radioPlayable.ToMix();
 			String songId = this._player.PlayerDetails.SongId;
 			Uri sharingLink = await this._sharingLinkModel.GetSharingLinkUrlAsync(this._account.Id, mix.Seeds, songId);
 			// A null link means the service gave no URL; show the error and skip analytics and
