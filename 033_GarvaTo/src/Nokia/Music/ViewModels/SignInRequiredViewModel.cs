@@ -137,9 +137,10 @@ namespace Nokia.Music.ViewModels
 
             var result = await _account.ToStateAsync(AccountStateRequirement.SignIn); 
             
-            // After a cancel, IsSigningIn stays true because no handler runs.
+            // After a cancel no handler runs, so IsSigningIn is reset here.
             if (result.Status == AuthStatus.Cancelled)
             {
+                IsSigningIn = false;
                 return;
             }
 
