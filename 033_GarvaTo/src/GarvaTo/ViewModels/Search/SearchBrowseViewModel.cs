@@ -1168,10 +1168,10 @@ namespace GarvaTo.ViewModels.Search
                     albumSearchResult.DownloadStatus = librarianAlbumStatusEventArgs.Status;
                     if (albumSearchResult.DownloadStatus == DownloadStatus.Downloaded)
                     {
-                        // The status stays at Downloaded for 1.2 seconds before reverting to None.
-                        // This blocks the thread that raised the event for that time.
-                        Task.Delay(1200).Wait();
-                        albumSearchResult.DownloadStatus = DownloadStatus.None;
+                        // The status stays at Downloaded for 1.2 seconds before reverting to None,
+                        // without blocking the thread that raised the event.
+                        Task.Delay(1200).ContinueWith(t => Dispatcher.ToUi(() =>
+                            albumSearchResult.DownloadStatus = DownloadStatus.None));
                     }
                 }
             }
@@ -1193,8 +1193,8 @@ namespace GarvaTo.ViewModels.Search
                     songSearchResult.DownloadStatus = librarianDownloadEventArgs.Status;
                     if (songSearchResult.DownloadStatus == DownloadStatus.Downloaded)
                     {
-                        Task.Delay(1200).Wait();
-                        songSearchResult.DownloadStatus = DownloadStatus.None;
+                        Task.Delay(1200).ContinueWith(t => Dispatcher.ToUi(() =>
+                            songSearchResult.DownloadStatus = DownloadStatus.None));
                     }
                 }
             }
