@@ -604,15 +604,17 @@ namespace GarvaTo.ViewModels.Search
         {
             if (Tracks != null && e.Item != null && e.Item.Id == _album.Id && e.Status == DownloadStatus.Completed)
             {
-                // Blocks this handler for 1200 ms before resetting every row, so the completed
-                // state of the last track stays visible briefly. Rows are matched only by album
-                // id, and any status other than Completed is ignored here.
-                Task.Delay(1200).Wait();
-                foreach (var productWrapper in Tracks)
+                // Waits 1200 ms, without blocking this handler, before resetting every row, so the
+                // completed state of the last track stays visible briefly. Rows are matched only by
+                // album id, and any status other than Completed is ignored here.
+                Task.Delay(1200).ContinueWith(t => Dispatcher.ToUi(() =>
                 {
-                    productWrapper.DownloadStatus = DownloadStatus.None;
-                    productWrapper.DownloadProgress = 100;
-                }
+                    foreach (var productWrapper in Tracks)
+                    {
+                        productWrapper.DownloadStatus = DownloadStatus.None;
+                        productWrapper.DownloadProgress = 100;
+                    }
+                }));
             }
         }
 
@@ -637,11 +639,11 @@ namespace GarvaTo.ViewModels.Search
                     if (product.DownloadStatus == DownloadStatus.Completed)
                     {
                         product.IsOffline = true;
-                        // Holds the Completed status for 1200 ms before clearing it to None.
-                        // IsOffline is set first, so the row is already offline when the status
-                        // indicator disappears.
-                        Task.Delay(1200).Wait();
-                        product.DownloadStatus = DownloadStatus.None;
+                        // Holds the Completed status for 1200 ms, without blocking, before clearing
+                        // it to None. IsOffline is set first, so the row is already offline when
+                        // the status indicator disappears.
+                        Task.Delay(1200).ContinueWith(t => Dispatcher.ToUi(() =>
+                            product.DownloadStatus = DownloadStatus.None));
                     }
                 }
             }
