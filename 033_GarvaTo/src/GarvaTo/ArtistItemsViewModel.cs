@@ -176,13 +176,13 @@ namespace GarvaTo
 
                     item.DownloadStatus = librarianSongDownloadEventArgs.Status;
 
-                    // Complete is shown briefly and then reset to None. The Wait blocks the thread
-                    // that raised the librarian event for 1.2 seconds.
+                    // Complete is shown for 1.2 seconds and then reset to None, without blocking
+                    // the thread that raised the librarian event.
                     if (item.DownloadStatus == DownloadStatus.Complete)
                     {
                         // leave it for a second to show we are complete
-                        Task.Delay(1200).Wait();
-                        item.DownloadStatus = DownloadStatus.None;
+                        Task.Delay(1200).ContinueWith(t => Dispatcher.ToUi(() =>
+                            item.DownloadStatus = DownloadStatus.None));
                     }
                 }
             }
@@ -206,8 +206,8 @@ namespace GarvaTo
                         if (item.DownloadStatus == DownloadStatus.Complete)
                         {
                             // leave it for a second to show we are complete
-                            Task.Delay(1200).Wait();
-                            item.DownloadStatus = DownloadStatus.None;
+                            Task.Delay(1200).ContinueWith(t => Dispatcher.ToUi(() =>
+                                item.DownloadStatus = DownloadStatus.None));
                         }
                     }
                 }
