@@ -35,6 +35,27 @@ namespace AndroidMusic.Tests
             }
         }
 
+        // Issue 48: three seeds disable "Add artist"; the delete button removes the last one and enables it again.
+        [Fact]
+        public void DeletingOneOfThreeSeedsEnablesAddArtistAgain()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(SignInToMain +
+                    "up\npick NavigationList 3\nuntil 60 createMixButton\ntap createMixButton\nuntil 60 activity: CreateAMixView\n" +
+                    "type artistSearchBox Mira\nuntil 60 [0] Mira Sol\npick artistSuggestionsList 0\nuntil 60 mixName: Mira Sol\n" +
+                    "tap addArtistButton\ntype artistSearchBox Lanterns\nuntil 60 [0] The Paper Lanterns\npick artistSuggestionsList 0\nuntil 60 mixName: Mira Sol & The Paper Lanterns\n" +
+                    "tap addArtistButton\ntype artistSearchBox Neon\nuntil 60 [0] Neon Tidal\npick artistSuggestionsList 0\nuntil 60 mixName: Mira Sol, The Paper Lanterns & Neon Tidal\nshow\n" +
+                    "tap deleteArtistButton\nuntil 30 mixName: Mira Sol & The Paper Lanterns\nwait 2\nshow", MainLink);
+
+                Assert.Contains("addArtistButton: Add artist (disabled)", LauncherRun.After(output, "pick artistSuggestionsList 0"));
+                string twoSeeds = LauncherRun.LastShow(output);
+                Assert.Contains("mixName: Mira Sol & The Paper Lanterns", twoSeeds);
+                Assert.Contains("addArtistButton: Add artist", twoSeeds);
+                Assert.DoesNotContain("addArtistButton: Add artist (disabled)", twoSeeds);
+            }
+        }
+
         // Job 10: a group's mix taken offline is downloaded (tracks fetched from the service, moved into place) and
         // plays from the offline page with no network.
         [Fact]
@@ -93,6 +114,26 @@ namespace AndroidMusic.Tests
                 Assert.Contains("genreList", genres);
                 Assert.Contains("[0] Genres | 3", genres);
                 Assert.DoesNotContain("rvDataList", genres);
+            }
+        }
+
+        // Issue 48: opened with a web link to a mix, http://HOST/mixes/GROUP/MIX, it plays that mix. The mix id is the
+        // segment after the group's; the group's (0) names no mix, and the service refuses its session.
+        [Fact]
+        public void OpenedWithAWebMixLinkPlaysTheMixAfterTheGroup()
+        {
+            using (var run = new LauncherRun())
+            {
+                string output = run.Run(
+                    "until 60 webView: web page http\nsubmit webView username=listener@example.org&password=open-sesame\nuntil 60 player_mix_name: Farewell Mix\nshow\nrequests",
+                    "http://tunes.example/mixes/0/104358835");
+
+                string show = LauncherRun.LastShow(output);
+                Assert.Contains("activity: PlayerView", show);
+                Assert.Contains("player_mix_name: Farewell Mix", show);
+                string requests = LauncherRun.After(output, "requests");
+                Assert.Contains("/adsplaysessions/", requests);
+                Assert.DoesNotContain("-> 404", requests);
             }
         }
 

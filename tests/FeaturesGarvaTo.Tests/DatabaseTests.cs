@@ -5,6 +5,8 @@ using GarvaTo.Features.Database.RadioData;
 using GarvaTo.Features.Environment;
 using GarvaTo.Features.Library.Types;
 using GarvaTo.Features.Player;
+using GarvaTo.Features.Playlists.Types;
+using Nokia.Music.Private.Commands;
 using Nokia.Music.Private.Types.Config;
 using Nokia.Music.Types;
 using SQLite.Net.Platform.XamarinAndroid;
@@ -86,6 +88,35 @@ namespace FeaturesGarvaTo.Tests
             var saved = Assert.Single(library.FetchPlaylists());
             Assert.True(saved.PendingCreateSync);
             Assert.Equal("track-1", Assert.Single(library.FetchPlaylistItems(saved.DatabaseId)).Id);
+        }
+
+        [Fact]
+        public void TrackOfAStationSavedOfflineTwiceIsStoredOnTheRemainingCopy()
+        {
+            var data = MusicData();
+            var mix = new Mix { Id = "mix-1", Name = "Offline mix" };
+            data.CreateOfflineMix(mix, DateTime.UtcNow);
+            data.CreateOfflineMix(mix, DateTime.UtcNow);
+
+            // The lookup of the mix fails on the two copies; the write's fallback removes one copy
+            // and stores the track on the other.
+            int trackId = data.CreateTrackForOfflineStation(mix, new ProductPlaylistItem(new Product { Id = "track-1", Name = "Song" }, SoundQuality.High));
+
+            Assert.NotEqual(0, trackId);
+            Assert.Single(data.FetchOfflineMixesData());
+            Assert.Equal("track-1", Assert.Single(data.FetchTracksForOfflineMix(mix)).ServiceId);
+        }
+
+        [Fact]
+        public void CreatedStationIsRemovedByItsName()
+        {
+            var data = MusicData();
+            data.AddArtistMix(new Mix { Name = "Artist One", Seeds = new SeedCollection(Seed.FromArtistId("artist-1")) });
+            data.AddArtistMix(new Mix { Name = "Artist Two", Seeds = new SeedCollection(Seed.FromArtistId("artist-2")) });
+
+            data.RemoveCreatedStation(new Mix { Name = "Artist One" });
+
+            Assert.Equal("Artist Two", Assert.Single(data.FetchRecentArtistMixes()).Name);
         }
 
         private sealed class User : IUserId

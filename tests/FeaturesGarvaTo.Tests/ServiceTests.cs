@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using GarvaTo.Features;
 using GarvaTo.Features.Account;
@@ -84,6 +85,39 @@ namespace FeaturesGarvaTo.Tests
             await synchronizer.Synchronise(null);
             var fromWeb = library.FetchPlaylists().Single(p => p.Name == "From the web");
             Assert.Equal("t301", Assert.Single(library.FetchPlaylistItems(fromWeb.DatabaseId)).Id);
+        }
+
+        [Fact]
+        public async Task SongsWhoseLinkRequestFailedAreAskedForAgain()
+        {
+            // The service gives links to subscribers only, so the anonymous listener's request fails.
+            var client = await _service.AnonymousClientAsync();
+            var manager = new MediaManager(client, _host, null, _host);
+            var song = Song.FromProduct(new Product { Id = "t300", Name = "Dusk Road", Category = Category.Track });
+            int linkRequests = 0;
+            Action<string> answered = line =>
+            {
+                if (line.Contains("/medialinks/"))
+                {
+                    Interlocked.Increment(ref linkRequests);
+                }
+            };
+            _service.Host.RequestAnswered += answered;
+            try
+            {
+                var first = await manager.Download("t300", song);
+                var second = await manager.Download("t300", song);
+
+                Assert.False(first.Succeeded);
+                // Saving again asks the service again; it is not taken for a song already on its way.
+                Assert.False(second.Duplicates);
+                Assert.False(second.Succeeded);
+                Assert.Equal(2, linkRequests);
+            }
+            finally
+            {
+                _service.Host.RequestAnswered -= answered;
+            }
         }
 
         private static Product Track(string id, string name)
