@@ -287,7 +287,7 @@ namespace Nokia.Noa.Sdk.Data
 
             // Both codes must match exactly. operationFailed with any other detailed code falls
             // through to E_UNKNOWN_ERROR.
-            if(ErrorCode.Equals("operationFailed") && DetailedErrorCode.Equals("InvalidOrExpiredExternalToken"))
+            if(ErrorCode.Equals("operationFailed") && DetailedErrorCode == "InvalidOrExpiredExternalToken")
                 return InternalErrorCode.E_INVALID_OR_EXPIRED_EXTERNAL_TOKEN;
            
             return InternalErrorCode.E_UNKNOWN_ERROR;
