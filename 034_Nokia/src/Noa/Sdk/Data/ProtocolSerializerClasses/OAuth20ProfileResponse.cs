@@ -26,7 +26,7 @@ namespace Nokia.Noa.Sdk.Data.ProtocolSerializerClasses
 				if (this._oauth20Profile == null) this._oauth20Profile = new OAuth20Profile();
 				return this._oauth20Profile;
 			}
-			set { }
+			set { this._oauth20Profile = value; }
 		}
 
 		internal Account ProfileAccount
