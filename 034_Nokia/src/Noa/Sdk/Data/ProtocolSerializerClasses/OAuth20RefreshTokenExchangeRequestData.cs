@@ -43,7 +43,7 @@ namespace Nokia.Noa.Sdk.Data.ProtocolSerializerClasses
 			{
 				// Needs a signed-in session account with token information; otherwise this read
 				// fails.
-				return ClientSession.Account.TokenInfo.OAuth20RefreshToken;
+				return _oauthHelper.UrlEncode(ClientSession.Account.TokenInfo.OAuth20RefreshToken);
 			}
 		}
 
