@@ -25,7 +25,8 @@ namespace Nokia.Noa.Sdk.Data.SerializationClasses
             set
             {
                 _termsInfo = value;
-                this.UserInfo.TermsInfo = _termsInfo;
+                if (this.UserInfo != null)
+                    this.UserInfo.TermsInfo = _termsInfo;
             }
         }
 
