@@ -26,7 +26,7 @@ namespace Nokia.Noa.Sdk.Data.SerializationClasses
         [DataMember(Order = 0)]
         internal string username
         {
-            get { return XmlEscape(_username); }
+            get { return _username; }
             set { }
         }
 
