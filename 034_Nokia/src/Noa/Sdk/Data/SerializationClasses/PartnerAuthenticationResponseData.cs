@@ -87,7 +87,10 @@ namespace Nokia.Noa.Sdk.Data.SerializationClasses
             set
             {
                 this._termsInfo = value;
-                this.UserInfo.TermsInfo = this._termsInfo;
+                if (this.UserInfo != null)
+                {
+                    this.UserInfo.TermsInfo = this._termsInfo;
+                }
             }
         }
 
