@@ -456,7 +456,9 @@ namespace Nokia.Noa.Sdk.Interface
                     account.SignedInUserName = serialisedData[20];
                     // The case must match the enum name exactly as Serialise writes it. A name
                     // that does not parse throws and discards the whole account.
-                    account.AccountType = (NoAType)Enum.Parse(typeof(NoAType), serialisedData[21], false);
+                    account.AccountType = serialisedData.Length > NumberOfFieldsIfSignedInUserNameIsAvailable
+                        ? (NoAType)Enum.Parse(typeof(NoAType), serialisedData[21], false)
+                        : NoAType.Normal;
                 }
                 else
                 {
