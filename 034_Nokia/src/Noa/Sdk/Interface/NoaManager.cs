@@ -244,19 +244,21 @@ namespace Nokia.Noa.Sdk.Interface
         /// <returns></returns>
         Task<NoaError> INoaInterface.ConfirmUser()
         {
-            // ConfirmUser never sets the in-process flag, so it can overlap another ConfirmUser
-            // and replace _signInTask.
+            // ConfirmUser sets the in-process flag too, so it cannot overlap another sign-in or
+            // ConfirmUser and replace _signInTask.
             if (_isSigninInProcess)
             {
                 throw new NoaException(NoaError.SignInAlreadyInProgress);
             }
 
+            _isSigninInProcess = true;
             _signInTask = new TaskCompletionSource<NoaError>();
             Authenticator authenticatior = new Authenticator();
 
             Task<NoaErrorPrivate> res = authenticatior.ConfirmUser();
             res.ContinueWith(task =>
             {
+                _isSigninInProcess = false;
                 _signInTask.SetResult(NoaUtility.MapInternalErrorToNoaError(task.Result));
             }
             );
