@@ -29,7 +29,7 @@ namespace Nokia.Noa.Sdk.Protocol
             var requestXmlContent = new System.Text.StringBuilder();
             // Produces "grant_type=refresh_token&client_id=K&client_secret=S&refresh_token=R"
             // under the key OAuth2Params.
-            requestXmlContent.Append("grant_type=refresh_token&client_id=" + _consumerKey + "&client_secret=" + _consumerSecret + "&refresh_token=" + _refreshToken);
+            requestXmlContent.Append("grant_type=refresh_token&client_id=" + Uri.EscapeDataString(_consumerKey ?? string.Empty) + "&client_secret=" + Uri.EscapeDataString(_consumerSecret ?? string.Empty) + "&refresh_token=" + Uri.EscapeDataString(_refreshToken ?? string.Empty));
             return new KeyValuePair<String, String>("OAuth2Params", requestXmlContent.ToString());
         }
 
