@@ -51,6 +51,9 @@ namespace Nokia.Noa.Sdk.Protocol
                     do
                     {
                         proElement = providerEnum.Current;
+                        eula = null;
+                        defaultBrandingInfo = null;
+                        localizedBrandingInfoList = null;
                         string providerId = SafeAttributeParseString(proElement.Attribute("id"));
                 
                         XElement eulaElement = proElement.Element("eula");
