@@ -533,6 +533,7 @@ namespace Nokia.Noa.Sdk.UI
             if (match.Success)
             {
                 Constants.EMAIL = email.Text;
+                NoaEngine.Instance.RegistrationCompleted -= SignInResponseHandler;
                 mParent.UpdateView(NoaUiInternal.SignInUserExists);
                 return;
             }
@@ -848,6 +849,10 @@ namespace Nokia.Noa.Sdk.UI
                 {
                     objSecurityCheck.ContinueButton.IsEnabled = false;
                     objSecurityCheck.overlayCanvas.Visibility = Visibility.Collapsed;
+                    RegistrationProgressBar.Visibility = Visibility.Collapsed;
+                    PleaseWait.Visibility = Visibility.Collapsed;
+                    RegistrationProgressBar.IsIndeterminate = false;
+                    overlayCanvas.Visibility = Visibility.Collapsed;
 
                     // These error codes are compared as exact strings. An unmatched code shows no
                     // message.
