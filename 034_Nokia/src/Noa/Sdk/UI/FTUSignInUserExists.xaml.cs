@@ -101,9 +101,10 @@ namespace Nokia.Noa.Sdk.UI
             System.Threading.Thread.Sleep(3);
             this.Dispatcher.BeginInvoke(() =>
             {
-                // This reads only the PasswordBox; text typed while the password is shown reaches
-                // it only when the check box is unchecked or Sign in is clicked.
-                if (password.Password == "")
+                // While the password is shown, the TextBox holds the current value, so it is read
+                // instead of the PasswordBox.
+                string current = passwordCheckBox.IsChecked == true ? Passwordtext.Text : password.Password;
+                if (current == "")
                 {
                     SignInButton.IsEnabled = false;
                 }
@@ -157,8 +158,8 @@ namespace Nokia.Noa.Sdk.UI
         private void SignInButton_Click(object sender, RoutedEventArgs e)
         {
             // The handler is attached on every click and detached at the end of
-            // SignInResponseHandler, so each completed sign-in removes the subscription made for
-            // it.
+            // SignInResponseHandler, or at once when no sign-in call is made, so each click
+            // removes the subscription made for it.
             NoaEngine.Instance.SignInCompleted += this.SignInResponseHandler;
             this.SignInButton.IsEnabled = false;
 
@@ -184,6 +185,7 @@ namespace Nokia.Noa.Sdk.UI
             }
             else
             {
+                NoaEngine.Instance.SignInCompleted -= this.SignInResponseHandler;
                 MessageBox.Show("Please enter credentials", "Nokia Account - Error", System.Windows.MessageBoxButton.OK);
             }
         }
