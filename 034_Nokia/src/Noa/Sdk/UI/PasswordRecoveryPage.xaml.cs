@@ -137,6 +137,12 @@ namespace Nokia.Noa.Sdk.UI
         /// </summary>
         private void NextButton_Click(object sender, RoutedEventArgs e)
         {
+            if (String.IsNullOrEmpty(Email.Text) && String.IsNullOrEmpty(Mobile.Text))
+            {
+                NextButton.IsEnabled = false;
+                return;
+            }
+
             PasswordprogressBar.Visibility = Visibility.Visible;
             PleaseWait.Visibility = Visibility.Visible;
             PasswordprogressBar.IsIndeterminate = true;
