@@ -130,7 +130,7 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
             // credential vault under the fixed user name "NoAUser".
             if (isSecure == false)
             {
-                WriteAsync(filename, newContents);
+                WriteAsync(filename, newContents).Wait();
                 if (_lastError != ApplicationStoreErrorState.NoError)
                 {
                     NoaErrorPrivate error = ConvertApplicationStoreErrorToNoaError(_lastError);
@@ -387,7 +387,7 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
         /// </summary>
         /// <param name="filename">Name of the file to write.</param>
         /// <param name="contents">Contents to write into the file.</param>
-        async private void WriteAsync(string filename, string contents)
+        async private Task WriteAsync(string filename, string contents)
         {
             await WritePrivate(filename, contents).ConfigureAwait(false);
         }
@@ -419,7 +419,7 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
                 {
                     // TryGetItemAsync returns null for a missing item, and a folder with this name
                     // is skipped, so both cases return an empty string.
-                    IStorageItem iStorageItem = await _targetFolder.TryGetItemAsync(filename);
+                    IStorageItem iStorageItem = await _targetFolder.TryGetItemAsync(filename).AsTask().ConfigureAwait(false);
                     if (iStorageItem != null)
                     {
                         StorageFile sourceFile = iStorageItem as StorageFile;
