@@ -50,13 +50,17 @@ namespace Nokia.Noa.Sdk.Utilities
                                     Task<SupplementaryInfo> suppTask = ReadSuppInfoContent();
                                     // The read finishes asynchronously, so the blank default
                                     // assigned below is usually what callers see first; it is
-                                    // replaced when the continuation runs.
+                                    // replaced when the continuation runs and a stored record was read.
                                     suppTask.ContinueWith(async (task) =>
                                     {
                                         // If the read faulted, Result throws inside the
                                         // continuation and that exception is not observed; the
                                         // catch below does not see it.
-                                        _suppInfo = suppTask.Result;
+                                        SupplementaryInfo stored = suppTask.Result;
+                                        if (stored != null)
+                                        {
+                                            _suppInfo = stored;
+                                        }
                                     });
                                 }
                             }
