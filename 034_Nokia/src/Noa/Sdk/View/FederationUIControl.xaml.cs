@@ -151,6 +151,11 @@ namespace Nokia.Noa.Sdk.View
         /// <param name="e">doesn't require initialization</param>
         private void OnIdpSelectionChanged(object sender, RoutedEventArgs e)
         {
+            // Nothing to do when the selection has been cleared.
+            if (list.SelectedItems.Count == 0)
+            {
+                return;
+            }
             // The selected index is passed on before navigating, so the next view sees the chosen
             // partner.
             _viewModel.UpdatedSelectedIdpPartner(list.SelectedIndex);
