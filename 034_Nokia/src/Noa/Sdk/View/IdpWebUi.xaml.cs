@@ -285,7 +285,7 @@ namespace Nokia.Noa.Sdk.View
                         {
                             errorCode = formValues.GetFirstValueByName("error_code");
                             // If error_code is absent GetFirstValueByName throws, and the
-                            // exception is logged by the inner catch without showing an error.
+                            // exception is logged by the inner catch, which shows an error.
                             if (errorCode.Equals("invalidclientid") || errorCode.Equals("invalidserviceid"))
                             {
                                 _viewModel.FireSignInResponse(NoaErrorPrivate.InvalidClientConfiguration);
@@ -307,10 +307,10 @@ namespace Nokia.Noa.Sdk.View
                                 Logger.Log(this, "IDPWebView_LoadCompleted: UnknownError");
                                 this.ShowError(NoaErrorPrivate.UnknownError);
                             }
+                            return;
                         }
 
-                        // Sign-in is started even after the error branches above, with code
-                        // possibly empty.
+                        // Sign-in is started only when a code was returned.
                         Task<NoaErrorPrivate> signinTask = _viewModel.SignIn(code, this.ParseRedirectUri(), _parent.ConfirmUserPageMode);
                         signinTask.ContinueWith(
                                                  task =>
@@ -330,6 +330,7 @@ namespace Nokia.Noa.Sdk.View
                 catch (Exception ex)
                 {
                     Logger.Log(this,"IdpWebView log: " + ex.Message);
+                    this.ShowError(NoaErrorPrivate.UnknownError);
                 }
             }
             catch
