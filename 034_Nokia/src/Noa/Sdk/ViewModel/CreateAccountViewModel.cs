@@ -254,7 +254,10 @@ namespace Nokia.Noa.Sdk.ViewModel
                     {
                         NacLogger.Log("use_regfdob");
                         NotifyUserInDispatcher(StringLibrary.A245, StringLibrary.A100);
-                        RegistrationCompleted(data);
+                        if (null != RegistrationCompleted)
+                        {
+                            RegistrationCompleted(data);
+                        }
                         return;
                     }
 
