@@ -72,7 +72,7 @@ namespace Nokia.Noa.Sdk.ViewModel
             set
             {
                 _isMobileVisible = value;
-                NotifyPropertyChanged("IsMobileVisible");
+                NotifyPropertyChanged("IsMobileVisibie");
             }
         }
 
