@@ -57,7 +57,7 @@ namespace Nokia.Noa.Sdk.ViewModel
         {
             get
             {                                
-                if (_captchaImage != null)
+                if (_captchaImage != null || ImageDataString == null)
                 {
                     return _captchaImage;
                 }
