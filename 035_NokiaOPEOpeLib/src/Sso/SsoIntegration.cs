@@ -157,8 +157,9 @@ namespace Nokia.OPE.OpeLib.Sso
         /// </summary>
         protected virtual void OnSignIn()
         {
-            if (_signInEventEvent != null)
-                Deployment.Current.Dispatcher.BeginInvoke(() => _signInEventEvent());
+            SsoResponseHandler handler = _signInEventEvent;
+            if (handler != null)
+                Deployment.Current.Dispatcher.BeginInvoke(() => handler());
         }
 
         /// <summary>
@@ -167,8 +168,9 @@ namespace Nokia.OPE.OpeLib.Sso
         /// </summary>
         protected virtual void OnUrlsRetrieved()
         {
-            if (_urlsRetrievedEvent != null)
-                Deployment.Current.Dispatcher.BeginInvoke(() => _urlsRetrievedEvent());
+            SsoResponseHandler handler = _urlsRetrievedEvent;
+            if (handler != null)
+                Deployment.Current.Dispatcher.BeginInvoke(() => handler());
         }
     }
 }
