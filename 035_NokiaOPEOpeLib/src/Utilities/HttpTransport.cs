@@ -28,7 +28,9 @@ namespace Nokia.OPE.OpeLib.Utilities
 				var rsltDispatcher = Deployment.Current.Dispatcher;
 				rsltDispatcher.BeginInvoke(() =>
 				{
-					ResponseComplete(this, response, error, asyncResult);
+					var handler = ResponseComplete;
+					if (handler != null)
+						handler(this, response, error, asyncResult);
 				});
 			}
 		}
