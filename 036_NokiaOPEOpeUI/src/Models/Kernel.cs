@@ -89,12 +89,14 @@ namespace Nokia.OPE.OpeUI.Models
 
                         // A handler is added only when a new model is built, not when one is
                         // restored from state, and nothing here ever removes it. The handler
-                        // updates Kernel's URLs, not the model's TermsUrl and PrivacyUrl, which
-                        // keep the values copied at construction.
+                        // updates Kernel's URLs and the new model's TermsUrl and PrivacyUrl.
+                        var model = checkoutViewModel;
                         UrlsRetrieved += (terms, privacy) => 
                         {
                             TermsUrl = terms;
                             PrivacyUrl = privacy;
+                            model.TermsUrl = terms;
+                            model.PrivacyUrl = privacy;
                         };
                     }
 
@@ -285,6 +287,8 @@ namespace Nokia.OPE.OpeUI.Models
             checkoutViewModel = null;
             obCheckoutViewModel = null;
             addCardViewModel = null;
+            PhoneApplicationService.Current.State.Remove("CheckoutViewModel");
+            PhoneApplicationService.Current.State.Remove("OBCheckoutViewModel");
             
             AuthorisationFailed = false;
             ProductInfo = productInfo;
@@ -298,7 +302,8 @@ namespace Nokia.OPE.OpeUI.Models
             SupportUrl = Ope.SessionData.OpeSettings.SupportUrl;
 
             // If either URL is still null, both are fetched asynchronously. Models built before
-            // the fetch completes keep the null values they copied.
+            // the fetch completes keep the null values they copied, except the checkout model,
+            // which its handler updates.
             if (sso.TermsOfServiceUrl != null && sso.PrivacyPolicyUrl != null)
             {
                 TermsUrl = sso.TermsOfServiceUrl;
