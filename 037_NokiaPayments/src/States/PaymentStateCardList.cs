@@ -125,8 +125,12 @@ namespace Nokia.Payments.States
 
                 // Only a card becoming default changes the selection; clearing Default leaves the
                 // current selection in place.
-                if (card != null && card.Default)
+                if (card != null && card.Default && card != SelectedCard)
+                {
                     SelectedCard = sender as CreditCard;
+                    SetProperty(ref _cardCscError, null, "CardCscError");
+                    PrimaryCommand.RaiseCanExecuteChanged();
+                }
             }
         }
 
