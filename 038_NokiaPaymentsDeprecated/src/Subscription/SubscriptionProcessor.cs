@@ -100,8 +100,8 @@ namespace Nokia.Payments.Deprecated.Subscription
         /// <param name="productInfo">The product information</param>
         public void Process(Guid userId, ProductInfo productInfo)
         {
-            // Completion and payment handlers look transactions up by this field, so they act for
-            // the user of the most recent Process call.
+            // The payment handler looks transactions up by this field, so it acts for the user of
+            // the most recent Process call.
             _currentUserId = userId;
             var subscriptionTransaction = _subscriptionTransactions.GetSubscription(userId, productInfo.Id);
             if (subscriptionTransaction != null)
@@ -171,19 +171,20 @@ namespace Nokia.Payments.Deprecated.Subscription
             RaiseStatusChanged(subscriptionTransaction);
             var client = _musicClientFactory.Create();
             var response = await client.AcquireSubscriptionAsync(subscriptionTransaction.ProductInfo.Id);
-            AcquireSubscriptionCompleted(subscriptionTransaction.ProductInfo.Id, response);
+            AcquireSubscriptionCompleted(subscriptionTransaction.UserId, subscriptionTransaction.ProductInfo.Id, response);
         }
 
         /// <summary>
         /// Handles the AcquireSubscriptionCompleted event.
         /// </summary>
+        /// <param name="userId">The user id of the acquire request.</param>
         /// <param name="offeringId">The subscription id.</param>
         /// <param name="response">Acquire subscription response.</param>
-        private void AcquireSubscriptionCompleted(string offeringId, Response<AcquireSubscriptionResponse> response)
+        private void AcquireSubscriptionCompleted(Guid userId, string offeringId, Response<AcquireSubscriptionResponse> response)
         {
-            // The transaction is looked up again by the current user and the offering id rather
-            // than passed in, which ties it to _currentUserId at completion time.
-            var subscriptionTransaction = _subscriptionTransactions.GetSubscription(_currentUserId, offeringId);
+            // The transaction is looked up again by the user of the request and the offering id
+            // rather than passed in.
+            var subscriptionTransaction = _subscriptionTransactions.GetSubscription(userId, offeringId);
             if (subscriptionTransaction == null)
             {
                 Logger.Error(this, "AcquireSubscriptionCompleted|not in collection for product: {0}", offeringId);
