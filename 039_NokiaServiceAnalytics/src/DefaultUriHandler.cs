@@ -108,9 +108,9 @@ namespace Nokia.Service.Analytics
         /// <returns>The query string</returns>
         protected string GetQueryString(string queryStringName)
         {
-            // A case-insensitive substring match, so searching for "id" also matches inside
-            // "userid=5" and returns "5".
-            int isIdIndex = Query.ToLowerInvariant().IndexOf(queryStringName.ToLowerInvariant(), StringComparison.Ordinal);
+            // A case-insensitive match of a whole key, so searching for "id" does not match inside
+            // "userid=5".
+            int isIdIndex = ("&" + Query.ToLowerInvariant()).IndexOf("&" + queryStringName.ToLowerInvariant() + "=", StringComparison.Ordinal);
 
             if (isIdIndex > -1)
             {
