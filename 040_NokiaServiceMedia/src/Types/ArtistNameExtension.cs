@@ -26,10 +26,11 @@ namespace Nokia.Service.Media.Types
             }
 
             // Performers win over composers; failing both, the first property under "creators" is
-            // used. That fallback assumes creators has at least one child whose value is an array.
+            // used. That fallback yields null when creators has no such child or its value is not an array.
+            JProperty firstCreator = creators.Children().FirstOrDefault() as JProperty;
             JArray creatorProperties = creators.Value<JArray>("performers") ??
                                        creators.Value<JArray>("composers") ??
-                                       (JArray)((JProperty)creators.Children().First()).Value;
+                                       (firstCreator != null ? firstCreator.Value as JArray : null);
             if (creatorProperties == null)
             {
                 return;
