@@ -121,11 +121,11 @@ namespace Nokia.Service.Media.Types.Radio
             switch (radioStationType)
             {
                 case MusicSourceType.Discovery:
-                    // The Artist branch sets no id, so a created station leaves Id null.
+                    // Both branches set the parsed id on the created station.
                     station = new GarvaToStation { Id = id };
                     break;
                 case MusicSourceType.Artist:
-                    station = new CreateRadioStation();
+                    station = new CreateRadioStation { Id = id };
                     break;
                 default:
                 {
