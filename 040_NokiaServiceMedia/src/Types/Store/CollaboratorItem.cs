@@ -56,8 +56,7 @@ namespace Nokia.Service.Media.Types.Store
         [SuppressMessage("Design", "CA1062:Validate arguments of public methods", Justification = "Can always create the querystring with an empty or null input.")]
         internal string ToQueryString()
         {
-            // Only the search string is escaped; Artist and Album are inserted raw, so values with
-            // & or = change the query.
+            // The search string, Artist and Album are all escaped before they are inserted.
             var query = string.IsNullOrEmpty(SearchString) ? string.Empty : System.Uri.EscapeDataString(SearchString);
 
             switch (Mode)
@@ -70,13 +69,13 @@ namespace Nokia.Service.Media.Types.Store
                 case SearchMode.Album:
                     // In Album mode the search string is the album title, and Artist must be set
                     // by the caller.
-                    return string.Format("artist={0}&albumtitle={1}&searchMode=accurate", Artist, query);
+                    return string.Format("artist={0}&albumtitle={1}&searchMode=accurate", Escape(Artist), query);
 
                 case SearchMode.Genre:
                     return string.Format("genre={0}&searchMode=accurate", query);
 
                 case SearchMode.Song:
-                    return string.Format("artist={0}&albumtitle={1}&tracktitle={2}&searchMode=accurate", Artist, Album, query);
+                    return string.Format("artist={0}&albumtitle={1}&tracktitle={2}&searchMode=accurate", Escape(Artist), Escape(Album), query);
 
                 // Everywhere and any unknown mode give a free-text query with no accurate mode. An
                 // empty search yields "q=".
@@ -84,6 +83,11 @@ namespace Nokia.Service.Media.Types.Store
                 default:
                     return string.Format("q={0}", query);
             }
+        }
+
+        private static string Escape(string value)
+        {
+            return string.IsNullOrEmpty(value) ? string.Empty : System.Uri.EscapeDataString(value);
         }
     }
 
