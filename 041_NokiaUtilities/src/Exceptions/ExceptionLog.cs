@@ -259,7 +259,7 @@ namespace Nokia.Utilities.Exceptions
             // the caller.
             try
             {
-                var fileName = string.Concat(dateTime.ToString(DateTimeFormat), LogFileExt);
+                var fileName = string.Concat(dateTime.ToString(DateTimeFormat, CultureInfo.InvariantCulture), LogFileExt);
                 var filePath = Path.Combine(LogDirectory, fileName);
                 this.serialiser.Serialise(filePath, this.ExceptionToString(ex));
                 // Runs after the write, so the new file counts towards the limit.
