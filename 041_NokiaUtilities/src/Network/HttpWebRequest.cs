@@ -343,9 +343,9 @@ namespace Nokia.Utilities.Network
 
             _httpWebRequest.AllowReadStreamBuffering = AllowReadStreamBuffering;
             _httpWebRequest.AllowAutoRedirect = AllowAutoRedirect;
-            _httpWebRequest.UserAgent = UserAgent;
-            // The header above takes the caller's value, or null if none was set; the property is
-            // then replaced by the provider's value for later reads.
+            _httpWebRequest.UserAgent = UserAgent ?? UserAgentHeaderProvider.UserAgentHeader;
+            // The header above takes the caller's value, or the provider's value if none was set;
+            // the property is then replaced by the provider's value for later reads.
             UserAgent = UserAgentHeaderProvider.UserAgentHeader;
         }
 
