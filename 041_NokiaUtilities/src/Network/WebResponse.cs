@@ -132,10 +132,10 @@ namespace Nokia.Utilities.Network
         public System.IO.Stream GetResponseStream()
         {
             var gzip = false;
-            // Gzip is detected only when ContentLength is above zero. A response of unknown length
-            // (-1) or zero length comes back raw, even with a gzip header. This wrapper never
+            // Gzip is detected unless ContentLength is zero. A zero-length response comes back
+            // raw, even with a gzip header. This wrapper never
             // applies deflate.
-            if (this.ContentLength > 0 && this.Headers != null && this.Headers.Count > 0)
+            if (this.ContentLength != 0 && this.Headers != null && this.Headers.Count > 0)
             {
                 var contentencoding = this.Headers["Content-Encoding"];
                 // A case-insensitive substring match, so any Content-Encoding value containing
