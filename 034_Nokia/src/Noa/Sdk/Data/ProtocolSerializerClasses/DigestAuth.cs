@@ -27,9 +27,9 @@ namespace Nokia.Noa.Sdk.Data.ProtocolSerializerClasses
         [DataMember(Order = 0)]
         internal string username
         {
-            // The wire username is punycode-encoded and XML-escaped, but GenerateValidator hashes
-            // the raw EmailOrUserName.
-            get { return XmlEscape(Punycode.ConvertPunycode(_authData.EmailOrUserName, PunyCodeConverter.Encode)); }
+            // The wire username is punycode-encoded (the serializer escapes it), but
+            // GenerateValidator hashes the raw EmailOrUserName.
+            get { return Punycode.ConvertPunycode(_authData.EmailOrUserName, PunyCodeConverter.Encode); }
             set { }
         }
 
