@@ -102,10 +102,9 @@ namespace Nokia.Noa.Sdk.ViewModel
         {
             get
             {
-                // With no cached image, every read rebuilds one from ImageDataString and does not
-                // store it. ImageDataString must then hold valid base64, because null or malformed
-                // text makes Convert.FromBase64String throw.
-                if (null == _captchaImage)
+                // With no cached image, every read rebuilds one from ImageDataString, if any, and
+                // does not store it. Malformed text makes Convert.FromBase64String throw.
+                if (null == _captchaImage && null != ImageDataString)
                 {
                     byte[] data = Convert.FromBase64String(ImageDataString);
                     MemoryStream streamData = new MemoryStream(data);
