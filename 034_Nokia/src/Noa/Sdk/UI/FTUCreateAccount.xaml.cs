@@ -457,7 +457,7 @@ namespace Nokia.Noa.Sdk.UI
         private void SignInButton_Click(object sender, RoutedEventArgs e)
         {
             // One handler is attached per click and detached at the end of SignInResponseHandler.
-            // A click that takes the sign-in redirect leaves it attached.
+            // A click that takes the sign-in redirect detaches it at once.
             NoaEngine.Instance.RegistrationCompleted += new Nokia.Noa.Sdk.Core.NoaAuthenticationHandler(SignInResponseHandler);
 
             if (passwordCheckBox.IsChecked == true)
@@ -474,6 +474,7 @@ namespace Nokia.Noa.Sdk.UI
             if (m.Success)
             {
                 Defines.EMAIL = email.Text;
+                NoaEngine.Instance.RegistrationCompleted -= new Nokia.Noa.Sdk.Core.NoaAuthenticationHandler(SignInResponseHandler);
                 m_parent.UpdateView(NoaUiInternal.FTUSignInUserExists);
             }
             else
@@ -861,6 +862,10 @@ namespace Nokia.Noa.Sdk.UI
                 Dispatcher.BeginInvoke(() =>
                 {
                     objSecurityCheck.ContinueButton.IsEnabled = false;
+                    this.RegistrationProgressBar.Visibility = System.Windows.Visibility.Collapsed;
+                    this.PleaseWait.Visibility = System.Windows.Visibility.Collapsed;
+                    RegistrationProgressBar.IsIndeterminate = false;
+                    overlayCanvas.Visibility = Visibility.Collapsed;
                     if (error.ErrorCode == "networkTimeout")
                     {
                         objSecurityCheck.overlayCanvas.Visibility = Visibility.Collapsed;
