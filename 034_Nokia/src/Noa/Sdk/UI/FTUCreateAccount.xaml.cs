@@ -405,6 +405,12 @@ namespace Nokia.Noa.Sdk.UI
             Thread.Sleep(3);
             Dispatcher.BeginInvoke(() =>
             {
+                // While the password is shown, the text box holds the current value, so it is
+                // copied into the password box that the checks below read.
+                if (passwordCheckBox.IsChecked == true)
+                {
+                    password.Password = Passwordtext.Text;
+                }
                 PasswordValidator();
                 EmailValidator();
                 if (email.Text == string.Empty || password.Password == string.Empty)
