@@ -161,7 +161,7 @@ namespace Nokia.Noa.Sdk.UI
         private void SignInButton_Click(object sender, RoutedEventArgs e)
         {
             // Subscribes on every click; SignInResponseHandler removes itself at its end, so each
-            // response unhooks one subscription.
+            // response unhooks one subscription. A click that sends nothing unhooks it at once.
             NoaEngine.Instance.SignInCompleted += new NoaAuthenticationHandler(SignInResponseHandler);
             SignInButton.IsEnabled = false;
             if (ShowPasswordCheckBox.IsChecked == true)
@@ -182,6 +182,10 @@ namespace Nokia.Noa.Sdk.UI
                 // handled.
                 operationInProgress = true;
                 NoaEngine.Instance.SignIn(email.Text, PasswordMaskedBox.Password);
+            }
+            else
+            {
+                NoaEngine.Instance.SignInCompleted -= new NoaAuthenticationHandler(SignInResponseHandler);
             }
         }
 
