@@ -175,11 +175,14 @@ namespace Nokia.OPE.OpeUI.Models
 
                         // The same URL handler is added again here, so when both checkout models
                         // are built in one session, Kernel's URLs are assigned twice per
-                        // retrieval.
+                        // retrieval. It updates this model's TermsUrl and PrivacyUrl too.
+                        var model = obCheckoutViewModel;
                         UrlsRetrieved += (terms, privacy) =>
                         {
                             TermsUrl = terms;
                             PrivacyUrl = privacy;
+                            model.TermsUrl = terms;
+                            model.PrivacyUrl = privacy;
                         };
                     }
 
@@ -302,8 +305,8 @@ namespace Nokia.OPE.OpeUI.Models
             SupportUrl = Ope.SessionData.OpeSettings.SupportUrl;
 
             // If either URL is still null, both are fetched asynchronously. Models built before
-            // the fetch completes keep the null values they copied, except the checkout model,
-            // which its handler updates.
+            // the fetch completes keep the null values they copied, except the checkout models,
+            // which their handlers update.
             if (sso.TermsOfServiceUrl != null && sso.PrivacyPolicyUrl != null)
             {
                 TermsUrl = sso.TermsOfServiceUrl;
