@@ -250,60 +250,67 @@ namespace Nokia.OPE.OpeLib
 
         protected virtual void OnAddCardResponse(AddCardResponse response, ResponseStatus status)
         {
-            if (null != this.AddCardResponse)
+            var handler = this.AddCardResponse;
+            if (null != handler)
             {
                 // Handlers always run on the UI thread through the dispatcher, never on the
                 // transport's callback thread. The null check happens now, so a handler removed
                 // before the dispatched call runs is still invoked.
-                Deployment.Current.Dispatcher.BeginInvoke(() => this.AddCardResponse(response, status));
+                Deployment.Current.Dispatcher.BeginInvoke(() => handler(response, status));
             }
         }
 
         protected virtual void OnAuthorizePurchaseResponse(PurchaseAuthorizationResponse response, ResponseStatus status)
         {
-            if (null != this.AuthorizePurchaseResponse)
+            var handler = this.AuthorizePurchaseResponse;
+            if (null != handler)
             {
-                Deployment.Current.Dispatcher.BeginInvoke(() => this.AuthorizePurchaseResponse(response, status));
+                Deployment.Current.Dispatcher.BeginInvoke(() => handler(response, status));
             }
         }
 
         protected virtual void OnCardContextResponse(CardContextResponse response, ResponseStatus status)
         {
-            if (null != this.CardContextResponse)
+            var handler = this.CardContextResponse;
+            if (null != handler)
             {
-                Deployment.Current.Dispatcher.BeginInvoke(() => this.CardContextResponse(response, status));
+                Deployment.Current.Dispatcher.BeginInvoke(() => handler(response, status));
             }
         }
 
         protected virtual void OnDeleteStoredInstrumentResponse(DeleteStoredInstrumentResponse response, ResponseStatus status)
         {
-            if (null != this.DeleteStoredInstrumentResponse)
+            var handler = this.DeleteStoredInstrumentResponse;
+            if (null != handler)
             {
-                Deployment.Current.Dispatcher.BeginInvoke(() => this.DeleteStoredInstrumentResponse(response, status));
+                Deployment.Current.Dispatcher.BeginInvoke(() => handler(response, status));
             }
         }
 
         protected virtual void OnPaymentStatusResponse(PaymentStatusResponse response, ResponseStatus status)
         {
-            if (null != this.PaymentStatusResponse)
+            var handler = this.PaymentStatusResponse;
+            if (null != handler)
             {
-                Deployment.Current.Dispatcher.BeginInvoke(() => this.PaymentStatusResponse(response, status));
+                Deployment.Current.Dispatcher.BeginInvoke(() => handler(response, status));
             }
         }
 
         protected virtual void OnPurchaseInformationResponse(PurchaseInformationResponse response, ResponseStatus status)
         {
-            if (null != this.PurchaseInformationResponse)
+            var handler = this.PurchaseInformationResponse;
+            if (null != handler)
             {
-                Deployment.Current.Dispatcher.BeginInvoke(() => this.PurchaseInformationResponse(response, status));
+                Deployment.Current.Dispatcher.BeginInvoke(() => handler(response, status));
             }
         }
 
         protected virtual void OnPurchaseResponse(PurchaseResponse response, ResponseStatus status)
         {
-            if (null != this.PurchaseResponse)
+            var handler = this.PurchaseResponse;
+            if (null != handler)
             {
-                Deployment.Current.Dispatcher.BeginInvoke(() => this.PurchaseResponse(response, status));
+                Deployment.Current.Dispatcher.BeginInvoke(() => handler(response, status));
             }
         }
 
