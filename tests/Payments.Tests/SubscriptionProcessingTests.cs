@@ -43,6 +43,29 @@ namespace Payments.Tests
         }
 
         [Fact]
+        public void FirstUsersPurchaseStillEndsWhenASecondUserStartsOneMeanwhile()
+        {
+            var grant = this._service.SignInListener();
+            var musicClients = new TestMusicClientFactory(grant.UserId, grant.AccessToken);
+            var processor = new SubscriptionProcessor(musicClients, new Serialiser(), new RecordingPaymentProvider(), new SubscriptionPollingProvider(musicClients));
+            var statuses = new BlockingCollection<SubscriptionTransaction>();
+            processor.StatusChanged += t => statuses.Add(t);
+            var firstUser = Guid.NewGuid();
+            var secondUser = Guid.NewGuid();
+
+            processor.Process(firstUser, new ProductInfo { Id = "offer-1", IsSubscription = true });
+            processor.Process(secondUser, new ProductInfo { Id = "offer-2", IsSubscription = true });
+
+            for (var i = 0; i < 4; i++)
+            {
+                Assert.True(statuses.TryTake(out _, TimeSpan.FromSeconds(10)));
+            }
+
+            Assert.Equal(TransactionStatus.InitialisationFailed, processor.GetStateForUser(firstUser, "offer-1"));
+            Assert.Equal(TransactionStatus.InitialisationFailed, processor.GetStateForUser(secondUser, "offer-2"));
+        }
+
+        [Fact]
         public void StatusCheckTheServiceRefusesEndsPollingAsFailedSoItCanResume()
         {
             var grant = this._service.SignInListener();
