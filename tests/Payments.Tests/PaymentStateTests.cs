@@ -114,6 +114,30 @@ namespace Payments.Tests
         }
 
         [Fact]
+        public async Task MarkingAnotherCardDefaultAsksForThatCardsSecurityCode()
+        {
+            var factory = this.NewFactory(new TestPaymentAccount("two-card-buyer", true, true));
+            factory.ProductForPurchase = NewSubscription();
+            await AddCardAsync(factory);
+            var list = await AddCardAsync(factory);
+            var choosing = list.ExecuteAsync();
+            var first = list.SelectedCard;
+            var other = list.Cards.Cast<CreditCard>().Single(c => c != first);
+            list.CardCsc = "123";
+            Assert.True(list.PrimaryCommand.CanExecute(null));
+
+            first.Default = false;
+            other.Default = true;
+
+            Assert.Same(other, list.SelectedCard);
+            Assert.False(list.PrimaryCommand.CanExecute(null));
+            list.CardCsc = "456";
+            Assert.True(list.PrimaryCommand.CanExecute(null));
+            list.CancelCommand.Execute(null);
+            Assert.Null(await choosing);
+        }
+
+        [Fact]
         public async Task AuthorisationOutsideASessionFailsWithoutCallingTheService()
         {
             var service = new OPEPaymentService(new TestPaymentSettings(this._service.Address), new TestDeviceInformation(), new TestMusicClientFactory("sessionless"));
