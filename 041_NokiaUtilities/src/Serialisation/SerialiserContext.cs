@@ -63,9 +63,10 @@ namespace Nokia.Utilities.Serialisation
 
         public static SerialiserContext OpenForCopy(string fromPath, string toPath)
         {
-            // The source read locks are taken before the destination write locks. A path the two
-            // share (a common ancestor, or the destination above the source) is locked once.
-            var paths = DecomposePath(fromPath).Concat(DecomposePath(toPath)).Distinct(StringComparer.Ordinal);
+            // The paths are locked in ordinal order, ancestors first, so two copies between the same
+            // paths in opposite directions take their locks in the same order. A path the two share
+            // (a common ancestor, or the destination above the source) is locked once.
+            var paths = DecomposePath(fromPath).Concat(DecomposePath(toPath)).Distinct(StringComparer.Ordinal).OrderBy(p => p, StringComparer.Ordinal);
             var locks = paths.Select(p => p == toPath ? (IDisposable)new WriteLock(p) : new ReadLock(p)).ToList();
             return new SerialiserContext(locks);
         }
