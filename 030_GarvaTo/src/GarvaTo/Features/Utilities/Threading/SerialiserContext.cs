@@ -39,9 +39,10 @@ namespace GarvaTo.Features.Utilities.Threading
 
         public static SerialiserContext OpenForCopy(string fromPath, string toPath)
         {
-            // Source paths come before destination paths, each path is locked once, and all locks
-            // are acquired while this list is being built.
-            var paths = DecomposePath(fromPath).Concat(DecomposePath(toPath)).Distinct(StringComparer.Ordinal);
+            // Paths are locked in ordinal order, ancestors first, so copies in opposite directions
+            // take their locks in the same order; each path is locked once, and all locks are
+            // acquired while this list is being built.
+            var paths = DecomposePath(fromPath).Concat(DecomposePath(toPath)).Distinct(StringComparer.Ordinal).OrderBy(p => p, StringComparer.Ordinal);
             var locks = paths.Select(p => p == toPath ? (IDisposable) new WriteLock(p) : new ReadLock(p));
             return new SerialiserContext(locks.ToList());
         }
