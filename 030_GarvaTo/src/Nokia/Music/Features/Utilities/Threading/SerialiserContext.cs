@@ -73,9 +73,10 @@ namespace Nokia.Music.Features.Utilities.Threading
         /// </returns>
         public static SerialiserContext OpenForCopy(string fromPath, string toPath)
         {
-            // Read locks on the source and its parents are taken before the destination's locks,
-            // each path is locked once, and every lock is held once this returns.
-            var paths = DecomposePath(fromPath).Concat(DecomposePath(toPath)).Distinct(StringComparer.Ordinal);
+            // Locks are taken in ordinal path order, parents first, so copies in opposite directions
+            // take them in the same order; each path is locked once, and every lock is held once
+            // this returns.
+            var paths = DecomposePath(fromPath).Concat(DecomposePath(toPath)).Distinct(StringComparer.Ordinal).OrderBy(p => p, StringComparer.Ordinal);
             List<IDisposable> locks = paths.Select(p => p == toPath ? (IDisposable)new WriteLock(p) : new ReadLock(p)).ToList();
             return new SerialiserContext(locks);
         }
