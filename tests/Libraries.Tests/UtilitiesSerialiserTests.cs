@@ -133,6 +133,24 @@ namespace Libraries.Tests
         }
 
         [Fact]
+        public async Task CopiesBetweenTwoPathsInOppositeDirectionsBothFinish()
+        {
+            var first = NewName(".dat");
+            var second = NewName(".dat");
+            Action copies(string from, string to) => () =>
+            {
+                for (var i = 0; i < 5000; i++)
+                {
+                    using (SerialiserContext.OpenForCopy(from, to))
+                    {
+                    }
+                }
+            };
+
+            await Task.WhenAll(Task.Run(copies(first, second)), Task.Run(copies(second, first))).WaitAsync(TimeSpan.FromSeconds(10));
+        }
+
+        [Fact]
         public void ExceptionLogKeepsTheFiveNewestLogsWithTheirDetails()
         {
             var log = new ExceptionLog(serialiser);
