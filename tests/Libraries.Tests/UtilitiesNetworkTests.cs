@@ -49,6 +49,17 @@ namespace Libraries.Tests
         }
 
         [Fact]
+        public async Task RequestWithoutAUserAgentSendsThePhonesUserAgent()
+        {
+            string userAgent = null;
+            using var server = new LocalHttpServer(context => userAgent = context.Request.UserAgent);
+
+            using var response = (IHttpWebResponse)await Get(new Uri(server.BaseUri, "tracks"));
+
+            Assert.Equal(UserAgentHeaderProvider.UserAgentHeader, userAgent);
+        }
+
+        [Fact]
         public void ImageIsDownloadedOnceThenAnsweredFromTheCache()
         {
             var image = new byte[] { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3, 4 };
