@@ -119,14 +119,15 @@ namespace Nokia.Noa.Sdk.ViewModel
             ConsentTypeValue = data != null? ConsentType.Preticked : smcData.ConsentQueryVariant;
 
             //Notify UI about the completion of operation
-            if (null != ConsentVariantRetreivalCompleted)
+            SingleMarketingConsentResponseHandler handler = ConsentVariantRetreivalCompleted;
+            if (null != handler)
             {
-                // The check runs on the callback thread; the event itself is raised on the
+                // The check runs on the callback thread; the handlers seen then are raised on the
                 // dispatcher.
                 Deployment.Current.Dispatcher.BeginInvoke(() => {
                     // Subscribers get the raw data and smcData, not the fallback value stored in
                     // ConsentTypeValue.
-                    ConsentVariantRetreivalCompleted(data, smcData);
+                    handler(data, smcData);
                 });
             }
 
