@@ -191,19 +191,10 @@ namespace Nokia.Noa.Sdk.Communication
         /// </summary>
         internal void Execute()
         {
-            if (string.CompareOrdinal(this.Request.Method, "POST") == 0
-                            || string.CompareOrdinal(this.Request.Method, "PUT") == 0)
-            {
-                IAsyncResult asyncResult = this.Request.BeginGetRequestStream(new AsyncCallback(this.BeginRequest), this);
-            }
-            else
-            {
-                IAsyncResult asyncResult = this.Request.BeginGetResponse(new AsyncCallback(this.BeginResponse), this);
-            }
-
             // DispatcherTimer must be created and started on the UI thread. Each call adds another
             // Tick subscription, so a second Execute, such as the clock probe, leaves HttpTimeout
-            // attached twice.
+            // attached twice. It is queued before the request starts, so it runs before
+            // BeginResponse's queued stop, however quickly the reply comes.
             Deployment.Current.Dispatcher.BeginInvoke(() =>
             {
                 if (this._httpTimer == null)
@@ -215,6 +206,16 @@ namespace Nokia.Noa.Sdk.Communication
                 this._httpTimer.Tick += this.HttpTimeout;
                 this._httpTimer.Start();
             });
+
+            if (string.CompareOrdinal(this.Request.Method, "POST") == 0
+                            || string.CompareOrdinal(this.Request.Method, "PUT") == 0)
+            {
+                IAsyncResult asyncResult = this.Request.BeginGetRequestStream(new AsyncCallback(this.BeginRequest), this);
+            }
+            else
+            {
+                IAsyncResult asyncResult = this.Request.BeginGetResponse(new AsyncCallback(this.BeginResponse), this);
+            }
         }
         #endregion
 
