@@ -44,11 +44,12 @@ namespace Nokia.Media.MusicClient.Pages.Store
                 }
             }
 
+            // The handler removes itself after the first "Product" change and is also removed in
+            // OnNavigatedFrom, so it fires for at most one product load per visit. It is attached
+            // before the load starts, so a quick load is not missed.
+            ViewModel.PropertyChanged += OnViewModelPropertyChanged;
             ViewModel.Initialise(_productId, _productName, _productType, _referralId, new MediaElementAdapter(ClipPlayer));
             ViewModel.NavigatedTo();
-            // The handler removes itself after the first "Product" change and is also removed in
-            // OnNavigatedFrom, so it fires for at most one product load per visit.
-            ViewModel.PropertyChanged += OnViewModelPropertyChanged;
         }
 
         protected override void OnNavigatedFrom(NavigationEventArgs e)
