@@ -114,14 +114,14 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
 
         /// <summary>
         /// Cancels a query that is still running when the timeout fires. The cancel is done on the
-        /// dispatcher thread.
+        /// dispatcher thread, where the geocoder may have been disposed meanwhile.
         /// </summary>
         private void TimerTimeout(object state)
         {
             DisposeTimer();
             dispatcher.BeginInvoke(() =>
             {
-                if (query.IsBusy)
+                if (query != null && query.IsBusy)
                 {
                     query.CancelAsync();
                 }
