@@ -360,7 +360,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             _operatingSystemEnvironment = operatingSystemEnvironment;
         }
 
-        // Built once: CheckStationsAndRefreshAsync stands in OfflineRadioModel.3.cs, the copy that is built.
+        // Built once: CheckStationsAndRefreshAsync stands in OfflineRadioModel.StationChecks.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         /// <summary>
         /// Deletes downloads that have broken (0 size files)
@@ -543,7 +543,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             }).Result;
         }
 
-        // Built once: RefreshAsync stands in OfflineRadioModel.4.cs (Refresh, then DoRefreshAsync), the copy that is built.
+        // Built once: RefreshAsync stands in OfflineRadioModel.Refresh.cs (Refresh, then DoRefreshAsync), the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         /// <summary>
         /// Refreshes the offlineMix
@@ -662,7 +662,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         }
 #endif
 
-        // Built once: DoRefreshAsync stands in OfflineRadioModel.4.cs, the copy that is built.
+        // Built once: DoRefreshAsync stands in OfflineRadioModel.Refresh.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task DoRefreshAsync(Mix offlineMix)
         {
@@ -983,7 +983,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             }
         }
 
-        // Built once: the offline stations are loaded by GetStationNamesList (OfflineRadioModel.4.cs), the copy that is built; PopulateStationsAsync is the loader of an earlier store layout.
+        // Built once: the offline stations are loaded by GetStationNamesList (OfflineRadioModel.Refresh.cs), the copy that is built; PopulateStationsAsync is the loader of an earlier store layout.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task<IList<RadioOfflineViewModelEntry>> PopulateStationsAsync()
         {

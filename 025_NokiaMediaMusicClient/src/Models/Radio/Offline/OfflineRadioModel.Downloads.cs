@@ -190,7 +190,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             }
         }
 
-        // Built once: GetCachedTracksAsync stands in OfflineRadioModel.5.cs, the copy that is built.
+        // Built once: GetCachedTracksAsync stands in OfflineRadioModel.NewSongLists.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task<Dictionary<string, HashSet<SoundQuality>>> GetCachedTracksAsync()
         {
@@ -252,7 +252,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             }
         }
 
-        // Built once: IsNewSongListReadyToPlayAsync stands in OfflineRadioModel.5.cs, the copy that is built.
+        // Built once: IsNewSongListReadyToPlayAsync stands in OfflineRadioModel.NewSongLists.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task<bool> IsNewSongListReadyToPlayAsync(Mix station)
         {
@@ -278,7 +278,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         }
 #endif
 
-        // Built once: DestroyNewSongFileAsync stands in OfflineRadioModel.5.cs, the copy that is built.
+        // Built once: DestroyNewSongFileAsync stands in OfflineRadioModel.NewSongLists.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task DestroyNewSongFileAsync(Mix station, IDownload download)
         {
@@ -308,7 +308,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         }
 #endif
 
-        // Built once: ManageStationProductListChangedAsync stands in OfflineRadioModel.5.cs, the copy that is built.
+        // Built once: ManageStationProductListChangedAsync stands in OfflineRadioModel.NewSongLists.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task ManageStationProductListChangedAsync(Mix station)
         {
@@ -492,7 +492,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             return false;
         }
 
-        // Built once: CheckLimitAndDoAsync stands in OfflineRadioModel.6.cs, the copy that is built.
+        // Built once: CheckLimitAndDoAsync stands in OfflineRadioModel.AddStation.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task<bool> CheckLimitAndDoAsync(Mix radioStation, Func<Mix, Task> doAction, bool actionIncreasesStationCount)
         {
@@ -536,7 +536,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         }
 #endif
 
-        // Built once: DoAddStationAsync stands in OfflineRadioModel.6.cs, the copy that is built.
+        // Built once: DoAddStationAsync stands in OfflineRadioModel.AddStation.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task DoAddStationAsync(Mix radioStation)
         {
@@ -557,7 +557,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             }
         }
 
-        // Built once: PopulateTracksFromServiceAsync stands in OfflineRadioModel.6.cs, the copy that is built.
+        // Built once: PopulateTracksFromServiceAsync stands in OfflineRadioModel.AddStation.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task PopulateTracksFromServiceAsync(
             Mix radioStation,
@@ -607,7 +607,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         /*
          If the mix allows download to happen only in connections permitted by license, then pass the control to DownloadPipelinev2.
          */
-        // Built once: PopulateTracksFromServiceCuratedAsync stands in OfflineRadioModel.6.cs, the copy that is built.
+        // Built once: PopulateTracksFromServiceCuratedAsync stands in OfflineRadioModel.AddStation.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task PopulateTracksFromServiceCuratedAsync(
             Mix radioStation,
@@ -628,7 +628,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         }
 #endif
 
-        // Built once: PopulateTracksFromServiceDynamicOrPlayMeAsync stands in OfflineRadioModel.6.cs, the copy that is built.
+        // Built once: PopulateTracksFromServiceDynamicOrPlayMeAsync stands in OfflineRadioModel.AddStation.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task PopulateTracksFromServiceDynamicOrPlayMeAsync(
             Mix radioStation,
@@ -670,7 +670,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             return soundQualityList;
         }
 
-        // Built once: SaveStationDetailsAsync stands in OfflineRadioModel.7.cs (AddOrUpdateSongsFileAsync schedules the songs, AddOfflineAsync stores the station), the copies that are built.
+        // Built once: SaveStationDetailsAsync stands in OfflineRadioModel.SongFiles.cs (AddOrUpdateSongsFileAsync schedules the songs, AddOfflineAsync stores the station), the copies that are built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         /// <summary>
         /// Save details of the mix such as optimisation preferences. 
@@ -692,7 +692,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         }
 #endif
 
-        // Built once: InvokeDownloadPipelineAsync stands in OfflineRadioModel.7.cs (AddOrUpdateSongsFileAsync schedules the songs, AddOfflineAsync stores the station), the copies that are built.
+        // Built once: InvokeDownloadPipelineAsync stands in OfflineRadioModel.SongFiles.cs (AddOrUpdateSongsFileAsync schedules the songs, AddOfflineAsync stores the station), the copies that are built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task<bool> InvokeDownloadPipelineAsync(
             Mix station,
@@ -790,7 +790,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             await AddStation(station);
         }
 
-        // Built once: DestroyOldSongFileAsync stands in OfflineRadioModel.7.cs, the copy that is built.
+        // Built once: DestroyOldSongFileAsync stands in OfflineRadioModel.SongFiles.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task DestroyOldSongFileAsync(Mix station)
         {

@@ -240,7 +240,7 @@ using Nokia.Utilities.Threading;
             }
         }
         
-        // Built once: the tracks of a dynamic or PlayMe station come from InternalAddOfflineAsync (OfflineRadioModel.7.cs), the copy that is built.
+        // Built once: the tracks of a dynamic or PlayMe station come from InternalAddOfflineAsync (OfflineRadioModel.SongFiles.cs), the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         /// <summary>
         /// Populates dynamic or play me station with tracks.

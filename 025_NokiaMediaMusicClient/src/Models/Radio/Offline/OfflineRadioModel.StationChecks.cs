@@ -240,7 +240,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             }
         }
 
-        // Built once: IncrementCacheReferencesAsync stands in OfflineRadioModel.8.cs, the copy that is built.
+        // Built once: IncrementCacheReferencesAsync stands in OfflineRadioModel.CacheReferences.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task IncrementCacheReferencesAsync(IList<Product> radioTrackProducts)
         {
@@ -267,7 +267,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
         }
 #endif
 
-        // Built once: DecrementCacheReferencesAsync stands in OfflineRadioModel.8.cs, the copy that is built.
+        // Built once: DecrementCacheReferencesAsync stands in OfflineRadioModel.CacheReferences.cs, the copy that is built.
 #if OFFLINE_RADIO_MODEL_REPEATS
         private async Task DecrementCacheReferencesAsync(IList<Product> radioTrackProducts, bool immediateDeletion = false)
         {
