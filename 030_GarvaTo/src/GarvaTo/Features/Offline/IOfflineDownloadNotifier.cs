@@ -1,11 +1,22 @@
+using GarvaTo.Features.Library.Types;
+using GarvaTo.Features.Types.Radio;
+
 namespace GarvaTo.Features.Offline
 {
-    /// <summary>
-    /// Shows or removes the download notification for one item of type T.
-    /// </summary>
-    public interface IOfflineDownloadNotifier<T>
-    {
-        void UpdateOfflineDownloadNotification(T item);
-        void DeleteOfflineNotification(T item);
-    }
+	/// <summary>
+	/// Overloads cover whole offline mixes and single songs.
+	/// </summary>
+	public interface IOfflineDownloadNotifier
+	{
+		void UpdateOfflineDownloadNotification(OfflineMix offlineMix);
+
+		/// <summary>
+		/// Removes the notice that the matching update call added.
+		/// </summary>
+		void DeleteOfflineNotification(OfflineMix offlineMix);
+
+		void UpdateOfflineDownloadNotification(ISong song);
+
+		void DeleteOfflineNotification(ISong song);
+	}
 }

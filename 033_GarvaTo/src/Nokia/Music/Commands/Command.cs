@@ -6,19 +6,18 @@ namespace Nokia.Music.Commands
     using Nokia.Music.Features;
 
     /// <summary>
-    /// Generic command.
+    /// Basic Command
     /// </summary>
-    /// <typeparam name="T">The paramater type</typeparam>
-    public class Command<T> : MvxCommandBase, IMusicCommand<T>, System.Windows.Input.ICommand
+    public class Command : MvxCommandBase, IMusicCommand, System.Windows.Input.ICommand
     {
-        private readonly Func<T, bool> _canExecute;
+        private readonly Func<bool> _canExecute;
 
-        private readonly Action<T> _task;
+        private readonly Action _task;
 
         /// <summary>
         /// Initializes a new instance of the Command class.
         /// </summary>
-        public Command(Action<T> task, Func<T, bool> canExecute = null)
+        public Command(Action task, Func<bool> canExecute = null)
         {
             if (task == null)
             {
@@ -29,12 +28,12 @@ namespace Nokia.Music.Commands
             this._canExecute = canExecute;
         }
 
-        #region Implementation of IMusicCommand<in T>
+        #region Implementation of IMusicCommand
 
-        public bool CanExecute(T parameter)
+        public bool CanExecute()
         {
-            // A null predicate allows every parameter.
-            return this._canExecute == null || this._canExecute(parameter);
+            // A null predicate means the command can always execute.
+            return this._canExecute == null || this._canExecute();
         }
 
         #endregion
@@ -43,60 +42,22 @@ namespace Nokia.Music.Commands
 
         public bool CanExecute(object parameter)
         {
-            // The cast throws for a wrong type; null gives default(T).
-            return this.CanExecute(parameter == null ? default(T) : (T)parameter);
+            // The binding parameter is ignored.
+            return this.CanExecute();
         }
 
-        public void Execute(T parameter)
+        public void Execute()
         {
-            // Runs synchronously on the calling thread, bypassing the dispatcher.
-            this._task(parameter);
+            this._task();
         }
 
         public void Execute(object parameter)
         {
-            // Binding calls are queued to the UI thread. The cast sits inside the lambda, so a bad
-            // parameter throws on the UI thread, not in this method.
-            Mvx.Resolve<IDispatcher>().ToUi(() => this.Execute((T)parameter));
+            // Binding calls are queued to the UI thread through the dispatcher. Calling Execute()
+            // directly runs on the calling thread instead.
+            Mvx.Resolve<IDispatcher>().ToUi(this.Execute);
         }
 
         #endregion
-    }
-
-    /// <summary>
-    /// Every overload ends in the same check. Commands that don't implement IRaiseCanExecuteChanged
-    /// are ignored without error.
-    /// </summary>
-    internal static class CommandExtensions
-    {
-        public static void RaiseCanExecuteChanged(this IMusicCommand command)
-        {
-            RaiseCanExecuteChangedCore(command);
-        }
-
-        public static void RaiseCanExecuteChanged(this IAsyncMusicCommand command)
-        {
-            RaiseCanExecuteChangedCore(command);
-        }
-
-        public static void RaiseCanExecuteChanged<T>(this IAsyncMusicCommand<T> command)
-        {
-            RaiseCanExecuteChangedCore(command);
-        }
-
-        public static void RaiseCanExecuteChanged<T>(this IMusicCommand<T> command)
-        {
-            RaiseCanExecuteChangedCore(command);
-        }
-
-        public static void RaiseCanExecuteChangedCore(object command)
-        {
-            // A null command, or one without IRaiseCanExecuteChanged, is skipped.
-            var raise = command as IRaiseCanExecuteChanged;
-            if (raise != null)
-            {
-                raise.RaiseCanExecuteChanged();
-            }
-        }
     }
 }

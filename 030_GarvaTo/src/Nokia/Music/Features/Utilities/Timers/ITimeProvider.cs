@@ -7,7 +7,7 @@ namespace Nokia.Music.Features.Utilities.Timers
     /// </summary>
     public partial interface ITimeProvider
     {
-        // UtcNow and Offset are declared in ITimeProvider.2.cs.
+        // UtcNow and Offset are declared in ITimeProvider.CurrentTime.cs.
         void ToUTCNow();
     }
 }
