@@ -6,7 +6,7 @@ using Xunit;
 namespace Accessories.Tests
 {
     /// <summary>
-    /// Job 17: the app's usage analytics (010 DeviceHubAnalytics) go through the analytics library (002) to the collector
+    /// The app's usage analytics (010 DeviceHubAnalytics) go through the analytics library (002) to the collector
     /// stand-in (stubs/AnalyticsCollector) that DEVICEHUB_ANALYTICS_URI names.
     /// The app sends once, when the library's handle is constructed; whether its first report is queued by then varies
     /// from run to run (then that run sends nothing), so the test allows up to five runs, and runs after the others, alone.

@@ -161,7 +161,7 @@ namespace Accessories.Tests
         }
     }
 
-    /// <summary>Job 16: the service update task (001 AppUpdateTask) installs the shipped service component.</summary>
+    /// <summary>The service update task (001 AppUpdateTask) installs the shipped service component.</summary>
     public class ServiceUpdateTests
     {
         [Fact]

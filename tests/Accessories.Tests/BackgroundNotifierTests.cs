@@ -4,7 +4,7 @@ using Xunit;
 namespace Accessories.Tests
 {
     /// <summary>
-    /// Job 12: the background notifier for the charging plate (003 MyrskyNotifier, run by MyrskyNotificationTask with the
+    /// The background notifier for the charging plate (003 MyrskyNotifier, run by MyrskyNotificationTask with the
     /// phone's event as the trigger details), seen in the GATT writes the plate received.
     /// </summary>
     public class BackgroundNotifierTests

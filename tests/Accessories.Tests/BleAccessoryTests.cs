@@ -3,7 +3,7 @@ using Xunit;
 namespace Accessories.Tests
 {
     /// <summary>
-    /// Job 11: a Bluetooth LE accessory the phone knows only by name and connection (stubs/Accessories/accessories-new-plate.json)
+    /// A Bluetooth LE accessory the phone knows only by name and connection (stubs/Accessories/accessories-new-plate.json)
     /// is identified by the app's BLEDeviceTypeDetector from the product id NokiaProductIdInspector reads over GATT, and BLEDevice
     /// registers its connection task.
     /// </summary>

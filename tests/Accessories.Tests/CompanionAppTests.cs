@@ -5,7 +5,7 @@ using Xunit;
 namespace Accessories.Tests
 {
     /// <summary>
-    /// Job 6: the companion app for an accessory, from the app-highlights stand-in (collections/*.xml) through the
+    /// The companion app for an accessory, from the app-highlights stand-in (collections/*.xml) through the
     /// app's AHBEDownloader, ApplicationManager and the details page's apps pivot, to the store's detail task.
     /// </summary>
     public class CompanionAppTests
@@ -57,7 +57,7 @@ namespace Accessories.Tests
                     run.ShowUntil("Headset Companion");
                     run.Quit();
                 }
-                // Job 15: with the server gone, the next run lists the app from what the first one stored.
+                // With the server gone, the next run lists the app from what the first one stored.
                 run.Do("pick MainPagePivot 0");
                 run.Until(o => LauncherRun.MyDevices(o).Contains("Stereo Headset"));
                 run.Do("tap Stereo Headset");

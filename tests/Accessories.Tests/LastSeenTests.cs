@@ -4,7 +4,7 @@ using Xunit;
 namespace Accessories.Tests
 {
     /// <summary>
-    /// Job 7: where an accessory was last seen. With location on (first-time use), the accessories service notes the phone's
+    /// Where an accessory was last seen. With location on (first-time use), the accessories service notes the phone's
     /// position when the headset goes away (registry LastFoundAt); the app's LastSeenInfoUpdater picks it up, ReverseGeocoder
     /// names the place (stubs/ReverseGeocoding/places.json) and the link opens the map.
     /// </summary>

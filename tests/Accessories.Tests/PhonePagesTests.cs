@@ -4,8 +4,8 @@ using Xunit;
 namespace Accessories.Tests
 {
     /// <summary>
-    /// The app's own pages reached from the main page's menu and links: settings (job 8), help when an accessory can't be
-    /// found (job 9), About and Feedback (job 18).
+    /// The app's own pages reached from the main page's menu and links: settings, help when an accessory can't be
+    /// found, About and Feedback.
     /// </summary>
     public class PhonePagesTests
     {

@@ -3,7 +3,7 @@ using Xunit;
 namespace Accessories.Tests
 {
     /// <summary>
-    /// Job 10, which apps notify: the charging plate's app slots (ApplicationNotificationList) and the picker that lists the
+    /// Which apps notify: the charging plate's app slots (ApplicationNotificationList) and the picker that lists the
     /// phone's notification apps for a slot (NotificationPickerControl, NotificationPickerViewModel); the choice is kept in the
     /// plate's registry value NotificationApps ("slot:appId" entries).
     /// </summary>

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Accessories.Tests
 {
-    /// <summary>Settings' terms of use and privacy policy are links that open in the phone's browser (issue 40).</summary>
+    /// <summary>Settings' terms of use and privacy policy are links that open in the phone's browser.</summary>
     public class SettingsLinksTests
     {
         [Fact]

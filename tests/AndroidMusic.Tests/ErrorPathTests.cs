@@ -3,7 +3,7 @@ using Xunit;
 namespace AndroidMusic.Tests
 {
     /// <summary>
-    /// Issue 33: error paths as a listener meets them (a failed sign-in, no network); each ends in the app's own
+    /// Error paths as a listener meets them (a failed sign-in, no network); each ends in the app's own
     /// message for that kind of error, and the app goes on. One short run each from the launcher's start.
     /// </summary>
     public class ErrorPathTests
@@ -13,7 +13,7 @@ namespace AndroidMusic.Tests
 
         private const string MainLink = "garvato://show/main/";
 
-        // Item 2: signed out, the settings' sign-in with no network shows the network dialog; a sign-in page that
+        // Signed out, the settings' sign-in with no network shows the network dialog; a sign-in page that
         // returns an error comes back to the app as a failed sign-in, shown once the listener leaves the page.
         [Fact]
         public void FailedSignInsShowTheirDialogs()
@@ -35,7 +35,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Item 3: a mix taken offline with no network fails for want of a network (a temporary failure), not as a full
+        // A mix taken offline with no network fails for want of a network (a temporary failure), not as a full
         // disk.
         [Fact]
         public void MixTakenOfflineWithoutNetworkFailsForWantOfNetwork()

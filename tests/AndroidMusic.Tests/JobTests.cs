@@ -3,11 +3,11 @@ using Xunit;
 namespace AndroidMusic.Tests
 {
     /// <summary>
-    /// Issue 13: one short run per job, from the launcher's start on the stand-ins.
+    /// One short run per job, from the launcher's start on the stand-ins.
     /// </summary>
     public class JobTests
     {
-        // Job 2: sign in on the web page; a refused password keeps the page with the reason.
+        // Sign in on the web page; a refused password keeps the page with the reason.
         [Fact]
         public void SignInRefusesAWrongPasswordThenSignsInAndPlays()
         {
@@ -31,7 +31,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Jobs 1 and 7: the farewell page's mix plays in the playback service; the player shows it.
+        // The farewell page's mix plays in the playback service; the player shows it.
         [Fact]
         public void CueTheMusicPlaysTheFarewellMixInThePlayer()
         {
@@ -49,7 +49,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 7: pause from the player; the service pauses and its notification offers play.
+        // Pause from the player; the service pauses and its notification offers play.
         [Fact]
         public void PauseInThePlayerPausesThePlaybackService()
         {
@@ -62,7 +62,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 8: a headset button reaches the playback service outside the app's screens.
+        // A headset button reaches the playback service outside the app's screens.
         [Fact]
         public void HeadsetButtonPausesPlayback()
         {
@@ -74,7 +74,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 9: six skips an hour; the seventh is not made and the notification drops "next".
+        // Six skips an hour; the seventh is not made and the notification drops "next".
         [Fact]
         public void SkipsStopAtTheSkipLimit()
         {
@@ -94,7 +94,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Jobs 1 and 4: a deep link to the main page opens the shell with its drawer and home list.
+        // A deep link to the main page opens the shell with its drawer and home list.
         [Fact]
         public void DeepLinkToMainShowsHomeAndTheDrawer()
         {
@@ -111,7 +111,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 1: the app opened with a link to a mix plays it (after sign-in).
+        // The app opened with a link to a mix plays it (after sign-in).
         [Fact]
         public void OpenedWithAMixLinkPlaysTheMix()
         {
@@ -128,7 +128,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 1, error path: a link to a mix the service does not have plays nothing; the app says so (issue 33: its
+        // A link to a mix the service does not have plays nothing; the app says so (its
         // invalid-mix dialog, on the page the link opened) and its OK goes on to the start page.
         [Fact]
         public void LinkToAnUnknownMixDoesNotPlay()
@@ -147,7 +147,7 @@ namespace AndroidMusic.Tests
                 Assert.DoesNotContain("[unhandled]", run.ErrorOutput);
             }
         }
-        // Job 5: the drawer's genres page lists the service's genre groups (issue 33: not the other groups); a group's
+        // The drawer's genres page lists the service's genre groups (not the other groups); a group's
         // mixes; one plays.
         [Fact]
         public void GenresPageListsGroupsAndAGroupsMixPlays()

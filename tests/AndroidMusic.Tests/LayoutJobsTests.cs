@@ -4,7 +4,7 @@ using Xunit;
 namespace AndroidMusic.Tests
 {
     /// <summary>
-    /// Issue 37, items 1-5: the rows and pages that lacked the views their code looks up or binds, one launcher run
+    /// The rows and pages that lacked the views their code looks up or binds, one launcher run
     /// shared by the items that follow on from each other.
     /// </summary>
     public class LayoutJobsTests
@@ -12,8 +12,8 @@ namespace AndroidMusic.Tests
         private const string SignInToMain = "until 60 webView: web page http\nsubmit webView username=listener@example.org&password=open-sesame\nuntil 60 [5] Farewell Mix | Farewell Mix\n";
         private const string MainLink = "garvato://show/main/";
 
-        // A mix the listener creates, taken offline from the recent mixes (item 2), then refreshed and removed on the
-        // offline page, whose row shows its state's text (item 1).
+        // A mix the listener creates, taken offline from the recent mixes, then refreshed and removed on the
+        // offline page, whose row shows its state's text.
         private static readonly Lazy<string> CreatedMixRun = new Lazy<string>(() => Run(SignInToMain +
             "up\npick NavigationList 3\nuntil 60 createMixButton\ntap createMixButton\nuntil 60 activity: CreateAMixView\n" +
             "type artistSearchBox Harbour\nuntil 60 [0] Blue Harbour Quartet\npick artistSuggestionsList 0\nuntil 60 mixName: Blue Harbour Quartet\n" +
@@ -22,7 +22,7 @@ namespace AndroidMusic.Tests
             "until 60 [0] Blue Harbour Quartet | 30 days left offline\ntap ib_row_navigation\nuntil 60 [0] Blue Harbour Quartet | Ready to play offline\n" +
             "tap ib_row_cancel\nuntil 60 DialogTitle: Delete offline mix confirmation title\ntap DialogButton1\nuntil 60 HowToLabel\nshow"));
 
-        // A found artist's mix played from its search row (item 5), then the artist's page: all tracks and albums (item 4).
+        // A found artist's mix played from its search row, then the artist's page: all tracks and albums.
         private static readonly Lazy<string> SearchRun = new Lazy<string>(() => Run(SignInToMain +
             "up\npick NavigationList 2\nuntil 60 [0] Moods | 2\npick themeList 0\nuntil 60 [0] Sunday Morning | Take offline\nmenu 0\ntype searchView Paper\nenter searchView\nuntil 60 [1] The Paper Lanterns\ntap expanded_menu_first\n" +
             "until 60 player_mix_name: Paper Kites of Ohm\ntap playerMinimize\nuntil 60 activity: SearchBrowseView\npick artists_list_search 1\n" +
@@ -45,7 +45,7 @@ namespace AndroidMusic.Tests
             Reached(CreatedMixRun.Value, "Blue Harbour Quartet — Ready to play offline");
         }
 
-        // Item 3: Play me, made from the taste profile, taken offline and played with no network.
+        // Play me, made from the taste profile, taken offline and played with no network.
         [Fact]
         public void PlayMeIsTakenOfflineAndPlaysWithoutNetwork()
         {

@@ -3,7 +3,7 @@ using Xunit;
 namespace AndroidMusic.Tests
 {
     /// <summary>
-    /// Issue 12: a later start on the same phone (data folder) keeps the sign-in of the first.
+    /// A later start on the same phone (data folder) keeps the sign-in of the first.
     /// </summary>
     public class RestartTests
     {

@@ -3,7 +3,7 @@ using Xunit;
 namespace AndroidMusic.Tests
 {
     /// <summary>
-    /// Issue 12: the app starts as Android starts it (splash, app start, start-up page) on the stand-ins.
+    /// The app starts as Android starts it (splash, app start, start-up page) on the stand-ins.
     /// </summary>
     public class StartTests
     {

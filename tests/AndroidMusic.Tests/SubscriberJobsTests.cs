@@ -12,7 +12,7 @@ using Xunit;
 namespace AndroidMusic.Tests
 {
     /// <summary>
-    /// Jobs 12 and 13 (library, playlists) and issue 37 item 8 (search's album rows, the album page's track rows, the
+    /// The library, playlists and the rows that show them (search's album rows, the album page's track rows, the
     /// playlists pages), which the app keeps for subscribers: each test starts the music-service stand-in in the test
     /// process, makes its listener a subscriber (and lets the subscription lapse and renews it) by in-process calls (no
     /// request, setting or command can), and runs the launcher against it in stages; the app's own entitlement checks
@@ -30,7 +30,7 @@ namespace AndroidMusic.Tests
             OpenSearch + "type searchView Lanterns\nenter searchView\n" +
             "until 10 \"Tracks (6)\"\ntap track_count_button\nuntil 5 \"[0] Dusk Road\"\n";
 
-        // Job 13: "add to playlist" on a found track asks for a new playlist's name (an empty name can't be saved), a
+        // "add to playlist" on a found track asks for a new playlist's name (an empty name can't be saved), a
         // named one is created with the track and synced to the service, and the playlist's page lists it.
         [Fact]
         public void SubscriberCreatesAPlaylistWithATrackAndViewsIt()

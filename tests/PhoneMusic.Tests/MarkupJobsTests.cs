@@ -2,7 +2,7 @@ using Xunit;
 
 namespace PhoneMusic.Tests
 {
-    /// <summary>Issue 39 items 1 and 3: the player's and the store product page's commands that only their markup hands on.</summary>
+    /// <summary>The player's and the store product page's commands that only their markup hands on.</summary>
     public class MarkupJobsTests
     {
         [Fact]

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace PhoneMusic.Tests
 {
-    /// <summary>Job 12: the phone's own collection (the media library stand-in) by artist, album, song, genre and playlist.</summary>
+    /// <summary>The phone's own collection (the media library stand-in) by artist, album, song, genre and playlist.</summary>
     public class MyMusicTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 namespace PhoneMusic.Tests
 {
     /// <summary>
-    /// Issue 34: the names that the parts give to playback starts, errors and analytics reach the branch, case or
+    /// The names that the parts give to playback starts, errors and analytics reach the branch, case or
     /// report that they mean (hub history entries, back after a created mix, the offline page's network messages,
     /// the analytics names).
     /// </summary>

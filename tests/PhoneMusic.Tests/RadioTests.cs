@@ -3,7 +3,7 @@ using Xunit;
 
 namespace PhoneMusic.Tests
 {
-    /// <summary>Job 3 (mix groups), job 4 (playing a mix through the audio agent), job 20 (taste profile, Play Me).</summary>
+    /// <summary>Mix groups, playing a mix through the audio agent, the taste profile and Play Me.</summary>
     public class RadioTests
     {
         [Fact]

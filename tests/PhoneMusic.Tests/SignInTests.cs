@@ -2,7 +2,7 @@ using Xunit;
 
 namespace PhoneMusic.Tests
 {
-    /// <summary>Job 13 (sign-in): the sign-in SDK's screen with a refused password.</summary>
+    /// <summary>Sign-in: the sign-in SDK's screen with a refused password.</summary>
     public class SignInTests
     {
         [Fact]

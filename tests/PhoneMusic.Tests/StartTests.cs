@@ -2,7 +2,7 @@ using Xunit;
 
 namespace PhoneMusic.Tests
 {
-    /// <summary>Job 1 (start-up, deep links) and job 20 (first-time use).</summary>
+    /// <summary>Start-up, deep links and first-time use.</summary>
     public class StartTests
     {
         [Fact]

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace PhoneMusic.Tests
 {
-    /// <summary>Job 7 (browse the store: charts, genres, an album with its prices), job 8 (search), job 10 (buying as an unpaid user).</summary>
+    /// <summary>Browsing the store (charts, genres, an album with its prices), search, buying as an unpaid user.</summary>
     public class StoreTests
     {
         [Fact]

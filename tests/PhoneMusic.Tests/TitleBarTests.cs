@@ -2,7 +2,7 @@ using Xunit;
 
 namespace PhoneMusic.Tests
 {
-    /// <summary>Issue 39 item 2: the frame's title bar (its style in App.xaml).</summary>
+    /// <summary>The frame's title bar (its style in App.xaml).</summary>
     public class TitleBarTests
     {
         [Fact]

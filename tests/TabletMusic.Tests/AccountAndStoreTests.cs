@@ -4,7 +4,7 @@ using Xunit;
 
 namespace TabletMusic.Tests
 {
-    /// <summary>Issue 11's account, store and subscription jobs (15, 13, 14), one run each.</summary>
+    /// <summary>The account, store and subscription jobs, one run each.</summary>
     public class AccountAndStoreTests
     {
         [Fact]
@@ -21,7 +21,7 @@ namespace TabletMusic.Tests
                 Assert.Contains("command \"Sign out\"", output.Substring(second));
                 Assert.Contains("[sign-in] POST /oauth2/access_token -> 400", run.ErrorOutput);
                 Assert.Contains("[sign-in] POST /oauth2/access_token -> 200", run.ErrorOutput);
-                // The push channel is registered for the signed-in user too (notifications, job 17).
+                // The push channel is registered for the signed-in user too (notifications).
                 Assert.Matches(new Regex(@"POST /1\.x/users/a1000001/devices/[0-9a-f]+/notification\?[^ ]* -> 201"), run.ErrorOutput);
                 // The service pushes to the tablet's channel in the Windows format; the stand-in OS takes it and shows it on
                 // the tile: the inbox's newest message, its unread count as the badge.
@@ -66,7 +66,7 @@ namespace TabletMusic.Tests
             }
         }
 
-        // Issue 19, item 3: a listener on a running trial (only a test's own call starts one: the service refuses trials
+        // A listener on a running trial (only a test's own call starts one: the service refuses trials
         // to requests) is offered the paid Music plus, with the price and period of the service's offering. The test
         // starts the music and sign-in stand-ins itself, wired as the launcher wires its own; the app reads the
         // subscription when it starts, so the trial is started between a run that signs in and the next one.

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace TabletMusic.Tests
 {
-    /// <summary>Issue 11's artist, favourites, gallery, search box, settings pane and survey jobs (8, 9, 10, 12, 16, 21), one run each.</summary>
+    /// <summary>The artist, favourites, gallery, search box, settings pane and survey jobs, one run each.</summary>
     public class ArtistAndSettingsTests
     {
         [Fact]

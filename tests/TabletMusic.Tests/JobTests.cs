@@ -3,7 +3,7 @@ using Xunit;
 
 namespace TabletMusic.Tests
 {
-    /// <summary>Issue 11's jobs, one short run each, from the README start command.</summary>
+    /// <summary>The jobs, one short run each, from the README start command.</summary>
     public class JobTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace TabletMusic.Tests
 {
-    /// <summary>Issue 38's parts that only the markup hands on (items 1-4 and 6), one run each.</summary>
+    /// <summary>Parts that only the markup hands on, one run each.</summary>
     public class MarkupJobsTests
     {
         [Fact]

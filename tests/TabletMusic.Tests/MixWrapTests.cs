@@ -4,7 +4,7 @@ using Xunit;
 
 namespace TabletMusic.Tests
 {
-    /// <summary>A mix played to its end (issue 46, GarvaToPlaylistProvider).</summary>
+    /// <summary>A mix played to its end (GarvaToPlaylistProvider).</summary>
     public class MixWrapTests
     {
         [Fact]

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace TabletMusic.Tests
 {
-    /// <summary>Issue 46 (My Music data): the library's database on the tablet.</summary>
+    /// <summary>My Music data: the library's database on the tablet.</summary>
     public class MyMusicDatabaseTests
     {
         [Fact]

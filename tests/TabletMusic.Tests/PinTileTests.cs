@@ -4,7 +4,7 @@ using Xunit;
 
 namespace TabletMusic.Tests
 {
-    /// <summary>Issue 11's job 18: a station pinned to Start with its drawn tile image, and unpinned again; the recent mixes' play me entry is no mix to pin (issue 19).</summary>
+    /// <summary>A station pinned to Start with its drawn tile image, and unpinned again; the recent mixes' play me entry is no mix to pin.</summary>
     public class PinTileTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace TabletMusic.Tests
 {
-    /// <summary>Issue 11's player, offline, My Music, history, lyrics and scrobbling jobs (4, 5, 6, 7, 11, 20), one run each.</summary>
+    /// <summary>The player, offline, My Music, history, lyrics and scrobbling jobs, one run each.</summary>
     public class PlayerAndLibraryTests
     {
         [Fact]
@@ -88,7 +88,7 @@ namespace TabletMusic.Tests
                 string mix = Regex.Match(shown, "TextBlock PlaylistText: \"([^\"]+)\"").Groups[1].Value;
                 Assert.Matches(new Regex("ListView HistoryGroups\\s+items: 1\\s+\\[0\\] " + Regex.Escape(mix) + " \\| [^|]+ \\| [^|]+ \\| "), shown);
                 Assert.Matches(new Regex("GridView RecentStations\\s+items: 2\\s+\\[0\\] [^\\n]+\\s+\\[1\\] " + Regex.Escape(mix)), shown);
-                // The live tile shows what plays (notifications, job 17).
+                // The live tile shows what plays (notifications).
                 Assert.Matches(new Regex(@"\[tile\] [^|]+ \| [^|]+ \| " + Regex.Escape(mix) + " "), run.ErrorOutput);
             }
         }

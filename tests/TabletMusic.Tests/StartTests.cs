@@ -2,7 +2,7 @@ using Xunit;
 
 namespace TabletMusic.Tests
 {
-    /// <summary>Issue 10: the README start command, first run and a later run.</summary>
+    /// <summary>The README start command, first run and a later run.</summary>
     public class StartTests
     {
         private const string FtuPage = "page: Nokia.Entertainment.Music.Client.Views.Startup.FtuView";

@@ -5,11 +5,10 @@ using Xunit;
 namespace PhoneMusic.Tests
 {
     /// <summary>
-    /// Jobs 15 (gig finder), 17 (push notifications and tiles), 18 (share), 19 (settings), 22 (FM radio),
-    /// 23 (diagnostics, debug menu, exceptions log, log upload), 24 (analytics and the feedback survey), 25 (app update),
-    /// from the launcher's commands on the stand-ins.
+    /// The gig finder, push notifications and tiles, sharing, settings, the FM radio, diagnostics (debug menu,
+    /// exceptions log, log upload), analytics and the feedback survey, the app update, from the launcher's commands on the stand-ins.
     /// </summary>
-    public class JobsBTests
+    public class GigsTilesAndSettingsJobsTests
     {
         [Fact]
         public void GigsAreFoundNearbyByVenueByArtistAndBySearch()

@@ -3,13 +3,13 @@ using Xunit;
 namespace AndroidMusic.Tests
 {
     /// <summary>
-    /// Issue 13, jobs 15-22: one short run per job, from the launcher's start on the stand-ins.
+    /// One short run per job, from the launcher's start on the stand-ins.
     /// </summary>
-    public class JobsBTests
+    public class AccountAndServiceJobsTests
     {
         private const string SignInShort = LauncherRun.SignIn;
 
-        // Jobs 15 and 16: the account page lists the service's offer with its free trial; the trial is
+        // The account page lists the service's offer with its free trial; the trial is
         // refused (402); "Buy" opens the package picker; a package is paid by operator billing on
         // the operator's page, which refuses (no credit): the purchase-failed dialog, nothing bought.
         [Fact]
@@ -24,7 +24,7 @@ namespace AndroidMusic.Tests
                     "tap AcquireSubscriptionTextView\nuntil 60 [1] £49.99 for 1 year\nshow\ntap £49.99 for 1 year\nuntil 60 Pay for o800-P1Y with your phone bill.\nshow\n" +
                     "submit OperatorBillingWebView msisdn=07700900123\nuntil 60 status=insufficientbalance\nback\nuntil 60 DialogTitle: Purchase failed\nshow\nrequests");
 
-                // Issue 17, item 8: the header (free plan), the offer without an empty "Subscription:" line, the footer.
+                // The header (free plan), the offer without an empty "Subscription:" line, the footer.
                 string account = LauncherRun.After(output, "open garvato://show/account/");
                 Assert.Contains("[0] Free | Mixes free of charge\n", account);
                 Assert.Contains("[1] Premium | Try 1 month free | Buy\n", account);
@@ -43,7 +43,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 18: settings: high quality over mobile data is switched on, a mix language is chosen
+        // Settings: high quality over mobile data is switched on, a mix language is chosen
         // and sent to the service when the page is left; About leads to the open-source notice.
         // The signed-in listener's list has the account and sign-out rows instead of sign-in.
         [Fact]
@@ -59,7 +59,7 @@ namespace AndroidMusic.Tests
 
                 string list = LauncherRun.After(output, "tap NavigationDrawerSettingsButton");
                 Assert.Contains("[1] Audio quality | Wi-Fi: high, mobile data: standard", list);
-                // Issue 17, item 10: signed in, the list offers the account and sign-out, not sign-in.
+                // Signed in, the list offers the account and sign-out, not sign-in.
                 Assert.Contains("[0] Account view", list);
                 Assert.Contains("[6] Signout button", list);
                 Assert.DoesNotContain("Signin link", list);
@@ -72,7 +72,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Issue 24: signing out on the open settings page turns its list into a signed-out listener's: the
+        // Signing out on the open settings page turns its list into a signed-out listener's: the
         // sign-in entry first, no account or sign-out entries; that first entry asks for sign-in.
         [Fact]
         public void SignOutInSettingsShowsTheSignedOutList()
@@ -92,7 +92,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 20: the device registers for push at start; a push whose link the app can't open
+        // The device registers for push at start; a push whose link the app can't open
         // shows nothing, one with an app link shows a notification whose tap opens the link.
         [Fact]
         public void PushRegistersTheDeviceAndAMappableLinkBecomesANotification()
@@ -114,7 +114,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 17: a mix whose play session carries an audio advert plays it first (no skip, no
+        // A mix whose play session carries an audio advert plays it first (no skip, no
         // thumbs), reports its impression and play events to the advert server, then the music.
         [Fact]
         public void AudioAdvertPlaysFirstAndIsTracked()
@@ -134,7 +134,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 21: taking a mix offline is a high-priority user event: the analytics engine hands it to
+        // Taking a mix offline is a high-priority user event: the analytics engine hands it to
         // the batcher, which sends it with the queued events to the user's history at the service.
         [Fact]
         public void MixDownloadSendsTheUserHistory()
@@ -150,7 +150,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 22: the phone's search box gets artist suggestions from the app's provider (the
+        // The phone's search box gets artist suggestions from the app's provider (the
         // music service's suggestions); text that matches nothing gets none.
         [Fact]
         public void SystemSearchSuggestsArtists()

@@ -3,11 +3,11 @@ using Xunit;
 namespace PhoneMusic.Tests
 {
     /// <summary>
-    /// Jobs 2 (mini player), 5 (artist radio), 6 (offline mixes), 9 (artist pages), 11 (download manager),
-    /// 13 (account, terms), 14 (premium, voucher), 16 (favourites, inbox), 21 (lyrics), from the launcher's commands on
+    /// The mini player, artist radio, offline mixes, artist pages, the download manager, the account and terms,
+    /// premium and vouchers, favourites and the inbox, lyrics, from the launcher's commands on
     /// the stand-ins.
     /// </summary>
-    public class JobsATests
+    public class ListeningAndAccountJobsTests
     {
         [Fact]
         public void MiniPlayerOnHomeFollowsThePlayingMix()

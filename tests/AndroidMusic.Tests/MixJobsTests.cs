@@ -3,16 +3,16 @@ using Xunit;
 namespace AndroidMusic.Tests
 {
     /// <summary>
-    /// Issue 13, jobs 3, 6, 10-14: one short run per job from the launcher's start on the stand-ins.
+    /// One short run per job from the launcher's start on the stand-ins.
     /// </summary>
-    public class JobsATests
+    public class MixJobsTests
     {
         /// <summary>Opened with a link to the main page: sign in on the web page, then the main shell.</summary>
         private const string SignInToMain = "until 60 webView: web page http\nsubmit webView username=listener@example.org&password=open-sesame\nuntil 60 [5] Farewell Mix | Farewell Mix\n";
 
         private const string MainLink = "garvato://show/main/";
 
-        // Job 6: two artists found through the service's artist suggestions make a mix that plays.
+        // Two artists found through the service's artist suggestions make a mix that plays.
         [Fact]
         public void CreateAMixFromTwoArtistSeedsPlaysIt()
         {
@@ -35,7 +35,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Issue 48: three seeds disable "Add artist"; the delete button removes the last one and enables it again.
+        // Three seeds disable "Add artist"; the delete button removes the last one and enables it again.
         [Fact]
         public void DeletingOneOfThreeSeedsEnablesAddArtistAgain()
         {
@@ -56,7 +56,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 10: a group's mix taken offline is downloaded (tracks fetched from the service, moved into place) and
+        // A group's mix taken offline is downloaded (tracks fetched from the service, moved into place) and
         // plays from the offline page with no network.
         [Fact]
         public void MixTakenOfflinePlaysWithoutNetwork()
@@ -80,8 +80,8 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Issue 17, item 1: the drawer's themes page (the views container's GarvaTo.Droid.Views.ThemesView) lists the
-        // service's mix groups, the general ones only (issue 33: not the genre groups); a group's mixes show.
+        // The drawer's themes page (the views container's GarvaTo.Droid.Views.ThemesView) lists the
+        // service's mix groups, the general ones only (not the genre groups); a group's mixes show.
         [Fact]
         public void ThemesPageListsTheGroupsAndAGroupsMixes()
         {
@@ -101,7 +101,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Issue 17, item 4: a link to the mixes page shows the genre groups, as the drawer's genres item does.
+        // A link to the mixes page shows the genre groups, as the drawer's genres item does.
         [Fact]
         public void LinkToTheMixesPageShowsTheGenreGroups()
         {
@@ -117,7 +117,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Issue 48: opened with a web link to a mix, http://HOST/mixes/GROUP/MIX, it plays that mix. The mix id is the
+        // Opened with a web link to a mix, http://HOST/mixes/GROUP/MIX, it plays that mix. The mix id is the
         // segment after the group's; the group's (0) names no mix, and the service refuses its session.
         [Fact]
         public void OpenedWithAWebMixLinkPlaysTheMixAfterTheGroup()
@@ -137,7 +137,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Issue 17, item 5: after the audio advert that starts "Sunday Morning" the next track plays; the player page offers
+        // After the audio advert that starts "Sunday Morning" the next track plays; the player page offers
         // pause as the playback service's notification does, from the moment the track shows.
         [Fact]
         public void PlayerPageFollowsPlaybackAfterTheAudioAdvert()
@@ -156,7 +156,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Issue 17, item 6: minimizing the player of a playing mix leaves the mini player with the playing track on the
+        // Minimizing the player of a playing mix leaves the mini player with the playing track on the
         // group page it came from.
         [Fact]
         public void MinimizedPlayerShowsTheMiniPlayerOnTheGroupPage()
@@ -180,7 +180,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Jobs 3 and 14: without a taste profile the "my mix" tile opens the taste selection: a genre, then an artist
+        // Without a taste profile the "my mix" tile opens the taste selection: a genre, then an artist
         // found by search; done likes the ticked artists at the service (favourites); continue opens the "Play me" page,
         // whose button plays "play me" from them.
         [Fact]
@@ -213,7 +213,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Job 11: search finds the artist (and nothing for an unknown name); the artist's page and one of
+        // Search finds the artist (and nothing for an unknown name); the artist's page and one of
         // their albums show the catalogue's details.
         [Fact]
         public void SearchFindsAnArtistAndShowsTheirPageAndAlbum()

@@ -8,16 +8,16 @@ namespace AndroidMusic.Tests
     /// A mix session paging on past its seed artist, the home-screen widget, a tap on a disabled view and an unpaid
     /// save of a found track: one short run each from the launcher's start on the stand-ins.
     /// </summary>
-    public class JobsCTests
+    public class PagingWidgetAndRefusalTests
     {
         /// <summary>Opened with a link to the main page: sign in on the web page, then the main shell.</summary>
         private const string SignInToMain = "until 60 webView: web page http\nsubmit webView username=listener@example.org&password=open-sesame\nuntil 60 [5] Farewell Mix | Farewell Mix\n";
 
         private const string MainLink = "garvato://show/main/";
 
-        // Item 2: a mix whose seed artist has two tracks asks the service for the next page once per track taken
+        // A mix whose seed artist has two tracks asks the service for the next page once per track taken
         // (the step is the tracks taken since the last page: 1 each time), rather than asking again and again, and
-        // goes on past the seed artist's tracks to other artists' (issue 23 item 5).
+        // goes on past the seed artist's tracks to other artists'.
         [Fact]
         public void AMixSessionPagesOnOneStepPerTrackPastItsSeedArtistsTracks()
         {
@@ -37,7 +37,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Item 3: the home-screen widget shows the track the playback service plays, and follows a skip.
+        // The home-screen widget shows the track the playback service plays, and follows a skip.
         [Fact]
         public void WidgetShowsThePlayingTrack()
         {
@@ -53,7 +53,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Item 7: a tap on the taste selection's Continue while it is disabled (no genre chosen) does nothing, as a
+        // A tap on the taste selection's Continue while it is disabled (no genre chosen) does nothing, as a
         // touch on a phone: the page stays and only the chosen genre is saved once Continue is enabled.
         [Fact]
         public void TapOnADisabledViewDoesNothing()
@@ -72,7 +72,7 @@ namespace AndroidMusic.Tests
             }
         }
 
-        // Item 9: saving a found track offline as a listener without a subscription: the service refuses its media
+        // Saving a found track offline as a listener without a subscription: the service refuses its media
         // links, and the app's own path for a refused save runs (no error-log upload).
         [Fact]
         public void UnpaidSaveOfAFoundTrackIsRefusedByTheService()
