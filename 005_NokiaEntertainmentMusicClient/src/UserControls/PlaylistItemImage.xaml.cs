@@ -65,10 +65,10 @@ namespace Nokia.Entertainment.Music.Client.UserControls
                 if (uri != null)
                 {
 
-                    string[] array = SupportedFileTypes.Split(';');
+                    string[] supportedFileTypes = SupportedFileTypes.Split(';');
                     // The EndsWith match is case-sensitive and ordinal-culture dependent, so
                     // ".MP3" does not take this path.
-                    if (array.Any(supportedFileType => uri.OriginalString.EndsWith(supportedFileType)))
+                    if (supportedFileTypes.Any(supportedFileType => uri.OriginalString.EndsWith(supportedFileType)))
                     {
                         var key = currentPlaylistItem.ToThumbnailKey();
                         key.RequestedSize = 344;

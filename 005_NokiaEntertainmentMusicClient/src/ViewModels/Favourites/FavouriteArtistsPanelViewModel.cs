@@ -171,9 +171,9 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Favourites
 		{
 			// Selected items are copied first because each RemoveAsync can change the favourites
 			// collection while the loop is running.
-			List<FavouriteArtist> list = new List<FavouriteArtist>();
-			list.AddRange(this.SelectedArtists);
-			using (List<FavouriteArtist>.Enumerator enumerator = list.GetEnumerator())
+			List<FavouriteArtist> artistsToRemove = new List<FavouriteArtist>();
+			artistsToRemove.AddRange(this.SelectedArtists);
+			using (List<FavouriteArtist>.Enumerator enumerator = artistsToRemove.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
@@ -230,8 +230,8 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Favourites
 		{
 			get
 			{
-				List<FavouriteArtist> source = this.Favouriter.FavouriteArtists.OfType<FavouriteArtist>().ToList<FavouriteArtist>();
-				return source.Count((FavouriteArtist x) => x.IsSelected);
+				List<FavouriteArtist> favouriteArtists = this.Favouriter.FavouriteArtists.OfType<FavouriteArtist>().ToList<FavouriteArtist>();
+				return favouriteArtists.Count((FavouriteArtist x) => x.IsSelected);
 			}
 		}
 
@@ -266,7 +266,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Favourites
 		/// </summary>
 		private void OnFavouriteArtistsCollectionChanged(object sender, NotifyCollectionChangedEventArgs notifyCollectionChangedEventArgs)
 		{
-			bool flag = false;
+			bool anyWasSelected = false;
 			foreach (FavouriteArtist current in this._observations)
 			{
 				current.SelectedChanged -= new Action(this.OnSelectedChanged);
@@ -275,20 +275,20 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Favourites
 					// This notes whether any item that was there before the change was selected.
 					// If so, SelectionChanged is raised once after rewiring, because removing a
 					// selected item changes the selection count.
-					flag = true;
+					anyWasSelected = true;
 				}
 			}
 			this._observations.Clear();
-			foreach (IFavouriteItem current2 in this.Favouriter.FavouriteArtists)
+			foreach (IFavouriteItem favouriteItem in this.Favouriter.FavouriteArtists)
 			{
-				FavouriteArtist favouriteArtist = current2 as FavouriteArtist;
+				FavouriteArtist favouriteArtist = favouriteItem as FavouriteArtist;
 				if (favouriteArtist != null)
 				{
 					this._observations.Add(favouriteArtist);
 					favouriteArtist.SelectedChanged += new Action(this.OnSelectedChanged);
 				}
 			}
-			if (flag)
+			if (anyWasSelected)
 			{
 				this.OnSelectedChanged();
 			}

@@ -71,31 +71,24 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.MoreFromArtist
                 // Suggests the artist's name as the file name, so this assumes LoadArtist has
                 // already set _artistView.
                 fileSavePicker.SuggestedFileName = this._artistView.ArtistDetails.Name;
-                FileSavePicker obj = fileSavePicker;
-                IDictionary<string, IList<string>> fileTypeChoices = obj.FileTypeChoices;
-                string key = "Image";
-                List<string> list = new List<string>();
-                list.Add(".jpg");
-                fileTypeChoices.Add(key, list);
-                StorageFile storageFile = await obj.PickSaveFileAsync();
-                StorageFile obj2 = storageFile;
-                if (obj2 != null)
+                fileSavePicker.FileTypeChoices.Add("Image", new List<string> { ".jpg" });
+                StorageFile storageFile = await fileSavePicker.PickSaveFileAsync();
+                if (storageFile != null)
                 {
                     // Holds off updates to the picked file until the write finishes, so a file
                     // provider does not sync a half-written file.
-                    CachedFileManager.DeferUpdates((IStorageFile)obj2);
+                    CachedFileManager.DeferUpdates(storageFile);
 
                     RandomAccessStreamReference streamRef = RandomAccessStreamReference.CreateFromUri(this.ImageSelected);
                     IRandomAccessStreamWithContentType inputStream = await streamRef.OpenReadAsync();
                     // The buffer is sized to the whole stream, so the image is read in one call;
                     // Convert.ToUInt32 throws OverflowException when the size exceeds uint range.
                     Windows.Storage.Streams.Buffer buffer = new Windows.Storage.Streams.Buffer(Convert.ToUInt32(inputStream.Size));
-                    IBuffer obj3 = await inputStream.ReadAsync(buffer, buffer.Capacity, InputStreamOptions.None);
-                    IBuffer iBuffer = obj3;
-                    await FileIO.WriteBufferAsync((IStorageFile)obj2, iBuffer);
+                    IBuffer imageBuffer = await inputStream.ReadAsync(buffer, buffer.Capacity, InputStreamOptions.None);
+                    await FileIO.WriteBufferAsync(storageFile, imageBuffer);
 
                     // Must follow the write so that deferred updates for the file are released.
-                    await CachedFileManager.CompleteUpdatesAsync((IStorageFile)obj2);
+                    await CachedFileManager.CompleteUpdatesAsync(storageFile);
                 }
             }
         }
