@@ -51,6 +51,7 @@ using Windows.UI.Core;
 using Windows.UI.Popups;
 using Windows.UI.Xaml.Controls;
 using Windows.UI.Xaml.Media;
+using Nokia.Entertainment.Music.Client.Models.Radio;
 
 namespace Nokia.Entertainment.Music.Client
 {
@@ -312,24 +313,24 @@ namespace Nokia.Entertainment.Music.Client
                         {
                             // Home scrolls to the player only if the tile's station actually
                             // started. First-time use is turned off in that case.
-                            launchArgs = "ScrollToPlayer";
+                            launchArgs = TransitionConstants.ScrollToPlayer;
                             FirstTimeUse.DisableIsFirstTimeUse();
                         }
                     }
-                    else if (tileArguments == "NOKIAMUSICMYMUSICTOAST")
+                    else if (tileArguments == ToastNotificationConstants.MyMusicToastParameter)
                     {
                         // Setting handled skips the favourites check and the home navigation
                         // below. ScrollToPlayer and ScrollToOffline still fall through to it.
                         Navigation.NavigateTo<Download>();
                         handled = true;
                     }
-                    else if (tileArguments == "NOKIAMUSICPLAYERTOAST")
+                    else if (tileArguments == ToastNotificationConstants.PlayerToastParameter)
                     {
-                        launchArgs = "ScrollToPlayer";
+                        launchArgs = TransitionConstants.ScrollToPlayer;
                     }
-                    else if (tileArguments == "NOKIAMUSICDOWNLOADTOAST")
+                    else if (tileArguments == ToastNotificationConstants.DownloadToastParameter)
                     {
-                        launchArgs = "ScrollToOffline";
+                        launchArgs = TransitionConstants.ScrollToOffline;
                     }
                 }
                 else if (_launchArgs is FileActivatedEventArgs)
@@ -338,7 +339,7 @@ namespace Nokia.Entertainment.Music.Client
 
                     await FileLaunchHandler.QueueFilesAsync(fileActivatedEventArgs.Files);
 
-                    launchArgs = "ScrollToPlayer";
+                    launchArgs = TransitionConstants.ScrollToPlayer;
                 }
                 else if (_launchArgs is SearchActivatedEventArgs)
                 {
@@ -379,9 +380,9 @@ namespace Nokia.Entertainment.Music.Client
                     {
                         // The offline mode goes to MainPage with a mode parameter. Every other
                         // value, including an empty string, goes through NavigateHome.
-                        if (launchArgs == "ScrollToOffline")
+                        if (launchArgs == TransitionConstants.ScrollToOffline)
                         {
-                            var parameter = NavigationParameters.ForMode("ScrollToOffline");
+                            var parameter = NavigationParameters.ForMode(TransitionConstants.ScrollToOffline);
                             Navigation.NavigateTo(typeof(MainPage), parameter);
                         }
                         else

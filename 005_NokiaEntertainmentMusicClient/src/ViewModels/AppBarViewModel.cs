@@ -14,6 +14,7 @@ using Nokia.Music.Features.Account.Entitlements;
 using Nokia.Music.Features.Player;
 using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using Nokia.Music.Features.Platform;
+using Nokia.Entertainment.Music.Client.Models.Radio;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels
 {
@@ -336,7 +337,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels
 
 	    private void OnNowPlayingCommand()
 	    {
-            Navigation.NavigateHome("ScrollToPlayer");
+            Navigation.NavigateHome(TransitionConstants.ScrollToPlayer);
 
             // Navigating away does not clear the selection, so the bar stays open only while items
             // remain selected.
@@ -368,7 +369,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels
 
             if (LyricsViewModel.ShowLyricsInterface)
             {
-                Navigation.NavigateHome("ScrollToPlayer");
+                Navigation.NavigateHome(TransitionConstants.ScrollToPlayer);
             }
 
             AppBarOpen = GlobalSelectionManager.SelectedCount > 0;

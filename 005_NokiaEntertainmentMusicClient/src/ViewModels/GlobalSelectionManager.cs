@@ -15,6 +15,7 @@ using Nokia.Entertainment.Music.Client.ViewModels.Store;
 using Nokia.Entertainment.Music.Client.Views;
 using Nokia.Music.Features.Navigation;
 using Nokia.Music.Features.Platform;
+using Nokia.Entertainment.Music.Client.Models.Radio;
 
 
 namespace Nokia.Entertainment.Music.Client.ViewModels
@@ -283,7 +284,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels
                 }
                 // After offlining, the main page opens in the mode that scrolls to the offline
                 // section.
-                INavigationParameters parameters = NavigationParameters.ForMode("ScrollToOffline");
+                INavigationParameters parameters = NavigationParameters.ForMode(TransitionConstants.ScrollToOffline);
                 Navigation.NavigateTo(typeof(MainPage), parameters);
             }
         }

@@ -17,6 +17,8 @@ using Nokia.Entertainment.Music.Client.ViewModels;
 using Nokia.Entertainment.Music.Client.ViewModels.Lyrics;
 using WinRTXamlToolkit.Controls.Extensions;
 using Nokia.Music.Features.Navigation;
+using Nokia.Entertainment.Music.Client.Models.Radio;
+using Nokia.Entertainment.Music.Client.Models.Notification;
 
 namespace Nokia.Entertainment.Music.Client.Views
 {
@@ -145,20 +147,20 @@ namespace Nokia.Entertainment.Music.Client.Views
                 {
                     // Player toast uses the hub's own ScrollToSection; the other modes animate the
                     // ScrollViewer directly over one second.
-                    case "NOKIAMUSICPLAYERTOAST":
+                    case ToastNotificationConstants.PlayerToastParameter:
                         {
                             this.MainHub.ScrollToSection(this.PlayerHubSection);
                         }
 
                         break;
-                    case "ScrollToOffline":
-                    case "NOKIAMUSICDOWNLOADTOAST":
+                    case TransitionConstants.ScrollToOffline:
+                    case ToastNotificationConstants.DownloadToastParameter:
                         {
                             hubScrollViewer.ScrollToHorizontalOffsetWithAnimation(this.CalculateDynamicColumnOffset(), 1d, new QuadraticEase());
                         }
 
                         break;
-                    case "ScrollToPlayer":
+                    case TransitionConstants.ScrollToPlayer:
                         {
                             hubScrollViewer.ScrollToHorizontalOffsetWithAnimation(0.0d, 1d, new QuadraticEase());
                         }
@@ -208,7 +210,7 @@ namespace Nokia.Entertainment.Music.Client.Views
             // Opening lyrics scrolls the hub back to the player section so the lyrics are in view.
             if (e.PropertyName == "ShowLyricsInterface" && this._lyricsViewModel.ShowLyricsInterface)
             {
-                this.LaunchedTransition("ScrollToPlayer");
+                this.LaunchedTransition(TransitionConstants.ScrollToPlayer);
             }
         }
 

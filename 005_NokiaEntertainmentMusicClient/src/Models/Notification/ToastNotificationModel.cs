@@ -25,7 +25,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Notification
 
             // The launch argument is handed back to the app when the user taps the toast, choosing
             // where it opens.
-            ShowToast(Translation.NotificationNowPlayingTitle, textBodyLine1, textBodyLine2, imageSource, "NOKIAMUSICPLAYERTOAST");
+            ShowToast(Translation.NotificationNowPlayingTitle, textBodyLine1, textBodyLine2, imageSource, ToastNotificationConstants.PlayerToastParameter);
         }
 
         public void LocalTrackChanged(string textBodyLine1, string textBodyLine2)
@@ -33,12 +33,12 @@ namespace Nokia.Entertainment.Music.Client.Models.Notification
             if (NavigationService.IsCurrentPage<MainPage>() && BlockPlayToastNotification)
                 return;
 
-            ShowTextToast(Translation.NotificationNowPlayingTitle, textBodyLine1, textBodyLine2, "NOKIAMUSICPLAYERTOAST");
+            ShowTextToast(Translation.NotificationNowPlayingTitle, textBodyLine1, textBodyLine2, ToastNotificationConstants.PlayerToastParameter);
         }
 
         public void PlaylistChanged(string textBodyLine1, string imageSource)
         {
-            ShowToast(Translation.NotificationStartedMixTitle, textBodyLine1, string.Empty, imageSource, "NOKIAMUSICPLAYERTOAST");
+            ShowToast(Translation.NotificationStartedMixTitle, textBodyLine1, string.Empty, imageSource, ToastNotificationConstants.PlayerToastParameter);
         }
 
         public void DownloadStarted(string textBodyLine1, string imageSource)
@@ -49,17 +49,17 @@ namespace Nokia.Entertainment.Music.Client.Models.Notification
 
         public void DownloadComplete(string textBodyLine1, string imageSource)
         {
-            ShowToast(Translation.NotificationDownloadFinishedTitle, textBodyLine1, string.Empty, imageSource, "NOKIAMUSICDOWNLOADTOAST");
+            ShowToast(Translation.NotificationDownloadFinishedTitle, textBodyLine1, string.Empty, imageSource, ToastNotificationConstants.DownloadToastParameter);
         }
 
         public void StoreDownloadsFailures()
         {
-            ShowToast(Translation.NotificationDownloadProblemTitle, Translation.NotificationDownloadProblemBody, string.Empty, string.Empty, "NOKIAMUSICMYMUSICTOAST");
+            ShowToast(Translation.NotificationDownloadProblemTitle, Translation.NotificationDownloadProblemBody, string.Empty, string.Empty, ToastNotificationConstants.MyMusicToastParameter);
         }
 
         public void StoreDownloadsComplete()
         {
-            ShowToast(Translation.NotificationDownloadsFinishedTitle, Translation.NotificationDownloadsFinishedBody, string.Empty, string.Empty, "NOKIAMUSICMYMUSICTOAST");
+            ShowToast(Translation.NotificationDownloadsFinishedTitle, Translation.NotificationDownloadsFinishedBody, string.Empty, string.Empty, ToastNotificationConstants.MyMusicToastParameter);
         }
 
         /// <summary>

@@ -283,7 +283,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio
             }
 
             // The home page is told to scroll to the player once playback has been set up.
-            this.Navigation.NavigateHome("ScrollToPlayer");
+            this.Navigation.NavigateHome(TransitionConstants.ScrollToPlayer);
 
             // This method always returns true. A failure can only surface as an exception.
             return true;

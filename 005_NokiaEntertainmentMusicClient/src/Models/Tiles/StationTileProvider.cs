@@ -294,7 +294,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Tiles
         {
             // ReplaceExisting lets a re-pin overwrite the earlier image of the same tile id
             // instead of failing.
-            var imageFile = await ApplicationData.Current.LocalFolder.CreateFileAsync(string.Format("{0}.png", this.GenerateValidTileId(station)), CreationCollisionOption.ReplaceExisting);
+            var imageFile = await ApplicationData.Current.LocalFolder.CreateFileAsync(string.Format(SecondaryTileProviderConstants.FileNameFormat, this.GenerateValidTileId(station)), CreationCollisionOption.ReplaceExisting);
 
             await this.RenderTileToFileAsync(station, width, height, imageFile);
 

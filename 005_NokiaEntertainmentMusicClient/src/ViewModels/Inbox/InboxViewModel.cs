@@ -12,6 +12,7 @@ using Nokia.Entertainment.Music.Client.PubSub;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Protocol;
 using Nokia.Music.Private.Types.Inbox;
+using Nokia.Entertainment.Music.Client.Models.Radio;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels.Inbox
 {
@@ -123,7 +124,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Inbox
         {
             // The "ScrollToGigs" hint asks the artist page to open at the gigs section, since both
             // gig message types land here.
-            OnGoToMoreFromArtistCommandCore(m.Source.Id, m.Source.Name, "ScrollToGigs");
+            OnGoToMoreFromArtistCommandCore(m.Source.Id, m.Source.Name, TransitionConstants.ScrollToGigs);
         }
 
         private void ShowProductPage(InboxMessage m)

@@ -18,6 +18,7 @@ using Nokia.Entertainment.Music.Client.Strings;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Features.Utilities.Collections;
 using Windows.UI.Xaml.Media;
+using Nokia.Entertainment.Music.Client.Models.Radio;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels.MyMusic
 {
@@ -466,7 +467,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.MyMusic
                 FirstTimeUse.DisableIsFirstTimeUse();
             }
 
-            Navigation.NavigateHome("ScrollToPlayer");
+            Navigation.NavigateHome(TransitionConstants.ScrollToPlayer);
         }
 
         public void ChangeMode(MyMusicFilter? mode)

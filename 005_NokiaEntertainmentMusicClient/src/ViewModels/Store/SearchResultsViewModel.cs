@@ -25,6 +25,7 @@ using IPlayer = Nokia.Entertainment.Music.Client.Models.Player.IPlayer;
 using Nokia.Music.Features.Playlists;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Types;
+using Nokia.Entertainment.Music.Client.Models.Radio;
 
 namespace Nokia.Entertainment.Music.Client.ViewModels.Store
 {
@@ -270,7 +271,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Store
             {
                 this.FirstTimeUse.DisableIsFirstTimeUse();
             }
-            this.Navigation.NavigateHome("ScrollToPlayer");
+            this.Navigation.NavigateHome(TransitionConstants.ScrollToPlayer);
         }
 
         private void HandleArtist(string name)
