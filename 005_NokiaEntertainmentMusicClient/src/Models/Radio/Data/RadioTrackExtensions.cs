@@ -45,18 +45,16 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
             }
             // Name and Description are cut to 50 characters to match their MaxLength(50) columns.
             // Id stays 0 so that the insert assigns one.
-            var rs = new RadioStation
+            return new RadioStation
             {
-                Name = Limit(serviceStation.Name, 50),
-                Description = Limit(serviceStation.Description, 50),
+                Name = Limit(serviceStation.Name, RadioDataConstants.FieldCharacterLimit),
+                Description = Limit(serviceStation.Description, RadioDataConstants.FieldCharacterLimit),
                 TrackCount = serviceStation.TrackCount,
                 Artwork200x200 = serviceStation.Thumb200Uri == null ? null : serviceStation.Thumb200Uri.OriginalString,
                 ParentalAdvisory = serviceStation.ParentalAdvisory,
                 StationType = kind,
                 TypeData = typeData
             };
-
-            return rs;
         }
 
         /// <summary>
@@ -70,13 +68,13 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
             var artist = serviceRadioTrack.Performers.FirstOrDefault();
             // StationIndex comes from the service track index and sets the play order within the
             // station. StationId and CreatedDate are left for the caller to set.
-            var rt = new RadioTrack
+            var radioTrack = new RadioTrack
             {
-                Name = Limit(serviceRadioTrack.Name, 50),
+                Name = Limit(serviceRadioTrack.Name, RadioDataConstants.FieldCharacterLimit),
                 Duration = serviceRadioTrack.Duration ?? 0,
                 ParentalAdvisory = serviceRadioTrack.ParentalAdvisory,
                 Source = SafeSource(serviceRadioTrack),
-                AlbumName = Limit(serviceRadioTrack.TakenFrom.Name, 50),
+                AlbumName = Limit(serviceRadioTrack.TakenFrom.Name, RadioDataConstants.FieldCharacterLimit),
                 Artwork = serviceRadioTrack.Thumb200Uri == null ? null : serviceRadioTrack.Thumb200Uri.OriginalString,
                 TrackId = serviceRadioTrack.Id,
                 AlbumId = serviceRadioTrack.TakenFrom.Id,
@@ -88,11 +86,11 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
             {
                 // The artist name is not cut to its 50-character column limit the way the track
                 // and album names are.
-                rt.ArtistName = artist.Name;
-                rt.ArtistId = artist.Id;
+                radioTrack.ArtistName = artist.Name;
+                radioTrack.ArtistId = artist.Id;
             }
 
-            return rt;
+            return radioTrack;
         }
 
         /// <summary>
@@ -112,7 +110,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Data
         /// <param name="source">The source to truncate.</param>
         /// <param name="limit">The length limit.</param>
         /// <returns>Truncated version, or the original.</returns>
-        private static string Limit(string source, int limit = 50)
+        private static string Limit(string source, int limit = RadioDataConstants.FieldCharacterLimit)
         {
             // A string of exactly the limit length goes to Substring, which returns the same text;
             // for example, a 60-character name keeps its first 50 characters.

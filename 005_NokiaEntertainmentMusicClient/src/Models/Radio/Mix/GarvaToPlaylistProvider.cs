@@ -265,7 +265,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Mix
                 }
 
                 // Look ahead by PageReadAhead (5) tracks, e.g. pointer 12 checks for track 17.
-                var readAheadTrackIndex = nextTrackIndexToUse + 5;
+                var readAheadTrackIndex = nextTrackIndexToUse + PageReadAhead;
 
                 if (!fetchTracks)
                 {
