@@ -13,8 +13,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Application
                 var version = packageId.Version;
                 // Copies the four WinRT PackageVersion fields into a System.Version, so callers
                 // compare versions without touching the Windows.ApplicationModel types.
-                var packageVersion = new Version(version.Major, version.Minor, version.Build, version.Revision);
-                return packageVersion;
+                return new Version(version.Major, version.Minor, version.Build, version.Revision);
             }
         }
     }

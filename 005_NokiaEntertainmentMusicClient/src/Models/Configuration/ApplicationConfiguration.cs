@@ -254,8 +254,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Configuration
                         using (decryptedStream)
                         {
                             var dcs = new DataContractSerializer(typeof(T));
-                            var configuration = (T)dcs.ReadObject(decryptedStream);
-                            return configuration;
+                            return (T)dcs.ReadObject(decryptedStream);
                         }     
                     }
                 }

@@ -42,8 +42,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites {
             if (response.Succeeded) {
                 // A missing TotalResults compares false with 0, so it yields false rather than
                 // throwing.
-                var hasFavourites = response.TotalResults > 0 && response.TotalResults.HasValue;
-                return hasFavourites;
+                return response.TotalResults > 0;
             }
 
             // A failed request also returns null, the same as having no network.

@@ -443,12 +443,11 @@ namespace Nokia.Entertainment.Music.Client.Models.Favourites
         /// </summary>
         private async Task<ListResponse<Relationship>> GetPageAsync(int startIndex)
         {
-            var result =
+            return
                 await
                     MusicClient.GetUserRelationshipsAsync(
                         new List<RelationshipTypes> { RelationshipTypes.Favourite },
                         PageRequestSize, startIndex);
-            return result;
         }
 
         private void AddFavouriteArtists(

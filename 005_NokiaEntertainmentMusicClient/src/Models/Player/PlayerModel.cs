@@ -1779,8 +1779,7 @@ using Nokia.Music.Types;
             var originalArtwork = await StorageFile.GetFileFromPathAsync(artwork.OriginalString);
             // The thumbnail is requested at 200 pixels in music view and resized to fit.
             var thumbnail = await originalArtwork.GetThumbnailAsync(ThumbnailMode.MusicView, 200, ThumbnailOptions.ResizeThumbnail);
-            var localArtwork = await PlayerModel.SaveMediaIcon(thumbnail.GetInputStreamAt(0));
-            return localArtwork;
+            return await PlayerModel.SaveMediaIcon(thumbnail.GetInputStreamAt(0));
         }
 
         /// <returns>The absolute file path of the saved image.</returns>

@@ -139,8 +139,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio
                 // Get started with a radio station playlist
                 IPlaylistProvider playlistProvider = this.PlaylistProviderFactory.BuildPlaylistProvider(station);
 
-                bool result = await StartAsync(playlistProvider, source);
-                return result;
+                return await StartAsync(playlistProvider, source);
             }
         }
 

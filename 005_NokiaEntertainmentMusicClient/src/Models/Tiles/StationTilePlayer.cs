@@ -46,8 +46,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Tiles
                 var station = await RadioDataContext.ReadRadioStation(stationArguments.StationType, stationArguments.OfflineStatus, stationArguments.TypeData);
                 if (station != null)
                 {
-                    var result = await PlayStation(station);
-                    return result;
+                    return await PlayStation(station);
                 }
                 else if (!_unpinningMessageActive)
                 {
@@ -81,13 +80,11 @@ namespace Nokia.Entertainment.Music.Client.Models.Tiles
                 if (stationArguments.StationType == RadioStationKind.Createstation)
                 {
                     var artists = SerialisationUtility.DeserialiseArtists(stationArguments.TypeData);
-                    var result = await PlayStation(artists);
-                    return result;
+                    return await PlayStation(artists);
                 }
                 else if (stationArguments.StationType == RadioStationKind.Mixstation)
                 {
-                    var result = await PlayStation(stationArguments.TypeData);
-                    return result;
+                    return await PlayStation(stationArguments.TypeData);
                 }
             }
 
@@ -113,14 +110,12 @@ namespace Nokia.Entertainment.Music.Client.Models.Tiles
         {
             // Each artist name is wrapped in an adapter whose Artwork is never set, so it stays
             // null.
-            var result = await RadioPlayer.PlayCreateRadioStation(artists.Select(x => new CreateArtistAdapter(x)).Cast<ICreateArtist>().ToList(), RadioPlaySource.SecondaryTile);
-            return result;
+            return await RadioPlayer.PlayCreateRadioStation(artists.Select(x => new CreateArtistAdapter(x)).Cast<ICreateArtist>().ToList(), RadioPlaySource.SecondaryTile);
         }
 
         private async Task<bool> PlayStation(string stationId)
         {
-            var result = await RadioPlayer.PlayGarvaToStationById(stationId, RadioPlaySource.SecondaryTile);
-            return result;
+            return await RadioPlayer.PlayGarvaToStationById(stationId, RadioPlaySource.SecondaryTile);
         }
 
         private class CreateArtistAdapter : ICreateArtist

@@ -22,8 +22,7 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
         /// </summary>
         protected override async Task<int> GetCountFromDatabaseAsync()
         {
-            int value = await MyMusicDataContext.ReadAlbumsCountAsync<T>().ConfigureAwait(false);
-            return value;
+            return await MyMusicDataContext.ReadAlbumsCountAsync<T>().ConfigureAwait(false);
         }
 
         /// <summary>
@@ -33,8 +32,7 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
         /// <returns>Albums or null </returns>
         protected override async Task<T> GetItemFromDatabaseAsync(int index)
         {
-            T value = (T)await MyMusicDataContext.ReadAlbumAtAsync<T>(index).ConfigureAwait(false);
-            return value;
+            return await MyMusicDataContext.ReadAlbumAtAsync<T>(index).ConfigureAwait(false);
         }
 
         #endregion

@@ -100,8 +100,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Mix
 
         private async Task<RadioStation> ReadRadioStationFromDataContext()
         {
-            var station = await this.RadioDataContext.ReadGarvaToStationByApiId(this.GarvaToId);
-            return station;
+            return await this.RadioDataContext.ReadGarvaToStationByApiId(this.GarvaToId);
         }
 
         private Task<RadioStation> TakeRadioStationFromCommand(int startIndex, Response<Mix> response, SoundQuality quality)
@@ -215,8 +214,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Mix
 
                 await this.RadioDataContext.UpdateRadioStation(this.RadioStation);
 
-                var nextTrack = await this.RadioDataContext.ReadRadioTrack(this.RadioStation.Id, nextTrackIndexToUse);
-                return nextTrack;
+                return await this.RadioDataContext.ReadRadioTrack(this.RadioStation.Id, nextTrackIndexToUse);
             }
             finally
             {
