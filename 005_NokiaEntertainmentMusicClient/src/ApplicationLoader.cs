@@ -195,17 +195,17 @@ namespace Nokia.Entertainment.Music.Client
         /// </summary>
         private async Task<bool> EvaluateShowFavouriteAddScreen()
         {
-            var showVar = DeviceNetworkInformation.IsNetworkAvailable && !ApplicationSettingsTablet.HasClosedAddFavouritesScreenWithSkip;
-            if (showVar)
+            var showScreen = DeviceNetworkInformation.IsNetworkAvailable && !ApplicationSettingsTablet.HasClosedAddFavouritesScreenWithSkip;
+            if (showScreen)
             {
                 var userHasAtLeastOneFavourite = await FavouriteChecker.UserHasAtLeastOneFavouriteAsync();
                 if (userHasAtLeastOneFavourite != null && userHasAtLeastOneFavourite.Value)
                 {
-                    showVar = false;
+                    showScreen = false;
                 }
             }
 
-            return showVar;
+            return showScreen;
         }
 
         /// <summary>

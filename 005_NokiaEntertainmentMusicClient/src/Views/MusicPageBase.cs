@@ -103,8 +103,8 @@ namespace Nokia.Entertainment.Music.Client.Views
         /// </summary>
         protected sealed override void OnNavigatedTo(NavigationEventArgs e)
         {
-            var navigationParemeters = Kernel_Navigation.Get().CurrentNavigationParameters();
-            Logger.Debug(this, "Page Navigation for {0}: {1} {2} {3}", GetType().Name, e.NavigationMode, e.Parameter, navigationParemeters.PageLoadMode);
+            var navigationParameters = Kernel_Navigation.Get().CurrentNavigationParameters();
+            Logger.Debug(this, "Page Navigation for {0}: {1} {2} {3}", GetType().Name, e.NavigationMode, e.Parameter, navigationParameters.PageLoadMode);
 
             base.OnNavigatedTo(e);
             if (_dataTransferManager == null)
@@ -120,7 +120,7 @@ namespace Nokia.Entertainment.Music.Client.Views
             _dataTransferManager.DataRequested += OnShareDataRequested;
             _dataTransferManager.TargetApplicationChosen += OnTargetApplicationChosen;
 
-            LoadDataForView(navigationParemeters);
+            LoadDataForView(navigationParameters);
         }
 
         /// <summary>

@@ -68,8 +68,8 @@ namespace Nokia.Entertainment.Music.Client.Models.Image
                 return collection[genre];
             }
 
-            var uristring = string.Format("{0}/genres/{1}/{2}/{3}.png", VcdnSettings.BaseUrl, Culture.Territory, dimension, genre);
-            var uri = new Uri(uristring, UriKind.Absolute);
+            var uriString = string.Format("{0}/genres/{1}/{2}/{3}.png", VcdnSettings.BaseUrl, Culture.Territory, dimension, genre);
+            var uri = new Uri(uriString, UriKind.Absolute);
             collection[genre] = uri;
             return uri;
         }

@@ -572,7 +572,7 @@ using Nokia.Music.Types;
                     return;
                 }
 
-                var oldvalue = this._currentPlaylistItem;
+                var oldValue = this._currentPlaylistItem;
                 // The position is reset before the new item is stored, so PlayPosition never pairs
                 // the old offset with the new track.
                 this.PlayPosition = TimeSpan.Zero;
@@ -607,7 +607,7 @@ using Nokia.Music.Types;
                 {
                     if (this.playlistItemChanged != null)
                     {
-                        this.playlistItemChanged(oldvalue, newValue);
+                        this.playlistItemChanged(oldValue, newValue);
                     }
                 });
 

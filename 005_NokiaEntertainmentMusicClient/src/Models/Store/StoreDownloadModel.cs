@@ -415,12 +415,12 @@ namespace Nokia.Entertainment.Music.Client.Models.Store
                 {
                     for (var j = 1; j <= i; j++)
                     {
-                        var a = this.Downloads[j - 1];
-                        var b = this.Downloads[j];
-                        if (this.DownloadComparison(a, b) > 0)
+                        var previous = this.Downloads[j - 1];
+                        var current = this.Downloads[j];
+                        if (this.DownloadComparison(previous, current) > 0)
                         {
-                            this.Downloads.Remove(a);
-                            this.Downloads.Insert(j, a);
+                            this.Downloads.Remove(previous);
+                            this.Downloads.Insert(j, previous);
                         }
                     }
                 }

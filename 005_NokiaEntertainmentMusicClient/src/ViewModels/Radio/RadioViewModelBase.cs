@@ -28,7 +28,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
         private readonly List<ObservableRadioStation> _observations;
         private readonly OptimisedObservableCollection<ObservableRadioStation> _radioStations;
         private readonly SemaphoreSlim _loadSemaphore = new SemaphoreSlim(1);
-        private bool _sollectionChangedSubscribed;
+        private bool _collectionChangedSubscribed;
         private IOfflineRadioStationProvider _offlineRadioStationProvider;
         private IPlayer _player;
 
@@ -204,9 +204,9 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
                 {
                     // The handler is attached at most once for the life of the instance, even if a
                     // load fails and LoadData runs again.
-                    if (_sollectionChangedSubscribed == false)
+                    if (_collectionChangedSubscribed == false)
                     {
-                        _sollectionChangedSubscribed = true;
+                        _collectionChangedSubscribed = true;
                         RadioStations.CollectionChanged += OnCollectionChanged;
                         if (RadioStations.Count > 0)
                         {

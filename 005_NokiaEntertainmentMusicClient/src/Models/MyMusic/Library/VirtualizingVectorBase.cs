@@ -244,7 +244,7 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
             var handler = CollectionChanged;
             if (handler != null)
             {
-                handler(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, (object)item, (object)null, index));
+                handler(this, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Replace, item, null, index));
             }
         }
 

@@ -154,17 +154,17 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Thumbnail
 			return stream;
 		}
 
-		private static async Task<IRandomAccessStream> ConvertTo(byte[] arr)
+		private static async Task<IRandomAccessStream> ConvertTo(byte[] imageBytes)
 		{
-			var mras = new InMemoryRandomAccessStream();
-			Stream stream = mras.AsStream();
+			var randomAccessStream = new InMemoryRandomAccessStream();
+			Stream stream = randomAccessStream.AsStream();
 
-			await stream.WriteAsync(arr, 0, arr.Length);
+			await stream.WriteAsync(imageBytes, 0, imageBytes.Length);
 			await stream.FlushAsync();
 			// The position is reset to the start because writing leaves it at the end, and readers
 			// would otherwise see an empty image.
-			mras.Seek(0);
-			return mras;
+			randomAccessStream.Seek(0);
+			return randomAccessStream;
 		}
 
 		private async Task<IRandomAccessStream> GetGenreThumbnailFromService(IThumbnailCacheKey thumbnailKey)
@@ -181,8 +181,8 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Thumbnail
 				{
 					if(response.IsSuccessStatusCode)
 					{
-						var arr = await response.Content.ReadAsByteArrayAsync();
-						return await ConvertTo(arr);
+						var imageBytes = await response.Content.ReadAsByteArrayAsync();
+						return await ConvertTo(imageBytes);
 					}
 				}
 			}
