@@ -110,9 +110,7 @@ namespace Nokia.Entertainment.Music.Client.Models.FileIO
 					var file = await FileHandler.Folder.GetFileAsync(fileName);
 					// The result of TryDeleteAsync is returned as is; a missing file counts as
 					// success further down.
-					var result = await file.TryDeleteAsync(StorageDeleteOption.PermanentDelete).ConfigureAwait(false);
-
-					return result;
+					return await file.TryDeleteAsync(StorageDeleteOption.PermanentDelete).ConfigureAwait(false);
 				}
 
 				return true;

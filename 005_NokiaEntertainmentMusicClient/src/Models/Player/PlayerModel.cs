@@ -887,10 +887,8 @@ using Nokia.Music.Types;
                 if (entered)
                 {
                     // A null provider, or one whose InitialiseAsync returns false, counts as not
-                    // new. The provider is then cleared further down and playback stops. The cast
-                    // requires every provider passed here to implement IInitialisable, or it
-                    // throws InvalidCastException.
-                    var isNewPlaylist = playlistProvider != null && await ((IInitialisable)playlistProvider).InitialiseAsync();
+                    // new. The provider is then cleared further down and playback stops.
+                    var isNewPlaylist = playlistProvider != null && await playlistProvider.InitialiseAsync();
 
                     // Choosing the same playlist again does not reload it. When it is paused or
                     // stopped it is resumed through Play on the UI thread; otherwise the call

@@ -184,7 +184,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Favourites
 			{
 				// IsFavourited becomes null whenever no artist is loaded. IsAutoFavourited then
 				// keeps its last value.
-				this.IsFavourited = new bool?(this.Favouriter.IsFavourite(this.MoreFromArtist.ArtistDetails));
+				this.IsFavourited = this.Favouriter.IsFavourite(this.MoreFromArtist.ArtistDetails);
 				this.IsAutoFavourited = this.Favouriter.IsAutoFavourite(this.MoreFromArtist.ArtistDetails);
 				return;
 			}

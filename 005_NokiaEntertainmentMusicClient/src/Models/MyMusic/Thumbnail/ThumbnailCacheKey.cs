@@ -65,9 +65,9 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Thumbnail
 					// Album matching is left to the library's album comparer.
 					return new MyMusicComparerByAlbum().Compare(this, other) == 0;
 				case ThumbnailCacheMode.Artist:
-					return string.Equals(this.Artist, ((IMyMusicComparable)other).Artist, StringComparison.OrdinalIgnoreCase);
+					return string.Equals(this.Artist, other.Artist, StringComparison.OrdinalIgnoreCase);
 				case ThumbnailCacheMode.Genre:
-					return string.Equals(this.Genre, ((IMyMusicComparable)other).Genre, StringComparison.OrdinalIgnoreCase);
+					return string.Equals(this.Genre, other.Genre, StringComparison.OrdinalIgnoreCase);
 				default:
 					throw new InvalidOperationException("Unknown ThumbnailCacheMode");
 			}
