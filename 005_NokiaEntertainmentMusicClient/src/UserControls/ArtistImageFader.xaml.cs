@@ -142,7 +142,7 @@ namespace Nokia.Entertainment.Music.Client.UserControls
             }
         }
 
-        private async void OnPlaylistItemChanged(IPlaylistItem oldplaylistitem, IPlaylistItem playlistItem)
+        private async void OnPlaylistItemChanged(IPlaylistItem oldPlaylistItem, IPlaylistItem playlistItem)
         {
             // While hidden, no artwork is requested. Only one visibility handler is attached,
             // however many track changes arrive.
@@ -168,7 +168,7 @@ namespace Nokia.Entertainment.Music.Client.UserControls
             }
 
             // A new track by the same artist keeps the picture already shown.
-            if (oldplaylistitem.ArtistNameEquals(playlistItem))
+            if (oldPlaylistItem.ArtistNameEquals(playlistItem))
             {
                 return;
             }

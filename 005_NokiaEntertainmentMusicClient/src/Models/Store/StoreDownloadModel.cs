@@ -312,11 +312,11 @@ namespace Nokia.Entertainment.Music.Client.Models.Store
                         unusableFolder = await unusableFolder.CreateFolderAsync(album, CreationCollisionOption.OpenIfExists);
                     }
                 }
-                catch (Exception po)
+                catch (Exception ex)
                 {
                     // A folder failure logs the error, tells the user, and returns null. As a
                     // result, no track of that kind is queued.
-                    this.ExceptionLog.LogException(po);
+                    this.ExceptionLog.LogException(ex);
                     this.ShowDownLoadError();
                     return null;
                 }

@@ -130,8 +130,8 @@ namespace Nokia.Entertainment.Music.Client.Models.Thumbs
         }
 
         private void OnPlaylistItemChanged(
-            Nokia.Music.Features.Playlists.IPlaylistItem oldplaylistitem,
-            Nokia.Music.Features.Playlists.IPlaylistItem playlistitem)
+            Nokia.Music.Features.Playlists.IPlaylistItem oldPlaylistItem,
+            Nokia.Music.Features.Playlists.IPlaylistItem playlistItem)
         {
             FireReset();
         }

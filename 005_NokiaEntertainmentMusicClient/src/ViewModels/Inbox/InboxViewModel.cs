@@ -120,23 +120,23 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Inbox
             }
         }
 
-        private void NavigateToArtistPage(InboxMessage m)
+        private void NavigateToArtistPage(InboxMessage message)
         {
             // The "ScrollToGigs" hint asks the artist page to open at the gigs section, since both
             // gig message types land here.
-            OnGoToMoreFromArtistCommandCore(m.Source.Id, m.Source.Name, TransitionConstants.ScrollToGigs);
+            OnGoToMoreFromArtistCommandCore(message.Source.Id, message.Source.Name, TransitionConstants.ScrollToGigs);
         }
 
-        private void ShowProductPage(InboxMessage m)
+        private void ShowProductPage(InboxMessage message)
         {
             // Repeats the caller's type check so the method can be called from elsewhere; a
             // NewRelease message of another class is ignored silently.
-            if (m.Type != InboxMessageType.Release)
+            if (message.Type != InboxMessageType.Release)
             {
                 return;
             }
 
-            var releaseInboxMessage = m as ReleaseInboxMessage;
+            var releaseInboxMessage = message as ReleaseInboxMessage;
 
             if (releaseInboxMessage == null)
             {

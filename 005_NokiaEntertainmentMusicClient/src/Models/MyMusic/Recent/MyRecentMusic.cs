@@ -97,11 +97,11 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Recent
             HasAlbums = RecentAlbums.Count > 1;
         }
 
-        private async void OnPlaylistItemChanged(IPlaylistItem oldplaylistitem, IPlaylistItem playlistitem)
+        private async void OnPlaylistItemChanged(IPlaylistItem oldPlaylistItem, IPlaylistItem playlistItem)
         {
             // Ignores changes before initialisation and anything that isn't a local collection
             // item.
-            if (!IsInitialised || !(playlistitem is ObservableMyMusicLocalPlaylistItem))
+            if (!IsInitialised || !(playlistItem is ObservableMyMusicLocalPlaylistItem))
             {
                 return;
             }

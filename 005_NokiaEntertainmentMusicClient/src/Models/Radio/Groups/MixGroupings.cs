@@ -297,13 +297,13 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Groups
             }
         }
 
-        private void OnPlaylistItemChanged(IPlaylistItem oldplaylistitem, IPlaylistItem playlistitem)
+        private void OnPlaylistItemChanged(IPlaylistItem oldPlaylistItem, IPlaylistItem playlistItem)
         {
             if (VisibilityModel.IsCurrentlyVisible)
             {
                 // Lookups run on the background dispatcher. Every collection change inside goes
                 // back through Dispatch.ToUi.
-                Dispatch.ToBackground(() => OnPlaylistItemChangedCore(oldplaylistitem, playlistitem));
+                Dispatch.ToBackground(() => OnPlaylistItemChangedCore(oldPlaylistItem, playlistItem));
             }
             else
             {

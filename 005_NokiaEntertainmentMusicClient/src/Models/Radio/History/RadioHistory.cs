@@ -50,7 +50,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.History
         /// Records each new radio track. A null item, or an item from the MyMusicQueue, is not
         /// recorded, so only station plays are kept.
         /// </summary>
-        private void OnPlaylistItemChanged(IPlaylistItem oldplaylistitem, IPlaylistItem playlistItem)
+        private void OnPlaylistItemChanged(IPlaylistItem oldPlaylistItem, IPlaylistItem playlistItem)
         {
             if (playlistItem == null)
             {
