@@ -41,30 +41,30 @@ namespace Nokia.Entertainment.Music.Client.Models.Errors
         {
             // Each exception and inner exception will be logged to a new file
             // Parsing this data is easier (for backend) this way rather than XML or JSON
-            var list = new List<Task>();
-            LogExceptionCore(list, ex, 0);
+            var logTasks = new List<Task>();
+            LogExceptionCore(logTasks, ex, 0);
             // Files are written concurrently; since each write swallows its own errors, this wait
             // never fails because of one write.
-            await Task.WhenAll(list);
+            await Task.WhenAll(logTasks);
         }
 
         /// <summary>
         /// Tier is nesting depth: the top exception is 0, its inner exceptions 1, and so on.
         /// </summary>
-        private void LogExceptionCore(List<Task> list, Exception ex, int tier)
+        private void LogExceptionCore(List<Task> logTasks, Exception ex, int tier)
         {
             // Bottom of loop
             if (ex == null)
                 return;
 
             // Log the core exception
-            list.Add(CreateLogFileAsync(ex, tier));
+            logTasks.Add(CreateLogFileAsync(ex, tier));
 
             // Log the inner exception
             var innerException = ex.InnerException;
             if (innerException != null)
             {
-                LogExceptionCore(list, innerException, tier + 1);
+                LogExceptionCore(logTasks, innerException, tier + 1);
             }
 
             // An AggregateException's first inner exception is also its InnerException, so it is
@@ -76,9 +76,9 @@ namespace Nokia.Entertainment.Music.Client.Models.Errors
                 var innerExceptions = aggregateException.InnerExceptions;
                 if (innerExceptions == null) return;
 
-                foreach (var x in innerExceptions)
+                foreach (var aggregatedException in innerExceptions)
 	            {
-                    LogExceptionCore(list, x, tier + 1);
+                    LogExceptionCore(logTasks, aggregatedException, tier + 1);
 	            }
             }
         }
@@ -124,20 +124,20 @@ namespace Nokia.Entertainment.Music.Client.Models.Errors
                 clientLogItem.Severity = ClientLogSeverity.Error;
                 clientLogItem.Date = ServerTime.UtcNow;
 
-                var dictionary = new Dictionary<string, string>();
+                var context = new Dictionary<string, string>();
 
-                dictionary["source"] = ex.Source;
-                dictionary["name"] = ex.GetType().Name;
+                context["source"] = ex.Source;
+                context["name"] = ex.GetType().Name;
                 // For example HResult -2147467259 is written as 0x80004005.
-                dictionary["hresult"] = string.Format("0x{0:X8}", ex.HResult);
+                context["hresult"] = string.Format("0x{0:X8}", ex.HResult);
 
-                dictionary["isNokiaDevice"] = _deviceIdentifier.IsNokiaDevice.ToString();
-                dictionary["serialNumber"] = _deviceIdentifier.SerialNumber;
-                dictionary["deviceId"] = _deviceIdentifier.DeviceId;
+                context["isNokiaDevice"] = _deviceIdentifier.IsNokiaDevice.ToString();
+                context["serialNumber"] = _deviceIdentifier.SerialNumber;
+                context["deviceId"] = _deviceIdentifier.DeviceId;
 
-                dictionary["tier"] = tier.ToString(CultureInfo.InvariantCulture);
+                context["tier"] = tier.ToString(CultureInfo.InvariantCulture);
 
-                clientLogItem.Context = dictionary;
+                clientLogItem.Context = context;
             }
             catch (Exception)
             {

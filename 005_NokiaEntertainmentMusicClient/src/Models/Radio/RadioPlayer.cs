@@ -157,8 +157,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio
                 // state before it builds the provider.
                 SeedCollection seeds = new SeedCollection(new[] { Seed.FromMixId(id) });
                 IPlaylistProvider playlistProvider = await this.PlaylistProviderFactory.BuildPlaylistProviderAsync(seeds, true, source);
-                IPlaylistProvider collection = playlistProvider;
-                return await this.StartAsync(collection, source);
+                return await this.StartAsync(playlistProvider, source);
             }
         }
 
@@ -188,8 +187,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio
                 // Every artist name becomes one seed, in list order. The list must have at least
                 // one entry, because the toast step reads the first element.
                 IPlaylistProvider playlistProvider = await this.PlaylistProviderFactory.BuildPlaylistProviderAsync(seedCollection, true, source);
-                IPlaylistProvider collection = playlistProvider;
-                bool result = await StartAsync(collection, source);
+                bool result = await StartAsync(playlistProvider, source);
                 // The toast is shown only after the player has accepted the playlist.
                 if (result)
                 {

@@ -28,7 +28,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.MoreFromArtist
         /// </summary>
         private const int MaxPanoImages = 5;
         /// <summary>
-        /// Not read in this class; the full image list is also capped with MaxPanoImages.
+        /// Caps how many full images the gallery takes from the artist details.
         /// </summary>
         private const int MaxFullImages = 5;
 
@@ -180,27 +180,27 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.MoreFromArtist
         {
             get
             {
-                List<Uri> list = new List<Uri>();
+                List<Uri> imageUris = new List<Uri>();
 
                 if (this._artistView == null)
-                    return list;
+                    return imageUris;
 
                 if (this._artistView.ArtistDetails == null)
-                    return list;
+                    return imageUris;
 
                 IList<Uri> panoramaImageUris = this._artistView.ArtistDetails.PanoramaImageUriList;
                 if (panoramaImageUris != null && panoramaImageUris.Any())
                 {
-                    list.AddRange(panoramaImageUris.Take(MaxPanoImages));
+                    imageUris.AddRange(panoramaImageUris.Take(MaxPanoImages));
                 }
 
                 IList<Uri> fullImageUris = this._artistView.ArtistDetails.FullImageUriList;
                 if (fullImageUris != null && fullImageUris.Any())
                 {
-                    list.AddRange(fullImageUris.Take(MaxPanoImages));
+                    imageUris.AddRange(fullImageUris.Take(MaxFullImages));
                 }
 
-                return list;
+                return imageUris;
             }
         }
     }

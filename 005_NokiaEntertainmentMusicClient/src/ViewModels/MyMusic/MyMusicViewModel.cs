@@ -516,12 +516,12 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.MyMusic
             // entry.
             if (SettingsService.ContainsKey(SelectedGroupingModeKey))
             {
-                var temp = SettingsService.Get<int>(SelectedGroupingModeKey);
+                var storedMode = SettingsService.Get<int>(SelectedGroupingModeKey);
                 // Index 0 is never taken from settings, but any stored value outside 1..Count-1
                 // (including 0 or a negative) falls back to 0, so mode 0 is still the default.
-                if (temp > 0 && temp < GroupingModes.Count)
+                if (storedMode > 0 && storedMode < GroupingModes.Count)
                 {
-                    SelectedGroupingMode = temp;
+                    SelectedGroupingMode = storedMode;
                     return;
                 }
 

@@ -391,13 +391,13 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Store
     /// </summary>
     private void CultureOnUserTerritoryChanged()
     {
-      var tmp = ActiveAlbum;
+      var activeAlbum = ActiveAlbum;
 
       ActiveAlbum = null;
       // Clearing then restoring forces two change notifications, so bindings re-read the album
       // (and any territory-dependent values) after the territory changes; assigning the same
       // reference once would be swallowed by SetProperty.
-      ActiveAlbum = tmp;
+      ActiveAlbum = activeAlbum;
     }
   }
 }
