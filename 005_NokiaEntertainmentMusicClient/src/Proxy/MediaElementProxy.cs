@@ -342,10 +342,10 @@ namespace Nokia.Entertainment.Music.Client.Proxy
         {
             // The field is copied first so a concurrent unsubscribe between the null check and the
             // call cannot cause a NullReferenceException.
-            RoutedEventHandler rootProperty = _mediaEnded;
-            if (rootProperty != null)
+            RoutedEventHandler handler = _mediaEnded;
+            if (handler != null)
             {
-                rootProperty(sender, routedEventArgs);
+                handler(sender, routedEventArgs);
             }
         }
 
@@ -356,10 +356,10 @@ namespace Nokia.Entertainment.Music.Client.Proxy
         /// <param name="routedEventArgs">RoutedEventArgs instance containing the event data</param>
         private void MediaElementOnMediaOpened(object sender, RoutedEventArgs routedEventArgs)
         {
-            RoutedEventHandler rootProperty = _mediaOpened;
-            if (rootProperty != null)
+            RoutedEventHandler handler = _mediaOpened;
+            if (handler != null)
             {
-                rootProperty(sender, routedEventArgs);
+                handler(sender, routedEventArgs);
             }
         }
 
@@ -370,10 +370,10 @@ namespace Nokia.Entertainment.Music.Client.Proxy
         /// <param name="exceptionRoutedEventArgs">ExceptionRoutedEventArgs instance containing the event data</param>
         private void MediaElementOnMediaFailed(object sender, ExceptionRoutedEventArgs exceptionRoutedEventArgs)
         {
-            ExceptionRoutedEventHandler rootProperty = _mediaFailed;
-            if (rootProperty != null)
+            ExceptionRoutedEventHandler handler = _mediaFailed;
+            if (handler != null)
             {
-                rootProperty(sender, exceptionRoutedEventArgs);
+                handler(sender, exceptionRoutedEventArgs);
             }
         }
 
@@ -384,10 +384,10 @@ namespace Nokia.Entertainment.Music.Client.Proxy
         /// <param name="routedEventArgs">RoutedEventArgs instance containing the event data</param>
         private void MediaElementOnCurrentStateChanged(object sender, RoutedEventArgs routedEventArgs)
         {
-            RoutedEventHandler rootProperty = _currentStateChanged;
-            if (rootProperty != null)
+            RoutedEventHandler handler = _currentStateChanged;
+            if (handler != null)
             {
-                rootProperty(sender, routedEventArgs);
+                handler(sender, routedEventArgs);
             }
         }
 

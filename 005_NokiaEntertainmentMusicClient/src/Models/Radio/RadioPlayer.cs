@@ -220,13 +220,12 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio
                 var seedCollection = new SeedCollection(new[] { Seed.FromUserId(this.Account.Id) });
 
                 IPlaylistProvider playlistProvider = await this.PlaylistProviderFactory.BuildPlaylistProviderAsync(seedCollection, true, source);
-                IPlaylistProvider providerCollection = playlistProvider;
-                bool result = await this.StartAsync(providerCollection, source);
+                bool result = await this.StartAsync(playlistProvider, source);
                 if (result)
                 {
                     // StartAsync has already logged MixChosenToPlay for this provider. A
                     // successful personal mix therefore logs that event twice.
-                    this.Analytics.LogRadioUsage(AnalyticsEventType.MixChosenToPlay, providerCollection, source.ToString());
+                    this.Analytics.LogRadioUsage(AnalyticsEventType.MixChosenToPlay, playlistProvider, source.ToString());
                 }
 
                 return result;

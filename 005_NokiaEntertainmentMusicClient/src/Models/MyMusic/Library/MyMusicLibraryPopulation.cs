@@ -246,9 +246,7 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
 
                 // A forced run skips the stored status, so hasPopulated is false and the full
                 // rebuild below always runs.
-                MyMusicDatabaseStatus dbStatus = forceRePopulation ? null : await _myMusicDataContext.GetMyMusicPopulationStatus();
-
-                MyMusicDatabaseStatus populationStatus = dbStatus;
+                MyMusicDatabaseStatus populationStatus = forceRePopulation ? null : await _myMusicDataContext.GetMyMusicPopulationStatus();
                 bool hasNoMediaFlag = populationStatus == null;
                 bool hasPopulated = !(hasNoMediaFlag) && populationStatus.HasPopulated;
 
