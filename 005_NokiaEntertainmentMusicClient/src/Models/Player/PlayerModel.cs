@@ -1013,7 +1013,7 @@ using Nokia.Music.Types;
                 // never counts as the same.
                 if (newPlaylist.Seeds.All(x => x.Type == SeedType.UserId))
                 {
-                    // Allow repeated clicks on Play Me button while it is (re)loading list of tracks (MOMDEV-10011)
+                    // Allow repeated clicks on Play Me button while it is (re)loading list of tracks
                     return false;
                 }
             }
@@ -1608,7 +1608,7 @@ using Nokia.Music.Types;
                 Logger.Debug(this, "Cannot play from playlist while offline, stopping playback");
                 this.MediaElement.Source = null;
 
-                // MOMDEV-8782: Clear the MediaControlProxy properties, the playback control/header cannot display unplayable track anyway
+                // Clear the MediaControlProxy properties, the playback control/header cannot display unplayable track anyway
                 this.MediaControlProxy.ArtistName = string.Empty;
                 this.MediaControlProxy.TrackName = string.Empty;
 

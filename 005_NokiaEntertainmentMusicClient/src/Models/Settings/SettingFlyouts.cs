@@ -124,11 +124,11 @@ namespace Nokia.Entertainment.Music.Client.Models.Settings
         {
             Dispatcher.ToUi(() =>
             {
-                var licenseparView = new LicenseView
+                var licenseView = new LicenseView
                 {
                     Title = Translation.AboutLicenseAgreementsHeader
                 };
-                licenseparView.Show();
+                licenseView.Show();
             });
         }
     }
