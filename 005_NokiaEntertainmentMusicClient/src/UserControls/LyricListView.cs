@@ -24,9 +24,9 @@ namespace Nokia.Entertainment.Music.Client.UserControls
 
             // Raised after base handling and once per wheel step or manipulation delta, so one
             // gesture can give many calls.
-            if (this.OnUserInteraction != null)
+            if (this._userInteraction != null)
             {
-                this.OnUserInteraction();
+                this._userInteraction();
             }
         }
 
@@ -34,9 +34,9 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         {
             base.OnManipulationDelta(e);
 
-            if (this.OnUserInteraction != null)
+            if (this._userInteraction != null)
             {
-                this.OnUserInteraction();
+                this._userInteraction();
             }
         }
 
@@ -44,30 +44,30 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         {
             add
             {
-                Action ohers;
-                Action value2;
+                Action current;
+                Action updated;
                 do
                 {
-                    ohers = this.OnUserInteraction;
-                    value2 = (Action)Delegate.Combine(ohers, value);
+                    current = this._userInteraction;
+                    updated = (Action)Delegate.Combine(current, value);
                 }
-                while (Interlocked.CompareExchange(ref this.OnUserInteraction, value2, ohers) != ohers);
+                while (Interlocked.CompareExchange(ref this._userInteraction, updated, current) != current);
             }
 
             remove
             {
-                Action ohers;
-                Action value2;
+                Action current;
+                Action updated;
                 do
                 {
-                    ohers = this.OnUserInteraction;
-                    value2 = (Action)Delegate.Remove(ohers, value);
+                    current = this._userInteraction;
+                    updated = (Action)Delegate.Remove(current, value);
                 }
-                while (Interlocked.CompareExchange(ref this.OnUserInteraction, value2, ohers) != ohers);
+                while (Interlocked.CompareExchange(ref this._userInteraction, updated, current) != current);
             }
         }
 
-        private Action OnUserInteraction;
+        private Action _userInteraction;
 
         public class MyListViewItem : Windows.UI.Xaml.Controls.ListViewItem
         {

@@ -20,11 +20,11 @@ namespace Nokia.Entertainment.Music.Client.UserControls
 
             // Raised after base.OnKeyDown, only for Enter or Space, on every KeyDown that reaches
             // this button.
-            if (this.OnSpecialKeyPressed != null)
+            if (this._specialKeyPressed != null)
             {
                 if (e.Key == VirtualKey.Enter || e.Key == VirtualKey.Space)
                 {
-                    this.OnSpecialKeyPressed();
+                    this._specialKeyPressed();
                 }
             }
         }
@@ -33,29 +33,29 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         {
             add
             {
-                Action ohers;
-                Action value2;
+                Action current;
+                Action updated;
                 do
                 {
-                    ohers = this.OnSpecialKeyPressed;
-                    value2 = (Action)Delegate.Combine(ohers, value);
+                    current = this._specialKeyPressed;
+                    updated = (Action)Delegate.Combine(current, value);
                 }
-                while (Interlocked.CompareExchange(ref this.OnSpecialKeyPressed, value2, ohers) != ohers);
+                while (Interlocked.CompareExchange(ref this._specialKeyPressed, updated, current) != current);
             }
 
             remove
             {
-                Action ohers;
-                Action value2;
+                Action current;
+                Action updated;
                 do
                 {
-                    ohers = this.OnSpecialKeyPressed;
-                    value2 = (Action)Delegate.Remove(ohers, value);
+                    current = this._specialKeyPressed;
+                    updated = (Action)Delegate.Remove(current, value);
                 }
-                while (Interlocked.CompareExchange(ref this.OnSpecialKeyPressed, value2, ohers) != ohers);
+                while (Interlocked.CompareExchange(ref this._specialKeyPressed, updated, current) != current);
             }
         }
 
-        private Action OnSpecialKeyPressed;
+        private Action _specialKeyPressed;
     }
 }
