@@ -52,10 +52,10 @@ namespace Nokia.Entertainment.Music.Client.Models.Search
             }
             else
             {
-                var x = await StoreSearchSuggestions.GetSuggestions(query);
-                if (x != null && x.Count > 0)
+                var storeSuggestions = await StoreSearchSuggestions.GetSuggestions(query);
+                if (storeSuggestions != null && storeSuggestions.Count > 0)
                 {
-                    suggestions.AppendQuerySuggestions(x);
+                    suggestions.AppendQuerySuggestions(storeSuggestions);
                 }
             }
             // Completing the deferral hands the filled collection back to the system.

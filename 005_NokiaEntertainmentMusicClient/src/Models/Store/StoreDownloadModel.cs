@@ -113,17 +113,17 @@ namespace Nokia.Entertainment.Music.Client.Models.Store
 
         public async Task BeginDownload(Media media)
         {
-            var url = media.ProductImage;
+            var thumbnail = media.ProductImage;
             // Cleared per purchase so the failure toast in EvaluateProperties can fire again for
             // this batch. It fires once at most, however many items fail.
             this._failuresNotified = false;
             var artist = media.Artist;
 
-            foreach (var cl in media.ProductContentLinks)
+            foreach (var contentLink in media.ProductContentLinks)
             {
                 var album = media.Album;
-                var item = media.Description;
-                string contentId = cl.Id;
+                var track = media.Description;
+                string contentId = contentLink.Id;
 
                 // The track's own name and its source album win over the media-level values. When
                 // the track has no TakenFrom name, the media description is used as the album.
@@ -132,7 +132,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Store
                     Product song = media.MediaItems.SingleOrDefault(x => x.Id == contentId);
                     if (song != null)
                     {
-                        item = song.Name;
+                        track = song.Name;
                         if (song.TakenFrom != null && !string.IsNullOrEmpty(song.TakenFrom.Name))
                         {
                             album = song.TakenFrom.Name;
@@ -146,7 +146,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Store
 
                 // A null result means the folder could not be made or the link was not an absolute
                 // URI. That track is then skipped, and the loop goes on with the next one.
-                DownloadItem download = await this.CreateDownload(contentId, artist, album, item, cl.Uri, url);
+                DownloadItem download = await this.CreateDownload(contentId, artist, album, track, contentLink.Uri, thumbnail);
                 if (download != null)
                 {
                     lock (this._downloadLock)
@@ -160,7 +160,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Store
                             this.Downloads.Remove(existingDownload);
                         }
 
-                        this.Downloads.Add((IDownload)download);
+                        this.Downloads.Add(download);
                     }
 
                     // The item is added to Downloads before it is queued. The event handlers

@@ -64,22 +64,22 @@ namespace Nokia.Entertainment.Music.Client.Views.Player
         private void QueuePopup_OnOpened(object sender, object e)
         {
             ShowOverlay.Begin();
-            var t = this.Parent as FrameworkElement;
-            if (t != null)
+            var parent = this.Parent as FrameworkElement;
+            if (parent != null)
             {
                 // The popup sits outside normal layout, so it takes its height from the parent's
                 // current height.
-                QueueGrid.Height = t.ActualHeight;
+                QueueGrid.Height = parent.ActualHeight;
             }
 
             // Scrolls to the first item flagged as playing; with no playing item nothing scrolls.
             if (_viewModel.MyMusicQueue.Items.Any())
             {
-                var x = _viewModel.MyMusicQueue.Items.FirstOrDefault(a => a.IsPlaying);
+                var playingItem = _viewModel.MyMusicQueue.Items.FirstOrDefault(a => a.IsPlaying);
 
-                if (x != null)
+                if (playingItem != null)
                 {
-                    Queue.ScrollIntoView(x);
+                    Queue.ScrollIntoView(playingItem);
                 }
             }
         }
