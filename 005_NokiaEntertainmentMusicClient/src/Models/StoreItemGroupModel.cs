@@ -96,9 +96,9 @@ namespace Nokia.Entertainment.Music.Client.Models
         /// </summary>
         public void DeselectAll()
         {
-            foreach (var r in _results)
+            foreach (var item in _results)
             {
-                r.IsSelected = false;
+                item.IsSelected = false;
             }
         }
 

@@ -329,19 +329,19 @@ namespace Nokia.Entertainment.Music.Client.Models.Tiles
             using (var imageFactory = new ImagingFactory())
             using (var d2DFactory = new SharpDX.Direct2D1.Factory())
             using (var dwFactory = new SharpDX.DirectWrite.Factory())
-            using (var b = new SharpDX.WIC.Bitmap(imageFactory, width, height, format32bppBgr, BitmapCreateCacheOption.CacheOnLoad))
+            using (var wicBitmap = new SharpDX.WIC.Bitmap(imageFactory, width, height, format32bppBgr, BitmapCreateCacheOption.CacheOnLoad))
             {
                 // Unknown format and alpha mode let the render target take them from the WIC
                 // bitmap it wraps.
                 var props = new RenderTargetProperties(RenderTargetType.Default, new SharpDX.Direct2D1.PixelFormat(SharpDX.DXGI.Format.Unknown, AlphaMode.Unknown), 0f, 0f, RenderTargetUsage.None, SharpDX.Direct2D1.FeatureLevel.Level_DEFAULT);
 
-                var rt = new WicRenderTarget(d2DFactory, b, props);
+                var renderTarget = new WicRenderTarget(d2DFactory, wicBitmap, props);
 
-                rt.TextAntialiasMode = SharpDX.Direct2D1.TextAntialiasMode.Cleartype;
+                renderTarget.TextAntialiasMode = SharpDX.Direct2D1.TextAntialiasMode.Cleartype;
 
                 Logger.Debug(this, "Starting draw.");
 
-                rt.BeginDraw();
+                renderTarget.BeginDraw();
 
                 // The font size is 14.667 pixels.
                 var textOptions = new TextFormat(dwFactory, "Segoe UI", 14.667f)
@@ -351,44 +351,44 @@ namespace Nokia.Entertainment.Music.Client.Models.Tiles
                     WordWrapping = WordWrapping.Wrap
                 };
 
-                var textColor = new SolidColorBrush(rt, SharpDX.Color.White);
+                var textColor = new SolidColorBrush(renderTarget, SharpDX.Color.White);
 
-                var bgBrush = new SolidColorBrush(rt, _nokiaPink);
+                var bgBrush = new SolidColorBrush(renderTarget, _nokiaPink);
 
                 // The black clear shows through wherever the artwork leaves transparent pixels.
-                rt.Clear(SharpDX.Color.Black);
+                renderTarget.Clear(SharpDX.Color.Black);
 
                 // Draw the station artwork onto the render target
                 var tempFile = await ApplicationData.Current.TemporaryFolder.CreateFileAsync(Guid.NewGuid().ToString());
                 // Artwork is drawn first so that the name band, text and icons are painted over
                 // it.
-                await this.RenderStationArtworkAsync(station, width, height, tempFile, imageFactory, rt);
+                await this.RenderStationArtworkAsync(station, width, height, tempFile, imageFactory, renderTarget);
 
                 // The band starts at y=104 and runs to the bottom edge, 46 pixels on a 150-pixel
                 // tile. Its colour has alpha 0.7, so the artwork stays faintly visible beneath it.
-                rt.FillRectangle(new RectangleF(0f, 104f, width, height), bgBrush);
+                renderTarget.FillRectangle(new RectangleF(0f, 104f, width, height), bgBrush);
 
                 // The text box starts 2 pixels inside the band and is 110 wide. That keeps wrapped
                 // text clear of the play icon, which starts at x=122.
-                rt.DrawText(station.Name, textOptions, new RectangleF(5f, 106f, 110f, 145f), textColor);
+                renderTarget.DrawText(station.Name, textOptions, new RectangleF(5f, 106f, 110f, 145f), textColor);
 
                 // A 21x21 icon at 122 leaves a 7-pixel margin to the right and bottom edges of a
                 // 150x150 tile.
-                StationTileProvider.DrawBitmap(PlayIconUri, new RectangleF(122f, 122f, 21f, 21f), imageFactory, rt);
+                StationTileProvider.DrawBitmap(PlayIconUri, new RectangleF(122f, 122f, 21f, 21f), imageFactory, renderTarget);
 
                 // If it is explicit content, draw an explicit icon on it. If it is clean or unrated then leave some space and do nothing.
                 if (ParentalAdvisoryUtility.ParentalAdvisory(station.ParentalAdvisory))
                 {
                     // Without a destination rectangle, the explicit mark is drawn at the top-left
                     // corner at its own pixel size.
-                    StationTileProvider.DrawBitmap(ExplicitIconUri, imageFactory, rt);
+                    StationTileProvider.DrawBitmap(ExplicitIconUri, imageFactory, renderTarget);
                 }
 
                 Logger.Debug(this, "Ending draw.");
 
                 // EndDraw must come before encoding, so that all drawing has been flushed into the
                 // WIC bitmap that is written out below.
-                rt.EndDraw();
+                renderTarget.EndDraw();
 
                 MemoryStream outputStream = new MemoryStream();
 
@@ -406,7 +406,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Tiles
                             // Passing DontCare lets the PNG encoder pick the pixel format it will
                             // write.
                             bitmapFrameEncode.SetPixelFormat(ref formatDontCare);
-                            bitmapFrameEncode.WriteSource(b);
+                            bitmapFrameEncode.WriteSource(wicBitmap);
                             bitmapFrameEncode.Commit();
                             encoder.Commit();
                         }
@@ -415,7 +415,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Tiles
 
                 // The render target and brushes are released only after encoding, because
                 // WriteSource still reads from the bitmap they draw into.
-                rt.Dispose();
+                renderTarget.Dispose();
                 textOptions.Dispose();
                 textColor.Dispose();
                 bgBrush.Dispose();

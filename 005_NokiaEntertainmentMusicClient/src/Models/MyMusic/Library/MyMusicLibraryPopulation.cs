@@ -196,9 +196,9 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
             // New songs from all batches are joined in batch order.
             var result = await Task.WhenAll(taskList.ToArray());
             List<MyMusicSong> songs = new List<MyMusicSong>();
-            foreach (var r in result)
+            foreach (var batchSongs in result)
             {
-                songs.AddRange(r);
+                songs.AddRange(batchSongs);
             }
 
             return songs;
