@@ -90,7 +90,7 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
         }
         public override async Task DeleteAsync()
         {
-            IList<Task> items = new List<Task>();
+            IList<Task> deleteTasks = new List<Task>();
             // The selection is copied with ToList before any provider call runs, since deleting
             // removes items from the live OfflineStations collection and enumerating it directly
             // would fail mid-loop.
@@ -99,15 +99,15 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
                 where w.IsSelected
                 select w).ToList())
             {
-                items.Add(base.OfflineRadioStationProvider.DeleteAsync(item));
+                deleteTasks.Add(base.OfflineRadioStationProvider.DeleteAsync(item));
             }
             // All deletes run at once; WhenAll finishes only after every one completes and
             // surfaces any failure, so one failing station does not stop the rest.
-            await Task.WhenAll(items);
+            await Task.WhenAll(deleteTasks);
         }
         public override async Task RefreshAsync()
         {
-            IList<Task> items = new List<Task>();
+            IList<Task> refreshTasks = new List<Task>();
             // Copied to a list for the same reason as in DeleteAsync, so changes to the collection
             // during refresh do not break enumeration.
             foreach (ObservableRadioStation item in (
@@ -115,9 +115,9 @@ namespace Nokia.Entertainment.Music.Client.ViewModels.Radio
                 where w.IsSelected
                 select w).ToList())
             {
-                items.Add(base.OfflineRadioStationProvider.RefreshAsync(item));
+                refreshTasks.Add(base.OfflineRadioStationProvider.RefreshAsync(item));
             }
-            await Task.WhenAll(items);
+            await Task.WhenAll(refreshTasks);
         }
         public async Task<bool> ShowOfflineWarningMessage(int count)
         {
