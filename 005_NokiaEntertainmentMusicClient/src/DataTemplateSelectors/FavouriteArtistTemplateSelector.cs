@@ -10,7 +10,7 @@ namespace Nokia.Entertainment.Music.Client.DataTemplateSelectors
     /// </summary>
     internal sealed class FavouriteArtistTemplateSelector : DataTemplateSelector
     {
-        #region Properpaereties
+        #region Properties
         public DataTemplate DefaultFavouriteArtistTemplate { get; set; }
 
         public DataTemplate AddFavouriteArtistTemplate { get; set; }

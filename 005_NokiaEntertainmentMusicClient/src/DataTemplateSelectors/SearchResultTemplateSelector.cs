@@ -10,7 +10,7 @@ namespace Nokia.Entertainment.Music.Client.DataTemplateSelectors
 {
     internal sealed class SearchResultTemplateSelector : DataTemplateSelector
     {
-        #region Properpaereties
+        #region Properties
         public DataTemplate DefaultTemplate { get; set; }
 
         public DataTemplate AlbumTemplate { get; set; }
