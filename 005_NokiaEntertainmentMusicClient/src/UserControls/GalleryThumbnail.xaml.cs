@@ -131,7 +131,7 @@ namespace Nokia.Entertainment.Music.Client.UserControls
         {
             if (_isInitialised)
             {
-                DoImageRoatation();
+                DoImageRotation();
             }
         }
 
@@ -177,7 +177,7 @@ namespace Nokia.Entertainment.Music.Client.UserControls
             StaticImage.Source = ForegroundImage.Source;
         }
 
-        void DoImageRoatation()
+        void DoImageRotation()
         {
             // Only an active storyboard is resumed. A stopped one begins again from the start,
             // including its 5-second hold.
@@ -197,7 +197,7 @@ namespace Nokia.Entertainment.Music.Client.UserControls
             // a 1-second fade-out.
             ImageRotation.Stop();
             SetImageSources();
-            DoImageRoatation();
+            DoImageRotation();
         }
 
         void ShowFrontImageCompleted(object sender, object e)
@@ -205,7 +205,7 @@ namespace Nokia.Entertainment.Music.Client.UserControls
             // Revealed only after the fade-in completes, so the next image sits behind a fully
             // opaque foreground.
             BackgroundImage.Visibility = Visibility.Visible;
-            DoImageRoatation();
+            DoImageRotation();
         }
     }
 }

@@ -122,7 +122,7 @@ namespace Nokia.Entertainment.Music.Client.Views
 
             // Binds the background's X translation to the hub scroll offset through
             // MultiplicationConverter, so the artist image moves with scrolling.
-            Binding backgroungScrollBinding = new Binding
+            Binding backgroundScrollBinding = new Binding
             {
                 Path = new PropertyPath("HorizontalOffset"),
                 Source = hubScrollViewer,
@@ -133,7 +133,7 @@ namespace Nokia.Entertainment.Music.Client.Views
             // the transform's X property.
             this.BackgroundImage.RenderTransform = new TranslateTransform();
 
-            BindingOperations.SetBinding(this.BackgroundImage.RenderTransform, TranslateTransform.XProperty, backgroungScrollBinding);
+            BindingOperations.SetBinding(this.BackgroundImage.RenderTransform, TranslateTransform.XProperty, backgroundScrollBinding);
         }
 
         private void LaunchedTransition(string launchParameter)

@@ -1320,7 +1320,7 @@ using Nokia.Music.Types;
 
             // Record duration & start position
             this.MediaDuration = this.MediaElement.NaturalDuration;
-            this.UpdatePlayerPostion();
+            this.UpdatePlayerPosition();
 
             this.FireLoadedMedia(isFirstLoad);
             this.LoadingPlayer = false;
@@ -1394,13 +1394,13 @@ using Nokia.Music.Types;
         {
             // Use the dispatcher as a tick for synchronising player position
             // update this on UI thread
-            await this.Dispatch.ToUi(this.UpdatePlayerPostion);
+            await this.Dispatch.ToUi(this.UpdatePlayerPosition);
         }
 
         /// <summary>
         ///     Update <see cref="PlayPosition" /> to reflect player position.  Resets to ZERO if null value was supplied at init.
         /// </summary>
-        private void UpdatePlayerPostion()
+        private void UpdatePlayerPosition()
         {
             // Reports zero when there is no track, no known duration, no positive position or a
             // closed element. That covers the gap before media opens.

@@ -174,15 +174,15 @@ namespace Nokia.Entertainment.Music.Client.Models.Store
 
         public void RetryAll()
         {
-            System.Collections.Generic.IList<IDownload> incompleteAllbumDownloads;
+            System.Collections.Generic.IList<IDownload> incompleteAlbumDownloads;
             lock (this._downloadLock)
             {
                 // Only temporary failures are retried; permanent failures stay as they are. The
                 // list is copied under the lock, so requeueing happens outside it.
-                incompleteAllbumDownloads = this.Downloads.Where(x => x.DownloadStatus == Download.DownloadStatus.TemporaryFail).ToList();
+                incompleteAlbumDownloads = this.Downloads.Where(x => x.DownloadStatus == Download.DownloadStatus.TemporaryFail).ToList();
             }
 
-            foreach (DownloadItem download in incompleteAllbumDownloads)
+            foreach (DownloadItem download in incompleteAlbumDownloads)
             {
                 // The retry state is reset first, so the requeued item is not treated as having
                 // used up its retries.

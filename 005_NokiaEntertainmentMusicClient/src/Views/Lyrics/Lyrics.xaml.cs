@@ -75,7 +75,7 @@ namespace Nokia.Entertainment.Music.Client.Views.Lyrics
         /// </summary>
         void LyricLines_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            UpdateLyricHightlights();
+            UpdateLyricHighlights();
             if (LyricsScrollViewer != null)
             {
                 LyricsScrollViewer.ScrollToVerticalOffset(0);
@@ -119,7 +119,7 @@ namespace Nokia.Entertainment.Music.Client.Views.Lyrics
             // properties silently stops these updates.
             if (e.PropertyName == "LyricsState")
             {
-                UpdateLyricHightlights();
+                UpdateLyricHighlights();
             }
 
             if (e.PropertyName == "ActiveLyricIndex")
@@ -129,7 +129,7 @@ namespace Nokia.Entertainment.Music.Client.Views.Lyrics
         }
 
 
-        private void UpdateLyricHightlights()
+        private void UpdateLyricHighlights()
         {
             // With no lyrics state, single selection lets the active line be highlighted alone;
             // otherwise every line is selected as a highlight.
@@ -175,7 +175,7 @@ namespace Nokia.Entertainment.Music.Client.Views.Lyrics
 
                     if (_allowAutoScroll)
                     {
-                        double totalPixelOffeset = 0;
+                        double totalPixelOffset = 0;
 
                         var panel = LyricsList.ItemsPanelRoot;
 
@@ -189,7 +189,7 @@ namespace Nokia.Entertainment.Music.Client.Views.Lyrics
                                 // Adds each realized row's first child height plus 28 until the
                                 // selected row is reached, so the total lands just past the active
                                 // line.
-                                totalPixelOffeset += ((double)child.GetChildren().First().GetValue(ActualHeightProperty)) + 28; // 28 is an Offset for Padding
+                                totalPixelOffset += ((double)child.GetChildren().First().GetValue(ActualHeightProperty)) + 28; // 28 is an Offset for Padding
                                 if ((bool)child.GetValue(Windows.UI.Xaml.Controls.Primitives.SelectorItem.IsSelectedProperty))
                                 {
                                     break;
@@ -197,14 +197,14 @@ namespace Nokia.Entertainment.Music.Client.Views.Lyrics
                             }
 
                             // Remove Item Offset and Near the center offset to get the highlight to be somewhat centered
-                            totalPixelOffeset = totalPixelOffeset - 200 - 150;
+                            totalPixelOffset = totalPixelOffset - 200 - 150;
                         }
 
                         // When the panel is null the offset stays 0 and the list scrolls back to
                         // the top.
                         if (LyricsScrollViewer != null)
                         {
-                            LyricsScrollViewer.ScrollToVerticalOffsetWithAnimation(totalPixelOffeset);
+                            LyricsScrollViewer.ScrollToVerticalOffsetWithAnimation(totalPixelOffset);
                         }
                     }
                 }

@@ -313,7 +313,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Offline
                     if (observableRadioStation.OfflineStatus != OfflineStationStatus.Complete)
                     {
                         observableRadioStation.OfflineStatus = OfflineStationStatus.Resuming;
-                        SpinUpRefeshThread(observableRadioStation);
+                        SpinUpRefreshThread(observableRadioStation);
                     }
                 }
 
@@ -347,12 +347,12 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Offline
             {
                 if (station.OfflineStatus == OfflineStationStatus.Failed)
                 {
-                    SpinUpRefeshThread(station);
+                    SpinUpRefreshThread(station);
                 }
             }
         }
 
-        private void SpinUpRefeshThread(ObservableRadioStation radioStation)
+        private void SpinUpRefreshThread(ObservableRadioStation radioStation)
         {
             Logger.Debug(this, "Refreshing failed download for station '{0}', status was {1}.", radioStation.Id, radioStation.OfflineStatus);
 
