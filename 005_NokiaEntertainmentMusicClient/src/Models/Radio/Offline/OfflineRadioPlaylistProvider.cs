@@ -189,8 +189,8 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Offline
         {
             if (OfflineRadioStationProvider.HasExpired(radioStation))
             {
-                // MaxOfflineDays fills the number placeholder in the translated refresh message.
-                string message = string.Format(Strings.Translation.HubOfflineDialogRequiresRefreshMessage, OfflineRadioStationProviderConstants.MaxOfflineDays);
+                // The 30 fills the number placeholder in the translated refresh message.
+                string message = string.Format(Strings.Translation.HubOfflineDialogRequiresRefreshMessage, 30);
 
                 // The dialog is not awaited, so the caller gets true straight away while the
                 // dialog is still showing.

@@ -285,7 +285,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Radio.Offline
             double expiryDays = utcNow.Subtract(station.OfflinedDate).TotalDays;
             // Days are truncated toward zero before the comparison. A station offlined 29.9 days
             // ago has not expired; one offlined exactly 30 days ago has.
-            return ((int)expiryDays >= OfflineRadioStationProviderConstants.MaxOfflineDays);
+            return ((int)expiryDays >= 30);
         }
 
         #endregion
