@@ -11,7 +11,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Image
         /// Stripped from genre names before they become a path segment; '*', '/' and '"' appear
         /// twice, which only repeats a no-op replace.
         /// </summary>
-        private static readonly char[] UnsuportedChar = new[]
+        private static readonly char[] UnsupportedChar = new[]
         {
             '/', '\\', '*', '!', '"', '£', '$', '%', '^', '&', '*', '(', ')', '-', '_', '{', '}', '[', ']', ':', '@', '~', '#', '\'', ';', '?', '>', '<', ',', '.', '/', '|', '¬', '`', '"'
         };
@@ -41,7 +41,7 @@ namespace Nokia.Entertainment.Music.Client.Models.Image
             // Spaces are removed as well, so "Hip Hop" and "Hip-Hop" both become "HipHop" and
             // share one cache entry.
             genre = genre.Replace(" ", string.Empty);
-            foreach (var c in UnsuportedChar)
+            foreach (var c in UnsupportedChar)
             {
                 genre = genre.Replace(c.ToString(), string.Empty);
             }

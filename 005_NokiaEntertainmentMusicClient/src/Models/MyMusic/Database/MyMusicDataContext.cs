@@ -31,7 +31,7 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Database
         /// These columns must match the properties of MyMusicSongMinimal, because QueryAsync fills
         /// only the columns that are selected.
         /// </summary>
-        private const string MimimalSongProperties =
+        private const string MinimalSongProperties =
             "\"Id\", \"Name\", \"Artist\", \"Album\", \"Genre\", \"ReleaseYear\", \"IsIndexCard\"";
         private SQLiteAsyncConnection _asyncConnection;
         private PragmaController _pragmaController;
@@ -629,7 +629,7 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Database
                         List<MyMusicSongMinimal> songs =
                             await
                                 _asyncConnection.QueryAsync<MyMusicSongMinimal>(
-                                    "select " + MimimalSongProperties +
+                                    "select " + MinimalSongProperties +
                                     " from \"MyMusicSong\" where \"IsDrm\"=0 limit ?, 1", index);
                         MyMusicSongMinimal song = songs.FirstOrDefault();
                         if (song != null)

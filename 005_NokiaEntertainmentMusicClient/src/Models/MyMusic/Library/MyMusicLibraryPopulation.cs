@@ -206,10 +206,10 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
 
         private void DispatchFileSystemEnumeration()
         {
-            Dispatch.ToBackground(async () => { await FileSystemEnumerartionAsync(); });
+            Dispatch.ToBackground(async () => { await FileSystemEnumerationAsync(); });
         }
 
-        private async Task FileSystemEnumerartionAsync()
+        private async Task FileSystemEnumerationAsync()
         {
             // The guard only counts runs that pass it: a run already going plus one waiting on the
             // semaphore lets a third request drop, since that waiting run will rescan anyway. A
@@ -219,7 +219,7 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
                 Interlocked.Increment(ref _pendingUpdateRequestCount);
                 try
                 {
-                    await FileSystemEnumerartionAsyncCore();
+                    await FileSystemEnumerationAsyncCore();
                 }
                 finally
                 {
@@ -228,7 +228,7 @@ namespace Nokia.Entertainment.Music.Client.Models.MyMusic.Library
             }
         }
 
-        private async Task FileSystemEnumerartionAsyncCore()
+        private async Task FileSystemEnumerationAsyncCore()
         {
             // Only one scan and rebuild runs at a time; later requests queue here and each rescans
             // once it gets the semaphore.
