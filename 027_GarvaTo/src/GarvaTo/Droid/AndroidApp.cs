@@ -23,7 +23,7 @@ namespace GarvaTo.Droid
             // "th" also matches.
             if (string.Equals(CultureInfo.CurrentUICulture.TwoLetterISOLanguageName, "TH", StringComparison.OrdinalIgnoreCase))
             {
-                // Fix for issue 7230: By default, the current culture parser on Android for Thai is electing to
+                // By default, the current culture parser on Android for Thai is electing to
                 // use the Thai Buddhist calendar. This causes dates to be parsed incorrectly. This workaround
                 // is to ensure the Gregarian calendar is always used.
                 CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
