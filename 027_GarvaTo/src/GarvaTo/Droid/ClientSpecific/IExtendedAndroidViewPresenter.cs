@@ -9,7 +9,7 @@ namespace GarvaTo.Droid.ClientSpecific
     /// </summary>
     public interface IExtendedAndroidViewPresenter
     {
-        void Show(Cirrious.MvvmCross.ViewModels.MvxViewModelRequest request, int containerResId, int? entryAnimation = (int?) null, int? exitAnimation = (int?) null);
+        void Show(Cirrious.MvvmCross.ViewModels.MvxViewModelRequest request, int containerResId, int? entryAnimation = null, int? exitAnimation = null);
 
         void Hide(Cirrious.MvvmCross.ViewModels.MvxViewModelRequest request);
     }

@@ -16,7 +16,7 @@ namespace GarvaTo.Droid.Extensions
         public static void SafePause(this Animator animator)
         {
             // only apply to KitKat+ devices
-            if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Kitkat)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Kitkat)
             {
                 // Animator.Pause and Resume only exist on KitKat and later, so older devices fall
                 // back to Cancel and Start.
@@ -36,7 +36,7 @@ namespace GarvaTo.Droid.Extensions
         public static void SafeResume(this Animator animator)
         {
             // only apply to KitKat+ devices
-            if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Kitkat)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Kitkat)
             {
                 // Before KitKat the animation restarts from the beginning rather than from where
                 // it was paused.

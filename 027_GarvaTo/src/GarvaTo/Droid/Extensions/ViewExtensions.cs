@@ -51,7 +51,7 @@ namespace GarvaTo.Droid.Extensions
         public static void AdjustMarginForTranslucence(this View view, Window window, int top = 0, int bottom = 0)
         {
             // only apply to KitKat+ devices
-            if ((int)BuildVersionCodes.Kitkat <= (int)Build.VERSION.SdkInt)
+            if (BuildVersionCodes.Kitkat <= Build.VERSION.SdkInt)
             {
                 // is the layout translucent?
                 if (window.Attributes.Flags.HasFlag(WindowManagerFlags.TranslucentNavigation))
@@ -91,7 +91,7 @@ namespace GarvaTo.Droid.Extensions
         public static void AdjustPaddingForTranslucence(this View view, Window window, int top = 0, int bottom = 0)
         {
             // only apply to KitKat+ devices
-            if ((int)BuildVersionCodes.Kitkat <= (int)Build.VERSION.SdkInt)
+            if (BuildVersionCodes.Kitkat <= Build.VERSION.SdkInt)
             {
                 // is the layout translucent?
                 if (window.Attributes.Flags.HasFlag(WindowManagerFlags.TranslucentNavigation))
@@ -127,7 +127,7 @@ namespace GarvaTo.Droid.Extensions
             bool navBarPresent = true;
 
             // On newer android this state can be determined from the display sizes
-            if ((int)BuildVersionCodes.JellyBeanMr1 <= (int)Build.VERSION.SdkInt)
+            if (BuildVersionCodes.JellyBeanMr1 <= Build.VERSION.SdkInt)
             {
                 // The real size includes the system bars, while the resource metrics leave out the
                 // decorations, so any difference is read as a nav bar.

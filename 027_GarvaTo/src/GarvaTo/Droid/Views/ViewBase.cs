@@ -266,7 +266,7 @@ namespace GarvaTo.Droid.Views
         {
             // Transitions are set up before base.OnCreate so the window has them before content is
             // created.
-            if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Lollipop)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 OnCreateTransitions();
             }
@@ -280,7 +280,7 @@ namespace GarvaTo.Droid.Views
                 Title = viewModel.ViewTitle;
             }
 
-            if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Lollipop)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 // The bitmap is recycled and disposed once the task description is set.
                 using (var icon = Android.Graphics.BitmapFactory.DecodeResource(Resources, Resource.Drawable.ic_taskswitchlogo))

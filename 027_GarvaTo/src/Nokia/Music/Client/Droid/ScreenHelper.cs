@@ -14,16 +14,16 @@ namespace Nokia.Music.Client.Droid
         /// Filled from the first context passed in and never refreshed afterwards, so later size or
         /// orientation changes are not reflected.
         /// </summary>
-        private static Size _displayMetrics = Size.Empty;
+        private static Size _displaySize = Size.Empty;
 
         private static void InitializeDisplayMatricsIfNeeded(Context context)
         {
             // A display reporting 0 for both width and height leaves the cache empty, so it is
             // read again on the next call.
-            if (_displayMetrics.IsEmpty)
+            if (_displaySize.IsEmpty)
             {
-                _displayMetrics.Width = context.Resources.DisplayMetrics.WidthPixels;
-                _displayMetrics.Height = context.Resources.DisplayMetrics.HeightPixels;
+                _displaySize.Width = context.Resources.DisplayMetrics.WidthPixels;
+                _displaySize.Height = context.Resources.DisplayMetrics.HeightPixels;
             }
         }
 
@@ -31,7 +31,7 @@ namespace Nokia.Music.Client.Droid
         {            
             InitializeDisplayMatricsIfNeeded(context);
             // Integer division happens first. Width 1080 gives 720; width 1000 gives 333*2 = 666.
-            return (int)(_displayMetrics.Width / 3 * 2);
+            return _displaySize.Width / 3 * 2;
         }        
 
         /// <summary>
@@ -39,21 +39,21 @@ namespace Nokia.Music.Client.Droid
         /// </summary>
         public static int GetArtistSeedsHeight(IWindowManager windowManager)
         {
-            if (_displayMetrics.IsEmpty)
+            if (_displaySize.IsEmpty)
             {
                 var metrics = new DisplayMetrics();
                 windowManager.DefaultDisplay.GetMetrics(metrics);
-                _displayMetrics.Width = metrics.WidthPixels;
-                _displayMetrics.Height = metrics.HeightPixels;
+                _displaySize.Width = metrics.WidthPixels;
+                _displaySize.Height = metrics.HeightPixels;
             }
 
-            return (int)(_displayMetrics.Width / 3 * 2);
+            return _displaySize.Width / 3 * 2;
         }
 
         public static int GetArtistSeedsFullHeight(Context context)
         {            
             InitializeDisplayMatricsIfNeeded(context);
-            return (int)(_displayMetrics.Width);
+            return _displaySize.Width;
         }
     }
 }

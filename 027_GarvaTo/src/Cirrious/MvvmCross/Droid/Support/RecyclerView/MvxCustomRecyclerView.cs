@@ -109,11 +109,11 @@ namespace Cirrious.MvvmCross.Droid.Support.RecyclerView
 						newCustomAdapter.Visibility = previousCustomAdapter.Visibility;
 						newCustomAdapter.ShowKebabAction = previousCustomAdapter.ShowKebabAction;
 
-						SwapAdapter ((Android.Support.V7.Widget.RecyclerView.Adapter)(object)newCustomAdapter, false);
+						SwapAdapter ((Android.Support.V7.Widget.RecyclerView.Adapter)newCustomAdapter, false);
 					}
 					else 
 					{
-						SetAdapter ((Android.Support.V7.Widget.RecyclerView.Adapter)(object)newCustomAdapter);
+						SetAdapter ((Android.Support.V7.Widget.RecyclerView.Adapter)newCustomAdapter);
 					}
 				}
 			}

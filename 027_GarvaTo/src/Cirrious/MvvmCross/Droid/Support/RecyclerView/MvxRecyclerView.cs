@@ -51,7 +51,7 @@ namespace Cirrious.MvvmCross.Droid.Support.RecyclerView
                     value.ItemClick = existing.ItemClick;
                     value.ItemLongClick = existing.ItemLongClick;
                 }
-                SetAdapter((Android.Support.V7.Widget.RecyclerView.Adapter)(object)value);
+                SetAdapter((Android.Support.V7.Widget.RecyclerView.Adapter)value);
             }
         }
 

@@ -55,8 +55,7 @@ namespace GarvaTo.Droid.Views.Fragments.Dialog
             base.OnCreateView(inflater, container, savedInstanceState);
             // The upsell flag is read before inflation to pick the layout; the same flag later
             // decides the bindings and the button re-layout, so all three always agree.
-            var view = this.BindingInflate(DialogViewModel.MessageBoxInfo.ShowUpsellDialog ? Resource.Layout.DialogUpsell : Resource.Layout.Dialog, container);
-            return view;
+            return this.BindingInflate(DialogViewModel.MessageBoxInfo.ShowUpsellDialog ? Resource.Layout.DialogUpsell : Resource.Layout.Dialog, container);
         }
 
         public override void OnViewCreated(View view, Bundle savedInstanceState)
@@ -135,9 +134,9 @@ namespace GarvaTo.Droid.Views.Fragments.Dialog
         {
             // The close is posted 200ms later, leaving time for the button press to show before
             // the view model closes the dialog.
-            using (var changeViewModel = new Handler())
+            using (var handler = new Handler())
             {
-                changeViewModel.PostDelayed(DialogViewModel.CloseDialog, (long)200);
+                handler.PostDelayed(DialogViewModel.CloseDialog, 200);
             }
         }
 

@@ -53,8 +53,7 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Dialog
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             base.OnCreateView(inflater, container, savedInstanceState);
-            var view = this.BindingInflate(Resource.Layout.Dialog, container);
-            return view;
+            return this.BindingInflate(Resource.Layout.Dialog, container);
         }
 
         public override void OnViewCreated(View view, Bundle savedInstanceState)
@@ -129,9 +128,9 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Dialog
         {
             // The close is posted 200ms later, leaving time for the button press to show before
             // the view model closes the dialog.
-            using (var changeViewModel = new Handler())
+            using (var handler = new Handler())
             {
-                changeViewModel.PostDelayed(DialogViewModel.CloseDialog, (long)200);
+                handler.PostDelayed(DialogViewModel.CloseDialog, 200);
             }
         }
 
