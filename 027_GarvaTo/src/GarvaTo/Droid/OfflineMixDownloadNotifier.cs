@@ -70,21 +70,21 @@ namespace GarvaTo.Droid
                                 catch (Squareup.Picasso.DownloaderResponseException ex)
                                 {
                                     Logger.Warning(this, "Download of offline mix image failed with message: {0}", ex.Message);
-                                    builder.SetLargeIcon(_cacheHolder.CacheEngine.Load(2130837721)
+                                    builder.SetLargeIcon(_cacheHolder.CacheEngine.Load(Resource.Drawable.icon_download_no_artist)
                                                         .Resize(width, height)
                                                         .Get());
                                 }
                             }
                             else
                             {
-                                builder.SetLargeIcon(_cacheHolder.CacheEngine.Load(2130837721)
+                                builder.SetLargeIcon(_cacheHolder.CacheEngine.Load(Resource.Drawable.icon_download_no_artist)
                                                         .Resize(width, height)
                                                         .Get());
                             }
                         }
                         else
                         {
-                            builder.SetLargeIcon(_cacheHolder.CacheEngine.Load(2130837720)
+                            builder.SetLargeIcon(_cacheHolder.CacheEngine.Load(Resource.Drawable.icon_download_my_mix)
                                                                             .Resize(width, height)
                                                                             .Get());
                         }
@@ -158,7 +158,7 @@ namespace GarvaTo.Droid
                 {
                     var builder = new NotificationCompat.Builder(_context);
                     builder.SetContentIntent(pendingIntent);
-                    builder.SetSmallIcon(2130837744);
+                    builder.SetSmallIcon(Resource.Drawable.icon_notification_download);
 
                     return builder;
                 }

@@ -26,7 +26,7 @@ namespace GarvaTo.Droid.ClientSpecific
             else if (position <= 1.0f)
             {
                 // We are on the current page or to the right
-                float scaleFactor = Math.Max(0.85f, 1 - Math.Abs(position));
+                float scaleFactor = Math.Max(MinScale, 1 - Math.Abs(position));
                 float vertMargin = pageHeight * (1 - scaleFactor) / 2f;
                 float horzMargin = pageWidth * (1 - scaleFactor) / 2f;
 
@@ -48,7 +48,7 @@ namespace GarvaTo.Droid.ClientSpecific
 
                 // At scale 1 this gives 0.5 + 0.15 / 0.15 * 0.5 = 1 and at 0.85 it gives 0.5, so
                 // neighbouring pages end at half opacity.
-                page.Alpha = 0.5f + ((scaleFactor - MinScale) / (1 - MinScale) * (1 - MinAlpha));
+                page.Alpha = MinAlpha + ((scaleFactor - MinScale) / (1 - MinScale) * (1 - MinAlpha));
             }
             else
             {

@@ -77,9 +77,8 @@ namespace GarvaTo.Droid.Extensions
                     return DownloadStatus.Queued;
                 case Android.App.DownloadStatus.Successful:
                     return DownloadStatus.Downloaded;
-                // Reason 1006 is singled out as insufficient space, as its comment says; every
-                // other failure maps to Failed.
-                case Android.App.DownloadStatus.Failed when detailedStatus == 1006: //insufficient space
+                // Insufficient space is singled out; every other failure maps to Failed.
+                case Android.App.DownloadStatus.Failed when detailedStatus == (int)Android.App.DownloadError.InsufficientSpace:
                     return DownloadStatus.FailedWithUserContent;
                 case Android.App.DownloadStatus.Failed:
                     return DownloadStatus.Failed;

@@ -41,11 +41,11 @@ namespace GarvaTo.Droid.UIControls
             // selected tab the strip scrolls, so the previous tab stays in view.
             this.offset = (int)(24 * Resources.DisplayMetrics.Density);
 
-            // Index 0 is read as a colour resource id and index 1 as a dimension. Both default to
+            // The colour is read as a resource id and the thickness as a dimension. Both default to
             // 0 when absent, and the array is recycled right after.
             TypedArray a = this.context.ObtainStyledAttributes(attrs, Resource.Styleable.SlidingPageIndicator);
-            int indicatorColor = a.GetResourceId(0, 0);
-            float indicatorThickness = a.GetDimension(1, 0);
+            int indicatorColor = a.GetResourceId(Resource.Styleable.SlidingPageIndicator_indicatorColor, 0);
+            float indicatorThickness = a.GetDimension(Resource.Styleable.SlidingPageIndicator_indicatorThickness, 0);
             a.Recycle();
 
             this.tabStrip = new SlidingTabStrip(indicatorColor, indicatorThickness, context, null);

@@ -165,7 +165,7 @@ namespace GarvaTo.Droid.Models.Offline
                             break;
                         case Android.App.DownloadStatus.Failed:
                             Logger.Warning(this, "Download {0} failed ({1})", download.Id, reason);
-                            Finish(download, reason == 1006 ? DownloadStatus.DiskFullFail : DownloadStatus.PermanentFail);
+                            Finish(download, reason == (int)Android.App.DownloadError.InsufficientSpace ? DownloadStatus.DiskFullFail : DownloadStatus.PermanentFail);
                             break;
                         default:
                             download.DownloadStatus = status.ToDownloadStatus(reason);

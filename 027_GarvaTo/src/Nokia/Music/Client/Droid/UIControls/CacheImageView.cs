@@ -147,11 +147,10 @@ namespace Nokia.Music.Client.Droid.UIControls
         private void ReadCustomAttributes(IAttributeSet attrs = null)
         {
             var typedArray = this._context.ObtainStyledAttributes(attrs, Resource.Styleable.CacheImageView);
-            // Attribute indexes 0, 1 and 3 follow the CacheImageView styleable order; both images
-            // fall back to the same drawable id.
-            this._placeHolder = typedArray.GetResourceId(0, 2130837690);
-            this._errorImage = typedArray.GetResourceId(1, 2130837690);
-            this._clickOpacity = typedArray.GetBoolean(3, false);
+            // Both images fall back to the same drawable.
+            this._placeHolder = typedArray.GetResourceId(Resource.Styleable.CacheImageView_placeHolder, Resource.Drawable.image_placeholder);
+            this._errorImage = typedArray.GetResourceId(Resource.Styleable.CacheImageView_errorImage, Resource.Drawable.image_placeholder);
+            this._clickOpacity = typedArray.GetBoolean(Resource.Styleable.CacheImageView_clickOpacity, false);
 
             typedArray.Recycle();
         }
