@@ -78,12 +78,12 @@ namespace GarvaTo.Droid.Adapters
                   _buttonHolder.Orientation = Orientation.Vertical;
                   // One LayoutParams instance is shared by both buttons, so changing it later
                   // affects both.
-                  var _layoutParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent)
+                  var layoutParams = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent)
                   {
                      TopMargin = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 6, _view.Resources.DisplayMetrics)
                   };
-                  _acquireSubscriptionButton.LayoutParameters = _layoutParams;
-                  _acquireFreeTrialButton.LayoutParameters = _layoutParams;
+                  _acquireSubscriptionButton.LayoutParameters = layoutParams;
+                  _acquireFreeTrialButton.LayoutParameters = layoutParams;
                }
             }
          }

@@ -65,8 +65,7 @@ namespace GarvaTo.Droid.ClientSpecific
             // The sign-in UI runs in its own activity, so this await only finishes when one of the
             // event handlers below sets a result.
             _topActivity.Activity.StartActivity(_authenticator.GetUI(_topActivity.Activity, typeof(AuthenticationView)));
-            var result = await _taskCompletionSource.Task;
-            return result;
+            return await _taskCompletionSource.Task;
         }
 
         public AndroidAuthenticator GetAuthenticator()

@@ -125,8 +125,7 @@ namespace GarvaTo.Droid.Services
         // polling is posted at once without waiting for it.
         private void CalculateProgressAndStatus(IDownload download, bool canMoveFile = false)
         {
-            IDownload downloadItem = download;
-            if (canMoveFile && downloadItem != null)
+            if (canMoveFile && download != null)
             {
                 _threadPoolExecutor.Execute(new WrapperRunnable(async () =>
                 {
@@ -135,7 +134,7 @@ namespace GarvaTo.Droid.Services
                     {
                         using (var query = new DownloadManager.Query())
                         {
-                            query.SetFilterById(downloadItem.Id);
+                            query.SetFilterById(download.Id);
 
                             using (var cursor = _downloadManager.InvokeQuery(query))
                             {
@@ -152,29 +151,29 @@ namespace GarvaTo.Droid.Services
 
                                     // Populated items and unfinished statuses are skipped, so each
                                     // finish is handled once.
-                                    if (downloadItem.DownloadStatus != DownloadStatus.Populated && status.IsFinished())
+                                    if (download.DownloadStatus != DownloadStatus.Populated && status.IsFinished())
                                     {
-                                        downloadItem.DownloadStatus = status;
+                                        download.DownloadStatus = status;
 
                                         if (status == DownloadStatus.Downloaded)
                                         {
                                             // The file is moved before Progress is set to 1.0 and
                                             // before listeners are told, so a listener finds the
                                             // file already in place.
-                                            await downloadItem.MoveFileAsync(FileOperations);
-                                            downloadItem.Progress = 1.0;
+                                            await download.MoveFileAsync(FileOperations);
+                                            download.Progress = 1.0;
                                         }
 
-                                        if (downloadItem.DownloadStatus != DownloadStatus.Populated)
+                                        if (download.DownloadStatus != DownloadStatus.Populated)
                                         {
                                             // No use hanging on to it anymore
-                                            _downloadManager.Remove(downloadItem.Id);
-                                            _downloadIds.Remove(downloadItem.Id);
+                                            _downloadManager.Remove(download.Id);
+                                            _downloadIds.Remove(download.Id);
                                         }
 
                                         foreach (var item in Downloader.Listeners)
                                         {
-                                            item.OnDownloadFinished(downloadItem);
+                                            item.OnDownloadFinished(download);
                                         }
                                     }
                                     cursor.Close();
@@ -187,7 +186,7 @@ namespace GarvaTo.Droid.Services
                         _cursorSemaphore.Release();
                     }
                 }));
-                _periodicRunnable.PostOperation(downloadItem, Downloader.Listeners.ToArray());
+                _periodicRunnable.PostOperation(download, Downloader.Listeners.ToArray());
             }
         }
 

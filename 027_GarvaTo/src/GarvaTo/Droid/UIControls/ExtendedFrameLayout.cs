@@ -35,13 +35,13 @@ namespace GarvaTo.Droid.UIControls
         public ExtendedFrameLayout(Context context, IAttributeSet attrs)
             : base(context, attrs)
         {
-            TypedArray array = context.ObtainStyledAttributes(attrs, Resource.Styleable.ExtendedFrameLayout);
+            TypedArray styledAttributes = context.ObtainStyledAttributes(attrs, Resource.Styleable.ExtendedFrameLayout);
             try
             {
                 // 0 maps to Width. Any value other than Width grows the height.
-                int direction = array.GetInt(Resource.Styleable.ExtendedFrameLayout_direction, 0);
+                int direction = styledAttributes.GetInt(Resource.Styleable.ExtendedFrameLayout_direction, 0);
                 _direction = (ExtendDirection) direction;
-                _extendBy = array.GetDimensionPixelSize(Resource.Styleable.ExtendedFrameLayout_extendBy, 0);
+                _extendBy = styledAttributes.GetDimensionPixelSize(Resource.Styleable.ExtendedFrameLayout_extendBy, 0);
             }
             catch (Exception e)
             {
@@ -50,7 +50,7 @@ namespace GarvaTo.Droid.UIControls
             }
             finally
             {
-                array.Recycle();
+                styledAttributes.Recycle();
             }
         }
 

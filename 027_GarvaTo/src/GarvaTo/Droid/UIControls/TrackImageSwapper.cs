@@ -376,9 +376,9 @@ namespace GarvaTo.Droid.UIControls
                 .WithLayer()
                 .SetInterpolator(new OvershootInterpolator(1.5f));
 
-            var backgroundAlpha = BackgroundFader.Animate().Alpha(0).SetDuration(200).WithLayer();
+            var backgroundFadeAnimation = BackgroundFader.Animate().Alpha(0).SetDuration(200).WithLayer();
             // Starts the fade together with the snap-back instead of chaining it afterwards.
-            secondaryViewAnimation.WithStartAction(new Runnable(() => backgroundAlpha.Start()));
+            secondaryViewAnimation.WithStartAction(new Runnable(() => backgroundFadeAnimation.Start()));
             secondaryViewAnimation.Start();
         }
 

@@ -126,36 +126,36 @@ namespace GarvaTo.Droid.UIControls
 
         private Path DrawPath()
         {
-            var p = new Path();
+            var path = new Path();
             var amplitude = Height / 2;
-            var b = ((float) Height);
+            var bottom = ((float) Height);
 
             // One full sine period spans _waveWidth pixels. A _waveWidth of 0, from a zero
             // measured width or wave_length, makes this infinite.
-            var P = 2 * System.Math.PI / _waveWidth;
-            var IP = amplitude;
+            var radiansPerPixel = 2 * System.Math.PI / _waveWidth;
+            var midline = amplitude;
 
-            float Y1 = b - IP;
-            p.MoveTo(0, Y1);
+            float y = bottom - midline;
+            path.MoveTo(0, y);
             // Points are placed every DrawStepSize pixels, and the loop runs one step past the
             // width so the last segment reaches the right edge.
-            for (float X = 0; X <= Width + DrawStepSize; X += DrawStepSize)
+            for (float x = 0; x <= Width + DrawStepSize; x += DrawStepSize)
             {
                 // The wave is offset downward by its amplitude, so it stays between 0 and Height.
-                Y1 = (float) (amplitude * System.Math.Sin(X * P + _offset) + IP);
-                p.LineTo(X, Y1);
+                y = (float) (amplitude * System.Math.Sin(x * radiansPerPixel + _offset) + midline);
+                path.LineTo(x, y);
             }
 
             // Unfilled styles need the outline to closed and have the fill space cut out
             if (_initialWaveThickness == 0)
             {
-                p.LineTo(Width + DrawStepSize, Height);
-                p.LineTo(0, Height);
-                p.LineTo(0, b - IP);
-                p.SetFillType(Path.FillType.EvenOdd);
+                path.LineTo(Width + DrawStepSize, Height);
+                path.LineTo(0, Height);
+                path.LineTo(0, bottom - midline);
+                path.SetFillType(Path.FillType.EvenOdd);
             }
 
-            return p;
+            return path;
         }
 
         

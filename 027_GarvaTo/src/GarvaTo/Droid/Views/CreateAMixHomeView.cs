@@ -37,7 +37,7 @@ namespace GarvaTo.Droid.Views
             base.OnCreateBindings();
             var RecentMixesCountToVisibility = new InvertedCountToVisibilityConverter();
             var RecentMixesCountToVisibilityGone = new CountToVisibilityConverter();
-            var boolean = new BooleanToIntConverter();
+            var booleanToIntConverter = new BooleanToIntConverter();
 
             var set = this.CreateBindingSet<CreateAMixHomeView, CreateAMixHomeViewModel>();
 
@@ -66,7 +66,7 @@ namespace GarvaTo.Droid.Views
             set.Bind(CreateMixFAB).For("Click").To(vm => vm.CreateNewMixNavigateCommand);
             // The converter parameter "16,96" is read with the ShownMiniPlayer flag, so the button
             // sits higher while the mini player is showing and lower when it is hidden.
-            set.Bind(CreateMixFAB).For("BottomMargin").To(vm => vm.ShownMiniPlayer).WithConversion(boolean, "16,96");
+            set.Bind(CreateMixFAB).For("BottomMargin").To(vm => vm.ShownMiniPlayer).WithConversion(booleanToIntConverter, "16,96");
 
             set.Apply();
         }

@@ -85,13 +85,13 @@ namespace GarvaTo.Droid.Views
             {
                 // The soft keyboard is hidden using the send button's window token; nothing
                 // happens when the button is missing or NpsSent is false.
-                var npsEditText = FindViewById<TextView>(Resource.Id.NPSSendButton);
-                if (npsEditText != null && NpsViewModel.NpsSent)
+                var sendButton = FindViewById<TextView>(Resource.Id.NPSSendButton);
+                if (sendButton != null && NpsViewModel.NpsSent)
                 {
                     var imm = GetSystemService(InputMethodService) as InputMethodManager;
                     if (imm != null)
                     {
-                        imm.HideSoftInputFromWindow(npsEditText.WindowToken, HideSoftInputFlags.None);
+                        imm.HideSoftInputFromWindow(sendButton.WindowToken, HideSoftInputFlags.None);
                     }
                 }
             }

@@ -67,9 +67,9 @@ namespace GarvaTo.Droid.Views
             SearchView.SetOnSuggestionListener(this);
             SearchView.QueryHint = Hint;
             // Starts with no cursor. Rows arrive later through SetSuggestionsAdapter.
-            var theAdapter = new SuggestionSimpleCursorAdapter(this, SuggestionResId, null, From, To, 0);
-            theAdapter.ViewBinder = new T();
-            SearchView.SuggestionsAdapter = theAdapter;
+            var suggestionsAdapter = new SuggestionSimpleCursorAdapter(this, SuggestionResId, null, From, To, 0);
+            suggestionsAdapter.ViewBinder = new T();
+            SearchView.SuggestionsAdapter = suggestionsAdapter;
 
             return true;
         }

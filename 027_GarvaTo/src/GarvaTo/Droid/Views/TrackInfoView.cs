@@ -245,8 +245,8 @@ namespace GarvaTo.Droid.Views
         {
             if (item != null)
             {
-                var ID = item.ItemId;
-                if (ID == Android.Resource.Id.Home)
+                var itemId = item.ItemId;
+                if (itemId == Android.Resource.Id.Home)
                 {
                     ShowHidePanel(false);
                 }

@@ -176,10 +176,10 @@ namespace GarvaTo.Droid.Models.Offline
             {
                 // Uniqueness is by runtime type, not instance: a second object of an already
                 // registered type throws even if it is a different instance.
-                IDownloadingListener isListenerInAppRegistered =
+                IDownloadingListener registeredListener =
                     _listeners.FirstOrDefault(item => item.GetType() == downloadingListener.GetType());
 
-                if (isListenerInAppRegistered != null)
+                if (registeredListener != null)
                 {
                     throw new Exception("Listener already exists in collection");
                 }
@@ -258,8 +258,7 @@ namespace GarvaTo.Droid.Models.Offline
                         request.SetAllowedNetworkTypes(DownloadNetwork.Mobile | DownloadNetwork.Wifi);
                         request.SetNotificationVisibility(DownloadVisibility.Hidden);
                         request.SetVisibleInDownloadsUi(false);
-                        long id = _downloadManager.Enqueue(request);
-                        download.Id = id;
+                        download.Id = _downloadManager.Enqueue(request);
                     }
                     download.SaveToDatabase(_dataContext);
                     _queue.Add(download);

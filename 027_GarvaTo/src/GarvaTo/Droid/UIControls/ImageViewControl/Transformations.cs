@@ -60,16 +60,16 @@ namespace GarvaTo.Droid.UIControls.ImageViewControl
                         // second allocation of the same type, and then copied back into a new
                         // bitmap of the source's size and config.
                         using (Allocation input = Allocation.CreateFromBitmap(rs, source, Allocation.MipmapControl.MipmapFull, 1))
-                        using (Allocation output1 = Allocation.CreateTyped(rs, input.Type))
+                        using (Allocation outputAllocation = Allocation.CreateTyped(rs, input.Type))
                         using (ScriptIntrinsicBlur script = ScriptIntrinsicBlur.Create(rs, Element.U8_4(rs)))
                         {
                             script.SetInput(input);
                             //blurRadius is a value between 0.0 and 25.0
                             script.SetRadius(BlurRadius);
                             // run the blur into the output Allocation
-                            script.ForEach(output1);
+                            script.ForEach(outputAllocation);
 
-                            output1.CopyTo(output);
+                            outputAllocation.CopyTo(output);
 
                             blurBitmap = output;
                         }
@@ -173,28 +173,28 @@ namespace GarvaTo.Droid.UIControls.ImageViewControl
             {
                 try
                 {
-                    double bitsPerPixel = 0;
-                    long cachedSizeInKb = 0;
+                    double bytesPerPixel = 0;
+                    long cachedSizeInBytes = 0;
 
                     using (new OkHttp.OkHttpClient())
                     {
                         // The cache file name is the lower-case hex MD5 of the URL plus ".1". If
-                        // no such file exists, bitsPerPixel stays 0 and the image is returned
+                        // no such file exists, bytesPerPixel stays 0 and the image is returned
                         // unchanged.
                         var keyHash = ToHex(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(_imageUrl)));
                         var cachedFileInfo = new System.IO.FileInfo(_context.CacheDir + "/picasso-cache/" + keyHash + ".1");
                         if (cachedFileInfo.Exists)
                         {
-                            cachedSizeInKb = cachedFileInfo.Length;
-                            // Despite the name, this is bytes of file per pixel. For example, a
+                            cachedSizeInBytes = cachedFileInfo.Length;
+                            // This is bytes of file per pixel. For example, a
                             // 40960-byte file for a 320x320 image gives 40960 / 102400 = 0.4.
-                            bitsPerPixel = (double)cachedFileInfo.Length / (source.Width * source.Height);
+                            bytesPerPixel = (double)cachedFileInfo.Length / (source.Width * source.Height);
                         }
                     }
 
 
                     // less than 1% compression doesn't matter
-                    if (bitsPerPixel < 0.01)
+                    if (bytesPerPixel < 0.01)
                     {
                         return source;
                     }
@@ -204,34 +204,34 @@ namespace GarvaTo.Droid.UIControls.ImageViewControl
                     Bitmap outBitmap = source.Copy(source.GetConfig(), true);
                     Canvas canvas = new Canvas(outBitmap);
 
-                    // colour based on bits per pixel
-                    if (bitsPerPixel > 2)
+                    // colour based on bytes per pixel
+                    if (bytesPerPixel > 2)
                     {
                         canvas.DrawColor(new Android.Graphics.Color(255, 0, 0, 221));
                     }
-                    else if (bitsPerPixel > 1)
+                    else if (bytesPerPixel > 1)
                     {
                         canvas.DrawColor(new Android.Graphics.Color(255, 0, 0, 170));
                     }
-                    else if (bitsPerPixel > 0.6)
+                    else if (bytesPerPixel > 0.6)
                     {
                         canvas.DrawColor(new Android.Graphics.Color(255, 0, 0, 119));
                     }
-                    else if (bitsPerPixel > 0.4)
+                    else if (bytesPerPixel > 0.4)
                     {
                         canvas.DrawColor(new Android.Graphics.Color(255, 255, 0, 119));
                     }
 
-                    // cachedSizeInKb holds bytes, so it is divided here: 40960 / 1024 prints
+                    // cachedSizeInBytes is divided here: 40960 / 1024 prints
                     // "40KB".
-                    string kbString = (cachedSizeInKb / 1024L).ToString("#KB");
+                    string kbString = (cachedSizeInBytes / 1024L).ToString("#KB");
 
                     if (_imageUrl.EndsWith(".png", System.StringComparison.InvariantCultureIgnoreCase))
                         kbString = kbString + " PNG";
 
                     var kbBounds = WriteText(source, canvas, kbString, 0);
-                    Rect bitsPerPixelBounds = WriteText(source, canvas, bitsPerPixel.ToString("0.##bpp"), kbBounds.Height() + 4);
-                    WriteText(source, canvas, source.Width.ToString("#px"), kbBounds.Height() + bitsPerPixelBounds.Height() + 8);
+                    Rect bytesPerPixelBounds = WriteText(source, canvas, bytesPerPixel.ToString("0.##bpp"), kbBounds.Height() + 4);
+                    WriteText(source, canvas, source.Width.ToString("#px"), kbBounds.Height() + bytesPerPixelBounds.Height() + 8);
 
                     source.Recycle();
                     return outBitmap;

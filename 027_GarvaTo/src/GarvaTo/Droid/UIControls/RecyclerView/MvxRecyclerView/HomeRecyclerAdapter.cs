@@ -112,13 +112,12 @@ namespace GarvaTo.Droid.UIControls.RecyclerView.MvxRecyclerView
             // Each holder gets its own binding context on the parent's Context, sharing the
             // adapter's inflater.
             var context = new MvxAndroidBindingContext(parent.Context, _BindingContext.LayoutInflater);
-            var holder = new HomeRecyclerViewHolder(InflateViewForHolder(parent, viewType, context), context)
+            return new HomeRecyclerViewHolder(InflateViewForHolder(parent, viewType, context), context)
             {
                 Click = ItemClick,
                 LongClick = ItemLongClick,
                 FirstCommand = FirstItemCommand
             };
-            return holder;
         }
     }
 }

@@ -37,8 +37,8 @@ namespace GarvaTo.Droid.UIControls.RecyclerView.MvxRecyclerView
             var bar = ItemView.FindViewById(Resource.Id.loadingTextStrip);
             if (bar != null)
             {
-                var x = ItemView.Context.Resources.GetDimensionPixelSize(Resource.Dimension.home_item_placeholder_animation_amount);
-                var leftAnimation = new Android.Views.Animations.TranslateAnimation(0f, -x, 0f, 0f)
+                var animationDistance = ItemView.Context.Resources.GetDimensionPixelSize(Resource.Dimension.home_item_placeholder_animation_amount);
+                var leftAnimation = new Android.Views.Animations.TranslateAnimation(0f, -animationDistance, 0f, 0f)
                 {
                     Duration = 500,
                     RepeatMode = RepeatMode.Restart,

@@ -108,7 +108,7 @@ namespace GarvaTo.Droid.Views.Fragments.MainContainer
             _userAccount.UserAccountUpdated -= OnUserAccountUpdated;
         }
 
-        private void OnUserAccountUpdated(IAccountInfo obj)
+        private void OnUserAccountUpdated(IAccountInfo accountInfo)
         {
             AdjustTabsVisibility();
         }

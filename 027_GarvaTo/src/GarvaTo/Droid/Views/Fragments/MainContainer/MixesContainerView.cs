@@ -181,7 +181,7 @@ namespace GarvaTo.Droid.Views.Fragments.MainContainer
         /// </summary>
         private static MvxViewModelRequest CreateViewModelRequest(GroupType groupType, int numberOfMixes)
         {
-            var request = new MvxViewModelRequest
+            return new MvxViewModelRequest
             {
                 ParameterValues = new Dictionary<string, string>
                 {
@@ -191,8 +191,6 @@ namespace GarvaTo.Droid.Views.Fragments.MainContainer
 
                 ViewModelType = typeof(MixesViewModel)
             };
-
-            return request;
         }
     }
 }
