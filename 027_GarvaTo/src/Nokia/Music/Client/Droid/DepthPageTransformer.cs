@@ -30,7 +30,7 @@ public class DepthPageTransformer : Java.Lang.Object, ViewPager.IPageTransformer
 			// 0.5, alpha is 0.5 and scale is 0.85 + 0.5 × 0.15 = 0.925.
 			page.TranslationX = pageWidth * -position;
 			
-			float scaleFactor = (float)(0.85f + (1-Math.Abs(position)) * (1-0.85f));
+			float scaleFactor = 0.85f + (1-Math.Abs(position)) * (1-0.85f);
 			page.ScaleX = scaleFactor;
 			page.ScaleY = scaleFactor;
 		}

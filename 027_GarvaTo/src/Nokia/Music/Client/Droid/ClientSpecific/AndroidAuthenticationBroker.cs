@@ -40,7 +40,7 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
 
             // Only the authorize and redirect URLs drive this flow. The overridden redirect
             // handling reads the code from the query instead of a token.
-            var account = new AndroidAuthenticator(
+            _authenticator = new AndroidAuthenticator(
                 "null",
                 null,
                 new Uri(startUrl),
@@ -52,7 +52,6 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
                 UserAgent = _clientDetails.UserAgent
             };
 
-            _authenticator = account;
             _authenticator.Completed += OnAuthCompleted;
             _authenticator.Error += OnAuthError;
 
@@ -60,8 +59,7 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
             // _taskCompletionSource.
             _context.StartActivity(_authenticator.GetUI(_context, typeof(AuthenticationView)));
 
-            var result = await _taskCompletionSource.Task;
-            return result;
+            return await _taskCompletionSource.Task;
         }
 
         public static void SetContext(Context context)

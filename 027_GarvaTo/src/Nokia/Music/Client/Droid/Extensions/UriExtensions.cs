@@ -14,8 +14,7 @@ namespace Nokia.Music.Client.Droid.Extensions
         public static IList<string> SafePathSegments(this global::Android.Net.Uri uri)
         {
             string path = uri.Path ?? string.Empty;
-            string[] parts = path.Split('/');
-            return parts;
+            return path.Split('/');
         }
     }
 }

@@ -95,14 +95,14 @@ namespace Nokia.Music.Client.Droid.UIControls
 
         protected override void OnMeasure(int widthMeasureSpec, int heightMeasureSpec)
         {
-            GridView grid = this.ParentOfType<GridView>() as GridView;
+            GridView grid = this.ParentOfType<GridView>();
 
             if (grid != null)
             {
                 // Both sides use the cell width to stay square: 1080px across 3 columns gives
                 // 360x360.
-                int _cellWidth = ((View) grid).Width / grid.NumColumns;
-                SetMeasuredDimension(_cellWidth, _cellWidth);
+                int cellWidth = grid.Width / grid.NumColumns;
+                SetMeasuredDimension(cellWidth, cellWidth);
             }
             else
             {
