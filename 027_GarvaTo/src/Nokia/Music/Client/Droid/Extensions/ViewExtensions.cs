@@ -38,7 +38,7 @@ namespace Nokia.Music.Client.Droid.Extensions
         {
             // API 19 is where translucent navigation became available. Below that the flag is
             // cleared rather than compensated.
-            if ((int)global::Android.OS.Build.VERSION.SdkInt >= 19)
+            if (global::Android.OS.Build.VERSION.SdkInt >= global::Android.OS.BuildVersionCodes.Kitkat)
             {
                 if (window.Attributes.Flags.HasFlag(WindowManagerFlags.TranslucentNavigation))
                 {
@@ -74,7 +74,7 @@ namespace Nokia.Music.Client.Droid.Extensions
         /// <param name="bottom">Bottom padding</param>
         public static void AdjustPaddingForTranslucence(this View view, Window window, int top = 0, int bottom = 0)
         {
-            if ((int)global::Android.OS.Build.VERSION.SdkInt >= 19)
+            if (global::Android.OS.Build.VERSION.SdkInt >= global::Android.OS.BuildVersionCodes.Kitkat)
             {
                 if (window.Attributes.Flags.HasFlag(WindowManagerFlags.TranslucentNavigation))
                 {
