@@ -68,10 +68,10 @@ namespace Nokia.Music.Client.Droid
                     }
 
                     // Query has to return a cursor synchronously, so it blocks on the task here.
-                    ICursor suggestionsAsync = GetSuggestionsAsync(selectionArgs[0]).Result;
+                    ICursor suggestionsCursor = GetSuggestionsAsync(selectionArgs[0]).Result;
                     // An empty cursor is turned into null, so the caller gets no cursor at all
                     // when there are no suggestions.
-                    return suggestionsAsync.Count > 0 ? suggestionsAsync : null;
+                    return suggestionsCursor.Count > 0 ? suggestionsCursor : null;
                 default:
                     throw new IllegalArgumentException("Unknown Uri: " + uri);
             }

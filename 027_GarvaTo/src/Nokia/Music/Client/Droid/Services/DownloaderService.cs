@@ -195,7 +195,6 @@ namespace Nokia.Music.Client.Droid.Services
         {
             if (download != null)
             {
-                IDownload downloadItem = download;
                 Action runnable = () =>
                 {
                     // Cursor queries are serialized, so two status-changed intents for one
@@ -204,7 +203,7 @@ namespace Nokia.Music.Client.Droid.Services
                     {
                         using (DownloadManager.Query query = new DownloadManager.Query())
                         {
-                            query.SetFilterById(downloadItem.Id);
+                            query.SetFilterById(download.Id);
                             using (ICursor cursor = this._downloadManager.InvokeQuery(query))
                             {
                                 if (cursor.Count > 0)
@@ -216,22 +215,22 @@ namespace Nokia.Music.Client.Droid.Services
 
                                     // Maps the system status together with its reason code into
                                     // the app's own download status.
-                                    downloadItem.DownloadStatus = ((Android.App.DownloadStatus)cursor.GetInt(columnStatusIndex)).ToDownloadStatus(cursor.GetInt(columnReasonIndex));
+                                    download.DownloadStatus = ((Android.App.DownloadStatus)cursor.GetInt(columnStatusIndex)).ToDownloadStatus(cursor.GetInt(columnReasonIndex));
 
-                                    if (downloadItem.IsFinished())
+                                    if (download.IsFinished())
                                     {
                                         // Detach before moving the file, so the observer does not
                                         // react to the move.
-                                        this.DetatchDownloadObserver(downloadItem.Id);
+                                        this.DetatchDownloadObserver(download.Id);
 
                                         // Fire and forget: a failure while moving is not observed
                                         // here, and listeners are notified before the move
                                         // completes.
-                                        downloadItem.MoveFileAsync(this.FileOperations).ConfigureAwait(false);
+                                        download.MoveFileAsync(this.FileOperations).ConfigureAwait(false);
 
                                         foreach (IDownloadingListener observer in this.Downloader.Listeners)
                                         {
-                                            observer.OnDownloadFinished(downloadItem);
+                                            observer.OnDownloadFinished(download);
                                         }
                                     }
 
@@ -251,7 +250,7 @@ namespace Nokia.Music.Client.Droid.Services
 
                 foreach (IDownloadingListener observer in this.Downloader.Listeners)
                 {
-                    this._periodicRunnable.PostOperation(downloadItem, observer);
+                    this._periodicRunnable.PostOperation(download, observer);
                 }
             }
         }
@@ -370,10 +369,10 @@ namespace Nokia.Music.Client.Droid.Services
                         break;
                     case DownloaderActionType.StatusChanged:
                         long downloadId = intent.GetIntentDownloadData<long>();
-                        IDownload item2 = this.Downloader.GetDownloads(item => item.Id == downloadId).FirstOrDefault();
-                        if (item2 != null)
+                        IDownload download = this.Downloader.GetDownloads(item => item.Id == downloadId).FirstOrDefault();
+                        if (download != null)
                         {
-                            this.CalculateProgressAndStatus(item2, true);
+                            this.CalculateProgressAndStatus(download, true);
                         }
 
                         break;

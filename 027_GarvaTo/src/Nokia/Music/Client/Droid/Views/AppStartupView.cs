@@ -34,13 +34,13 @@ namespace Nokia.Music.Client.Droid.Views
         protected override void OnResume()
         {
             base.OnResume();
-            var asvm = this.ViewModel as AppStartupViewModel;
+            var startupViewModel = this.ViewModel as AppStartupViewModel;
 
-            if (asvm != null)
+            if (startupViewModel != null)
             {
                 // Init runs on a background dispatcher so the UI thread is not blocked, and it
                 // repeats on every resume.
-                Mvx.Resolve<IDispatcher>().ToBackground(() => asvm.InitAsync());
+                Mvx.Resolve<IDispatcher>().ToBackground(() => startupViewModel.InitAsync());
             }
         }
     }

@@ -112,13 +112,13 @@ namespace Nokia.Music.Client.Droid.Views
             _itemSelected = true;
 
             // Register Context menu item selection
-            NavigationControl nc;
+            NavigationControl control;
             // The id's resource entry name must match a NavigationControl name, case ignored;
             // otherwise nothing is recorded.
             var entryName = this.Resources.GetResourceEntryName(item.ItemId);  // entries has to be named same as custom menu id values
-            if (System.Enum.TryParse(entryName, true, out nc) && nc != NavigationControl.None)
+            if (System.Enum.TryParse(entryName, true, out control) && control != NavigationControl.None)
             {
-                this.BaseViewModel.NavigationAnalyticsCollector.RegisterControl(nc);
+                this.BaseViewModel.NavigationAnalyticsCollector.RegisterControl(control);
             }
 
             return false;

@@ -87,9 +87,9 @@ namespace Nokia.Music.Client.Droid.Views
             if (headerMenuItem != null)
             {
                 var view = MenuItemCompat.GetActionView(headerMenuItem);
-                var tf = Typeface.CreateFromAsset(Android.App.Application.Context.Assets, "fonts/Roboto-Thin.ttf");
+                var typeface = Typeface.CreateFromAsset(Android.App.Application.Context.Assets, "fonts/Roboto-Thin.ttf");
                 _headerText = view.FindViewById<TextView>(Resource.Id.mainContainer_header_text);
-                _headerText.SetTypeface(tf, TypefaceStyle.Normal);    
+                _headerText.SetTypeface(typeface, TypefaceStyle.Normal);    
                 
                 // Passing false leaves taps to OnHeaderClick and OnHeaderLongClick below.
                 _headerText.RegisterNavigationControl(NavigationControl.TopHeaderTimeElapsed, false);
@@ -148,17 +148,17 @@ namespace Nokia.Music.Client.Droid.Views
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
             // Zero stands for no item. It matches none of the ids checked below.
-            var touchTarget = item != null ? item.ItemId : 0;
+            var itemId = item != null ? item.ItemId : 0;
 
             // Check to see if the user is requesting a NavigateBack from the toolbar
             // In this case, we will mandate our own specific default navigation 
             // behavior instead of unwinding the stack, because it often does not work as expected for us
-            if (item != null && touchTarget == Android.Resource.Id.Home)
+            if (item != null && itemId == Android.Resource.Id.Home)
             {
                 var upIntent = NavUtils.GetParentActivityIntent(this);
-                var am = (ActivityManager)GetSystemService(ActivityService);
+                var activityManager = (ActivityManager)GetSystemService(ActivityService);
                 // Only the first task is read. It is taken to be this app's current task.
-                var tasks = am.GetRunningTasks(10);
+                var tasks = activityManager.GetRunningTasks(10);
 
                 if (upIntent != null)
                 {
@@ -183,13 +183,13 @@ namespace Nokia.Music.Client.Droid.Views
                 return true;
             }
             
-            if (item != null && touchTarget == Resource.Id.mainContainer_logging_active_icon)
+            if (item != null && itemId == Resource.Id.mainContainer_logging_active_icon)
             {
                 // Sending runs on the thread pool and is not awaited, so the menu tap returns at
                 // once.
                 Task.Run(() => Diagnostic.SendLogs()).ConfigureAwait(false);
             }
-            else if (item != null && touchTarget == Resource.Id.mainContainer_settings_menu_item)
+            else if (item != null && itemId == Resource.Id.mainContainer_settings_menu_item)
             {
                 _viewModel.SettingsNavigateCommand.Execute();
             }
@@ -224,16 +224,16 @@ namespace Nokia.Music.Client.Droid.Views
             }
 
             // SetTaskDescription available only in Lollipop (API 21+). In previous versions, it will cause Exceptions due to "missing method"     
-            if ((int)Build.VERSION.SdkInt >= 21)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
             {
                 using (var bitMap = BitmapFactory.DecodeResource(Resources, Resource.Drawable.icon))
                 {
-                    var desc = new ActivityManager.TaskDescription(
+                    var description = new ActivityManager.TaskDescription(
                         "GarvaTo Beta",
                         bitMap,
                         Resources.GetColor(Resource.Color.action_bar_text_color));
 
-                    this.SetTaskDescription(desc);
+                    this.SetTaskDescription(description);
                     // The bitmap is recycled explicitly as well as disposed by the using block.
                     bitMap.Recycle();
                 }
@@ -413,8 +413,8 @@ namespace Nokia.Music.Client.Droid.Views
                 NavigationControl control;
                 // The menu item's resource entry name is matched, ignoring case, against
                 // NavigationControl names. Items with no matching name are not recorded.
-                var resourceNameToEnum = Enum.TryParse(resourceName, true, out control);
-                if (resourceNameToEnum && control != NavigationControl.NoData)
+                var isNavigationControl = Enum.TryParse(resourceName, true, out control);
+                if (isNavigationControl && control != NavigationControl.NoData)
                 {                    
                     _viewModel.NavigationAnalyticsCollector.RegisterControl(control);
                 }

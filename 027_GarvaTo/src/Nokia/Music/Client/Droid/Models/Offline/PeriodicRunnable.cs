@@ -149,18 +149,18 @@ namespace Nokia.Music.Client.Droid.Models.Offline
                                             {
                                                 // Rows are filtered by these ids, so each row's id
                                                 // is in downloads.
-                                                var aux = downloads.First(item => item.Id == cursor.GetLong(idColumn));
+                                                var downloadToUpdate = downloads.First(item => item.Id == cursor.GetLong(idColumn));
 
                                                 // The service reports -1 total bytes until the size
                                                 // is known. The check below then yields 0 progress.
                                                 float totalSize = cursor.GetLong(totalColumn);
                                                 float soFar = cursor.GetLong(soFarColumn);
 
-                                                aux.DownloadStatus = ((global::Android.App.DownloadStatus)cursor.GetInt(statusColumn)).ToDownloadStatus(cursor.GetInt(reasonColumn));
+                                                downloadToUpdate.DownloadStatus = ((global::Android.App.DownloadStatus)cursor.GetInt(statusColumn)).ToDownloadStatus(cursor.GetInt(reasonColumn));
                                                 // Failed downloads report 1 so they read as
                                                 // finished. For example, 3,000,000 of 4,000,000
                                                 // bytes gives 0.75.
-                                                aux.Progress = aux.IsFailed() ? 1f : (totalSize > 0f) ? soFar / totalSize : 0f;
+                                                downloadToUpdate.Progress = downloadToUpdate.IsFailed() ? 1f : (totalSize > 0f) ? soFar / totalSize : 0f;
 
                                                 cursor.MoveToNext();
                                             }

@@ -60,8 +60,8 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Mixes
             {
                 _recyclerView.RegisterNavigationControl(NavigationControl.GarvaToMixGroup);
                 
-                var tag = ((JavaObjectWrapper<MixGroup>)v.Tag).FromJavaObjectWrapper();
-                this.MixesViewModel.RadioGroupDrilldownCommand.Execute(tag);
+                var mixGroup = ((JavaObjectWrapper<MixGroup>)v.Tag).FromJavaObjectWrapper();
+                this.MixesViewModel.RadioGroupDrilldownCommand.Execute(mixGroup);
             }
             else
             {
