@@ -68,11 +68,11 @@ namespace Garvato.Droid.Backgroundaudio {
 			case 1:
 				{
 					data.EnforceInterface (descriptor);
-					int st = (int)0;
-					st = data.ReadInt ();
-					this.NotifyPlayerStateChanged (st);
+					int state = 0;
+					state = data.ReadInt ();
+					this.NotifyPlayerStateChanged (state);
 					reply.WriteNoException ();
-					data.WriteInt (st);
+					data.WriteInt (state);
 					return true;
 				}
 			case 2:
@@ -115,7 +115,7 @@ namespace Garvato.Droid.Backgroundaudio {
 			case 6:
 				{
 					data.EnforceInterface (descriptor);
-					int _error_type = (int)0;
+					int _error_type = 0;
 					_error_type = data.ReadInt ();
 					string _error_code = null;
 					_error_code = data.ReadString ();
@@ -132,16 +132,16 @@ namespace Garvato.Droid.Backgroundaudio {
 			case 7:
 				{
 					data.EnforceInterface (descriptor);
-					int bpm = (int)0;
+					int bpm = 0;
 					bpm = data.ReadInt ();
 					this.NotifyBpmChanged (bpm);
 					reply.WriteNoException ();
 					data.WriteInt (bpm);
 					return true;
 				}
-			// Code 1598968902 is the binder interface-query transaction; answering with the
-			// descriptor lets the peer identify this interface.
-			case 1598968902:
+			// The binder interface-query transaction; answering with the descriptor lets the peer
+			// identify this interface.
+			case Android.OS.BinderConsts.InterfaceTransaction:
 				reply.WriteString (descriptor);
 				return true;
 			}

@@ -231,10 +231,9 @@ namespace Nokia.Music.Droid.Backgroundaudio
                     }
 
                 // Interface transaction, answers with the descriptor
-                case 1598968902:
+                case BinderConsts.InterfaceTransaction:
                     {
-                        // Answers a descriptor query with the interface name, with no token check;
-                        // the value in the case label is the binder interface-transaction code.
+                        // Answers a descriptor query with the interface name, with no token check.
                         reply.WriteString(descriptor);
                         return true;
                     }
