@@ -15,8 +15,7 @@ namespace GarvaTo.Droid.BackgroundAudio
             // This must read exactly what ParcelableData.WriteToParcel writes, which is a single
             // string, in the same order.
             var data = source.ReadString();
-            var parcel = new ParcelableData(data);
-            return parcel;
+            return new ParcelableData(data);
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace GarvaTo.Droid.BackgroundAudio.Notifications
                 throw new System.NotSupportedException("Service context should be passed");
             }
 
-            _notificationManager = (Android.App.NotificationManager)Android.App.NotificationManager.FromContext(_context);
+            _notificationManager = Android.App.NotificationManager.FromContext(_context);
         }
 
         /// <summary>

@@ -204,8 +204,8 @@ namespace Nokia.Music.Droid.Backgroundaudio
                 do
                 {
                     comparand = handler;
-                    PlayerAnalyticsDelegate value2 = (PlayerAnalyticsDelegate) Delegate.Combine((Delegate) comparand, (Delegate) value);
-                    handler = System.Threading.Interlocked.CompareExchange<PlayerAnalyticsDelegate>(ref this._playerActionChanged, value2, comparand);
+                    PlayerAnalyticsDelegate combined = (PlayerAnalyticsDelegate) Delegate.Combine(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<PlayerAnalyticsDelegate>(ref this._playerActionChanged, combined, comparand);
                 }
                 while (handler != comparand);
             }
@@ -218,8 +218,8 @@ namespace Nokia.Music.Droid.Backgroundaudio
                 do
                 {
                     comparand = handler;
-                    PlayerAnalyticsDelegate value2 = (PlayerAnalyticsDelegate) Delegate.Remove((Delegate) comparand, (Delegate) value);
-                    handler = System.Threading.Interlocked.CompareExchange<PlayerAnalyticsDelegate>(ref this._playerActionChanged, value2, comparand);
+                    PlayerAnalyticsDelegate remaining = (PlayerAnalyticsDelegate) Delegate.Remove(comparand, value);
+                    handler = System.Threading.Interlocked.CompareExchange<PlayerAnalyticsDelegate>(ref this._playerActionChanged, remaining, comparand);
                 }
                 while (handler != comparand);
             }
@@ -348,8 +348,7 @@ namespace Nokia.Music.Droid.Backgroundaudio
             // current, or 0 when none is prepared.
             Mvx.Resolve<IAdvertisingController>().RegisterPlayPostionMethod(() =>
             {
-                var currentPosition = GetCurrentPlayPosition();
-                return currentPosition;
+                return GetCurrentPlayPosition();
             });
         }
 
@@ -665,8 +664,8 @@ namespace Nokia.Music.Droid.Backgroundaudio
             // overrides any name taken from the provider.
             _playerDetails.PlaylistName = CurrentPlayable.Name;
             _playerDetails.Quality = playlistItem.Quality;
-            var item = playlistItem as VastAdPlaylistItem;
-            _playerDetails.Advert = item != null ? item.Ad : null;
+            var vastAdItem = playlistItem as VastAdPlaylistItem;
+            _playerDetails.Advert = vastAdItem != null ? vastAdItem.Ad : null;
         }
 
         private TimeSpan GetTrackDuration()

@@ -65,7 +65,7 @@ namespace Nokia.Music.Droid.Backgroundaudio.Notifications
                 notificationBuilder.SetAutoCancel(true);
 
                 //Set notification icon manually for older versions, as "SmallIcon" property is ignored
-                if ((int)Build.VERSION.SdkInt < (int)BuildVersionCodes.Lollipop)
+                if (Build.VERSION.SdkInt < BuildVersionCodes.Lollipop)
                 {
                     using (var notificationIcon = BitmapFactory.DecodeResource(this._context.Resources, Resource.Drawable.icon_notification_exclamation_pink))
                     {
