@@ -22,19 +22,19 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
                 var result = ActivityRecognitionResult.ExtractResult(intent);
                 // Re-broadcasts only the most probable activity. Receivers read "Activity",
                 // "Confidence" (0 to 100) and "UpdateTime".
-                Intent i = new Intent("ActivityDetection.ActivityRecognitionData");
+                Intent activityIntent = new Intent("ActivityDetection.ActivityRecognitionData");
 
-                i.PutExtra("Activity", GetType(result.MostProbableActivity.Type));
-                i.PutExtra("Confidence", result.MostProbableActivity.Confidence);
+                activityIntent.PutExtra("Activity", GetActivityName(result.MostProbableActivity.Type));
+                activityIntent.PutExtra("Confidence", result.MostProbableActivity.Confidence);
                 // Local time in the current culture's format, so parsers must use the same
                 // culture.
-                i.PutExtra("UpdateTime", DateTime.Now.ToString());
-                this.SendBroadcast(i);
+                activityIntent.PutExtra("UpdateTime", DateTime.Now.ToString());
+                this.SendBroadcast(activityIntent);
             }
         }
 
         // Types not listed here, such as walking or running, map to an empty string.
-        private string GetType(int type)
+        private string GetActivityName(int type)
         {
             if (type == DetectedActivity.Unknown)
                 return "Unknown";

@@ -189,9 +189,9 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
 
                 if (ids == null)
                 {
-                    using (var c = new ComponentName(_context.PackageName, Class.FromType(typeof(PlayerWidgetProvider)).Name))
+                    using (var widgetProvider = new ComponentName(_context.PackageName, Class.FromType(typeof(PlayerWidgetProvider)).Name))
                     {
-                        ids = _widgetManager.GetAppWidgetIds(c);
+                        ids = _widgetManager.GetAppWidgetIds(widgetProvider);
                     }
                 }
                 // The full update goes out before the artwork load starts, so text and buttons
@@ -257,10 +257,10 @@ namespace GarvaTo.Droid.BackgroundAudio.ClientSpecific
 
                 ClearClickEvents();
 
-                using (var c = new ComponentName(_context.PackageName, Class.FromType(typeof(PlayerWidgetProvider)).Name))
+                using (var widgetProvider = new ComponentName(_context.PackageName, Class.FromType(typeof(PlayerWidgetProvider)).Name))
                 {
                     // Always targets every widget instance, ignoring any ids passed to Update.
-                    _widgetManager.UpdateAppWidget(_widgetManager.GetAppWidgetIds(c), _remoteView);
+                    _widgetManager.UpdateAppWidget(_widgetManager.GetAppWidgetIds(widgetProvider), _remoteView);
                 }
             }
         }

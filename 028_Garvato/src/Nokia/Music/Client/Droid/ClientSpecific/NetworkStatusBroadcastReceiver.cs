@@ -28,8 +28,8 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
 
         public override void OnReceive(Android.Content.Context context, Intent intent)
         {
-            var cm = (ConnectivityManager)context.GetSystemService(Android.Content.Context.ConnectivityService);
-            var activeConnection = cm.ActiveNetworkInfo;
+            var connectivityManager = (ConnectivityManager)context.GetSystemService(Android.Content.Context.ConnectivityService);
+            var activeConnection = connectivityManager.ActiveNetworkInfo;
             var networkStatusChanged = NetworkStatusChanged;
             if ((activeConnection != null) && (networkStatusChanged != null)) 
             {

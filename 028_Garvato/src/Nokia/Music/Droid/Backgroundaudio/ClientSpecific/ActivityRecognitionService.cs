@@ -24,7 +24,7 @@ namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
 
             //parse most probable activity and update broadcast user
             var activityIntentBroadcaster = new Intent("ActivityDetection.ActivityRecognitionData");
-            activityIntentBroadcaster.PutExtra("Activity", GetType(result.MostProbableActivity.Type));
+            activityIntentBroadcaster.PutExtra("Activity", GetActivityName(result.MostProbableActivity.Type));
             activityIntentBroadcaster.PutExtra("Confidence", result.MostProbableActivity.Confidence);
             activityIntentBroadcaster.PutExtra("UpdateTime", System.DateTime.Now.ToString());
 
@@ -33,7 +33,7 @@ namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
 
         // Maps a detected activity code to a display name; any code not listed here gives an empty
         // string.
-        private string GetType(int type)
+        private string GetActivityName(int type)
         {
             //DetectedActivity has authoritative definitions
             if (type == DetectedActivity.Unknown)

@@ -50,9 +50,9 @@ namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
                         {
                             try
                             {
-                                var s = JsonConvert.SerializeObject(obj, Formatting.None, _minimalSettings);
+                                var json = JsonConvert.SerializeObject(obj, Formatting.None, _minimalSettings);
 
-                                writer.Write(s);
+                                writer.Write(json);
                             }
                             catch (Exception e)
                             {
@@ -122,9 +122,9 @@ namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
             {
                 // Files are loaded one at a time, each on its own background task; files that are
                 // missing or fail to parse return null and are skipped.
-                var t = await LoadAsyncCore<T>(filePath);
-                if (t!=null)
-                    filelist.Add(t);
+                var item = await LoadAsyncCore<T>(filePath);
+                if (item!=null)
+                    filelist.Add(item);
             }
             return filelist;
         }
@@ -139,10 +139,8 @@ namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
                     // half written.
                     lock (SerializeLock)
                     {
-                        var s = File.ReadAllText(fullPath);
-                        var fromMemory = JsonConvert.DeserializeObject<T>(s, _minimalSettings);
-
-                        return fromMemory;
+                        var json = File.ReadAllText(fullPath);
+                        return JsonConvert.DeserializeObject<T>(json, _minimalSettings);
                     }
                 }
 

@@ -108,15 +108,15 @@ namespace Nokia.Music.Droid.Backgroundaudio.Notifications
         {
             // The new views are made before the old ones are disposed, so the notification always
             // gets a fresh pair. This also resets the play/pause icon to the layout default.
-            using (var view = this.GetNotificationView(Resource.Layout.Item_Notification, Resource.Id.notificationArtwork))
-            using (var view2 = this.GetNotificationView(Resource.Layout.Item_Notification_Compact, Resource.Id.notificationDetails))
+            using (var bigView = this.GetNotificationView(Resource.Layout.Item_Notification, Resource.Id.notificationArtwork))
+            using (var compactView = this.GetNotificationView(Resource.Layout.Item_Notification_Compact, Resource.Id.notificationDetails))
             {
                 this.Notification.BigContentView.Dispose();
                 this.Notification.BigContentView = null;
                 this.Notification.ContentView.Dispose();
                 this.Notification.ContentView = null;
-                this.Notification.BigContentView = view;
-                this.Notification.ContentView = view2;
+                this.Notification.BigContentView = bigView;
+                this.Notification.ContentView = compactView;
                 this.Notification.BigContentView.SetTextViewText(Resource.Id.trackName, playlistItem.Name);
                 this.Notification.BigContentView.SetTextViewText(Resource.Id.artistName, playlistItem.ArtistName);
                 // The expanded layout has a mix name field that is always blanked here. The
@@ -144,7 +144,7 @@ namespace Nokia.Music.Droid.Backgroundaudio.Notifications
 
                 // The visibility setter needs Lollipop or later, so it is skipped on older
                 // versions.
-                if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Lollipop)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.Lollipop)
                 {
                     notificationBuilder.SetVisibility(NotificationVisibility.Public);
                 }

@@ -12,11 +12,11 @@ namespace Nokia.Music.Droid.Backgroundaudio.Receivers
             if ("android.media.AUDIO_BECOMING_NOISY" == intent.Action)
             {
                 // signal the service to pause playback
-                using (var intent2 = new Intent(context, Class.FromType(typeof(BackgroundAudioController))))
+                using (var serviceIntent = new Intent(context, Class.FromType(typeof(BackgroundAudioController))))
                 {
-                    intent2.SetAction("com.android.music.musicservicecommand");
-                    intent2.PutExtra("command", "pause");
-                    context.StartService(intent2);
+                    serviceIntent.SetAction("com.android.music.musicservicecommand");
+                    serviceIntent.PutExtra("command", "pause");
+                    context.StartService(serviceIntent);
                 }
             }
         }

@@ -13,9 +13,9 @@ namespace Nokia.Music.Droid.Backgroundaudio.Receivers
         public override void OnReceive(Context context, Intent intent)
         {
             Logger.Info(this, "Received remote control event");
-            using (var intent2 = new Intent(context, Class.FromType(typeof(BackgroundAudioController))))
+            using (var serviceIntent = new Intent(context, Class.FromType(typeof(BackgroundAudioController))))
             {
-                intent2.SetAction("com.android.music.musicservicecommand");
+                serviceIntent.SetAction("com.android.music.musicservicecommand");
 
                 if ("android.intent.action.MEDIA_BUTTON" == intent.Action)
                 {
@@ -35,18 +35,18 @@ namespace Nokia.Music.Droid.Backgroundaudio.Receivers
                         case Keycode.MediaPause:
                             // Play and pause keys both toggle, so a play key while playing will
                             // pause.
-                            intent2.PutExtra("command", "togglepause");
-                            context.StartService(intent2);
+                            serviceIntent.PutExtra("command", "togglepause");
+                            context.StartService(serviceIntent);
                             break;
 
                         case Keycode.MediaNext:
-                            intent2.PutExtra("command", "next");
-                            context.StartService(intent2);
+                            serviceIntent.PutExtra("command", "next");
+                            context.StartService(serviceIntent);
                             break;
 
                         case Keycode.MediaStop:
-                            intent2.PutExtra("command", "stop");
-                            context.StartService(intent2);
+                            serviceIntent.PutExtra("command", "stop");
+                            context.StartService(serviceIntent);
                             break;
                     }
                 }
@@ -54,9 +54,9 @@ namespace Nokia.Music.Droid.Backgroundaudio.Receivers
                 {
                     // The command is forwarded unchanged to the service. This covers the
                     // notification buttons, which send next, togglepause and stop.
-                    var data = intent.GetStringExtra("command");
-                    intent2.PutExtra("command", data);
-                    context.StartService(intent2);
+                    var command = intent.GetStringExtra("command");
+                    serviceIntent.PutExtra("command", command);
+                    context.StartService(serviceIntent);
                 }
             }
         }
