@@ -12,7 +12,7 @@ namespace GarvaTo.Droid.ClientSpecific
 
       void Bind(Context context);
 
-      void Undbind(Context context);
+      void Unbind(Context context);
 
       /// <summary>
       /// Associates a view type T with the Android service G it binds to.

@@ -64,7 +64,7 @@ namespace GarvaTo.Droid.ClientSpecific
             }
         }
 
-        public void Undbind(Context context)
+        public void Unbind(Context context)
         {
             foreach (var serviceType in ServicesFor(context))
             {

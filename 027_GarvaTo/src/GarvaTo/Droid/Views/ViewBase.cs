@@ -303,7 +303,7 @@ namespace GarvaTo.Droid.Views
         protected override void OnStop()
         {
             base.OnStop();
-            ServiceBinder.Undbind(this);
+            ServiceBinder.Unbind(this);
         }
 
         /// <summary>
