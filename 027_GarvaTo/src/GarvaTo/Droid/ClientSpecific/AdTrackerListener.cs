@@ -18,19 +18,19 @@ namespace GarvaTo.Droid.ClientSpecific
             _navigation = navigation;
         }
 
-        public void DidFailDeeplink(string p0)
+        public void DidFailDeeplink(string error)
         {
-            Logger.Warning(this, "Deep link failed: {0}", p0);
+            Logger.Warning(this, "Deep link failed: {0}", error);
         }
 
-        public void DidReceiveDeeplink(string p0)
+        public void DidReceiveDeeplink(string deeplink)
         {
-            Logger.Info(this, "Deep link received: {0}", p0);
-            if (!string.IsNullOrEmpty(p0))
+            Logger.Info(this, "Deep link received: {0}", deeplink);
+            if (!string.IsNullOrEmpty(deeplink))
             {
                 // A non-empty link must be absolute. A relative or malformed one throws
                 // UriFormatException here.
-                _navigation.HandleUriAsync(new Uri(p0, UriKind.Absolute));
+                _navigation.HandleUriAsync(new Uri(deeplink, UriKind.Absolute));
             }
         }
     }

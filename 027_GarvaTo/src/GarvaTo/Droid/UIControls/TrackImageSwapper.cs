@@ -133,12 +133,12 @@ namespace GarvaTo.Droid.UIControls
         {
             get
             {
-                Rect r = new Rect();
-                HolderView.GetGlobalVisibleRect(r);
+                Rect visibleRect = new Rect();
+                HolderView.GetGlobalVisibleRect(visibleRect);
                 // Global coordinates include the status bar. Subtracting its height gives a
                 // position in this layout's space, assuming the layout starts just below the
                 // status bar.
-                return new Point(r.Left, r.Top - StatusBarHeight);
+                return new Point(visibleRect.Left, visibleRect.Top - StatusBarHeight);
             }
         }
 

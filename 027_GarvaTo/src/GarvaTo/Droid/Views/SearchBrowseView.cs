@@ -222,12 +222,12 @@ namespace GarvaTo.Droid.Views
 
         private void ScrollToButtonIfNotFullyVisible(EnhancedButton button)
         {
-            var r = new Rect();
-            button.GetHitRect(r);
+            var hitRect = new Rect();
+            button.GetHitRect(hitRect);
             // The hit rect is in the scroll view's content coordinates, and ScrollX to ScrollX +
             // Width is the visible part of that content. With ScrollX 100 and Width 300, a button
             // spanning 350 to 450 sticks out on the right, so the strip scrolls.
-            if (r.Left < TabScrollView.ScrollX || r.Right > TabScrollView.ScrollX + TabScrollView.Width)
+            if (hitRect.Left < TabScrollView.ScrollX || hitRect.Right > TabScrollView.ScrollX + TabScrollView.Width)
             {
                 TabScrollView.SmoothScrollTo((int)button.GetX(), (int)button.GetY());
             }
