@@ -4,14 +4,14 @@ namespace GarvaTo.Droid
     using Android.OS;
     using Android.Views;
     using Android.Widget;
-    using Fragment = Android.Support.V4.App.DialogFragment;
+    using DialogFragment = Android.Support.V4.App.DialogFragment;
     using Android.Support.V4.Widget;
 
     /// <summary>
     /// Dialog fragment shown as a borderless banner across the top of the screen. A tap runs the
     /// optional action and then dismisses the banner.
     /// </summary>
-    public class TrackSavedToast: Fragment
+    public class TrackSavedToast: DialogFragment
     {
         private int _layout;
 
@@ -99,7 +99,7 @@ namespace GarvaTo.Droid
             Dialog.Window.SetBackgroundDrawable(new Android.Graphics.Drawables.ColorDrawable(Android.Graphics.Color.Transparent));
             Dialog.Window.SetGravity(GravityFlags.Top);
 
-            SetStyle((int)Android.Support.V4.App.DialogFragment.StyleNoFrame, Resource.Style.Connect_Dialog);
+            SetStyle(DialogFragment.StyleNoFrame, Resource.Style.Connect_Dialog);
             base.OnResume();
         }
 

@@ -4,7 +4,7 @@ using Nokia.Music.Features.ClientSpecific;
 using Nokia.Music.Features.Environment;
 using Nokia.Music.Features.Errors;
 using Commands = Nokia.Music.Private.Commands;
-using ILogger = Nokia.Music.Private.Settings.IClientLogger;
+using IClientLogger = Nokia.Music.Private.Settings.IClientLogger;
 
 namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
 {
@@ -25,7 +25,7 @@ namespace Nokia.Music.Droid.Backgroundaudio.ClientSpecific
             // Local logging could not exist.
             Logger = !Mvx.CanResolve<IErrorLogStore>()
                 ? Nokia.Music.Features.Utilities.Logging.Logger.LoggerInstance
-                : (ILogger)new ApiLogger(new Lazy<IErrorLogStore>(Mvx.Resolve<IErrorLogStore>));
+                : (IClientLogger)new ApiLogger(new Lazy<IErrorLogStore>(Mvx.Resolve<IErrorLogStore>));
 
             NotificationClientType = Nokia.Music.Private.Commands.Inbox.NotificationClientType.Android;
             ViewsPlatform = "android";

@@ -11,7 +11,7 @@ using Nokia.Music.Client.Droid.UIControls;
 using Nokia.Music.Client.Droid.ViewModels.Dialogs;
 using System;
 using Android.Util;
-using Fragment = Cirrious.MvvmCross.Droid.Fragging.Fragments.MvxDialogFragment;
+using MvxDialogFragment = Cirrious.MvvmCross.Droid.Fragging.Fragments.MvxDialogFragment;
 
 namespace Nokia.Music.Client.Droid.Views.Fragments.Dialog
 {
@@ -19,7 +19,7 @@ namespace Nokia.Music.Client.Droid.Views.Fragments.Dialog
     /// Modal message dialog shown through the fragment manager; it owns its button wiring and
     /// resizes its own layout once after the first layout pass.
     /// </summary>
-    public class DialogView : Fragment, IDialogInterfaceOnKeyListener
+    public class DialogView : MvxDialogFragment, IDialogInterfaceOnKeyListener
     {
         private ImageView _dialogIcon;
         private LinearLayout _dialogContent;
