@@ -71,7 +71,7 @@ namespace Nokia.Music.Droid.Backgroundaudio
         /// lazy, so a resolve inside a factory runs only on first use; this is why a factory can
         /// name an interface that is registered further down.
         /// </summary>
-        public static void Setup(BackgroundAudioController bac)
+        public static void Setup(BackgroundAudioController controller)
         {
             // Must run first: every later Mvx call goes to the container created here.
             MvxSimpleIoCContainer.Initialize();
@@ -112,8 +112,8 @@ namespace Nokia.Music.Droid.Backgroundaudio
 
             // The controller serves as both the Android Context and the player analytics source
             // for the whole container.
-            Mvx.RegisterSingleton<Context>(bac);
-            Mvx.RegisterSingleton<IPlayerAnalytics>(bac);
+            Mvx.RegisterSingleton<Context>(controller);
+            Mvx.RegisterSingleton<IPlayerAnalytics>(controller);
             Mvx.LazyConstructAndRegisterSingleton<IFileOperations, AndroidFileOperations>();
             Mvx.RegisterType<IOfflineTrackEncryptor, OfflineTrackEncryptor>();
 

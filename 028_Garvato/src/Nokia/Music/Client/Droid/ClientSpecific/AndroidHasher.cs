@@ -10,10 +10,10 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
         public string HashForPath(string data)
         {
             // MD5 is faster and more than strong enough for trivial purposes.
-            var md5Crypt = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(data));
+            var hash = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(data));
 
             // Uppercase hex pairs joined by hyphens: 16 bytes give 47 characters.
-            return BitConverter.ToString((md5Crypt));
+            return BitConverter.ToString(hash);
         }
 
         public string HashSHA1String(string input)
