@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Reflection;
 using Nokia.Music.Features.ClientSpecific;
 using Nokia.Music.Types;
-using IReflectionAssemblyExtensions = System.Reflection.IntrospectionExtensions;
 
 namespace Nokia.Music.Client.Droid.ClientSpecific
 {
@@ -19,7 +18,7 @@ namespace Nokia.Music.Client.Droid.ClientSpecific
         {
             get
             {
-                return new AssemblyName(IReflectionAssemblyExtensions.GetTypeInfo(GetType()).Assembly.FullName).Version.ToString();
+                return new AssemblyName(IntrospectionExtensions.GetTypeInfo(GetType()).Assembly.FullName).Version.ToString();
             }
         }
         
