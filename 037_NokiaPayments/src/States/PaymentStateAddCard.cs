@@ -762,9 +762,9 @@ namespace Nokia.Payments.States
         }
 
         private void ValidateField(Func<string, bool, ValidationResult> validationMethod,
-            Func<bool, bool> errorSetter, string value, bool value2)
+            Func<bool, bool> errorSetter, string value, bool required)
         {
-            bool valid = validationMethod(value, value2) == ValidationResult.Ok;
+            bool valid = validationMethod(value, required) == ValidationResult.Ok;
             errorSetter(!valid);
             PrimaryCommand.RaiseCanExecuteChanged();
         }
