@@ -97,10 +97,10 @@ namespace Nokia.Dormevo.Sdk.UI
         {
             if (passwordCheckBox.IsChecked == true)
             {
-                string password1 = password.Password.ToString();
+                string enteredPassword = password.Password.ToString();
                 password.Visibility = Visibility.Collapsed;
                 Passwordtext.Visibility = Visibility.Visible;
-                Passwordtext.Text = password1;
+                Passwordtext.Text = enteredPassword;
                 password.Password = Passwordtext.Text;
             }
         }

@@ -66,14 +66,14 @@ namespace Nokia.Dormevo.Sdk.UI
         private void WeCare_Loaded(object sender, RoutedEventArgs e)
         {
             string fullText = StringLibrary.wp7_sso_txtlabel_readterms;
-            string[] seperateText1 = Regex.Split(fullText, @"\{0}");
-            TosText.Text = seperateText1[0];
+            string[] tosParts = Regex.Split(fullText, @"\{0}");
+            TosText.Text = tosParts[0];
             TosLink.Text = StringLibrary.wp7_sso_txtlink_tos03;
-            string[] seperateText = Regex.Split(seperateText1[1], @"\{1}");
-            And.Text = seperateText[0];
-            string[] seperateTex = Regex.Split(fullText, @"\{1}");
+            string[] afterTosParts = Regex.Split(tosParts[1], @"\{1}");
+            And.Text = afterTosParts[0];
+            string[] privacyPolicyParts = Regex.Split(fullText, @"\{1}");
             PPLink.Text = StringLibrary.wp7_sso_txtlink_tos04;
-            End.Text = seperateTex[1];          
+            End.Text = privacyPolicyParts[1];          
         }
         void GetTosAndPP(bool bIsTos)
         {

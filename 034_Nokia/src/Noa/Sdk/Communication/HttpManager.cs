@@ -439,7 +439,7 @@ namespace Nokia.Noa.Sdk.Communication
 
                                     Stream respStream = webexception.Response.GetResponseStream();
                                     StreamReader reader = new StreamReader(respStream);
-                                    string response1 = reader.ReadToEnd();
+                                    string responseBody = reader.ReadToEnd();
 
                                     DateTime dt = new DateTime();
 
@@ -457,7 +457,7 @@ namespace Nokia.Noa.Sdk.Communication
                                     // treated as a possible clock problem; a HEAD request is then
                                     // sent to read the server Date header instead of reporting the
                                     // error.
-                                    if (string.IsNullOrEmpty(response1) && webexception.Status == WebExceptionStatus.UnknownError && string.IsNullOrEmpty(webexception.Response.ResponseUri.ToString()))
+                                    if (string.IsNullOrEmpty(responseBody) && webexception.Status == WebExceptionStatus.UnknownError && string.IsNullOrEmpty(webexception.Response.ResponseUri.ToString()))
                                     {
                                         this.Request = WebRequest.CreateHttp(ClientConfig.ServerAddress("http://account.example"));
                                         this.Request.AllowAutoRedirect = false;
@@ -470,7 +470,7 @@ namespace Nokia.Noa.Sdk.Communication
                                     }
                                     else
                                     {
-                                        this.OnResponseComplete(new HttpResponseCompleteEventArgs(ar, response1, webexception, dt));
+                                        this.OnResponseComplete(new HttpResponseCompleteEventArgs(ar, responseBody, webexception, dt));
                                     }
                                 }
                             }

@@ -110,16 +110,16 @@ namespace Nokia.Noa.Sdk.Core
                 // Network, terms and Ok results pass through unchanged; storage errors are
                 // returned; any other failure falls back to the sign-in UI when allowed, else
                 // NotSignedIn.
-                task.ContinueWith((task1) =>
+                task.ContinueWith((signInTask) =>
                 {
-                    if (!NoaUtility.IsErrorInNetwork(task1.Result) 
-                        && task1.Result != NoaErrorPrivate.Ok 
-                        && task1.Result != NoaErrorPrivate.TermsNotAccepted 
-                        && task1.Result != NoaErrorPrivate.TermsUpdateCancelled)
+                    if (!NoaUtility.IsErrorInNetwork(signInTask.Result) 
+                        && signInTask.Result != NoaErrorPrivate.Ok 
+                        && signInTask.Result != NoaErrorPrivate.TermsNotAccepted 
+                        && signInTask.Result != NoaErrorPrivate.TermsUpdateCancelled)
                     {
-                        if (task1.Result == NoaErrorPrivate.DiskAccessDenied || task1.Result == NoaErrorPrivate.InsufficientDiskSpace || task1.Result == NoaErrorPrivate.GenericIOError)
+                        if (signInTask.Result == NoaErrorPrivate.DiskAccessDenied || signInTask.Result == NoaErrorPrivate.InsufficientDiskSpace || signInTask.Result == NoaErrorPrivate.GenericIOError)
                         {
-                            completion.SetResult(task1.Result);
+                            completion.SetResult(signInTask.Result);
                         }
                         else if (canLaunchUi)
                         {
@@ -134,7 +134,7 @@ namespace Nokia.Noa.Sdk.Core
                     }
                     else
                     {
-                        completion.SetResult(task1.Result);
+                        completion.SetResult(signInTask.Result);
                     }
                 });
             }

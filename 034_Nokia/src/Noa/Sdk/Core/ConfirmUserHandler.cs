@@ -169,13 +169,13 @@ namespace Nokia.Noa.Sdk.Core
                      await signInTask.Task;
                      break;
                  case ConfirmUserType.IDP:
-                     IdpSignInHandler idpSignInHandler1 = new IdpSignInHandler(signInTask);
-                     idpSignInHandler1.SignInIdp(authData, false);
+                     IdpSignInHandler idpSignInHandler = new IdpSignInHandler(signInTask);
+                     idpSignInHandler.SignInIdp(authData, false);
                      await signInTask.Task;
                      break;
                  case ConfirmUserType.WebFlow:
-                     IdpSignInHandler idpSignInHandler2 = new IdpSignInHandler(signInTask);
-                     idpSignInHandler2.SignInWithAuthorizationCode(code, redirectUri, false);
+                     IdpSignInHandler webFlowSignInHandler = new IdpSignInHandler(signInTask);
+                     webFlowSignInHandler.SignInWithAuthorizationCode(code, redirectUri, false);
                      await signInTask.Task;
                      break;
                  case ConfirmUserType.Linked:
@@ -184,8 +184,8 @@ namespace Nokia.Noa.Sdk.Core
                      await signInTask.Task;
                      break;
                  case ConfirmUserType.Shadow:
-                     IdpSignInHandler idpSignHandler1 = new IdpSignInHandler(signInTask);
-                     idpSignHandler1.CreateShadowAccount(authData);
+                     IdpSignInHandler shadowAccountHandler = new IdpSignInHandler(signInTask);
+                     shadowAccountHandler.CreateShadowAccount(authData);
                      await signInTask.Task;
                      break;
                  // An unknown type leaves signInTask unset, so reading its Result afterwards would

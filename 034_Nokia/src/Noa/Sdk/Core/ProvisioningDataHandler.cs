@@ -444,10 +444,10 @@ namespace Nokia.Noa.Sdk.Core
                             }
                         }
 
-                        ErrorData error1 = this.WriteDataToStore(this._checkerFileName, checkerWriteParts);
-                        if (error1 != null && error1.IsIOError())
+                        ErrorData writeError = this.WriteDataToStore(this._checkerFileName, checkerWriteParts);
+                        if (writeError != null && writeError.IsIOError())
                         {
-                            throw new StorageIOException(error1);
+                            throw new StorageIOException(writeError);
                         }
 
                         if (saveData)
@@ -459,10 +459,10 @@ namespace Nokia.Noa.Sdk.Core
                                 fileName = this._provisioningDarkThemeEncryptedDataFileName;
                             }
 
-                            error1 = this.WriteDataToStore(fileName, eventArgs.Response);
-                            if (error1 != null && error1.IsIOError())
+                            writeError = this.WriteDataToStore(fileName, eventArgs.Response);
+                            if (writeError != null && writeError.IsIOError())
                             {
-                                throw new StorageIOException(error1);
+                                throw new StorageIOException(writeError);
                             }
                         }
                     }

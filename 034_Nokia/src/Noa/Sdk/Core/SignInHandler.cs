@@ -64,8 +64,8 @@ namespace Nokia.Noa.Sdk.Core
 
                     // The overall status starts as the network status and may be replaced below by
                     // the parsed error code, the terms check or UnknownError.
-                    NoaErrorPrivate result1 = result.Error;
-                    if (result1 == NoaErrorPrivate.Success)
+                    NoaErrorPrivate signInStatus = result.Error;
+                    if (signInStatus == NoaErrorPrivate.Success)
                     {
                         Account account = null;
 
@@ -92,9 +92,9 @@ namespace Nokia.Noa.Sdk.Core
 
                             // From here on the status depends only on the terms check, so a
                             // successful token with unaccepted terms becomes TermsNotAccepted.
-                            result1 = NoaUtility.CheckTermsStatus(account.UserInfo.TermsInfo);
+                            signInStatus = NoaUtility.CheckTermsStatus(account.UserInfo.TermsInfo);
 
-                            if (result1 == NoaErrorPrivate.TermsNotAccepted)
+                            if (signInStatus == NoaErrorPrivate.TermsNotAccepted)
                             {
                                 // NOTE
                                 // OAuth1.0 signin should not be initiated from phone setup client
@@ -124,23 +124,23 @@ namespace Nokia.Noa.Sdk.Core
                         {
                             // Parse failures leave ClientSession.Account unchanged because the
                             // account is assigned only after a successful save.
-                            result1 = NoaErrorPrivate.UnknownError;
+                            signInStatus = NoaErrorPrivate.UnknownError;
                         }
                     }
-                    else if (result1 == NoaErrorPrivate.ErrorInResponse)
+                    else if (signInStatus == NoaErrorPrivate.ErrorInResponse)
                     {
                         // Only an error response from the server is mapped to a specific code;
                         // other network failures pass through unchanged.
                         ErrorResponse errorResponse = ErrorResponse.ParseOAuth20ErrorResponse(result.Response);
                         if (errorResponse != null)
-                            result1 = errorResponse.MapErrorCodeToNoaErrorPrivate();
+                            signInStatus = errorResponse.MapErrorCodeToNoaErrorPrivate();
                         else
-                            result1 = NoaErrorPrivate.UnknownError;
+                            signInStatus = NoaErrorPrivate.UnknownError;
                     }
 
                     // Invalid configuration is raised as an exception on the task rather than
                     // returned as a result.
-                    if (result1 == NoaErrorPrivate.InvalidClientConfiguration)
+                    if (signInStatus == NoaErrorPrivate.InvalidClientConfiguration)
                     {
                         _signInTask.SetException(new NoaInternalException(NoaErrorPrivate.InvalidClientConfiguration, null, null));
                         return;
@@ -148,7 +148,7 @@ namespace Nokia.Noa.Sdk.Core
 
                     // TermsNotAccepted is skipped because the token exchange handler owns
                     // completion of the task in that case.
-                    if (result1 != NoaErrorPrivate.TermsNotAccepted) _signInTask.SetResult(result1);
+                    if (signInStatus != NoaErrorPrivate.TermsNotAccepted) _signInTask.SetResult(signInStatus);
                 }
                 catch (Exception ex)
                 {
@@ -188,8 +188,8 @@ namespace Nokia.Noa.Sdk.Core
                     NetworkManager manager = new NetworkManager();
                     var result = await manager.InitiateRequest(request);
 
-                    NoaErrorPrivate result1 = result.Error;
-                    if (result1 == NoaErrorPrivate.Success)
+                    NoaErrorPrivate signInStatus = result.Error;
+                    if (signInStatus == NoaErrorPrivate.Success)
                     {
                         Account account = null;
 
@@ -215,9 +215,9 @@ namespace Nokia.Noa.Sdk.Core
                             }
                             account.UserInfo.LastSignInTimestamp = result.ServerTimestamp;
 
-                            result1 = NoaUtility.CheckTermsStatus(account.UserInfo.TermsInfo);
+                            signInStatus = NoaUtility.CheckTermsStatus(account.UserInfo.TermsInfo);
 
-                            if (result1 == NoaErrorPrivate.TermsNotAccepted)
+                            if (signInStatus == NoaErrorPrivate.TermsNotAccepted)
                             {
                                 // NOTE
                                 // OAuth1.0 signin should not be initiated from phone setup client
@@ -244,11 +244,11 @@ namespace Nokia.Noa.Sdk.Core
                         }
                         catch (Exception ex)
                         {
-                            result1 = NoaErrorPrivate.UnknownError;
+                            signInStatus = NoaErrorPrivate.UnknownError;
                         }
                     }
 
-                    if (result1 == NoaErrorPrivate.InvalidClientConfiguration)
+                    if (signInStatus == NoaErrorPrivate.InvalidClientConfiguration)
                     {
                         _signInTask.SetException(new NoaInternalException(NoaErrorPrivate.InvalidClientConfiguration, null, null));
                         return;
@@ -256,13 +256,13 @@ namespace Nokia.Noa.Sdk.Core
 
                     // For network errors the stored tokens are kept, so the refresh can be retried
                     // later.
-                    if (NoaUtility.IsErrorInNetwork(result1))
+                    if (NoaUtility.IsErrorInNetwork(signInStatus))
                     {
-                        _signInTask.SetResult(result1);
+                        _signInTask.SetResult(signInStatus);
                     }
                     else
                     {
-                        if (result1 != NoaErrorPrivate.Success)
+                        if (signInStatus != NoaErrorPrivate.Success)
                         {
                             // Any other failure clears the token info and persists that, so the
                             // stale refresh token is not reused.
@@ -270,9 +270,9 @@ namespace Nokia.Noa.Sdk.Core
 
                             ErrorResponse errorResponse = ErrorResponse.ParseOAuth20ErrorResponse(result.Response);
                             if (errorResponse != null)
-                                result1 = errorResponse.MapErrorCodeToNoaErrorPrivate();
+                                signInStatus = errorResponse.MapErrorCodeToNoaErrorPrivate();
                             else
-                                result1 = NoaErrorPrivate.UnknownError;
+                                signInStatus = NoaErrorPrivate.UnknownError;
 
                             // The session is saved with TokenInfo null; a failed save has already
                             // completed the task.
@@ -281,7 +281,7 @@ namespace Nokia.Noa.Sdk.Core
 
                         // Completes with Success, or with the mapped server error after the tokens
                         // have been cleared.
-                        _signInTask.SetResult(result1);
+                        _signInTask.SetResult(signInStatus);
                     }
                 }
                 catch (Exception ex)

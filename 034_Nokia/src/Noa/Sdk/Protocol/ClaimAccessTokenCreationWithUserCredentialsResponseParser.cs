@@ -91,8 +91,8 @@ namespace Nokia.Noa.Sdk.Protocol
 
             if (extensionsElement != null)
             {
-                var str = SafeElementParseString(extensionsElement.Element(Namespace + "accountType"));          
-                if (str == "shadow")
+                var accountType = SafeElementParseString(extensionsElement.Element(Namespace + "accountType"));          
+                if (accountType == "shadow")
                 {
                     ret.AccountType = NoAType.Shadow;
                 }

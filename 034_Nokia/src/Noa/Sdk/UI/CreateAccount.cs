@@ -327,22 +327,22 @@ namespace Nokia.Noa.Sdk.UI
                 tipsOpened = false;
                 captchaOpened = false;
 
-                string str1 = StringLibrary.wp7_sso_checkbox_smc_02;
+                string checkboxText = StringLibrary.wp7_sso_checkbox_smc_02;
                 // The localized consent strings are split at the literal "{0}" placeholder. For "A
                 // {0} B", index 0 is "A " and index 1 is " B", and the tips link text goes between
                 // them. Each string must contain "{0}", or index 1 does not exist and an exception
                 // is thrown.
-                string[] str11 = Regex.Split(str1, "\\{0}");
+                string[] checkboxParts = Regex.Split(checkboxText, "\\{0}");
                 
-                string str2 = StringLibrary.wp7_sso_txtlabel_smc_02;
-                string[] str12 = Regex.Split(str2, "\\{0}");
+                string labelText = StringLibrary.wp7_sso_txtlabel_smc_02;
+                string[] labelParts = Regex.Split(labelText, "\\{0}");
 
-                NokiaWillSendMe.Text = str12[0];
-                PleaseSendMe.Text = str11[0];
+                NokiaWillSendMe.Text = labelParts[0];
+                PleaseSendMe.Text = checkboxParts[0];
                 TipsLink1.Text = StringLibrary.wp7_sso_header_tipsnoffers;
                 TipsLink2.Text = StringLibrary.wp7_sso_header_tipsnoffers;
-                ViaEmail1.Text = str11[1];
-                ViaEmail2.Text = str11[1];
+                ViaEmail1.Text = checkboxParts[1];
+                ViaEmail2.Text = checkboxParts[1];
 
             });
         }

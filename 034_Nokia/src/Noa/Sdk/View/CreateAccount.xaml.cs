@@ -546,10 +546,10 @@ namespace Nokia.Noa.Sdk.View
 
             //Check against predetermined invalid sequences
 
-            var iMatch = Regex.IsMatch(password, "[/\\\\<>*`| ']");
+            var hasInvalidCharacter = Regex.IsMatch(password, "[/\\\\<>*`| ']");
             // Rejects two or more dots in a row, so "ab..cd" fails while "a.b.c" passes.
-            var iMatch1 = Regex.IsMatch(password, "\\.{2,}?");
-            if (iMatch || iMatch1)
+            var hasDotSequence = Regex.IsMatch(password, "\\.{2,}?");
+            if (hasInvalidCharacter || hasDotSequence)
             {
                 MessageBox.Show(StringLibrary.A123, StringLibrary.A122, MessageBoxButton.OK);
                 return false;
@@ -626,11 +626,11 @@ namespace Nokia.Noa.Sdk.View
             }
 
             var iConsentText = StringLibrary.A196;
-            var words1 = Regex.Split(iConsentText, "\\{0\\}");
-            ConsentText.Text = words1[0];
-            if (!string.IsNullOrEmpty(words1[1]))
+            var consentWords = Regex.Split(iConsentText, "\\{0\\}");
+            ConsentText.Text = consentWords[0];
+            if (!string.IsNullOrEmpty(consentWords[1]))
             {
-                ConsentText1.Text = words1[1];
+                ConsentText1.Text = consentWords[1];
             }
         }
 
@@ -756,16 +756,16 @@ namespace Nokia.Noa.Sdk.View
         /// </summary>
         private void CheckFocus()
         {
-            var iFocussed = FocusManager.GetFocusedElement() as TextBox;
-            var iFocussed1 = FocusManager.GetFocusedElement() as PasswordBox;
+            var focusedTextBox = FocusManager.GetFocusedElement() as TextBox;
+            var focusedPasswordBox = FocusManager.GetFocusedElement() as PasswordBox;
 
-            if (iFocussed != null)
+            if (focusedTextBox != null)
             {
-                _viewModel.FocussedFieldName = iFocussed.Name;
+                _viewModel.FocussedFieldName = focusedTextBox.Name;
             }
-            else if (iFocussed1 != null)
+            else if (focusedPasswordBox != null)
             {
-                _viewModel.FocussedFieldName = iFocussed1.Name;
+                _viewModel.FocussedFieldName = focusedPasswordBox.Name;
             }
             else
             {
@@ -815,10 +815,10 @@ namespace Nokia.Noa.Sdk.View
         /// </summary>
         private void DeActivateScrollBar()
         {
-            var iFocus = FocusManager.GetFocusedElement() as TextBox;
-            var iFocus1 = FocusManager.GetFocusedElement() as PasswordBox;
+            var focusedTextBox = FocusManager.GetFocusedElement() as TextBox;
+            var focusedPasswordBox = FocusManager.GetFocusedElement() as PasswordBox;
 
-            if (iFocus == null && iFocus1 == null)
+            if (focusedTextBox == null && focusedPasswordBox == null)
             {
                 scrollViewer.ScrollToVerticalOffset(0);
 

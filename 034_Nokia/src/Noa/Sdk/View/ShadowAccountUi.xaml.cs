@@ -99,33 +99,33 @@ namespace Nokia.Noa.Sdk.View
         {
 			{
 
-                string str = StringResourceLoader.GetStringResource("w8_sso_txtlabel_smc_01/Text");
+                string tipsText = StringResourceLoader.GetStringResource("w8_sso_txtlabel_smc_01/Text");
                 // Splitting on the placeholder with RemoveEmptyEntries drops the empty piece when
                 // the link sits at either end, so "{0} text" gives one entry, not two.
-                String[] strArr = str.Split(new String[] { "{0}" }, StringSplitOptions.RemoveEmptyEntries);
+                String[] tipsTextParts = tipsText.Split(new String[] { "{0}" }, StringSplitOptions.RemoveEmptyEntries);
 
-                if (strArr != null)
+                if (tipsTextParts != null)
                 {
                     // Two pieces mean the link sits mid-sentence: the first piece goes before the
                     // link column and the second after it.
-                    if (strArr.Length == 2)
+                    if (tipsTextParts.Length == 2)
                     {
-                        PreText_TipsAndOffersLabel.Text = strArr[0];
-                        PostText_TipsAndOffersLabel.Text = strArr[1];
+                        PreText_TipsAndOffersLabel.Text = tipsTextParts[0];
+                        PostText_TipsAndOffersLabel.Text = tipsTextParts[1];
                     }
                     else
                     {
                         // With only one piece, the placeholder's position decides which side of
                         // the link the text belongs on. A string with no placeholder also lands
                         // here and fills the pre-text.
-                        if (str.StartsWith("{0}"))
+                        if (tipsText.StartsWith("{0}"))
                         {
                             // set {0} hyperlink first, opposite arrangement as compared to euro
-                            PostText_TipsAndOffersLabel.Text = strArr[0];
+                            PostText_TipsAndOffersLabel.Text = tipsTextParts[0];
                         }
                         else
                         {
-                            PreText_TipsAndOffersLabel.Text = strArr[0];
+                            PreText_TipsAndOffersLabel.Text = tipsTextParts[0];
                         }
                     }
                     // Drops the space that followed the placeholder so the text does not start
