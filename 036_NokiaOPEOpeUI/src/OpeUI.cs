@@ -161,15 +161,15 @@ namespace Nokia.OPE.OpeUI
                     // The currency code is compared case-insensitively, so "eur" matches "EUR".
                     NpsCurrencyAmounts currency = paymentMethod.AuthorizationAmounts.CurrencyAmounts.FirstOrDefault(x => string.Equals(x.CurrencyCode.ToString(), Kernel.ProductInfo.CurrencyCode, StringComparison.OrdinalIgnoreCase));
                     if (currency != null && currency.AmountList != null
-                        && currency.AmountList.Any(x => x.Value == (decimal)(double)Kernel.ProductInfo.Price))
+                        && currency.AmountList.Any(x => x.Value == (decimal)Kernel.ProductInfo.Price))
                     {
                         return paymentMethod;
                     }
                     else if (currency != null
                         && currency.Maximum != null
                         && currency.Minimum != null
-                        && (decimal)(double)Kernel.ProductInfo.Price <= currency.Maximum.Value
-                        && (decimal)(double)Kernel.ProductInfo.Price >= currency.Minimum.Value)
+                        && (decimal)Kernel.ProductInfo.Price <= currency.Maximum.Value
+                        && (decimal)Kernel.ProductInfo.Price >= currency.Minimum.Value)
                     {
                         return paymentMethod;
                     }

@@ -189,7 +189,7 @@ namespace Nokia.Payments.PaymentService
             request.Products.currencySpecified = true;
             // Each authorisation always carries exactly one product.
             request.Products.Product = new ProductType[1];
-            request.Products.Product[0] = new ProductType() { id = product.Id, price = (decimal)(double)product.Price, priceSpecified = true, priceIncludesTax = product.IncludesTax, priceIncludesTaxSpecified = true };
+            request.Products.Product[0] = new ProductType() { id = product.Id, price = (decimal)product.Price, priceSpecified = true, priceIncludesTax = product.IncludesTax, priceIncludesTaxSpecified = true };
 
             var command = new PaymentAuthorizationCommand(request, _settings);
 
