@@ -224,7 +224,7 @@ namespace Nokia.Noa.Sdk.Core
                     try
                     {
                         /* if the response is with a http status code of 303, we need to do something specific for account linking*/
-                        if ((int)result.HttpStatusCode == 303)
+                        if (result.HttpStatusCode == System.Net.HttpStatusCode.SeeOther)
                         {
                             ExternalTokenCreationResponse response = NoaResponse.ParseDCS<ExternalTokenCreationResponse>(result.Response);
                             authData.ExternalTokenKey = response.ExternalTokenKey;

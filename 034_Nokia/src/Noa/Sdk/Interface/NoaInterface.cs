@@ -488,9 +488,8 @@ namespace Nokia.Noa.Sdk.Interface
                 throw new InvalidOperationException("Invalid access to API");
             }
 
-            // The cast to object makes this a pure null check, so an empty realm is accepted and
-            // passed through.
-            if ((object)oauthrealm == null)
+            // This is a pure null check, so an empty realm is accepted and passed through.
+            if (oauthrealm == null)
             {
                 throw new ArgumentNullException("Oauth Realm parameter is Null");
             }
@@ -687,7 +686,7 @@ namespace Nokia.Noa.Sdk.Interface
         {
             // Null and empty are distinguished so callers get ArgumentNullException for null and
             // ArgumentException for "".
-            if ((object)argument == null)
+            if (argument == null)
             {
                 throw new ArgumentNullException(exceptionMessage + " parameter is Null");
             }

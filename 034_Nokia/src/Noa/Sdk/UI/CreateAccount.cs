@@ -177,7 +177,7 @@ namespace Nokia.Noa.Sdk.UI
                             SignInButton.IsEnabled = false;
                             isInvalidPassword = true;
                         }
-                        else if (PasswordMaskedBox.Password.Length < 6)
+                        else if (PasswordMaskedBox.Password.Length < ValidationUtils.MinimumPasswordLength)
                         {
                             SignInButton.IsEnabled = false;
                             isInvalidPassword = true;

@@ -308,7 +308,7 @@ namespace Nokia.Noa.Sdk.UI
                     return;
                 }
 
-                else if (password.Password.Length < 6)
+                else if (password.Password.Length < ValidationUtils.MinimumPasswordLength)
                 {
                     SignInButton.IsEnabled = false;
                     return;

@@ -60,7 +60,7 @@ namespace Nokia.Noa.Sdk.Utilities
                 return true;
             }
 
-            double epsilon = (Math.Abs(left) + Math.Abs(right) + (double)10) * 2.2204460492503131E-16;
+            double epsilon = (Math.Abs(left) + Math.Abs(right) + 10.0) * 2.2204460492503131E-16;
             double difference = left - right;
 
             return -epsilon < difference && epsilon > difference;

@@ -377,7 +377,7 @@ namespace Nokia.Noa.Sdk.View
                     // running. For example, "abcde" keeps it disabled.
                     _signInButton.IsEnabled = !(string.IsNullOrEmpty(_viewModel.UserName)
                                                 || string.IsNullOrEmpty(_viewModel.Password)
-                                                || _viewModel.Password.Length < 6 || !(_dobSet));
+                                                || _viewModel.Password.Length < ValidationUtils.MinimumPasswordLength || !(_dobSet));
                 }
                 else
                 {
@@ -542,7 +542,7 @@ namespace Nokia.Noa.Sdk.View
 
             // Too short or empty returns false without a message. The create button is only
             // enabled at six or more characters anyway.
-            if (String.IsNullOrEmpty(password) || password.Length < 6) return false; //ValidationUtils.ValidatePassword provides the same validation
+            if (String.IsNullOrEmpty(password) || password.Length < ValidationUtils.MinimumPasswordLength) return false; //ValidationUtils.ValidatePassword provides the same validation
 
             //Check against predetermined invalid sequences
 
@@ -949,7 +949,7 @@ namespace Nokia.Noa.Sdk.View
                 {
                     _signInButton.IsEnabled = !(string.IsNullOrEmpty(_viewModel.UserName)
                                                 || string.IsNullOrEmpty(_viewModel.Password)
-                                                || _viewModel.Password.Length < 6
+                                                || _viewModel.Password.Length < ValidationUtils.MinimumPasswordLength
                                                 || !(_dobSet));
                 }
                 else
@@ -1173,7 +1173,7 @@ namespace Nokia.Noa.Sdk.View
                                         // UpdateBinding. All three copies must change together.
                                         _signInButton.IsEnabled = !(string.IsNullOrEmpty(_viewModel.UserName)
                                                                     || string.IsNullOrEmpty(_viewModel.Password)
-                                                                    || _viewModel.Password.Length < 6
+                                                                    || _viewModel.Password.Length < ValidationUtils.MinimumPasswordLength
                                                                     || !(_dobSet));
                                     }
                                 }
