@@ -359,10 +359,10 @@ namespace Nokia.Dormevo.Sdk.Data
                         // KeyValSep, never by CredSep.
                         if (holder.Length == 2)
                         {
-                            TokenStoreData rv = TokenStoreData.DeSerialize(holder[1]);
-                            if (rv != null)
+                            TokenStoreData storeData = TokenStoreData.DeSerialize(holder[1]);
+                            if (storeData != null)
                             {
-                                tokenDict.Add(holder[0], rv);
+                                tokenDict.Add(holder[0], storeData);
                             }
                         }
                     }

@@ -34,7 +34,7 @@ namespace Nokia.Dormevo.Sdk.View
     {
         #region Fields
         private readonly ContainerPage _parent;
-        private readonly ValidationUtils _vu;
+        private readonly ValidationUtils _validationUtils;
         private readonly RecoverPasswordViewModel _viewModel;
         private static bool _isInvalidField;
         private ApplicationBarIconButton _doneButton;
@@ -50,7 +50,7 @@ namespace Nokia.Dormevo.Sdk.View
         {
             this.InitializeComponent();
             this._parent = parent;
-            this._vu = new ValidationUtils();
+            this._validationUtils = new ValidationUtils();
 
             var viewModel = this._parent.DataContext as MasterViewModel;
 
@@ -437,7 +437,7 @@ namespace Nokia.Dormevo.Sdk.View
         {
             if (!string.IsNullOrEmpty(this._viewModel.Email))
             {
-                var result = this._vu.ValidateText(this._viewModel.Email, TextType.Email);
+                var result = this._validationUtils.ValidateText(this._viewModel.Email, TextType.Email);
 
                 // ValidateText reports success with the literal string "Success". Any other value
                 // counts as invalid.
@@ -471,7 +471,7 @@ namespace Nokia.Dormevo.Sdk.View
                 }
                 else
                 {
-                    var result = this._vu.ValidateMobile(this._viewModel.Mobile);
+                    var result = this._validationUtils.ValidateMobile(this._viewModel.Mobile);
 
                     if (result != "Success")
                     {

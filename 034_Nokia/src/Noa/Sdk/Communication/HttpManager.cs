@@ -288,17 +288,17 @@ namespace Nokia.Noa.Sdk.Communication
         /// </summary>
         private void BeginRequest(IAsyncResult ar)
         {
-            HttpManager temphtp = ar.AsyncState as HttpManager;
-            if (temphtp != null)
+            HttpManager httpManager = ar.AsyncState as HttpManager;
+            if (httpManager != null)
             {
-                using (StreamWriter streamwriter = new StreamWriter(temphtp.Request.EndGetRequestStream(ar)))
+                using (StreamWriter streamwriter = new StreamWriter(httpManager.Request.EndGetRequestStream(ar)))
                 {
                     streamwriter.Write(this.RequestContent);
                 }
 
                 if (!this._requestCancelled)
                 {
-                    temphtp.Request.BeginGetResponse(new AsyncCallback(this.BeginResponse), temphtp);
+                    httpManager.Request.BeginGetResponse(new AsyncCallback(this.BeginResponse), httpManager);
                 }
             }
 
@@ -326,19 +326,19 @@ namespace Nokia.Noa.Sdk.Communication
             });
 
             HttpResponseCompleteEventArgs respCompleteEventargs;
-            HttpManager temphtp = ar.AsyncState as HttpManager;
+            HttpManager httpManager = ar.AsyncState as HttpManager;
             // A request aborted by the timeout skips parsing and is reported as a network failure.
             if (!this._requestCancelled)
             {
                 if (!this._requestForServerTime)
                 {
                     HttpWebResponse response = null;
-                    if (temphtp != null)
+                    if (httpManager != null)
                     {
                         try
                         {
                             // Get the response stream
-                            response = (HttpWebResponse)temphtp.Request.EndGetResponse(ar);
+                            response = (HttpWebResponse)httpManager.Request.EndGetResponse(ar);
                             if (response != null)
                             {
                                 Stream receiveStream = response.GetResponseStream();
@@ -503,11 +503,11 @@ namespace Nokia.Noa.Sdk.Communication
                 }
                 else
                 {
-                    if (temphtp != null)
+                    if (httpManager != null)
                     {
                         try
                         {
-                            HttpWebResponse response = (HttpWebResponse)temphtp.Request.EndGetResponse(ar);
+                            HttpWebResponse response = (HttpWebResponse)httpManager.Request.EndGetResponse(ar);
                             if (response != null)
                             {
                                 Stream receiveStream = response.GetResponseStream();

@@ -24,9 +24,9 @@ namespace Nokia.Noa.Sdk.Core
     internal partial class ProvisioningDataHandler : IDisposable
     {
         /// <summary>
-        /// _object
+        /// _disposeLock
         /// </summary>
-        private static object _object = new object();
+        private static object _disposeLock = new object();
 
         /// <summary>
         /// _semaphore
@@ -122,7 +122,7 @@ namespace Nokia.Noa.Sdk.Core
             bool lockTaken = false;
             try
             {
-                Monitor.Enter(_object, ref lockTaken);
+                Monitor.Enter(_disposeLock, ref lockTaken);
 
                 if (_semaphore != null)
                 {
@@ -135,7 +135,7 @@ namespace Nokia.Noa.Sdk.Core
             {
                 if (lockTaken)
                 {
-                    Monitor.Exit(_object);
+                    Monitor.Exit(_disposeLock);
                 }
             }
         }

@@ -65,13 +65,13 @@ namespace Nokia.Noa.Sdk.Protocol
                 // If expires is missing or cannot be parsed, expiry stays at about now, so the
                 // token looks expired at once. A failed TryParse sets expiry to DateTime.MinValue.
                 DateTime expiry = DateTime.Now;
-                string pax;
+                string expiresText;
                 try
                 {
                     // A missing tokenInfo, conditions or expires element throws
                     // NullReferenceException here, which the empty catch swallows.
-                    pax = tokenInfoElement.Element(_ns + "conditions").Element(_ns + "expires").Value;
-                    DateTime.TryParse(pax, CultureInfo.InvariantCulture, DateTimeStyles.None, out expiry);
+                    expiresText = tokenInfoElement.Element(_ns + "conditions").Element(_ns + "expires").Value;
+                    DateTime.TryParse(expiresText, CultureInfo.InvariantCulture, DateTimeStyles.None, out expiry);
                 }
                 catch
                 {

@@ -24,12 +24,12 @@ namespace Nokia.Noa.Sdk.Data.ProtocolSerializerClasses
             {
                 // Uses the current region's two-letter code. If that is empty, the region's
                 // currency symbol is sent instead.
-                string rc = RegionInfo.CurrentRegion.TwoLetterISORegionName;
-                if (string.IsNullOrEmpty(rc))
+                string regionCode = RegionInfo.CurrentRegion.TwoLetterISORegionName;
+                if (string.IsNullOrEmpty(regionCode))
                 {
-                    rc = RegionInfo.CurrentRegion.ISOCurrencySymbol;
+                    regionCode = RegionInfo.CurrentRegion.ISOCurrencySymbol;
                 }
-                return rc;
+                return regionCode;
             }
             // Empty setter so the serializer accepts the member; incoming values are ignored.
             set { }
