@@ -48,10 +48,10 @@ namespace Nokia.OPE.OpeLib.Models
                     {
                         // An HTTP error status arrives as a WebException carrying a response; that
                         // status is still reported as a result, not as a failure.
-                        var e = ex as WebException;
-                        if (e != null)
+                        var webException = ex as WebException;
+                        if (webException != null)
                         {
-                            var response = e.Response as HttpWebResponse;
+                            var response = webException.Response as HttpWebResponse;
 
                             if (response != null)
                             {
