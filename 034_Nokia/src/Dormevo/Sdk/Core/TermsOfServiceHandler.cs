@@ -159,8 +159,8 @@ namespace Nokia.Dormevo.Sdk.Core
             }
             // The completion source only satisfies the handler's constructor; the result is taken
             // from the awaited GetOAuth10Tokens call.
-            var ch = new TaskCompletionSource<NoaErrorPrivate>();
-            return await new TokenExchangeHandler(ch).GetOAuth10Tokens();
+            var completionSource = new TaskCompletionSource<NoaErrorPrivate>();
+            return await new TokenExchangeHandler(completionSource).GetOAuth10Tokens();
         }
 
         internal async Task<NoaErrorPrivate> UpdateTermsAcceptanceStatus(bool isTermsAccepted)

@@ -332,10 +332,10 @@ namespace Nokia.Dormevo.Sdk.View
         {
             // The user name binding is one-way, so the text is copied into the view model on every
             // key release.
-            TextBox t = sender as TextBox;
-            if (t != null)
+            TextBox textBox = sender as TextBox;
+            if (textBox != null)
             {
-                if (t.Name == UserNameField.Name)
+                if (textBox.Name == UserNameField.Name)
                 {
                     _viewModel.EmailOrUserName = UserNameField.Text;
                 }

@@ -537,16 +537,16 @@ namespace Nokia.Dormevo.Sdk.View
         private void ActivateScrollBar()
         {
             this.scrollViewer.VerticalScrollBarVisibility = ScrollBarVisibility.Visible;
-            var userControl = FocusManager.GetFocusedElement() as TextBox;
+            var focusedTextBox = FocusManager.GetFocusedElement() as TextBox;
 
             // Any focused text box other than Email or Mobile is treated as the captcha box. That
             // branch measures CaptchaText and uses the separate password-field minimum height.
-            if (userControl.Name == "Email" || userControl.Name == "Mobile")
+            if (focusedTextBox.Name == "Email" || focusedTextBox.Name == "Mobile")
             {
-                var mousePosition = userControl.TransformToVisual(this.scrollViewer);
+                var transform = focusedTextBox.TransformToVisual(this.scrollViewer);
                 // The Email margin and size are used for both Email and Mobile, since only one of
                 // the two grids is visible at a time. The extra 30 units add room below the field.
-                var rect = mousePosition.TransformBounds(new Rect(new Point(this.Email.Margin.Left, this.Email.Margin.Top + 30), this.Email.RenderSize));
+                var rect = transform.TransformBounds(new Rect(new Point(this.Email.Margin.Left, this.Email.Margin.Top + 30), this.Email.RenderSize));
                 // This value is kept so OnEmailOrMobileGotFocus can reapply it when focus moves
                 // between text boxes.
                 this.scrollHeight = rect.Bottom;
@@ -570,8 +570,8 @@ namespace Nokia.Dormevo.Sdk.View
             }
             else
             {
-                var mousePosition = this.CaptchaText.TransformToVisual(this.scrollViewer);
-                var rect = mousePosition.TransformBounds(new Rect(new Point(this.CaptchaText.Margin.Left, this.CaptchaText.Margin.Top), this.CaptchaText.RenderSize));
+                var transform = this.CaptchaText.TransformToVisual(this.scrollViewer);
+                var rect = transform.TransformBounds(new Rect(new Point(this.CaptchaText.Margin.Left, this.CaptchaText.Margin.Top), this.CaptchaText.RenderSize));
                 this.scrollHeight = rect.Bottom;
 
                 if ((this.scrollViewer.ExtentHeight - this._parent.pageHeightAsPerResolution) > 0)

@@ -38,11 +38,11 @@ namespace Nokia.Noa.Sdk.Core
                 TokenCreationRequestData data = new TokenCreationRequestData(userId, validator, token);
                 Logger.Log(this, "Start : Signin Request Creation");
 
-                RequestBuilder<DataClass> m = token != null ? (new RequestBuilder<DataClass>("POST", GetRestUri(RequestType.OAuth10AccessToken), data, token.OAuth10Token, token.OAuth10TokenSecret, null, null, true) as RequestBuilder<DataClass>) :
-                                                              (new RequestBuilder<DataClass>("POST", GetRestUri(RequestType.OAuth10AccessToken), data, null, null, null, null, true) as RequestBuilder<DataClass>);
+                RequestBuilder<DataClass> requestBuilder = token != null ? (new RequestBuilder<DataClass>("POST", GetRestUri(RequestType.OAuth10AccessToken), data, token.OAuth10Token, token.OAuth10TokenSecret, null, null, true)) :
+                                                              (new RequestBuilder<DataClass>("POST", GetRestUri(RequestType.OAuth10AccessToken), data, null, null, null, null, true));
 
                 Logger.Log(this, "Finish : Signin Request Creation");
-                HttpManager httpManager = new HttpManager(m);
+                HttpManager httpManager = new HttpManager(requestBuilder);
                 httpManager.ResponseComplete += delegate(HttpResponseCompleteEventArgs eventArgs)
                 {
                     Logger.Log(this, "Finish : NetworkCall : NokiaAccountSignin");
@@ -111,9 +111,9 @@ namespace Nokia.Noa.Sdk.Core
         {
             try
             {
-                RequestBuilder<DataClass> m = new RequestBuilder<DataClass>("PUT", GetRestUri(RequestType.OAuth10RefreshToken, PersistentDataHandler.Instance.Session.Account.Oauth10Token),
+                RequestBuilder<DataClass> requestBuilder = new RequestBuilder<DataClass>("PUT", GetRestUri(RequestType.OAuth10RefreshToken, PersistentDataHandler.Instance.Session.Account.Oauth10Token),
                                                                             null, PersistentDataHandler.Instance.Session.Account.Oauth10Token, PersistentDataHandler.Instance.Session.Account.TokenSecret, null, null, true);
-                HttpManager httpManager = new HttpManager(m);
+                HttpManager httpManager = new HttpManager(requestBuilder);
                 httpManager.ResponseComplete += delegate(HttpResponseCompleteEventArgs eventArgs)
                 {
                     if (null != SignInResponse)
@@ -202,9 +202,9 @@ namespace Nokia.Noa.Sdk.Core
             try
             {
                 OAuth20RefreshTokenExchangeRequestData data = new OAuth20RefreshTokenExchangeRequestData(refreshToken, consumerKey, consumerSecret);
-                RequestBuilder<DataClass> m = new RequestBuilder<DataClass>("POST", GetRestUri(RequestType.OAuth20RefreshToken), data.WriteAsQueryString());
+                RequestBuilder<DataClass> requestBuilder = new RequestBuilder<DataClass>("POST", GetRestUri(RequestType.OAuth20RefreshToken), data.WriteAsQueryString());
 
-                HttpManager httpManager = new HttpManager(m);
+                HttpManager httpManager = new HttpManager(requestBuilder);
                 httpManager.ResponseComplete += delegate(HttpResponseCompleteEventArgs eventArgs)
                 {
                     Logger.Log(this, "Finish : NetworkCall : RefreshTokenExchange");
@@ -287,8 +287,8 @@ namespace Nokia.Noa.Sdk.Core
             {
                 Logger.Log(this, "Start : ExchangeAuthCodeto20 Request Creation");
                 OAuth20AuthorizationCodeExchangeRequestData data = new OAuth20AuthorizationCodeExchangeRequestData(code, redirectUri);
-                RequestBuilder<DataClass> m = new RequestBuilder<DataClass>("POST", GetRestUri(RequestType.ExchangeAuthCodeWithOAuth20), data.WriteAsQueryString());
-                HttpManager httpManager = new HttpManager(m);
+                RequestBuilder<DataClass> requestBuilder = new RequestBuilder<DataClass>("POST", GetRestUri(RequestType.ExchangeAuthCodeWithOAuth20), data.WriteAsQueryString());
+                HttpManager httpManager = new HttpManager(requestBuilder);
                 Logger.Log(this, "Finish : ExchangeAuthCodeto20 Request Creation");
 
                 httpManager.ResponseComplete += delegate(HttpResponseCompleteEventArgs eventArgs)
@@ -362,10 +362,10 @@ namespace Nokia.Noa.Sdk.Core
             try
             {
                 Logger.Log(this, "Start : OAuthExchange1.0to2.0 Request Creation");
-                RequestBuilder<DataClass> m = new RequestBuilder<DataClass>("GET", GetRestUri(RequestType.ExchangeOAuth10WithOAuth20, account.Oauth10Token), (DataClass)null, account.Oauth10Token, account.TokenSecret, null, null, true);
+                RequestBuilder<DataClass> requestBuilder = new RequestBuilder<DataClass>("GET", GetRestUri(RequestType.ExchangeOAuth10WithOAuth20, account.Oauth10Token), (DataClass)null, account.Oauth10Token, account.TokenSecret, null, null, true);
                 Logger.Log(this, "Finish : OAuthExchange1.0to2.0 Request Creation");
 
-                HttpManager httpManager = new HttpManager(m);
+                HttpManager httpManager = new HttpManager(requestBuilder);
                 httpManager.ResponseComplete += delegate(HttpResponseCompleteEventArgs eventArgs)
                 {
                     Logger.Log(this, "Finish : NetworkCall : Oauth10to20Exchange");
@@ -423,9 +423,9 @@ namespace Nokia.Noa.Sdk.Core
             {
                 bool isSignInCalledByAnotherClient = !string.IsNullOrEmpty(consumerKey);
                 Logger.Log(this, "Start : OAuthExchange2.0to1.0 Request Creation");
-                RequestBuilder<DataClass> m = new RequestBuilder<DataClass>("GET", GetRestUri(RequestType.ExchangeOAuth20WithOAuth10, account.Oauth20Token), null, null, null, consumerKey, consumerSecret, true);
+                RequestBuilder<DataClass> requestBuilder = new RequestBuilder<DataClass>("GET", GetRestUri(RequestType.ExchangeOAuth20WithOAuth10, account.Oauth20Token), null, null, null, consumerKey, consumerSecret, true);
                 
-                HttpManager httpManager = new HttpManager(m);
+                HttpManager httpManager = new HttpManager(requestBuilder);
                 Logger.Log(this, "Finish : OAuthExchange2.0to1.0 Request Creation");
                 httpManager.ResponseComplete += delegate(HttpResponseCompleteEventArgs eventArgs)
                 {

@@ -2218,16 +2218,16 @@ namespace Nokia.Noa.Sdk.Core
         {
             username = Punycode.ConvertPunycode(username, PunyCodeConverter.Encode);
             byte[] valBytes = null;
-            byte[] u = Encoding.UTF8.GetBytes("/accounts/" + username + "/");
-            byte[] p = System.Text.Encoding.UTF8.GetBytes(password);
+            byte[] accountPathBytes = Encoding.UTF8.GetBytes("/accounts/" + username + "/");
+            byte[] passwordBytes = System.Text.Encoding.UTF8.GetBytes(password);
             // The prefix bytes and the password bytes are joined with no separator, so the order
             // of the two CopyTo calls decides the hash.
-            byte[] up = new byte[u.Length + p.Length];
-            u.CopyTo(up, 0);
-            p.CopyTo(up, u.Length);
+            byte[] hashInput = new byte[accountPathBytes.Length + passwordBytes.Length];
+            accountPathBytes.CopyTo(hashInput, 0);
+            passwordBytes.CopyTo(hashInput, accountPathBytes.Length);
             using (SHA1 sha = new SHA1Managed())
             {
-                valBytes = sha.ComputeHash(up);
+                valBytes = sha.ComputeHash(hashInput);
             }
             return Convert.ToBase64String(valBytes);
         }

@@ -45,32 +45,32 @@ namespace Nokia.Noa.Sdk.Protocol
 
 		internal KeyValuePair<string, string> GenerateRequestXml()
         {
-            StringBuilder s = new StringBuilder();
-            s.Append("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
-            s.Append("<termsUpdateRequest xmlns=\"http://account.example/schemas/rest/v1_0\">");
-            s.Append("<hasAcceptedTos>");
+            StringBuilder xmlContent = new StringBuilder();
+            xmlContent.Append("<?xml version=\"1.0\" encoding=\"UTF-8\"?>");
+            xmlContent.Append("<termsUpdateRequest xmlns=\"http://account.example/schemas/rest/v1_0\">");
+            xmlContent.Append("<hasAcceptedTos>");
             // Each flag is set to true on the session account before it is written. The body
             // therefore always says true, and the session counts as accepted before the server
             // answers.
             if (!Core.NoaEngine.Instance.Session.Account.HasAcceptedTos)
                 Core.NoaEngine.Instance.Session.Account.HasAcceptedTos = true;
             // ToLower turns "True" into "true", the xsd:boolean form.
-            s.Append(Core.NoaEngine.Instance.Session.Account.HasAcceptedTos.ToString().ToLower());
-            s.Append("</hasAcceptedTos>");
+            xmlContent.Append(Core.NoaEngine.Instance.Session.Account.HasAcceptedTos.ToString().ToLower());
+            xmlContent.Append("</hasAcceptedTos>");
 
-            s.Append("<hasAcceptedServiceSpecificTos>");
+            xmlContent.Append("<hasAcceptedServiceSpecificTos>");
             if (!Core.NoaEngine.Instance.Session.Account.HasAcceptedServiceSpecificTos)
                 Core.NoaEngine.Instance.Session.Account.HasAcceptedServiceSpecificTos = true;
-            s.Append(Core.NoaEngine.Instance.Session.Account.HasAcceptedServiceSpecificTos.ToString().ToLower());
-            s.Append("</hasAcceptedServiceSpecificTos>");
+            xmlContent.Append(Core.NoaEngine.Instance.Session.Account.HasAcceptedServiceSpecificTos.ToString().ToLower());
+            xmlContent.Append("</hasAcceptedServiceSpecificTos>");
 
-            s.Append("<hasAcceptedPrivacyPolicy>");
+            xmlContent.Append("<hasAcceptedPrivacyPolicy>");
             if (!Core.NoaEngine.Instance.Session.Account.HasAcceptedPrivacyPolicy)
                 Core.NoaEngine.Instance.Session.Account.HasAcceptedPrivacyPolicy = true;
-            s.Append(Core.NoaEngine.Instance.Session.Account.HasAcceptedPrivacyPolicy.ToString().ToLower());
-            s.Append("</hasAcceptedPrivacyPolicy>");
-            s.Append("</termsUpdateRequest>");
-            return new KeyValuePair<string,string>("XMLContent",s.ToString());
+            xmlContent.Append(Core.NoaEngine.Instance.Session.Account.HasAcceptedPrivacyPolicy.ToString().ToLower());
+            xmlContent.Append("</hasAcceptedPrivacyPolicy>");
+            xmlContent.Append("</termsUpdateRequest>");
+            return new KeyValuePair<string,string>("XMLContent",xmlContent.ToString());
         }
         #endregion
     }

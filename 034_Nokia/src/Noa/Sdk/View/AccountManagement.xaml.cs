@@ -499,20 +499,20 @@ namespace Nokia.Noa.Sdk.View
         /// </summary>
         private void UpdateBinding()
         {
-            BindingExpression b = null;
+            BindingExpression bindingExpression = null;
             TextBox focussedTextBox = FocusManager.GetFocusedElement() as TextBox;
             PasswordBox focussedPasswordBox = FocusManager.GetFocusedElement() as PasswordBox;
             if (focussedTextBox != null)
             {
-                b = focussedTextBox.GetBindingExpression(TextBox.TextProperty);
+                bindingExpression = focussedTextBox.GetBindingExpression(TextBox.TextProperty);
             }
             else if (focussedPasswordBox != null)
             {
-                b = focussedPasswordBox.GetBindingExpression(PasswordBox.PasswordProperty);
+                bindingExpression = focussedPasswordBox.GetBindingExpression(PasswordBox.PasswordProperty);
             }
-            if (b != null)
+            if (bindingExpression != null)
             {
-                b.UpdateSource();
+                bindingExpression.UpdateSource();
             }
             if (_doneButton != null)
             {

@@ -975,8 +975,8 @@ namespace Nokia.Noa.Sdk.View
                     // the theme background.
                     _currentUi.IsEnabled = true;
                     _currentUi.Opacity = 1;
-                    var b = (ApplicationBarIconButton)this.ApplicationBar.Buttons[0];
-                    b.IsEnabled = signInButtonEnabled;
+                    var signInButton = (ApplicationBarIconButton)this.ApplicationBar.Buttons[0];
+                    signInButton.IsEnabled = signInButtonEnabled;
                     SystemTray.SetBackgroundColor(this, (Color)Resources["PhoneBackgroundColor"]);
                     break;
                 default:

@@ -383,8 +383,8 @@ namespace Nokia.Noa.Sdk.View
         private void ActivateScrollBar()
         {
             scrollViewer.VerticalScrollBarVisibility = ScrollBarVisibility.Visible;
-            GeneralTransform t = ShowPasswordCheckBox.TransformToVisual(scrollViewer);
-            Rect rectT = t.TransformBounds(new Rect(new Point(ShowPasswordCheckBox.Margin.Left, ShowPasswordCheckBox.Margin.Top), ShowPasswordCheckBox.RenderSize));
+            GeneralTransform transform = ShowPasswordCheckBox.TransformToVisual(scrollViewer);
+            Rect rectT = transform.TransformBounds(new Rect(new Point(ShowPasswordCheckBox.Margin.Left, ShowPasswordCheckBox.Margin.Top), ShowPasswordCheckBox.RenderSize));
             scrollHeight = rectT.Bottom;
             
             if (scrollViewer.ExtentHeight - _parent.pageHeightAsPerResolution > 0)

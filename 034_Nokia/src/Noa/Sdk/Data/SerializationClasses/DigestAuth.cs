@@ -76,15 +76,15 @@ namespace Nokia.Noa.Sdk.Data.SerializationClasses
         {
             byte[] hash;
             //Concat here as this is faster compared to simple stringbuilder appends or string concats
-            byte[] n = Encoding.UTF8.GetBytes(nonce);
-            byte[] t = Encoding.UTF8.GetBytes(validator);
-            byte[] s = Encoding.UTF8.GetBytes(timeStamp);
+            byte[] nonceBytes = Encoding.UTF8.GetBytes(nonce);
+            byte[] validatorBytes = Encoding.UTF8.GetBytes(validator);
+            byte[] timeStampBytes = Encoding.UTF8.GetBytes(timeStamp);
 
-            byte[] data = new byte[n.Length + t.Length + s.Length];
+            byte[] data = new byte[nonceBytes.Length + validatorBytes.Length + timeStampBytes.Length];
 
-            Buffer.BlockCopy(n, 0, data, 0, n.Length);
-            Buffer.BlockCopy(s, 0, data, n.Length, s.Length);
-            Buffer.BlockCopy(t, 0, data, n.Length + s.Length, t.Length);
+            Buffer.BlockCopy(nonceBytes, 0, data, 0, nonceBytes.Length);
+            Buffer.BlockCopy(timeStampBytes, 0, data, nonceBytes.Length, timeStampBytes.Length);
+            Buffer.BlockCopy(validatorBytes, 0, data, nonceBytes.Length + timeStampBytes.Length, validatorBytes.Length);
 
             using (SHA1 oSha = new SHA1Managed())
             {
