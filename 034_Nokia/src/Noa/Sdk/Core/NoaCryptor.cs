@@ -88,9 +88,9 @@ namespace Nokia.Noa.Sdk.Core
             byte[] bytes = hash.ComputeHash(Encoding.UTF8.GetBytes(value),
             0, Encoding.UTF8.GetByteCount(value));
 
-            foreach (byte temp in bytes)
+            foreach (byte hashByte in bytes)
             {
-                result = result + temp.ToString();
+                result = result + hashByte.ToString();
             }
 
             return result;

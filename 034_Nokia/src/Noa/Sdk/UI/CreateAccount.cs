@@ -471,9 +471,9 @@ namespace Nokia.Noa.Sdk.UI
             }
             // When no text or password box has focus, the on-screen keyboard is gone. The view is
             // scrolled back to the top, locked, and given back its full height.
-            TextBox txtTest = System.Windows.Input.FocusManager.GetFocusedElement() as TextBox;
-            PasswordBox txtPasswordTest = System.Windows.Input.FocusManager.GetFocusedElement() as PasswordBox;
-            if (txtTest == null && txtPasswordTest == null)
+            TextBox focusedTextBox = System.Windows.Input.FocusManager.GetFocusedElement() as TextBox;
+            PasswordBox focusedPasswordBox = System.Windows.Input.FocusManager.GetFocusedElement() as PasswordBox;
+            if (focusedTextBox == null && focusedPasswordBox == null)
             {
                     scrollViewer.ScrollToVerticalOffset(0);
                     scrollViewer.VerticalScrollBarVisibility = ScrollBarVisibility.Disabled;
@@ -1021,14 +1021,14 @@ namespace Nokia.Noa.Sdk.UI
         private void PasswordOrEmail_GotFocus(object sender, RoutedEventArgs e)
         {
             scrollViewer.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
-            TextBox txtTest = System.Windows.Input.FocusManager.GetFocusedElement() as TextBox;
-            PasswordBox txtPasswordTest = System.Windows.Input.FocusManager.GetFocusedElement() as PasswordBox;
+            TextBox focusedTextBox = System.Windows.Input.FocusManager.GetFocusedElement() as TextBox;
+            PasswordBox focusedPasswordBox = System.Windows.Input.FocusManager.GetFocusedElement() as PasswordBox;
             // Height is NaN only until it has been set once. The view is then shrunk to end at the
             // show-password checkbox, which keeps the fields scrollable above the keyboard.
             // SupressScrolling later restores the full height.
             if (Double.IsNaN(scrollViewer.Height))
             {
-                if (txtTest != null || txtPasswordTest != null)
+                if (focusedTextBox != null || focusedPasswordBox != null)
                 {
                     var transform = ShowPasswordCheckBox.TransformToVisual(scrollViewer);
                     var rect = transform.TransformBounds(

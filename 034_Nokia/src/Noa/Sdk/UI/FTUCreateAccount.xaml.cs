@@ -432,13 +432,13 @@ namespace Nokia.Noa.Sdk.UI
         {
             // Only one of the two boxes is visible at a time. The value is copied into the text
             // box before it is shown, so nothing typed is lost.
-            String temp;
+            String enteredPassword;
             if (passwordCheckBox.IsChecked == true)
             {
-                temp = password.Password.ToString();
+                enteredPassword = password.Password.ToString();
                 password.Visibility = System.Windows.Visibility.Collapsed;
                 Passwordtext.Visibility = System.Windows.Visibility.Visible;
-                Passwordtext.Text = temp;
+                Passwordtext.Text = enteredPassword;
             }
         }
 

@@ -152,14 +152,12 @@ namespace Nokia.Noa.Sdk.UI
             if (NoaEngine.Instance.PreAccountData != null)
             {
                 username = NoaEngine.Instance.PreAccountData.UserName;
-                string wt = StringLibrary.wp7_sso_header_welcome;
-                AutoDetectBlock.Text = string.Format(wt, username);
+                AutoDetectBlock.Text = string.Format(StringLibrary.wp7_sso_header_welcome, username);
 
                 MiddleProgressBar.IsIndeterminate = false;
                 PleaseWait.Visibility = Visibility.Collapsed;
                 this.SignInButton.IsEnabled = false;
-                string temp = StringLibrary.wp7_sso_txtlabel_notuser;
-                imnotLink.Content = string.Format(temp, NoaEngine.Instance.PreAccountData.UserName);
+                imnotLink.Content = string.Format(StringLibrary.wp7_sso_txtlabel_notuser, NoaEngine.Instance.PreAccountData.UserName);
 
                 // These handlers are added on each Loaded event, so a control loaded more than
                 // once gets duplicate subscriptions; they only set IsEnabled, so repeats are
