@@ -45,8 +45,7 @@ namespace Nokia.Dormevo.Sdk.Core
             {
                 // Uses the locale fields set by SetLocale; calling this before SetLocale puts
                 // empty or stale values in the query string.
-                var uri = ClientConfiguration.ServerUrl + "rest/1.0/services/" + ClientConfiguration.ServiceId + "?lang=" + _language + "&country=" + _country + "&format=" + _format;
-                return uri;
+                return ClientConfiguration.ServerUrl + "rest/1.0/services/" + ClientConfiguration.ServiceId + "?lang=" + _language + "&country=" + _country + "&format=" + _format;
             }
             
         }

@@ -255,8 +255,7 @@ namespace Nokia.Noa.Sdk.Communication
             string[] assemblyVersionSplit2 = Regex.Split(assemblyVersionSplit[1], "=");
             string[] assemblyVersionSplit3 = Regex.Split(assemblyVersionSplit2[1], "\\.");
             string Majorversion = assemblyVersionSplit3[0] + "." + assemblyVersionSplit3[1];
-            string deviceVersionDetails = "WP/" + Majorversion + "(" + deviceManufacturer + " " + deviceName + "/" + osVersion + "/" + PhoneInformation .DeviceUniqueId + ")";
-            return deviceVersionDetails;
+            return "WP/" + Majorversion + "(" + deviceManufacturer + " " + deviceName + "/" + osVersion + "/" + PhoneInformation .DeviceUniqueId + ")";
         }
 
         /// <summary>

@@ -627,8 +627,7 @@ namespace Nokia.Noa.Sdk.Interface
             {
                 // Both sides are UTC, so the device time zone and local clock display settings
                 // have no effect.
-                DateTime serverUTCTime = DateTime.UtcNow + ClientConfig.ServerTimeOffset;
-                return serverUTCTime;
+                return DateTime.UtcNow + ClientConfig.ServerTimeOffset;
             }
             set
             {

@@ -140,8 +140,7 @@ namespace Nokia.Noa.Sdk.Protocol
             string iconType = SafeAttributeParseString(iconElement.Attribute("type"));
 
             Icon icon = new Icon(iconUrl, iconType);
-            BrandingInfo brandingInfo = new BrandingInfo(languageId, name, icon);
-            return brandingInfo;
+            return new BrandingInfo(languageId, name, icon);
         }
 
         private string SafeAttributeParseString(XAttribute attribute)

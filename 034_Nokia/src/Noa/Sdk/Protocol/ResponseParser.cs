@@ -49,8 +49,7 @@ namespace Nokia.Noa.Sdk.Protocol
                     var serializer = new DataContractSerializer(typeof(T));
                     // The "as" cast returns null when the root element deserializes to an
                     // unrelated type, so callers cannot tell a type mismatch from a parse error.
-                    T returnItem = serializer.ReadObject(xmlReader) as T;
-                    return returnItem;
+                    return serializer.ReadObject(xmlReader) as T;
                 }                
             }           
             catch (Exception ex)

@@ -64,8 +64,7 @@ namespace Nokia.Noa.Sdk.Utilities
         /// </summary>
         internal string ReadAsString(string filename, bool isSecure = false, bool decrypt = true)
         { 
-            string content = store.Read(filename, isSecure, decrypt);
-            return content;  
+            return store.Read(filename, isSecure, decrypt);  
         }
 
 

@@ -51,8 +51,7 @@ namespace Nokia.Noa.Sdk.Data.ProtocolSerializerClasses
 					throw new ArgumentNullException();
 				}
 				// The login id is sent Punycode-encoded, not as typed.
-				String encodedData = Punycode.ConvertPunycode(this._authData.EmailOrUserName, PunyCodeConverter.Encode);
-				return encodedData;
+				return Punycode.ConvertPunycode(this._authData.EmailOrUserName, PunyCodeConverter.Encode);
 			}
 			set
 			{

@@ -126,8 +126,7 @@ namespace Nokia.Noa.Sdk.Data.ProtocolSerializerClasses
 			{
 				if (!string.IsNullOrEmpty(this._authData.EmailOrUserName))
 				{
-					string encodedData = Punycode.ConvertPunycode(this._authData.EmailOrUserName, PunyCodeConverter.Encode);
-					return encodedData;
+					return Punycode.ConvertPunycode(this._authData.EmailOrUserName, PunyCodeConverter.Encode);
 				}
 				return null;
 			}

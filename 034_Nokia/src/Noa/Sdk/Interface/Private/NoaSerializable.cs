@@ -48,8 +48,7 @@ namespace Nokia.Noa.Sdk.Interface.Private
             {
                 DataContractJsonSerializer ser = new DataContractJsonSerializer(typeof(T));
                 MemoryStream ms = new MemoryStream(UTF8Encoding.UTF8.GetBytes(data));
-                var info = ser.ReadObject(ms) as T;
-                return info;
+                return ser.ReadObject(ms) as T;
             }
             catch (System.Exception ex)
             {
