@@ -78,7 +78,7 @@ namespace Nokia.OPE.OpeLib.Utilities
 				_Request.BeginGetResponse(BeginResponse, this);
 
 				// 180000 ms is 3 minutes.
-				var timeoutInMilliseconds = 180000;
+				var timeoutInMilliseconds = General.OpeConfig.RequestTimeout;
 				Logger.GetInstance().AddEntry("Starting request timer with the following timeout (in milliseconds): " + timeoutInMilliseconds, "OpeLib/OpeHttpManager-> ");
 				_Timer.Change(timeoutInMilliseconds, 0);
 			}
@@ -105,7 +105,7 @@ namespace Nokia.OPE.OpeLib.Utilities
 
 				transport._Request.BeginGetResponse(BeginResponse, transport);
 
-				var timeoutInMilliseconds = 180000;
+				var timeoutInMilliseconds = General.OpeConfig.RequestTimeout;
 				Logger.GetInstance().AddEntry("Starting request timer with the following timeout (in milliseconds): " + timeoutInMilliseconds, "OpeLib/OpeHttpManager-> ");
 				// The timer may already have been disposed by a fast response, which makes Change
 				// throw; that case is ignored.
