@@ -173,12 +173,12 @@ namespace Nokia.Noa.Sdk.Core
                     if (this._currentAppCulture.Contains("-"))
                     {
                         MobileCountryCodeConvertor mccConvertor = new MobileCountryCodeConvertor();
-                        string[] strArray = this._currentAppCulture.Split('-');
-                        this._mcc = mccConvertor.GetMCCFromCountryCode(strArray[strArray.Length - 1]);
+                        string[] cultureParts = this._currentAppCulture.Split('-');
+                        this._mcc = mccConvertor.GetMCCFromCountryCode(cultureParts[cultureParts.Length - 1]);
                     }
                 }
 
-                _semaphore.WaitOne(120000);
+                _semaphore.WaitOne(Constants.WaitingTimeForSemaphoreInMilliSeconds);
 
                 // Read Provisioning data stuff
                 string checkerStore = this.ReadDataFromStore(this._checkerFileName);
