@@ -192,7 +192,7 @@ namespace Nokia.Noa.Sdk.ViewModel
                 MasterViewModelInfo.FederationEmailAddress = accountData.EmailAddress;
             }
 
-            //Fix for NOKIACPP-2607, internal error should cause reset and possible handling
+            //Internal error should cause reset and possible handling
             if (data != null)
             {
                 ResetUiElements(true, false);
