@@ -146,7 +146,7 @@ namespace Nokia.Dormevo.Sdk.Utilities
             IntPtr inData;
             IntPtr outData;
 
-            byte[] bIMEI = null;
+            byte[] deviceIdHash = null;
 
             string uniqueID = Convert.ToBase64String((byte[])DeviceExtendedProperties.GetValue("DeviceUniqueId"));
             // Encoding.Unicode is UTF-16, two bytes per character, so a 28-character Base64 string
@@ -155,12 +155,12 @@ namespace Nokia.Dormevo.Sdk.Utilities
             using (HashAlgorithm sha = new SHA1Managed())
             {
                 // SHA-1 always yields a 20-byte digest.
-                bIMEI = sha.ComputeHash(data); 
+                deviceIdHash = sha.ComputeHash(data); 
             }          
 
-            GCHandle hData = GCHandle.Alloc(bIMEI, GCHandleType.Pinned);
+            GCHandle hData = GCHandle.Alloc(deviceIdHash, GCHandleType.Pinned);
             inData = hData.AddrOfPinnedObject();
-            int inLength = bIMEI.Length;
+            int inLength = deviceIdHash.Length;
 
             byte[] dataOut = new byte[20];
             GCHandle hOUT = GCHandle.Alloc(dataOut, GCHandleType.Pinned);

@@ -53,8 +53,8 @@ namespace Nokia.Noa.Sdk.UI
         /// </summary>
         public static void Quit()
         {
-            Microsoft.Xna.Framework.Game exit = new Microsoft.Xna.Framework.Game();
-            exit.Exit();
+            Microsoft.Xna.Framework.Game game = new Microsoft.Xna.Framework.Game();
+            game.Exit();
 
         }
 

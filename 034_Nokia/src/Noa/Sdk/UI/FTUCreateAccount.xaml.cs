@@ -799,8 +799,8 @@ namespace Nokia.Noa.Sdk.UI
         public static void Quit()
         {
             // This creates an XNA Game only to call Exit on it.
-            Microsoft.Xna.Framework.Game qq = new Microsoft.Xna.Framework.Game();
-            qq.Exit();
+            Microsoft.Xna.Framework.Game game = new Microsoft.Xna.Framework.Game();
+            game.Exit();
         }
 
         /*
