@@ -49,12 +49,12 @@ namespace Nokia.OPE.OpeLib.Utilities
 
 				// The first two characters of the code pick the entry inside the archive, so
 				// "12345" reads "12.txt".
-				using (var firstSet = new StreamReader(Application.GetResourceStream(resourceZipFile, new Uri(text.Substring(0, 2) + ".txt", UriKind.Relative)).Stream))
+				using (var codesReader = new StreamReader(Application.GetResourceStream(resourceZipFile, new Uri(text.Substring(0, 2) + ".txt", UriKind.Relative)).Stream))
 				{
 					var matchingFound = false;
-					while (!matchingFound && !firstSet.EndOfStream)
+					while (!matchingFound && !codesReader.EndOfStream)
 					{
-						var line = firstSet.ReadLine();
+						var line = codesReader.ReadLine();
 						if (!string.IsNullOrEmpty(line) && line.StartsWith(text + "="))
 						{
 							// Skips a fixed six characters, which only lines up when the code plus
@@ -67,20 +67,20 @@ namespace Nokia.OPE.OpeLib.Utilities
 						return results;
 				}
 
-				using (var secondSet = new StreamReader(Application.GetResourceStream(resourceZipFile, new Uri(cityFilePath, UriKind.Relative)).Stream))
+				using (var citiesReader = new StreamReader(Application.GetResourceStream(resourceZipFile, new Uri(cityFilePath, UriKind.Relative)).Stream))
 				{
-					while (!secondSet.EndOfStream)
+					while (!citiesReader.EndOfStream)
 					{
-						var line = secondSet.ReadLine();
+						var line = citiesReader.ReadLine();
 
 						// The second file maps the code list from the first file to
 						// comma-separated "city;state" pairs, keyed with the country's separator.
 						if (!string.IsNullOrEmpty(line) && line.StartsWith(cityCodes + osSeparator))
 						{
-							var learnMatches = line.Substring(cityCodes.Length + 1).Split(new[] { ',' }).ToList();
+							var cityStatePairs = line.Substring(cityCodes.Length + 1).Split(new[] { ',' }).ToList();
 							// A pair without a ';' throws on matchedPair[1], and the catch below
 							// turns that into an empty result.
-							results.AddRange(learnMatches.Select(match => match.Split(new[] { ';' })).Select(matchedPair => new AddressCityState { City = matchedPair[0], State = matchedPair[1] }));
+							results.AddRange(cityStatePairs.Select(match => match.Split(new[] { ';' })).Select(matchedPair => new AddressCityState { City = matchedPair[0], State = matchedPair[1] }));
 							// Only the first matching line is used.
 							return results;
 						}

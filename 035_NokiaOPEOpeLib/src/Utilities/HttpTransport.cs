@@ -25,8 +25,8 @@ namespace Nokia.OPE.OpeLib.Utilities
 			if (ResponseComplete != null)
 			{
 				// Marshals the callback to the UI thread so that handlers can touch UI objects.
-				var rsltDispatcher = Deployment.Current.Dispatcher;
-				rsltDispatcher.BeginInvoke(() =>
+				var dispatcher = Deployment.Current.Dispatcher;
+				dispatcher.BeginInvoke(() =>
 				{
 					var handler = ResponseComplete;
 					if (handler != null)
