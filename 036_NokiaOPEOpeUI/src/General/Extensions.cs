@@ -138,12 +138,12 @@ namespace Nokia.OPE.OpeUI.General
                     {
                         // Only the last space-separated word of an existing nickname is checked
                         // for a number.
-                        var lastword = sim.Split(' ');
+                        var nicknameWords = sim.Split(' ');
                         var index = 0;
                         // Nicknames without a numeric last word leave nextId unchanged. For
                         // example, "Visa" and "Visa 3" give "Visa 4", while "Visa" alone gives
                         // "Visa 2".
-                        if (int.TryParse(lastword[lastword.Length - 1], out index) && index >= nextId)
+                        if (int.TryParse(nicknameWords[nicknameWords.Length - 1], out index) && index >= nextId)
                         {
                             nextId = index + 1;
                         }

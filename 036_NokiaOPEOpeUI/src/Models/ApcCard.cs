@@ -357,16 +357,16 @@ namespace Nokia.OPE.OpeUI.Models
 
                     // Separators are stripped first, so "123.456.789-09" is checked as the 11
                     // digits 12345678909.
-                    string digigsCpf = this.Cpf.GetDigitsOnly();
+                    string cpfDigits = this.Cpf.GetDigitsOnly();
 
                     // The check digits are only tested once all 11 digits are present; partial
                     // input passes unless the minimum length is enforced.
-                    if (digigsCpf.Length == 11 && !CpfCheck(digigsCpf))
+                    if (cpfDigits.Length == 11 && !CpfCheck(cpfDigits))
                     {
                         return false;
                     }
 
-                    if (checkMinLength && digigsCpf.Length < 11)
+                    if (checkMinLength && cpfDigits.Length < 11)
                     {
                         return false;
                     }

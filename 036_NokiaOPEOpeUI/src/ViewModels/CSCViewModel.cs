@@ -273,7 +273,7 @@ public class CSCViewModel : BaseViewModel
     /// <param name="lostFocus">if set to <c>true</c> [lost focus].</param>
     internal void ValidateCsc(string csc, bool lostFocus)
     {
-        bool passFlag = true;
+        bool isValid = true;
 
         if (!string.IsNullOrEmpty(csc))
         {
@@ -283,11 +283,11 @@ public class CSCViewModel : BaseViewModel
             // null code never shows the error, and the hint covers that case instead.
             if ((lostFocus && (csc.Length < this.SelectedInstrument.Validation.Csc.Min)) || maxExceed)
             {
-                passFlag = false;
+                isValid = false;
             }
         }
 
-        this.CSCErrorVisibility = passFlag ? Visibility.Collapsed : Visibility.Visible;
+        this.CSCErrorVisibility = isValid ? Visibility.Collapsed : Visibility.Visible;
     }
 
     // Private Methods (1) 
