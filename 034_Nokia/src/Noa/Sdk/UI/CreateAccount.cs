@@ -22,7 +22,7 @@ namespace Nokia.Noa.Sdk.UI
     /// </summary>
     internal partial class CreateAccount : UserControl, INavigation
     {
-        private ValidationUtils vu = new ValidationUtils();
+        private ValidationUtils validationUtils = new ValidationUtils();
         private SecurityCheck objSecurityCheck = new SecurityCheck();
         private static Boolean captchaAvailable = false;
         private ContainerPage mParent;
@@ -242,7 +242,7 @@ namespace Nokia.Noa.Sdk.UI
                         }
                         else
                         {
-                            string resp = vu.ValidateText(email.Text, TextType.Email);
+                            string resp = validationUtils.ValidateText(email.Text, TextType.Email);
                             // ValidationUtils signals a valid address with the exact string
                             // "Success". Any other reply counts as invalid.
                             if (string.Compare(resp, "Success") != 0)

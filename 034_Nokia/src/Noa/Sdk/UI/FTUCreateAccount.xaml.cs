@@ -23,7 +23,7 @@ namespace Nokia.Noa.Sdk.UI
     internal partial class FTUCreateAccount : UserControl, INavigation
     {
 
-        ValidationUtils vu = new ValidationUtils();
+        ValidationUtils validationUtils = new ValidationUtils();
         private ContainerPage m_parent;
         /// <summary>
         /// Static, so one value is shared by every instance. CaptchaHandler sets it and the unload
@@ -360,7 +360,7 @@ namespace Nokia.Noa.Sdk.UI
                 }
                 else
                 {
-                    string result = vu.ValidateText(email.Text, TextType.Email);
+                    string result = validationUtils.ValidateText(email.Text, TextType.Email);
                     // An empty e-mail is not reported as invalid. It is left to the callers' empty
                     // check.
                     if (result != "Success" && email.Text != string.Empty)

@@ -18,7 +18,7 @@ namespace Nokia.Noa.Sdk.UI
         /// Validator results are compared against the literal "Success", so any other string counts
         /// as a failure.
         /// </summary>
-        private ValidationUtils vu = new ValidationUtils();
+        private ValidationUtils validationUtils = new ValidationUtils();
         private ContainerPage m_parent;
         /// <summary>
         /// Set when a recovery request is sent and cleared when its response arrives.
@@ -52,7 +52,7 @@ namespace Nokia.Noa.Sdk.UI
         /// </summary>
         private void email_LostFocus(object sender, RoutedEventArgs e)
         {
-            string mailresult = vu.ValidateText(Email.Text, TextType.Email);
+            string mailresult = validationUtils.ValidateText(Email.Text, TextType.Email);
             if (mailresult != "Success")
             {
                 if (Mobile.Text == "")
@@ -88,7 +88,7 @@ namespace Nokia.Noa.Sdk.UI
         /// </summary>
         private void mobile_LostFocus(object sender, RoutedEventArgs e)
         { 
-            string mobileresult = vu.ValidateMobile(Mobile.Text);
+            string mobileresult = validationUtils.ValidateMobile(Mobile.Text);
             if (mobileresult != "Success")
             {
                 if (Email.Text == "")

@@ -21,7 +21,7 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
     {
         private StorageFolder _targetFolder;
         private Permissions _accessLevel;
-        private Semaphore _s;
+        private Semaphore _storeSemaphore;
 
         private enum ApplicationStoreErrorState
         {
@@ -41,12 +41,12 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
             // Named semaphores exist only on Windows; elsewhere each store instance locks on its own.
             try
             {
-                if (!Semaphore.TryOpenExisting("nokia_noa_local_store", out _s))
-                    _s = new Semaphore(1, 1, "nokia_noa_local_store");
+                if (!Semaphore.TryOpenExisting("nokia_noa_local_store", out _storeSemaphore))
+                    _storeSemaphore = new Semaphore(1, 1, "nokia_noa_local_store");
             }
             catch (PlatformNotSupportedException)
             {
-                _s = new Semaphore(1, 1);
+                _storeSemaphore = new Semaphore(1, 1);
             }
         }
 
@@ -408,7 +408,7 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
             // delete or existence check runs at a time across every instance that opens this name.
             // It is taken before the folder is resolved and released only after the catch blocks,
             // so every path here must reach the release.
-            _s.WaitOne();
+            _storeSemaphore.WaitOne();
 
             string contents = string.Empty;
 
@@ -475,13 +475,13 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
                 }
             }
 
-            _s.Release();
+            _storeSemaphore.Release();
             return contents;
         }
 
         async private Task<bool> WritePrivate(string filename, string contents)
         {
-            _s.WaitOne();
+            _storeSemaphore.WaitOne();
             bool success = false;
 
             await InitializeStore().ConfigureAwait(false);
@@ -549,13 +549,13 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
                 }
             }
 
-            _s.Release();
+            _storeSemaphore.Release();
             return success;
         }
 
         async private Task<bool> DeletePrivate(string filename)
         {
-            _s.WaitOne();
+            _storeSemaphore.WaitOne();
             bool successful = false;
 
             await InitializeStore().ConfigureAwait(false);
@@ -608,13 +608,13 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
                 }
             }
 
-            _s.Release();
+            _storeSemaphore.Release();
             return successful;
         }
 
         async private Task<bool> FileExistsPrivate(string filename)
         {
-            _s.WaitOne();
+            _storeSemaphore.WaitOne();
             bool exists = false;
 
             await InitializeStore().ConfigureAwait(false);
@@ -667,7 +667,7 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
                 }
             }
 
-            _s.Release();
+            _storeSemaphore.Release();
             return exists;
         }
 
@@ -716,7 +716,7 @@ namespace Nokia.Noa.Sdk.Utilities.Storage
         {
             // Only this instance's handle is released; other holders of the same name keep the
             // semaphore.
-            _s.Dispose();
+            _storeSemaphore.Dispose();
         }
     }
 }
