@@ -350,7 +350,7 @@ namespace Nokia.Dormevo.Sdk.View
                 {
                     _proceedWithBack = true;
 
-                    //Decrement the number of passes by extra "UI Pop" because of this shadow account creation flow - issue 2294
+                    //Decrement the number of passes by extra "UI Pop" because of this shadow account creation flow
                     //Not required for invalid or expired external token. Only IO error and 'unable to sen me tips'  needs it
                     _parent.NumberOfAdditionalUiPops--;
                     _parent.GoBack(false);
