@@ -99,7 +99,6 @@ namespace Nokia.Music.Features.Offline
 			foreach (OfflineMix item in offlineMixesList)
 			{
 				// Restore the analytic download status for incomplete offline stations
-				OfflineMix item1 = item;
 				// Pending mixes were interrupted before finishing, so analytics tracking of their
 				// download is re-registered at startup.
 				if (item.DownloadStatus == DownloadStatus.Pending)
@@ -108,7 +107,7 @@ namespace Nokia.Music.Features.Offline
 				}
 				// Local artwork lookup runs in the background per mix; the list is usable before
 				// any local artwork is found.
-				this._dispatcher.ToBackground(UpdateOfflineMixLocalArtworkUriAsync(item1));
+				this._dispatcher.ToBackground(UpdateOfflineMixLocalArtworkUriAsync(item));
 			}
 
 			OfflineMixes = new ObservableCollection<OfflineMix>(offlineMixesList);
@@ -238,8 +237,7 @@ namespace Nokia.Music.Features.Offline
 			_dispatcher.ToUi(
 				() => OfflineMixes.Add(offlineMix));
 
-			int id = this._musicDataContext.CreateOfflineMix(offlineMix.Mix, downloadedDate);
-			offlineMix.Id = id;
+			offlineMix.Id = this._musicDataContext.CreateOfflineMix(offlineMix.Mix, downloadedDate);
 
 			await DownloadMixAsync(mix, offlineMix).ConfigureAwait(false);
 
@@ -294,7 +292,7 @@ namespace Nokia.Music.Features.Offline
 			}
 
 			// Events for mixes deleted meanwhile are ignored.
-			var item = OfflineMixes.FirstOrDefault(item1 => item1.Id == args.OfflineMixId);
+			var item = OfflineMixes.FirstOrDefault(x => x.Id == args.OfflineMixId);
 
 			if (item == null)
 			{
@@ -437,16 +435,16 @@ namespace Nokia.Music.Features.Offline
 				{
 					IList<string> offlineStationIds = this._musicDataContext.FetchOfflineServiceIdsInUse();
 
-					var filesInTracksDirTask = await this._fileOperations.FetchFilesInDirectoryAsync(this._offlinePath.GetTracksPath())
+					var tracksDirFiles = await this._fileOperations.FetchFilesInDirectoryAsync(this._offlinePath.GetTracksPath())
 						.ConfigureAwait(false);
-					var filesInTracksDir = filesInTracksDirTask.ToList();
+					var filesInTracksDir = tracksDirFiles.ToList();
 
-					var filesInArtworkDirTask = await this._fileOperations.FetchFilesInDirectoryAsync(this._offlinePath.GetArtworkPath())
+					var artworkDirFiles = await this._fileOperations.FetchFilesInDirectoryAsync(this._offlinePath.GetArtworkPath())
 						.ConfigureAwait(false);
-					var filesInArtworkDir = filesInArtworkDirTask.ToList();
+					var filesInArtworkDir = artworkDirFiles.ToList();
 
-					var filesToKeepOnFileSystem = new List<string>();
-					var filesInFilesystemToKeep = new List<string>();
+					var trackFilesToKeep = new List<string>();
+					var artworkFilesToKeep = new List<string>();
 
 					// A file is kept only when its name ends with the artwork or track path built
 					// from an in-use service id; everything else in either directory is deleted.
@@ -463,17 +461,17 @@ namespace Nokia.Music.Features.Offline
 
 						if (matchingArtworkFilePath != null)
 						{
-							filesInFilesystemToKeep.Add(matchingArtworkFilePath);
+							artworkFilesToKeep.Add(matchingArtworkFilePath);
 						}
 
 						if (matchingTrackFilePath != null)
 						{
-							filesToKeepOnFileSystem.Add(matchingTrackFilePath);
+							trackFilesToKeep.Add(matchingTrackFilePath);
 						}
 					}
 
-					IEnumerable<string> extraArtworkFiles = filesInArtworkDir.Except(filesInFilesystemToKeep);
-					IEnumerable<string> extraTrackFiles = filesInTracksDir.Except(filesToKeepOnFileSystem);
+					IEnumerable<string> extraArtworkFiles = filesInArtworkDir.Except(artworkFilesToKeep);
+					IEnumerable<string> extraTrackFiles = filesInTracksDir.Except(trackFilesToKeep);
 					// Union also drops duplicate paths, so each file is deleted at most once.
 					IEnumerable<string> extraFilesToRemove = extraArtworkFiles.Union(extraTrackFiles);
 
