@@ -26,7 +26,7 @@ namespace GarvaTo.Features.Download
         /// Snapshot of _queue handed out by GetDownloads so callers and predicates never enumerate
         /// the live list; rebuilt only when _needRefreshQueue is set or no snapshot exists yet.
         /// </summary>
-        private List<IDownload> _copy;
+        private List<IDownload> _queueSnapshot;
         private bool _needRefreshQueue;
 
         public Downloader(IFileOperations fileOperations, IDownloadManager downloadManager)
@@ -67,15 +67,15 @@ namespace GarvaTo.Features.Download
             return TaskUtility.NoOperation();
         }
 
-        public Task DequeueDownloadAsync(params IDownload[] download)
+        public Task DequeueDownloadAsync(params IDownload[] downloads)
         {
             // The manager is told first, so its records go before the local queue entries and the
             // QueueChanged notifications.
-            _downloadManager.Remove(download);
+            _downloadManager.Remove(downloads);
 
-            foreach (var d in download)
+            foreach (var d in downloads)
             {
-                InternalDequeueAsync(d);
+                InternalDequeue(d);
             }
 
             return TaskUtility.NoOperation();
@@ -89,32 +89,32 @@ namespace GarvaTo.Features.Download
                 // The lock covers only the snapshot refresh; the predicate below runs on the
                 // snapshot outside the lock, so a predicate that calls back into this class cannot
                 // deadlock on _lockQueue.
-                if (_needRefreshQueue || _copy == null)
+                if (_needRefreshQueue || _queueSnapshot == null)
                 {
-                    _copy = new List<IDownload>(_queue);
+                    _queueSnapshot = new List<IDownload>(_queue);
                     _needRefreshQueue = false;
                 }
             }
 
             if (predicate != null)
             {
-                var query = _copy.Where(predicate);
+                var query = _queueSnapshot.Where(predicate);
                 return query != null ? query.ToList() : new List<IDownload>();
             }                
                 
             // With no predicate the shared snapshot itself is returned, not a copy; callers must
             // not modify it.
-            return _copy;
+            return _queueSnapshot;
         }
 
         public Task QueueDownloadAsync(params IDownload[] downloads)
         {
             foreach (var d in downloads)
             {
-                InternalEnqueueAsync(d);
+                InternalEnqueue(d);
             }
 
-            // Every passed download goes to the manager, including ones InternalEnqueueAsync
+            // Every passed download goes to the manager, including ones InternalEnqueue
             // marked Complete and did not add to the queue.
             _downloadManager.ExecuteQueue(downloads);
 
@@ -176,24 +176,22 @@ namespace GarvaTo.Features.Download
             {
                 // Removal is by exact runtime type, which matches the one-per-type rule used on
                 // registration.
-                var item = _listeners.FirstOrDefault(item2 => item2.GetType() == downloadingListenerType);
+                var listener = _listeners.FirstOrDefault(item => item.GetType() == downloadingListenerType);
 
-                if(item != null)
+                if(listener != null)
                 {
-                    _listeners.Remove(item);
+                    _listeners.Remove(listener);
                 }
             }
         }
 
-        private bool CanAddToQueueAsync(IDownload download)
+        private bool CanAddToQueue(IDownload download)
         {
             // Blocks on the file check with .Result while the caller holds _lockQueue. A download
             // is refused if its file already exists at DownloadPath or if either path matches a
             // queued item.
-            var predicate = !_fileOperations.ExistsAsync(download.DownloadPath).Result &&
-                            _queue.FirstOrDefault(item => item.DownloadPath == download.DownloadPath || item.DestinationPath == download.DestinationPath) == null;
-
-            return predicate;
+            return !_fileOperations.ExistsAsync(download.DownloadPath).Result &&
+                   _queue.FirstOrDefault(item => item.DownloadPath == download.DownloadPath || item.DestinationPath == download.DestinationPath) == null;
         }
 
         private bool IsRetry(IDownload download)
@@ -203,14 +201,14 @@ namespace GarvaTo.Features.Download
                     (item.DownloadPath == download.DownloadPath || item.DestinationPath == download.DestinationPath) && (item.DownloadStatus == DownloadStatus.Pending && item.RetryCount > 0)) != null;
         }
 
-        private void InternalDequeueAsync(IDownload download)
+        private void InternalDequeue(IDownload download)
         {
             lock (_lockQueue)
             {
-                var item = _queue.FirstOrDefault(item2 => item2.Id == download.Id);
-                if (item != null)
+                var queuedDownload = _queue.FirstOrDefault(item => item.Id == download.Id);
+                if (queuedDownload != null)
                 {
-                    _queue.Remove(item);
+                    _queue.Remove(queuedDownload);
                     _needRefreshQueue = true;
                 }
             }
@@ -218,11 +216,11 @@ namespace GarvaTo.Features.Download
             OnQueueChanged();
         }
 
-        private void InternalEnqueueAsync(IDownload download)
+        private void InternalEnqueue(IDownload download)
         {
             lock (_lockQueue)
             {
-                if (CanAddToQueueAsync(download))
+                if (CanAddToQueue(download))
                 {
                     download.Id = _downloadManager.Enqueue(download);
                     _queue.Add(download);
@@ -240,28 +238,28 @@ namespace GarvaTo.Features.Download
 
         private void OnUpdateProgressAndStatus(object sender, IDownload download)
         {
-            foreach (var l in Listeners)
+            foreach (var listener in Listeners)
             {
                 // Listeners get OnDownloadFinished on every progress or status update, not only on
                 // completion.
-                l.OnDownloadFinished(download);
-                UpdateProgressOfListenerWithPredicate(l, download);
+                listener.OnDownloadFinished(download);
+                UpdateProgressOfListenerWithPredicate(listener, download);
             }
         }
 
         private void OnDownloadComplete(object sender, IDownload download)
         {
-            foreach (var l in Listeners)
+            foreach (var listener in Listeners)
             {
-                UpdateProgressOfListenerWithPredicate(l, download);
+                UpdateProgressOfListenerWithPredicate(listener, download);
             }
         }
 
         private void OnQueueChanged()
         {
-            foreach (var l in Listeners)
+            foreach (var listener in Listeners)
             {
-                l.OnQueueChanged();
+                listener.OnQueueChanged();
             }
         }
 

@@ -18,7 +18,7 @@ namespace GarvaTo.Features.Download
         /// <param name="predicate">A predicate which returns <c>true</c> for queued downloads where they meet a certain criteria</param>
         Task CleanQueueAsync(Func<IDownload, bool> predicate);
 
-        Task DequeueDownloadAsync(params IDownload[] download);
+        Task DequeueDownloadAsync(params IDownload[] downloads);
 
         IEnumerable<IDownload> GetDownloads(Func<IDownload, bool> predicate = null);
 

@@ -86,7 +86,7 @@ namespace Nokia.Music.Features.Download
         /// </summary>
         public async Task AddConcurrentDownloadTaskAsync(Func<Task> action)
         {
-            Action<Task> cont = x =>
+            Action<Task> continuation = x =>
             {
                 lock (InProgressTasksLock)
                 {
@@ -108,7 +108,7 @@ namespace Nokia.Music.Features.Download
             // branch runs.
             if (inProgress.Length >= MaxConcurrentDownloads)
             {
-                await Task.Factory.ContinueWhenAny(inProgress, cont);
+                await Task.Factory.ContinueWhenAny(inProgress, continuation);
             }
             else
             {
@@ -303,8 +303,8 @@ namespace Nokia.Music.Features.Download
 
             while (true)
             {
-                DownloadGetter g = new DownloadGetter();
-                g.parent = this;
+                DownloadGetter downloadGetter = new DownloadGetter();
+                downloadGetter.parent = this;
                 bool hasLock = false;
                 try
                 {
@@ -314,7 +314,7 @@ namespace Nokia.Music.Features.Download
 
                     if (_downloadQueue.Count > 0)
                     {
-                        g.downloadToProcess = _downloadQueue[0];
+                        downloadGetter.downloadToProcess = _downloadQueue[0];
 
                         _downloadQueue.RemoveAt(0);
                     }
@@ -331,7 +331,7 @@ namespace Nokia.Music.Features.Download
                     }
                 }
                 // This await waits only for a slot to open, not for the download to finish.
-                await AddConcurrentDownloadTaskAsync(g.ProcessAction);
+                await AddConcurrentDownloadTaskAsync(downloadGetter.ProcessAction);
             }
 
             // Clearing _cancelAll lets the next QueueDownloadAsync call start a new handler.
@@ -344,13 +344,13 @@ namespace Nokia.Music.Features.Download
         /// The removal runs on a pool thread. An item that the handler has already taken keeps
         /// downloading.
         /// </summary>
-        public Task DequeueDownloadAsync(params IDownload[] download)
+        public Task DequeueDownloadAsync(params IDownload[] downloads)
         {
             return Task.Run(() =>
             {
                 lock (DownloadsQueueLock)
                 {
-                    foreach (var item in download)
+                    foreach (var item in downloads)
                     {
                         _downloadQueue.Remove(item);
                         _allDownloads.Remove(item);
@@ -359,9 +359,9 @@ namespace Nokia.Music.Features.Download
             });
         }
 
-        public async Task QueueDownloadAsync(params IDownload[] download)
+        public async Task QueueDownloadAsync(params IDownload[] downloads)
         {
-            foreach (var item in download)
+            foreach (var item in downloads)
             {
                 // The count is read without the lock, so the logged length is approximate.
                 Logger.Info(this, "Adding download to queue. New queue length: {0}", _downloadQueue.Count + 1);

@@ -12,12 +12,12 @@ namespace Nokia.Music.Features.Download
       /// <summary>
       /// params allows one or several downloads per call.
       /// </summary>
-      Task DequeueDownloadAsync(params IDownload[] download);
+      Task DequeueDownloadAsync(params IDownload[] downloads);
       /// <summary>
       /// A null predicate means no filter is applied.
       /// </summary>
       IEnumerable<IDownload> GetDownloads(System.Func<IDownload, bool> predicate = null);
-      Task QueueDownloadAsync(params IDownload[] download);
+      Task QueueDownloadAsync(params IDownload[] downloads);
       void RegisterDownloadListener(IDownloadingListener downloadingListener);
       Task RestoreQueueAsync();
       Task SaveQueueAsync();
