@@ -176,7 +176,7 @@ namespace GarvaTo.Features.Utilities.Collections
 
         public void AddRangeRandomly(IEnumerable<T> list, int maxEntries = int.MaxValue)
         {
-            var r = new System.Random();
+            var random = new System.Random();
 
             if (list == null)
             {
@@ -196,7 +196,7 @@ namespace GarvaTo.Features.Utilities.Collections
 
                 // Random.Next(Count) is below Count, so an item never goes at the very end; into
                 // an empty collection every item lands at index 0.
-                base.Insert(r.Next(base.Count), item);
+                base.Insert(random.Next(base.Count), item);
             }
 
             _suppressNotification = false;

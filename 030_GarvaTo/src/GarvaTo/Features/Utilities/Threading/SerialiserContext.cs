@@ -86,10 +86,10 @@ namespace GarvaTo.Features.Utilities.Threading
         /// </summary>
         private static List<IDisposable> BuildWriteLocks(string path)
         {
-            var p = DecomposePath(path);
+            var parts = DecomposePath(path);
 
-            var lastItem = p.Length - 1;
-            return p.Select((p1, i) => i != lastItem ? (IDisposable) new ReadLock(p1) : new WriteLock(p1)).ToList();
+            var lastItem = parts.Length - 1;
+            return parts.Select((part, i) => i != lastItem ? (IDisposable) new ReadLock(part) : new WriteLock(part)).ToList();
         }
     }
 }

@@ -87,9 +87,9 @@ namespace Nokia.Music.Features.Analytics
 
         public void Process(IEnumerable<UserEvent> analyticsRecords)
         {
-            foreach(var ar in analyticsRecords)
+            foreach(var analyticsRecord in analyticsRecords)
             {
-                this.AddToQueue(ar);
+                this.AddToQueue(analyticsRecord);
             }
 
             this._lastEventReceived = DateTime.UtcNow;

@@ -65,11 +65,11 @@ namespace Nokia.Music.Features.Errors
                 // Each inner exception of an AggregateException is stored as its own entry with
                 // its own file, and the aggregate itself is not stored because of the return
                 // below. Nested aggregates are flattened by the recursion.
-                var ae = ex as AggregateException;
-                if (ae != null && ae.InnerExceptions != null)
+                var aggregateException = ex as AggregateException;
+                if (aggregateException != null && aggregateException.InnerExceptions != null)
                 {
                     // lets log all the errors.
-                    foreach (var e in ae.InnerExceptions)
+                    foreach (var e in aggregateException.InnerExceptions)
                     {
                         await LogAsync(e, category, fatal, otherInfo);
                     }
@@ -86,19 +86,19 @@ namespace Nokia.Music.Features.Errors
                 {
                     var builder = new System.Text.StringBuilder(logItem.StackTrace);
                     int innerExceptionCount = 0;
-                    Exception iex;
+                    Exception innerException;
                     // At most 10 inner exceptions are walked, so a very deep or cyclic
                     // InnerException chain cannot make the text grow without bound.
-                    for (iex = ex.InnerException; iex != null && innerExceptionCount < 10; iex = iex.InnerException, innerExceptionCount++)
+                    for (innerException = ex.InnerException; innerException != null && innerExceptionCount < 10; innerException = innerException.InnerException, innerExceptionCount++)
                     {
                         if (builder.Length > 0)
                         {
                             builder.AppendLine();
                             builder.AppendLine();
                         }
-                        builder.AppendFormat("INNER EXCEPTION: {0} {1}{2}", iex.GetType().Name, iex.Message, System.Environment.NewLine);
-                        if (iex.StackTrace != null)
-                            builder.Append(iex.StackTrace);
+                        builder.AppendFormat("INNER EXCEPTION: {0} {1}{2}", innerException.GetType().Name, innerException.Message, System.Environment.NewLine);
+                        if (innerException.StackTrace != null)
+                            builder.Append(innerException.StackTrace);
                     }
                     // The builder was seeded with the outer stack trace, and this appends it again
                     // after the inner exceptions.
@@ -185,12 +185,12 @@ namespace Nokia.Music.Features.Errors
                     item.Context.Add("OS", _deviceDetails.OSVersion);
                 }
 
-                foreach (KeyValuePair<string, string> item2 in _deviceDetails.LoggingInfo)
+                foreach (KeyValuePair<string, string> loggingInfo in _deviceDetails.LoggingInfo)
                 {
                     // Context.Add throws on a duplicate key. If LoggingInfo repeats a key added
                     // above, the catch records DeviceIdentifiersError, and the keys already added
                     // are kept.
-                    item.Context.Add(item2.Key, item2.Value);
+                    item.Context.Add(loggingInfo.Key, loggingInfo.Value);
                 }
             }
             catch (Exception ex)
@@ -232,12 +232,12 @@ namespace Nokia.Music.Features.Errors
         private ClientLogItem CreateClientLogItem(Exception exception, ErrorCategory category, bool fatal, string timeOfException, IEnumerable<KeyValuePair<string, string>> otherInfo)
         {
             var item = CreateClientLogItem(exception, category, fatal, timeOfException);
-            foreach (var i in otherInfo)
+            foreach (var info in otherInfo)
             {
                 // A key in otherInfo that repeats a context key (for example "Filename" or
                 // "UserId") throws ArgumentException. In LogAsync that is caught and nothing is
                 // stored.
-                item.Context.Add(i.Key,  i.Value ?? string.Empty);
+                item.Context.Add(info.Key,  info.Value ?? string.Empty);
             }
             return item;
         }

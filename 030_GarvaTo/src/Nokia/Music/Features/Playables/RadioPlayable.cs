@@ -25,7 +25,7 @@ namespace Nokia.Music.Features.Playables
         private const string Thumb640UriKey = "Thumb640Uri";
         private const string ShareIdKey = "ShareId";
         private const string DescriptionKey = "Description";
-        private static Func<object, string> api;
+        private static Func<object, string> toStringConverter;
 
         public RadioPlayable(string name, SeedCollection seedCollection, 
                              bool isStreaming, bool isOfflineMode, 
@@ -160,13 +160,13 @@ namespace Nokia.Music.Features.Playables
         private Uri SafeUriCreate(object jsonObj, UriKind uriKind)
         {
             // The converter is built once and shared by all instances through the static field.
-            if (api == null)
+            if (toStringConverter == null)
             {
-                api = (object o) => o.ToString();
+                toStringConverter = (object o) => o.ToString();
             }
 
-            var str = jsonObj.NullOrValue(api);
-            return string.IsNullOrEmpty(str) ? null : new Uri(str, uriKind);
+            var uriString = jsonObj.NullOrValue(toStringConverter);
+            return string.IsNullOrEmpty(uriString) ? null : new Uri(uriString, uriKind);
         }
 
         protected override JObject BuildData()

@@ -281,9 +281,9 @@ namespace Nokia.Music.Features.Playlists
                     {
                         // The retry restarts the station at index 0 rather than at the computed
                         // start index.
-                        var response2 = await MusicClient.GetRadioStationAsync(Mix.Id, NumTracksToRequest, 0);
+                        var retryResponse = await MusicClient.GetRadioStationAsync(Mix.Id, NumTracksToRequest, 0);
 
-                        await HandleRadioResponseAsync(response2);
+                        await HandleRadioResponseAsync(retryResponse);
                     }
                 }
                 else

@@ -395,23 +395,23 @@ namespace Nokia.Music.Features.Playlists
         {
             // A track is popped first, and the server is called only when the queue is empty. If
             // the refresh yields nothing, null is returned.
-            var t = this.PopQueueTrack();
-            if (t == null)
+            var track = this.PopQueueTrack();
+            if (track == null)
             {
                 Nokia.Music.Features.Utilities.Logging.Logger.Instance.WriteLog(
                     "PlayMePlaylistProvider", 
                     "GetNextTrack: Not enough tracks in queue, refreshing from service");
                 await this.RefreshQueue();
-                t = PopQueueTrack();
+                track = PopQueueTrack();
             }
 
-            if (t != null)
+            if (track != null)
             {
                 Nokia.Music.Features.Utilities.Logging.Logger.Instance.WriteLog(
                     "PlayMePlaylistProvider",
                     "GetNextTrack: Next track is '{0}' by {1}",
-                    t.Name,
-                    t.ArtistName);
+                    track.Name,
+                    track.ArtistName);
             }
             else
             {
@@ -420,20 +420,20 @@ namespace Nokia.Music.Features.Playlists
                     "GetNextTrack: Next track is 'NULL' by NULL");
             }
 
-            return t;
+            return track;
         }
 
         private IPlaylistItem PopQueueTrack()
         {
             using (var sync = new SemaphoreLock<List<IPlaylistItem>>())
             {
-                var t = _queue.FirstOrDefault();
-                if (t != null)
+                var track = _queue.FirstOrDefault();
+                if (track != null)
                 {
-                    _queue.Remove(t);
+                    _queue.Remove(track);
                 }
 
-                return t;
+                return track;
             }
         }
 

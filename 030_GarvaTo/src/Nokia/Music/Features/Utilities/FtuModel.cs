@@ -96,8 +96,7 @@ namespace Nokia.Music.Features.Utilities
 		private async System.Threading.Tasks.Task<bool> LoadFromDisk()
 		{
 			// Load FTU data from disk
-			var d = await _serialiser.LoadAsync<object>(FileName);
-			var jsonData = d;
+			var jsonData = await _serialiser.LoadAsync<object>(FileName);
 
 			FtuDataSeriazation loadedFtuData = null;
 
@@ -134,15 +133,15 @@ namespace Nokia.Music.Features.Utilities
 				// service no longer returns are dropped.
 				var variants = new Dictionary<string, string>();
 
-				foreach (var v in apiResponse.Result.Variants)
+				foreach (var variant in apiResponse.Result.Variants)
 				{
 					try
 					{
-						if (!IgnoreVariant(v.Key))
+						if (!IgnoreVariant(variant.Key))
 						{
 							// A duplicate key throws ArgumentException; it is logged and the
 							// remaining variants are still added.
-							variants.Add(v.Key, v.Value);
+							variants.Add(variant.Key, variant.Value);
 						}
 					}
 					catch (ArgumentException ex)
@@ -231,10 +230,10 @@ namespace Nokia.Music.Features.Utilities
 					// the load.
 					ftuData.SigninExperiance = ParseEnumOrDefault<Nokia.Music.Private.Types.FTU.SigninExperienceEnum>(jObj.Value<string>(SigninExperianceKey), Nokia.Music.Private.Types.FTU.SigninExperienceEnum.Classic);
 
-					var v = jObj.SelectToken(VariantsKey);
-					if (v != null)
+					var variantsToken = jObj.SelectToken(VariantsKey);
+					if (variantsToken != null)
 					{
-						ftuData.Variants = JsonConvert.DeserializeObject<Dictionary<string, string>>(v.ToString());
+						ftuData.Variants = JsonConvert.DeserializeObject<Dictionary<string, string>>(variantsToken.ToString());
 					}
 
 					return ftuData;
