@@ -274,7 +274,7 @@ namespace GarvaTo.Features.Library
             {
                 foreach (var song in songs)
                 {
-                    var songAlbum = album ?? (IAlbum)_dataContext.FetchAlbumDetails(song.AlbumId) ?? new Album { Id = song.AlbumId, Name = song.AlbumName, SortName = song.AlbumName, ArtistId = song.AlbumArtistId ?? song.ArtistId, ArtistName = song.ArtistName };
+                    var songAlbum = album ?? _dataContext.FetchAlbumDetails(song.AlbumId) ?? new Album { Id = song.AlbumId, Name = song.AlbumName, SortName = song.AlbumName, ArtistId = song.AlbumArtistId ?? song.ArtistId, ArtistName = song.ArtistName };
                     var artist = _dataContext.FetchArtist(song.ArtistId) ?? new LibraryArtist { Id = song.ArtistId, Name = song.ArtistName, SortName = song.ArtistName };
                     song.DownloadStatus = DownloadStatus.Pending;
                     _dataContext.SaveSong(song, songAlbum, artist);

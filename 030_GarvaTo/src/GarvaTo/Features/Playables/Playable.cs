@@ -151,7 +151,7 @@ namespace GarvaTo.Features.Playables
             if (Equals(a, null) || Equals(b, null))
                 return false;
 
-            return a.Equals((IPlayable)b);
+            return a.Equals(b);
         }
 
         public static bool operator !=(Playable<T> a, Playable<T> b)

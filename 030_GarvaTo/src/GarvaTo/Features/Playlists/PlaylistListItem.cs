@@ -42,7 +42,7 @@ namespace GarvaTo.Features.Playlists
 
             time += string.Format("{0} min", duration.Minutes);
 
-            var tracks = string.Empty;
+            string tracks;
 
             if (trackCount == 1)
             {

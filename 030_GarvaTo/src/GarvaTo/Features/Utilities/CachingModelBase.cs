@@ -103,8 +103,7 @@ namespace GarvaTo.Features.Utilities
             bool fileExists = false;
             try
             {
-                var fileContent = await _serialiser.LoadAsync<CacheObject>(CacheFolder + CacheFilename);
-                var cacheObject = fileContent as CacheObject;
+                var cacheObject = await _serialiser.LoadAsync<CacheObject>(CacheFolder + CacheFilename);
                 if (cacheObject == null)
                 {
                     // A null load leaves fileExists false, so nothing is deleted.

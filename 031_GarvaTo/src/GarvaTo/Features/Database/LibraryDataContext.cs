@@ -380,7 +380,7 @@ namespace GarvaTo.Features.Database
                     LEFT OUTER JOIN PlaylistMetadataItem sm on pi.EntityId = sm.Id
                     WHERE ? = 1 OR PendingDeleteSync = 0
                     GROUP BY p.Id
-                    ORDER BY p.LastModified DESC", includePendingDelete ? (int)1 : (int)0)
+                    ORDER BY p.LastModified DESC", includePendingDelete ? 1 : 0)
                 .Cast<IPlaylist>().ToArray());
         }
 

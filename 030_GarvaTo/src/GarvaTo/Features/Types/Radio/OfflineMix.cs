@@ -48,7 +48,7 @@ namespace GarvaTo.Features.Types.Radio
             get
             {
                 // TimeSpan.Days counts whole days only, so 30 days and 23 hours counts as 30.
-                int daysSinceDownload = (int)(ConfigurableDateTime.UtcNow - this.LastDownloadedDate).Days;
+                int daysSinceDownload = (ConfigurableDateTime.UtcNow - this.LastDownloadedDate).Days;
                 // After 31 whole days, 30 minus the count would go negative, so the result is held
                 // at 0.
                 if (daysSinceDownload > 30)

@@ -83,8 +83,7 @@ namespace Nokia.Music.Features.Player
         {
           // Malformed JSON or a factory failure is caught below and also returns null.
           var jobj = JObject.Parse(playableString);
-          var result = _playableFactory.Build(jobj);
-          return result;
+          return _playableFactory.Build(jobj);
         }
       }
       catch (Exception ex)

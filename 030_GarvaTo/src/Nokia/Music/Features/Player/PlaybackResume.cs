@@ -74,10 +74,10 @@ namespace Nokia.Music.Features.Player
             await this._semaphore.WaitAsync();
             try
             {
-                string str = await this._serialiser.LoadAsync<string>("CurrentPlaySession.dat");
-                if (!string.IsNullOrEmpty(str))
+                string sessionJson = await this._serialiser.LoadAsync<string>("CurrentPlaySession.dat");
+                if (!string.IsNullOrEmpty(sessionJson))
                 {
-                    JObject asJsonObject = JObject.Parse(str);
+                    JObject asJsonObject = JObject.Parse(sessionJson);
                     IPlaySessionData playSessionData = PlaySessionDataExtensions.FromJObject(asJsonObject);
                     // The saved track id is passed so the provider can start the rebuilt playlist
                     // at that track.

@@ -94,9 +94,8 @@ namespace Nokia.Music.Features.Startup
             // Reset so that an error left by an earlier run cannot fail this one.
             this._errorState = ErrorState.None;
 
-            // Device details must be ready before FTU data loads. The cast assumes the injected
-            // implementation also implements IInitialisable, and throws if it does not.
-            await ((IInitialisable)this._deviceDetails).InitialiseAsync();
+            // Device details must be ready before FTU data loads.
+            await this._deviceDetails.InitialiseAsync();
             bool initialisedFtuData = await this._ftuModel.InitialiseAsync();
             if (!initialisedFtuData)
             {

@@ -59,7 +59,7 @@ namespace Nokia.Music.Features.Startup
 
             // Device details must be initialised before the cache load and the request, which read
             // Mcc, Mnc, manufacturer and model.
-            await ((IInitialisable)_deviceDetails).InitialiseAsync();
+            await _deviceDetails.InitialiseAsync();
 
             bool stored = await this._config.LoadFromCache();
             if (stored)

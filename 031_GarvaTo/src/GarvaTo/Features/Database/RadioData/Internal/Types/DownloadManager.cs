@@ -38,7 +38,7 @@ namespace GarvaTo.Features.Database.RadioData.Internal.Types
             // Copies every stored column into the shared offline type, so a column added to this
             // table must also be mapped here or it is silently dropped on read. The Id is the
             // database key and is kept so callers can update or delete the same row.
-            var dl = new GarvaTo.Features.Offline.Types.DownloadManager
+            var downloadManager = new GarvaTo.Features.Offline.Types.DownloadManager
                             {
                                 Id = Id,
                                 DownloadId = DownloadId,
@@ -47,7 +47,7 @@ namespace GarvaTo.Features.Database.RadioData.Internal.Types
                             };
             // Never null; a new object is built on each call, so changing it does not alter this
             // row.
-            return dl;
+            return downloadManager;
         }
     }
 }
