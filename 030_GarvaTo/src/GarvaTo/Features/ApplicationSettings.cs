@@ -427,7 +427,7 @@ namespace GarvaTo.Features
         {
             get
             {
-                IList<INotificationUserHistory> res = new List<INotificationUserHistory>();
+                IList<INotificationUserHistory> userHistoryEvents = new List<INotificationUserHistory>();
                 // Absent or empty storage yields an empty list, never null.
                 ICollection<string> serializedNotifications = _settingsStorage.Value<ICollection<string>>(Keys.NotificationsUserHistoryEvents);
 
@@ -437,11 +437,11 @@ namespace GarvaTo.Features
                     {
                         // Entries are deserialized as the concrete NotificationUserHistory type,
                         // because the interface type cannot be instantiated.
-                        res.Add(JsonConvert.DeserializeObject<NotificationUserHistory>(notification));
+                        userHistoryEvents.Add(JsonConvert.DeserializeObject<NotificationUserHistory>(notification));
                     }
                 }
 
-                return res;
+                return userHistoryEvents;
             }
             set
             {

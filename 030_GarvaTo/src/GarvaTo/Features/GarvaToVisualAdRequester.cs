@@ -99,7 +99,7 @@ namespace GarvaTo.Features
                 return false;
             }
 
-            bool ret = true;
+            bool allTrackersReached = true;
 
             foreach (Uri trackingUri in ad.ImpressionTrackers)
             {
@@ -107,7 +107,7 @@ namespace GarvaTo.Features
                 // trackers from being called.
                 if (trackingUri == null || string.IsNullOrWhiteSpace(trackingUri.ToString()))
                 {
-                    ret = false;
+                    allTrackersReached = false;
                     continue;
                 }
 
@@ -118,11 +118,11 @@ namespace GarvaTo.Features
                 if (!trackingEventRequestHandlerWithResponse.Response.Succeeded)
                 {
                     Logger.Info(this, "Failed to reach ad tracker: {0}", trackingUri.ToString());
-                    ret = false;
+                    allTrackersReached = false;
                 }
             }
 
-            return ret;
+            return allTrackersReached;
         }
     }
 }

@@ -65,27 +65,27 @@ namespace GarvaTo.Features.Library
 
                     if (song != null)
                     {
-                        IList<IDownload> worker = null;
+                        IList<IDownload> songDownloads = null;
                         // When the GroupTag differs from the song Id the download belongs to a
                         // larger group, so only that one download counts toward the song;
                         // otherwise the whole list is the song's.
                         if (song.Id != download.GroupTag)
                         {
-                            worker = new List<IDownload> { download };
+                            songDownloads = new List<IDownload> { download };
                         }
                         else
                         {
-                            worker = downloads;
+                            songDownloads = downloads;
                         }
 
                         if (updateProgress)
                         {
-                            this.UpdateProgress(worker, song);
+                            this.UpdateProgress(songDownloads, song);
                         }
 
                         if (updateStatus)
                         {
-                            this.UpdateStatus(worker, song);
+                            this.UpdateStatus(songDownloads, song);
                         }
                     }
                 }

@@ -161,13 +161,13 @@ namespace GarvaTo.Features.Playables
 
         internal Uri SafeUriCreate(object jsonObj, UriKind uriKind = UriKind.Absolute)
         {
-            var tempStr = jsonObj.NullOrValue(o => o.ToString());
+            var uriString = jsonObj.NullOrValue(o => o.ToString());
 
             // Empty text yields null. Malformed non-empty text still throws UriFormatException
             // from the Uri constructor.
-            if (!string.IsNullOrEmpty(tempStr))
+            if (!string.IsNullOrEmpty(uriString))
             {
-                return new Uri(tempStr, uriKind);
+                return new Uri(uriString, uriKind);
             }
 
             return null;

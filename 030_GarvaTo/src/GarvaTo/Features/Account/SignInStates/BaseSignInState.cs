@@ -94,14 +94,14 @@ namespace GarvaTo.Features.Account.SignInStates
             await DeviceDetails.InitialiseAsync();
 
             AnonUserRequestParameters parameters = DeviceDetails.ToAnonAccountParams();
-            IAccountInfo anonyAccount = await AnonAccountModel.GetAnonUserDetailsAsync(parameters);
-            if (anonyAccount != null)
+            IAccountInfo anonAccount = await AnonAccountModel.GetAnonUserDetailsAsync(parameters);
+            if (anonAccount != null)
             {
                 Logger.Info(this, "Anon account sign-in succeeded");
                 // User and territory are set before the config load and state switch, so both run
                 // against the anonymous identity.
-                Account.ConfigureUser(anonyAccount.Id, anonyAccount.Token);
-                Account.ConfigureTerritory(anonyAccount.Territory);
+                Account.ConfigureUser(anonAccount.Id, anonAccount.Token);
+                Account.ConfigureTerritory(anonAccount.Territory);
 
                 await UserConfig.LoadConfigAsync();
                 await Account.SwitchToAnonAsync();

@@ -188,8 +188,8 @@ namespace GarvaTo.Features.Playlists.PlaylistProviders
         public static OfflinePlaylistItem FromJToken(JToken jtoken)
         {
             // The track token is read under the same key that ToJToken wrote it to.
-            var offilineTrackToken = jtoken.Value<JToken>(OfflinePlaylistItemKey);
-            OfflineTrackData offlineTrack = OfflineTrackData.FromJToken(offilineTrackToken);
+            var offlineTrackToken = jtoken.Value<JToken>(OfflinePlaylistItemKey);
+            OfflineTrackData offlineTrack = OfflineTrackData.FromJToken(offlineTrackToken);
             // RelativeOrAbsolute accepts both local file paths and full URIs.
             Uri source = SafeUriCreate(jtoken.Value<object>(SourceKey), UriKind.RelativeOrAbsolute);
             Uri art = SafeUriCreate(jtoken.Value<object>(ArtKey), UriKind.RelativeOrAbsolute);

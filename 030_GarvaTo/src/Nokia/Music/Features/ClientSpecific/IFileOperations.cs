@@ -32,7 +32,7 @@ namespace Nokia.Music.Features.ClientSpecific
         Uri CreateFullNativeUri(string path);
 
         Task DeleteAsync(string saveName);
-        Task<bool> DirectoryExistsAsync(string directorybool);
+        Task<bool> DirectoryExistsAsync(string directory);
         Task<bool> ExistsAsync(string saveName);
         Task<IEnumerable<string>> FetchFilesInDirectoryAsync(string path);
         Task<Stream> ReadFileStreamAsync(string path);

@@ -98,12 +98,12 @@ namespace Nokia.Music.Features.UserHistory
         /// <returns>The async task.</returns>
         private async Task CreateEventWithPlaybackPropertiesAsync(IPlayerDetailsBase playerDetails, TimeSpan time, UserEventAction action)
         {
-            var event_ = BuildUserEventCore(action);
-            await DecorateUserEventWithPlaybackProperties(action, event_, playerDetails, time);
+            var userEvent = BuildUserEventCore(action);
+            await DecorateUserEventWithPlaybackProperties(action, userEvent, playerDetails, time);
             // Playback events are marked discardable, so the engine may drop them. This is set
             // after decoration, so nothing above can override it.
-            event_.Priority = EventPriority.Discardable;
-            await SendEventAsync(event_);
+            userEvent.Priority = EventPriority.Discardable;
+            await SendEventAsync(userEvent);
         }
 
         /// <summary>Constructs a new event and decorates all common properties. </summary>

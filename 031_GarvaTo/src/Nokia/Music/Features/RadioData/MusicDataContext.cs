@@ -574,12 +574,12 @@ namespace Nokia.Music.Features.RadioData
         {
             this.PerformDatabaseWriteAction(() =>
             {
-                var offlineTack = this.SqlConnection.Table<OfflineTrackData>().FirstOrDefault(x => x.Id == trackId);
+                var offlineTrack = this.SqlConnection.Table<OfflineTrackData>().FirstOrDefault(x => x.Id == trackId);
 
-                if (offlineTack != null)
+                if (offlineTrack != null)
                 {
-                    offlineTack.IsOfflined = true;
-                    this.SqlConnection.Update(offlineTack);
+                    offlineTrack.IsOfflined = true;
+                    this.SqlConnection.Update(offlineTrack);
                 }
             });
         }

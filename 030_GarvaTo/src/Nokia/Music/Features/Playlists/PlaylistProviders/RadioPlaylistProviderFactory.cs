@@ -27,7 +27,7 @@ namespace Nokia.Music.Features.Playlists.PlaylistProviders
         private readonly IDeviceDetails _deviceDetails;
         private readonly string _mixShareTitle;
         private readonly string _playme;
-        private readonly string _advertistingTitle = string.Empty;
+        private readonly string _advertisingTitle = string.Empty;
 
         public RadioPlaylistProviderFactory(IDispatcher dispatcher, IAccount account, 
             IMusicDataContext musicDataContext, IMusicClient musicClient, 
@@ -48,7 +48,7 @@ namespace Nokia.Music.Features.Playlists.PlaylistProviders
             _offlinePath = offlinePath;
             // The translated strings are read once here, so later language changes do not reach
             // providers built by this instance.
-            _advertistingTitle = Music.Strings.Translation.C_AdvertHeader;
+            _advertisingTitle = Music.Strings.Translation.C_AdvertHeader;
             _mixShareTitle = Music.Strings.Translation.C_MixSharePlayerTitle;
             _playme = Music.Strings.Translation.C_PlayMeButton;
         }
@@ -68,7 +68,7 @@ namespace Nokia.Music.Features.Playlists.PlaylistProviders
                 // Share mixes pass the share id in the second argument with seeds null, and
                 // receive no advertising controller.
                 return new DynamicApiPlaylistProvider(_dispatcher, _musicDataContext, _musicClient, _account, _deviceDetails, _storeConfiguration, 
-                    playable.ShareId, null, playable.Name, playable.IsOfflineDownload, _errorLogStore,  _playme, _mixShareTitle, _advertistingTitle); 
+                    playable.ShareId, null, playable.Name, playable.IsOfflineDownload, _errorLogStore,  _playme, _mixShareTitle, _advertisingTitle); 
             }
 
             // The seeded constructor: playable.Name is the station name and the playable's data
@@ -76,7 +76,7 @@ namespace Nokia.Music.Features.Playlists.PlaylistProviders
             // branch.
             return new DynamicApiPlaylistProvider(_dispatcher, _musicDataContext, _musicClient, _account, _deviceDetails,
                 _storeConfiguration,
-                localisedPlayMeName: playable.Name,errorLogStore: _errorLogStore, playmeTranslation:_playme, mixShareTitleTranslation: _mixShareTitle, advertisingTitle: _advertistingTitle, seeds: playable.Data, thumb200Uri: playable.Thumb200Uri, advertisingController: _advertisingController);
+                localisedPlayMeName: playable.Name,errorLogStore: _errorLogStore, playmeTranslation:_playme, mixShareTitleTranslation: _mixShareTitle, advertisingTitle: _advertisingTitle, seeds: playable.Data, thumb200Uri: playable.Thumb200Uri, advertisingController: _advertisingController);
         }
     }
 }
