@@ -128,7 +128,7 @@ namespace GarvaTo.Features.Startup
         {
             var cachedView = new UserHomeView();
             cachedView.FromJToken(JObject.Parse(cacheObject.Content));
-            LoadConfigAsync(cachedView);
+            LoadConfig(cachedView);
 
             if (ConfigurationUpdated != null)
             {
@@ -150,10 +150,10 @@ namespace GarvaTo.Features.Startup
 	    protected override TimeSpan? CacheExpiryPeriod { get { return null; } }
 
 		/// <summary>
-		/// Runs synchronously despite its name. When the store is not found, only ErrorState and
-		/// StoreNotFound change, and everything applied earlier stays in place.
+		/// When the store is not found, only ErrorState and StoreNotFound change, and everything
+		/// applied earlier stays in place.
 		/// </summary>
-		private void LoadConfigAsync(UserHomeView view)
+		private void LoadConfig(UserHomeView view)
 		{
 			if (view.StoreNotFound == false) 
 			{
@@ -269,7 +269,7 @@ namespace GarvaTo.Features.Startup
                 // LoadCachedContent even if applying it throws.
                 await WriteToCache(response.RawResponse);
 
-                LoadConfigAsync(response.Result);
+                LoadConfig(response.Result);
 
                 if (ConfigurationUpdated != null)
                 {
