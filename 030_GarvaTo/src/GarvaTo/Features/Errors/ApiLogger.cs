@@ -105,13 +105,13 @@ namespace GarvaTo.Features.Errors
 
             if (statusCode.Value == HttpStatusCode.Unauthorized.ToString() && Regex.IsMatch(uri, "/collection/"))
             {
-                // [IssueNumber:5143] Sometimes the collection returns a 401. This is most likely caused by the invalidated credentials being passed up before being cleared when signing out/changing credentials etc
+                // Sometimes the collection returns a 401. This is most likely caused by the invalidated credentials being passed up before being cleared when signing out/changing credentials etc
                 return;
             }
 
             if (statusCode.Value == HttpStatusCode.Forbidden.ToString() && Regex.IsMatch(uri, "/ads"))
             {
-                // [IssueNumber:5146] Sometimes at the end of mixes the 'AdSession' returns a 
+                // Sometimes at the end of mixes the 'AdSession' returns a 
                 // Ad plan does not match.
                 return;
             }
@@ -126,7 +126,7 @@ namespace GarvaTo.Features.Errors
             // status value.
             if (string.Equals(statusCode.Value, "Timeout", StringComparison.OrdinalIgnoreCase))
             {
-                //[IssueNumber:3807] Request timeouts provide misleading exception data.
+                //Request timeouts provide misleading exception data.
                 return;
             }
 

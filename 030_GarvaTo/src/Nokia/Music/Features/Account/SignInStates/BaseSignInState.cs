@@ -175,7 +175,7 @@ namespace Nokia.Music.Features.Account.SignInStates
             // Set territory for anonymous search
             this.Account.ConfigureTerritory(userDetails.Territory);
 
-            // Load the user config - MUSIC-3383 Language and region settings get reset after app gets killed then re-launched
+            // Load the user config - without it language and region settings get reset after app gets killed then re-launched
             await this.UserConfig.LoadConfigAsync();
 
             // The switch to anonymous comes last, once user, territory and config are in place, so
@@ -207,7 +207,7 @@ namespace Nokia.Music.Features.Account.SignInStates
                     // state switch below, since those steps act on the signed-in user.
                     this.Account.ConfigureUser(this.AuthenticationEngine.Id, this.AuthenticationEngine.Token);
 
-                    // Load the user config - MUSIC-3383 Language and region settings get reset after app gets killed then re-launched
+                    // Load the user config - without it language and region settings get reset after app gets killed then re-launched
                     await this.UserConfig.LoadConfigAsync();
 
                     // This is possibly only required for MoveFromSignedOut but no harm elsewhere
