@@ -647,7 +647,7 @@ namespace GarvaTo.Features.Offline
 
             Logger.Debug( this, "Requesting '{0}' offline session: {1}", offlineMix.Mix.Name, offlineMix.Mix.Seeds?.RawParameters ?? offlineMix.Mix.Seeds?.ToString() );
 
-            var playlistResponse = await _musicClient.StartAdsPlaySessionAsync( 50, offlineMix.Mix.Seeds, null, quality, true );
+            var playlistResponse = await _musicClient.StartAdsPlaySessionAsync( OfflineMixConstants.OfflineStationSize, offlineMix.Mix.Seeds, null, quality, true );
             if ( !playlistResponse.Succeeded )
             {
                 Logger.Error( this, "Offline session request failed" );

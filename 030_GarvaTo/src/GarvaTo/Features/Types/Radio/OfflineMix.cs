@@ -2,6 +2,7 @@ using System;
 namespace GarvaTo.Features.Types.Radio
 {
     using GarvaTo.Features.Extensions;
+    using GarvaTo.Features.Offline;
     using GarvaTo.Features.Utilities;
     using GarvaTo.Features.Utilities.Timers;
     using GarvaTo.Strings;
@@ -51,13 +52,13 @@ namespace GarvaTo.Features.Types.Radio
                 int daysSinceDownload = (ConfigurableDateTime.UtcNow - this.LastDownloadedDate).Days;
                 // After 31 whole days, 30 minus the count would go negative, so the result is held
                 // at 0.
-                if (daysSinceDownload > 30)
+                if (daysSinceDownload > OfflineMixConstants.OfflineExpiryDays)
                 {
                     return 0; // Should have expired, just waiting for validation to complete
                 }
                 // For example, 12 whole days since download leaves 18, and anything from 30 days
                 // on leaves 0.
-                return 30 - daysSinceDownload;
+                return OfflineMixConstants.OfflineExpiryDays - daysSinceDownload;
             }
         }
 
@@ -70,7 +71,7 @@ namespace GarvaTo.Features.Types.Radio
         public bool IsAtOrNearExpiry
         {
             // This includes 0, so it stays true after expiry.
-            get { return DaysRemaining <= 10; }
+            get { return DaysRemaining <= OfflineMixConstants.OfflineShowExpiryCountdown; }
         }
 
         public double DownloadProgress
@@ -204,7 +205,7 @@ namespace GarvaTo.Features.Types.Radio
             {
                 // The test is strictly more than 30 days, so a mix at exactly 30 days has not
                 // expired.
-                return (ConfigurableDateTime.UtcNow - this.LastDownloadedDate > TimeSpan.FromDays(30));
+                return (ConfigurableDateTime.UtcNow - this.LastDownloadedDate > TimeSpan.FromDays(OfflineMixConstants.OfflineExpiryDays));
             }
         }
 

@@ -358,7 +358,7 @@ namespace Nokia.Music.Features.Offline
 			}
 
 			Response<AdsPlaySessionResponse> response = await this._musicClient.StartAdsPlaySessionAsync(
-				pageSize: 50,
+				pageSize: OfflineMixConstants.OfflineStationSize,
 				seeds: offlineMix.Mix.Seeds,
 				soundQuality: audioQuality,
 				isOffline: true);

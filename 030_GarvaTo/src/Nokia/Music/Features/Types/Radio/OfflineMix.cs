@@ -1,6 +1,7 @@
 using System;
 using Nokia.Music.Features.Download;
 using Nokia.Music.Features.Extensions;
+using Nokia.Music.Features.Offline;
 using Nokia.Music.Features.Utilities;
 using Nokia.Music.Features.Utilities.Timers;
 using Nokia.Music.Types;
@@ -34,14 +35,14 @@ namespace Nokia.Music.Features.Types.Radio
                 // Whole days only: 30 days and 23 hours since download gives 30, so DaysRemaining
                 // is 0 while HasExpired below may still differ by hours.
                 double totalDaysSinceDownload = (ConfigurableDateTime.UtcNow - this.LastDownloadedDate).Days;
-                if (totalDaysSinceDownload > 30)
+                if (totalDaysSinceDownload > OfflineMixConstants.OfflineExpiryDays)
                 {
                     return 0;
                 }
 
                 // Example: downloaded 12 days ago gives 30 - 12 = 18 days remaining; a future
                 // download date gives more than 30.
-                return 30 - (int)totalDaysSinceDownload;
+                return OfflineMixConstants.OfflineExpiryDays - (int)totalDaysSinceDownload;
             }
         }
 
@@ -61,7 +62,7 @@ namespace Nokia.Music.Features.Types.Radio
             {
                 // True from 10 days remaining down to 0, which includes mixes that have already
                 // run out.
-                return this.DaysRemaining <= 10;
+                return this.DaysRemaining <= OfflineMixConstants.OfflineShowExpiryCountdown;
             }
         }
 
@@ -188,7 +189,7 @@ namespace Nokia.Music.Features.Types.Radio
             {
                 // Uses the exact time span, so expiry happens 30 days to the tick after
                 // LastDownloadedDate, not at a whole-day boundary.
-                return ConfigurableDateTime.UtcNow - this.LastDownloadedDate > TimeSpan.FromDays(30);
+                return ConfigurableDateTime.UtcNow - this.LastDownloadedDate > TimeSpan.FromDays(OfflineMixConstants.OfflineExpiryDays);
             }
         }
 
