@@ -298,7 +298,7 @@ namespace GarvaTo.Features.Account.Authentication
                 {
                     // A 409 maps to Fail, which makes a silent sign-in give up on the cached
                     // token.
-                    if ((int)response.StatusCode.Value == 409)
+                    if (response.StatusCode.Value == System.Net.HttpStatusCode.Conflict)
                     {
                         return new AuthResult(AuthStatus.Fail);
                     }
