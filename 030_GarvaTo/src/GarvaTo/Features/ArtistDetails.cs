@@ -51,8 +51,7 @@ namespace GarvaTo.Features
             // least carrying the name they passed in.
             if (response.Succeeded && response.Result != null && response.Result.ArtistDetails != null)
             {
-                var artistDetails = response.Result.ArtistDetails;
-                return artistDetails;
+                return response.Result.ArtistDetails;
             }
 
             // This fallback holds only the supplied name; every other field keeps its default.

@@ -210,9 +210,7 @@ namespace GarvaTo.Features.Library
 
             // This is a deferred query over songList and is not materialised before it is
             // returned.
-            var songsWithMissingMedia = songList.Where(s => !filenames.Contains(s.Id));
-
-            return songsWithMissingMedia;
+            return songList.Where(s => !filenames.Contains(s.Id));
         }
 
         public async Task RemoveOrphanedMedia(IEnumerable<ISong> songs)

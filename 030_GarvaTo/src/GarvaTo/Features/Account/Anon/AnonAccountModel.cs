@@ -174,8 +174,7 @@ namespace GarvaTo.Features.Account.Anon
 			{
 				try
 				{
-					AnonAccountInfo anonAccountInfo = await Serialiser.LoadAsync<AnonAccountInfo>(SerializedAnonUserFilename);
-					return anonAccountInfo;
+					return await Serialiser.LoadAsync<AnonAccountInfo>(SerializedAnonUserFilename);
 				}
 				catch
 				{

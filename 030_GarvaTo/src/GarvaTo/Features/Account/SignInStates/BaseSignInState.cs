@@ -148,8 +148,7 @@ namespace GarvaTo.Features.Account.SignInStates
                 case AuthStatus.AccessDenied:
                 case AuthStatus.SslError:
                 case AuthStatus.AgeRestricted:
-                    result = await HandleSsoSignInFailure(result, requirement);
-                    return result;
+                    return await HandleSsoSignInFailure(result, requirement);
 
                 // External and Cancelled pass through without failure handling, so no anonymous
                 // fallback is tried.

@@ -102,8 +102,7 @@ namespace GarvaTo.Features.Account.SignInStates
 
             // Anonymous usage is enabled so should be safe to assume the request was initiated by the user
             Logger.Debug(this, "Attempting to execute op so try upgrade to SSO");
-            AuthResult result = await SignInSsoAsync(requirement);
-            return result;
+            return await SignInSsoAsync(requirement);
         }
 
         private async Task ObtainClientToken()

@@ -23,8 +23,7 @@ namespace GarvaTo.Features.Account.SignInStates
 
         protected override async Task<AuthResult> MoveToState(AccountStateRequirement requirement)
         {
-            AuthResult result = await SignOutSsoAsync(requirement);
-            return result;
+            return await SignOutSsoAsync(requirement);
         }
 
         protected override AuthResult RefreshTokenIfNecessary(AccountStateRequirement requirement)

@@ -110,8 +110,7 @@ namespace Nokia.Music.Features.Errors
 
         private async Task<IList<ClientLogItem>> GetExceptionFilesAsync()
         {
-            var exceptions = await _errorLogStore.ReadStoredErrorsAsync().ConfigureAwait(false);
-            return exceptions;
+            return await _errorLogStore.ReadStoredErrorsAsync().ConfigureAwait(false);
         }
     }
 }

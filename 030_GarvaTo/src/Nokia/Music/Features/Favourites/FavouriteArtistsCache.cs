@@ -728,17 +728,13 @@ namespace Nokia.Music.Features.Favourites
 
         private async Task<bool> BatchSaveToDataStore(IEnumerable<FavouriteArtistCacheItem> cacheItem)
         {
-            var response = await _storageProvider.SaveBatchAsync(cacheItem);
-
-            return response;
+            return await _storageProvider.SaveBatchAsync(cacheItem);
         }
 
         private async Task<bool> BatchRemoveFromDataStore(IEnumerable<FavouriteArtistCacheItem> cacheItems)
         {
             Logger.Instance.WriteLog("FavouriteArtistsCache", "BatchRemoveFromDataStore");
-            var response = await _storageProvider.DeleteBatchAsync(cacheItems);
-
-            return response;
+            return await _storageProvider.DeleteBatchAsync(cacheItems);
         }
 
         private void RaiseAdditionSucess(FavouriteArtistCacheItem cacheItem)

@@ -162,9 +162,8 @@ namespace Nokia.Music.Features.MusicScanner
         private async Task<BatchUploadInfo> GetScanBatchInfo()
         {
             var batchInfoResponse = await this._apiClient.BrowseUserCollectionAsync();
-            var serverSuggestedBatchInfo = batchInfoResponse.Result;
 
-            return serverSuggestedBatchInfo;
+            return batchInfoResponse.Result;
         }
 
         /// <summary>

@@ -507,8 +507,7 @@ namespace Nokia.Music.Features.Player
             // Serializes every public property, not only changed ones. The names Json.NET writes
             // are the keys Parse matches, and enums go out as integers, which Parse reads back as
             // long.
-            var json = JsonConvert.SerializeObject(this);
-            return json;
+            return JsonConvert.SerializeObject(this);
         }
 
         /// <summary>

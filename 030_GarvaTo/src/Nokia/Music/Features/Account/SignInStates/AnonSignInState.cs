@@ -51,8 +51,7 @@ namespace Nokia.Music.Features.Account.SignInStates
         protected override async Task<AuthResult> MoveToState(AccountStateRequirement requirement)
         {
             Logger.Debug(this, "Op requires {0} so try promote to SSO", requirement);
-            AuthResult result = await SignInSsoAsync(requirement);
-            return result;
+            return await SignInSsoAsync(requirement);
         }
 
         protected override bool CanCurrentStateFulfill(AccountStateRequirement requirement)

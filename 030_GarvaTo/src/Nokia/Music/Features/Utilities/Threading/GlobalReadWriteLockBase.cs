@@ -25,9 +25,7 @@ namespace Nokia.Music.Features.Utilities.Threading
         {
             // Backslashes become dots, so a path maps to a single name for an OS-wide object.
             // MutexFactory also appends the assembly version to the name.
-            Mutex result = MutexFactory.Create(false, "Mutex." + path.Replace('\\', '.'));
-
-            return result;
+            return MutexFactory.Create(false, "Mutex." + path.Replace('\\', '.'));
         }
 
         /// <summary>

@@ -55,9 +55,7 @@ namespace Nokia.Music.Features.Utilities.Threading
         {
             // Adding the version to the name means builds with different versions never share a
             // mutex, even for the same path.
-            Mutex result = new Mutex(initiallyOwned, name + VersionNumber);
-
-            return result;
+            return new Mutex(initiallyOwned, name + VersionNumber);
         }
 
         /// <summary>
@@ -70,9 +68,7 @@ namespace Nokia.Music.Features.Utilities.Threading
         {
             try
             {
-                string result = typeof(MutexFactory).GetTypeInfo().Assembly.GetName().Version.ToString();
-
-                return result;
+                return typeof(MutexFactory).GetTypeInfo().Assembly.GetName().Version.ToString();
             }
             catch (Exception exception)
             {

@@ -130,8 +130,7 @@ namespace Nokia.Music.Features.Utilities.Threading
 
             // One read lock per path level, from the root down. Each constructor blocks until it
             // gets its slot.
-            List<IDisposable> locks = parts.Select(p => new ReadLock(p)).ToList<IDisposable>();
-            return locks;
+            return parts.Select(p => new ReadLock(p)).ToList<IDisposable>();
         }
 
         /// <summary>
@@ -150,8 +149,7 @@ namespace Nokia.Music.Features.Utilities.Threading
 
             // Only the full path gets a write lock; each parent gets a read lock, so writers to
             // different children of the same parent do not block each other.
-            List<IDisposable> locks = parts.Select((p, i) => (i != lastItem) ? (IDisposable)new ReadLock(p) : new WriteLock(p)).ToList();
-            return locks;
+            return parts.Select((p, i) => (i != lastItem) ? (IDisposable)new ReadLock(p) : new WriteLock(p)).ToList();
         }
 
         /// <summary>
@@ -183,9 +181,7 @@ namespace Nokia.Music.Features.Utilities.Threading
             // Each prefix ends just before a backslash, then the full path is added last. For
             // example, "a\b\c" gives "a", "a\b" and "a\b\c"; a path with no backslash gives just
             // itself.
-            string[] parts = subPathPositions.Select(ix => path.Remove(ix)).Concat(new[] { path }).ToArray();
-
-            return parts;
+            return subPathPositions.Select(ix => path.Remove(ix)).Concat(new[] { path }).ToArray();
         }
 
         #endregion

@@ -9,8 +9,7 @@ namespace Nokia.Music.Features.Analytics.Collectors.DataSnapshots
         /// </summary>
         public static IDataSnapshotCollector BuildOfflineCountSnapshot(IAnalyticsEngine analyticsEngine, IMusicDataContext musicDataContext) {
             var dataSnapshot = new OfflineMixCountDataSnapshot(musicDataContext);
-            var collector = new SnapshotDataAnalyticsCollector(analyticsEngine, dataSnapshot);
-            return collector;
+            return new SnapshotDataAnalyticsCollector(analyticsEngine, dataSnapshot);
         }
     }
 }
