@@ -216,8 +216,6 @@ namespace GarvaTo.Features.Account
                 await initialState.OnSwitchedFromAsync(newAccountState);
             }
 
-            ISignInState previousSignInState = initialState;
-
             // Unhooking before the swap keeps a stale state's refresh failures from raising
             // TokenRefreshFailed.
             _currentSignInState.TokenRefreshStatusChanged -= TokenRefreshStatusChanged;
@@ -229,7 +227,7 @@ namespace GarvaTo.Features.Account
             Logger.Critical(this, "New sign-in state: {0}", newAccountState.GetType().Name);
 
 
-            await newAccountState.OnSwitchedToAsync(previousSignInState);
+            await newAccountState.OnSwitchedToAsync(initialState);
 
             // Only an id change raises UserAccountUpdated, so a switch that keeps the same user
             // stays quiet.

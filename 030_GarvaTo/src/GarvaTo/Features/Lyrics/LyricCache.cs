@@ -37,10 +37,9 @@ namespace GarvaTo.Features.Lyrics
             {
                 _cache = new Dictionary<LyricsRequest, LyricsResponse>();
                 var serialised = await _serialiser.LoadAsync<SerialisedLyrics>(FileName);
-                var lyricsResponse = serialised;
-                if (lyricsResponse != null)
+                if (serialised != null)
                 {
-                    _cache[lyricsResponse.Request] = lyricsResponse.Response;
+                    _cache[serialised.Request] = serialised.Response;
                 }
                 _isInitialised = true;
             }

@@ -474,9 +474,6 @@ namespace GarvaTo.Features.Offline
 
             foreach ( OfflineMix offlineMix in offlineMixes )
             {
-                // A local copy for the background artwork task, so each task works on its own mix.
-                OfflineMix memoizedOfflineMix = offlineMix;
-
                 // if there is an offline mix that is in a pending state then record it being downloaded again
                 if ( offlineMix.DownloadStatus == DownloadStatus.Pending )
                 {
@@ -486,7 +483,7 @@ namespace GarvaTo.Features.Offline
                 }
 
                 // build the effective Uri for all the Offline Mixes
-                _dispatcher.ToBackground( UpdateOfflineMixLocalArtworkUriAsync( memoizedOfflineMix ) );
+                _dispatcher.ToBackground( UpdateOfflineMixLocalArtworkUriAsync( offlineMix ) );
             }
 
             // Add to the Offline Mix collection

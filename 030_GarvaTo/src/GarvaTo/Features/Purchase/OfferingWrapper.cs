@@ -344,12 +344,10 @@ namespace GarvaTo.Features.Purchase
         {
             if (iso != null)
             {
-                var isoToParse = iso;
-
-                if (!string.IsNullOrEmpty(isoToParse))
+                if (!string.IsNullOrEmpty(iso))
                 {
-                    var matchAmount = Regex.Match(isoToParse, "\\d+");
-                    var matchPeriod = Regex.Match(isoToParse, "[dDwWmMyY]");
+                    var matchAmount = Regex.Match(iso, "\\d+");
+                    var matchPeriod = Regex.Match(iso, "[dDwWmMyY]");
 
                     int amount;
                     if (matchAmount.Success && matchPeriod.Success && int.TryParse(matchAmount.Value, out amount))

@@ -118,8 +118,7 @@ namespace GarvaTo.Features.Account.Anon
 					{
 						// Other failures fall back to the cached user so the app can keep working
 						// offline.
-						AnonAccountInfo cachedUser = await TryGetCachedAnonymousUserCoreAsync();
-						anonUser = cachedUser;
+						anonUser = await TryGetCachedAnonymousUserCoreAsync();
 						if(anonUser != null && apiException != null)
 						{
 							// With no HTTP status the request never reached the server, so the
@@ -151,8 +150,7 @@ namespace GarvaTo.Features.Account.Anon
 			// if not overriden by an old refresh token that has been merged with a user
 			if(requestParameters.RefreshToken == null)
 			{
-				AnonAccountInfo cachedUser = await TryGetCachedAnonymousUserCoreAsync();
-				AnonAccountInfo existingUser = cachedUser;
+				AnonAccountInfo existingUser = await TryGetCachedAnonymousUserCoreAsync();
 				if(existingUser != null && existingUser.Token != null)
 				{
 					requestParameters.RefreshToken = existingUser.Token.RefreshToken;

@@ -136,8 +136,7 @@ namespace Nokia.Music.Features.Advertising
 
         private async Task<AdRequestParameters> GetParametersAsync(AdType adType, int numberOfAdsToRequest, AdTriggerType trigger)
         {
-            var advertisingId = await _deviceDetails.GetAdvertisingId();
-            var id = advertisingId;
+            var id = await _deviceDetails.GetAdvertisingId();
 
             var hasMobileCountryCode = int.TryParse(_deviceDetails.Mcc, out int mobileCountryCode);
             var hasMobileNetworkCode = int.TryParse(_deviceDetails.Mnc, out int mobileNetworkCode);

@@ -118,10 +118,9 @@ namespace Nokia.Music.Features.Account.SignInStates
         /// <returns>True if the territory was set, false otherwise.</returns>
         protected async Task<bool> SetTerritoryFromSubscriptionsAsync()
         {
-            var getSubscriptions = await this.UserSubscriptions.FetchUserSubscriptions(this.AuthenticationEngine.Id, this.DeviceDetails.Imei);
+            var successfullyGotSubscriptions = await this.UserSubscriptions.FetchUserSubscriptions(this.AuthenticationEngine.Id, this.DeviceDetails.Imei);
             // The fetch result alone decides the return value; a successful fetch with no
             // territory still returns true but leaves the current territory unchanged.
-            var successfullyGotSubscriptions = getSubscriptions;
 
             if (successfullyGotSubscriptions)
             {
