@@ -46,7 +46,7 @@ namespace GarvaTo.Features.Home
 	    /// Non-null while a cache load or refresh is still outstanding. The loading placeholder
 	    /// checks it to tell whether a request is still pending.
 	    /// </summary>
-	    private CancellationTokenSource _cancellationToken;
+	    private CancellationTokenSource _cancellationTokenSource;
 		private string _initialisedUserId;
 	    private DateTime _lastUpdated;
 	    private bool _forceLargeUpdate;
@@ -128,7 +128,7 @@ namespace GarvaTo.Features.Home
 			// A refresh that starts during the favourites await cancels this source, and that
 			// makes the cached content back off.
 			var cancellationSource = new CancellationTokenSource();
-			_cancellationToken = cancellationSource;
+			_cancellationTokenSource = cancellationSource;
 
 			// Ensure liked artists are initialised before presenting list
 			await _favourites.InitialiseAsync();
@@ -141,9 +141,9 @@ namespace GarvaTo.Features.Home
 			}
 
 			// No cancellation requested, so this is the current task
-			if(_cancellationToken == cancellationSource)
+			if(_cancellationTokenSource == cancellationSource)
 			{
-				_cancellationToken = null;
+				_cancellationTokenSource = null;
 			}
 
 		    // Don't overwrite the first 'My Mix' item, we don't need to refresh it as taste profile handles all updates
@@ -187,19 +187,19 @@ namespace GarvaTo.Features.Home
 			_refreshInProgress = true;
 
 			// Cancel any pending home request (could be a previous refresh request, or the cached home content)
-			if(_cancellationToken != null)
+			if(_cancellationTokenSource != null)
 			{
-				_cancellationToken.Cancel();
+				_cancellationTokenSource.Cancel();
 			}
 
 			// We don't want any new cache home content overriding the data from this request
-			_cancellationToken = new CancellationTokenSource();
+			_cancellationTokenSource = new CancellationTokenSource();
 
 			Dispatch.ToBackground(DisplayLoadingIndicatorAfterDelay);
 
 			Logger.Debug(this, "RefreshAsync: updating homescreen...");
 
-		    var token = _cancellationToken.Token;
+		    var token = _cancellationTokenSource.Token;
 			// A null timestamp lets the service filter by its own default. DateTime.MinValue asks
 			// for all content, unfiltered.
 			var homescreenTask = _musicClient.GetHomescreenAsync(new HomeRequest { Timestamp = _forceLargeUpdate ? DateTime.MinValue : default(DateTime?) }, token);
@@ -220,7 +220,7 @@ namespace GarvaTo.Features.Home
 			var response = homescreenTask.Result;
 			// Cleared before the list update so the delayed loading placeholder sees that nothing
 			// is outstanding.
-			_cancellationToken = null;
+			_cancellationTokenSource = null;
 
 			// Ignore call result if it was cancelled - likely due to subsequent request replacing outstanding content
 			if(response.Error is ApiCallCancelledException)
@@ -288,7 +288,7 @@ namespace GarvaTo.Features.Home
 			{
 				Dispatch.ToUi(() =>
 				{
-					if(_cancellationToken != null && Items.AnySafe())
+					if(_cancellationTokenSource != null && Items.AnySafe())
 					{
 						// Refresh still outstanding, so update list
 						if(!Items.AnySafe(i => i.Item is HomeItemLoadingPlaceholder))
