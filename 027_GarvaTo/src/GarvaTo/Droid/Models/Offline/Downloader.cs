@@ -72,16 +72,16 @@ namespace GarvaTo.Droid.Models.Offline
             return TaskUtility.NoOperation();
         }
 
-        public Task DequeueDownloadAsync(params IDownload[] download)
+        public Task DequeueDownloadAsync(params IDownload[] downloads)
         {
             // Removes the ids from the system download service before the local entries are
             // dropped, because each entry's Id is still needed to match them.
-            _downloadManager.Remove(download.Select(item => item.Id).ToArray());
-            _context.ExecuteDownloaderOperation(DownloaderActionType.Dequeue, download);
+            _downloadManager.Remove(downloads.Select(item => item.Id).ToArray());
+            _context.ExecuteDownloaderOperation(DownloaderActionType.Dequeue, downloads);
 
-            foreach (IDownload item in download)
+            foreach (IDownload item in downloads)
             {
-                InternalDequeueAsync(item);
+                InternalDequeue(item);
             }
 
             return TaskUtility.NoOperation();
@@ -114,13 +114,13 @@ namespace GarvaTo.Droid.Models.Offline
             return _copy;
         }
 
-        public Task QueueDownloadAsync(params IDownload[] download)
+        public Task QueueDownloadAsync(params IDownload[] downloads)
         {
-            foreach (IDownload item in download)
+            foreach (IDownload item in downloads)
             {
-                InternalEnqueueAsync(item);
+                InternalEnqueue(item);
             }
-            _context.ExecuteDownloaderOperation(DownloaderActionType.Queue, download);
+            _context.ExecuteDownloaderOperation(DownloaderActionType.Queue, downloads);
 
             return TaskUtility.NoOperation();
         }
@@ -129,12 +129,12 @@ namespace GarvaTo.Droid.Models.Offline
         /// Downloads already in the queue are handed to the system download service again; each
         /// gets the new id it returns. Downloads not in the queue are queued as new ones.
         /// </summary>
-        public Task RetryDownloadAsync(params IDownload[] download)
+        public Task RetryDownloadAsync(params IDownload[] downloads)
         {
-            _downloadManager.Remove(download.Select(item => item.Id).ToArray());
+            _downloadManager.Remove(downloads.Select(item => item.Id).ToArray());
 
             var newDownloads = new List<IDownload>();
-            foreach (IDownload item in download)
+            foreach (IDownload item in downloads)
             {
                 lock (_lockQueue)
                 {
@@ -163,10 +163,10 @@ namespace GarvaTo.Droid.Models.Offline
 
             foreach (IDownload item in newDownloads)
             {
-                InternalEnqueueAsync(item);
+                InternalEnqueue(item);
             }
 
-            _context.ExecuteDownloaderOperation(DownloaderActionType.Queue, download);
+            _context.ExecuteDownloaderOperation(DownloaderActionType.Queue, downloads);
             return TaskUtility.NoOperation();
         }
 
@@ -222,13 +222,13 @@ namespace GarvaTo.Droid.Models.Offline
         /// item is rejected if its file exists or another entry shares its download or destination
         /// path.
         /// </summary>
-        private bool CanAddToQueueAsync(IDownload download)
+        private bool CanAddToQueue(IDownload download)
         {
             return ! _fileOperations.ExistsAsync(download.DownloadPath).Result &&
                    _queue.FirstOrDefault(item => item.DownloadPath == download.DownloadPath || item.DestinationPath == download.DestinationPath) == null;
         }
         
-        private void InternalDequeueAsync(IDownload download)
+        private void InternalDequeue(IDownload download)
         {
             lock (_lockQueue)
             {
@@ -242,11 +242,11 @@ namespace GarvaTo.Droid.Models.Offline
             }
         }
 
-        private void InternalEnqueueAsync(IDownload download)
+        private void InternalEnqueue(IDownload download)
         {
             lock (_lockQueue)
             {
-                if (CanAddToQueueAsync(download))
+                if (CanAddToQueue(download))
                 {
                     // The queue entry is saved and added only after the system download service
                     // returns an id, so a stored entry always carries that id.

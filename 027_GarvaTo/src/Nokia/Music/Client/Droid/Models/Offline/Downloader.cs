@@ -67,14 +67,14 @@ namespace Nokia.Music.Client.Droid.Models.Offline
         /// Removes from DownloadManager first, then notifies the service, then drops each item from
         /// the queue and database.
         /// </summary>
-        public Task DequeueDownloadAsync(params IDownload[] download)
+        public Task DequeueDownloadAsync(params IDownload[] downloads)
         {
-            _downloadManager.Remove(download.Select(item => item.Id).ToArray());
-            _context.ExecuteDownloaderOperation(DownloaderActionType.Dequeue, download);
+            _downloadManager.Remove(downloads.Select(item => item.Id).ToArray());
+            _context.ExecuteDownloaderOperation(DownloaderActionType.Dequeue, downloads);
 
-            foreach (var item in download)
+            foreach (var item in downloads)
             {
-                InternalDequeueAsync(item);
+                InternalDequeue(item);
             }
 
             return TaskUtility.NoOperation();
@@ -110,17 +110,17 @@ namespace Nokia.Music.Client.Droid.Models.Offline
             return _copy;
         }
 
-        public Task QueueDownloadAsync(params IDownload[] download)
+        public Task QueueDownloadAsync(params IDownload[] downloads)
         {
-            foreach (var item in download)
+            foreach (var item in downloads)
             {
                 if (item.Uri.ToString() != "file://dummy.jpg/")
                 {
-                    InternalEnqueueAsync(item);
+                    InternalEnqueue(item);
                 }
             }
 
-            _context.ExecuteDownloaderOperation(DownloaderActionType.Queue, download);
+            _context.ExecuteDownloaderOperation(DownloaderActionType.Queue, downloads);
 
             return TaskUtility.NoOperation();
         }
@@ -172,14 +172,14 @@ namespace Nokia.Music.Client.Droid.Models.Offline
         /// False if the file already exists or a queued item shares its download or destination
         /// path. It blocks on the file check.
         /// </summary>
-        private bool CanAddToQueueAsync(IDownload download)
+        private bool CanAddToQueue(IDownload download)
         {
             bool exists = _fileOperations.ExistsAsync(download.DownloadPath).Result;
             return !exists && _queue.FirstOrDefault(item => item.DownloadPath == download.DownloadPath ||
                                                             item.DestinationPath == download.DestinationPath) == null;
         }
 
-        private void InternalDequeueAsync(IDownload download)
+        private void InternalDequeue(IDownload download)
         {
             lock (_lockQueue)
             {
@@ -195,13 +195,13 @@ namespace Nokia.Music.Client.Droid.Models.Offline
 
         /// <summary>
         /// Called with the queue lock held throughout, so the duplicate check and the add are
-        /// atomic for other callers of InternalEnqueueAsync.
+        /// atomic for other callers of InternalEnqueue.
         /// </summary>
-        private void InternalEnqueueAsync(IDownload download)
+        private void InternalEnqueue(IDownload download)
         {
             lock (_lockQueue)
             {
-                if (CanAddToQueueAsync(download))
+                if (CanAddToQueue(download))
                 {
                     var downloadUri = Android.Net.Uri.Parse(download.Uri.ToString());
                     using (var request = new DownloadManager.Request(downloadUri))
