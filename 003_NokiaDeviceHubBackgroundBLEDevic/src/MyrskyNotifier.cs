@@ -22,14 +22,14 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
 
             // The indications are written before the light level is read or changed. In night mode
             // the intensity read below therefore comes after these writes.
-            bool isNightModeReserved = false;
+            bool appNotificationSwitchedOff = false;
             foreach (INotification notification in deviceInfo.Notifications)
             {
                 if (notification.Type == NotificationType.ApplicationNotification && notification.ValueToSet == 0)
                 {
                     // Remembers that the app notification was switched off in this round. In day
                     // mode this keeps a saved brightness from being written back.
-                    isNightModeReserved = true;
+                    appNotificationSwitchedOff = true;
                 }
                 await SetNotification(notification.Type, notification.ValueToSet);
             }
@@ -65,7 +65,7 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
                 {
                     // When a saved level exists but the app notification was just set to 0, no
                     // intensity is written and the light keeps its current level.
-                    if (!isNightModeReserved)
+                    if (!appNotificationSwitchedOff)
                     {
                         Logger.Info("settings previously saved light intensity " + level.ToString());
                         await EnableNotifications(level);
@@ -151,8 +151,7 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
         {
             try
             {
-                byte level = await GetMyrskyvalue(ExtendedGattCharacteristicUuids.MyrskyLightIntensity);
-                return level;
+                return await GetMyrskyvalue(ExtendedGattCharacteristicUuids.MyrskyLightIntensity);
             }
             catch (Exception ex)
             {
@@ -205,11 +204,11 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
             {
                 device = m_deviceCreator.GetDevice(m_devInfo.Address);
                 // read bytes from characteristic
-                byte[] readStatus = await device.ReadBytesAsync(ExtendedGattServiceUuids.MyrskyService, characteristic);
-                if (readStatus != null && readStatus.Length > 0)
+                byte[] readBytes = await device.ReadBytesAsync(ExtendedGattServiceUuids.MyrskyService, characteristic);
+                if (readBytes != null && readBytes.Length > 0)
                 {
                     // Only the first byte of the characteristic is used.
-                    result = readStatus[0];
+                    result = readBytes[0];
                 }
             }
             catch (Exception ex)

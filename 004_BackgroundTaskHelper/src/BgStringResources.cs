@@ -13,8 +13,7 @@ namespace BackgroundTaskHelper
 
         public string Text(string id)
         {
-            string text = LoadReswString(id, ResourceFilename);
-            return text;
+            return LoadReswString(id, ResourceFilename);
         }
 
         string LoadReswString(string id, string reswFile)
@@ -25,8 +24,8 @@ namespace BackgroundTaskHelper
                 string linked = AssemblyName + "/" + reswFile;
                 // The loader is keyed by "BackgroundTaskHelper/Resources", so lookups hit this
                 // component's resw file, not the host app's.
-                ResourceLoader rl = ResourceLoader.GetForViewIndependentUse(linked);
-                result = rl.GetString(id);
+                ResourceLoader loader = ResourceLoader.GetForViewIndependentUse(linked);
+                result = loader.GetString(id);
             }
             catch { }
             return result;
