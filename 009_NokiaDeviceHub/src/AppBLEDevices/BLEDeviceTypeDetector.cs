@@ -46,7 +46,7 @@ namespace Nokia.DeviceHub.AppBLEDevices
         {
             try
             {
-                var type = new Nokia.DeviceHub.Models.DeviceTypeDetectionResult();
+                var detectionResult = new Nokia.DeviceHub.Models.DeviceTypeDetectionResult();
 
                 // An inspector that throws is skipped rather than ending detection; only a failure
                 // outside the inspector calls reaches the outer catch.
@@ -67,16 +67,16 @@ namespace Nokia.DeviceHub.AppBLEDevices
                     if (result != null)
                     {
                         Tracer.Trace("Device found", TRACE_ZONE.DEVICE_DETECT);
-                        type.Type = result.Type;
+                        detectionResult.Type = result.Type;
                         foreach (var p in result.Properties)
                         {
                             // Properties are added by key into the model's collection; two
                             // properties with the same key from one inspector would fail here and
                             // make the whole detection return null.
-                            type.Properties.Add(p.Key, p.Value);
+                            detectionResult.Properties.Add(p.Key, p.Value);
                         }
 
-                        return type;
+                        return detectionResult;
                     }
                 }
             }

@@ -34,7 +34,7 @@ namespace Nokia.DeviceHub.AppBLEDevices
             // The task util passed to the constructor is replaced here on every call, so a
             // caller's own instance is never used by this method.
             this.taskUtil = new TaskUtils(new RegistryManager(), new ApplicationSettings());
-            StringBuilder jsonArrayBuff = new StringBuilder(string.Empty);
+            StringBuilder ranges = new StringBuilder(string.Empty);
             var devices = this.taskUtil.GetDevices();
             foreach (var device in devices)
             {
@@ -42,21 +42,21 @@ namespace Nokia.DeviceHub.AppBLEDevices
                 // others are skipped, not sent as empty entries.
                 if (this.taskUtil.IsDeviceConnected(device) && this.taskUtil.IsPropertySet(device, ExtendedDeviceProperties.IsNightModeEnabledKey))
                 {
-                    var str = this.taskUtil.GetDeviceProperty(device, ExtendedDeviceProperties.NightModeRange);
+                    var range = this.taskUtil.GetDeviceProperty(device, ExtendedDeviceProperties.NightModeRange);
                     // Ranges are joined with ";" between entries and none at the ends, e.g. two
                     // devices give "A;B". With no matching device the string stays empty.
-                    if (jsonArrayBuff.Length != 0)
+                    if (ranges.Length != 0)
                     {
-                        jsonArrayBuff.Append(";");
+                        ranges.Append(";");
                     }
 
-                    jsonArrayBuff.Append(str);
+                    ranges.Append(range);
                 }
             }
 
             // The whole joined list goes in a single call, so each call passes the complete set of
             // ranges rather than changes.
-            return this.svcWrapper.MonitorNightMode(jsonArrayBuff.ToString());
+            return this.svcWrapper.MonitorNightMode(ranges.ToString());
         }
     }
 }

@@ -517,8 +517,7 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
             {
                 // The whole value is decoded using the reader's default encoding. Only a failed
                 // read gives an empty string; an exception from the read reaches the caller.
-                string fwString = DataReader.FromBuffer(result.Value).ReadString(result.Value.Length);
-                return fwString;
+                return DataReader.FromBuffer(result.Value).ReadString(result.Value.Length);
             }
             return string.Empty;
         }
@@ -542,8 +541,7 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
                 // An empty value makes ReadByte throw. Nothing here catches that, so the caller
                 // gets the exception. A value of 0 read from the device looks the same as the 0
                 // returned when the characteristic is missing or the read fails.
-                byte value = dataReader.ReadByte();
-                return value;
+                return dataReader.ReadByte();
             }
 
             return 0;

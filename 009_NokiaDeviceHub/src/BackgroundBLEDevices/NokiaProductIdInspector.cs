@@ -23,28 +23,28 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
         {
             this.device = device;
             Logger.Info("Inspecting product id from nokia config");
-            var result = await GetProduct();
+            var product = await GetProduct();
             // GetProduct falls back to the entry at index 0, whose device type is empty, so this
             // check is what turns "not found" into a null result.
-            if (string.IsNullOrWhiteSpace(result.DeviceType))
+            if (string.IsNullOrWhiteSpace(product.DeviceType))
             {
                 Logger.Info("NPI:Couldn't identify product");
                 return null;
             }
 
-            var type = new DeviceTypeDetectionResult()
+            var detectionResult = new DeviceTypeDetectionResult()
             {
-                Type = result.DeviceType
+                Type = product.DeviceType
             };
 
             // Copies the properties rather than handing out the shared list from the static
             // product table.
-            foreach (var p in result.Properties)
+            foreach (var p in product.Properties)
             {
-                type.Properties.Add(p);
+                detectionResult.Properties.Add(p);
             }
 
-            return type;
+            return detectionResult;
         }
 
         /// <summary>
@@ -55,8 +55,7 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
         {
             await device.EnableNotifyAsync(service, characteristic);
             var buffer = await device.ReadBytesAsync(service, characteristic);
-            var data = buffer;
-            await device.WriteByteAsync(data[0], service, characteristic);
+            await device.WriteByteAsync(buffer[0], service, characteristic);
         }
 
         /// <summary>
