@@ -109,15 +109,15 @@ namespace Nokia.DeviceHub.Common
             {
                 // Yields null when the search fails, which makes the loop below throw; the catch
                 // then returns an empty list.
-                var pilist = await GetPeers();
+                var peers = await GetPeers();
                 lock (latestFindPeerResult.SyncRoot)
                 {
                     // The cache is rebuilt and copied inside one lock so the returned list matches
                     // the cache exactly.
                     latestFindPeerResult.Clear();
-                    foreach (PeerInformation pi in pilist)
+                    foreach (PeerInformation peer in peers)
                     {
-                        latestFindPeerResult.Add(new DHPeerInformation(pi));
+                        latestFindPeerResult.Add(new DHPeerInformation(peer));
                     }
                     //Added this else can have race condition with the latestFindPeerResult
                     returnList.AddRange(latestFindPeerResult);

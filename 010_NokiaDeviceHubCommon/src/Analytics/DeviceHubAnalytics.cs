@@ -6,7 +6,7 @@ namespace Nokia.DeviceHub.Common.Analytics
     using Nokia.Analytics;
 
     /// <summary>
-    /// specialize pattern for analytics as defined by NAC QA-648
+    /// specialize pattern for analytics as defined by NAC
     /// </summary>
     /// <remarks>
     /// design intentions:
@@ -18,7 +18,7 @@ namespace Nokia.DeviceHub.Common.Analytics
     /// <seealso cref="IDeviceHubAnalytics"/>
     public abstract class DeviceHubAnalytics : IDeviceHubAnalyticsAdmin, IDeviceHubAnalytics, IDeviceHubAnalyticsConfigure
     {
-        // bundle size as defined by NAC QA-648
+        // bundle size as defined by NAC
         private const int MinBundleSize = 5; // minimum bundle is 5 NAC events
 
         // NAC session related fields

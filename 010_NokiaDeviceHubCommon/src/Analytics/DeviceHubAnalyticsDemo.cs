@@ -76,10 +76,10 @@ namespace Nokia.DeviceHub.Common.Analytics
         }
 
         /// <summary>
-        /// The str argument holds the real event name, and the eventName argument is only a prefix
+        /// The eventName argument holds the real event name, and the label argument is only a prefix
         /// label.
         /// </summary>
-        private void LogEvent(string eventName, string str, Dictionary<string, string> eventToLogDictionary)
+        private void LogEvent(string label, string eventName, Dictionary<string, string> eventToLogDictionary)
         {
             string eventStr = string.Empty;
 
@@ -92,7 +92,7 @@ namespace Nokia.DeviceHub.Common.Analytics
                     eventStr += key + ":" + eventToLogDictionary[key] + "|";
                 }
             }
-            this.Log(eventName + " " + str + " " + eventStr);
+            this.Log(label + " " + eventName + " " + eventStr);
         }
 
         private void Log(string str)
