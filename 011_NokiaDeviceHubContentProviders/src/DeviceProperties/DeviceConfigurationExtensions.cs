@@ -44,7 +44,7 @@ namespace Nokia.DeviceHub.ContentProviders.DeviceProperties
                 {
                     // Zero is DeviceDecides; HasFlag with a zero-free flag misses it, so it is
                     // tested on its own.
-                    if (deviceConfig.Capabilities.Config.DeviceOverviewProperties.HasFlag(Config.DeviceOverViewPropertyType.PlayBackTime) || (int)deviceConfig.Capabilities.Config.DeviceOverviewProperties == 0)
+                    if (deviceConfig.Capabilities.Config.DeviceOverviewProperties.HasFlag(Config.DeviceOverViewPropertyType.PlayBackTime) || deviceConfig.Capabilities.Config.DeviceOverviewProperties == Config.DeviceOverViewPropertyType.DeviceDecides)
                     {
                         if (gearCapa.Properties.ContainsKey("PlayBackTime"))
                         {                            
@@ -73,7 +73,7 @@ namespace Nokia.DeviceHub.ContentProviders.DeviceProperties
             {
                 if ((null != deviceConfig.Capabilities) && (deviceConfig.Capabilities.Config.DeviceOverviewProperties != Config.DeviceOverViewPropertyType.NoOverviewProperties))
                 {
-                    if (deviceConfig.Capabilities.Config.DeviceOverviewProperties.HasFlag(Config.DeviceOverViewPropertyType.TalkTime) || (int)deviceConfig.Capabilities.Config.DeviceOverviewProperties == 0)
+                    if (deviceConfig.Capabilities.Config.DeviceOverviewProperties.HasFlag(Config.DeviceOverViewPropertyType.TalkTime) || deviceConfig.Capabilities.Config.DeviceOverviewProperties == Config.DeviceOverViewPropertyType.DeviceDecides)
                     {
                         if (gearCapa.Properties.ContainsKey("TalkTime"))
                         {

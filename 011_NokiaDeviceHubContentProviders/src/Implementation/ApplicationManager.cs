@@ -190,7 +190,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                         // Status is set before Download so listeners see Downloading even if
                         // completion is raised synchronously inside Download.
                         this.UpdateApplicationsDownloadStatus(AppsDownloadStatus.Downloading);
-                        this.applicationsDownloader.Download("1120558");
+                        this.applicationsDownloader.Download(ContentConstants.MASTER_COLLECTION_ID);
                     }
                     catch (Exception exc)
                     {
@@ -312,7 +312,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
             {
                 // Only read from storage when nothing is in memory, so a downloaded catalogue is
                 // never replaced by the stored one.
-                this.masterCollection = this.dataStorage.LoadMasterCollection("1120558");
+                this.masterCollection = this.dataStorage.LoadMasterCollection(ContentConstants.MASTER_COLLECTION_ID);
             }
 
             // A stored catalogue with no collections counts as not loaded, so a download is then
@@ -391,9 +391,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
         private async Task<IEnumerable<IPackage>> LoadInstalledApps()
         {
             // FindPackages runs on a pool thread so the caller's thread is not blocked.
-            var packages = await Task.Factory.StartNew(() => this.installationManager.FindPackages());
-
-            return packages;
+            return await Task.Factory.StartNew(() => this.installationManager.FindPackages());
         }
 
         #region Background thread event handlers
@@ -412,7 +410,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                 this.masterCollection = e.MasterCollection;
                 this.DeleteUnusedCollections();
                 // A missing or "0" max age falls back to 28800 seconds, 8 hours.
-                string maxAge = e.AppsMaxAge == null || e.AppsMaxAge == "0" ? "28800" : e.AppsMaxAge;
+                string maxAge = e.AppsMaxAge == null || e.AppsMaxAge == "0" ? ContentConstants.MAXAGE_DEFAULT_VALUE : e.AppsMaxAge;
                 this.SaveMaxAge(maxAge);
                 this.dataStorage.StoreKey("StoreCountry", e.StoreCountry);
                 this.dataStorage.StoreKey("StoreDisplayLanguage", e.StoreLanguage);
