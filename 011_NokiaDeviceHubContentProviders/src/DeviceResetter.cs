@@ -120,9 +120,9 @@ namespace Nokia.DeviceHub.ContentProviders
             GearAccessory gear = new GearAccessory(device);
             // The configuration entry is chosen by matching its Pid to the gear accessory type;
             // the first match wins.
-            IEnumerable<DeviceConfiguration> devices = this.deviceConfigProvider.GetConfiguration(device);
+            IEnumerable<DeviceConfiguration> configurations = this.deviceConfigProvider.GetConfiguration(device);
 
-            DeviceConfiguration deviceConfiguration = devices.Where(c => c.Pid == gear.GetGearAccessoryType()).FirstOrDefault();
+            DeviceConfiguration deviceConfiguration = configurations.Where(c => c.Pid == gear.GetGearAccessoryType()).FirstOrDefault();
 
             // Any missing level in the configuration chain yields null rather than an exception.
             if (deviceConfiguration == null || deviceConfiguration.Capabilities == null || deviceConfiguration.Capabilities.Config == null)

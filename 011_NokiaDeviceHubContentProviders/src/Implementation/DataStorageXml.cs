@@ -136,13 +136,13 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                 }
 
                 // Parse the data
-                var jsonData = collectionParser.Parse(data);
+                var masterCollection = collectionParser.Parse(data);
 
                 // Use a temporary list
-                var tempCollections = jsonData.Collections;
+                var tempCollections = masterCollection.Collections;
 
                 // Clear the collection list so we can collect actual instances into it
-                jsonData.Collections = new System.Collections.Generic.List<IMarketplaceCollection>();
+                masterCollection.Collections = new System.Collections.Generic.List<IMarketplaceCollection>();
 
                 // The parsed child list is iterated while the master's list is replaced with fully
                 // parsed instances.
@@ -164,11 +164,11 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                     // Children that parse to null are dropped silently, unlike missing ones.
                     if (parsedCol != null)
                     {
-                        jsonData.Collections.Add(parsedCol);
+                        masterCollection.Collections.Add(parsedCol);
                     }
                 }
 
-                return jsonData;
+                return masterCollection;
             }
             catch
             {
@@ -218,9 +218,9 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
         {
             using (Stream storageStream = CreateFile(key))
             {
-                StreamWriter wr = new StreamWriter(storageStream as Stream);
-                wr.Write(data);
-                wr.Flush();
+                StreamWriter writer = new StreamWriter(storageStream);
+                writer.Write(data);
+                writer.Flush();
                 return;
             }
         }

@@ -38,10 +38,8 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                 return null;
             }
 
-            string version = (element.Attribute(attributeName) != null) ?
+            return (element.Attribute(attributeName) != null) ?
                 element.Attribute(attributeName).Value : null;
-
-            return version;
         }
     }
 }

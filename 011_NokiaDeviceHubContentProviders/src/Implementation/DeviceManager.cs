@@ -507,9 +507,9 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                                 }
 
                                 // create fake bluetooth object to detect device type
-                                BluetoothDevice tmpdev = new BluetoothDevice();
-                                tmpdev.ClassOfDevice = codType;
-                                device.Type = typeDetector.DetectDeviceType(tmpdev);
+                                BluetoothDevice fakeDevice = new BluetoothDevice();
+                                fakeDevice.ClassOfDevice = codType;
+                                device.Type = typeDetector.DetectDeviceType(fakeDevice);
                             }
                         }
                     }
@@ -703,9 +703,9 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
         {
             DeviceManager deviceManager;
 
-            public MyDeviceList(DeviceManager deviceAdded)
+            public MyDeviceList(DeviceManager inDeviceManager)
             {
-                deviceManager = deviceAdded;
+                deviceManager = inDeviceManager;
             }
 
             public override void RemoveItem(IDevice device)

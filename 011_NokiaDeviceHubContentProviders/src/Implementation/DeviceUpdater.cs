@@ -112,15 +112,15 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                 if (knownDev != null)
                 {
                     this.UpdateBLEDevice(knownDev, device);
-                    IDevice Nearby = this.GetDevice(device, DeviceListType.NearbyDevices);
-                    if (Nearby == null)
+                    IDevice nearbyDevice = this.GetDevice(device, DeviceListType.NearbyDevices);
+                    if (nearbyDevice == null)
                     {
                         this.AddDevice(knownDev, DeviceListType.NearbyDevices);
                     }
-                    else if (Nearby != knownDev)
+                    else if (nearbyDevice != knownDev)
                     {
                         // Nearby still holds the object My Devices had before it was reloaded.
-                        lock (this.nearbyDevices.SyncRoot) { this.nearbyDevices[this.nearbyDevices.IndexOf(Nearby)] = knownDev; }
+                        lock (this.nearbyDevices.SyncRoot) { this.nearbyDevices[this.nearbyDevices.IndexOf(nearbyDevice)] = knownDev; }
                     }
                 }
                 else
@@ -305,17 +305,17 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
         /// Flags from both strings are ORed, e.g. known "A" and new "B" give "A, B". Enum.Parse
         /// throws on an unrecognised name, and nothing here catches it.
         /// </summary>
-        private string CombineCharacteristics(string one, string two)
+        private string CombineCharacteristics(string knownValue, string newValue)
         {
             DeviceCharacteristics? characteristics = null;
             DeviceCharacteristics? newCharacteristics = null;
-            if (!String.IsNullOrWhiteSpace(one))
+            if (!String.IsNullOrWhiteSpace(knownValue))
             {
-                characteristics = (DeviceCharacteristics)Enum.Parse(typeof(DeviceCharacteristics), one, true);
+                characteristics = (DeviceCharacteristics)Enum.Parse(typeof(DeviceCharacteristics), knownValue, true);
             }
-            if (!String.IsNullOrWhiteSpace(two))
+            if (!String.IsNullOrWhiteSpace(newValue))
             {
-                newCharacteristics = (DeviceCharacteristics)Enum.Parse(typeof(DeviceCharacteristics), two, true);
+                newCharacteristics = (DeviceCharacteristics)Enum.Parse(typeof(DeviceCharacteristics), newValue, true);
                 if (characteristics != null)
                 {
                     characteristics = characteristics | newCharacteristics;

@@ -15,13 +15,11 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
         {
             // Uses the app's isolated store, which is disposed along with the
             // DHIsolatedStorageFile wrapper.
-            DataStorageXml dataStorage = new DataStorageXml(
+            return new DataStorageXml(
                 new DHIsolatedStorageFile(IsolatedStorageFile.GetUserStoreForApplication()),
                 new DeviceXmlParser(),
                 new DeviceXmlWriter(),
                 new MarketplaceCollectionXmlParser(new RuleSetParser(), new DeviceTypesParser()));
-
-            return dataStorage;
         }
     }
 }

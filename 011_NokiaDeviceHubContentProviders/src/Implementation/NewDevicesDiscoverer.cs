@@ -136,13 +136,13 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
         /// </summary>
         private void ResolveDevice(Nokia.DeviceHub.Models.IDevice dev)
         {
-            string IPv4 = string.Empty;
+            string ipAddress = string.Empty;
 
             foreach (var cap in dev.Capabilities)
             {
-                if (cap.Properties.TryGetValue("ip-address", out IPv4))
+                if (cap.Properties.TryGetValue("ip-address", out ipAddress))
                 {
-                    cap.Properties["mac-address"] = myARPResolver.Resolve(IPv4);
+                    cap.Properties["mac-address"] = myARPResolver.Resolve(ipAddress);
                     break;
                 }
             }

@@ -65,9 +65,7 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
             AddToRules(rules, doc, SERVICES_TAG, typeof(ServicesRule));
             AddToRules(rules, doc, NOT_SERVICES_TAG, typeof(NotServicesRule));
 
-            var ruleSet = new RuleSet(rules, ParseOpCode(opCode));
-
-            return ruleSet;
+            return new RuleSet(rules, ParseOpCode(opCode));
         }
 
         /// <summary>
@@ -92,15 +90,15 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
         {
             try
             {
-                var containRules = GetRules(doc, ruleName);
+                var ruleContainers = GetRules(doc, ruleName);
 
-                foreach (var containsRule in containRules)
+                foreach (var ruleContainer in ruleContainers)
                 {
                     // type must derive from Rule and have a parameterless constructor.
                     var rule = Activator.CreateInstance(type) as Rule;
-                    rule.Key = containsRule.Key;
+                    rule.Key = ruleContainer.Key;
 
-                    foreach (var value in containsRule.Values)
+                    foreach (var value in ruleContainer.Values)
                     {
                         rule.Values.Add(value.Value);
                     }
