@@ -68,7 +68,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
             // Wearable class with minor number 4 is treated as a helmet. The record's
             // AccessoryDeviceType is changed here as well as the capability.
             if (device.ClassOfDevice.DeviceMajor == ClassOfDeviceType.ClassOfDeviceMajorType.Wearable &&
-                device.ClassOfDevice.DeviceMinorNumber == 0x4)
+                device.ClassOfDevice.DeviceMinorNumber == (int)ClassOfDeviceType.ClassOfDeviceMinorWearableType.Helmet)
             {
                 device.AccessoryDeviceType = "Helmet";
                 cap.Properties.Add("DeviceType", "Helmet");
@@ -135,7 +135,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
             {
                 cap.Properties.Add("bt-device-display-name", name);
             }
-            var dev = new Device
+            return new Device
             {
                 FriendlyName = name,
                 Nickname = name,
@@ -144,8 +144,6 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 UpdateType = DeviceUpdateType.Discovery,
                 Capabilities = new List<ICapability> { cap }
             };
-
-            return dev;
         }
 
         public IDevice BuildUpdatedBLEDeviceChars(ServiceDevice device)
@@ -190,12 +188,12 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
         {
             bool result = false;
 
-            Guid tempString;
-            // If the parse fails, tempString stays Guid.Empty, so the result is false unless the
+            Guid parsedGuid;
+            // If the parse fails, parsedGuid stays Guid.Empty, so the result is false unless the
             // guid passed in is itself empty.
-            Guid.TryParse(guidString.ToString(), out tempString);
+            Guid.TryParse(guidString.ToString(), out parsedGuid);
 
-            if (guid.CompareTo(tempString) == 0)
+            if (guid.CompareTo(parsedGuid) == 0)
             {
                 result = true;
             }
@@ -245,7 +243,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
         {
             DeviceCharacteristics? chars = (DeviceCharacteristics?)0;
             uint precColor = 0;
-            ProductInfo bDevice = null;
+            ProductInfo product = null;
 
             int i = 0;
             int serviceCount = 0;
@@ -278,20 +276,20 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
 
                 switch (type)
                 {
-                    case 0x01:
+                    case BLEProperties.AD_FLAG:
                         {
                             Tracer.Trace("AdvertisingDataChanged: flag", TRACE_ZONE.INFORMATION);
                             // The payload must hold at least one byte before the flags byte is
                             // read. Only the exact value 0x06 sets the flag; other flag
                             // combinations are ignored.
-                            if (thisLen >= 2 && data[i + 1] == 0x06)
+                            if (thisLen >= 2 && data[i + 1] == BLEProperties.LE_FLAG)
                             {
                                 chars |= DeviceCharacteristics.HasLeGeneralDiscoverableFlag;
                             }
                         }
                         break;
-                    case 0x08:
-                    case 0x09:
+                    case BLEProperties.AD_PARTIAL_NAME:
+                    case BLEProperties.AD_COMPLETE_NAME:
                         {
                             Tracer.Trace("AdvertisingDataChanged: got name", TRACE_ZONE.INFORMATION);
                             chars |= DeviceCharacteristics.HasName;
@@ -307,30 +305,30 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                             }
                         }
                         break;
-                    case 0xFF:
+                    case BLEProperties.AD_MANUFACTURER_DATA:
                         {
                             Tracer.Trace("AdvertisingDataChanged: got manufacturer data", TRACE_ZONE.INFORMATION);
                             // Exact length 4 means type plus 3 payload bytes. The colour byte must
                             // be 3 to 9, which maps to table index 0 to 6. For example, 5 selects
                             // index 2.
                             if ((thisLen == PreciousManufacturerFieldLength) &&
-                                (data[i + 1] == 0x01) &&
-                                (data[i + 3] >= 3) &&
-                                (data[i + 3] <= 9))
+                                (data[i + 1] == BLEProperties.MF_NOKIA) &&
+                                (data[i + 3] >= BLEProperties.PRECIOUS_TYPE_MIN) &&
+                                (data[i + 3] <= BLEProperties.PRECIOUS_TYPE_MAX))
                             {
-                                precColor = BLEProperties.PRECIOUS_COLORS[data[i + 3] - 3];
+                                precColor = BLEProperties.PRECIOUS_COLORS[data[i + 3] - BLEProperties.PRECIOUS_TYPE_MIN];
                             }
 
                             if (Nokia_DeviceHub_BackgroundTasks.ProductCustomization.SupportedProducts.IsMyrskySupported)
                             {
                                 // start is the first payload byte and end is one past the last, so
                                 // end - start is the payload size.
-                                bDevice = TryToIdentifyDeviceFromManufacturerData(data, i + 1, i + thisLen);
+                                product = TryToIdentifyDeviceFromManufacturerData(data, i + 1, i + thisLen);
                             }
                         }
                         break;
-                    case 0x02:
-                    case 0x03:
+                    case BLEProperties.AD_PARTIAL_UUID_16:
+                    case BLEProperties.AD_COMPLETE_UUID_16:
                         {
                             // The type byte is removed before pairing, and an odd trailing byte is
                             // ignored. Length 5 gives two IDs.
@@ -344,19 +342,19 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                                 // give 0x180D.
                                 ushort serviceUuid = (ushort)(msb << 8 | lsb);
 
-                                if (serviceUuid == 0x1802)
+                                if (serviceUuid == BLEProperties.SVC_IMMEDIATE_ALERT)
                                 {
                                     chars |= DeviceCharacteristics.ImmediateAlert;
                                 }
-                                else if (serviceUuid == 0x1803)
+                                else if (serviceUuid == BLEProperties.SVC_LINK_LOSS)
                                 {
                                     chars |= DeviceCharacteristics.LinkLoss;
                                 }
-                                else if (serviceUuid == 0x1804)
+                                else if (serviceUuid == BLEProperties.SVC_TX_POWER)
                                 {
                                     chars |= DeviceCharacteristics.TxPower;
                                 }
-                                else if (serviceUuid == 0x180D)
+                                else if (serviceUuid == BLEProperties.SVC_HEART_RATE)
                                 {
                                     chars |= DeviceCharacteristics.TypeEnvSensor;
                                 }
@@ -369,8 +367,8 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                             }
                         }
                         break;
-                    case 0x06:
-                    case 0x07:
+                    case BLEProperties.AD_PARTIAL_UUID_128:
+                    case BLEProperties.AD_COMPLETE_UUID_128:
                         {
                             serviceCount = (thisLen - 1)/2;
 
@@ -423,10 +421,10 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 bleCapa.Properties.Add("ble-device-color", Convert.ToString(precColor));
             }
 
-            if (bDevice != null && !string.IsNullOrWhiteSpace(bDevice.DeviceType))
+            if (product != null && !string.IsNullOrWhiteSpace(product.DeviceType))
             {
-                bleCapa.Properties.Add(ExtendedDeviceProperties.DeviceTypeKey, bDevice.DeviceType);
-                foreach (var prop in bDevice.Properties)
+                bleCapa.Properties.Add(ExtendedDeviceProperties.DeviceTypeKey, product.DeviceType);
+                foreach (var prop in product.Properties)
                 {
                     bleCapa.Properties.Add(prop.Key, prop.Value);
                 }
@@ -439,15 +437,15 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
             {
                 //       data[start]     data[end-2]                data[end-1]
                 // ...| 0x01(proto id)  | prod id (Lower 8 bits)  | prod id (Upper 8 bits)
-                if ((data[start] == 0x01) &&
+                if ((data[start] == BLEProperties.MF_NOKIA) &&
                     ((end - start) == MyrskyManufacturerFieldLength - 1))
                 {
                     // The product ID is little-endian. Bytes 0x34, 0x12 give 0x1234.
-                    uint prodId = (uint)(data[end - 2] | (uint)data[end - 1] << 8);
-                    var bleDevice = ProductInfo.Products.Where(p => p.ProductId == prodId).FirstOrDefault();
-                    if (bleDevice != null)
+                    uint prodId = data[end - 2] | (uint)data[end - 1] << 8;
+                    var product = ProductInfo.Products.Where(p => p.ProductId == prodId).FirstOrDefault();
+                    if (product != null)
                     {
-                        return bleDevice;
+                        return product;
                     }
                 }
             }
