@@ -357,7 +357,7 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
 
         private BluetoothDevice GetBluetoothDevice(ServiceDevice device)
         {
-            BluetoothDevice dev = new BluetoothDevice()
+            return new BluetoothDevice()
             {
                 ClassOfDevice             = ClassOfDeviceConverter(device.ClassOfDevice),
                 ClassOfDeviceNumber       = device.ClassOfDevice,
@@ -365,8 +365,6 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 MacAddress                = device.BluetoothAddress,
                 Status                    = DeviceStateConverter(device.ServiceReportedState)
             };
-  
-            return dev;
         }
 
         /// <summary>
@@ -411,11 +409,11 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
 
         private ClassOfDeviceType ClassOfDeviceConverter(int classOfDevice)
         {
-            int major, sub, minor;
-            // The out arguments are passed in the order major, minor, sub, while the constructor
-            // takes major, sub, minor.
-            registryManager.ResolveCOD(classOfDevice, out major, out minor, out sub);
-            return new ClassOfDeviceType(major, sub, minor);
+            int deviceMajor, deviceMinor, serviceMajor;
+            // The out arguments are passed in the order deviceMajor, serviceMajor, deviceMinor,
+            // while the constructor takes deviceMajor, deviceMinor, serviceMajor.
+            registryManager.ResolveCOD(classOfDevice, out deviceMajor, out serviceMajor, out deviceMinor);
+            return new ClassOfDeviceType(deviceMajor, deviceMinor, serviceMajor);
         }
 
         /// <summary>
@@ -576,8 +574,8 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 {
                     // This value is in milliseconds, not seconds, which matches the millisecond
                     // timeout.
-                    double secondsSinceLastSeen = dateTime.Now.Subtract(device.LastSeen).TotalMilliseconds;
-                    if (secondsSinceLastSeen > CLEAN_UP_DEVICE_AFTER_TIMEOUT)
+                    double millisecondsSinceLastSeen = dateTime.Now.Subtract(device.LastSeen).TotalMilliseconds;
+                    if (millisecondsSinceLastSeen > CLEAN_UP_DEVICE_AFTER_TIMEOUT)
                     {
                         // A stale device whose last status was Paired or NotAvailable is reported
                         // NotAvailable once and its stored status set to Available, so later passes

@@ -65,9 +65,9 @@ namespace Nokia.DeviceHub.Discovery.Bluetooth.Implementation
                 device.ClassOfDevice = systemDeviceRegCache[device.MacAddress];
                 return;
             }
-            int major, sub, minor = 0;
-            registryManager.GetDeviceInfoFromMsftRegistry(addressConverter.ToSystemRegistryFormat(device.MacAddress), out major, out minor, out sub);
-            device.ClassOfDevice = new ClassOfDeviceType(major, sub, minor);
+            int deviceMajor, deviceMinor, serviceMajor = 0;
+            registryManager.GetDeviceInfoFromMsftRegistry(addressConverter.ToSystemRegistryFormat(device.MacAddress), out deviceMajor, out serviceMajor, out deviceMinor);
+            device.ClassOfDevice = new ClassOfDeviceType(deviceMajor, deviceMinor, serviceMajor);
             systemDeviceRegCache.Add(device.MacAddress, device.ClassOfDevice);
         }
 
