@@ -607,8 +607,7 @@ namespace Nokia.DeviceHub.Factory
             BluetoothDiscoveryFactory factory = new BluetoothDiscoveryFactory();
             // Reads the service field rather than calling DeviceHubService(). The constructor has
             // already created the service, but the field is null after Dispose.
-            IDiscoverer discoverer = factory.BuildDiscoverer(service);
-            return discoverer;
+            return factory.BuildDiscoverer(service);
         }
 
         private IDataStorage BuildDataStorage()

@@ -98,8 +98,8 @@ namespace Nokia.DeviceHub.Models.AccessWrappers
         {
             if (bluetoothCapability != null && bluetoothCapability.Properties.ContainsKey(BluetoothProperties.BLUETOOTH_DEVICE_MAC_ADDRESS_KEY))
             {
-                var tmp = bluetoothCapability.Properties[BluetoothProperties.BLUETOOTH_DEVICE_MAC_ADDRESS_KEY];
-                return tmp.Replace("(", string.Empty).Replace(")", string.Empty);
+                var address = bluetoothCapability.Properties[BluetoothProperties.BLUETOOTH_DEVICE_MAC_ADDRESS_KEY];
+                return address.Replace("(", string.Empty).Replace(")", string.Empty);
             }
 
             return String.Empty;

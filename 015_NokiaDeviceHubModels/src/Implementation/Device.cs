@@ -424,12 +424,12 @@ namespace Nokia.DeviceHub.Models.Implementation
         public bool CanCombine(IDevice otherDevice)
         {
             bool fnMatch = this.FriendlyName == otherDevice.FriendlyName;
-            bool iniMAC = (string.Empty == CapabilityPropertyValue(this.Capabilities, "mac-address")) || (string.Empty == CapabilityPropertyValue(otherDevice.Capabilities, "mac-address"));
-            bool mac = HasSameValueForProperty(otherDevice.Capabilities, "mac-address");
+            bool macMissing = (string.Empty == CapabilityPropertyValue(this.Capabilities, "mac-address")) || (string.Empty == CapabilityPropertyValue(otherDevice.Capabilities, "mac-address"));
+            bool macMatch = HasSameValueForProperty(otherDevice.Capabilities, "mac-address");
             bool isBtDevice = (CapabilityPropertyValue(this.Capabilities, "bt-device-mac-address") != string.Empty) && (CapabilityPropertyValue(otherDevice.Capabilities, "bt-device-mac-address") != string.Empty);
             if( (!isBtDevice) && 
-                ((fnMatch && iniMAC != false) ||
-                (mac)))
+                ((fnMatch && macMissing != false) ||
+                (macMatch)))
             {
                 return true;
             }
