@@ -90,7 +90,7 @@ namespace Nokia.DeviceHub.Service.Implementation
             {
                 return false;
             }
-            else if (bluetoothService.ConnectDevice(access.GetBluetoothAddress()) != 0)
+            else if (bluetoothService.ConnectDevice(access.GetBluetoothAddress()) != ServiceDefinitions.SUCCESS)
             {
                 return false;
             }
@@ -118,7 +118,7 @@ namespace Nokia.DeviceHub.Service.Implementation
             {
                 return false;
             }
-            else if (bluetoothService.DisconnectDevice(access.GetBluetoothAddress()) != 0)
+            else if (bluetoothService.DisconnectDevice(access.GetBluetoothAddress()) != ServiceDefinitions.SUCCESS)
             {
                 return false;
             }

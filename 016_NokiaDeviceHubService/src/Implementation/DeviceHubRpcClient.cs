@@ -212,12 +212,12 @@ namespace Nokia.DeviceHub.Service.Implementation
             // -11 is returned when the RPC call throws, so callers see a non-zero failure code
             // even though no service result exists. The same convention holds in the methods below
             // that start from -11.
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 // Zero means success; any other value is passed back unchanged after being traced.
                 retval = client.AcceptPairing(accept, pinCode);
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -236,11 +236,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// <param name="address">device address</param>
         public int ConnectDevice(string address)
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 retval = client.ConnectDevice(address);
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -258,11 +258,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// <param name="address">device address</param>
         public int DisconnectDevice(string address)
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 retval = client.DisconnectDevice(address);
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -280,11 +280,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// <param name="enable">true to enable bluetooth, false to disable</param>
         public int EnableBluetoothRadio(bool enable)
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 retval = client.EnableBluetoothRadio(enable);
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -330,7 +330,7 @@ namespace Nokia.DeviceHub.Service.Implementation
             }
             // Returns -1 on exception, unlike the -11 used by most other methods here, so callers
             // cannot rely on a single failure code.
-            return -1;
+            return ServiceDefinitions.FAILURE;
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace Nokia.DeviceHub.Service.Implementation
                 Tracer.Trace(MethodBase.GetCurrentMethod().Name + "Threw an exception: " + e.Message, TRACE_ZONE.RPC);
             }
             // Returns -1 on exception, like LaunchUri.
-            return -1;
+            return ServiceDefinitions.FAILURE;
         }
 
         /// <summary>
@@ -357,13 +357,13 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// <param name="registered">the pairing status</param>
         public int IsIncomingPairingRegistered(out int registered)
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             // Set before the call so the out value is defined as 0 even if the RPC throws.
             registered = 0;
             try
             {
                 retval = client.IsIncomingPairingRegistered(out registered);
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -382,11 +382,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// <param name="address">the address of the remote device</param>
         public int PairDevice(string address)
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 retval = client.PairDevice(address);
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -403,11 +403,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// </summary>
         public int RegisterForIncomingPairing()
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 retval = client.RegisterForIncomingPairing();
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -432,11 +432,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// <param name="discoverable">set true to be in discoverable mode, false to be in non-discoverable mode.</param>
         public int SetDiscoverable(bool discoverable)
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 retval = client.SetDiscoverable(discoverable);
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -461,11 +461,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// <param name="discovering">set true to be in discovering mode, false to be in non-discovering mode.</param>
         public int SetDiscovering(bool discovering)
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 retval = client.SetDiscovering(discovering);
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -489,11 +489,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// <param name="address">the address of the remote device</param>
         public int UnpairDevice(string address)
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 retval = client.UnpairDevice(address);
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -510,11 +510,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// </summary>
         public int UnregisterIncomingPairing()
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 retval = client.UnregisterIncomingPairing();
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -549,7 +549,7 @@ namespace Nokia.DeviceHub.Service.Implementation
             {
                 Tracer.Trace(MethodBase.GetCurrentMethod().Name + "Threw an exception: " + e.Message, TRACE_ZONE.RPC);
             }
-            return -11;
+            return ServiceDefinitions.MFAIL;
         }
 
         /// <summary>
@@ -557,11 +557,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// </summary>
         public int RegisterApp()
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 retval = client.RegisterApp();
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -584,11 +584,11 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// </summary>
         public int UnregisterApp()
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 retval = client.UnregisterApp();
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }
@@ -610,13 +610,13 @@ namespace Nokia.DeviceHub.Service.Implementation
         /// </summary>
         public int PrepareForUnload()
         {
-            int retval = -11;
+            int retval = ServiceDefinitions.MFAIL;
             try
             {
                 // Calls UnregisterApp on the service but leaves IsRegistered unchanged, unlike
                 // UnregisterApp.
                 retval = client.UnregisterApp();
-                if (retval != 0)
+                if (retval != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace(MethodBase.GetCurrentMethod().Name + " failed: " + retval, TRACE_ZONE.RPC);
                 }

@@ -84,7 +84,7 @@ namespace Nokia.DeviceHub.Service.Implementation
         {
             if (this.timer != null)
             {
-                this.timer.Change(-1, -1);
+                this.timer.Change(Timeout.Infinite, Timeout.Infinite);
                 this.timer.Dispose();
                 this.timer = null;
             }

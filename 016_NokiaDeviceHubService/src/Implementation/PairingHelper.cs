@@ -92,7 +92,7 @@ namespace Nokia.DeviceHub.Service.Implementation
 
                     // Both calls are attempted even if the first one fails; the trace logs only
                     // the registration result.
-                    if(result != 0 || resultSetDiscoverable != 0)
+                    if(result != ServiceDefinitions.SUCCESS || resultSetDiscoverable != ServiceDefinitions.SUCCESS)
                     {
                         Tracer.Trace("Settings device undiscoverable failed: " + result);
                     }
@@ -102,7 +102,7 @@ namespace Nokia.DeviceHub.Service.Implementation
                     int result = service.RegisterForIncomingPairing();
                     int resultSetDiscoverable = service.SetDiscoverable(true);
 
-                    if (result != 0 || resultSetDiscoverable != 0)
+                    if (result != ServiceDefinitions.SUCCESS || resultSetDiscoverable != ServiceDefinitions.SUCCESS)
                     {
                         Tracer.Trace("Settings device discoverable failed: " + result);
                     }
@@ -139,7 +139,7 @@ namespace Nokia.DeviceHub.Service.Implementation
                 // Start the pairing process
                 Tracer.Trace("Start pairing");
                 int result = 0;
-                if ((result = service.PairDevice(accessory.GetBluetoothAddress())) != 0)
+                if ((result = service.PairDevice(accessory.GetBluetoothAddress())) != ServiceDefinitions.SUCCESS)
                 {
                     Tracer.Trace("Initiate pairing failed " + result);
                     return false;
