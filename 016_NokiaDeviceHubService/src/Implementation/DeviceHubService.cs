@@ -134,9 +134,7 @@ namespace Nokia.DeviceHub.Service.Implementation
 
         public Version GetOBAVersion()
         {
-            Version version = new Version(0, 0, 0, 0);
-
-            return version;
+            return new Version(0, 0, 0, 0);
         }
 
         public Version GetServiceVersion()

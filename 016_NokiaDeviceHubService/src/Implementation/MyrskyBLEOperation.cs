@@ -134,7 +134,7 @@ namespace Nokia.DeviceHub.Service.Implementation
                     }
 
                     string macAddress = tuple.Item1;
-                    int ch = tuple.Item2;
+                    int characteristicIndex = tuple.Item2;
                     int value = tuple.Item3;
 
                     Task.Run(async () =>
@@ -147,14 +147,13 @@ namespace Nokia.DeviceHub.Service.Implementation
                             m_device = await BluetoothLEDevice.FromBluetoothAddressAsync(macAddress.ToUlongFromBtAddress());
                             if (m_device.ConnectionStatus == BluetoothConnectionStatus.Connected)
                             {
-                                Guid serv = MyrskyService;
-                                var myrskyService = m_device.GetGattService(serv);
+                                var myrskyService = m_device.GetGattService(MyrskyService);
                                 if (myrskyService != null)
                                 {
                                     Guid charid;
                                     // Any index other than 0, 1 or 2 is logged and its entry
                                     // dropped.
-                                    switch (ch)
+                                    switch (characteristicIndex)
                                     {
                                         case 0:
                                             charid = MyrskyLightIntensity;
@@ -169,7 +168,7 @@ namespace Nokia.DeviceHub.Service.Implementation
                                             break;
 
                                         default:
-                                            Tracer.Trace("wrong charid=" + ch);
+                                            Tracer.Trace("wrong charid=" + characteristicIndex);
                                             return;
                                     }
 
