@@ -99,14 +99,14 @@ namespace Nokia.DeviceHub.Service.Updater
 
         private static void SendToast(string message)
         {
-            var notificationManager = ToastNotificationManager.GetTemplateContent(ToastTemplateType.ToastText01);
+            var toastXml = ToastNotificationManager.GetTemplateContent(ToastTemplateType.ToastText01);
 
-            XmlNodeList textElements = notificationManager.GetElementsByTagName("text");
+            XmlNodeList textElements = toastXml.GetElementsByTagName("text");
             // ToastText01 has one text element, so index 0 holds the whole message.
             textElements[0].InnerText = message;
 
-            notificationManager.SelectSingleNode("/toast");
-            var toast = new ToastNotification(notificationManager);
+            toastXml.SelectSingleNode("/toast");
+            var toast = new ToastNotification(toastXml);
             // Show the toast
             ToastNotificationManager.CreateToastNotifier().Show(toast);
         }

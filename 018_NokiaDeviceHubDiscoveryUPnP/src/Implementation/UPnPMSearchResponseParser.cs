@@ -156,8 +156,7 @@ namespace Nokia.DeviceHub.Discovery.UPnP.Implementation
 
             if (line != null)
             {
-                var value = line.Remove(0, field.Length).Trim().Replace(httpLineEnd, string.Empty);
-                return value;
+                return line.Remove(0, field.Length).Trim().Replace(httpLineEnd, string.Empty);
             }
 
             // Don't return null because failures are expected
