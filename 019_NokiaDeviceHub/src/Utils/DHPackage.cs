@@ -44,8 +44,8 @@ namespace Nokia.DeviceHub.Utils
         public void Launch(string parameters)
         {
             // The product id is logged without braces, matching the form used for IdHash.
-            string appToolBarParameter = package.Id.ProductId.Trim(new char[] { '{', '}' });
-            this.analytics.LogUserActivity("InstalledApplicationLaunched", new Dictionary<string, string>() { { "MarketplaceApplicationId", appToolBarParameter } });
+            string productId = package.Id.ProductId.Trim(new char[] { '{', '}' });
+            this.analytics.LogUserActivity("InstalledApplicationLaunched", new Dictionary<string, string>() { { "MarketplaceApplicationId", productId } });
             package.Launch(parameters);
         }
 

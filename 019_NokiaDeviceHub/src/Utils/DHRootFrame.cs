@@ -31,10 +31,10 @@ namespace Nokia.DeviceHub.Utils
         /// </summary>
         public IJournalEntry RemoveBackEntry()
         {
-            JournalEntry ediotEntry = root.RemoveBackEntry();
-            if(ediotEntry != null)
+            JournalEntry removedEntry = root.RemoveBackEntry();
+            if(removedEntry != null)
             {
-                return new DHJournalEntry(ediotEntry);
+                return new DHJournalEntry(removedEntry);
             }
             return null;
         }

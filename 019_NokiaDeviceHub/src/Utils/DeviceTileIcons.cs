@@ -41,19 +41,19 @@ namespace Nokia.DeviceHub.Utils
         {
             // Example: WH305, not connected, gives
             // "Assets/Tiles/IconicTileSmall_WH505_not_connect.png".
-            string connected = isConnected ? string.Empty : "_not_connect";
-            return this.GetIconUri("Assets/Tiles/IconicTileSmall_{0}{1}.png", type, connected);
+            string connectionSuffix = isConnected ? string.Empty : "_not_connect";
+            return this.GetIconUri("Assets/Tiles/IconicTileSmall_{0}{1}.png", type, connectionSuffix);
         }
 
         public Uri GetMediumIconUri(DeviceType type, bool isConnected)
         {
-            string connected = isConnected ? string.Empty : "_not_connect";
-            return this.GetIconUri("Assets/Tiles/IconicTileMedium_{0}{1}.png", type, connected);
+            string connectionSuffix = isConnected ? string.Empty : "_not_connect";
+            return this.GetIconUri("Assets/Tiles/IconicTileMedium_{0}{1}.png", type, connectionSuffix);
         }
   
-        private Uri GetIconUri(string path, DeviceType type, string connected)
+        private Uri GetIconUri(string path, DeviceType type, string connectionSuffix)
         {
-            var pathWithDeviceName = string.Format(path, this.ResolveDeviceTileIconName(type), connected);
+            var pathWithDeviceName = string.Format(path, this.ResolveDeviceTileIconName(type), connectionSuffix);
 
             return new Uri(pathWithDeviceName, UriKind.Relative);
         }

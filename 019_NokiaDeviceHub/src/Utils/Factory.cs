@@ -12,8 +12,7 @@ namespace Nokia.DeviceHub.Utils
             // page has none, and it is not attached to the page here.
             var appBar = page.ApplicationBar == null ? new ApplicationBar() : page.ApplicationBar;
 
-            PageUtils utils = new PageUtils(new PageNavigation(frame), appBar, new PageDispatcher(page.Dispatcher));
-            return utils;
+            return new PageUtils(new PageNavigation(frame), appBar, new PageDispatcher(page.Dispatcher));
         }
     }
 }

@@ -40,10 +40,10 @@ namespace Nokia.DeviceHub.Utils
                         int regionStart = text.IndexOf('{');
                         if (regionStart != -1)
                         {
-                            string text1 = text.Substring(0, regionStart);
+                            string leadingText = text.Substring(0, regionStart);
                             text = text.Substring(regionStart + 1);
                             Run newRun = new Run();
-                            newRun.Text = text1;
+                            newRun.Text = leadingText;
                             paragraphInlines.Add(newRun);
 
                             int regionEnd = text.IndexOf('}');

@@ -101,9 +101,9 @@ namespace Nokia.DeviceHub.Utils
         {
             try
             {
-                var WifiInterfaces = from i in new NetworkInterfaceList() where i.InterfaceType == NetworkInterfaceType.Wireless80211 select i;
+                var wifiInterfaces = from i in new NetworkInterfaceList() where i.InterfaceType == NetworkInterfaceType.Wireless80211 select i;
 
-                var activeWiFiConnections = from i in WifiInterfaces
+                var activeWiFiConnections = from i in wifiInterfaces
                                             where i.InterfaceState == ConnectState.Connected
                                             && i.InterfaceSubtype == NetworkInterfaceSubType.WiFi
                                             select i;
@@ -171,7 +171,7 @@ namespace Nokia.DeviceHub.Utils
         {
             // This holds the previous interface, not the new one; it is compared after the update
             // below to decide whether to notify.
-            InternetInterfaceType newInternetConnection = InternetInterface;
+            InternetInterfaceType previousInternetConnection = InternetInterface;
 
             // Any type other than Wi-Fi or the two mobile broadband kinds, such as Ethernet, maps
             // to None.
@@ -188,7 +188,7 @@ namespace Nokia.DeviceHub.Utils
                 InternetInterface = InternetInterfaceType.None;
             }
 
-            if (newInternetConnection != this.InternetInterface)
+            if (previousInternetConnection != this.InternetInterface)
             {
                 this.OnNetworkStatusChanged();
             }

@@ -53,8 +53,7 @@ namespace Nokia.DeviceHub.Utils
             }
             else
             {
-                string id = uri.OriginalString.Substring(uri.OriginalString.IndexOf('=') + 1);
-                return id;
+                return uri.OriginalString.Substring(uri.OriginalString.IndexOf('=') + 1);
             }
         }
 
