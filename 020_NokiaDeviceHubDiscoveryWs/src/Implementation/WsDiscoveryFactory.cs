@@ -16,10 +16,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
             ILogger logger = new DebugLogger();
             IUdpAnySourceMulticastClient wsUdpClient = new DHUdpAnySourceMulticastClient(DiscoverySettings.GroupAddress(WsConstants.WS_UDP_MULTICAST_IP), DiscoverySettings.Port(WsConstants.WS_UDP_MULTICAST_PORT));
 
-            IChannelListener wsChannelListener =
-                new ChannelListener(logger, wsUdpClient, new WsChannelMessageParser(new WsMessageParser(logger)), "Ws", 8000);
-
-            return wsChannelListener;
+            return new ChannelListener(logger, wsUdpClient, new WsChannelMessageParser(new WsMessageParser(logger)), "Ws", DiscoveryCommonConstants.MAX_RECEIVE_BUFFER_SIZE);
         }
 
         public IDiscoverer BuildDiscoverer(Guid clientGuid)
@@ -30,22 +27,21 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
 
         public IDiscoverer BuildDiscoverer(ILogger logger, ISocketBuilder socketBuilder, Guid clientGuid)
         {
-            var udpClient = new UdpClient(socketBuilder.GetUdpSocket(), new DHTimer(), new byte[8000]);
+            var udpClient = new UdpClient(socketBuilder.GetUdpSocket(), new DHTimer(), new byte[DiscoveryCommonConstants.MAX_RECEIVE_BUFFER_SIZE]);
             // Default wait time for replies, in milliseconds. Discover replaces it with its own
             // duration argument.
             udpClient.MaxWaitTime = WsConstants.WS_MAX_WAIT_TIME;
             udpClient.UnicastPort = WsConstants.WS_UDP_UNICASTPORT;
 
 
-            var webClient = new DHWebClient(new System.Net.WebClient(), new DHTimer(), 30000);
+            var webClient = new DHWebClient(new System.Net.WebClient(), new DHTimer(), DiscoveryCommonConstants.WEBCLIENT_TIMEOUT);
             // Each call builds its own UDP and web clients, so discoverers share no state.
             // clientGuid is sent as the device id in metadata requests.
-            var wsDiscoverer = new WsDiscoverer
+            return new WsDiscoverer
                 (logger, udpClient, webClient,
                     new SocketAsyncEventArgsFactory(), new SocketBuilder(),
                     new WsMessageBuilder(), new WsMessageParser(logger),
                     new WsDeviceBuilder(new Hasher()), new GuidGenerator(), clientGuid.ToString());
-            return wsDiscoverer;
         }
     }
 }
