@@ -23,7 +23,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
         /// <summary>
         /// Same group and port as the WsConstants multicast values.
         /// </summary>
-        private static readonly IPEndPoint WS_SEARCH_REMOTE_ENDPOINT = DiscoverySettings.Endpoint("239.255.255.250", 3702);
+        private static readonly IPEndPoint WS_SEARCH_REMOTE_ENDPOINT = DiscoverySettings.Endpoint(WsConstants.WS_UDP_MULTICAST_IP, WsConstants.WS_UDP_MULTICAST_PORT);
 
 
         private IWebClient webClient;
@@ -343,8 +343,8 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
                 {
                     foundWsDevices.Remove(device);
 
-                    string usn = device.DeviceProbeResponse.Probes.FirstOrDefault().EndpointReferenceAddress;
-                    foundDevices[usn] = discoveredDevice;
+                    string discoveryId = device.DeviceProbeResponse.Probes.FirstOrDefault().EndpointReferenceAddress;
+                    foundDevices[discoveryId] = discoveredDevice;
 
                     // Marks the device as seen in this run, so a later probe reply in the same run
                     // does not report it again.

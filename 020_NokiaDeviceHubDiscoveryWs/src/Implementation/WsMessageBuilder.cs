@@ -18,7 +18,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
         {
             // The body stays empty because a transfer Get asks for the whole metadata document.
             // The reply goes to the anonymous address, so it comes back on the same connection.
-            string Msg = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
                 "<soap:Envelope\n" +
                 "xmlns:soap=\"http://www.w3.org/2003/05/soap-envelope\"\n" +
                 "xmlns:wsa=\"http://schemas.xmlsoap.org/ws/2004/08/addressing\">\n" +
@@ -33,7 +33,6 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
                 "<soap:Body>\n" +
                 "</soap:Body>\n" +
                 "</soap:Envelope>\n";
-            return Msg;
 
         }
 
@@ -45,7 +44,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
         {
             // Only the wsa, wsd, wsdp and wprt prefixes are used below; the scan namespaces are
             // declared but nothing references them.
-            string Msg = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
                 "<soap:Envelope\n" +
                 "xmlns:soap=\"http://www.w3.org/2003/05/soap-envelope\"\n" +
                 "xmlns:wsa=\"http://schemas.xmlsoap.org/ws/2004/08/addressing\"\n" +
@@ -67,7 +66,6 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
                 "</wsd:Probe>\n" +
                 "</soap:Body>\n" +
                 "</soap:Envelope>\n";
-            return Msg;
         }
 
         /// <summary>
@@ -77,7 +75,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
         {
             // Every prefix used in types must be declared on this envelope. Only wsd and wsdp are
             // declared, so another prefix such as wprt would make the message invalid.
-            string Msg = "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
+            return "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n" +
                            "<soap:Envelope\n" +
                            "xmlns:soap=\"http://www.w3.org/2003/05/soap-envelope\"\n" +
                            "xmlns:wsa=\"http://schemas.xmlsoap.org/ws/2004/08/addressing\"\n" +
@@ -94,8 +92,6 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
                                "</wsd:Probe>\n" +
                            "</soap:Body>\n" +
                            "</soap:Envelope>\n";
-
-            return Msg;
         }
     }
 }

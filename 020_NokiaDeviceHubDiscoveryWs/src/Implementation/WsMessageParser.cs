@@ -143,7 +143,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
             response.Header = ParseHeader(doc);
             response.Probes = new List<WsResponseProbe>();
 
-            var aResponse = from query in doc.Descendants(WSD + "ProbeMatch")
+            var probeMatches = from query in doc.Descendants(WSD + "ProbeMatch")
                                        let endpointReference = query.Element(WSA + "EndpointReference")
                                        select new WsResponseProbe()
                                        {
@@ -156,7 +156,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
                                            XAddress = (string)query.Element(WSD + "XAddrs") ?? string.Empty,
                                            MetadataVersion = (string)query.Element(WSD + "MetadataVersion") ?? string.Empty
                                        };
-            foreach (var p in aResponse)
+            foreach (var p in probeMatches)
             {
                 response.Probes.Add(p);
             }
@@ -169,7 +169,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
 
             // Dialect must match the ThisModel URI exactly as a string. A section without the
             // attribute is compared as an empty string and so is skipped.
-            var val = from query in doc.Descendants(WSX + "MetadataSection").Where(query => ((string)query.Attribute("Dialect") ?? string.Empty) == DialectModel.ToString())
+            var models = from query in doc.Descendants(WSX + "MetadataSection").Where(query => ((string)query.Attribute("Dialect") ?? string.Empty) == DialectModel.ToString())
                       let model = XChild(query, WSDP + "ThisModel")
                       select new WsMetadataResponse()
                       {
@@ -184,7 +184,7 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
 
             // This walks Relationship/Host/EndpointReference/Address. XChild makes a missing level
             // give empty strings instead of throwing.
-            var val2 = from query in doc.Descendants(WSX + "MetadataSection").Where(query => ((string)query.Attribute("Dialect") ?? string.Empty) == DialectRelationship.ToString())
+            var hosts = from query in doc.Descendants(WSX + "MetadataSection").Where(query => ((string)query.Attribute("Dialect") ?? string.Empty) == DialectRelationship.ToString())
                        let relationship = XChild(query, WSDP + "Relationship")
                        let host = XChild(relationship, WSDP + "Host")
                        let endpointReference = XChild(host, WSA + "EndpointReference")
@@ -196,8 +196,8 @@ namespace Nokia.DeviceHub.Discovery.Ws.Implementation
 
             // This discards the instance created above. Throws when no ThisModel section exists,
             // and likewise on the next line for Relationship.
-            response = val.First();
-            var nameAndworkgroup = val2.First();
+            response = models.First();
+            var nameAndworkgroup = hosts.First();
             string computerName,
                    workgroupName,
                    workgroupType;
