@@ -69,16 +69,16 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.UserControls
             switch (item.Name)
             {
                 case "High":
-                    newBrightness = 3;
+                    newBrightness = (int)IndicatorColorIntensityType.High;
                     break;
                 case "Medium":
-                    newBrightness = 2;
+                    newBrightness = (int)IndicatorColorIntensityType.Medium;
                     break;
                 case "Low":
-                    newBrightness = 1;
+                    newBrightness = (int)IndicatorColorIntensityType.Low;
                     break;
                 case "Off":
-                    newBrightness = 0;
+                    newBrightness = (int)IndicatorColorIntensityType.Off;
                     break;
             }
             Brightness = newBrightness;
