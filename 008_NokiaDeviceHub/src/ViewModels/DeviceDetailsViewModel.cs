@@ -343,8 +343,7 @@ namespace Nokia.DeviceHub.ViewModels
             {
                 bool isGetCompatibleApplicationStatusLoadingOnProgress = this.appManager.SavedAppsDownloadStatus == AppsDownloadStatus.Downloading;
 
-                bool isPanelVisible = isGetCompatibleApplicationStatusLoadingOnProgress || this.IsDeviceConnectingOrPairing() || this.imageDownloadStatus.IsDownloading;
-                return isPanelVisible;
+                return isGetCompatibleApplicationStatusLoadingOnProgress || this.IsDeviceConnectingOrPairing() || this.imageDownloadStatus.IsDownloading;
             }
         }
 
@@ -371,9 +370,7 @@ namespace Nokia.DeviceHub.ViewModels
         {
             get
             {
-                bool isPanelVisible = true;
-                isPanelVisible = !this.IsGetAppUIVisible;
-                return isPanelVisible;
+                return !this.IsGetAppUIVisible;
             }
         }
 
@@ -736,8 +733,8 @@ namespace Nokia.DeviceHub.ViewModels
             // elsewhere.
             if (this.Device != null)
             {
-                ((INotifyPropertyChanged)this.Device).PropertyChanged -= this.DevicePropertyChanged;
-                ((INotifyPropertyChanged)this.Device).PropertyChanged += this.DevicePropertyChanged;
+                this.Device.PropertyChanged -= this.DevicePropertyChanged;
+                this.Device.PropertyChanged += this.DevicePropertyChanged;
                 this.Refresh();
             }
 
@@ -904,7 +901,7 @@ namespace Nokia.DeviceHub.ViewModels
 
             if (this.Device != null)
             {
-                ((INotifyPropertyChanged)this.Device).PropertyChanged -= this.DevicePropertyChanged;
+                this.Device.PropertyChanged -= this.DevicePropertyChanged;
                 // Setting Device to null also runs Refresh, so bound panels hide before the page
                 // leaves.
                 this.Device = null;
@@ -1039,8 +1036,8 @@ namespace Nokia.DeviceHub.ViewModels
                 // With no gear wrapper, a placeholder device with a blank nickname is bound and
                 // watched, so later handlers have a non-null Device.
                 this.Device = new Device() { Nickname = " " };
-                ((INotifyPropertyChanged)this.Device).PropertyChanged -= this.DevicePropertyChanged;
-                ((INotifyPropertyChanged)this.Device).PropertyChanged += this.DevicePropertyChanged;
+                this.Device.PropertyChanged -= this.DevicePropertyChanged;
+                this.Device.PropertyChanged += this.DevicePropertyChanged;
             }
 
             var notificationDevice = await this.notificationDeviceProvider.GetNotificationDeviceFor(this.Device);
@@ -1096,9 +1093,9 @@ namespace Nokia.DeviceHub.ViewModels
         /// <summary>
         /// Gets called when the notification is dismissed
         /// </summary>
-        /// <param name="e">PinEntryControlChangedEventArgs</param>
+        /// <param name="result">PinEntryControlChangedEventArgs result</param>
         /// <param name="device">the device</param>
-        protected override void OnBluetoothNotificationDismissed(PinEntryControlChangedEventArgs.QueryResultType e, IDevice device)
+        protected override void OnBluetoothNotificationDismissed(PinEntryControlChangedEventArgs.QueryResultType result, IDevice device)
         {
             this.UpdateView();
         }
@@ -1387,10 +1384,10 @@ namespace Nokia.DeviceHub.ViewModels
                         ////Set new device
                         if (this.Device != null)
                         {
-                            ((INotifyPropertyChanged)this.Device).PropertyChanged -= this.DevicePropertyChanged;
+                            this.Device.PropertyChanged -= this.DevicePropertyChanged;
                         }
                         this.Device = this.contentService.SelectedDevice;
-                        ((INotifyPropertyChanged)this.Device).PropertyChanged += this.DevicePropertyChanged;
+                        this.Device.PropertyChanged += this.DevicePropertyChanged;
                         // Raising "Self" makes DevicePropertyChanged rebuild the page for the
                         // newly found device.
                         this.Device.TriggerSelfChanged();
@@ -1643,7 +1640,7 @@ namespace Nokia.DeviceHub.ViewModels
             pinButton.IconUri = new Uri("/Assets/Icons/appbar.pinto.start.png", UriKind.Relative);
             this.pageUtils.ApplicationBar.Buttons.Add(pinButton);
 
-            pinButton.Click += (param0, param1) =>
+            pinButton.Click += (sender, e) =>
             {
                 this.shellTileManager.CreateTileFor(this.Device);
             };
@@ -1656,7 +1653,7 @@ namespace Nokia.DeviceHub.ViewModels
             // Rename menu item button
             renameMenuItem.Text = Nokia.DeviceHub.L10n.Resx.AppResources.NLNokiaDeviceHubRenameAppBarText;
             this.pageUtils.ApplicationBar.MenuItems.Add(renameMenuItem);
-            renameMenuItem.Click += (param0, param1) =>
+            renameMenuItem.Click += (sender, e) =>
             {
                 this.pageUtils.NavigationService.Navigate("/Views/RenameDevicePage.xaml");
             };
@@ -1667,7 +1664,7 @@ namespace Nokia.DeviceHub.ViewModels
             // Stays disabled until UpdateResetMenuItem finds the device connected.
             this.resetMenuItem.IsEnabled = false; // Block reset functionality when not connected
             
-            resetMenuItem.Click += async (param0, param1) =>
+            resetMenuItem.Click += async (sender, e) =>
             {
                 var result = this.appNotifications.LaunchResetConfirmationDialog();
 
@@ -1693,7 +1690,7 @@ namespace Nokia.DeviceHub.ViewModels
             removeMenuItem.Text = Nokia.DeviceHub.L10n.Resx.AppResources.NLNokiaDeviceHubRemoveAppBarText;
             this.pageUtils.ApplicationBar.MenuItems.Add(removeMenuItem);
 
-            removeMenuItem.Click += (param0, param1) =>
+            removeMenuItem.Click += (sender, e) =>
             {
                 MessageBoxResult result = this.appNotifications.LaunchRemoveConfirmationDialog(this.currentDevice.Nickname);
 
@@ -1712,7 +1709,7 @@ namespace Nokia.DeviceHub.ViewModels
             helpMenuItem.Text = Nokia.DeviceHub.L10n.Resx.AppResources.NLNokiaDeviceHubHelpAppBarText;
             this.pageUtils.ApplicationBar.MenuItems.Add(helpMenuItem);
 
-            helpMenuItem.Click += (param0, param1) =>
+            helpMenuItem.Click += (sender, e) =>
             {
                 DeviceConfiguration configuration = this.GetCurrentDeviceConfig();
 

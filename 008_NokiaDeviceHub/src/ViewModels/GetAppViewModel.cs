@@ -136,7 +136,7 @@ namespace Nokia.DeviceHub.ViewModels
                 {
                     // Installed product ids may carry braces while the marketplace id does not, so
                     // braces are stripped and case ignored before comparing.
-                    var list = this.appManager.InstalledApplications.Where(app1 => app1.ProductId.Replace("{", string.Empty).Replace("}", string.Empty).Equals(this.DedicatedApp.MarketplaceId, StringComparison.OrdinalIgnoreCase)).ToList();
+                    var list = this.appManager.InstalledApplications.Where(installed => installed.ProductId.Replace("{", string.Empty).Replace("}", string.Empty).Equals(this.DedicatedApp.MarketplaceId, StringComparison.OrdinalIgnoreCase)).ToList();
                     // Set while the lock is held so the prompt flag and the chosen package come
                     // from the same snapshot of the list.
                     this.LaunchGetAppMsg = list.Count < 1;

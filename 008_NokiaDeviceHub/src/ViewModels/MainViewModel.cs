@@ -183,11 +183,11 @@ namespace Nokia.DeviceHub.ViewModels
             LaunchPageForDevice(device);
         }
 
-        protected override void OnBluetoothNotificationDismissed(PinEntryControlChangedEventArgs.QueryResultType e, IDevice device)
+        protected override void OnBluetoothNotificationDismissed(PinEntryControlChangedEventArgs.QueryResultType result, IDevice device)
         {
             // Only a failed or cancelled PIN entry refreshes the progress bar here. On success the
             // device page opens through OnDevicePaired.
-            if (e != PinEntryControlChangedEventArgs.QueryResultType.Accepted)
+            if (result != PinEntryControlChangedEventArgs.QueryResultType.Accepted)
             {
                 {
                     this.pageUtils.Dispatcher.BeginInvoke(() => this.UpdateView());
@@ -235,7 +235,7 @@ namespace Nokia.DeviceHub.ViewModels
                 {
                     // Single-shot timer: the period of -1 means it fires once, 3000 ms later by
                     // default. It shows the hint only if no device turns up first.
-                    timer = new Timer(CannotFindTextTimer, null, CannotFindDeviceTimeout, -1);
+                    timer = new Timer(CannotFindTextTimer, null, CannotFindDeviceTimeout, Timeout.Infinite);
                 }
 
             }
@@ -645,7 +645,7 @@ namespace Nokia.DeviceHub.ViewModels
                 {
                     this.pageUtils.NavigationService.RemoveBackEntry();
                 }
-                this.SelectedPivotItemIndex = 1;
+                this.SelectedPivotItemIndex = PivotNearby;
             }
 
            
@@ -976,7 +976,7 @@ namespace Nokia.DeviceHub.ViewModels
             this.pageUtils.ApplicationBar.Buttons.Add(pinButton);
             // Pinning builds the app tile from all remembered devices, with the localized status
             // texts.
-            pinButton.Click += (param0, param1) =>
+            pinButton.Click += (sender, e) =>
             {
                 this.shellTileManager.CreateTileForApp(this.deviceManager.Devices, L10n.ObaResx.AppResources.NLNokiaDeviceHubConnectedStatusTileText, L10n.ObaResx.AppResources.NLNokiaDeviceHubDevicesConnectedTileText, L10n.ObaResx.AppResources.NLNokiaDeviceHubTileText);
             };
@@ -984,14 +984,14 @@ namespace Nokia.DeviceHub.ViewModels
 
             settingsButton.Text = AppResources.NLNokiaDeviceHubSettingsAppBarText;
             this.pageUtils.ApplicationBar.MenuItems.Add(settingsButton);
-            settingsButton.Click += (param0, param1) =>
+            settingsButton.Click += (sender, e) =>
                 {
                     this.pageUtils.NavigationService.Navigate("/Views/SettingsPage.xaml");
                 };
 
             aboutButton.Text = AppResources.NLNokiaDeviceHubAboutAppBarText;
             this.pageUtils.ApplicationBar.MenuItems.Add(aboutButton);
-            aboutButton.Click += (param0, param1) =>
+            aboutButton.Click += (sender, e) =>
                 {
                     this.pageUtils.NavigationService.Navigate("/Views/AboutPage.xaml");
                 };

@@ -214,7 +214,7 @@ namespace Nokia.DeviceHub.ViewModels
             OnBluetoothNotificationDismissed(e.Result, e.Device);
         }
 
-        protected virtual void OnBluetoothNotificationDismissed(PinEntryControlChangedEventArgs.QueryResultType e, IDevice device)
+        protected virtual void OnBluetoothNotificationDismissed(PinEntryControlChangedEventArgs.QueryResultType result, IDevice device)
         {
         }
 

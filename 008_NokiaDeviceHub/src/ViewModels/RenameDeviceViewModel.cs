@@ -113,7 +113,7 @@ namespace Nokia.DeviceHub.ViewModels
             saveButton.Text = AppResources.NLNokiaDeviceHubSaveAppBarButtonText;
             saveButton.IconUri = new System.Uri("/Assets/Icons/save.png", System.UriKind.Relative);
             pageUtils.ApplicationBar.Buttons.Add(saveButton);
-            saveButton.Click += (param0, param1) =>
+            saveButton.Click += (sender, e) =>
                 {
                     // The change is measured before the nickname is overwritten; comparing
                     // afterwards would always report no change.
@@ -153,7 +153,7 @@ namespace Nokia.DeviceHub.ViewModels
             cancelButton.Text = AppResources.NLNokiaDeviceHubCancelAppBarButtonText;
             cancelButton.IconUri = new System.Uri("/Assets/Icons/cancel.png", System.UriKind.Relative);
             pageUtils.ApplicationBar.Buttons.Add(cancelButton);
-            cancelButton.Click += (param0, param1) =>
+            cancelButton.Click += (sender, e) =>
                 {
                     LogRenameEvent(false);
                     if (pageUtils.NavigationService.CanGoBack)
