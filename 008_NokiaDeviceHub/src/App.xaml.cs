@@ -268,9 +268,9 @@ namespace Nokia.DeviceHub
             // place.
             try
             {
-                var roaming = Windows.Storage.ApplicationData.Current.LocalSettings;
+                var localSettings = Windows.Storage.ApplicationData.Current.LocalSettings;
                 // Always opens the container if it exists and creates it otherwise.
-                var backgroundSettings = roaming.CreateContainer(SettingsContainerName, Windows.Storage.ApplicationDataCreateDisposition.Always);
+                var backgroundSettings = localSettings.CreateContainer(SettingsContainerName, Windows.Storage.ApplicationDataCreateDisposition.Always);
 
                 if (backgroundSettings.Values.ContainsKey(ResourceLanguageKey))
                 {

@@ -24,26 +24,23 @@ namespace Nokia.DeviceHub
         /// </summary>
         public MessageBoxResult LaunchRestartPhoneUpdateNotification()
         {
-            MessageBoxResult choiceMade =
+            return
                 messageBoxInstance.Show(AppResources.NLNokiaDeviceHubRestartPhoneDialogText,
                   AppResources.NLNokiaDeviceHubRestartPhoneDialogTitleText, MessageBoxButton.OK);
-            return choiceMade;
         }
 
         public MessageBoxResult LaunchWindowsVersionUpdateNotification()
         {
-            MessageBoxResult choiceMade =
+            return
                 messageBoxInstance.Show(AppResources.NLNokiaDeviceHubWindowsUpdateDialogText,
                   AppResources.NLNokiaDeviceHubWindowsUpdateDialogTitleText, MessageBoxButton.OK);
-            return choiceMade;
         }
 
         public MessageBoxResult LaunchUpdateAppNotification()
         {
-            MessageBoxResult choiceMade =
+            return
                 messageBoxInstance.Show(AppResources.NLNokiaDeviceHubAppUpdateDialogText,
                   AppResources.NLNokiaDeviceHubAppUpdateDialogTitleText, MessageBoxButton.OKCancel);
-            return choiceMade;
         }
 
         /// <summary>
@@ -52,59 +49,52 @@ namespace Nokia.DeviceHub
         /// </summary>
         public MessageBoxResult LaunchFirmWareUpdateNotification(string deviceName)
         {
-            MessageBoxResult choiceMade =
+            return
                 messageBoxInstance.Show(string.Format(AppResources.NLNokiaDeviceHubFirmwareDialogText, deviceName),
                   AppResources.NLNokiaDeviceHubFirmwareDialogTitleText, MessageBoxButton.OK);
-            return choiceMade;
         }
 
         public MessageBoxResult LaunchTurnBluetoothOnNotification()
         {
-            MessageBoxResult choiceMade =
+            return
                 messageBoxInstance.Show(AppResources.NLNokiaDeviceHubTurnBluetoothOnDialogText,
                   AppResources.NLNokiaDeviceHubTurnBluetoothOnDialogTitleText, MessageBoxButton.OKCancel);
-            return choiceMade;
         }
 
         public MessageBoxResult LaunchDisconnectConfirmationDialog(string deviceName)
         {
-            MessageBoxResult choiceMade =
+            return
                 messageBoxInstance.Show(string.Format(AppResources.NLNokiaDeviceHubDisconnectDialogText, deviceName),
                   AppResources.NLNokiaDeviceHubDisconnectDialogTitleText, MessageBoxButton.OKCancel);
-            return choiceMade;
         }
 
         public MessageBoxResult LaunchRemoveConfirmationDialog(string deviceName)
         {
-            MessageBoxResult choiceMade =
+            return
                 messageBoxInstance.Show(string.Format(AppResources.NLNokiaDeviceHubRemoveDialogText, deviceName),
                   AppResources.NLNokiaDeviceHubRemoveDialogTitleText, MessageBoxButton.OKCancel);
-            return choiceMade;
         }
 
         public MessageBoxResult LaunchResetInstructionDialog()
         {
-            MessageBoxResult choiceMade =
+            return
                 messageBoxInstance.Show(AppResources.NLNokiaDeviceHubResetWLCText,
                   AppResources.NLNokiaDeviceHubResetWLCTitleText, MessageBoxButton.OK);
-            return choiceMade;
         }
 
         public MessageBoxResult LaunchSettingsMissingDialog()
         {
-            MessageBoxResult choiceMade =
+            return
                 messageBoxInstance.Show(AppResources.NLNokiaDeviceHubWLCMissingSettingText,
                   AppResources.NLNokiaDeviceHubWLCMissingSettingTitleText, MessageBoxButton.OK);
-            return choiceMade;
         }
 
         public MessageBoxResult LaunchResetConfirmationDialog()
         {
-            MessageBoxResult choiceMade =
+            return
                 this.messageBoxInstance.Show(AppResources.NLNokiaDeviceHubResetDialogText,
                                              AppResources.NLNokiaDeviceHubResetDialogTitleText,
                                              MessageBoxButton.OKCancel);
-            return choiceMade;
         }
 
         /// <summary>

@@ -95,9 +95,9 @@ namespace Nokia.DeviceHub
             }
             catch { }
 
-            messageBox.Dismissed += (s1, e1) =>
+            messageBox.Dismissed += (sender, e) =>
             {
-                switch (e1.Result)
+                switch (e.Result)
                 {
                     case CustomMessageBoxResult.LeftButton:
                         messageBox.Dismiss();

@@ -289,9 +289,8 @@ namespace Nokia.DeviceHub
         private bool ShowGetAppPopup(DeviceProperties.DeviceConfiguration devConfig)
         {
             DeviceProperties.ExternAction externAction = DeviceProperties.DeviceConfigurationExtensions.GetExternAction(devConfig);
-            bool showGetAppPopup = externAction != null && externAction.ExternActionType == DeviceProperties.ExternAction.ExternActionTypeVal.DedicatedAppLaunch
+            return externAction != null && externAction.ExternActionType == DeviceProperties.ExternAction.ExternActionTypeVal.DedicatedAppLaunch
                                     && !string.IsNullOrEmpty(externAction.ExternActionValue);
-            return showGetAppPopup;
         }
 
         private bool TrySetSelectedDevice(string macAddress)
@@ -365,8 +364,8 @@ namespace Nokia.DeviceHub
                         // added below.
                         List<ICapability> capabilities = this.contentService.SelectedDevice.Capabilities;
                         ICapability hd10Capability = capabilities.Where(c => c.EndPointReference == modelName).FirstOrDefault();
-                        string d;
-                        if (hd10Capability != null && hd10Capability.Properties.TryGetValue("DeviceType", out d) && d == "Murano")
+                        string deviceType;
+                        if (hd10Capability != null && hd10Capability.Properties.TryGetValue("DeviceType", out deviceType) && deviceType == "Murano")
                         {
                             this.deviceManager.ForgetDevice(this.contentService.SelectedDevice);
                             this.shellTileManager.DeleteTileIfExistsFor(this.contentService.SelectedDevice);
@@ -449,11 +448,11 @@ namespace Nokia.DeviceHub
         /// Creates a single-capability gear device marked as NFC, remembers it and selects it. The
         /// "SelectedApp" entry is added empty only for chargers.
         /// </summary>
-        private void AddDevice(string friendlyName, string gearDeviceType, string sn, bool isSelectedAppNeeded)
+        private void AddDevice(string friendlyName, string gearDeviceType, string serialNumber, bool isSelectedAppNeeded)
         {
             Capability capability = new Capability()
             {
-                EndPointReference = sn,
+                EndPointReference = serialNumber,
                 Properties = new Dictionary<string, string>(),
                 Services = new List<string>(),
                 Status = AvailabilityStatusType.Available
@@ -467,7 +466,7 @@ namespace Nokia.DeviceHub
                 capability.Properties.Add("SelectedApp", string.Empty);
             }
 
-            capability.Properties.Add("serial-number", sn);
+            capability.Properties.Add("serial-number", serialNumber);
 
             Device device = new Device()
             {
