@@ -184,13 +184,13 @@ using Windows.ApplicationModel;
         protected override void OnNavigatedFrom(NavigationEventArgs e)
         {
             base.OnNavigatedFrom(e);
-            DeviceDetailsPage dpd = e.Content as DeviceDetailsPage;
-            if (dpd != null)
+            DeviceDetailsPage detailsPage = e.Content as DeviceDetailsPage;
+            if (detailsPage != null)
             {
                 // Hands the pick back to the details page only when navigation lands there;
                 // selectedApplication may be null if nothing was chosen.
-                dpd.selectedApp = this.selectedApplication;
-                dpd.ApplicationID = this.appID;
+                detailsPage.selectedApp = this.selectedApplication;
+                detailsPage.ApplicationID = this.appID;
             }
         }
      

@@ -44,7 +44,7 @@ namespace Nokia.DeviceHub.Views
         private bool onThePage;
         private Timer forceShowTimer;
         private IDeviceHubAnalytics analytics;
-        private BaseViewModel bVM;
+        private BaseViewModel viewModel;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="BasePage" /> class
@@ -77,12 +77,12 @@ namespace Nokia.DeviceHub.Views
         {
             get
             {
-                return bVM;
+                return viewModel;
             }
 
             set
             {
-                bVM = value;
+                viewModel = value;
             }
         }
 
@@ -214,11 +214,11 @@ namespace Nokia.DeviceHub.Views
             // The page opacity is mirrored into the view model, which CreateShowAnimation later
             // reads as its starting point.
             BasePage page = (BasePage)d;
-            BaseViewModel vms = page.ViewModel;
+            BaseViewModel viewModel = page.ViewModel;
 
-            if (null != vms)
+            if (null != viewModel)
             {
-                vms.RootOpacity = (double)e.NewValue;
+                viewModel.RootOpacity = (double)e.NewValue;
             }
         }
 

@@ -57,8 +57,8 @@ namespace Nokia.DeviceHub.Views
             var pinControlViewModel = new PinCodeEntryControlViewModel();
 
 
-            var parent = new SystemTrayVisibility();
-            var pairingUI = new BluetoothPairingNotifications(pinControlViewModel, parent);
+            var systemTrayVisibility = new SystemTrayVisibility();
+            var pairingUI = new BluetoothPairingNotifications(pinControlViewModel, systemTrayVisibility);
 
             var dhLauncher = new DHLauncher(contentService.DeviceHubService);
             var mktPlaceLauncher = new MarketplaceLauncher(analytics);
@@ -241,23 +241,23 @@ namespace Nokia.DeviceHub.Views
         /// </summary>
         private void UpdateLastSeenInfoPanelTexts()
         {
-            string lSInfoText = dvm.LastSeenInfoText;
-            if (!string.IsNullOrEmpty(lSInfoText))
+            string lastSeenInfoText = dvm.LastSeenInfoText;
+            if (!string.IsNullOrEmpty(lastSeenInfoText))
             {
-                int i = lSInfoText.IndexOf("{");
+                int i = lastSeenInfoText.IndexOf("{");
                 if (i != -1)
                 {
-                    LastSeenTimePositionRunA.Text = lSInfoText.Substring(0, i).Trim();
+                    LastSeenTimePositionRunA.Text = lastSeenInfoText.Substring(0, i).Trim();
 
                     // If there is no "}", IndexOf gives -1, and RunB receives the whole text.
-                    i = lSInfoText.IndexOf("}");
-                    LastSeenTimePositionRunB.Text = lSInfoText.Substring(i + 1).Trim();
+                    i = lastSeenInfoText.IndexOf("}");
+                    LastSeenTimePositionRunB.Text = lastSeenInfoText.Substring(i + 1).Trim();
                 }
                 else
                 {
                     // Without a placeholder all the text goes to RunA, and RunB is cleared so no
                     // text from an earlier call remains.
-                    LastSeenTimePositionRunA.Text = lSInfoText.Trim();
+                    LastSeenTimePositionRunA.Text = lastSeenInfoText.Trim();
                     LastSeenTimePositionRunB.Text = string.Empty;
                 }
             }

@@ -30,12 +30,12 @@ namespace Nokia.DeviceHub.Views
             base.OnNavigatedTo(e);
             // Either key may be missing from the link. TryGetValue then leaves the string null,
             // and it is passed to LaunchAccessory as is.
-            string id;
+            string address;
             string type;
-            this.NavigationContext.QueryString.TryGetValue("bt-device-mac-address", out id);
+            this.NavigationContext.QueryString.TryGetValue("bt-device-mac-address", out address);
             this.NavigationContext.QueryString.TryGetValue("DeviceType", out type);
-            IRawAccessoryPageLauncher loader = ((App)Application.Current).ContentService.DevicePageLauncher as IRawAccessoryPageLauncher;
-            loader.LaunchAccessory(id, type);
+            IRawAccessoryPageLauncher launcher = ((App)Application.Current).ContentService.DevicePageLauncher as IRawAccessoryPageLauncher;
+            launcher.LaunchAccessory(address, type);
         }
 
         /// <summary>

@@ -99,11 +99,11 @@ namespace Nokia.DeviceHub.Views
             {
             }
             
-            msgBox.Dismissed += (s1, e1) =>
+            msgBox.Dismissed += (sender, e) =>
             {
                 // Only the Get app button opens the store. Ignore or any other result leaves this
                 // page.
-                if (e1.Result == CustomMessageBoxResult.LeftButton)
+                if (e.Result == CustomMessageBoxResult.LeftButton)
                 {
                     if (app != null)
                     {

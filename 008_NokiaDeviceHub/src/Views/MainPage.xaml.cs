@@ -140,8 +140,8 @@ namespace Nokia.DeviceHub.Views
             if (e.NavigationMode == System.Windows.Navigation.NavigationMode.Back)
             {
                 // Every return from another page reloads the device list from the device manager.
-                var cntSTemp = ((App)Application.Current).ContentService;
-                var deviceManager = cntSTemp.DeviceManager;
+                var contentService = ((App)Application.Current).ContentService;
+                var deviceManager = contentService.DeviceManager;
                 deviceManager.LoadDevices();
             }
         }
@@ -220,16 +220,16 @@ namespace Nokia.DeviceHub.Views
         private void MenuItem_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             IDevice device = null;
-            var ButtonClicked = sender as MenuItem;
+            var menuItem = sender as MenuItem;
             // The header text is passed to MenuAction as the action name, so the view model picks
             // the action by this text.
-            var name = ButtonClicked.Header.ToString();
+            var name = menuItem.Header.ToString();
 
             Tracer.Trace(">>MainPage: MenuItem_Click" + name);
 
-            if (ButtonClicked.DataContext is IDevice)
+            if (menuItem.DataContext is IDevice)
             {
-                device = ButtonClicked.DataContext as IDevice;
+                device = menuItem.DataContext as IDevice;
             }
             // Menu items without a device DataContext are ignored.
             if (device != null)

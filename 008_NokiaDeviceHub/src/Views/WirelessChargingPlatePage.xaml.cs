@@ -104,9 +104,9 @@ namespace Nokia.DeviceHub.Views
         private void InitializeViewModelForDemo()
         {
             IDevice device = _app.ContentService.SelectedDevice;
-            GearAccessory gac = new GearAccessory(device);
+            GearAccessory gearAccessory = new GearAccessory(device);
             IRegistryManager registryManager = _app.ContentService.RegistryManager;
-            String btAddress = gac.GetBluetoothAddress();
+            String btAddress = gearAccessory.GetBluetoothAddress();
             NotificationDeviceProvider notificationDeviceProvider = new NotificationDeviceProvider(_app.ContentService.BackingObjectStore); 
             NotificationApps notificationApps = new NotificationApps(registryManager, btAddress);
             // The demo model runs without a NotificationAppHandler, so the view model is
@@ -144,9 +144,9 @@ namespace Nokia.DeviceHub.Views
         private void InitializeViewmodel()
         {
             IDevice device = _app.ContentService.SelectedDevice;
-            GearAccessory gac = new GearAccessory(device);
+            GearAccessory gearAccessory = new GearAccessory(device);
             IRegistryManager registryManager = _app.ContentService.RegistryManager;
-            String btAddress = gac.GetBluetoothAddress();
+            String btAddress = gearAccessory.GetBluetoothAddress();
             NotificationDeviceProvider notificationDeviceProvider = new NotificationDeviceProvider(_app.ContentService.BackingObjectStore);
 
             NotificationApps notificationApps = new NotificationApps(registryManager,btAddress);
@@ -256,12 +256,12 @@ namespace Nokia.DeviceHub.Views
 
         private void OnRemoveClicked()
         { 
-            AppSWNotifications _dialogHandler = new AppSWNotifications(new DHMessageBox());
+            AppSWNotifications dialogHandler = new AppSWNotifications(new DHMessageBox());
            
             IDevice device = _app.ContentService.SelectedDevice;
             // Nothing is removed unless the user confirms with OK.
-            MessageBoxResult Result = _dialogHandler.LaunchRemoveConfirmationDialog(device.Nickname);
-            if( Result == MessageBoxResult.OK)
+            MessageBoxResult result = dialogHandler.LaunchRemoveConfirmationDialog(device.Nickname);
+            if( result == MessageBoxResult.OK)
             {
                 //Forget this device from Device Hub.
                 _app.ContentService.DeviceManager.ForgetDevice(device);
@@ -270,7 +270,7 @@ namespace Nokia.DeviceHub.Views
                 // forgotten.
                 _app.ContentService.UpdateTileHelper.UpdateTileForApp(null, _app.ContentService.DeviceManager.Devices); 
 
-                 Result = new AppSWNotifications(new DHMessageBox()).LaunchResetInstructionDialog();
+                 result = new AppSWNotifications(new DHMessageBox()).LaunchResetInstructionDialog();
 
                 //Navigate to MainPage after forgetting this device.
                 NavigationHelper.NavigateTo("/Views/MainPage.xaml");
@@ -284,10 +284,10 @@ namespace Nokia.DeviceHub.Views
         private void OnHelpClicked()
         {
             IDevice device = _app.ContentService.SelectedDevice;
-            GearAccessory gac = new GearAccessory(device);
-            String configName = gac.GetGearAccessoryType();
+            GearAccessory gearAccessory = new GearAccessory(device);
+            String accessoryType = gearAccessory.GetGearAccessoryType();
 
-            _app.Analytics.LogUserActivity("NokiaCareLinkSelected", new System.Collections.Generic.Dictionary<string, string> { { "DeviceType", configName } });
+            _app.Analytics.LogUserActivity("NokiaCareLinkSelected", new System.Collections.Generic.Dictionary<string, string> { { "DeviceType", accessoryType } });
             var browserTask = new Microsoft.Phone.Tasks.WebBrowserTask
             {
                 Uri = new System.Uri("http://help.example/accessories-help/dt-903", UriKind.Absolute)

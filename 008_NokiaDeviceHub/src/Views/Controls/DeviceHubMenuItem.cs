@@ -73,28 +73,28 @@ namespace Nokia.DeviceHub.Views.Controls
         {
             // One callback serves all three properties; it recomputes IsEnabled from their
             // combined values whichever one changed.
-            DeviceHubMenuItem dhmi = d as DeviceHubMenuItem;
-            if (dhmi != null)
+            DeviceHubMenuItem menuItem = d as DeviceHubMenuItem;
+            if (menuItem != null)
             {
                 if (e.Property == DeviceHubMenuItem.IsBluetoothDeviceProperty)
                 {
                     // The value is written back to the property that just changed it. The set is
                     // the same value, so it should not raise another change.
-                    dhmi.IsBluetoothDevice = (bool)e.NewValue;
+                    menuItem.IsBluetoothDevice = (bool)e.NewValue;
                 }
                 else if (e.Property == DeviceHubMenuItem.AvailabilityStatusProperty)
                 {
-                    dhmi.AvailabilityStatus = (AvailabilityStatusType)e.NewValue;
+                    menuItem.AvailabilityStatus = (AvailabilityStatusType)e.NewValue;
                 }
                 else if (e.Property == DeviceHubMenuItem.BluetoothStateProperty)
                 {
-                    dhmi.BluetoothState = (bool)e.NewValue;
+                    menuItem.BluetoothState = (bool)e.NewValue;
                 }
 
                 // Defaults are not a Bluetooth device, NotAvailable and Bluetooth on. The callback
                 // does not run for defaults, so IsEnabled stays at the MenuItem default until one
                 // of these properties changes.
-                dhmi.IsEnabled = EvaluateIsEnabled(dhmi.BluetoothState, dhmi.IsBluetoothDevice, dhmi.AvailabilityStatus);
+                menuItem.IsEnabled = EvaluateIsEnabled(menuItem.BluetoothState, menuItem.IsBluetoothDevice, menuItem.AvailabilityStatus);
             }
         }
 

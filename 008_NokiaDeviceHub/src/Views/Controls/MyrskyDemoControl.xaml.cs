@@ -183,15 +183,15 @@ namespace Nokia.DeviceHub.Views.Controls
 
         void ToggleBatteryControlState(object sender, RoutedEventArgs e)
         {
-            var dc = (DataContext as MyrskyDemoModel);
+            var model = (DataContext as MyrskyDemoModel);
             // Turning one demo on switches the other off inside the model.
-            dc.IsBatteryLow = !dc.IsBatteryLow;
+            model.IsBatteryLow = !model.IsBatteryLow;
         }
 
         void ToggleAppControlState(object sender, RoutedEventArgs e)
         {
-            var dc = (DataContext as MyrskyDemoModel);
-            dc.IsDoubleBlinking = !dc.IsDoubleBlinking;
+            var model = (DataContext as MyrskyDemoModel);
+            model.IsDoubleBlinking = !model.IsDoubleBlinking;
         }
 
         private void Control_OnIsEnabledChanged(object sender, DependencyPropertyChangedEventArgs e)

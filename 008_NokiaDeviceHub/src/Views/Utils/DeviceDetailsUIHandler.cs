@@ -357,22 +357,22 @@ namespace Nokia.DeviceHub.Views.Utils
                         this.propertyValue = value;
                         // Convert.ToInt32 throws on text that is not a whole number, but a null
                         // value converts to 0, which is then matched like any other option value.
-                        int val = Convert.ToInt32(this.propertyValue);
+                        int optionValue = Convert.ToInt32(this.propertyValue);
                         // If several choices share the same option value, the first one wins.
-                        int tmpIndex = this.Choices.FindIndex(c => c.OptionValue == val);
-                        if (tmpIndex != -1)
+                        int choiceIndex = this.Choices.FindIndex(c => c.OptionValue == optionValue);
+                        if (choiceIndex != -1)
                         {
                             // Routing through BoundIndex refreshes SelectedChoise and raises
                             // change notifications; setting the same index again is a no-op
                             // because SetProperty reports no change.
-                            this.BoundIndex = tmpIndex;
+                            this.BoundIndex = choiceIndex;
                         }
                         else
                         {
                             // An unknown value is still stored in propertyValue, so PropertyValue
                             // and SelectedChoise can disagree until a matching value or index is
                             // set.
-                            Tracer.Trace("Index out of bounds for value: " + val);
+                            Tracer.Trace("Index out of bounds for value: " + optionValue);
                         }
                     }
                 }

@@ -63,12 +63,12 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.Models
         }
         private void OnNightModeWatchDogTick(object sender, EventArgs e)
         {
-            DispatcherTimer _watchDog = sender as DispatcherTimer;
-            if(_watchDog == null)
+            DispatcherTimer watchDog = sender as DispatcherTimer;
+            if(watchDog == null)
             {
                 return;
             }
-            if(_watchDog.IsEnabled)
+            if(watchDog.IsEnabled)
             {
                 OnPropertyChanged("IsActive"); 
             }

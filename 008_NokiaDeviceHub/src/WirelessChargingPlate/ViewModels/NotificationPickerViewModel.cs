@@ -124,11 +124,11 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.ViewModels
         {
             List<IAppNotifications> list = _model.NotificationApps.ToList();
 
-            IAppNotifications item = list.FirstOrDefault(app => app.ProductID != null && app.ProductID.Equals(oldAppGuid));
-            IAppNotifications notificationExists = list.FirstOrDefault(app => app.ProductID != null && app.ProductID.Equals(newAppGuid));
+            IAppNotifications oldApp = list.FirstOrDefault(app => app.ProductID != null && app.ProductID.Equals(oldAppGuid));
+            IAppNotifications existingApp = list.FirstOrDefault(app => app.ProductID != null && app.ProductID.Equals(newAppGuid));
 
             // A "0" guid may appear in many slots, so it is exempt from the duplicate check.
-            if (notificationExists != null && !newAppGuid.Equals("0"))
+            if (existingApp != null && !newAppGuid.Equals("0"))
             {
                 return;
             }
@@ -150,17 +150,17 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.ViewModels
                 return;
             }
 
-            if (newAppGuid.Equals("0") && item != null)
+            if (newAppGuid.Equals("0") && oldApp != null)
             {
-                _model.RemoveNotificationApp(item);
+                _model.RemoveNotificationApp(oldApp);
                 return;
             }
 
-            // This is a reference comparison against a fresh object, so it holds whenever item is
+            // This is a reference comparison against a fresh object, so it holds whenever oldApp is
             // found.
-            if (item != null && item != newNotification)
+            if (oldApp != null && oldApp != newNotification)
             {
-                _model.ReplaceNotificationApp(newNotification, item);
+                _model.ReplaceNotificationApp(newNotification, oldApp);
             }
         }
 

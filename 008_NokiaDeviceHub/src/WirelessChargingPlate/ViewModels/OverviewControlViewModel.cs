@@ -214,11 +214,11 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.ViewModels
             ////    {1} Longitude
             if (this._model.LastSeenInfo != null)
             {
-                L10nStringBuilder lstl10nString = new L10nStringBuilder();
+                L10nStringBuilder stringBuilder = new L10nStringBuilder();
                 // A missing address becomes empty. The link text is then never null, and the
                 // builder is told there is no address.
                 string address = this._model.LastSeenInfo.Item3 ?? string.Empty;
-                string lastseenStatusText = lstl10nString.BuildLastSeenInfoText(
+                string lastseenStatusText = stringBuilder.BuildLastSeenInfoText(
                                                      this._model.LastSeenInfo.Item1,
                                                      !string.IsNullOrEmpty(address));
 
