@@ -127,7 +127,7 @@ namespace Nokia.DeviceHub.BackgroundBLEDevices
         /// <summary>
         /// Enables notifications with given light intensity
         /// </summary>
-        private async Task EnableNotifications(int level = 3)
+        private async Task EnableNotifications(int level = ExtendedDeviceProperties.DefaultDayLightIntensityValue)
         {
             Logger.Info("Myrsky enabling notifications");
             // Both branches give (byte)level, so values outside 0..255 wrap without a check; for

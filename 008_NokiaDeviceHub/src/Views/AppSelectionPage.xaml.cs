@@ -101,9 +101,9 @@ using Windows.ApplicationModel;
         {
             Tracer.Trace("RetriveToastNotificationApps");
 
-            // The mask 31 is passed as given; GetApps follows it so the accessory manager reports
+            // The ALL mask is passed as given; GetApps follows it so the accessory manager reports
             // apps for these notification types.
-            AccessoryManager.EnableAccessoryNotificationTypes(31);
+            AccessoryManager.EnableAccessoryNotificationTypes(AccessoryNotificationTypes.ALL);
             dictionary = AccessoryManager.GetApps();
         }
 
