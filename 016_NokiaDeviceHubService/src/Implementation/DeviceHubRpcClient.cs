@@ -945,8 +945,7 @@ namespace Nokia.DeviceHub.Service.Implementation
                 List<int> fields = new List<int>();
                 foreach (string element in elementsStr)
                 {
-                    int fieldVal = int.Parse(element);
-                    fields.Add(fieldVal);
+                    fields.Add(int.Parse(element));
                 }
                 // A wrong count is only traced, not rejected. With fewer than eleven fields
                 // ElementAt throws and the zero Guid is returned; extra fields are silently
