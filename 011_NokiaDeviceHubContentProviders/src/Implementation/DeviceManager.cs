@@ -574,7 +574,6 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
             // The location update inside is not awaited.
             dispatcher.BeginInvoke
             (
-                 (Action) 
                  (
                      () =>
                      {
