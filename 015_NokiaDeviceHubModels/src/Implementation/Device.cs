@@ -246,13 +246,13 @@ namespace Nokia.DeviceHub.Models.Implementation
         /// </summary>
         public AvailabilityStatusType UpdateStatus()
         {
-            List<AvailabilityStatusType> newstatus = new List<AvailabilityStatusType>();
+            List<AvailabilityStatusType> statuses = new List<AvailabilityStatusType>();
             foreach (var capability in this.Capabilities)
             {
-                newstatus.Add(capability.Status);
+                statuses.Add(capability.Status);
             }
 
-            this.Status = newstatus.Max();
+            this.Status = statuses.Max();
             return this.Status;
         }
 

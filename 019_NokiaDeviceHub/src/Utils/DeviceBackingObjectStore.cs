@@ -120,11 +120,11 @@ namespace Nokia.DeviceHub.Utils
         /// <param name="device">device that backing objects were created from</param>
         public async Task RemoveBackingObject(IDevice device)
         {
-            List<ICapability> bluetoothDevices = device.GetBluetoothCapabilities();
-            if (bluetoothDevices.Count > 0)
+            List<ICapability> bluetoothCapabilities = device.GetBluetoothCapabilities();
+            if (bluetoothCapabilities.Count > 0)
             {
                 Tracer.Trace("Removing objects from " + device.FriendlyName);
-                foreach (ICapability capa in bluetoothDevices)
+                foreach (ICapability capa in bluetoothCapabilities)
                 {
                     try
                     {
@@ -143,10 +143,10 @@ namespace Nokia.DeviceHub.Utils
 
         public async Task CreateBackingObjectFor(IDevice device)
         {
-            List<ICapability> bluetoothDevices = device.GetBluetoothCapabilities();
-            if (bluetoothDevices.Count > 0)
+            List<ICapability> bluetoothCapabilities = device.GetBluetoothCapabilities();
+            if (bluetoothCapabilities.Count > 0)
             {
-                foreach (ICapability capa in bluetoothDevices)
+                foreach (ICapability capa in bluetoothCapabilities)
                 {
                     // A null result means every creation attempt failed or the store was disposed;
                     // that capability is then skipped and the remaining ones are still processed.

@@ -20,14 +20,14 @@ namespace Nokia.DeviceHub.Utils
 
         public void ShowInMarketplace(IMarketplaceApplication app)
         {
-            MarketplaceDetailTask mp = new MarketplaceDetailTask();
-            mp.ContentIdentifier = app.MarketplaceId;
-            mp.ContentType = MarketplaceContentType.Applications;
+            MarketplaceDetailTask detailTask = new MarketplaceDetailTask();
+            detailTask.ContentIdentifier = app.MarketplaceId;
+            detailTask.ContentType = MarketplaceContentType.Applications;
 
             // Logged before Show, so the event is recorded even if the store page never appears.
             analytics.LogUserActivity("MarketplaceApplicationLaunched",
                 new Dictionary<string, string>() { { "MarketplaceApplicationId", app.MarketplaceId } });
-            mp.Show();
+            detailTask.Show();
         }
     }
 }
