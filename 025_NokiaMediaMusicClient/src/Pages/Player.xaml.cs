@@ -161,9 +161,9 @@ namespace Nokia.Media.MusicClient.Pages
         /// </summary>
         private static bool IsResumeing(NavigationEventArgs e)
         {
-            bool ret = e.NavigationMode == NavigationMode.Back;
-            ret |= e.NavigationMode == NavigationMode.Reset;
-            return ret;
+            bool isResuming = e.NavigationMode == NavigationMode.Back;
+            isResuming |= e.NavigationMode == NavigationMode.Reset;
+            return isResuming;
         }
 
         private void ActiveSongChanged()

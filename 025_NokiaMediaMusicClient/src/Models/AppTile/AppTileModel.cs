@@ -266,14 +266,14 @@ namespace Nokia.Media.MusicClient.Models.AppTile
         private List<MemoryStream> CreateImageStreamsList(IEnumerable<string> historyList)
         {
             var imageStreamsList = new List<MemoryStream>();
-            foreach (var x in historyList.Take(MaxHistoryItems))
+            foreach (var imageSource in historyList.Take(MaxHistoryItems))
             {
                 // The list reflects only callbacks that have run by the time it is returned.
-                ImageCachePipeline.BeginRequest(new ImageCacheRequest { Source = x },
-                                                delegate(IImageCacheResponse y)
+                ImageCachePipeline.BeginRequest(new ImageCacheRequest { Source = imageSource },
+                                                delegate(IImageCacheResponse response)
                                                     {
                                                         var imageStream =
-                                                            Serialiser.CreateMemoryStream(y.IsolatedStoragePath)
+                                                            Serialiser.CreateMemoryStream(response.IsolatedStoragePath)
                                                             ?? new MemoryStream();
                                                         if (imageStream.Length > 0)
                                                         {

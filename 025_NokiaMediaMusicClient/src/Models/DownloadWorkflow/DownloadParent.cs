@@ -397,10 +397,10 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         {
             // The delegate is copied to a local first, so an unsubscribe between the null check
             // and the call cannot leave it null.
-            var temp = TransferDownloadElementCompleted;
-            if (temp != null)
+            var handler = TransferDownloadElementCompleted;
+            if (handler != null)
             {
-                temp(this, downloadElement);
+                handler(this, downloadElement);
             }
         }
 

@@ -980,8 +980,8 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
                         // neither cached nor deleted here.
                         if (downloadElement.FileSize == downloadElement.BytesReceived)
                         {
-                            var res = await _mediaCache.Inject(new TrackCacheItem(_cacheExpiry, downloadElement.Url, downloadElement.EntityId, downloadElement.SoundQuality), null, cachePath).ConfigureAwait(false);
-                            if (res == AddResult.Failed)
+                            var trackAddResult = await _mediaCache.Inject(new TrackCacheItem(_cacheExpiry, downloadElement.Url, downloadElement.EntityId, downloadElement.SoundQuality), null, cachePath).ConfigureAwait(false);
+                            if (trackAddResult == AddResult.Failed)
                             {
                                 _serialiser.Destroy(cachePath);
                             }

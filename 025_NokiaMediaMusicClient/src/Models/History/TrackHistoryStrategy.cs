@@ -66,9 +66,9 @@ namespace Nokia.Media.MusicClient.Models.History
                     break;
                 case UserEventAction.Save:
                     // We don't want to store this event, but instead point to another event eg. series mix product.
-                    Task t = UpdateMixAsync(userEvent);
+                    Task mixUpdate = UpdateMixAsync(userEvent);
                     await ScrobbleTrackAsync(userEvent);
-                    await t;
+                    await mixUpdate;
                     break;
                 case UserEventAction.Download:
                     // Runs on a worker thread to keep repository I/O off the caller's thread.

@@ -75,9 +75,8 @@ namespace Nokia.Media.MusicClient.Models.Premium
         /// </summary>
         private void ShowPremium(IAsyncResult result)
         {
-            int? val = this._messageBox.EndShow(result);
-            int buttonIndex = 0;
-            if (val.GetValueOrDefault() == buttonIndex && val.HasValue)
+            int? pressedButton = this._messageBox.EndShow(result);
+            if (pressedButton == 0)
             {
                 // The subscription source is set before navigation so the premium page records
                 // where it came from.

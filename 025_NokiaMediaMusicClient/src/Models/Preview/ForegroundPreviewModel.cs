@@ -167,7 +167,7 @@ namespace Nokia.Media.MusicClient.Models.Preview
 
                         if (numberOfTicks != 0)
                         {
-                            progress = (double)_mediaElement.Position.Ticks / numberOfTicks;
+                            progress = _mediaElement.Position.Ticks / numberOfTicks;
                         }
                     }
 

@@ -194,12 +194,12 @@ namespace Nokia.Media.MusicClient.Models.Preview
         {
             if (BackgroundPreviewModel != null)
             {
-                (BackgroundPreviewModel as IPreviewModel).Stop();
+                BackgroundPreviewModel.Stop();
             }
 
             if (ForegroundPreviewModel != null)
             {
-                (ForegroundPreviewModel as IPreviewModel).Stop();
+                ForegroundPreviewModel.Stop();
             }
         }
 

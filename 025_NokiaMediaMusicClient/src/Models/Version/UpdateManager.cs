@@ -60,11 +60,11 @@ namespace Nokia.Media.MusicClient.Models.Version
             get
             {
                 const string ManifestFilename = "WMAppManifest.xml";
-                var x = XDocument.Load(ManifestFilename);
+                var manifest = XDocument.Load(ManifestFilename);
                 // The manifest is reloaded on every access. FirstOrDefault yields null when there
                 // is no App element, which becomes the FormatException below.
                 var productId =
-                    x.Descendants("App")
+                    manifest.Descendants("App")
                     .Select(app => app.Attribute("ProductID").Value)
                     .FirstOrDefault();
 

@@ -63,7 +63,7 @@ namespace Nokia.Media.MusicClient.Pages.Store
                 {
                     // Runs off the UI thread, so the result must be marshalled back through the
                     // Dispatcher before touching the list box.
-                    var response = await ((StoreMainViewModel)ViewModel).GetFeaturedCollectionsAsync();
+                    var response = await ViewModel.GetFeaturedCollectionsAsync();
                     this.Dispatcher.BeginInvoke(() =>
                     {
                         FeaturedCollectionListBox.ItemsSource = response;

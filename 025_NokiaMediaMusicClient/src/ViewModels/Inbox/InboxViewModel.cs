@@ -495,10 +495,10 @@ namespace Nokia.Media.MusicClient.ViewModels.Inbox
 
         private async Task InitialiseOfflineFavouritesArtistCache()
         {
-            Dictionary<string, string> serialisedUserDetails = null;
             // Reads the user details saved under UserDetailsCacheFile; null means no user has been
             // cached on this device.
-            serialisedUserDetails = this.Serialiser.Deserialize<Dictionary<string, string>>(UserDetailsCacheFile);
+            Dictionary<string, string> serialisedUserDetails = this.Serialiser
+.Deserialize<Dictionary<string, string>>(UserDetailsCacheFile);
 
             if (serialisedUserDetails != null)
             {

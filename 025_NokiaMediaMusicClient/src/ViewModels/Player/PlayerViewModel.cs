@@ -1319,7 +1319,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
 
             IMediaQueueEntry activeItem = default(IMediaQueueEntry);
             List<IMediaQueueEntry> newQueue = null;
-            var currentTrack = PlayerModel.ActiveSong as RadioQueueEntry;
+            var currentTrack = PlayerModel.ActiveSong;
 
             if (currentTrack != null)
             {

@@ -166,7 +166,7 @@ namespace Nokia.Media.MusicClient.ViewModels.PlayerHistory
                                         // time. Later changes appear only through the IsOffline
                                         // setter in OnAddOfflineStationCommand or on the next
                                         // reload.
-                                        hist.IsOffline = ((IOfflineCore)this.OfflineRadio).Exists(hist.Parent);
+                                        hist.IsOffline = this.OfflineRadio.Exists(hist.Parent);
 
                                         return hist;
                                     }));

@@ -318,13 +318,12 @@ namespace Nokia.Media.MusicClient.ViewModels.Premium
 
         private void OnFreeTrialMessageBoxResult(IAsyncResult ar)
         {
-            int? num = _messageBox.EndShow(ar);
+            int? pressedButton = _messageBox.EndShow(ar);
             // Only the first button (index 0) starts a paid subscription; a dismissed box gives
             // null and does nothing.
-            if (num.GetValueOrDefault() == 0 && num.HasValue)
+            if (pressedButton == 0)
             {
-                IApplicationDispatcherService applicationDispatcher = ApplicationDispatcher;
-                applicationDispatcher.UiDispatch(delegate
+                ApplicationDispatcher.UiDispatch(delegate
                 {
                     _subscription.BeginSubscriptionSetup(_signInManager.CurrentUser.Id, false);
                 });

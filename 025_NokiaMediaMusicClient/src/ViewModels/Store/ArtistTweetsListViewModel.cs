@@ -79,11 +79,11 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
             this.OnCompleted(response);
         }
 
-        private void OnArtistTweetsListNavigateCommand(ArtistTweetsListViewEntry obj)
+        private void OnArtistTweetsListNavigateCommand(ArtistTweetsListViewEntry artistTweet)
         {
             // The tapped entry is used, so the profile opened comes from that tweet.
-            ArtistTweetsListViewEntry artistTweet = obj;
-            if (artistTweet == null)
+            if
+ (artistTweet == null)
             {
                 return;
             }

@@ -52,8 +52,6 @@ namespace Nokia.Media.MusicClient.ViewModels.Store {
     /// </summary>
     public async Task<OptimisedObservableCollection<Product>> GetFeaturedCollectionsAsync() {
       if (!_viewsInitialised) {
-        Action enableFlag = null;
-
         IMusicClient client = MusicApiFactory.Create();
         StoreView storeView = new StoreView();
 
@@ -69,7 +67,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store {
         // A failed response, or a success with no result, goes to the generic error path and
         // leaves the flag false, so a later call tries again.
         if (response.Succeeded && response.Result != null) {
-          ApplicationDispatcher.UiDispatch(enableFlag = delegate {
+          ApplicationDispatcher.UiDispatch(delegate {
             StoreView result = response.Result;
 
             _featureCollections.ReplaceWith(result.FeaturedCollections, int.MaxValue);
@@ -123,9 +121,8 @@ namespace Nokia.Media.MusicClient.ViewModels.Store {
         // GetFeaturedCollectionsAsync call asks again instead of returning stale items.
         _viewsInitialised = false;
 
-        Action viewCleanup = null;
+        ApplicationDispatcher.UiDispatch(delegate {
 
-        ApplicationDispatcher.UiDispatch(viewCleanup = delegate {
           Genres.Clear();
           TopAlbums.Clear();
           TopSongs.Clear();

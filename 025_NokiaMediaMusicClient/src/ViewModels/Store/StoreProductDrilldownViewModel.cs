@@ -649,9 +649,9 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
             List<StoreProductDrilldownEntry> results = new List<StoreProductDrilldownEntry>();
             if (tracks != null)
             {
-                foreach (Product t in tracks)
+                foreach (Product track in tracks)
                 {
-                    results.Add(CreateEntry(t));
+                    results.Add(CreateEntry(track));
                 }
             }
 
@@ -705,12 +705,12 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
             // Album downloads are not matched to tracks; they affect only the collection flags.
             if (!download.IsAlbum)
             {
-                foreach (StoreProductDrilldownEntry t in Songs)
+                foreach (StoreProductDrilldownEntry song in Songs)
                 {
-                    if (t.StoreSong.Id == download.EntityId)
+                    if (song.StoreSong.Id == download.EntityId)
                     {
                         download.StateChanged += DownloadOnStateChanged;
-                        t.Download = download;
+                        song.Download = download;
                     }
                 }
             }
@@ -773,12 +773,12 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
 
         private void LogValues(string productId, string productNameValue, ProductType productTypeValue)
         {
-            KeyValuePair<string, string> item1 = new KeyValuePair<string, string>("EntityId", productId);
-            KeyValuePair<string, string> item2 = new KeyValuePair<string, string>("ProductName", productNameValue);
-            KeyValuePair<string, string> item3 = new KeyValuePair<string, string>("ProductType", productTypeValue.ToString());
-            KeyValuePair<string, string> item4 = new KeyValuePair<string, string>("Territory", this.StoreSettings.Configuration.Territory);
+            KeyValuePair<string, string> entityIdEntry = new KeyValuePair<string, string>("EntityId", productId);
+            KeyValuePair<string, string> productNameEntry = new KeyValuePair<string, string>("ProductName", productNameValue);
+            KeyValuePair<string, string> productTypeEntry = new KeyValuePair<string, string>("ProductType", productTypeValue.ToString());
+            KeyValuePair<string, string> territoryEntry = new KeyValuePair<string, string>("Territory", this.StoreSettings.Configuration.Territory);
+            ClientLogger.LogInfoAsync("EntityId is null or whitespace.", ClientLogCategory.Service, ToString(), entityIdEntry, productNameEntry, productTypeEntry, territoryEntry);
 
-            ClientLogger.LogInfoAsync("EntityId is null or whitespace.", ClientLogCategory.Service, ToString(), item1, item2, item3, item4);
         }
 
         private void NavigateToMediaLibrary(IDownload existingDownload)

@@ -1469,18 +1469,18 @@ namespace Nokia.Media.MusicClient.Models.Radio.Player
 
         private void OnAudioQualityDowngradeResponse(IAsyncResult result)
         {
-            int? res = MessageBox.EndShow(result);
-            if (res.HasValue)
+            int? pressedButton = MessageBox.EndShow(result);
+            if (pressedButton.HasValue)
             {
                 // Button 0 is OK, which keeps the downgrade. Button 1 opens the audio settings
                 // page. The navigation is marshalled to the UI dispatcher because this callback
                 // may arrive on another thread.
-                if (res == 0)
+                if (pressedButton == 0)
                 {
                     // User has rejected the highquality
                     SetDowngradeQualityFlag(true);
                 }
-                else if (res == 1)
+                else if (pressedButton == 1)
                 {
                     // User wants to go to settings
                     ApplicationDispatcher.UiDispatch(() => Navigation.NavigateTo("/Pages/Settings/AudioSettings.xaml"));
