@@ -12,13 +12,13 @@ namespace Nokia.Media.MusicClient.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            bool flag = value is bool && (bool)value;
+            bool isVisible = value is bool && (bool)value;
             if (string.Equals(parameter as string, "invert", StringComparison.OrdinalIgnoreCase))
             {
-                flag = !flag;
+                isVisible = !isVisible;
             }
 
-            return flag ? Visibility.Visible : Visibility.Collapsed;
+            return isVisible ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

@@ -22,7 +22,7 @@ namespace Nokia.Media.MusicClient.UIControls
                 typeof (GalleryThumbnail),
                 new PropertyMetadata(ImagesChanged));
 
-        private int _incCount;
+        private int _imageIndex;
         private bool _isInitialised;
 
         public GalleryThumbnail()
@@ -91,7 +91,7 @@ namespace Nokia.Media.MusicClient.UIControls
                     // With two or more images the storyboards cycle them; with one, the image is
                     // shown statically and no animation starts.
                     ClearImageSources();
-                    _incCount = 0;
+                    _imageIndex = 0;
                     // The rotation starts only after the first foreground image opens, so the fade
                     // never begins on an empty image.
                     ForegroundImage.ImageOpened += ForegroundImage_ImageOpened;
@@ -102,7 +102,7 @@ namespace Nokia.Media.MusicClient.UIControls
                 {
                     ForegroundImage.ImageOpened -= ForegroundImage_ImageOpened;
                     ImageRotation.Stop();
-                    _incCount = 0;
+                    _imageIndex = 0;
                     ForegroundImage.Source = Images[0].ToString();
                     _isInitialised = true;
                 }
@@ -130,7 +130,7 @@ namespace Nokia.Media.MusicClient.UIControls
             // Stops the running cycle before rebuilding, so a Completed event from the old
             // storyboard does not advance the new list.
             _isInitialised = false;
-            _incCount = 0;
+            _imageIndex = 0;
             ImageRotation.Stop();
 
             ClearImageSources();
@@ -169,17 +169,17 @@ namespace Nokia.Media.MusicClient.UIControls
             {
                 // Shows the current image over the next one; at the last index the background
                 // wraps to the first. With 3 images the pairs are 0-1, 1-2, 2-0.
-                if (_incCount < (images.Length - 1))
+                if (_imageIndex < (images.Length - 1))
                 {
-                    ForegroundImage.Source = images[_incCount].ToString();
-                    BackgroundImage.Source = images[_incCount + 1].ToString();
-                    _incCount++;
+                    ForegroundImage.Source = images[_imageIndex].ToString();
+                    BackgroundImage.Source = images[_imageIndex + 1].ToString();
+                    _imageIndex++;
                 }
                 else
                 {
-                    ForegroundImage.Source = images[_incCount].ToString();
+                    ForegroundImage.Source = images[_imageIndex].ToString();
                     BackgroundImage.Source = images[0].ToString();
-                    _incCount = 0;
+                    _imageIndex = 0;
                 }
                 StaticImageCounter.Begin();
             }

@@ -30,7 +30,7 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
         private static FavouriteArtistsCache _favouriteArtistsCache;
         private static IFavouriteUpdater _favouriteUpdater;
         private static IUserHistoryBatcher _userHistoryBatcher;
-        private static UserHistory.IUserHistoryAnalytics _userAnlyAnalytics;
+        private static UserHistory.IUserHistoryAnalytics _userHistoryAnalytics;
 
         #region Private Interface
 
@@ -128,7 +128,7 @@ namespace Nokia.Media.MusicClient.Models.CommonFeatures
         {
             // Created once. It reuses AccountInstance and the shared history batcher, and the
             // culture and version values are fixed at first creation.
-            return _userAnlyAnalytics ?? (_userAnlyAnalytics = new UserHistory.UserHistoryAnalytics(Kernel_DeviceIdentifiers.Get(0) as IDevice,
+            return _userHistoryAnalytics ?? (_userHistoryAnalytics = new UserHistory.UserHistoryAnalytics(Kernel_DeviceIdentifiers.Get(0) as IDevice,
                                                                          Kernel_AnalyticsSettings.Get(0),
                                                                          UserEventClientType.WindowsPhone8,
                                                                          AccountInstance,

@@ -84,8 +84,8 @@ namespace Nokia.Media.MusicClient.Models.Logging
                     }
                 });
             var client = MusicClientFactory.Create();
-            var respose = await client.UploadClientLogsAsync(logItems);
-            if (respose.Succeeded)
+            var response = await client.UploadClientLogsAsync(logItems);
+            if (response.Succeeded)
             {
                 // Deletes every file matching the pattern, including any written after this send
                 // read its list.

@@ -109,12 +109,12 @@ namespace Nokia.Media.MusicClient.Models.Payment
                     return true;
                 }
 
-                var timeoutAux = timeOutInMilliseconds.HasValue ? timeOutInMilliseconds.Value : 900000;
+                var timeoutMilliseconds = timeOutInMilliseconds.HasValue ? timeOutInMilliseconds.Value : 900000;
                 // Elapsed time is measured on the server's UTC clock, so a wrong device clock does
                 // not affect the result.
                 var timeElapsed = new TimeSpan(noaInterface.ServerUtcTime.Ticks -
                                                noaInterface.LastManualSignInTimestamp().Ticks);
-                return timeElapsed.TotalMilliseconds > timeoutAux;
+                return timeElapsed.TotalMilliseconds > timeoutMilliseconds;
             });
         }
 

@@ -202,11 +202,11 @@ namespace Nokia.Media.MusicClient.Models.Subscription
         /// </summary>
         public void RemoveSubscription()
         {
-            bool had = _current != null;
+            bool hadSubscription = _current != null;
             _current = null;
             _serialiser.Destroy(StorageFile);
             _userEntitlements.Downgrade();
-            if (had)
+            if (hadSubscription)
             {
                 SubscriptionChanged?.Invoke();
             }

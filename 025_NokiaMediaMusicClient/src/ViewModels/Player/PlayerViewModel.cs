@@ -1190,46 +1190,46 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
                 {
                     var offlineStationActionText = Resource.PlayerRadioMakeOffline;
 
-                    var offlineStationA = new InvokableApplicationBarMenuItem(offlineStationActionText);
-                    offlineStationA.Click += (sender, e) => AddOfflineStationCommand.Execute(null);
+                    var offlineStationMenuItem = new InvokableApplicationBarMenuItem(offlineStationActionText);
+                    offlineStationMenuItem.Click += (sender, e) => AddOfflineStationCommand.Execute(null);
 
                     if (PlayerModel.RadioType == NMS.MusicSourceType.MyGarvaTo)
                     {
-                        offlineStationA.IsEnabled = MoreInfo.OfflineRadio.CanCreateOfflineInstance(PlayerModel.CurrentStation)
+                        offlineStationMenuItem.IsEnabled = MoreInfo.OfflineRadio.CanCreateOfflineInstance(PlayerModel.CurrentStation)
                                                     && !isOwnMix
                                                     && TasteProfile.CheckCachedTasteProfile() == TasteProfileState.HasProfile;
                     }
                     else
                     {
-                        offlineStationA.IsEnabled = MoreInfo.OfflineRadio.CanCreateOfflineInstance(PlayerModel.CurrentStation)
+                        offlineStationMenuItem.IsEnabled = MoreInfo.OfflineRadio.CanCreateOfflineInstance(PlayerModel.CurrentStation)
                                                     && !isOwnMix;
                     }
 
-                    invokableApplicationBarMenuItems.Add(offlineStationA);
+                    invokableApplicationBarMenuItems.Add(offlineStationMenuItem);
                 }
 
                 if (PlayerModel.RadioType != NMS.MusicSourceType.PreviewRadio)
                 {
-                    var pinStationA = new InvokableApplicationBarMenuItem(Resource.RadioPlayerPinToStartContextMenu);
-                    pinStationA.Click += (sender, e) => PinToStartCommand.Execute(null);
+                    var pinStationMenuItem = new InvokableApplicationBarMenuItem(Resource.RadioPlayerPinToStartContextMenu);
+                    pinStationMenuItem.Click += (sender, e) => PinToStartCommand.Execute(null);
 
                     if (PlayerModel.RadioType == NMS.MusicSourceType.MyGarvaTo)
                     {
-                        pinStationA.IsEnabled = !PlayMeTileModel.IsPinned(PlayerModel.CurrentStation.IsOffline)
+                        pinStationMenuItem.IsEnabled = !PlayMeTileModel.IsPinned(PlayerModel.CurrentStation.IsOffline)
                                                 && !isOwnMix
                                                 && TasteProfile.CheckCachedTasteProfile() == TasteProfileState.HasProfile;
                     }
                     else
                     {
-                        pinStationA.IsEnabled = !RadioTileModel.IsPinned(PlayerModel.CurrentStation)
+                        pinStationMenuItem.IsEnabled = !RadioTileModel.IsPinned(PlayerModel.CurrentStation)
                                                 && !isOwnMix;
                     }
 
-                    invokableApplicationBarMenuItems.Add(pinStationA);
+                    invokableApplicationBarMenuItems.Add(pinStationMenuItem);
                 }
             }
 
-            var moreFromThisArtistA = new InvokableApplicationBarMenuItem(Resource.MoreFromThisArtistPlayerAppBarButton)
+            var moreFromThisArtistMenuItem = new InvokableApplicationBarMenuItem(Resource.MoreFromThisArtistPlayerAppBarButton)
                 {
                     IsEnabled = ActiveSong != null && !string.IsNullOrEmpty(ActiveSong.ArtistName)
                 };
@@ -1238,8 +1238,8 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
             // depends on the active song's artist name.
             if (!string.IsNullOrEmpty(MoreInfo.ArtistId))
             {
-                moreFromThisArtistA.Click += (sender, e) => ShowStoreArtistCommand.Execute(null);
-                invokableApplicationBarMenuItems.Add(moreFromThisArtistA);
+                moreFromThisArtistMenuItem.Click += (sender, e) => ShowStoreArtistCommand.Execute(null);
+                invokableApplicationBarMenuItems.Add(moreFromThisArtistMenuItem);
             }
 
             if (CurrentTrackFromRadio && CurrentPivot == PlayerPivotItem.StationInfoPivotItem
@@ -1803,14 +1803,14 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
 
             if (ActiveSong != null)
             {
-                UserEvent ue = await PlayerModel.CreateUserEvent(UserEventAction.Start, false);
+                UserEvent userEvent = await PlayerModel.CreateUserEvent(UserEventAction.Start, false);
 
                 viewModel.ShareItem = ShareFactory.GetLink(
                     PlayerModel.Playlist,
                     ActiveSong,
                     PlayerModel.RadioStationName,
                     StoreSettings.Configuration.Territory,
-                    ue);
+                    userEvent);
 
                 Navigation.NavigateTo("/Pages/Share/Share.xaml");
             }

@@ -378,16 +378,16 @@ namespace Nokia.Media.MusicClient.ViewModels.Premium
 
         private void SetupOffering()
         {
-            PremiumOffering premiumOfferingOfType = _settings.ClientOfferings.GetPremiumOfferingOfType(SubscriptionType.PremiumMixes, false);
+            PremiumOffering paidOffering = _settings.ClientOfferings.GetPremiumOfferingOfType(SubscriptionType.PremiumMixes, false);
             // With no paid offering the price shows as 0.
-            SubscriptionPrice = ((premiumOfferingOfType == null) ? 0.0 : premiumOfferingOfType.PriceValue);
-            PremiumOffering premiumOfferingOfType2 = _settings.ClientOfferings.GetPremiumOfferingOfType(SubscriptionType.PremiumMixes, true);
-            if (premiumOfferingOfType2 != null)
+            SubscriptionPrice = ((paidOffering == null) ? 0.0 : paidOffering.PriceValue);
+            PremiumOffering trialOffering = _settings.ClientOfferings.GetPremiumOfferingOfType(SubscriptionType.PremiumMixes, true);
+            if (trialOffering != null)
             {
                 // A trial is offered only when a trial offering exists, the user has no active
                 // subscription and the subscription reports one is available.
                 FreeTrialAvailable = !_subscription.Status.IsActiveSubscriptionState() && _subscription.FreeTrialAvailable;
-                FreeTrialAvailableDays = premiumOfferingOfType2.MembershipDays;
+                FreeTrialAvailableDays = trialOffering.MembershipDays;
                 return;
             }
             FreeTrialAvailable = false;

@@ -220,7 +220,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
 
         private async Task UpdateRadioStationsAsync()
         {
-            Action pummelMixes = null;
+            Action addMixes = null;
             // Test-and-set under the lock lets a single load run at a time; later callers return
             // at once.
             lock (_padlock)
@@ -265,7 +265,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
 
             if (mixes.StatusCode == HttpStatusCode.OK)
             {
-                pummelMixes = () =>
+                addMixes = () =>
                 {
                     // An OK response with no mixes leaves the list empty, and the next read of
                     // RadioStations will request again.
@@ -280,7 +280,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
                     }
                 };
 
-                ApplicationDispatcher.UiDispatch(pummelMixes);
+                ApplicationDispatcher.UiDispatch(addMixes);
             }
             else
             {

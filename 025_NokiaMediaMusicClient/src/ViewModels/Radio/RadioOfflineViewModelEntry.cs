@@ -310,8 +310,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
                     this._tracksAvailableToPlay = this._tracksAvailableToPlay + 1;
                     // More than 10 playable tracks are required; for example, 10 gives false and
                     // 11 gives true.
-                    this.IsMixSufficientlyDownloaded = this._tracksAvailableToPlay.GetValueOrDefault() > 10 &&
-                        this._tracksAvailableToPlay != null;
+                    this.IsMixSufficientlyDownloaded = this._tracksAvailableToPlay > 10;
                 }
             }
             finally

@@ -802,9 +802,9 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
       {
         var mix = searchListItem.Item as Mix;
         // The page flag and the navigation happen only when the station was added.
-        bool retVal = await OfflineRadio.AddStation(mix);
+        bool wasAdded = await OfflineRadio.AddStation(mix);
 
-        if (retVal)
+        if (wasAdded)
         {
           // Compares each list entry's Item with the selected list item itself, not with its Item.
           var selectedItem = this.CuratedMixResults.FirstOrDefault(x => x.Item == searchListItem);

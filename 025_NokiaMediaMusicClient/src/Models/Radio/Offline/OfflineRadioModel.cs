@@ -817,13 +817,13 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             // Adding the item to the restore model is what starts the media download.
             this.RestoreModel.Add(restoreItem);
 
-            var files2 = currentStation.IsLanguageStation ? FileResources.MoodMixFiles : FileResources.RadioFiles;
+            var expectedFiles = currentStation.IsLanguageStation ? FileResources.MoodMixFiles : FileResources.RadioFiles;
             // The per-source mood file is added, so the existence check below also requires it.
-            files2.Add(string.Format(MoodMixResources.MixMoodFile, offlineMix.Source));
+            expectedFiles.Add(string.Format(MoodMixResources.MixMoodFile, offlineMix.Source));
 
             // StationAdded is raised only when the station's files were not already present, which
             // is the case for newly added stations.
-            if (!this.FileExists(restoreItem.Content, files2))
+            if (!this.FileExists(restoreItem.Content, expectedFiles))
             {
                 this.OnStationAdded(new RadioInstanceEventArgs(new RadioInstance(restoreItem.Content)));
             }
@@ -1040,18 +1040,18 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
 
             await this.CheckMixHasTilesAndAddIfNot(this._offlineStations);
             
-            var dic = new Dictionary<string, DownloadInitator>();
+            var remainingInitiators = new Dictionary<string, DownloadInitator>();
             // Initiator entries whose station no longer exists are dropped before the map is saved
             // again.
             foreach (var item in this._downloadInitiatorlist)
             {
                 if (this._offlineStations.Value.Any(s => s.Station != null && s.Station.Source == item.Key))
                 {
-                    dic.Add(item.Key, item.Value);
+                    remainingInitiators.Add(item.Key, item.Value);
                 }
             }
 
-            this._downloadInitiatorlist = dic;
+            this._downloadInitiatorlist = remainingInitiators;
             base.Serialiser.WriteTo(OfflineRadioModel.InitiatorCache, this._downloadInitiatorlist);
 
             foreach (var station in this._offlineStations.Value)

@@ -1293,8 +1293,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.Player
                     station.Id = Playlist.StationId;
 
                     var tag = CreateTagData(station, musicTrack, false, mix);
-                    var track1 = CreateNokiaAudioTrack(station, musicTrack, tag);
-                    PlayTrack(track1);
+                    var audioTrack = CreateNokiaAudioTrack(station, musicTrack, tag);
+                    PlayTrack(audioTrack);
                     RaisePlaybackStarted(station);
                     await RecordHistory(historySettings, mix);
                 }
