@@ -61,7 +61,7 @@ namespace Nokia.Media.MusicClient.UIControls
                         EventHandler<DismissedEventArgs> messageEventHandler = null;
                         // The handler detaches itself first, so a box reports its result to the
                         // callback exactly once.
-                        messageEventHandler = (s1, e1) =>
+                        messageEventHandler = (sender, e) =>
                         {
                             messageBox.Dismissed -= messageEventHandler;
 
@@ -72,7 +72,7 @@ namespace Nokia.Media.MusicClient.UIControls
                                 var msgAsyncResult = new CustomMessageBoxAsyncResult
                                 {
                                     AsyncState = state,
-                                    Result = e1.Result
+                                    Result = e.Result
                                 };
 
                                 callback(msgAsyncResult);

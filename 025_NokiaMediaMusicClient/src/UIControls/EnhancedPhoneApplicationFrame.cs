@@ -230,12 +230,12 @@ namespace Nokia.Media.MusicClient.UIControls
                     if (_nowPlayingModel == null)
                     {
                         _nowPlayingModel = Kernel_NowPlayingModel.Get();
-                        _nowPlayingModel.PropertyChanged += (s2, e2) =>
+                        _nowPlayingModel.PropertyChanged += (sender, e) =>
                             {
                                 // An empty property name signals that every property changed, so
                                 // the position is refreshed then as well.
-                                if (e2.PropertyName == "PlayPosition"
-                                        || e2.PropertyName == string.Empty)
+                                if (e.PropertyName == "PlayPosition"
+                                        || e.PropertyName == string.Empty)
                                 {
                                     UpdatePlayPosition();
                                 }

@@ -658,7 +658,7 @@ namespace Nokia.Media.MusicClient.ViewModels
             Navigation.NavigateTo("/Pages/Debugging/DebugMenuPage.xaml");
         }
 
-        private void OnDownloadPipelineOnActiveDownloadsAdded(object o, EventArgs a)
+        private void OnDownloadPipelineOnActiveDownloadsAdded(object sender, EventArgs e)
         {
             UpdateDownloadCount(null);
         }

@@ -43,13 +43,13 @@ namespace Nokia.Media.MusicClient.Models.Analytics
             WriteLogEvent(analyticsLogEvent.GetHashCode().ToString(), analyticsLogEvent);
         }
 
-        private static void WriteLogEvent(string name, IAnalyticsLogEvent eve)
+        private static void WriteLogEvent(string name, IAnalyticsLogEvent logEvent)
         {
             var appSettings = IsolatedStorageSettings.ApplicationSettings;
             var keyPrefix = KeyPrefix + name;
-            appSettings[keyPrefix + ".Name"] = eve.EventName;
-            appSettings[keyPrefix + ".View"] = eve.ViewName;
-            foreach (var extra in eve.CustomProperties)
+            appSettings[keyPrefix + ".Name"] = logEvent.EventName;
+            appSettings[keyPrefix + ".View"] = logEvent.ViewName;
+            foreach (var extra in logEvent.CustomProperties)
             {
                 // Custom properties share the event's key prefix, so a property named "Name" or
                 // "View" overwrites those entries.

@@ -80,9 +80,9 @@ namespace Nokia.Media.MusicClient.Models.History
             }
         }
 
-        public Tuple<bool, string> Validate(UserEvent arg)
+        public Tuple<bool, string> Validate(UserEvent userEvent)
         {
-            if (arg.Product == null)
+            if (userEvent.Product == null)
             {
                 return Tuple.Create(false, "Track events need a product element present.");
             }

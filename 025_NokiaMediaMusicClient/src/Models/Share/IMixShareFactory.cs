@@ -17,6 +17,6 @@ namespace Nokia.Media.MusicClient.Models.Share
             IMediaQueueEntry currentTrack, 
             string radioStationName,
             string territory, 
-            UserEvent evnt);
+            UserEvent userEvent);
     }
 }

@@ -50,9 +50,9 @@ namespace Nokia.Media.MusicClient.Models.Share
         /// <param name="currentTrack">The track that was targeted for sharing.</param>
         /// <param name="radioStationName">The radio station name.</param>
         /// <param name="territory">The territory.</param>
-        /// <param name="evnt">The user event.</param>
+        /// <param name="userEvent">The user event.</param>
         /// <returns>An object useful for sharing.</returns>
-        public ISharable GetLink(IPlaylistProvider playlist, IMediaQueueEntry currentTrack, string radioStationName, string territory, UserEvent evnt)
+        public ISharable GetLink(IPlaylistProvider playlist, IMediaQueueEntry currentTrack, string radioStationName, string territory, UserEvent userEvent)
         {
             // Without a signed-in account there is no user id, so nothing can be shared.
             if (FeatureInjection.AccountInstance != null)
@@ -70,7 +70,7 @@ namespace Nokia.Media.MusicClient.Models.Share
                     }
 
                     // Any Music Station
-                    return new LegacyMixShare(rplaylist, currentTrack, this.MusicClientFactory, new User(FeatureInjection.AccountInstance.Id), radioStationName, evnt, this.DataRepository);
+                    return new LegacyMixShare(rplaylist, currentTrack, this.MusicClientFactory, new User(FeatureInjection.AccountInstance.Id), radioStationName, userEvent, this.DataRepository);
                 }
                 else if (playlist is LocalPlaylistProvider)
                 {
@@ -80,7 +80,7 @@ namespace Nokia.Media.MusicClient.Models.Share
                 else
                 {
                     // Editorial Mix, Play Me, Artist on Mix
-                    return new MixShare(playlist, currentTrack, MusicClientFactory, new User(FeatureInjection.AccountInstance.Id), radioStationName, evnt);
+                    return new MixShare(playlist, currentTrack, MusicClientFactory, new User(FeatureInjection.AccountInstance.Id), radioStationName, userEvent);
                 }
             }
 

@@ -1182,7 +1182,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
                     var refreshOfflineStation =
                         new InvokableApplicationBarMenuItem(Resource.PlayerRadioRefresh);
                     refreshOfflineStation.Click +=
-                        (param0, param1) => MoreInfo.RefreshOfflineStationCommand.Execute(null);
+                        (sender, e) => MoreInfo.RefreshOfflineStationCommand.Execute(null);
                     refreshOfflineStation.IsEnabled = canRefresh;
                     invokableApplicationBarMenuItems.Add(refreshOfflineStation);
                 }
@@ -1249,7 +1249,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
             {
                 var upgradeButton = new InvokableApplicationBarMenuItem(Resource.UpgradetoPremium);
 
-                upgradeButton.Click += (param0, param1) =>
+                upgradeButton.Click += (sender, e) =>
                     ApplicationDispatcher.UiDispatch(
                         () =>
                         {
@@ -1261,7 +1261,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
 
             var launchAudioSettings = new InvokableApplicationBarMenuItem(Resource.AudioSettingsMenuItem);
 
-            launchAudioSettings.Click += (param0, param1) => LaunchAudioSettingsCommand.Execute(null);
+            launchAudioSettings.Click += (sender, e) => LaunchAudioSettingsCommand.Execute(null);
 
             invokableApplicationBarMenuItems.Add(launchAudioSettings);
 
@@ -1905,7 +1905,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Player
             PlayerModel.StationLoadingStateChanged += FinishInitialisePlayer;
         }
 
-        private void FinishInitialisePlayer(object s, EventArgs e)
+        private void FinishInitialisePlayer(object sender, EventArgs e)
         {
             if (!PlayerModel.IsStationLoading)
             {
