@@ -15,8 +15,7 @@ namespace Nokia.Media.MusicClient.Models.DeeplinkRedirect
         public static bool IsRedirect(IDictionary<string, string> navigationQueryString)
         {
             DeeplinkRedirectType deeplinkRedirectType = GetDeeplinkRedirectType(navigationQueryString);
-            bool isRedirect = deeplinkRedirectType != DeeplinkRedirectType.None;
-            return isRedirect;
+            return deeplinkRedirectType != DeeplinkRedirectType.None;
         }
         #endregion
 

@@ -187,8 +187,7 @@ namespace Nokia.Media.MusicClient.Models.Device
             var key = KeyPrefix + identifier;
             if (appSettingsStore.Contains(key))
             {
-                var value = appSettingsStore[key] as string;
-                return value;
+                return appSettingsStore[key] as string;
             }
 
             return string.Empty;

@@ -291,8 +291,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
                 // Only the characters actually read are used, so a file shorter than the check
                 // length does not pull in trailing null characters.
                 var downloadedFile = new string(chars, 0, charactersRead);
-                var isHtml = downloadedFile.ToLowerInvariant().Contains("<html");
-                return isHtml;
+                return downloadedFile.ToLowerInvariant().Contains("<html");
             }
             // If file does not exist then it did not download properly.
             return true;

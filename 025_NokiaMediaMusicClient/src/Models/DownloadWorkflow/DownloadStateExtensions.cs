@@ -39,7 +39,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         {
             // Each Is* check tests that every bit of its mask is set. State values built from
             // several bits can therefore match more than one category.
-            return HasFlag(state, 4096);
+            return HasFlag(state, DownloadStateGroupingBitflags.Download);
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// </returns>
         public static bool IsADownloadStateThatWillProcess(this DownloadState state)
         {
-            return HasFlag(state, 32);
+            return HasFlag(state, DownloadStateGroupingBitflags.DownloadProcessable);
         }
 
         /// <summary>
@@ -90,8 +90,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         public static bool IsAPaymentState(this DownloadState state)
         {
             // Payment bit, 2048.
-            var checkResult = HasFlag(state, 2048);
-            return checkResult;
+            return HasFlag(state, DownloadStateGroupingBitflags.Payment);
         }
 
         /// <summary>
@@ -103,7 +102,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// </returns>
         public static bool IsAPendingState(this DownloadState state)
         {
-            return HasFlag(state, 128);
+            return HasFlag(state, DownloadStateGroupingBitflags.Pending);
         }
 
         /// <summary>
@@ -115,7 +114,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// </returns>
         public static bool IsAZuneState(this DownloadState state)
         {
-            return HasFlag(state, 16384);
+            return HasFlag(state, DownloadStateGroupingBitflags.Zune);
         }
 
         /// <summary>
@@ -127,7 +126,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// </returns>
         public static bool IsAnArtworkState(this DownloadState state)
         {
-            return HasFlag(state, 8192);
+            return HasFlag(state, DownloadStateGroupingBitflags.Artwork);
         }
 
         /// <summary>
@@ -154,7 +153,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// </returns>
         public static bool IsDownloadStateWhichWontResume(this DownloadState state)
         {
-            return HasFlag(state, 1024);
+            return HasFlag(state, DownloadStateGroupingBitflags.DownloadUnresumable);
         }
 
         /// <summary>
@@ -166,7 +165,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// </returns>
         public static bool IsFailureOrCancelledState(this DownloadState state)
         {
-            return HasFlag(state, 512);
+            return HasFlag(state, DownloadStateGroupingBitflags.FailureOrCancelled);
         }
 
         /// <summary>
@@ -178,7 +177,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// </returns>
         public static bool IsFailureState(this DownloadState state)
         {
-            return HasFlag(state, 256);
+            return HasFlag(state, DownloadStateGroupingBitflags.Failure);
         }
 
         /// <summary>
@@ -190,7 +189,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// </returns>
         public static bool IsInProgresState(this DownloadState state)
         {
-            return HasFlag(state, 64);
+            return HasFlag(state, DownloadStateGroupingBitflags.InProgress);
         }
 
         /// <summary>
@@ -235,7 +234,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// </returns>
         public static bool IsSuppressRemoveState(this DownloadState state)
         {
-            return HasFlag(state, 16);
+            return HasFlag(state, DownloadStateGroupingBitflags.SuppressRemove);
         }
 
         /// <summary>
@@ -247,7 +246,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
         /// </returns>
         public static bool IsToBeRemoved(this DownloadState state)
         {
-            return HasFlag(state, 32768);
+            return HasFlag(state, DownloadStateGroupingBitflags.ToBeRemoved);
         }
 
         /// <summary>

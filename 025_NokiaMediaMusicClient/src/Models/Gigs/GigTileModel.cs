@@ -117,9 +117,7 @@ namespace Nokia.Media.MusicClient.Models.Gigs
         public Gig RestoreGig(string gigId)
         {
             string gigSaveFilename = string.Format(GigDataSaveName, gigId);
-            Gig gig = Serialiser.Deserialize<Gig>(gigSaveFilename);
-
-            return gig;
+            return Serialiser.Deserialize<Gig>(gigSaveFilename);
         }
 
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Globalization", "CA1307:SpecifyStringComparison", MessageId = "string.Format(System.String,System.Object)", Justification = "Uri formatting doesnt require a specifu string comparison")]

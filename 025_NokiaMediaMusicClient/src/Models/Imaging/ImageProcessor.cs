@@ -231,8 +231,7 @@ namespace Nokia.Media.MusicClient.Models.Imaging
                             blendFilter.Filters = new IFilter[] { new BlendFilter(blendSource) };
                             using (var blendRenderer = new JpegRenderer(blendFilter))
                             {
-                                var outputBuffer = await blendRenderer.RenderAsync();
-                                return outputBuffer;
+                                return await blendRenderer.RenderAsync();
                             }
                         }
                     }
@@ -259,8 +258,7 @@ namespace Nokia.Media.MusicClient.Models.Imaging
         private async Task<IBuffer> ResizeImageAsync(Stream inputImage, double width, double height)
         {
             IBuffer inputImageBuffer = this.StreamToBuffer(inputImage);
-            IBuffer outputPackshotImage = await this.ResizeImageAsync(inputImageBuffer, width, height);
-            return outputPackshotImage;
+            return await this.ResizeImageAsync(inputImageBuffer, width, height);
         }
 
         private async Task<IBuffer> ResizeImageAsync(IBuffer inputBuffer, double width, double height)

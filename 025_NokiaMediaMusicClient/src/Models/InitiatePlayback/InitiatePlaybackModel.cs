@@ -202,9 +202,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
         public static bool IsPlaybackRequired(IDictionary<string, string> navigationQueryString)
         {
             InitiatePlaybackType initiatePlaybackType = GetInitiatePlaybackType(navigationQueryString);
-            bool playbackRequired = initiatePlaybackType != InitiatePlaybackType.None;
-
-            return playbackRequired;
+            return initiatePlaybackType != InitiatePlaybackType.None;
         }
 
         /// <summary>
@@ -237,8 +235,7 @@ namespace Nokia.Media.MusicClient.Models.InitiatePlayback
                     }
                     else
                     {
-                        bool result = await PlayRadioStation(station.ToMix()).ConfigureAwait(false);
-                        return result;
+                        return await PlayRadioStation(station.ToMix()).ConfigureAwait(false);
                     }
                 }
 

@@ -56,9 +56,7 @@ namespace Nokia.Media.MusicClient.Models.Library
             }
 
             // Sorting moves the extra groups in among the letter groups by key.
-            var orderedList = lookup.OrderBy(g => g.Key).ToList();
-
-            return orderedList;
+            return lookup.OrderBy(g => g.Key).ToList();
         }
     }
 }

@@ -61,9 +61,7 @@ namespace Nokia.Media.MusicClient.Models.Library
             }
 
             // Sorting places the extra groups among the letter groups by key.
-            var orderedList = lookup.OrderBy(g => g.Key).ToList();
-
-            return orderedList;
+            return lookup.OrderBy(g => g.Key).ToList();
         }
     }
 }

@@ -70,9 +70,7 @@ namespace Nokia.Media.MusicClient.Models.Navigation
         public Venue RestoreVenue(string id)
         {
             string filename = MakeFileName<Venue>(id);
-            Venue venue = Serialiser.Deserialize<Venue>(filename);
-
-            return venue;
+            return Serialiser.Deserialize<Venue>(filename);
         }
 
         public void SearchFor(string searchTerm)

@@ -225,8 +225,7 @@ namespace Nokia.Media.MusicClient.Models.NetPromoterScore
 
         private bool IsFeedbackRequiredForThisVersion()
         {
-            bool isFeedbackRequiredForThisVersion = _feedbackVersion.Version > LastVersionFeedbackGivenOn;
-            return isFeedbackRequiredForThisVersion;
+            return _feedbackVersion.Version > LastVersionFeedbackGivenOn;
         }
 
         private void NagIfRequired()

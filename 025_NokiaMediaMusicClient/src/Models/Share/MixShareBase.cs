@@ -178,9 +178,7 @@ namespace Nokia.Media.MusicClient.Models.Share
             string titlePattern = Resource.MusicMixShareEmailSubjectTemplate;
             // The template is expected to hold a single placeholder, {0}, which receives the
             // station name.
-            string subject = string.Format(titlePattern, this._radioStationName);
-
-            return subject;
+            return string.Format(titlePattern, this._radioStationName);
         }
 
         /// <summary>

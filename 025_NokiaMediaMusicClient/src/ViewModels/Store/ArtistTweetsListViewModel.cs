@@ -151,8 +151,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Store
                 {
                     // The handle is inserted without escaping, so any XML special characters in it
                     // reach the markup unchanged.
-                    var formattedHandle = PreParagraphString + string.Format(Resource.TwitterRetweetedBy, string.Format(HighlightFormatString, this.Tweet.Retweeter.DisplayHandle)) + PostParagraphString;
-                    return formattedHandle;
+                    return PreParagraphString + string.Format(Resource.TwitterRetweetedBy, string.Format(HighlightFormatString, this.Tweet.Retweeter.DisplayHandle)) + PostParagraphString;
                 }
                 return null;
             }

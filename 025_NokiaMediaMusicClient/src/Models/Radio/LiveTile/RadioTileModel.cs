@@ -81,8 +81,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.LiveTile
             // Example:
             // /Pages/LandingPage.xaml?HistoryPlaybackContainerType=Radio&Mix=<escaped>&IsOffline=False
             var uriString = string.Format("{0}?{1}&{2}&{3}", "/Pages/LandingPage.xaml", navigationContainerType, serialisedMixUri, isOffline);
-            var uri = new Uri(uriString, UriKind.Relative);
-            return uri;
+            return new Uri(uriString, UriKind.Relative);
         }
 
         private static string GetKeyValueSegment(string key, string value)

@@ -537,9 +537,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             return Task.Run(async () =>
             {
                 var cachedTracks = await this.GetCachedTracksAsync();
-                var resultedFromConverting = this.GetIsReadyToPlay(offlineMix, cachedTracks);
-
-                return resultedFromConverting;
+                return this.GetIsReadyToPlay(offlineMix, cachedTracks);
             }).Result;
         }
 

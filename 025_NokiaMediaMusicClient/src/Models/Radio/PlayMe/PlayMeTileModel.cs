@@ -49,9 +49,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.PlayMe
         {
             // The isOffline flag selects the playback type in the query string, producing
             // LandingPage.xaml?HistoryPlaybackContainerType= followed by the chosen type.
-            string deepLink = string.Format("{0}?{1}={2}", "/Pages/LandingPage.xaml", "HistoryPlaybackContainerType",
+            return string.Format("{0}?{1}={2}", "/Pages/LandingPage.xaml", "HistoryPlaybackContainerType",
                 isOffline ? InitiatePlaybackType.PlayMeRadioOffline : InitiatePlaybackType.PlayMeRadio);
-            return deepLink;
         }
     }
 }
