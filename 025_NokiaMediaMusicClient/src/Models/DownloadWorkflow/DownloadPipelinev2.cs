@@ -1391,8 +1391,6 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
             {
                 int listLength = MasterDownloadList.Count;
 
-                int todo = listLength;
-
                 int curIdx = 0;
 
                 // For 'fairness' we want to favour the next item after the one that just finished, and go around
@@ -1409,7 +1407,7 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
                     }
                 }
 
-                for (int i = 0; i < todo; i++)
+                for (int i = 0; i < listLength; i++)
                 {
                     // Starts one past the item that just finished and wraps around, so every entry
                     // is visited exactly once. Example: with 5 entries and curIdx 3, the order is

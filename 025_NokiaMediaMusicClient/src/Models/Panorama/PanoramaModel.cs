@@ -137,9 +137,9 @@ namespace Nokia.Media.MusicClient.Models.Panorama
             Response<HomeView> request = await client.GetHomeViewAsync(this._homeView);
             if (request.Succeeded)
             {
-                HomeView responseOpe = request.Result;
+                HomeView homeView = request.Result;
                 // ErrorStatus is not set here, so it keeps the default from PanoramaEventArgs.
-                this.OnHomeViewFetched(new PanoramaEventArgs { HomeView = responseOpe});
+                this.OnHomeViewFetched(new PanoramaEventArgs { HomeView = homeView});
             }
             else
             {

@@ -59,18 +59,18 @@ namespace Nokia.Media.MusicClient.Models.Share
             {
                 // Radio playlists are checked first and go to the legacy share, which works from
                 // stored station data.
-                RadioPlaylistProvider rplaylist = playlist as RadioPlaylistProvider;
-                if (rplaylist != null)
+                RadioPlaylistProvider radioPlaylist = playlist as RadioPlaylistProvider;
+                if (radioPlaylist != null)
                 {
                     // If the user is viewing a published preview, we don't want to allow them to share it.
-                    if (rplaylist.StationProvider is Nokia.Media.AudioAgent.Core.Models.PreviewStationProvider)
+                    if (radioPlaylist.StationProvider is Nokia.Media.AudioAgent.Core.Models.PreviewStationProvider)
                     {
                         // Published previews must not be shared.
                         return null;
                     }
 
                     // Any Music Station
-                    return new LegacyMixShare(rplaylist, currentTrack, this.MusicClientFactory, new User(FeatureInjection.AccountInstance.Id), radioStationName, userEvent, this.DataRepository);
+                    return new LegacyMixShare(radioPlaylist, currentTrack, this.MusicClientFactory, new User(FeatureInjection.AccountInstance.Id), radioStationName, userEvent, this.DataRepository);
                 }
                 else if (playlist is LocalPlaylistProvider)
                 {

@@ -444,11 +444,9 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
                     }
                 }
 
-                var brokenElementMix = brokenMixId;
-                // The copy into a local is what the lambda captures. The existing completed
-                // downloads for this mix are deleted before the mix is queued again on the next
-                // statement.
-                foreach (var completedDownload in completedDownloads.Where(d => brokenElementMix.Equals(DownloadElementId.Parse(d.Element.Id))))
+                // The existing completed downloads for this mix are deleted before the mix is
+                // queued again on the next statement.
+                foreach (var completedDownload in completedDownloads.Where(d => brokenMixId.Equals(DownloadElementId.Parse(d.Element.Id))))
                 {
                     this.Pipeline.Delete(completedDownload);
                 }
