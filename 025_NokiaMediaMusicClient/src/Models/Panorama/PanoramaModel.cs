@@ -165,7 +165,7 @@ namespace Nokia.Media.MusicClient.Models.Panorama
                         {
                             // A 404 is logged to analytics as an unknown territory, and the 404
                             // status is still passed on to listeners.
-                            if ((int)exception.StatusCode.Value == 404)
+                            if (exception.StatusCode.Value == HttpStatusCode.NotFound)
                             {
                                 this.MusicClientAnalytics.LogTerritoryNotFound(this._applicationCulture.Territory, (Nokia.Service.Media.ApiCommandStatusCode)(int)exception.StatusCode.Value, exception.Message, null);
                             }
