@@ -206,7 +206,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
             // then marks each that has a saved offline copy.
             History.ReplaceWith((from x in _historyModel.Get(UserEventTarget.Mix).AsEnumerable<UserEvent>()
                 where x.Mix.Seeds.AnySafe<Seed>() && !x.Mix.IsOffline
-                select x).Take(6).Select(delegate (UserEvent x)
+                select x).Take(MaxAristsMixes).Select(delegate (UserEvent x)
                 {
                     Mix mix;
                     bool isOffline = OfflineRadio.Exists(x.Mix, out mix);
