@@ -26,7 +26,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
     public sealed class ArtistRadioViewModel : RadioViewModelBase
     {
         /// <summary>
-        /// Not referenced below; the history list uses a literal 6 for the same cap.
+        /// The most recent artist stations kept in the history list.
         /// </summary>
         private const int MaxAristsMixes = 6;
 
@@ -168,8 +168,7 @@ namespace Nokia.Media.MusicClient.ViewModels.Radio
 
         private async Task OnPlayArtistRadioHistoryItem(RadioStationViewModelEntryDecorator historyItem)
         {
-            HistorySettings settings = HistorySettings.RecordAccurately;
-            await InitiatePlaybackModel.Play(historyItem.Parent, settings);
+            await InitiatePlaybackModel.Play(historyItem.Parent, HistorySettings.RecordAccurately);
         }
 
         private void OnRadioSeedAdded(IRadioArtist radioartist)
