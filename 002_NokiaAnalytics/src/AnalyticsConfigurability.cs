@@ -1,5 +1,6 @@
 namespace Nokia.Analytics
 {
+    using Nokia.Analytics.Internal.Constants;
     using Nokia.Analytics.Internal.Core;
     using Nokia.Analytics.Internal.Data;
     using Nokia.Analytics.Internal.Data.Client;
@@ -96,7 +97,7 @@ namespace Nokia.Analytics
                 lock (DataManager.ProcessGlobalData.Lock)
                 {
                     // Limited length parameter implicitly chacked up 
-                    if ((value != DataManager.ProcessGlobalData.Persistent.ApplicationLanguage) && (value.Length <= 6 && value.Length >= 5))
+                    if ((value != DataManager.ProcessGlobalData.Persistent.ApplicationLanguage) && (value.Length <= ApiLimitationConstants.MAXIMUM_APP_LANGUAGE_LENGTH && value.Length >= ApiLimitationConstants.MINIMUM_APP_LANGUAGE_LENGTH))
                     {
                         changed = true;
                         DataManager.ProcessGlobalData.Persistent.ApplicationLanguage = value;

@@ -119,7 +119,7 @@ namespace Nokia.Analytics
             {
                 // Names are validated with a 100-character limit; the documented exception is
                 // ArgumentNullException.
-                Internal.Validation.ApiStringValidation.Validate(ref value, true, 100, true, null);
+                Internal.Validation.ApiStringValidation.Validate(ref value, true, Internal.Constants.ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH, true, null);
                 this.screenName = value;
             }
         }
@@ -133,7 +133,7 @@ namespace Nokia.Analytics
             get { return this.eventName; }
             set
             {
-                Internal.Validation.ApiStringValidation.Validate(ref value, true, 100, true, null);
+                Internal.Validation.ApiStringValidation.Validate(ref value, true, Internal.Constants.ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH, true, null);
                 this.eventName = value;
             }
         }

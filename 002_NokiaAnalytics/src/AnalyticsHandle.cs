@@ -166,7 +166,7 @@ public static void Activate(
     string screenName)
 {
     // Validate arguments
-    Nokia.Analytics.Internal.Validation.ApiStringValidation.Validate(ref screenName, true, 100, true, null);
+    Nokia.Analytics.Internal.Validation.ApiStringValidation.Validate(ref screenName, true, Nokia.Analytics.Internal.Constants.ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH, true, null);
 
     // Load global settings if required
     LoadGlobalSettings();
@@ -184,7 +184,7 @@ public static void Deactivate(
     string screenName)
 {
     // Validate arguments
-    Nokia.Analytics.Internal.Validation.ApiStringValidation.Validate(ref screenName, true, 100, true, null);
+    Nokia.Analytics.Internal.Validation.ApiStringValidation.Validate(ref screenName, true, Nokia.Analytics.Internal.Constants.ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH, true, null);
 
     // Load global settings if required
     LoadGlobalSettings();
@@ -656,8 +656,8 @@ public static string ApplicationLanguage
             // accepted. For example, "en-US" (5) and "fil-PH" (6) pass, while "en" (2) is ignored
             // without any error. The stored value is then saved straight to persistent settings.
             if ((value != Nokia.Analytics.Internal.Data.DataManager.ProcessGlobalData.Persistent.ApplicationLanguage) &&
-                (value.Length <= 6) &&
-                (value.Length >= 5))
+                (value.Length <= Nokia.Analytics.Internal.Constants.ApiLimitationConstants.MAXIMUM_APP_LANGUAGE_LENGTH) &&
+                (value.Length >= Nokia.Analytics.Internal.Constants.ApiLimitationConstants.MINIMUM_APP_LANGUAGE_LENGTH))
             {
                 somethingChanged = true;
 
@@ -1138,7 +1138,7 @@ internal void DoLogEvent(AnalyticsEventData eventData)
 
 internal void DoStop(string screenName, string closeReason)
 {
-    Nokia.Analytics.Internal.Validation.ApiStringValidation.Validate(ref screenName, true, 100, true, null);
+    Nokia.Analytics.Internal.Validation.ApiStringValidation.Validate(ref screenName, true, Nokia.Analytics.Internal.Constants.ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH, true, null);
     // The close reason may be up to 1000 characters, while screen names are limited to 100.
     Nokia.Analytics.Internal.Validation.ApiStringValidation.Validate(ref closeReason, true, 1000, true, null);
 

@@ -1,5 +1,6 @@
 namespace Nokia.Analytics
 {
+    using Nokia.Analytics.Internal.Constants;
     using Nokia.Analytics.Internal.Data.Framework;
     using Nokia.Analytics.Internal.Validation;
 
@@ -61,7 +62,7 @@ namespace Nokia.Analytics
             {
                 // Setters apply a limit of 32 characters. The value is passed by ref, so the
                 // stored string may be the validated form rather than the caller's exact input.
-                ApiStringValidation.Validate(ref value, true, 32, true, null);
+                ApiStringValidation.Validate(ref value, true, ApiLimitationConstants.MAXIMUM_CLIENT_NAME_LENGTH, true, null);
                 this.clientInfo.Name = value;
             }
         }
@@ -78,7 +79,7 @@ namespace Nokia.Analytics
 
             set
             {
-                ApiStringValidation.Validate(ref value, true, 32, true, null);
+                ApiStringValidation.Validate(ref value, true, ApiLimitationConstants.MAXIMUM_CLIENT_VERSION_LENGTH, true, null);
                 this.clientInfo.Version = value;
             }
         }

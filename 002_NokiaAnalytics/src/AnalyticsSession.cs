@@ -1,4 +1,5 @@
 using System;
+using Nokia.Analytics.Internal.Constants;
 using Nokia.Analytics.Internal.Validation;
 
 namespace Nokia.Analytics
@@ -62,7 +63,7 @@ namespace Nokia.Analytics
         {
             // The spec doesn't dictate an expected maximum length in this case. However it must be sent up
             // so we need to validate on this side. 
-            ApiStringValidation.Validate(ref screenName, true, 100, true);
+            ApiStringValidation.Validate(ref screenName, true, ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH, true);
 
             analytics.DoStop(screenName, "appClose");
         }

@@ -1,6 +1,7 @@
 namespace Nokia.Analytics
 {
     using System;
+    using Nokia.Analytics.Internal.Constants;
     using Nokia.Analytics.Internal.Validation;
 
     /// <summary>
@@ -68,7 +69,7 @@ namespace Nokia.Analytics
                 string validate = this.HomeMccMnc;
                 // The validated result is a local copy, so any change the validation makes to it
                 // is not stored.
-                ApiStringValidation.Validate(ref validate, false, 6, false, null);
+                ApiStringValidation.Validate(ref validate, false, ApiLimitationConstants.MAXIMUM_MCCMNC_LENGTH, false, null);
             }
         }
 
@@ -87,7 +88,7 @@ namespace Nokia.Analytics
             {
                 this.homeMnc = value;
                 string validate = this.HomeMccMnc;
-                ApiStringValidation.Validate(ref validate, false, 6, false, null);
+                ApiStringValidation.Validate(ref validate, false, ApiLimitationConstants.MAXIMUM_MCCMNC_LENGTH, false, null);
             }
         }
 
@@ -106,7 +107,7 @@ namespace Nokia.Analytics
             {
                 this.cellMcc = value;
                 string validate = this.CellMccMnc;
-                ApiStringValidation.Validate(ref validate, false, 6, false, null);
+                ApiStringValidation.Validate(ref validate, false, ApiLimitationConstants.MAXIMUM_MCCMNC_LENGTH, false, null);
             }
         }
 
@@ -125,7 +126,7 @@ namespace Nokia.Analytics
             {
                 this.cellMnc = value;
                 string validate = this.CellMccMnc;
-                ApiStringValidation.Validate(ref validate, false, 6, false, null);
+                ApiStringValidation.Validate(ref validate, false, ApiLimitationConstants.MAXIMUM_MCCMNC_LENGTH, false, null);
             }
         }
 

@@ -4,6 +4,7 @@ namespace Nokia.Analytics
   using System.Collections.Generic;
   using System.Linq;
   using System.Runtime.Serialization;
+  using Internal.Constants;
   using Internal.Validation;
 
   /// <summary>
@@ -105,7 +106,7 @@ namespace Nokia.Analytics
 
       // The value is validated and may be changed in place, limited to 256 characters, before it
       // is stored.
-      ApiStringValidation.Validate( ref value, true, 256, false, null );
+      ApiStringValidation.Validate( ref value, true, IdentifierConstants.MaximumIdentifierLength, false, null );
       JSONAnalyticsIdentifier identifierInstance = new JSONAnalyticsIdentifier( key, type, value );
 
       // Replaces any identifier whose key matches case-insensitively, so each key appears at most
@@ -119,7 +120,7 @@ namespace Nokia.Analytics
       if (String.IsNullOrEmpty( value ))
       { return; }
 
-      ApiStringValidation.Validate( ref value, true, 256, false, null );
+      ApiStringValidation.Validate( ref value, true, IdentifierConstants.MaximumIdentifierLength, false, null );
       JSONAnalyticsIdentifier identifierInstance = new JSONAnalyticsIdentifier( key, value );
 
       RemoveIdentifier( key );

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Net.NetworkInformation;
+using Nokia.Analytics.Internal.Constants;
 using Nokia.Analytics.Internal.Data;
 using Nokia.Analytics.Internal.Data.Client;
 using Nokia.Analytics.Internal.Data.Framework;
@@ -609,7 +610,7 @@ namespace Nokia.Analytics.Internal.Core
                 // A network code of 5 or 6 digits that differs from the home code is broadcast;
                 // otherwise empty network values are sent, so roaming in and out does not send
                 // bogus codes.
-                broadcastNetworkIMSI = (mccMnc.Length >= 5 && mccMnc.Length <= 6) && 
+                broadcastNetworkIMSI = (mccMnc.Length >= ApiLimitationConstants.MINIMUM_MCCMNC_LENGTH && mccMnc.Length <= ApiLimitationConstants.MAXIMUM_MCCMNC_LENGTH) && 
                                         (string.Compare(networkMCC, homeMCC, StringComparison.Ordinal) != 0 || string.Compare(networkMNC, homeMNC, StringComparison.Ordinal) != 0);
                 // END LOCK
             }
@@ -619,8 +620,8 @@ namespace Nokia.Analytics.Internal.Core
             string combined = homeMCC + homeMNC;
             // A home code whose MCC plus MNC is not 5 or 6 characters long is sent as empty, e.g.
             // "310"+"260" passes with length 6.
-            homeMCC = combined.Length >= 5 && combined.Length <= 6 ? homeMCC : string.Empty;
-            homeMNC = combined.Length >= 5 && combined.Length <= 6 ? homeMNC : string.Empty;
+            homeMCC = combined.Length >= ApiLimitationConstants.MINIMUM_MCCMNC_LENGTH && combined.Length <= ApiLimitationConstants.MAXIMUM_MCCMNC_LENGTH ? homeMCC : string.Empty;
+            homeMNC = combined.Length >= ApiLimitationConstants.MINIMUM_MCCMNC_LENGTH && combined.Length <= ApiLimitationConstants.MAXIMUM_MCCMNC_LENGTH ? homeMNC : string.Empty;
 
             // The change test uses the values before this length filter, so a change can broadcast
             // empty home values.
@@ -663,7 +664,7 @@ namespace Nokia.Analytics.Internal.Core
             {
                 // At most 10 clients may be registered at once; the 11th throws before it is
                 // added.
-                if (analyticsApiInstances.Count == 10)
+                if (analyticsApiInstances.Count == ApiLimitationConstants.MAXIMUM_SIMULTANEOUS_CLIENTS)
                 {
                     throw new AnalyticsException("Maximum number of simultaneous clients reached");
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using Nokia.Analytics.Internal.Constants;
 using Nokia.Analytics.Internal.Data.Framework;
 
 namespace Nokia.Analytics.Internal.Data.Client
@@ -8,8 +9,8 @@ namespace Nokia.Analytics.Internal.Data.Client
 	internal class ClientDataCaching : DataSubordinate
 	{
 		private readonly ClientData clientData;
-		private int maximumFilesInCache = 20;
-		private int minimumEntriesInCacheFile = 10;
+		private int maximumFilesInCache = BundleConstants.MAXIMUM_FILES_IN_CACHE_DEFAULT;
+		private int minimumEntriesInCacheFile = BundleConstants.MINIMUM_BUNDLE_SIZE_DEFAULT;
 
 		public ClientDataCaching(ClientData controller) : base(controller)
 		{
@@ -65,7 +66,7 @@ namespace Nokia.Analytics.Internal.Data.Client
 				{
 					// Only 1 to 50 bundles are accepted; any other value throws and leaves the
 					// previous limit in place.
-					if(value >= 1 && value <= 50)
+					if(value >= BundleConstants.MINIMUM_FILES_IN_CACHE && value <= BundleConstants.MAXIMUM_FILES_IN_CACHE)
 						this.maximumFilesInCache = value;
 					else
 						throw new ArgumentOutOfRangeException(@"MaximumBundlesInCache");
@@ -89,7 +90,7 @@ namespace Nokia.Analytics.Internal.Data.Client
 			{
 				lock (this.ControllerLock)
 				{
-					if (value >= 1 && value <= 100)
+					if (value >= BundleConstants.MINIMUM_BUNDLE_SIZE && value <= BundleConstants.MAXIMUM_BUNDLE_SIZE)
 						this.minimumEntriesInCacheFile = value;
 					else
 						throw new ArgumentOutOfRangeException(@"MinimumBundleSize");

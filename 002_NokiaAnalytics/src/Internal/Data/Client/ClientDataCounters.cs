@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
+using Nokia.Analytics.Internal.Constants;
 using Nokia.Analytics.Internal.Data.Framework;
 
 namespace Nokia.Analytics.Internal.Data.Client
@@ -57,7 +58,7 @@ namespace Nokia.Analytics.Internal.Data.Client
 
 			lock (this.ControllerLock)
 			{
-				isFull = this.Count >= 100;
+				isFull = this.Count >= ApiLimitationConstants.MAXIMUM_EVENTS_IN_COUNTERS;
 
 				if (isFull)
 				{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 
+using Nokia.Analytics.Internal.Constants;
 using Nokia.Analytics.Internal.Exceptions;
 using Nokia.Analytics.Internal.Data.Framework;
 using Nokia.Analytics.Internal.Queue.Framework;
@@ -48,7 +49,7 @@ namespace Nokia.Analytics.Internal.Queue.Private
         public int StopWork(out Dictionary<TaskType,int> abandonedQueueItems )
         {
             // Total drain wait, split into four sleeps of 200 ms each.
-            int timeToWaitForDrain = 800;
+            int timeToWaitForDrain = WorkerQueueConstants.MAXIMUM_QUEUE_CLEANUP_PROCESSING_TIME_IN_MS;
 
             int prevWorkCount = StopWork( timeToWaitForDrain, out abandonedQueueItems );
 

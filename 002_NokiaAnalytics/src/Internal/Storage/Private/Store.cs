@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 using Nokia.Analytics.Internal.Common;
+using Nokia.Analytics.Internal.Constants;
 using Nokia.Analytics.Internal.Platform;
 using Nokia.Analytics.Internal.Platform.Storage;
 using Nokia.Analytics.Internal.Serialization;
@@ -602,7 +603,7 @@ namespace Nokia.Analytics.Internal.Storage.Private
                 // Each attempt reads the clock again and adds the attempt offset in ticks, so
                 // consecutive attempts produce different names even when the clock has not
                 // advanced between them.
-                for ( int fileIndex = 1; fileIndex <= 25; fileIndex++ )
+                for ( int fileIndex = 1; fileIndex <= StoreConstants.ANALYTICS_DATA_FILE_NAME_CREATION_RETRIES; fileIndex++ )
                 {
                     string formatted  = String.Format ( Configuration.FileTemplateFormat, Configuration.TemplateParameter,DateTime.Now.AddTicks(fileIndex - 1).ToString("yyyyMMddHHmmssfffffff"));
 
@@ -651,7 +652,7 @@ namespace Nokia.Analytics.Internal.Storage.Private
                 // the same random sequence.
                 Random          generator           = new Random ( (int) start.Ticks  );
 
-                for ( int attemptIndex = 1; attemptIndex <= 25; attemptIndex++ )
+                for ( int attemptIndex = 1; attemptIndex <= StoreConstants.ANALYTICS_DATA_FILE_NAME_CREATION_RETRIES; attemptIndex++ )
                 {
                     // Combining ticks with a random number lets two writers in the same tick still
                     // differ. The names end in .tmp, so cache search patterns that require another
