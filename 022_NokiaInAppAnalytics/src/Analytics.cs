@@ -6,6 +6,7 @@ using System.Threading;
 using Nokia.InAppAnalytics.Internal.API;
 using Nokia.InAppAnalytics.Internal.Data;
 using Nokia.InAppAnalytics.Internal.Data.Client;
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
 using Nokia.InAppAnalytics.Internal.Enums;
 using Nokia.InAppAnalytics.Internal.Logging;
@@ -337,7 +338,7 @@ namespace Nokia.InAppAnalytics
         {
             LoggingManager.InfoEntry(LogCategory.API, "loggingEnabled: {0}, anonymousMode: {1}", LoggingEnabled, Data.ClientSpecificData.AnonymousSettings.IsAnonymous);
 
-            ApiStringValidation.Validate(ref screenName, true, 100);
+            ApiStringValidation.Validate(ref screenName, true, ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH);
 
             // The public Stop always uses "appClose" as the close reason.
             Stop(screenName, "appClose");
@@ -352,7 +353,7 @@ namespace Nokia.InAppAnalytics
         public static void Activate(string screenName)
         {
             LoggingManager.InfoEntry(LogCategory.API, "");
-            ApiStringValidation.Validate(ref screenName, true, 100);
+            ApiStringValidation.Validate(ref screenName, true, ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH);
             // Activation applies to every registered instance, not just one client.
             ApiInstanceManager.Handle.BroadcastActivate(screenName);
             LoggingManager.InfoExit(LogCategory.API, "");
@@ -366,7 +367,7 @@ namespace Nokia.InAppAnalytics
         public static void Deactivate(string screenName)
         {
             LoggingManager.InfoEntry(LogCategory.API, "");
-            ApiStringValidation.Validate(ref screenName, true, 100);
+            ApiStringValidation.Validate(ref screenName, true, ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH);
             // Deactivation likewise applies to every registered instance.
             ApiInstanceManager.Handle.BroadcastDeactivate(screenName);
             LoggingManager.InfoExit(LogCategory.API, "");
@@ -536,7 +537,7 @@ namespace Nokia.InAppAnalytics
                     // The language is stored and saved only when it changes and is shorter than
                     // 100 characters.
                     if ((value != DataManager.ProcessGlobalData.Persistent.ApplicationLanguage) &&
-                        (value.Length < 100))
+                        (value.Length < ApiLimitationConstants.MAXIMUM_APP_LANGUAGE_LENGTH))
                     {
                         DataManager.ProcessGlobalData.Persistent.ApplicationLanguage = value;
 
@@ -783,7 +784,7 @@ namespace Nokia.InAppAnalytics
         private void Stop(string screenName, string closeReason)
         {
             LoggingManager.InfoEntry(LogCategory.API, "key: {0}, screenName: {1}, closeReason: {2}", Data.ClientSpecificData.Info.ClientKey, screenName, closeReason);
-            ApiStringValidation.Validate(ref screenName, true, 100);
+            ApiStringValidation.Validate(ref screenName, true, ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH);
             ApiStringValidation.Validate(ref closeReason, true, 1000);
 
             MetricEvent metric = null;
@@ -842,9 +843,9 @@ namespace Nokia.InAppAnalytics
                 {
                     // Strings are validated only when a session is active, because the inactive
                     // branch does not use them.
-                    ApiStringValidation.Validate(ref stopScreenName, true, 100);
+                    ApiStringValidation.Validate(ref stopScreenName, true, ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH);
                     ApiStringValidation.Validate(ref stopReason, true, 1000);
-                    ApiStringValidation.Validate(ref startScreenName, true, 100);
+                    ApiStringValidation.Validate(ref startScreenName, true, ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH);
                     ApiStringValidation.Validate(ref startReason, true, 1000);
 
                     AnalyticsEventData stopData = new AnalyticsEventData(InternalEventType.SessionStopEvent, stopScreenName, stopReason);

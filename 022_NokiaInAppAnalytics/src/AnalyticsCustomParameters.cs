@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Enums;
 using Nokia.InAppAnalytics.Internal.Logging;
 using Nokia.InAppAnalytics.Internal.Validation;
@@ -183,7 +184,7 @@ namespace Nokia.InAppAnalytics
                 lock (this.paramsLock)
                 {
                     // Check the key name.
-                    ApiStringValidation.Validate(ref keyName, true, 255, false, null);
+                    ApiStringValidation.Validate(ref keyName, true, ApiLimitationConstants.MAXIMUM_CUSTOM_PARAMETER_KEY_LENGTH, false, null);
 
                     // Limits: at most 30 client keys, at most 10 internal keys, at most 40 keys in
                     // total. Replacing an existing key never counts against them.
@@ -202,8 +203,8 @@ namespace Nokia.InAppAnalytics
                             if (keyExists == false)
                             {
                                 // If the collection is full, reject it...
-                                if (totalParamsCount == 40
-                                    || internalParamsCount == 10)
+                                if (totalParamsCount == ApiLimitationConstants.MAXIMUM_CUSTOM_PARAMETER_DISCRETE_KEYS
+                                    || internalParamsCount == ApiLimitationConstants.MAXIMUM_CUSTOM_PARAMETER_API_INTERNAL_KEYS)
                                 {
                                     paramLimitReached = true;
                                 }
@@ -218,8 +219,8 @@ namespace Nokia.InAppAnalytics
                             if (keyExists == false)
                             {
                                 // If the collection is full, reject it...
-                                if (totalParamsCount == 40
-                                    || clientParamsCount == 30)
+                                if (totalParamsCount == ApiLimitationConstants.MAXIMUM_CUSTOM_PARAMETER_DISCRETE_KEYS
+                                    || clientParamsCount == ApiLimitationConstants.MAXIMUM_CUSTOM_PARAMETER_CLIENT_KEYS)
                                 {
                                     paramLimitReached = true;
                                 }
@@ -540,7 +541,7 @@ namespace Nokia.InAppAnalytics
 
                 // The value is validated as a string of up to 1000 characters and may be rewritten
                 // by the validator, so the rewritten string is what gets stored.
-                ApiStringValidation.Validate(ref val, true, 1000, false, null);
+                ApiStringValidation.Validate(ref val, true, ApiLimitationConstants.MAXIMUM_VALUE_LENGTH, false, null);
 
                 data = val;
 

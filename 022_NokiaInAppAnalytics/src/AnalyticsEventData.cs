@@ -1,3 +1,4 @@
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Enums;
 using Nokia.InAppAnalytics.Internal.Validation;
 using System;
@@ -114,7 +115,7 @@ namespace Nokia.InAppAnalytics
             {
                 // Names are validated on every set, including from the constructors, with a limit
                 // of 100 characters; too long a value throws ArgumentException.
-                ApiStringValidation.Validate(ref value, true, 100, true, null);
+                ApiStringValidation.Validate(ref value, true, ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH, true, null);
                 screenName = value;
             }
         }
@@ -127,7 +128,7 @@ namespace Nokia.InAppAnalytics
             }
             set
             {
-                ApiStringValidation.Validate(ref value, true, 100, true, null);
+                ApiStringValidation.Validate(ref value, true, ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH, true, null);
                 eventName = value;
             }
         }

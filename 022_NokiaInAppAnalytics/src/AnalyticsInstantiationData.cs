@@ -1,4 +1,5 @@
 using System;
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
 using Nokia.InAppAnalytics.Internal.Validation;
 
@@ -55,7 +56,7 @@ namespace Nokia.InAppAnalytics
         string val = value;
         // The same limit of 32 characters applies on assignment as in the summary; the validated
         // value may be adjusted through ref before it is stored.
-        ApiStringValidation.Validate(ref val, true, 32, true);
+        ApiStringValidation.Validate(ref val, true, ApiLimitationConstants.MAXIMUM_CLIENT_NAME_LENGTH, true);
         this.clientInfo.Name = val;
       }
     }
@@ -73,7 +74,7 @@ namespace Nokia.InAppAnalytics
       set
       {
         string val = value;
-        ApiStringValidation.Validate(ref val, true, 32, true);
+        ApiStringValidation.Validate(ref val, true, ApiLimitationConstants.MAXIMUM_CLIENT_VERSION_LENGTH, true);
         this.clientInfo.Version = val;
       }
     }

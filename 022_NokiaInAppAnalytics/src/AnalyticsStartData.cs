@@ -1,3 +1,4 @@
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Enums;
 using Nokia.InAppAnalytics.Internal.Validation;
 
@@ -46,7 +47,7 @@ namespace Nokia.InAppAnalytics
             set
             {
                 // Check value
-                ApiStringValidation.Validate(ref value, true, 100, true, null);
+                ApiStringValidation.Validate(ref value, true, ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH, true, null);
 
                 // Store given value
                 this.screenName = value;
@@ -140,7 +141,7 @@ namespace Nokia.InAppAnalytics
             set
             {
                 // Check value
-                ApiStringValidation.Validate(ref value, true, 100, true, null);
+                ApiStringValidation.Validate(ref value, true, ApiLimitationConstants.MAXIMUM_SCREEN_OR_EVENT_NAME_LENGTH, true, null);
 
                 // Store given value
                 this.eventName = value;

@@ -1,3 +1,4 @@
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Validation;
 
 namespace Nokia.InAppAnalytics
@@ -47,7 +48,7 @@ namespace Nokia.InAppAnalytics
         string val = HomeMccMnc;
         // The limit applies to the joined MCC and MNC, for example "123"+"45" gives 5 characters,
         // not to each part alone.
-        ApiStringValidation.Validate(ref val, false, 6, false);
+        ApiStringValidation.Validate(ref val, false, ApiLimitationConstants.MAXIMUM_MCCMNC_LENGTH, false);
       }
     }
 
@@ -65,7 +66,7 @@ namespace Nokia.InAppAnalytics
       {
         this.homeMnc = value;
         string val = HomeMccMnc;
-        ApiStringValidation.Validate(ref val, false, 6, false);
+        ApiStringValidation.Validate(ref val, false, ApiLimitationConstants.MAXIMUM_MCCMNC_LENGTH, false);
       }
     }
 
@@ -83,7 +84,7 @@ namespace Nokia.InAppAnalytics
       {
         this.cellMcc = value;
         string val = CellMccMnc;
-        ApiStringValidation.Validate(ref val, false, 6, false);
+        ApiStringValidation.Validate(ref val, false, ApiLimitationConstants.MAXIMUM_MCCMNC_LENGTH, false);
       }
     }
 
@@ -101,7 +102,7 @@ namespace Nokia.InAppAnalytics
       {
         this.cellMnc = value;
         string val = CellMccMnc;
-        ApiStringValidation.Validate(ref val, false, 6, false);
+        ApiStringValidation.Validate(ref val, false, ApiLimitationConstants.MAXIMUM_MCCMNC_LENGTH, false);
       }
     }
 

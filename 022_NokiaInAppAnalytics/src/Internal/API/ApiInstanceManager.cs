@@ -5,6 +5,7 @@ using System.Net.NetworkInformation;
 using System.Windows;
 using Nokia.InAppAnalytics.Internal.Data.Client;
 using static Nokia.InAppAnalytics.Internal.Data.DataManager;
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
 using Nokia.InAppAnalytics.Internal.Exceptions;
 using Nokia.InAppAnalytics.Internal.Logging;
@@ -561,7 +562,7 @@ namespace Nokia.InAppAnalytics.Internal.API
 
                 // Exactly 10 triggers the limit; the count cannot pass 10 because every insert
                 // goes through this check.
-                if (countOfAlreadyRegisteredClients == 10)
+                if (countOfAlreadyRegisteredClients == ApiLimitationConstants.MAXIMUM_SIMULTANEOUS_CLIENTS)
                 {
                     LoggingManager.Critical(
                         "Maximum number of clients reached -> not supported");

@@ -4,6 +4,7 @@ namespace Nokia.InAppAnalytics.Internal.Metrics
     using System.Collections.Generic;
     using System.ComponentModel;
     using API;
+    using Constants;
     using Data.Framework;
     using Enums;
     using Logging;
@@ -428,7 +429,7 @@ namespace Nokia.InAppAnalytics.Internal.Metrics
                 LoggingManager.Info(LogCategory.Metrics, "sendBundleSize: {0}", bundleSize);
 
                 // Capped at 100: 40 events give 40, 250 give 100.
-                analytics.MinimumBundleSize = bundleSize < 100 ? bundleSize : 100;
+                analytics.MinimumBundleSize = bundleSize < BundleConstants.MAXIMUM_BUNDLE_SIZE ? bundleSize : BundleConstants.MAXIMUM_BUNDLE_SIZE;
 
                 foreach (AnalyticsMetricsStoreEvent storeEvent in events)
                 {

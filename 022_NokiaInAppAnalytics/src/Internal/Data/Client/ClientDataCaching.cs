@@ -1,3 +1,4 @@
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
 using Nokia.InAppAnalytics.Internal.Logging;
 
@@ -19,12 +20,12 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
 		/// <summary>
 		/// The maximum files in cache configuration
 		/// </summary>
-		private int maximumFilesInCache = 20;
+		private int maximumFilesInCache = BundleConstants.MAXIMUM_FILES_IN_CACHE_DEFAULT;
 
 	    /// <summary>
 	    /// The minimum bundle size configuration
 	    /// </summary>
-	    private int minimumEntriesInCacheFile = 10;
+	    private int minimumEntriesInCacheFile = BundleConstants.MINIMUM_BUNDLE_SIZE_DEFAULT;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="ClientDataCaching"/> class.
@@ -130,7 +131,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
                 {
                     // The accepted range is 1 to 50 inclusive. Anything outside it throws and
                     // leaves the stored value unchanged.
-                    if (value >= 1 && value <= 50)
+                    if (value >= BundleConstants.MINIMUM_FILES_IN_CACHE && value <= BundleConstants.MAXIMUM_FILES_IN_CACHE)
                     {
                         this.maximumFilesInCache = value;
                     }
@@ -171,7 +172,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
                 {
                     // The accepted range is 1 to 100 inclusive. Because zero is rejected,
                     // MinimumBundleSize can always be used as a divisor.
-                    if (value >= 1 && value <= 100)
+                    if (value >= BundleConstants.MINIMUM_BUNDLE_SIZE && value <= BundleConstants.MAXIMUM_BUNDLE_SIZE)
                     {
                         this.minimumEntriesInCacheFile = value;
                     }

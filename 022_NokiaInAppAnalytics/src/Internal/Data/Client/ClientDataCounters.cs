@@ -2,6 +2,7 @@ using System.Linq;
 using System.Runtime.Serialization;
 
 using System.Collections.Generic;
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
 using Nokia.InAppAnalytics.Internal.Exceptions;
 using Nokia.InAppAnalytics.Internal.Logging;
@@ -88,7 +89,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
 			
 			lock (ControllerLock)
 			{
-				isFull = Count >= 100;
+				isFull = Count >= ApiLimitationConstants.MAXIMUM_EVENTS_IN_COUNTERS;
 				if(isFull)
 				{
 					var counter = new JSONAnalyticsCounter(eventType, screenName, eventName);

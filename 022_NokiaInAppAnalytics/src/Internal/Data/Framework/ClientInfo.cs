@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Validation;
 
 namespace Nokia.InAppAnalytics.Internal.Data.Framework
@@ -60,11 +61,11 @@ namespace Nokia.InAppAnalytics.Internal.Data.Framework
             string keyCopy = this.Key;
             // The key is validated through a copy, so any rewrite by the validator is discarded,
             // while name and version below are validated in place and may be rewritten.
-            ApiStringValidation.Validate(ref keyCopy, true, 100, false, null);
+            ApiStringValidation.Validate(ref keyCopy, true, ApiLimitationConstants.MAXIMUM_CLIENT_KEY_LENGTH, false, null);
 
-            ApiStringValidation.Validate(ref name, true, 32, true, null);
+            ApiStringValidation.Validate(ref name, true, ApiLimitationConstants.MAXIMUM_CLIENT_NAME_LENGTH, true, null);
 
-            ApiStringValidation.Validate(ref version, true, 32, true, null);
+            ApiStringValidation.Validate(ref version, true, ApiLimitationConstants.MAXIMUM_CLIENT_VERSION_LENGTH, true, null);
 
             if (!Enum.IsDefined(typeof(ClientType), type))
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Threading;
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Data.Framework;
 using Nokia.InAppAnalytics.Internal.Exceptions;
 using Nokia.InAppAnalytics.Internal.Logging;
@@ -51,7 +52,7 @@ namespace Nokia.InAppAnalytics.Internal.Queue.Private
         /// Waits up to 800 ms in total, in four 200 ms steps.
         /// </summary>
         public int StopWork(out Dictionary<TaskType, int> abandonedQueueItems) {
-            var count = StopWork(800, out abandonedQueueItems);
+            var count = StopWork(WorkerQueueConstants.MAXIMUM_QUEUE_CLEANUP_PROCESSING_TIME_IN_MS, out abandonedQueueItems);
             return count;
         }
 

@@ -6,6 +6,7 @@ using System.IO;
 using System.IO.IsolatedStorage;
 using System.Runtime.Serialization;
 
+using Nokia.InAppAnalytics.Internal.Constants;
 using Nokia.InAppAnalytics.Internal.Logging;
 using Nokia.InAppAnalytics.Internal.Serialization;
 
@@ -685,7 +686,7 @@ namespace Nokia.InAppAnalytics.Internal.Storage.Private
                     // time to a ten-thousandth of a second plus the attempt offset in those units,
                     // so consecutive attempts get different names even when the clock has not
                     // moved on.
-                    for (int i = 1; i <= 25; i++)
+                    for (int i = 1; i <= StoreConstants.ANALYTICS_DATA_FILE_NAME_CREATION_RETRIES; i++)
                     {
                         string parameter = DateTime.Now.AddTicks((i - 1) * 1000).ToString("yyyyMMddHHmmssffff");
                         string filter = string.Format(Configuration.FileTemplateFormat, Configuration.TemplateParameter, parameter);

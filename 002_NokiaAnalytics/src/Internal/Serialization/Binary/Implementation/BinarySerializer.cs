@@ -86,7 +86,7 @@ namespace Nokia.Analytics.Internal.Serialization.Binary.Implementation
 
             // return the header/buffer as one blob
             //
-            return header.AppendHeader(data, 168430593);
+            return header.AppendHeader(data, AACBinarySignature.AACBinarySignatureOne);
         }
 
         #region Deserialize

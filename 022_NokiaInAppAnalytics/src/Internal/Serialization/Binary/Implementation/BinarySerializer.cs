@@ -96,7 +96,7 @@ namespace Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation
             byte[] bytes = serializer.Serialize(dataObject);
 
             // had the serializer version and a data header
-            return serializerHeader.AppendHeader(bytes, 168430593);
+            return serializerHeader.AppendHeader(bytes, AACBinarySignature.AACBinarySignatureOne);
         }
 
         /// <summary>
