@@ -11,6 +11,7 @@ using Microsoft.Phone.Net.NetworkInformation;
 using Microsoft.Phone.Info;
 
 using Nokia.InAppAnalytics.Internal.Common;
+using Nokia.InAppAnalytics.Internal.Enums;
 using Nokia.InAppAnalytics.Internal.Logging;
 using Nokia.InAppAnalytics.Internal.Metrics;
 using Nokia.InAppAnalytics.Internal.Storage;
@@ -56,7 +57,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
                 foreach (JSONAnalyticsEvent e in Json.Envelope.Events)
                 {
                     // Only events with type 0xB or 8 are kept. Every other event type is dropped.
-                    if (e.EventType == 0xB || e.EventType == 8)
+                    if (e.EventType == (int)InternalEventType.PrimaryDataEvent || e.EventType == (int)InternalEventType.SessionStartEvent)
                     {
                         mainEvents.Add(e);
                     }

@@ -160,16 +160,16 @@ namespace Nokia.Analytics.Internal.Privacy.Consent.Device.Internal
                 {
                     // Value 0 leaves Type unchanged, so on a fresh state the application algorithm
                     // is kept, while value 1 switches to the device algorithm.
-                    case 0: // hard not yet set             0
+                    case PrivacyConstants.REGISTRY_VALUE_SECONDARY_CONSENT_USER_WILL_NEVER_BE_ASKED: // hard not yet set             0
                         state.SecondaryConsentStatus = AnalyticsConsentStatus.NotYetSet;
                         state.ModifiedTime = PrivacyConstants.REGISTRY_MISSING_DEFAULT_TIMESTAMP;
                         break;
-                    case 1: // soft not yet set             1
+                    case PrivacyConstants.REGISTRY_VALUE_SECONDARY_CONSENT_NOT_YET_SET: // soft not yet set             1
                         state.Type = ConsentSourceType.Device;
                         state.SecondaryConsentStatus = AnalyticsConsentStatus.NotYetSet;
                         state.ModifiedTime = PrivacyConstants.REGISTRY_MISSING_DEFAULT_TIMESTAMP;
                         break;
-                    case 2: // hard opt out                 2|{timestamp}
+                    case PrivacyConstants.REGISTRY_VALUE_SECONDARY_CONSENT_OPTED_OUT: // hard opt out                 2|{timestamp}
                         {
                             // Opt-in and opt-out both need a timestamp, because ModifiedTime is
                             // taken from it and is then used to order consent changes.
@@ -196,7 +196,7 @@ namespace Nokia.Analytics.Internal.Privacy.Consent.Device.Internal
 
                             break;
                         }
-                    case 3: // hard opt in                  3|{timestamp}
+                    case PrivacyConstants.REGISTRY_VALUE_SECONDARY_CONSENT_OPTED_IN: // hard opt in                  3|{timestamp}
                         {
                             if (timestampParsed == false)
                             {
