@@ -688,8 +688,7 @@ internal bool IsMetrics
     get
     {
         string appKey = this.ClientInfo.Key;
-        bool flag = Nokia.Analytics.Internal.Metrics.MetricUtils.IsMetrics(appKey);
-        return flag;
+        return Nokia.Analytics.Internal.Metrics.MetricUtils.IsMetrics(appKey);
     }
 }
 

@@ -92,10 +92,10 @@ namespace Nokia.Media.AudioAgent.Core
                 }
 
                 ulong songId = songs[songIndex];
-                LocalMediaTrackData track2 = this.Media.GetSongDetails(songId);
+                LocalMediaTrackData nextTrack = this.Media.GetSongDetails(songId);
                 // PlayIndex holds the position in the play order, not the index in the song list.
-                track2.PlayIndex = nextIndex;
-                return track2;
+                nextTrack.PlayIndex = nextIndex;
+                return nextTrack;
             }
 
             // A position outside the play order returns the default value instead of throwing.

@@ -381,32 +381,32 @@ namespace Nokia.Media.AudioAgent.Core.Data
 				{
 					context.SubmitChanges();
 				}
-				catch (ChangeConflictException ex2)
+				catch (ChangeConflictException ex)
 				{
 					Logger.Error(this, "SubmitContext: Second chance resolution failed: {0}", new object[]
 					{
-						ex2.Message
+						ex.Message
 					});
 					KeyValuePair<string, string> keyValuePair = new KeyValuePair<string, string>("Exception context", "Second chance resolution failed");
-					this.ClientLogger.LogAsync(ex2, ClientLogCategory.KnownException, false, new KeyValuePair<string, string>[]
+					this.ClientLogger.LogAsync(ex, ClientLogCategory.KnownException, false, new KeyValuePair<string, string>[]
 					{
 						keyValuePair
 					});
 				}
-				catch (Exception ex3)
+				catch (Exception ex)
 				{
 					Logger.Error(this, "SubmitContext: Second chance resolution failed: {0}", new object[]
 					{
-						ex3.Message
+						ex.Message
 					});
 					KeyValuePair<string, string> keyValuePair = new KeyValuePair<string, string>("Exception context", "Second chance resolution failed");
-					this.ClientLogger.LogAsync(ex3, ClientLogCategory.KnownException, false, new KeyValuePair<string, string>[]
+					this.ClientLogger.LogAsync(ex, ClientLogCategory.KnownException, false, new KeyValuePair<string, string>[]
 					{
 						keyValuePair
 					});
 					// After a non-conflict failure, pending updates are reloaded from the database
 					// so the context stops holding edits that could not be saved.
-					context.Refresh(RefreshMode.OverwriteCurrentValues, (System.Collections.IEnumerable)context.GetChangeSet().Updates);
+					context.Refresh(RefreshMode.OverwriteCurrentValues, context.GetChangeSet().Updates);
 				}
 			}
 		}

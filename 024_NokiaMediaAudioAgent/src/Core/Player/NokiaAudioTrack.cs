@@ -35,18 +35,18 @@ namespace Nokia.Media.AudioAgent.Core.Player
 
 		public static explicit operator NokiaAudioTrack(AudioTrack track)
 		{
-			NokiaAudioTrack track2 = new NokiaAudioTrack();
+			NokiaAudioTrack nokiaTrack = new NokiaAudioTrack();
 			try
 			{
 				// A null track or one with no Source gives an empty wrapper instead of a partly
 				// filled one.
 				if (((track != null) && (track.Source == null)) || (track == null))
 				{
-					track2 = new NokiaAudioTrack();
+					nokiaTrack = new NokiaAudioTrack();
 				}
 				else
 				{
-					track2 = new NokiaAudioTrack
+					nokiaTrack = new NokiaAudioTrack
 					{
 						AlbumArt = track.AlbumArt,
 						PlayerControls = track.PlayerControls,
@@ -62,7 +62,7 @@ namespace Nokia.Media.AudioAgent.Core.Player
 			catch (COMException)
 			{
 			}
-			return track2;
+			return nokiaTrack;
 		}
 
 		public RadioTrackData ToRadioTrackData()

@@ -145,7 +145,7 @@ namespace Nokia.Media.AudioAgent.Core.Player
             {
                 var track = this.SafeGetTrack();
                 // Bit 1 of PlayerControls is read as the SkipNext flag.
-                return track != null && (((long)track.PlayerControls & 1L) == 1L);
+                return track != null && ((track.PlayerControls & EnabledPlayerControls.SkipNext) == EnabledPlayerControls.SkipNext);
             }
             set
             {
@@ -154,16 +154,16 @@ namespace Nokia.Media.AudioAgent.Core.Player
                 {
                     if (track != null)
                     {
-                        bool play = ((long)track.PlayerControls & 1L) == 1L;
-                        if (play != value)
+                        bool skipEnabled = (track.PlayerControls & EnabledPlayerControls.SkipNext) == EnabledPlayerControls.SkipNext;
+                        if (skipEnabled != value)
                         {
                             // XOR clears SkipNext when it is set; the next line adds it back only
                             // when enabling.
-                            var temp = track.PlayerControls ^ EnabledPlayerControls.SkipNext;
+                            var toggledControls = track.PlayerControls ^ EnabledPlayerControls.SkipNext;
                             // Platform track properties may only be changed between BeginEdit and
                             // EndEdit.
                             track.BeginEdit();
-                            track.PlayerControls = value ? temp | EnabledPlayerControls.SkipNext : temp;
+                            track.PlayerControls = value ? toggledControls | EnabledPlayerControls.SkipNext : toggledControls;
                             track.EndEdit();
                         }
                     }
@@ -502,9 +502,9 @@ namespace Nokia.Media.AudioAgent.Core.Player
                     this.ResetPlayer();
 					BackgroundAudioPlayer.Instance.Track = track;
                 }
-                catch (Exception ex2)
+                catch (Exception resetException)
                 {
-                    Logger.Warning(this, "NBAP.SafeSetTrack exception (after attempting reset):{0}", new object[] { ex2.Message });
+                    Logger.Warning(this, "NBAP.SafeSetTrack exception (after attempting reset):{0}", new object[] { resetException.Message });
                 }
             }
         }

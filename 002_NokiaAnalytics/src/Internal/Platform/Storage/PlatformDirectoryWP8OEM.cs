@@ -81,7 +81,6 @@ namespace Nokia.Analytics.Internal.Platform.Storage
             // This throws ArgumentException before the try block, so a bad source path reaches the
             // caller instead of returning false.
             string srcName = GetFileForOperation(sourceFileName);
-            // Analytics bug 10257 fix
             destinationFileName = System.IO.Path.Combine(baseDirectory, System.IO.Path.GetFileName(destinationFileName));
             // The destination's directory part is discarded and only its file name is kept. For
             // example, "x\\b.dat" becomes baseDirectory\\b.dat.

@@ -316,22 +316,22 @@ namespace Nokia.Analytics.Internal.Platform.Storage
 
             // Only the first '*' is a wildcard: the part before it must match the start of the
             // name and the part after it the end, both case-sensitive. For "log*.txt" the name
-            // must be at least 5 chars ('*' at 3, so pos2 + 1 = 5), start with "log" and end with
+            // must be at least 5 chars ('*' at 3, so suffixStart + 1 = 5), start with "log" and end with
             // ".txt".
             if (format.Contains("*"))
             {
                 int pos = format.IndexOf("*");
-                int pos2 = pos + 1;
+                int suffixStart = pos + 1;
 
-                if (source.Length >= (pos2 + 1) && source.Length >= (format.Length - pos2))
+                if (source.Length >= (suffixStart + 1) && source.Length >= (format.Length - suffixStart))
                 {
                     string tmp = source.Substring(0, pos);
                     string tmp2 = format.Substring(0, pos);
                     if (string.Compare(tmp, tmp2) == 0)
                     {
-                        tmp = format.Substring(pos2);
+                        tmp = format.Substring(suffixStart);
                         // The prefix and suffix are checked separately and may overlap: "ab*ba"
-                        // matches "aba" since the length test only requires pos2 + 1 chars.
+                        // matches "aba" since the length test only requires suffixStart + 1 chars.
                         tmp2 = source.Substring(source.Length - tmp.Length);
                         if (string.Compare(tmp, tmp2) == 0)
                         {

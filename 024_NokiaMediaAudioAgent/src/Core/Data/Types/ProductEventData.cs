@@ -38,9 +38,7 @@ namespace Nokia.Media.AudioAgent.Core.Data.Types
         {
             get
             {
-                var event1 = UserEvent.FromJTokenPrivate(JToken.Parse(this.EventRepresentation), null);
-                
-                return event1;
+                return UserEvent.FromJTokenPrivate(JToken.Parse(this.EventRepresentation), null);
             }
             set
             {
