@@ -563,13 +563,13 @@ namespace Nokia.InAppAnalytics
             }
             else
             {
-                Type v = data.GetType();
+                Type dataType = data.GetType();
                 foreach (Type entry in ALLOWED_TYPES)
                 {
                     // The test is the data type being assignable from an allowed type, so for
                     // these types only an exact match passes; for example a long or a double is
                     // rejected.
-                    if (v.IsAssignableFrom(entry))
+                    if (dataType.IsAssignableFrom(entry))
                     {
                         allowed = true;
                         break;

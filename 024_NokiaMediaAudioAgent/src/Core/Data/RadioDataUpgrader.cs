@@ -210,8 +210,8 @@ namespace Nokia.Media.AudioAgent.Core.Data
                 {
                     if (clientLogger != null)
                     {
-                        var k = new KeyValuePair<string, string>("Exception context", "Unable to check current database schema version.");
-                        clientLogger.LogAsync(ex, ClientLogCategory.KnownException, false, k);
+                        var exceptionContext = new KeyValuePair<string, string>("Exception context", "Unable to check current database schema version.");
+                        clientLogger.LogAsync(ex, ClientLogCategory.KnownException, false, exceptionContext);
                     }
 
                     RadioDebug.WriteText(string.Format("EnsureCorrectDatabaseVersionExists: Unable to check current database schema version. {0}", ex.Message));

@@ -62,13 +62,13 @@ namespace Nokia.InAppAnalytics.Internal.Queue.Private
             abandonedQueueItems = new Dictionary<TaskType, int>();
             int count;
 
-            var k = 0;
+            var sleepAttempt = 0;
             WorkQueueOperation lastOp = null;
-            // For example, 800 ms gives 200 ms steps; k++ <= 4 allows up to five sleeps, so the
+            // For example, 800 ms gives 200 ms steps; sleepAttempt++ <= 4 allows up to five sleeps, so the
             // real wait can reach 1000 ms.
             var stepWaitTime = millisecondTotalToWait / 4;
-            while (Count > 0 && k++ <= 4) {
-                LoggingManager.Info(LogCategory.Queue, "Queue count: {0}, sleep attempt: {1}/{2}", Count, k, 4);
+            while (Count > 0 && sleepAttempt++ <= 4) {
+                LoggingManager.Info(LogCategory.Queue, "Queue count: {0}, sleep attempt: {1}/{2}", Count, sleepAttempt, 4);
                 Thread.Sleep(stepWaitTime);
             }
 
@@ -86,9 +86,9 @@ namespace Nokia.InAppAnalytics.Internal.Queue.Private
 
             // wait for last worker to finish...
 
-            k = 0;
+            sleepAttempt = 0;
             // lastOp is never assigned, so this loop never runs.
-            while (lastOp != null && lastOp.IsBusy && k++ <= 5) {
+            while (lastOp != null && lastOp.IsBusy && sleepAttempt++ <= 5) {
                 Thread.Sleep(100);
             }
 

@@ -57,12 +57,12 @@ namespace Nokia.Media.AudioAgent.Core.Models.Logging
             {
                 // An AggregateException is not stored itself; each inner exception is logged as
                 // its own entry with the same category, fatality and extra info.
-                var an = ex as AggregateException;
-                if (an != null && an.InnerExceptions != null)
+                var aggregateException = ex as AggregateException;
+                if (aggregateException != null && aggregateException.InnerExceptions != null)
                 {
-                    foreach (var aex in an.InnerExceptions)
+                    foreach (var innerException in aggregateException.InnerExceptions)
                     {
-                        Log(aex, category, fatal, otherInfo);
+                        Log(innerException, category, fatal, otherInfo);
                     }
                 }
                 else
