@@ -282,7 +282,7 @@ namespace Nokia.Media.AudioAgent.Core
                     // An end event reports the full duration as its offset, and any other event
                     // reports the current position. Both are cut to whole seconds, so 12.9 s
                     // becomes 12.
-                    userEvent.Offset = new int?((int)(action == UserEventAction.End ? duration.TotalSeconds : player.CurrentPosition.TotalSeconds));
+                    userEvent.Offset = (int)(action == UserEventAction.End ? duration.TotalSeconds : player.CurrentPosition.TotalSeconds);
                     userEvent.Product = new Music.Types.Product { Id = track.Tag.EntityId };
                 }
                 else

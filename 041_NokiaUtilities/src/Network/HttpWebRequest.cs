@@ -388,7 +388,7 @@ namespace Nokia.Utilities.Network
             _timer = new Timer(TimeOutReached);
             // Fires once after the duration; a period of -1 stops it from repeating. A duration
             // above about 24.8 days overflows the int cast.
-            _timer.Change((int)TimeOutDuration.TotalMilliseconds, -1);
+            _timer.Change((int)TimeOutDuration.TotalMilliseconds, Timeout.Infinite);
         }
 
         private void CustomCallback(IAsyncResult result)

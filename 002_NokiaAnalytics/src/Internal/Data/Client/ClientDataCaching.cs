@@ -28,7 +28,7 @@ namespace Nokia.Analytics.Internal.Data.Client
 					int cache = this.clientData.OverTheAirConfig.MaximumCacheSize;
 
 					if (cache > 0)
-						bundles = (int)(cache / (this.MinimumBundleSize * 0.2));
+						bundles = (int)(cache / (this.MinimumBundleSize * BundleConstants.SINGLE_EVENT_SIZE));
 					return bundles;
 				}
 			}

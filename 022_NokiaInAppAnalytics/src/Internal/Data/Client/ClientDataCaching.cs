@@ -66,7 +66,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
 	                    // 100 / 2 = 50 bundles. A bundle size of 3 gives 100 / 0.6 = 166.67, which
 	                    // becomes 166. The result is not held to the 1 to 50 range that the client
 	                    // setter enforces.
-	                    maximumBundlesInCache = (int) (overTheAirMaximumCacheSize/(this.MinimumBundleSize*.2));
+	                    maximumBundlesInCache = (int) (overTheAirMaximumCacheSize/(this.MinimumBundleSize*BundleConstants.SINGLE_EVENT_SIZE));
 	                }
 
                     LoggingManager.InfoExit(LogCategory.ClientData, "size: {0}", maximumBundlesInCache);
