@@ -76,9 +76,9 @@ namespace Nokia.Build.DllEncoder
 				{
 					break;
 				}
-				byte etbyte = (byte)b;
+				byte inputByte = (byte)b;
 				byte xorbyte = xorKey[xorIndex];
-				byte xoredByte = (byte)(etbyte ^ xorbyte);
+				byte xoredByte = (byte)(inputByte ^ xorbyte);
 				outputStream.WriteByte(xoredByte);
 				xorIndex++;
 				if (xorIndex >= xorKeyLength)

@@ -48,14 +48,14 @@ namespace Nokia.Graphics.Imaging
             else
             {
                 var lastException = (ExceptionDispatchInfo)null;
-                var _result = default(T);
+                var result = default(T);
                 // Wait blocks the calling thread until the dispatcher runs func; the cancellation
                 // token is never used.
                 dispatcher.RunAsync(CoreDispatcherPriority.Normal, () =>
                 {
                     try
                     {
-                        _result = func();
+                        result = func();
                     }
                     catch (Exception e)
                     {
@@ -70,33 +70,33 @@ namespace Nokia.Graphics.Imaging
                     lastException.Throw();
                 }
 
-                return _result;
+                return result;
             }
         }
 
         public static async Task RunOnDispatcherThreadAsync(Func<Task> action, CancellationToken cancellationToken = default(CancellationToken))
         {
-            Task temp = null;
+            Task actionTask = null;
             var tcs = new TaskCompletionSource<bool>();
 
-            var ct = CoreApplication.MainView.CoreWindow.Dispatcher.RunAsync(CoreDispatcherPriority.Normal, () =>
+            var dispatchTask = CoreApplication.MainView.CoreWindow.Dispatcher.RunAsync(CoreDispatcherPriority.Normal, () =>
             {
-                // Exactly one of the three continuations runs, matching how temp ended, so tcs is
+                // Exactly one of the three continuations runs, matching how actionTask ended, so tcs is
                 // set once.
-                temp = action();
+                actionTask = action();
 
-                // Wrap temp.
-                temp.ContinueWith((_) =>
+                // Wrap actionTask.
+                actionTask.ContinueWith((_) =>
                 {
                     tcs.TrySetResult(true);
                 }, TaskContinuationOptions.NotOnFaulted | TaskContinuationOptions.NotOnCanceled);
 
-                temp.ContinueWith(task =>
+                actionTask.ContinueWith(task =>
                 {
                     tcs.TrySetCanceled();
                 }, TaskContinuationOptions.NotOnRanToCompletion | TaskContinuationOptions.NotOnFaulted);
 
-                temp.ContinueWith((task) =>
+                actionTask.ContinueWith((task) =>
                 {
                     // task.Exception is an AggregateException, so awaiting tcs surfaces it
                     // wrapped; the catch below unwraps it.
@@ -106,7 +106,7 @@ namespace Nokia.Graphics.Imaging
             }).AsTask(cancellationToken);
 
             // This only waits for the lambda to be dispatched, not for the task it started.
-            await ct.ConfigureAwait(false);
+            await dispatchTask.ConfigureAwait(false);
 
             try
             {
