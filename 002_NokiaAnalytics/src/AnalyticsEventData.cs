@@ -92,8 +92,7 @@ namespace Nokia.Analytics
             sourceParams.AppendData(source.Parameters.ClientCustomParameterData, CustomParameterType.Client);
             sourceParams.AppendData(source.Parameters.InternalCustomParameterData, CustomParameterType.Internal);
 
-            var clone = new AnalyticsEventData(source.InternalEventType, source.ScreenName, source.EventName, source.Timestamp, sourceParams);
-            return clone;
+            return new AnalyticsEventData(source.InternalEventType, source.ScreenName, source.EventName, source.Timestamp, sourceParams);
         }
 
 

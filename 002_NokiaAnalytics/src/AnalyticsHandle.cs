@@ -58,22 +58,19 @@ public event EventHandler<AnalyticsSendStatusArgs> SendingComplete
 public static AnalyticsHandle Instance(string appKey, string appName)
 {
     AnalyticsCustomParameters customParameters = new AnalyticsCustomParameters();
-    AnalyticsHandle res = Instance(appKey, appName, customParameters);
-    return res;
+    return Instance(appKey, appName, customParameters);
 }
 
 public static AnalyticsHandle Instance(string appKey, string appName, AnalyticsCustomParameters customParameters)
 {
     string appVersion = Nokia.Analytics.Internal.Platform.PlatformAssembly.GetAppVersionString();
-    AnalyticsHandle res = Instance(appKey, appName, appVersion, customParameters);
-    return res;
+    return Instance(appKey, appName, appVersion, customParameters);
 }
 
 public static AnalyticsHandle Instance(string appKey, string appName, string appVersion)
 {
     AnalyticsCustomParameters customParameters = new AnalyticsCustomParameters();
-    AnalyticsHandle res = Instance(appKey, appName, appVersion, customParameters);
-    return res;
+    return Instance(appKey, appName, appVersion, customParameters);
 }
 
 public static AnalyticsHandle Instance(string appKey, string appName, string appVersion, AnalyticsCustomParameters customParameters)
@@ -84,56 +81,48 @@ public static AnalyticsHandle Instance(string appKey, string appName, string app
     var initializationData = new AnalyticsInitializationData(
         customParameters, null, null, null, null);
 
-    AnalyticsHandle res = DoInstance(instantiationData, initializationData);
-    return res;
+    return DoInstance(instantiationData, initializationData);
 }
 
 public static AnalyticsHandle Instance(string appKey, string appName, AnalyticsTelephonyProperties telephonyProperties)
 {
     AnalyticsCustomParameters customParameters = new AnalyticsCustomParameters();
-    AnalyticsHandle res = Instance(appKey, appName, customParameters, telephonyProperties);
-    return res;
+    return Instance(appKey, appName, customParameters, telephonyProperties);
 }
 
 public static AnalyticsHandle Instance(string appKey, string appName, AnalyticsCustomParameters customParameters, AnalyticsTelephonyProperties telephonyProperties)
 {
     string appVersion = Nokia.Analytics.Internal.Platform.PlatformAssembly.GetAppVersionString();
-    AnalyticsHandle res = Instance(appKey, appName, appVersion, customParameters, telephonyProperties);
-    return res;
+    return Instance(appKey, appName, appVersion, customParameters, telephonyProperties);
 }
 
 public static AnalyticsHandle Instance(string appKey, string appName, string appVersion, AnalyticsTelephonyProperties telephonyProperties)
 {
     AnalyticsCustomParameters customParameters = new AnalyticsCustomParameters();
-    AnalyticsHandle res = Instance(appKey, appName, appVersion, customParameters, telephonyProperties);
-    return res;
+    return Instance(appKey, appName, appVersion, customParameters, telephonyProperties);
 }
 
 public static AnalyticsHandle Instance(string appKey, string appName, string appVersion, AnalyticsCustomParameters customParameters, AnalyticsTelephonyProperties telephonyProperties)
 {
-    AnalyticsHandle res = Instance(appKey, appName, appVersion, ClientType.Application, customParameters, telephonyProperties);
-    return res;
+    return Instance(appKey, appName, appVersion, ClientType.Application, customParameters, telephonyProperties);
 }
 
 public static AnalyticsHandle Instance(string clientKey, string clientName, string clientVersion, ClientType clientType)
 {
     AnalyticsCustomParameters customParameters = new AnalyticsCustomParameters();
-    AnalyticsHandle res = Instance(clientKey, clientName, clientVersion, clientType, customParameters);
-    return res;
+    return Instance(clientKey, clientName, clientVersion, clientType, customParameters);
 }
 
 public static AnalyticsHandle Instance(string clientKey, string clientName, string clientVersion, ClientType clientType, AnalyticsCustomParameters customParameters)
 {
     AnalyticsTelephonyProperties telephonyProperties = new AnalyticsTelephonyProperties(null, null, null, null);
-    AnalyticsHandle res = Instance(clientKey, clientName, clientVersion, clientType, customParameters, telephonyProperties);
-    return res;
+    return Instance(clientKey, clientName, clientVersion, clientType, customParameters, telephonyProperties);
 }
 
 public static AnalyticsHandle Instance(string clientKey, string clientName, string clientVersion, ClientType clientType, AnalyticsTelephonyProperties telephonyProperties)
 {
     AnalyticsCustomParameters customParameters = new AnalyticsCustomParameters();
-    AnalyticsHandle res = Instance(clientKey, clientName, clientVersion, clientType, customParameters, telephonyProperties);
-    return res;
+    return Instance(clientKey, clientName, clientVersion, clientType, customParameters, telephonyProperties);
 }
 
 public static AnalyticsHandle Instance(string clientKey, string clientName, string clientVersion, ClientType clientType, AnalyticsCustomParameters customParameters, AnalyticsTelephonyProperties telephonyProperties)
@@ -144,8 +133,7 @@ public static AnalyticsHandle Instance(string clientKey, string clientName, stri
     var initializationData = new AnalyticsInitializationData(
         customParameters, telephonyProperties);
 
-    AnalyticsHandle res = DoInstance(instantiationData, initializationData);
-    return res;
+    return DoInstance(instantiationData, initializationData);
 }
 
 [Obsolete("See an alternative overload, this method will be removed in a future release.")]
@@ -155,8 +143,7 @@ public static AnalyticsHandle Instance(AnalyticsInstantiationData instantiationD
     AnalyticsInitializationData initializationData = new AnalyticsInitializationData(
         null, null, null, null, null);
 
-    AnalyticsHandle res = DoInstance(instantiationData, initializationData);
-    return res;
+    return DoInstance(instantiationData, initializationData);
 }
 
 /// <summary>
@@ -1008,8 +995,7 @@ internal void InternalReportSendingComplete(AnalyticsSendStatusArgs args)
 
 internal static AnalyticsHandle DoInstance(AnalyticsInstantiationData instantiationData)
 {
-    AnalyticsHandle res = DoInstance(instantiationData, null);
-    return res;
+    return DoInstance(instantiationData, null);
 }
 
 internal static AnalyticsHandle DoInstance(AnalyticsInstantiationData instantiationData, AnalyticsInitializationData initializationData)

@@ -240,9 +240,7 @@ namespace Nokia.Analytics
         {
             // Ordinal and case-sensitive, so "App" and "app" compare equal in CompareTo but
             // unequal here. A null other throws NullReferenceException.
-            bool result = ((Key == other.Key) && (Type == other.Type) && (Value == other.Value));
-
-            return result;
+            return ((Key == other.Key) && (Type == other.Type) && (Value == other.Value));
 
         }  // Equals()
 

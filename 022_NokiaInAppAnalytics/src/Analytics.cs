@@ -1158,9 +1158,7 @@ namespace Nokia.InAppAnalytics
         /// <returns>A debug string</returns>
         public override string ToString()
         {
-            string result = String.Format("Client {0}", clientInfo);
-
-            return result;
+            return String.Format("Client {0}", clientInfo);
         }
 
         /// <summary> The event types supported. Activity and error events cannot have zero length event names. </summary>

@@ -88,9 +88,7 @@ namespace Nokia.InAppAnalytics
             customParams.AppendData(source.Parameters.InternalCustomParameterData, CustomParameterType.Internal);
 
             // The source timestamp is kept rather than taken from DateTime.Now.
-            AnalyticsEventData cloned = new AnalyticsEventData(source.InternalEventType, source.ScreenName, source.EventName, source.Timestamp, customParams);
-
-            return cloned;
+            return new AnalyticsEventData(source.InternalEventType, source.ScreenName, source.EventName, source.Timestamp, customParams);
         }
 
         public Analytics.EventTypes EventType
@@ -174,8 +172,7 @@ namespace Nokia.InAppAnalytics
         {
             get
             {
-                bool retVal = (InternalEventType == InternalEventType.SessionStopEvent);
-                return retVal;
+                return (InternalEventType == InternalEventType.SessionStopEvent);
             }
         }
 
@@ -183,8 +180,7 @@ namespace Nokia.InAppAnalytics
         {
             get
             {
-                bool retVal = (InternalEventType == InternalEventType.SessionStartEvent);
-                return retVal;
+                return (InternalEventType == InternalEventType.SessionStartEvent);
             }
         }
 
@@ -194,11 +190,9 @@ namespace Nokia.InAppAnalytics
             {
                 // A stop produced by incomplete-session detection, named "deactivatedSession" or
                 // "unfinishedSession", does not count as a normal stop.
-                bool retVal = IsSessionStop
+                return IsSessionStop
                     && (0 != string.Compare("deactivatedSession", EventName, StringComparison.Ordinal))
                     && (0 != string.Compare("unfinishedSession", EventName, StringComparison.Ordinal));
-
-                return retVal;
             }
         }
 

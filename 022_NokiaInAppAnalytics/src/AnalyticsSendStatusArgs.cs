@@ -168,11 +168,9 @@ namespace Nokia.InAppAnalytics
     /// <returns>Returns a string.</returns>
     public override string ToString()
     {
-      string val = string.Format("overallStatus: {0}, session count: {1}",
+      return string.Format("overallStatus: {0}, session count: {1}",
                                  this.OverallStatus,
                                  this.uploadedSessionIdentifiers.Count);
-      
-      return val;
     }
 
     /// <summary>

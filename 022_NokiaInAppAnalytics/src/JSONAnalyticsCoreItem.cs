@@ -64,9 +64,7 @@ namespace Nokia.InAppAnalytics
 
         public bool Equals(JSONAnalyticsCoreItem other)
         {
-            var result = (CompareTo(other) == 0);
-
-            return result;
+            return (CompareTo(other) == 0);
         }
 
         public int CompareTo(JSONAnalyticsCoreItem other)
@@ -96,8 +94,7 @@ namespace Nokia.InAppAnalytics
 
         public override string ToString()
         {
-            var snippet = string.Format("et: {0:d2}, sn: [{1}], en: [{2}]", EventType, ScreenName, EventName);
-            return snippet;
+            return string.Format("et: {0:d2}, sn: [{1}], en: [{2}]", EventType, ScreenName, EventName);
         }
 
         /// <summary>
@@ -105,9 +102,7 @@ namespace Nokia.InAppAnalytics
         /// </summary>
         public override int GetHashCode()
         {
-            var hash = HashTools.Hash(ScreenName, EventName, EventType);
-
-            return hash;
+            return HashTools.Hash(ScreenName, EventName, EventType);
         }
 
         public override bool Equals(object other)
@@ -129,9 +124,7 @@ namespace Nokia.InAppAnalytics
             }
 
             var casted = (JSONAnalyticsCoreItem) other;
-            var result = Equals(casted);
-
-            return result;
+            return Equals(casted);
         }
     }
 }

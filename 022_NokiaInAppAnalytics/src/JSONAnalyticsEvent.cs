@@ -151,9 +151,7 @@ namespace Nokia.InAppAnalytics
         public override string ToString()
         {
             // The "d2" format pads the event type to two digits, e.g. 3 becomes "03".
-            var result = string.Format("et: {0:d2}, sid: [{1}], sn: [{2}], en: [{3}]", this.EventType, this.SessionId, this.ScreenName, this.EventName);
-
-            return result;
+            return string.Format("et: {0:d2}, sid: [{1}], sn: [{2}], en: [{3}]", this.EventType, this.SessionId, this.ScreenName, this.EventName);
         }
     }
 }

@@ -96,12 +96,10 @@ namespace Nokia.InAppAnalytics
         /// <returns>String representation of the object.</returns>
         public override string ToString()
         {
-            var result = string.Format(
+            return string.Format(
                     "Key: {0}, Type: {1}",
                     this.ApplicationKey,
                     this.ApplicationType);
-
-            return result;
         }
     }
 }

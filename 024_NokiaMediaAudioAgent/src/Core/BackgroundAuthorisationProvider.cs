@@ -272,9 +272,7 @@ namespace Nokia.Media.AudioAgent.Core
             // the calling context first, and an exception surfaces here wrapped in an
             // AggregateException.
             task.Wait();
-            var result = task.Result;
-
-            return result;
+            return task.Result;
         }
 
         /// <summary>

@@ -177,8 +177,7 @@ namespace Nokia.Analytics.Internal.Communication
             }
 
             string uriString = sb.ToString();
-            Uri result = new Uri(uriString);
-            return result;
+            return new Uri(uriString);
         }
 
         private void InitiateConfigRequest(Uri requestUrl)

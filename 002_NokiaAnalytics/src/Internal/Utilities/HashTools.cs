@@ -9,9 +9,7 @@ namespace Nokia.Analytics.Internal.Utilities
             int hash2 = GetHashCode(o2);            
 
             // http://stackoverflow.com/questions/263400/what-is-the-best-algorithm-for-an-overridden-system-object-gethashcode?rq=1
-            int result = ((hash1 << 5) + hash1) ^ hash2;
-            
-            return result;
+            return ((hash1 << 5) + hash1) ^ hash2;
         }
 
         public static int Hash(object o1, object o2, object o3)

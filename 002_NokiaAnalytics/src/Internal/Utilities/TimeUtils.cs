@@ -25,9 +25,7 @@ namespace Nokia.Analytics.Internal.Utilities
                 throw new ArgumentOutOfRangeException("timeSince1970InMilliseconds", "The value must be greater than zero.");
             }
             
-            DateTime resultantTime = TheTimeIn1970.AddMilliseconds(timeSince1970InMilliseconds);
-
-            return resultantTime;
+            return TheTimeIn1970.AddMilliseconds(timeSince1970InMilliseconds);
         }
 
         public static long GetTimeSince1970InMilliseconds()

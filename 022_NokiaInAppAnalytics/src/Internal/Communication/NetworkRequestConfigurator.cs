@@ -155,8 +155,7 @@ namespace Nokia.InAppAnalytics.Internal.Communication
 
             // Create and return the URI
             string urlString = urlBuilder.ToString();
-            Uri result = new Uri(urlString);
-            return result;
+            return new Uri(urlString);
         }
 
         private void InitiateConfigRequest(Uri requestUrl)

@@ -58,8 +58,7 @@ namespace Nokia.InAppAnalytics.Internal.Communication
     {
       get
       {
-        bool returnValue = this.jsonObject.Envelope.Counters.Count > 0;
-        return returnValue;
+        return this.jsonObject.Envelope.Counters.Count > 0;
       }
 
     }

@@ -250,11 +250,8 @@ namespace Nokia.InAppAnalytics.Internal.Communication
 
         public override string ToString()
         {
-            var description =
-                string.Format("WasSuccess: {0}, CacheResponse: {1}, HttpStatusCode: {2}", WasSuccessful, CacheResponse,
+            return string.Format("WasSuccess: {0}, CacheResponse: {1}, HttpStatusCode: {2}", WasSuccessful, CacheResponse,
                               StatusCode);
-
-            return description;
         }
     }
 }

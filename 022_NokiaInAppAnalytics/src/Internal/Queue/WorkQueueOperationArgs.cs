@@ -91,8 +91,7 @@ namespace Nokia.InAppAnalytics.Internal.Queue {
         }
 
         public override string ToString() {
-            string text = string.Format("ID: {0}, Type: {1}, IsCancelPending: {2}, Key: {3}", Id, Type, IsCancellationPending, operation.ClientKey);
-            return text;
+            return string.Format("ID: {0}, Type: {1}, IsCancelPending: {2}, Key: {3}", Id, Type, IsCancellationPending, operation.ClientKey);
         }
 
         #endregion

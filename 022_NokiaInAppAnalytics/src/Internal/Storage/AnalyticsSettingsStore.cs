@@ -131,8 +131,7 @@ namespace Nokia.InAppAnalytics.Internal.Storage
         /// </summary>
         public static int PurgeAll()
         {
-            int ret = Private.Store.ClearCache(DirectoryName);
-            return ret;
+            return Private.Store.ClearCache(DirectoryName);
         }
 
 
@@ -145,8 +144,7 @@ namespace Nokia.InAppAnalytics.Internal.Storage
 		{
 			get
 			{				
-				string ret = string.Format(Configuration.FileTemplateFormat, Configuration.TemplateParameter);
-                return ret;
+				return string.Format(Configuration.FileTemplateFormat, Configuration.TemplateParameter);
 			}
 		}
 	}

@@ -13,9 +13,7 @@ namespace Nokia.InAppAnalytics.Internal.Utilities
                 // (hc1 << 5) + hc1 is hc1 * 33, and unchecked lets it wrap on overflow. Example:
                 // hc1 = 1, hc2 = 2 gives 33 ^ 2 = 35, so swapping the arguments usually changes
                 // the result.
-                int rc = ((hc1 << 5) + hc1) ^ hc2;
-
-                return rc;
+                return ((hc1 << 5) + hc1) ^ hc2;
             }
         }
 

@@ -28,8 +28,7 @@ namespace Nokia.InAppAnalytics.Internal.Utilities
         {
             System.TimeSpan relative = dateTime - TheTimeIn1970;
             // Fractions are truncated toward zero; a time 1.9 ms past the epoch gives 1.
-            long result = (long) relative.TotalMilliseconds;
-            return result;
+            return (long) relative.TotalMilliseconds;
         }
 
         /// <summary>

@@ -85,10 +85,7 @@ namespace Nokia.Media.AudioAgent.Core.Models
             IRadioStationData stationData = RepositoryProvider.Value.FetchAndValidateStationData(stationId, out RadioError dataError);
 
             bool stationExists = dataError == RadioError.None;
-            RadioResult<List<IRadioTrackData>> result =
-                await RetrieveTracksCoreAsync(stationId, numberToFetch, requiredTrackIndex, stationExists, stationData?.Name);
-
-            return result;
+            return await RetrieveTracksCoreAsync(stationId, numberToFetch, requiredTrackIndex, stationExists, stationData?.Name);
         }
 
         private static List<IRadioTrackData> CreateTrackListFromGetStationResponse(
@@ -174,9 +171,7 @@ namespace Nokia.Media.AudioAgent.Core.Models
             }
 
             // response is dereferenced here even when it was null in the check above.
-            var result = new RadioResult<List<IRadioTrackData>>(tracks, response.RadioError());
-
-            return result;
+            return new RadioResult<List<IRadioTrackData>>(tracks, response.RadioError());
         }
 
         /// <summary>

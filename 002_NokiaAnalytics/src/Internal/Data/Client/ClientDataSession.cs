@@ -210,9 +210,7 @@ namespace Nokia.Analytics.Internal.Data.Client
                 {
                     // This depends on SessionId, which returns empty when the snapshot is not
                     // trackable. An opted-out session therefore never counts as incomplete.
-                    bool retVal = !string.IsNullOrEmpty(this.SessionId);
-
-                    return retVal;
+                    return !string.IsNullOrEmpty(this.SessionId);
                 }
             }
 
@@ -519,10 +517,8 @@ namespace Nokia.Analytics.Internal.Data.Client
                 get
                 {
                     // The same check appears twice. This is equivalent to a single HasValue test.
-                    var retVal = this.lastSessionStartTimestamp.HasValue &&
+                    return this.lastSessionStartTimestamp.HasValue &&
                                  this.lastSessionStartTimestamp.HasValue;
-
-                    return retVal;
                 }
             }
             #endregion // Properties

@@ -56,8 +56,7 @@ namespace Nokia.Analytics.Internal.Platform.Storage
             // A name without a directory resolves under baseDirectory. A full path is accepted
             // only when its directory matches baseDirectory, ignoring case.
             string name = GetFileForOperation(fileName);
-            bool result = System.IO.File.Exists(name);
-            return result;
+            return System.IO.File.Exists(name);
         }
 
         /// <summary>

@@ -131,9 +131,7 @@ namespace Nokia.Analytics.Internal.Platform.Storage
             string searchFormat = GetFileForOperation(fileName);
             List<StorageFile> foundFiles = await InternalFindFiles(searchFormat);
             // Exactly one match counts as existing; a pattern hitting several files reports false.
-            bool result = foundFiles.Count == 1;
-
-            return result;
+            return foundFiles.Count == 1;
         }
 
         public async Task<bool> DeleteFile(string fileName, int? ageInMonths)

@@ -88,8 +88,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
 
 	    public override string ToString()
 	    {
-            string ret = clientInfo.ToString();
-            return ret;
+            return clientInfo.ToString();
 	    }
 
 	    public ClientInfo Clone()

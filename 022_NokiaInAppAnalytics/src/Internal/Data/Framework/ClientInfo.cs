@@ -84,19 +84,15 @@ namespace Nokia.InAppAnalytics.Internal.Data.Framework
         public bool CheckFullEquality(ClientInfo other)
         {
             // A null key, version or name on this instance throws a NullReferenceException here.
-            bool valuesEqual = key.Equals(other.Key)
+            return key.Equals(other.Key)
                 && type == other.Type && version.Equals(other.Version) && name.Equals(other.Name);
-
-            return valuesEqual;
         }
 
         public static int CompareVersions(ClientInfo left, ClientInfo right)
         {
             // This is an ordinal-insensitive, culture-based string comparison, so for example "10"
             // sorts before "9".
-            int comp = left.Version.CompareTo(right.Version);
-
-            return comp;
+            return left.Version.CompareTo(right.Version);
         }
 
         #endregion
@@ -145,9 +141,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Framework
         public bool Equals(ClientInfo other)
         {
             // Equals only checks client ID
-            bool valuesEqual = this.key == other.Key;
-
-            return valuesEqual;
+            return this.key == other.Key;
         }
 
         public override string ToString()
@@ -169,18 +163,14 @@ namespace Nokia.InAppAnalytics.Internal.Data.Framework
             var casted = (ClientInfo)other;
 
             // Equals only checks client ID
-            bool equals = Equals(casted);
-
-            return equals;
+            return Equals(casted);
         }
 
         public override int GetHashCode()
         {
             // A null key throws here, so a ClientInfo with a null key cannot be used as a
             // dictionary key.
-            int hashCode = this.Key.GetHashCode();
-
-            return hashCode;
+            return this.Key.GetHashCode();
         }
 
         #endregion

@@ -25,8 +25,7 @@ namespace Nokia.InAppAnalytics.Internal.Queue.Framework
 		{
 			get
 			{
-				Boolean result = SingletonCheck(Type);
-				return result;
+				return SingletonCheck(Type);
 			}
 		}
 
@@ -130,8 +129,7 @@ namespace Nokia.InAppAnalytics.Internal.Queue.Framework
 
 		public override string ToString()
 		{
-			String result = String.Format("this: 0x{0:x8}, {1}", GetHashCode(), (OperationArguments != null ? OperationArguments.ToString() : base.ToString()));
-			return result;
+			return String.Format("this: 0x{0:x8}, {1}", GetHashCode(), (OperationArguments != null ? OperationArguments.ToString() : base.ToString()));
 		}
 
 		#endregion Methods

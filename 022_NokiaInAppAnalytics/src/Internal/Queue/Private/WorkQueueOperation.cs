@@ -121,8 +121,7 @@ namespace Nokia.InAppAnalytics.Internal.Queue.Private
 
         public bool IsBusy {
             get {
-                var state = State == WorkQueueOperationState.Idle ? false : true;
-                return state;
+                return State != WorkQueueOperationState.Idle;
             }
         }
 
@@ -166,8 +165,7 @@ namespace Nokia.InAppAnalytics.Internal.Queue.Private
         }
 
         public override string ToString() {
-            var str = string.Format("Type: {0}, opHashCode: 0x{1:x8} [{2}], State: {3}, IsSingleton: {4}, IsBusy: {5}, Key: {6}", Type, GetHashCode(), Id, State, IsSingleton, IsBusy, ClientKey);
-            return str;
+            return string.Format("Type: {0}, opHashCode: 0x{1:x8} [{2}], State: {3}, IsSingleton: {4}, IsBusy: {5}, Key: {6}", Type, GetHashCode(), Id, State, IsSingleton, IsBusy, ClientKey);
         }
 
         /// <summary>

@@ -396,8 +396,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Caching
             {
                 var folder = BuildFolder(item.ItemType);
                 var itemMetadataFolder = System.IO.Path.Combine(folder, item.Key);
-                var result = _serialiser.Deserialize<CacheItemBase>(itemMetadataFolder);
-                return result;
+                return _serialiser.Deserialize<CacheItemBase>(itemMetadataFolder);
             }).ConfigureAwait(false);
         }
 

@@ -58,13 +58,11 @@ namespace Nokia.Media.AudioAgent.Core.Models.Radio
                 })
                 .ToList();
 
-            var result = new SongData
+            return new SongData
             {
                 DateDownloaded = obj.Value<DateTime>("DateDownloaded"),
                 Songs = products,
             };
-
-            return result;
         }
 
         /// <summary>

@@ -34,8 +34,7 @@ namespace Nokia.Analytics.Internal.Privacy.Consent.Framework
         /// </summary>
         public ConsentState Clone()
         {
-            ConsentState clone = (ConsentState)this.MemberwiseClone();
-            return clone;
+            return (ConsentState)this.MemberwiseClone();
         }
 
         /// <summary>

@@ -84,9 +84,7 @@ namespace Nokia.Analytics.Internal.Serialization.Binary.Implementation
                 throw new SerializationArgumentNullException("type");
             }
 
-            short tagVal = Header.GetPropertyNameTag(propertyName);
-
-            return tagVal;
+            return Header.GetPropertyNameTag(propertyName);
         }
 
         #endregion

@@ -44,30 +44,22 @@ namespace Nokia.Analytics.Internal.Serialization.Binary.Implementation
 
         public short GetTypeTag(Type type)
         {
-            short tagId = tagManager.GetTypeTag(type);
-
-            return tagId;
+            return tagManager.GetTypeTag(type);
         }
 
         public Type GetTypeByTag(short tag)
         {
-            Type tagId = tagManager.GetTypeByTag(tag);
-
-            return tagId;
+            return tagManager.GetTypeByTag(tag);
         }
 
         public short GetPropertyNameTag(string propName)
         {
-            short tagId = tagManager.GetPropertyNameTag(propName);
-
-            return tagId;
+            return tagManager.GetPropertyNameTag(propName);
         }
 
         public string GetPropertyNameByTag(short tag)
         {
-            string tagId = tagManager.GetPropertyNameByTag(tag);
-
-            return tagId;
+            return tagManager.GetPropertyNameByTag(tag);
         }
 
         #region AppendHeader

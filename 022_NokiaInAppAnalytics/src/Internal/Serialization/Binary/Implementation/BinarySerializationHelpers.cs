@@ -121,9 +121,7 @@ namespace Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation
                 throw new SerializationArgumentNullException("type");
             }
 
-            Int16 tag = this.Header.GetPropertyNameTag(propertyName);
-
-            return tag;
+            return this.Header.GetPropertyNameTag(propertyName);
         }
 
         /// <summary>

@@ -300,8 +300,7 @@ namespace Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation
 
             // A new header instance is created per call, so tag tables are never shared between
             // operations. The type needs a public parameterless constructor.
-            var t = Activator.CreateInstance(this.supportedHeaders[version][0]) as IBinarySerializerHeader;
-            return t;
+            return Activator.CreateInstance(this.supportedHeaders[version][0]) as IBinarySerializerHeader;
         }
 
         /// <summary>
@@ -325,8 +324,7 @@ namespace Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation
 
             // The serializer type must have a constructor that takes the header, because it
             // resolves tags through that header.
-            var t = Activator.CreateInstance(this.supportedSerializers[version][0], new object[] { header }) as IBinarySerializationSupport;
-            return t;
+            return Activator.CreateInstance(this.supportedSerializers[version][0], new object[] { header }) as IBinarySerializationSupport;
         }
 
         /// <summary>

@@ -51,8 +51,7 @@ namespace Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation
         /// <exception cref="SerializationTagNotFoundException">The tag could not be identified.</exception>
         public Int16 GetTypeTag(Type type)
         {
-            Int16 result = this.tagManager.GetTypeTag(type);
-            return result;
+            return this.tagManager.GetTypeTag(type);
         }
 
         /// <summary>
@@ -63,8 +62,7 @@ namespace Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation
         /// <exception cref="SerializationTagNotFoundException">The tag could not be identified.</exception>
         public Type GetTypeByTag(Int16 tag)
         {
-            Type result = this.tagManager.GetTypeByTag(tag);
-            return result;
+            return this.tagManager.GetTypeByTag(tag);
         }
 
         /// <summary>
@@ -75,8 +73,7 @@ namespace Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation
         /// <exception cref="SerializationTagNotFoundException">The tag could not be identified.</exception>
         public Int16 GetPropertyNameTag(string propName)
         {
-            Int16 value = this.tagManager.GetPropertyNameTag(propName);
-            return value;
+            return this.tagManager.GetPropertyNameTag(propName);
         }
 
         /// <summary>
@@ -87,8 +84,7 @@ namespace Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation
         /// <exception cref="SerializationTagNotFoundException">The tag could not be identified.</exception>
         public string GetPropertyNameByTag(Int16 tag)
         {
-            string result = this.tagManager.GetPropertyNameByTag(tag);
-            return result;
+            return this.tagManager.GetPropertyNameByTag(tag);
         }
 
         /// <summary>
@@ -129,9 +125,7 @@ namespace Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation
                 writer.Write(fileSignature);
 
                 // ToArray copies the bytes out before the stream is disposed in finally.
-                byte[] outbytes = datastream.ToArray();
-
-                return outbytes;
+                return datastream.ToArray();
             }
             finally
             {
