@@ -10,9 +10,7 @@ namespace Nokia.Media.AudioAgent.Core
         /// </summary>
         public static RadioProviderType ToRadioProviderType(this MusicSourceType sourceType)
         {
-            MusicSourceType type = sourceType;
-
-            switch (type)
+            switch (sourceType)
             {
                 case MusicSourceType.Artist:
                     return RadioProviderType.Artist;

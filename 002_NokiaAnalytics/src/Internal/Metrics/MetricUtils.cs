@@ -80,9 +80,7 @@ namespace Nokia.Analytics.Internal.Metrics
     /// </summary>
     public static string GetMetricCategory(MetricType metric)
     {
-      MetricType type = metric;
-
-      switch (type)
+      switch (metric)
       {
         case MetricType.IntakeError:
         case MetricType.ConfigurationError:
@@ -108,9 +106,7 @@ namespace Nokia.Analytics.Internal.Metrics
 
     public static string GetMetricName(MetricType metric)
     {
-      MetricType type = metric;
-
-      switch (type)
+      switch (metric)
       {
         case MetricType.IntakeError:
           return ("aac.metrics.communication.intake.error");

@@ -78,8 +78,7 @@ namespace Nokia.InAppAnalytics.Internal.Testing
             ClientData client = analytics.Data.ClientSpecificData;
             lock (client.Lock)
             {
-                ServerConfiguration serverConfig = config;
-                switch (serverConfig)
+                switch (config)
                 {
                     case ServerConfiguration.Production:
                     // Any value outside the two listed ones falls through to Production.
