@@ -147,23 +147,23 @@ namespace Nokia.InAppAnalytics
                     throw new ArgumentException("Custom parameter type value not allowed.", "parameterType");
                 }
 
-                object obj;
+                object parameterValue;
                 lock (this.paramsLock)
                 {
-                    obj = null;
+                    parameterValue = null;
 
                     switch (type)
                     {
                         case CustomParameterType.Internal:
-                            InternalCustomParameterData.TryGetValue(keyName, out obj);
+                            InternalCustomParameterData.TryGetValue(keyName, out parameterValue);
                             break;
                         case CustomParameterType.Client:
-                            ClientCustomParameterData.TryGetValue(keyName, out obj);
+                            ClientCustomParameterData.TryGetValue(keyName, out parameterValue);
                             break;
                     }
                 }
 
-                return obj;
+                return parameterValue;
             }
             set
             {

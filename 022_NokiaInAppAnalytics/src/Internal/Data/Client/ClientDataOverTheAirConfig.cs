@@ -343,7 +343,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
         {
             get
             {
-                bool flag = false;
+                bool isSupported = false;
                 lock (ControllerLock)
                 {
                     // Raw and Both allow event logging. Every other policy leaves it off.
@@ -351,11 +351,11 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
                     {
                         case JSONCCSLogging.LoggingPolicies.Raw:
                         case JSONCCSLogging.LoggingPolicies.Both:
-                            flag = true;
+                            isSupported = true;
                             break;
                     }
                 }
-                return flag;
+                return isSupported;
             }
         }
 
@@ -367,7 +367,7 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
         {
             get
             {
-                bool flag = false;
+                bool isSupported = false;
                 lock (ControllerLock)
                 {
                     // Counters and Both allow counters. Every other policy leaves them off.
@@ -375,11 +375,11 @@ namespace Nokia.InAppAnalytics.Internal.Data.Client
                     {
                         case JSONCCSLogging.LoggingPolicies.Counters:
                         case JSONCCSLogging.LoggingPolicies.Both:
-                            flag = true;
+                            isSupported = true;
                             break;
                     }
                 }
-                return flag;
+                return isSupported;
             }
         }
 

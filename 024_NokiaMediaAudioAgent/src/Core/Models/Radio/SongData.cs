@@ -35,8 +35,8 @@ namespace Nokia.Media.AudioAgent.Core.Models.Radio
 
             Func<JToken, Product> safeProduct = (token) => token == null ? null : token.ToObject<Product>();
 
-            var obj = json as JObject;
-            var songs = obj.GetValue("Songs") as JArray;
+            var jsonObject = json as JObject;
+            var songs = jsonObject.GetValue("Songs") as JArray;
             var products = songs
                 .SelectSafe(song => new Product
                 {
@@ -60,7 +60,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Radio
 
             return new SongData
             {
-                DateDownloaded = obj.Value<DateTime>("DateDownloaded"),
+                DateDownloaded = jsonObject.Value<DateTime>("DateDownloaded"),
                 Songs = products,
             };
         }
