@@ -45,8 +45,8 @@ namespace Nokia.Analytics.Internal.Requests
         /// <returns></returns>
         public string ReadAllData(IAsyncResult asyncResult, out Nullable<HttpStatusCode> statusCode)
         {
-            string text = null;
-            // A null response leaves text null, so callers must handle a null result as well as
+            string responseText = null;
+            // A null response leaves responseText null, so callers must handle a null result as well as
             // the status code.
             HttpWebResponse response = this.EndGetResponse(asyncResult, out statusCode);
             if (response != null)
@@ -59,11 +59,11 @@ namespace Nokia.Analytics.Internal.Requests
                     {
                         // ReadToEnd buffers the whole body in memory, and the reader guesses the
                         // encoding from any byte order mark, falling back to UTF-8.
-                        text = sReader.ReadToEnd();
+                        responseText = sReader.ReadToEnd();
                     }
                 }
             }
-            return text;
+            return responseText;
         }
 
         #endregion

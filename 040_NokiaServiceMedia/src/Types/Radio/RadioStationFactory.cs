@@ -129,8 +129,8 @@ namespace Nokia.Service.Media.Types.Radio
                     break;
                 default:
                 {
-                    string text = string.Format("Unable to create type {0}", radioStationType);
-                    throw new InvalidOperationException(text);
+                    string message = string.Format("Unable to create type {0}", radioStationType);
+                    throw new InvalidOperationException(message);
                 }
             }
 

@@ -22,16 +22,16 @@ namespace Nokia.TileRendering.Templates.NowPlaying
                 root.Children.Add(new Image { Source = Image, Stretch = Stretch.UniformToFill, Width = size.Width, Height = size.Height });
             }
 
-            var text = new StackPanel { VerticalAlignment = VerticalAlignment.Bottom, Margin = new Thickness(12, 0, 12, 8) };
+            var textPanel = new StackPanel { VerticalAlignment = VerticalAlignment.Bottom, Margin = new Thickness(12, 0, 12, 8) };
             foreach (var line in Lines())
             {
                 if (!string.IsNullOrEmpty(line))
                 {
-                    text.Children.Add(new TextBlock { Text = line, Foreground = new SolidColorBrush(Colors.White), TextTrimming = TextTrimming.WordEllipsis });
+                    textPanel.Children.Add(new TextBlock { Text = line, Foreground = new SolidColorBrush(Colors.White), TextTrimming = TextTrimming.WordEllipsis });
                 }
             }
 
-            root.Children.Add(text);
+            root.Children.Add(textPanel);
         }
 
         protected virtual string[] Lines()
