@@ -50,17 +50,17 @@ namespace Nokia.Analytics.Internal.Data.Client
 				Monitor.Enter(this.ControllerLock, ref taken);
 				// Only primary data events and session starts survive; all other events are dropped
 				// from the queue.
-				List<JSONAnalyticsEvent> secondaryEvents = new List<JSONAnalyticsEvent>();
+				List<JSONAnalyticsEvent> mainEvents = new List<JSONAnalyticsEvent>();
 				foreach (JSONAnalyticsEvent analyticsEvent in this.Json.Envelope.Events)
 				{
 					if (analyticsEvent.EventType == (int)Enums.InternalEventType.PrimaryDataEvent || analyticsEvent.EventType == (int)Enums.InternalEventType.SessionStartEvent)
 					{
-						secondaryEvents.Add(analyticsEvent);
+						mainEvents.Add(analyticsEvent);
 					}
 				}
 				// Replaces the list rather than removing items in place, since the foreach above
 				// cannot change the list it walks.
-				this.Json.Envelope.Events = new List<JSONAnalyticsEvent>(secondaryEvents);
+				this.Json.Envelope.Events = new List<JSONAnalyticsEvent>(mainEvents);
 			}
 			finally
 			{
