@@ -31,7 +31,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.History
                 userEvent.Target));
         }
 
-        public Tuple<bool, string> Validate(UserEvent arg)
+        public Tuple<bool, string> Validate(UserEvent userEvent)
         {
             return new Tuple<bool, string>(false, "No validation pattern for this target");
         }

@@ -81,9 +81,9 @@ namespace Nokia.Media.AudioAgent.Core.Models.History.Strategies
             return existing;
         }
 
-        public Tuple<bool, string> Validate(UserEvent arg)
+        public Tuple<bool, string> Validate(UserEvent userEvent)
         {
-            if (arg.Mix == null)
+            if (userEvent.Mix == null)
             {
                 return new Tuple<bool, string>(false, "Mix events need a mix element present.");
             }

@@ -49,7 +49,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.History.Strategies
             _musicAndVideo.WriteRecentPlay(userEvent.Mix);
         }
 
-        public System.Tuple<bool, string> Validate(UserEvent arg)
+        public System.Tuple<bool, string> Validate(UserEvent userEvent)
         {
             return new System.Tuple<bool, string>(true, string.Empty);
         }
