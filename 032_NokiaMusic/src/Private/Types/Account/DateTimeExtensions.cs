@@ -29,27 +29,27 @@ namespace Nokia.Music.Private.Types.Account
         {
             var positiveDuration = value[0] != '-';
 
-            var match = Expr.Matches(value);
-            var m = match[0];
+            var matches = Expr.Matches(value);
+            var match = matches[0];
             // An empty or absent group counts as 0. Every part takes the sign of the whole
             // duration.
-            Func<int, int> r = x =>
+            Func<int, int> readPart = x =>
             {
-                if (m.Groups.Count < x || string.IsNullOrEmpty(m.Groups[x].ToString()))
+                if (match.Groups.Count < x || string.IsNullOrEmpty(match.Groups[x].ToString()))
                 {
                     return 0;
                 }
-                var ret = int.Parse(m.Groups[x].ToString());
+                var part = int.Parse(match.Groups[x].ToString());
                 if (!positiveDuration)
                 {
-                    ret = ret * -1;
+                    part = part * -1;
                 }
-                return ret;
+                return part;
             };
             // Parts are applied from largest to smallest, so month end clamping from AddMonths
             // happens before the days are added.
-            return originalTime.AddYears(r.Invoke(3)).AddMonths(r.Invoke(5)).AddDays(r.Invoke(7))
-                .AddHours(r.Invoke(10)).AddMinutes(r.Invoke(12)).AddSeconds(r.Invoke(14));
+            return originalTime.AddYears(readPart.Invoke(3)).AddMonths(readPart.Invoke(5)).AddDays(readPart.Invoke(7))
+                .AddHours(readPart.Invoke(10)).AddMinutes(readPart.Invoke(12)).AddSeconds(readPart.Invoke(14));
         }
     }
 }

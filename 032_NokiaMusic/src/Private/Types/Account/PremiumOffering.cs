@@ -49,9 +49,9 @@ namespace Nokia.Music.Private.Types.Account
             // string the duration parser rejects, leaves MembershipDays at zero.
             try
             {
-                var durationtoken = jtoken.SelectToken("duration");
-                offering.Repeats = durationtoken != null ? durationtoken.Value<bool>("repeats") : false;
-                string membership = durationtoken.Value<string>("membership");
+                var durationToken = jtoken.SelectToken("duration");
+                offering.Repeats = durationToken != null ? durationToken.Value<bool>("repeats") : false;
+                string membership = durationToken.Value<string>("membership");
                 if (!string.IsNullOrEmpty(membership))
                 {
                     DateTime now = DateTime.UtcNow;

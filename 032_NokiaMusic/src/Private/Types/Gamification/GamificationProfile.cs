@@ -209,12 +209,12 @@ namespace Nokia.Music.Private.Types.Gamification
 
             DateTime? dob = null;
             string dobString = item.Value<string>(DateOfBirthKey);
-            DateTime bob;
+            DateTime parsedDateOfBirth;
             // The date is parsed with the invariant culture, so the result does not depend on the
             // device locale; an absent or unparseable value leaves DateOfBirth null.
-            if (DateTime.TryParse(dobString, CultureInfo.InvariantCulture, DateTimeStyles.None, out bob))
+            if (DateTime.TryParse(dobString, CultureInfo.InvariantCulture, DateTimeStyles.None, out parsedDateOfBirth))
             {
-                dob = bob;
+                dob = parsedDateOfBirth;
             }
 
             // Value<int> returns 0 for a missing key, so the nullable counters hold 0 rather than

@@ -58,10 +58,10 @@ namespace Nokia.Music.Private.Types.Gigs
 
             // StartTime stays DateTime.MinValue when "starttime" is missing or cannot be parsed as
             // a local date.
-            DateTime d;
-            if (item.TryParseLocalDateValue("starttime", out d))
+            DateTime startTime;
+            if (item.TryParseLocalDateValue("starttime", out startTime))
             {
-                gig.StartTime = d;
+                gig.StartTime = startTime;
             }
 
             return gig;

@@ -54,7 +54,7 @@ namespace Nokia.Music.Private.Types.Lyrics
 
         internal static LyricsResponse FromJToken(JToken item)
         {
-            LyricsResponse lyricsRepsonse = new LyricsResponse();
+            LyricsResponse lyricsResponse = new LyricsResponse();
 
             // Unknown property names are ignored; each recognised one overwrites any earlier value
             // with the same name.
@@ -62,11 +62,11 @@ namespace Nokia.Music.Private.Types.Lyrics
             {
                 if (property.Name == "snippet")
                 {
-                    lyricsRepsonse.Snippet = property.Value.ToString();
+                    lyricsResponse.Snippet = property.Value.ToString();
                 }
                 else if (property.Name == "lyrics")
                 {
-                    lyricsRepsonse.FullLyrics = property.Value.ToString();
+                    lyricsResponse.FullLyrics = property.Value.ToString();
                 }
                 else if (property.Name == "lrc")
                 {
@@ -74,20 +74,20 @@ namespace Nokia.Music.Private.Types.Lyrics
                     // line index follows playback order, not JSON order.
                     var lyricPairs = property.Value.Select(lrc => new { Value = lrc.Value<string>("line"), TimeStamp = lrc.Value<long>("milliseconds") }).OrderBy(l => l.TimeStamp).ToList();
 
-                    lyricsRepsonse.SyncedLyrics = new List<LyricLine>();
+                    lyricsResponse.SyncedLyrics = new List<LyricLine>();
                     for (int i = 0; i < lyricPairs.Count; i++)
                     {
                         var lyricLine = lyricPairs[i];
-                        lyricsRepsonse.SyncedLyrics.Add(new LyricLine(lyricLine.Value, lyricLine.TimeStamp, i));
+                        lyricsResponse.SyncedLyrics.Add(new LyricLine(lyricLine.Value, lyricLine.TimeStamp, i));
                     }
                 }
                 else if (property.Name == "provider")
                 {
-                    lyricsRepsonse.LyricsProvider = property.Value.ToString();
+                    lyricsResponse.LyricsProvider = property.Value.ToString();
                 }
             }
 
-            return lyricsRepsonse;
+            return lyricsResponse;
         }
     }
 }

@@ -75,9 +75,9 @@ namespace Nokia.Music.Private.Types.Radio
                             return mediaFile != null ? mediaFile.Value : null;
                         });
                 case "musictrack":
-                    Product p = Product.FromJTokenPrivate(item, settings);
+                    Product product = Product.FromJTokenPrivate(item, settings);
                     // For tracks, the standard source of the product is what gets played.
-                    return new PlaySessionItem<Product>(p, prod => prod.StandardSource);
+                    return new PlaySessionItem<Product>(product, prod => prod.StandardSource);
                 default:
                     throw new IndexOutOfRangeException("Item type invalid. Cannot parse this to a PlaySessionItem");
             }

@@ -60,19 +60,19 @@ namespace Nokia.Music.Private.Types.Update
         {           
             // Anything that is not a property throws, as opposed to the null returned for a key
             // mismatch.
-            JProperty jobject = rootToken as JProperty;
-            if (jobject == null)
+            JProperty versionProperty = rootToken as JProperty;
+            if (versionProperty == null)
             {
                 throw new ArgumentException("Expected json to be a JProperty", "rootToken");
             }
 
-            if (jobject.Name == key)
+            if (versionProperty.Name == key)
             {
                 var result = new ClientVersion();
                 result.Mandatory = isMandatory;
 
-                var jtoken = jobject.Value;
-                var versionString = jtoken.Value<string>("version");
+                var versionToken = versionProperty.Value;
+                var versionString = versionToken.Value<string>("version");
                
                 try
                 {
@@ -85,7 +85,7 @@ namespace Nokia.Music.Private.Types.Update
                     return null;
                 }
 
-                result.Description = jtoken.Value<string>("description");
+                result.Description = versionToken.Value<string>("description");
                 return result;
             }
 

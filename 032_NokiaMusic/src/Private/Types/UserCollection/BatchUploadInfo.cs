@@ -26,8 +26,7 @@ namespace Nokia.Music.Private.Types.UserCollection
 
         internal static BatchUploadInfo FromJToken(JToken item)
         {
-            BatchUploadInfo playlist = ParseUserCollectionBatchInfo(item);
-            return playlist;
+            return ParseUserCollectionBatchInfo(item);
         }
 
         /// <summary>
