@@ -13,15 +13,15 @@ namespace GarvaTo {
             {
                 return MvxVisibility.Collapsed;
             }
-            var iSValue = value as Uri;
-            if (iSValue == null)
+            var uri = value as Uri;
+            if (uri == null)
             {
                 return MvxVisibility.Collapsed;
             }
 
             // This is a case-sensitive substring match, so the placeholder is visible only when
             // the URI text contains "dummy.jpg".
-            return iSValue.OriginalString.Contains("dummy.jpg") ? MvxVisibility.Visible : MvxVisibility.Collapsed;
+            return uri.OriginalString.Contains("dummy.jpg") ? MvxVisibility.Visible : MvxVisibility.Collapsed;
         }
     }
 }

@@ -33,10 +33,10 @@ namespace GarvaTo.Converters
             var valueString = value.ToString();
 
             //the values to match against
-            var parmaterList = parameter.ToString().Split('|').ToList();
+            var parameterList = parameter.ToString().Split('|').ToList();
 
             //return true if value matches one of the paramters passed (lets us add multiple types)
-            return parmaterList.Contains(valueString);
+            return parameterList.Contains(valueString);
         }
     }
 }

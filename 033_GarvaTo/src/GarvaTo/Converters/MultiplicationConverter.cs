@@ -27,9 +27,9 @@ namespace GarvaTo.Converters
         {
             // The parameter must be a string. An unparseable one throws, and it is parsed with the
             // invariant culture. With no parameter, -0.05 applies, so 200 becomes -10.
-            var val = (parameter != null) ? Double.Parse((string)parameter, CultureInfo.InvariantCulture) : DefaultFactor;
+            var factor = (parameter != null) ? Double.Parse((string)parameter, CultureInfo.InvariantCulture) : DefaultFactor;
             // Only a boxed double is multiplied. An int value gives 0.
-            double result = value is double ? (double)value * val : 0;
+            double result = value is double ? (double)value * factor : 0;
             return result;
         }
 

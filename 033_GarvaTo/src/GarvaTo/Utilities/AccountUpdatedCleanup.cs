@@ -69,7 +69,7 @@ namespace GarvaTo.Utilities
         /// Any account change invalidates the cached favourites and the taste-profile flag, because
         /// both belong to the previous user.
         /// </summary>
-        private void OnUserAccountUpdated(IAccountInfo obj)
+        private void OnUserAccountUpdated(IAccountInfo accountInfo)
         {
             _favouritiZer.Clear();
             _applicationSettings.HasTasteProfile = null;

@@ -270,8 +270,8 @@ namespace GarvaTo.ViewModels
             {
                 // Parses the assembly full name, because Profile259 offers no simpler way to read
                 // the version.
-                AssemblyName pAssembly = new AssemblyName(GetType().GetTypeInfo().Assembly.FullName);
-                return pAssembly.Version.ToString();
+                AssemblyName assemblyName = new AssemblyName(GetType().GetTypeInfo().Assembly.FullName);
+                return assemblyName.Version.ToString();
             }
         }
 

@@ -28,7 +28,7 @@ namespace GarvaTo.ViewModels
         private readonly IOfflineMixesModel _offlineMixesModel;
         private readonly IAccount _account;
         private readonly IMvxWebBrowserTask _webBrowserTask;
-        private readonly IAnalyticsProperties _analProperties;
+        private readonly IAnalyticsProperties _analyticsProperties;
         private readonly IClientDetails _clientDetails;
         private readonly IClientSettings _clientSettings;
         private readonly IEnhancedLogging _enhancedLogging;
@@ -61,7 +61,7 @@ namespace GarvaTo.ViewModels
             IOfflineMixesModel offlineMixesModel,
             IAccount account,
             IMvxWebBrowserTask webBrowserTask,
-            IAnalyticsProperties analProperties,
+            IAnalyticsProperties analyticsProperties,
             IClientDetails clientDetails,
             IClientSettings clientSettings,
             IEnhancedLogging enhancedLogging,
@@ -73,7 +73,7 @@ namespace GarvaTo.ViewModels
             _offlineMixesModel = offlineMixesModel;
             _account = account;
             _webBrowserTask = webBrowserTask;
-            _analProperties = analProperties;
+            _analyticsProperties = analyticsProperties;
             _clientDetails = clientDetails;
             _clientSettings = clientSettings;
             _enhancedLogging = enhancedLogging;
@@ -162,7 +162,7 @@ namespace GarvaTo.ViewModels
                     // command runs.
                     _webBrowserTask.ShowWebPage(string.Format("https://api.example/1.x/redirects/profilemanager?client_id={0}&sessionid={1}&territory={2}&deviceid={3}&platform={4}",
                         _clientSettings.ConsumerKey,
-                        _analProperties.SessionId,
+                        _analyticsProperties.SessionId,
                         _clientSettings.CountryCode,
                         DeviceDetails.DeviceIdentifier,
                         _clientDetails.Platform));
@@ -254,7 +254,7 @@ namespace GarvaTo.ViewModels
             _account.UserAccountUpdated -= OnUserAccountUpdated;
         }
 
-        private void OnUserAccountUpdated(IAccountInfo obj)
+        private void OnUserAccountUpdated(IAccountInfo accountInfo)
         {
             UpdateNavigationItems();
         }

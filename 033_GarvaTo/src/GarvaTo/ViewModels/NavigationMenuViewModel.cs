@@ -30,7 +30,7 @@ namespace GarvaTo.ViewModels
 		private Uri _profileImage;
 		private string _loginProvider;
 		private IMvxWebBrowserTask _webBrowserTask;
-		private IAnalyticsProperties _analProperties;
+		private IAnalyticsProperties _analyticsProperties;
 		private IClientDetails _clientDetails;
 		private IClientSettings _clientSettings;
 
@@ -76,11 +76,11 @@ namespace GarvaTo.ViewModels
 			}
 		}
 
-		public NavigationMenuViewModel(IUserConfig userConfig, IMvxWebBrowserTask webBrowserTask, IAnalyticsProperties analProperties, IClientDetails clientDetails, IClientSettings clientSettings)
+		public NavigationMenuViewModel(IUserConfig userConfig, IMvxWebBrowserTask webBrowserTask, IAnalyticsProperties analyticsProperties, IClientDetails clientDetails, IClientSettings clientSettings)
 		{
 			_userConfig = userConfig;
 			_webBrowserTask = webBrowserTask;
-			_analProperties = analProperties;
+			_analyticsProperties = analyticsProperties;
 			_clientDetails = clientDetails;
 			_clientSettings = clientSettings;
 
@@ -199,7 +199,7 @@ namespace GarvaTo.ViewModels
 					// stand, with no URL encoding.
 					string MyAccountURL = string.Format("https://sapi.player.example/1.x/redirects/profilemanager?client_id={0}&sessionid={1}&territory={2}&deviceid={3}&platform={4}",
 						_clientSettings.ConsumerKey,
-						_analProperties.SessionId,
+						_analyticsProperties.SessionId,
 						_clientSettings.CountryCode,
 						DeviceDetails.DeviceIdentifier,
 						_clientDetails.Platform);

@@ -84,20 +84,20 @@ namespace GarvaTo.ViewModels.Dialogs
             if (ServerTime.UtcNow.IsCurrentDateIncorrect())
                 playerErrorState = ErrorState.InvalidSecurityCertificate;
 
-            // Every case must assign mbInfo; an unlisted state throws rather than showing nothing.
-            MessageBoxInfo mbInfo;
+            // Every case must assign messageBoxInfo; an unlisted state throws rather than showing nothing.
+            MessageBoxInfo messageBoxInfo;
 
 	        switch (playerErrorState)
 	        {
 		        case ErrorState.RemoteServiceError:
-			        mbInfo = new MessageBoxInfo(
+			        messageBoxInfo = new MessageBoxInfo(
 				        Translation.C_NetworkIssueErrorTitle, 
 				        Translation.C_NetworkIssueErrorText, 
 				        NavigationSubPage.GenericErrorOverlay);
 			        break;
 
 		        case ErrorState.NetworkUnavailable:
-			        mbInfo = new MessageBoxInfo(
+			        messageBoxInfo = new MessageBoxInfo(
 				        Translation.C_NetworkUnavailableErrorTitle,
 				        Translation.C_NetworkUnavailableErrorText,
 						NavigationSubPage.NoConnectivityOverlay);
@@ -106,31 +106,31 @@ namespace GarvaTo.ViewModels.Dialogs
 			        // NetworkErrorIncludesSettingsButton.
 			        if (NetworkErrorIncludesSettingsButton())
 			        {
-				        mbInfo.NegativeButtonLabel = Translation.C_Settingsbutton;
-				        mbInfo.NegativeButtonAction = result => TaskLauncher.LaunchSettings();
-                        mbInfo.NegativeNavigationControl = NavigationControl.SettingsButton;
+				        messageBoxInfo.NegativeButtonLabel = Translation.C_Settingsbutton;
+				        messageBoxInfo.NegativeButtonAction = result => TaskLauncher.LaunchSettings();
+                        messageBoxInfo.NegativeNavigationControl = NavigationControl.SettingsButton;
 			        }
 
 					// Only this case and DiskFull honour stayOnCurrentPage; DiskFull always stays.
-					mbInfo.StayOnCurrentPage = stayOnCurrentPage;
+					messageBoxInfo.StayOnCurrentPage = stayOnCurrentPage;
 			        break;
 
 		        case ErrorState.Forbidden:
-			        mbInfo = new MessageBoxInfo(
+			        messageBoxInfo = new MessageBoxInfo(
 				        Translation.C_ServiceErrorTitle,
 				        Translation.C_ServiceErrorText,
 						NavigationSubPage.ForbiddenErrorOverlay);
 			        break;
 
 		        case ErrorState.InvalidSecurityCertificate:
-			        mbInfo = new MessageBoxInfo(
+			        messageBoxInfo = new MessageBoxInfo(
 				        Translation.C_SecureConnectionErrorTitle,
 				        Translation.C_SecureConnectionErrorText,
 				        NavigationSubPage.GenericErrorOverlay);
 			        break;
 
 		        case ErrorState.DiskFull:
-			        mbInfo = new MessageBoxInfo(
+			        messageBoxInfo = new MessageBoxInfo(
 				        Translation.C_DiskFullErrorTitle, 
 				        Translation.C_DownloadErrorDiskFullBody,
 						NavigationSubPage.DiskFullOverlay)
@@ -140,7 +140,7 @@ namespace GarvaTo.ViewModels.Dialogs
 			        break;
 
 				case ErrorState.Playable:
-					mbInfo = new MessageBoxInfo(
+					messageBoxInfo = new MessageBoxInfo(
 						Translation.C_UnexpectedErrorTitle,
 						Translation.C_ErrorNativePlayer,
 						NavigationSubPage.UnexpectedErrorOverlay);
@@ -151,35 +151,35 @@ namespace GarvaTo.ViewModels.Dialogs
 					break;
 
 				case ErrorState.NativePlayer:
-					mbInfo = new MessageBoxInfo(
+					messageBoxInfo = new MessageBoxInfo(
 						Translation.C_UnexpectedErrorTitle,
 						Translation.C_ErrorNativePlayer,
 						NavigationSubPage.UnexpectedErrorOverlay);
 					break;
 
 		        case ErrorState.InvalidMix:
-			        mbInfo = new MessageBoxInfo(
+			        messageBoxInfo = new MessageBoxInfo(
 				        Translation.C_InvalidMixErrorTitle,
 				        Translation.C_InvalidMixErrorBody,
 						NavigationSubPage.InvalidMixErrorOverlay);
 			        break;
 
 				case ErrorState.AuthorisationError:
-			        mbInfo = new MessageBoxInfo(
+			        messageBoxInfo = new MessageBoxInfo(
 				        Translation.C_AuthorisationErrorTitle,
 				        Translation.C_AuthorisationErrorText,
 				        NavigationSubPage.AuthorisationFailedOverlay);
 			        break;
 
 				case ErrorState.AuthenticationError:
-					mbInfo = new MessageBoxInfo(
+					messageBoxInfo = new MessageBoxInfo(
 				        Translation.C_AuthenticationFailedTitle,
 				        Translation.C_AuthenticationFailedText,
 						NavigationSubPage.AuthenticationErrorOverlay);
 			        break;
 
 				case ErrorState.AutoOffline:
-					mbInfo = new MessageBoxInfo(
+					messageBoxInfo = new MessageBoxInfo(
 				        Translation.C_AutoOfflineMixPlayHeading,
 				        Translation.C_AutoOfflineMixPlayBody,
 						NavigationSubPage.OfflineMixPlaybackNoValidMix);
@@ -191,14 +191,14 @@ namespace GarvaTo.ViewModels.Dialogs
 
 	        // The positive button is always OK with the caller's onAction, overwriting whatever a
 	        // case set.
-	        mbInfo.PositiveButtonLabel = Translation.C_OkButton;
-	        mbInfo.PositiveButtonAction = onAction;
-	        mbInfo.PositiveNavigationControl = NavigationControl.OkButton;
-	        mbInfo.SourceTag = errorCode;
+	        messageBoxInfo.PositiveButtonLabel = Translation.C_OkButton;
+	        messageBoxInfo.PositiveButtonAction = onAction;
+	        messageBoxInfo.PositiveNavigationControl = NavigationControl.OkButton;
+	        messageBoxInfo.SourceTag = errorCode;
 
 			Logger.Debug(this, "Showing error dialog. Error State: {0}. Error code: {1}", playerErrorState, errorCode);
 			
-	        ShowDialog(mbInfo);
+	        ShowDialog(messageBoxInfo);
         }
         
 		private bool HasNetworkConnection()

@@ -276,10 +276,10 @@ namespace GarvaTo.ViewModels.Library
                 if (artist != null)
                 {
                     ToggleArtist(artist);
-                    var album1 = Items.OfType<IAlbum>().FirstOrDefault(x => x.Id == album.Id);
-                    if (album1 != null)
+                    var libraryAlbum = Items.OfType<IAlbum>().FirstOrDefault(x => x.Id == album.Id);
+                    if (libraryAlbum != null)
                     {
-                        await ToggleAlbumAsync(album1);
+                        await ToggleAlbumAsync(libraryAlbum);
                     }
                 }
             }

@@ -300,15 +300,15 @@ namespace GarvaTo.ViewModels.Player
             {
                 // The error code prefix tells apart errors raised here on resume (PVM4/PVM1) from
                 // those raised by the live callback (PVM5/PVM2/PVM3).
-                var errorState1 = PlayerDetails.ErrorState;
+                var errorState = PlayerDetails.ErrorState;
 
-                if (errorState1 == ErrorState.TermsNotAccepted)
+                if (errorState == ErrorState.TermsNotAccepted)
                 {
-                    MessageBoxService.ShowGarvaToError(errorState1, "PVM4_" + PlayerDetails.ErrorCode);
+                    MessageBoxService.ShowGarvaToError(errorState, "PVM4_" + PlayerDetails.ErrorCode);
                 }
-                else if (errorState1 != ErrorState.NoError)
+                else if (errorState != ErrorState.NoError)
                 {
-                    MessageBoxService.ShowGarvaToError(errorState1, "PVM1_" + PlayerDetails.ErrorCode);
+                    MessageBoxService.ShowGarvaToError(errorState, "PVM1_" + PlayerDetails.ErrorCode);
                 }
             }
         }

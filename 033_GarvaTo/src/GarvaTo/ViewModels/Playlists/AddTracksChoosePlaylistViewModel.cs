@@ -36,11 +36,11 @@ namespace GarvaTo.ViewModels.Playlists
         private void TracksIntoNewPlaylist()
         {
             NavigationAnalyticsCollector.RegisterControl(NavigationControl.AddTracksChoosePlaylist_NewPlaylist);
-            MvxBundle b = new MvxBundle();
+            MvxBundle bundle = new MvxBundle();
             // MvxBundle carries only string pairs, so the selected tracks go as their serialized
             // form under the TracksToAdd key for the new-playlist screen.
-            b.Data.Add(new System.Collections.Generic.KeyValuePair<string, string>(TracksToAdd, TracksToAddSerialized));
-            ShowViewModel<AddTracksNewPlaylistViewModel>(b);
+            bundle.Data.Add(new System.Collections.Generic.KeyValuePair<string, string>(TracksToAdd, TracksToAddSerialized));
+            ShowViewModel<AddTracksNewPlaylistViewModel>(bundle);
         }
     }
 }

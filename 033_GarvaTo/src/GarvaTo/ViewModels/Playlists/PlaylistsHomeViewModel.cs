@@ -201,11 +201,11 @@ namespace GarvaTo.ViewModels.Playlists
             // _candidateToDelete, so it must not be cleared before this block.
             _playlister.DeletePlaylist(_candidateToDelete);
 
-            var player = _player.CurrentPlayable as UserPlaylistPlayable;
+            var playlistPlayable = _player.CurrentPlayable as UserPlaylistPlayable;
             // Only a user-playlist playable is affected. Any other kind of playable, or nothing
             // playing, leaves the player running.
-            if (null != player
-                && player.Data.DatabaseId == _candidateToDelete.DatabaseId)
+            if (null != playlistPlayable
+                && playlistPlayable.Data.DatabaseId == _candidateToDelete.DatabaseId)
             {
                 _player.Stop();
                 // Stopping alone leaves the mini player open, so a message tells it to close.

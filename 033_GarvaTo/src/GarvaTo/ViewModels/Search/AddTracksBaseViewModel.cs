@@ -55,16 +55,16 @@ namespace GarvaTo.ViewModels.Search
             if (null != playlistSongs && playlistSongs.Count > 0)
             {
                 tracksWereAdded = true;
-                foreach (var ps in playlistSongs)
+                foreach (var playlistSong in playlistSongs)
                 {
-                    Playlister.AddSongToPlaylist(playlistId, ps);
+                    Playlister.AddSongToPlaylist(playlistId, playlistSong);
                 }
             }
 
             // If the playlist being played is the one that changed, the player is told its source
             // changed, so it picks up the new tracks.
-            var player = PlayerModel.CurrentPlayable as UserPlaylistPlayable;
-            if (player != null && player.Data.DatabaseId == playlistId)
+            var playlistPlayable = PlayerModel.CurrentPlayable as UserPlaylistPlayable;
+            if (playlistPlayable != null && playlistPlayable.Data.DatabaseId == playlistId)
             {
                 PlayerModel.SourceChanged();
             }

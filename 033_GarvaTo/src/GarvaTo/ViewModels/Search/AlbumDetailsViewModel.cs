@@ -348,10 +348,10 @@ namespace GarvaTo.ViewModels.Search
             // resume.
             DetailsFetched = false;
 
-            Response<Product> response2 = await MusicClient.GetProductAsync(this.Album.Id, GlobalCancellationToken);
-            if (response2.Succeeded)
+            Response<Product> albumResponse = await MusicClient.GetProductAsync(this.Album.Id, GlobalCancellationToken);
+            if (albumResponse.Succeeded)
             {
-                Album = response2.Result;
+                Album = albumResponse.Result;
                 // Keeps artwork that Init already set from the 100px thumbnail, so the image does
                 // not change once the full details arrive.
                 if (Artwork == null)
@@ -360,7 +360,7 @@ namespace GarvaTo.ViewModels.Search
                 }
 
                 List<ProductWrapper> list =
-                    response2.Result.Tracks.Wrap(response2.Result, Dispatcher, _librarian.FetchSongIds());
+                    albumResponse.Result.Tracks.Wrap(albumResponse.Result, Dispatcher, _librarian.FetchSongIds());
 
                 // The playing item is highlighted only for streamed playback, the same rule used
                 // in PlayerOnPlayerDetailsChanged.
@@ -390,7 +390,7 @@ namespace GarvaTo.ViewModels.Search
             }
             else
             {
-                MessageBoxService.ShowGarvaToError(response2.AsGarvaToError(), "ADVM1");
+                MessageBoxService.ShowGarvaToError(albumResponse.AsGarvaToError(), "ADVM1");
             }
 
             IsLoading = false;

@@ -101,10 +101,10 @@ namespace GarvaTo.ViewModels.Settings
 
             // Validate email address
             // Disabled if invalid
-            Regex reg = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
+            Regex emailPattern = new Regex(@"^([\w\.\-]+)@([\w\-]+)((\.(\w){2,3})+)$");
             if (Email != null) 
             {
-                if (!reg.Match(Email).Success)
+                if (!emailPattern.Match(Email).Success)
                 {
                     Email = null;
                 }

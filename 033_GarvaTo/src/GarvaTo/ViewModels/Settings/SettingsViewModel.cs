@@ -39,7 +39,7 @@ namespace GarvaTo.ViewModels.Settings
         private readonly IAccount _account;
         private readonly IFavouritiZer _favouritiZer;
         private readonly ILanguageSelectionModel _language;
-        private readonly IAnalyticsProperties _analProperties;
+        private readonly IAnalyticsProperties _analyticsProperties;
         private readonly ICurrentStoreConfiguration _storeConfiguration;
         private readonly ISubscriptions _subscriptions;
         private readonly IAppInitialisation _appInitialisation;
@@ -49,7 +49,7 @@ namespace GarvaTo.ViewModels.Settings
 
         public SettingsViewModel(
             IAnalyticsSettings analyticsSettings, IMvxWebBrowserTask webBrowserTask, IEnhancedLogging enhancedLogging,
-            IAccount account, IFavouritiZer favouritiZer, ILanguageSelectionModel language, IAnalyticsProperties analProperties,
+            IAccount account, IFavouritiZer favouritiZer, ILanguageSelectionModel language, IAnalyticsProperties analyticsProperties,
             ICurrentStoreConfiguration storeConfiguration, IClientSettings clientSettings, IDeviceDetails deviceDetails,
             ISubscriptions subscriptions, IAppInitialisation appInitialisation, IMvxMessenger messenger)
         {
@@ -59,7 +59,7 @@ namespace GarvaTo.ViewModels.Settings
             _account = account;
             _favouritiZer = favouritiZer;
             _language = language;
-            _analProperties = analProperties;
+            _analyticsProperties = analyticsProperties;
             _storeConfiguration = storeConfiguration;
             _clientSettings = clientSettings;
             _deviceDetails = deviceDetails;
@@ -205,7 +205,7 @@ namespace GarvaTo.ViewModels.Settings
                         // values are URL-encoded.
                         _webBrowserTask.ShowWebPage("https://api.example/1.x/redirects/profilemanager?client_id="
                                                     + _clientSettings.ConsumerKey + "&sessionid=" +
-                                                    _analProperties.SessionId + "&territory="
+                                                    _analyticsProperties.SessionId + "&territory="
                                                     + _clientSettings.CountryCode + "&deviceid=" +
                                                     _deviceDetails.DeviceIdentifier + "&platform=" + ClientDetails.Platform);
                     });

@@ -232,7 +232,7 @@ namespace Nokia.Music.ViewModels.FTU
                 FtuSelection<Artist> first = Artists.First(a => a.Item.NullOrValue(i => i.Equals(artistSelection.Item)));
 
                 int index = Artists.IndexOf(first);
-                var newitems = new FtuSelection<Artist>[NumberOfNewArtists];
+                var newItems = new FtuSelection<Artist>[NumberOfNewArtists];
 
                 // Placeholders with no item are inserted straight after the chosen artist before
                 // the request, so the similar artists land next to it whatever order they arrive
@@ -240,9 +240,9 @@ namespace Nokia.Music.ViewModels.FTU
                 // and 8.
                 for (var i = 0; i < NumberOfNewArtists; i++)
                 {
-                    newitems[i] = new FtuSelection<Artist>(Dispatcher, null, ArtistSelected);
+                    newItems[i] = new FtuSelection<Artist>(Dispatcher, null, ArtistSelected);
                     index++;
-                    Artists.Insert(index, newitems[i]);
+                    Artists.Insert(index, newItems[i]);
                 }
                 var similarArtistsResponse = await _client.GetSimilarArtistsAsync(artistSelection.Item.Id, 0, MaxArtistSuggestions);
 
@@ -255,12 +255,12 @@ namespace Nokia.Music.ViewModels.FTU
                     {
                         // Positions come from the filtered sequence, so they run from 0 to 2 and
                         // always fit the placeholder array.
-                        newitems[newItem.index].Item = newItem.artist;
+                        newItems[newItem.index].Item = newItem.artist;
                     }
                 }
                 // Any placeholder left empty, from a failed request or fewer than three new
                 // artists, is removed so no blank tile stays on the screen.
-                var unusedItems = newitems.Where(t => t.Item == null);
+                var unusedItems = newItems.Where(t => t.Item == null);
 
                 foreach (var item in unusedItems)
                 {

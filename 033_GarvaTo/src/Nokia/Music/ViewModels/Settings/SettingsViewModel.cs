@@ -37,7 +37,7 @@ namespace Nokia.Music.ViewModels.Settings
         private readonly IAccount _account;
         private readonly IFavouritiZer _favouritiZer;
         private readonly ILanguageSelectionModel _language;
-        private readonly IAnalyticsProperties _analProperties;
+        private readonly IAnalyticsProperties _analyticsProperties;
         private bool _allowUsageData;
         private string _selectedLanguage;
         private bool _isSigningIn;
@@ -54,7 +54,7 @@ namespace Nokia.Music.ViewModels.Settings
             IAccount account,
             IFavouritiZer favouritiZer,
             ILanguageSelectionModel language,
-            IAnalyticsProperties analProperties)
+            IAnalyticsProperties analyticsProperties)
         {
             _applicationSettings = applicationSettings;
             _analyticsSettings = analyticsSettings;
@@ -63,7 +63,7 @@ namespace Nokia.Music.ViewModels.Settings
             _account = account;
             _favouritiZer = favouritiZer;
             _language = language;
-            _analProperties = analProperties;
+            _analyticsProperties = analyticsProperties;
         }
 
         #endregion
@@ -303,7 +303,7 @@ namespace Nokia.Music.ViewModels.Settings
             {
                 // Substring(0, 6) throws if SessionId is shorter than six characters. For example,
                 // "abc123xyz" shows as "abc123".
-                return _analProperties.SessionId.Substring(0, 6);
+                return _analyticsProperties.SessionId.Substring(0, 6);
             }
         }
 

@@ -274,11 +274,11 @@ namespace Nokia.Music.ViewModels.Taste
                 }
 
                 // One random pending change is applied per tick, so tiles change one at a time.
-                var aTimeInTheLife = this._changes.Random();
+                var change = this._changes.Random();
                 // Row-major index matching the order of Artists. For example, X = 3 and Y = 4
                 // gives 22.
-                var index = aTimeInTheLife.X * 6 + aTimeInTheLife.Y;
-                var newTile = aTimeInTheLife.Tile;
+                var index = change.X * 6 + change.Y;
+                var newTile = change.Tile;
 
                 // The UI action takes the lock itself, so the list edit cannot interleave with a
                 // worker thread changing the grid. The change is removed from the queue here, on
@@ -300,7 +300,7 @@ namespace Nokia.Music.ViewModels.Taste
                     }
                 });
 
-                this._changes.Remove(aTimeInTheLife);
+                this._changes.Remove(change);
             }
             finally
             {
@@ -472,11 +472,11 @@ namespace Nokia.Music.ViewModels.Taste
                 return false;
             }
 
-            var candidate0 = candidate;
-            var candidate1 = Tuple.Create(candidate.Item1 + 1, candidate.Item2);
-            var candidate2 = Tuple.Create(candidate.Item1 + 1, candidate.Item2 + 1);
-            var candidate3 = Tuple.Create(candidate.Item1, candidate.Item2 + 1);
-            return coords.Contains(candidate0) && coords.Contains(candidate1) && coords.Contains(candidate3) && coords.Contains(candidate2);
+            var topLeft = candidate;
+            var topRight = Tuple.Create(candidate.Item1 + 1, candidate.Item2);
+            var bottomRight = Tuple.Create(candidate.Item1 + 1, candidate.Item2 + 1);
+            var bottomLeft = Tuple.Create(candidate.Item1, candidate.Item2 + 1);
+            return coords.Contains(topLeft) && coords.Contains(topRight) && coords.Contains(bottomLeft) && coords.Contains(bottomRight);
         }
 
         private bool ShouldGoBig(IRandom rand)

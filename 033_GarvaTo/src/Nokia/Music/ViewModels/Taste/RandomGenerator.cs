@@ -22,8 +22,8 @@ namespace Nokia.Music.ViewModels.Taste
         /// </summary>
         public bool Bool(float? removeProportion)
         {
-            var r = removeProportion ?? 0.5f;
-            return _rand.NextDouble() > r;
+            var threshold = removeProportion ?? 0.5f;
+            return _rand.NextDouble() > threshold;
         }
     }
 }
