@@ -277,7 +277,7 @@ namespace Nokia.Music.ViewModels.Taste
                 var change = this._changes.Random();
                 // Row-major index matching the order of Artists. For example, X = 3 and Y = 4
                 // gives 22.
-                var index = change.X * 6 + change.Y;
+                var index = change.X * MaxYValue + change.Y;
                 var newTile = change.Tile;
 
                 // The UI action takes the lock itself, so the list edit cannot interleave with a
