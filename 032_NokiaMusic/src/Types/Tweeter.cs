@@ -34,13 +34,11 @@ namespace Nokia.Music.Types
         /// </summary>
         internal static Tweeter FromJToken(JToken token)
         {
-            Tweeter tweeter = new Tweeter()
+            return new Tweeter()
             {
                 Name = token.Value<string>("name"),
                 DisplayName = token.Value<string>("displayname"),
             };
-
-            return tweeter;
         }
     }
 }

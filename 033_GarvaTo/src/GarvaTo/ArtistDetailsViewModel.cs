@@ -562,16 +562,13 @@ namespace GarvaTo
         /// </summary>
         private Mix CreateMix(bool seedOnly = false)
         {
-            var mix = new Mix
+            return new Mix
             {
                 Name = ArtistInformation.ArtistDetails.Name,
                 Seeds = new SeedCollection(new[] { Seed.FromArtistId(ArtistInformation.ArtistDetails.Id) }) { Options = new PlaySessionOptions { Mode = seedOnly ? PlaySessionDiscoveryMode.SeedOnly : PlaySessionDiscoveryMode.Default}},
                 Thumb200Uri = ArtistInformation.ArtistDetails.Thumb200Uri ?? new Uri("file://dummy.jpg/", UriKind.Absolute),
 
             };
-
-            return
-                mix;
         }
 
         private Task DoAlbumDetailNavigate(ProductWrapper product)

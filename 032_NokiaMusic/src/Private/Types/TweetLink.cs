@@ -30,14 +30,12 @@ namespace Nokia.Music.Private.Types
         /// </summary>
         internal static TweetLink FromJToken(JToken token, IMusicClientSettings settings = null)
         {
-            TweetLink link = new TweetLink()
+            return new TweetLink()
             {
                 Uri = token.Value<string>("uri"),
                 FullUri = token.Value<string>("fulluri"),
                 DisplayUri = token.Value<string>("displayuri"),
             };
-
-            return link;
         }
     }
 }

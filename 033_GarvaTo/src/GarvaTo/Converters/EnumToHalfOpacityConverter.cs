@@ -10,8 +10,7 @@ namespace GarvaTo.Converters
         {
             var enumBoolean = new EnumToBooleanConverter();
             // A match gives half opacity (0.5f) and anything else gives 1f. The result is a float.
-            var opacity = (bool) enumBoolean.Convert(value, targetType, parameter, culture) ? 0.5f : 1f;
-            return opacity;
+            return (bool) enumBoolean.Convert(value, targetType, parameter, culture) ? 0.5f : 1f;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

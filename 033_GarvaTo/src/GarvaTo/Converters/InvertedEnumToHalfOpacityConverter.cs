@@ -22,8 +22,7 @@ namespace GarvaTo.Converters
             var enumBoolean = new EnumToBooleanConverter();
             // A match keeps full opacity and anything else is halved. For example, with parameter
             // "Playing|Paused", Stopped gives 0.5f. A null value or parameter also gives 0.5f.
-            var opacity = (bool)enumBoolean.Convert(value, targetType, parameter, culture) ? 1f : 0.5f;
-            return opacity;
+            return (bool)enumBoolean.Convert(value, targetType, parameter, culture) ? 1f : 0.5f;
         }
 
         /// <summary>

@@ -29,8 +29,7 @@ namespace GarvaTo.Converters
             // invariant culture. With no parameter, -0.05 applies, so 200 becomes -10.
             var factor = (parameter != null) ? Double.Parse((string)parameter, CultureInfo.InvariantCulture) : DefaultFactor;
             // Only a boxed double is multiplied. An int value gives 0.
-            double result = value is double ? (double)value * factor : 0;
-            return result;
+            return value is double ? (double)value * factor : 0;
         }
 
         /// <summary>

@@ -38,8 +38,7 @@ namespace GarvaTo.Navigation
         {
             // The mix has only an id seed and no name, so the player name comes from whatever
             // ToPlayable derives.
-            var mix = new Mix { Seeds = new SeedCollection(Seed.FromMixId(parameters.TryGetId()))};
-            return mix;
+            return new Mix { Seeds = new SeedCollection(Seed.FromMixId(parameters.TryGetId()))};
         }
     }
 }

@@ -49,8 +49,7 @@ namespace GarvaTo.Navigation
         private static Mix GetMix(INavigationParameters parameters)
         {
             var shareId = parameters.TryGetId();
-            var mix = new Mix { ShareId = shareId };
-            return mix;
+            return new Mix { ShareId = shareId };
         }
     }
 }

@@ -132,9 +132,8 @@ namespace Nokia.Music
 
         async Task LoadArtist()
         {
-            var artist = await _artistDetails.GetArtistDetails(Artist.Id, Artist.Name);
+            var updatedArtist = await _artistDetails.GetArtistDetails(Artist.Id, Artist.Name);
 
-            var updatedArtist = artist;
             // A null result keeps the placeholder artist, so the page still shows the name and can
             // still play a mix.
             if (updatedArtist != null)
@@ -243,13 +242,12 @@ namespace Nokia.Music
 
         private Mix CreateMix()
         {
-            var result = new Mix
+            return new Mix
             {
                 Name = Artist.Name,
                 Seeds = new SeedCollection(new[] { Seed.FromArtistId(Artist.Id) }),
                 Thumb200Uri = Artist.Thumb200Uri ?? new Uri("file://Dummy.jpg", UriKind.Absolute)
             };
-            return result;
         }
     }
 }

@@ -98,8 +98,7 @@ namespace Nokia.Music
                     ? Mvx.Resolve<IApiRequestHandler>()
                     : new ApiRequestHandler(new Private.Internal.ApiUriBuilderPrivate(generalSettings), generalSettings.UserAgent, null);
 
-                var music = new MusicClient(generalSettings, apiRequestHandler);
-                return music;
+                return new MusicClient(generalSettings, apiRequestHandler);
             });
 
             // Registers the type under each interface it implements. Every one of those interfaces

@@ -74,12 +74,11 @@ namespace Nokia.Music.Private.Commands.Acquire
         private ProductStoreLink ExtractProductLinkFromJToken(JToken item, Nokia.Music.Internal.IMusicClientSettings settings)
         {
             // Only href and rel are read; other fields on each link are ignored.
-            var link = new ProductStoreLink
+            return new ProductStoreLink
             {
                 Href = item.Value<string>("href"),
                 Rel = item.Value<string>("rel")
             };
-            return link;
         }
     }
 }

@@ -78,13 +78,11 @@ namespace Nokia.Music.Private.Types.Account
 
             // Only "unlimitedmusic", in any letter case, marks the device as registered; any other
             // value yields false.
-            var device = new Device
+            return new Device
             {
                 Id = token.Value<string>("id"),
                 IsDeviceRegistered = registeredFor != null && registeredFor.Equals("unlimitedmusic", StringComparison.OrdinalIgnoreCase)
             };
-
-            return device;
         }
     }
 

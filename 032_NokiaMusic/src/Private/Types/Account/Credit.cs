@@ -18,12 +18,11 @@ namespace Nokia.Music.Private.Types.Account
         {
             if (token == null)
                 return null;
-            var credit = new Credit
+            return new Credit
                 {
                     Balance = token.Value<decimal>("balance"),
                     Currency = token.Value<string>("currency")
                 };
-            return credit;
         }
     }
 }

@@ -36,7 +36,7 @@ namespace Nokia.Music.Private.Types.Account
         /// </summary>
         public static SubscriptionResponse FromJToken(JToken token, IMusicClientSettings settings = null)
         {
-            var response = new SubscriptionResponse
+            return new SubscriptionResponse
             {
                 Subscriptions = new ArrayJsonProcessor().ParseList<Subscription>(token.Value<JArray>("subscriptions"), null, Subscription.FromJToken, settings),
                 // For this one do not need to parameterize the tokens, they are all top level
@@ -44,7 +44,6 @@ namespace Nokia.Music.Private.Types.Account
                 Device = Device.FromJToken(token["device"]),
                 SubscriptionTerritory = token.Value<string>("subscriptionterritory")
             };
-            return response;
         }
 
     }

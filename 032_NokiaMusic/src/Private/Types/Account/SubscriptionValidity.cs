@@ -19,14 +19,12 @@ namespace Nokia.Music.Private.Types.Account
         /// </summary>
         internal static SubscriptionValidity FromJToken(JToken token)
         {
-            var validity = new SubscriptionValidity()
+            return new SubscriptionValidity()
                 {
                     Starts = token.Value<DateTime>("starts"),
                     Expires = token.Value<DateTime>("expires"),
                     ExpiryDay = token.Value<DateTime>("expiryday"),
                 };
-
-            return validity;
         }
     }
 }

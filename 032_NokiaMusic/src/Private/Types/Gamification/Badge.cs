@@ -92,7 +92,7 @@ namespace Nokia.Music.Private.Types.Gamification
                 level = ParseHelper.ParseEnumOrDefault(levelToken.ToString(), BadgeLevel.Unknown);
             }
 
-            var result = new Badge
+            return new Badge
             {
                 Id = item.Value<string>(IdKey),
                 Name = item.Value<string>(NameKey),
@@ -106,8 +106,6 @@ namespace Nokia.Music.Private.Types.Gamification
                 AchievementId = item.Value<int>(AchievementIdKey),
                 
             };
-
-            return result;
         }
     }
 }

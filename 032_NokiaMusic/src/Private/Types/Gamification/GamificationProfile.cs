@@ -219,7 +219,7 @@ namespace Nokia.Music.Private.Types.Gamification
 
             // Value<int> returns 0 for a missing key, so the nullable counters hold 0 rather than
             // null after parsing.
-            var result = new GamificationProfile
+            return new GamificationProfile
             {
                 Avatar = avatar,
                 ShareUri = shareUri,
@@ -240,8 +240,6 @@ namespace Nokia.Music.Private.Types.Gamification
                 Gender = gender,
                 DateOfBirth = dob,
             };
-
-            return result;
         }
     }
 }

@@ -40,14 +40,12 @@ namespace Nokia.Music.Private.Types.UserCollection
                 throw new ArgumentException("Json cannot be null", "rootToken");
             }
 
-            var batchInfo = new BatchUploadInfo
+            return new BatchUploadInfo
                                  {
                                      Type = rootToken.Value<string>("type"),
                                      MaxBatchSize = rootToken.Value<int>("maxbatchsize"),
                                      SubmissionDelay = rootToken.Value<int>("submissiondelay")
                                  };
-
-            return batchInfo;
         }
     }
 }

@@ -118,8 +118,7 @@ namespace GarvaTo.ViewModels.FTU
             _prefsTask = Task.Run(async () =>
             {
                 await _account.ToStateAsync(AccountStateRequirement.Anonymous);
-                var accountPrefs = await _client.GetAllPreferencesAsync();
-                return accountPrefs;
+                return await _client.GetAllPreferencesAsync();
             });
 
             if (genres.Succeeded)

@@ -118,8 +118,7 @@ namespace GarvaTo.ViewModels.Radio
             get
             {
                 // Update analytics based on whether we have recent history
-                var navigationPage = this.RecentMixes.Count > 0 ? NavigationPage.CreateAMixPageWithHistory : NavigationPage.CreateAMixPageNoHistory;
-                return navigationPage;
+                return this.RecentMixes.Count > 0 ? NavigationPage.CreateAMixPageWithHistory : NavigationPage.CreateAMixPageNoHistory;
             }
         }
 

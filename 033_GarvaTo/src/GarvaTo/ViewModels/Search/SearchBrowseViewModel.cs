@@ -920,9 +920,7 @@ namespace GarvaTo.ViewModels.Search
             // AddRange enumerates it.
             return list.Where(x => x is Product).Cast<Product>().Where(p => p.Category == Category.Track).Select(prod =>
             {
-                var searchResult = new SearchResult<Product>(prod, Dispatcher, _librarian.FetchSongIds().Contains(prod.Id));
-
-                return searchResult;
+                return new SearchResult<Product>(prod, Dispatcher, _librarian.FetchSongIds().Contains(prod.Id));
             });
         }
 
@@ -938,8 +936,7 @@ namespace GarvaTo.ViewModels.Search
         {
             return list.Where(x => x is Artist).Cast<Artist>().Select(a =>
                 {
-                    var searchResult = new SearchResult<Artist>(a, Dispatcher, false);
-                    return searchResult;
+                    return new SearchResult<Artist>(a, Dispatcher, false);
                 });
         }
 

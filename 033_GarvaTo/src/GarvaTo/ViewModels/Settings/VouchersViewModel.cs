@@ -88,8 +88,7 @@ namespace GarvaTo.ViewModels.Settings
 
             // If this call throws, VoucherRedeemInProgress stays true because both resets below
             // run only after a response arrives.
-            var response = await MusicClient.RedeemVoucherAsync(VoucherCode);
-            var redeemVoucherResponse = response;
+            var redeemVoucherResponse = await MusicClient.RedeemVoucherAsync(VoucherCode);
             if (redeemVoucherResponse.Succeeded)
             {
                 // Cleared before the dialogs so the progress indicator is gone while the user
@@ -176,8 +175,7 @@ namespace GarvaTo.ViewModels.Settings
                 return new AsyncCommand(async () =>
                 {
                     IsSigningIn = true;
-                    var result = await _account.ToStateAsync(AccountStateRequirement.RegisteredAndSignedIn);
-                    var authResult = result;
+                    var authResult = await _account.ToStateAsync(AccountStateRequirement.RegisteredAndSignedIn);
                     if (authResult.IsFailure)
                     {
                         HandleAuthenticationFailure(authResult);

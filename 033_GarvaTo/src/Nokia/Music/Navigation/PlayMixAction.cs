@@ -42,9 +42,7 @@ namespace Nokia.Music.Navigation
 
         private static Mix GetMix(INavigationParameters parameters)
         {
-            var mix = new Mix { Seeds = new SeedCollection(new[] { Seed.FromMixId(parameters.TryGetId()) }) };
-
-            return mix;
+            return new Mix { Seeds = new SeedCollection(new[] { Seed.FromMixId(parameters.TryGetId()) }) };
         }
     }
 }

@@ -398,15 +398,13 @@ namespace Nokia.Music.ViewModels.Mixes
         {
             // The thumbnails come from the first displayed seed, falling back to the dummy
             // artwork. They are null when there are no artists.
-            var mix = new Mix()
+            return new Mix()
             {
                 Name = MixName,
                 Seeds = this.CreateSeeds(),
                 Thumb200Uri = ArtistSeed1 == null ? null : ArtistSeed1.Thumb200Uri ?? _dummyArtworkUri,
                 Thumb320Uri = ArtistSeed1 == null ? null : ArtistSeed1.Thumb320Uri ?? _dummyArtworkUri,
             };
-
-            return mix;
         }
 
         private static Uri _dummyArtworkUri = new Uri("file://Dummy.jpg", UriKind.Absolute);

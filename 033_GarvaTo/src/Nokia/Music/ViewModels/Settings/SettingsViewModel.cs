@@ -263,9 +263,7 @@ namespace Nokia.Music.ViewModels.Settings
         {
             get
             {
-                var value = _language.TerritoryLanguages.AnySafe();
-
-                return value;
+                return _language.TerritoryLanguages.AnySafe();
             }
         }
 
