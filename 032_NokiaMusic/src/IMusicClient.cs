@@ -278,7 +278,7 @@ namespace Nokia.Music
         /// maxItems and soundQuality have no defaults here, unlike GetRadioStationAsync, where
         /// startIndex and soundQuality are optional.
         /// </summary>
-        Task<Response<Mix>> CreateArtistRadioStationAsync(List<string> artistName, int maxItems,
+        Task<Response<Mix>> CreateArtistRadioStationAsync(List<string> artistNames, int maxItems,
             List<SoundQuality> soundQuality, CancellationToken? cancellationToken = null);
 
         Task<Response<bool>> CanUsePlayme(CancellationToken? cancellationToken = null);

@@ -294,9 +294,9 @@ namespace Nokia.Music
             return this.RunAsync(new LogUserSessionCommand { DeviceType = deviceType }, cancellationToken);
         }
 
-        public Task<Response<Mix>> CreateArtistRadioStationAsync(List<string> artistName, int maxItems, List<SoundQuality> soundQuality, CancellationToken? cancellationToken = null)
+        public Task<Response<Mix>> CreateArtistRadioStationAsync(List<string> artistNames, int maxItems, List<SoundQuality> soundQuality, CancellationToken? cancellationToken = null)
         {
-            return this.RunAsync(new CreateArtistRadioStationCommand { ArtistNames = artistName, ItemsPerPage = maxItems, SoundQuality = soundQuality }, cancellationToken);
+            return this.RunAsync(new CreateArtistRadioStationCommand { ArtistNames = artistNames, ItemsPerPage = maxItems, SoundQuality = soundQuality }, cancellationToken);
         }
 
         public Task<Response<Mix>> GetRadioStationAsync(string mixId, int maxItems, int startIndex = 0, List<SoundQuality> soundQuality = null, CancellationToken? cancellationToken = null)

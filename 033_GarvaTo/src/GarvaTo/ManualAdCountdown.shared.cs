@@ -13,13 +13,13 @@ namespace GarvaTo {
         /// Part of the workaround that stops us using the system converters in .Net4, manually calculates the seconds remaining in an advert
         /// </summary>
         /// <returns/> The number of seconds remaining as a string.
-        public static string Convert(TimeSpan playpositon, IPlayerDetails playerDetails)
+        public static string Convert(TimeSpan playPosition, IPlayerDetails playerDetails)
         {
             if (playerDetails.Advert != null)
             {
                 // For example, a 30 s advert at 12.4 s gives 17.6, shown as "18". Math.Round
                 // rounds halves to even, so 16.5 shows "16".
-                double secondsRemaining = playerDetails.Duration.TotalSeconds - playpositon.TotalSeconds;
+                double secondsRemaining = playerDetails.Duration.TotalSeconds - playPosition.TotalSeconds;
 
                 // If the number of seconds appears to be sensible
                 if (secondsRemaining >= 0 && 

@@ -25,13 +25,13 @@ namespace GarvaTo.Navigation
         private readonly IAccount _account;
         private readonly IExternalNavigation _externalNavigation;
 
-        public DeepLinkNavigation(IProtocolHandler protocolHandler, ITermsPrivacyModel termsPrivacyModel, IDeepLinkActionFactory actionFactory, IFtuModel ftuModel, IMessageBoxDisplayer dvm, IAccount account, IExternalNavigation externalNavigation)
+        public DeepLinkNavigation(IProtocolHandler protocolHandler, ITermsPrivacyModel termsPrivacyModel, IDeepLinkActionFactory actionFactory, IFtuModel ftuModel, IMessageBoxDisplayer messageBoxDisplayer, IAccount account, IExternalNavigation externalNavigation)
         {
             _protocolHandler = protocolHandler;
             _termsPrivacyModel = termsPrivacyModel;
             _actionFactory = actionFactory;
             _ftuModel = ftuModel;
-            _messageBoxDisplayer = dvm;
+            _messageBoxDisplayer = messageBoxDisplayer;
             _account = account;
             _externalNavigation = externalNavigation;
         }

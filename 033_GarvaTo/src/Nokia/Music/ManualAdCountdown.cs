@@ -11,15 +11,15 @@ namespace Nokia.Music
         /// <summary>
         /// Convert a timespan and ad marker indication to countdown text displayed.
         /// </summary>
-        /// <param name="playpositon">The current playback position.</param>
+        /// <param name="playPosition">The current playback position.</param>
         /// <param name="playerDetails">The current playback details.</param>
         /// <returns>The countdown string.</returns>
-        public static string Convert(TimeSpan playpositon, IPlayerDetails playerDetails)
+        public static string Convert(TimeSpan playPosition, IPlayerDetails playerDetails)
         {
             if (playerDetails.Advert != null)
             {
                 // Time left in the advert; for example, a 30 s duration at 12.4 s gives 17.6.
-                var secondsRemaining = playerDetails.Duration.TotalSeconds - playpositon.TotalSeconds;
+                var secondsRemaining = playerDetails.Duration.TotalSeconds - playPosition.TotalSeconds;
 
                 // Past the end of the advert the text is empty rather than negative.
                 if (secondsRemaining >= 0)

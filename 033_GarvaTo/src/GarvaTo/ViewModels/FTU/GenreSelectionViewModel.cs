@@ -173,7 +173,7 @@ namespace GarvaTo.ViewModels.FTU
             }
         }
 
-        Task SelectionChanged(FtuSelection<Genre> arg)
+        Task SelectionChanged(FtuSelection<Genre> selection)
         {
             RaisePropertyChanged(() => SelectedCount);
             return Task.FromResult(0);

@@ -439,10 +439,10 @@ namespace GarvaTo.ViewModels.Radio
                          join historyMix in history on recentMix.Item.Name equals historyMix.Name
                          select new { recentMix, historyMix };
 
-            foreach (var m in joined)
+            foreach (var pair in joined)
             {
-                var recentMix = m.recentMix;
-                var historyMix = m.historyMix;
+                var recentMix = pair.recentMix;
+                var historyMix = pair.historyMix;
 
                 recentMix.Item.Thumb200Uri = historyMix.Thumb200Uri;
                 recentMix.Item.Thumb320Uri = historyMix.Thumb320Uri;

@@ -54,15 +54,15 @@ namespace Nokia.Music.Navigation
         /// <param name="termsPrivacyModel">Model for settings</param>
         /// <param name="actionFactory">A factory for creating deep link actions</param>
         /// <param name="ftuModel">Ftu model for validating licensing</param>
-        /// <param name="dvm">Error displayer</param>
+        /// <param name="errorDisplayer">Error displayer</param>
         /// <param name="account">GarvaTo account on this device.</param>
-        public DeepLinkNavigation(IProtocolHandler protocolHandler, ITermsPrivacyModel termsPrivacyModel, IDeepLinkActionFactory actionFactory, IFtuModel ftuModel, IErrorDisplayer dvm, IAccount account)
+        public DeepLinkNavigation(IProtocolHandler protocolHandler, ITermsPrivacyModel termsPrivacyModel, IDeepLinkActionFactory actionFactory, IFtuModel ftuModel, IErrorDisplayer errorDisplayer, IAccount account)
         {
             this._protocolHandler = protocolHandler;
             this._termsPrivacyModel = termsPrivacyModel;
             this._actionFactory = actionFactory;
             this._ftuModel = ftuModel;
-            this._errorDisplayer = dvm;
+            this._errorDisplayer = errorDisplayer;
             this._account = account;
         }
 
