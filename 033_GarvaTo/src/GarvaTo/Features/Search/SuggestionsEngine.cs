@@ -30,7 +30,7 @@ namespace GarvaTo.Features.Search
         /// One token is shared by both fetch methods, so starting either one makes a pending reply
         /// of the other stale.
         /// </summary>
-        private Guid _lastestRequestId;
+        private Guid _latestRequestId;
         private string _searchTerm;
         private Artist _selectedSuggestion;
         private bool _noResults;
@@ -131,14 +131,14 @@ namespace GarvaTo.Features.Search
             var requestId = Guid.NewGuid();
             // The token is stored before the await so that a newer call made while this one waits
             // can replace it.
-            _lastestRequestId = requestId;
+            _latestRequestId = requestId;
 
 
             var artistSuggestions = await _musicClient.GetMusicArtistSuggestionsAsync(searchTerm, maxResults);
 
             // If another request started during the await, the token no longer matches and this
             // reply is discarded without touching Suggestions.
-            if (_lastestRequestId != requestId || !artistSuggestions.Succeeded)
+            if (_latestRequestId != requestId || !artistSuggestions.Succeeded)
             {
                 return null;
             }
@@ -157,7 +157,7 @@ namespace GarvaTo.Features.Search
             }
 
             var uniqueRequestId = Guid.NewGuid();
-            _lastestRequestId = uniqueRequestId;
+            _latestRequestId = uniqueRequestId;
 
             // The id travels with the request, and the reply's RequestId is what gets compared,
             // not a local copy.
@@ -165,7 +165,7 @@ namespace GarvaTo.Features.Search
 
             // A null reply counts as a failure. This method never updates Suggestions or
             // NoResults.
-            if (suggestions == null || _lastestRequestId != suggestions.RequestId || !suggestions.Succeeded)
+            if (suggestions == null || _latestRequestId != suggestions.RequestId || !suggestions.Succeeded)
             {
                 return null;
             }
@@ -189,7 +189,7 @@ namespace GarvaTo.Features.Search
         {
             // Replacing the token means replies to earlier requests no longer match and are
             // dropped.
-            _lastestRequestId = Guid.Empty;
+            _latestRequestId = Guid.Empty;
         }
 
         private void UpdateSuggestions(IList<Artist> suggestions)

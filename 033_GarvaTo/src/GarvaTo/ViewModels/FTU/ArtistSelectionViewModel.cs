@@ -36,19 +36,19 @@ namespace GarvaTo.ViewModels.FTU
         private readonly IMessageBoxDisplayer _errorDisplayer;
         private readonly ISerialiser _serialiser;
         private readonly IMusicClient _client;
-        private readonly IFavouritiZer _favouritZer;
+        private readonly IFavouritiZer _favouritiZer;
         private readonly ISetTasteProfile _tasteProfile;
         public readonly ISuggestionsEngine SuggestionsEngine;
 
         private bool _profileCreated;
         private bool _creatingTasteProfile;
 
-        public ArtistSelectionViewModel(ISerialiser serialiser, IMusicClient client, IFavouritiZer favouritZer,
+        public ArtistSelectionViewModel(ISerialiser serialiser, IMusicClient client, IFavouritiZer favouritiZer,
             ISuggestionsEngine suggestionsEngine, IDeviceDetails deviceDetails, IMessageBoxDisplayer errorDisplayer, ISetTasteProfile tasteProfile)
         {
             _serialiser = serialiser;
             _client = client;
-            _favouritZer = favouritZer;
+            _favouritiZer = favouritiZer;
             SuggestionsEngine = suggestionsEngine;
             _deviceDetails = deviceDetails;
             _errorDisplayer = errorDisplayer;
@@ -240,7 +240,7 @@ namespace GarvaTo.ViewModels.FTU
             CreatingTasteProfile = true;
             var chosenItems = Artists.Where(a => a.Selected && a.Item != null).Select(a => a.Item).ToList();
 
-            _favouritZer.SetArtistLikeState(chosenItems, ArtistLikeState.Like);
+            _favouritiZer.SetArtistLikeState(chosenItems, ArtistLikeState.Like);
             await _client.LikeArtistsAsync(chosenItems.Select(x => x.Id).ToList());
 
             // The genres of the previous page are dropped only once the likes are sent.
@@ -256,7 +256,7 @@ namespace GarvaTo.ViewModels.FTU
             ShowViewModel<PlayMeViewModel>();
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             IsLoading = true;
             SuggestionsEngine.SelectedSuggestionChanged -= AddChosenArtist;
@@ -268,7 +268,7 @@ namespace GarvaTo.ViewModels.FTU
                 await InitializeFromGenresAsync(genres ?? new Genre[0]);
             }
 
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             IsLoading = false;
         }
 

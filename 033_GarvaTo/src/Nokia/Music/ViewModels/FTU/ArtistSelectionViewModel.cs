@@ -32,7 +32,7 @@ namespace Nokia.Music.ViewModels.FTU
         private readonly IErrorDisplayer _errorDisplayer;
         private readonly ISerialiser _serialiser;
         private readonly IMusicClient _client;
-        private readonly IFavouritiZer _favouritZer;
+        private readonly IFavouritiZer _favouritiZer;
         private readonly ISetTasteProfile _tasteProfile;
         public readonly ISuggestionsEngine SuggestionsEngine;
         public override NavigationPage NavigationPageName { get { return NavigationPage.ArtistsPage; } }
@@ -81,12 +81,12 @@ namespace Nokia.Music.ViewModels.FTU
         public IMusicCommand OnContinue { get; private set; }
         public IMvxCommand ItemSelectedCommand { get; private set; }
 
-        public ArtistSelectionViewModel(ISerialiser serialiser, IMusicClient client, IFavouritiZer favouritZer,
+        public ArtistSelectionViewModel(ISerialiser serialiser, IMusicClient client, IFavouritiZer favouritiZer,
             ISuggestionsEngine suggestionsEngine, IDeviceDetails deviceDetails, IErrorDisplayer errorDisplayer, ISetTasteProfile tasteProfile)
         {
             _serialiser = serialiser;
             _client = client;
-            _favouritZer = favouritZer;
+            _favouritiZer = favouritiZer;
             SuggestionsEngine = suggestionsEngine;
             _deviceDetails = deviceDetails;
             _errorDisplayer = errorDisplayer;
@@ -294,7 +294,7 @@ namespace Nokia.Music.ViewModels.FTU
 
                 // Likes are recorded locally before the online call, so the local state is set
                 // even if that call fails.
-                _favouritZer.SetArtistLikeState(chosenItems, ArtistLikeState.Like);
+                _favouritiZer.SetArtistLikeState(chosenItems, ArtistLikeState.Like);
 
                 await _client.LikeArtistsAsync(chosenIds);
 
@@ -320,7 +320,7 @@ namespace Nokia.Music.ViewModels.FTU
             ShowViewModel<PlayMeViewModel>();
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             SuggestionsEngine.SelectedSuggestionChanged -= AddChosenArtist;
             SuggestionsEngine.SelectedSuggestionChanged += AddChosenArtist;
@@ -331,7 +331,7 @@ namespace Nokia.Music.ViewModels.FTU
             var genres = await _serialiser.LoadAsync<Genre[]>("playme.ftu.genres");
             await InitializeFromGenresAsync(genres);
 
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
 
             IsLoading = false;
         }

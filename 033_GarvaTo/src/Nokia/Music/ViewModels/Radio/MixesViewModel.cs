@@ -38,7 +38,7 @@ namespace Nokia.Music.ViewModels.Radio
         private IAsyncMusicCommand<Mix> _playMixCommand;
         private IAsyncMusicCommand<Mix> _offlineMixCommand;
         private GroupType _groupType;
-        private int _numerOfMixes;
+        private int _numberOfMixes;
         private ObservableCollection<MixGroup> _radioStationGroups;
         private NavigationPage _navigationPageName;
 
@@ -167,7 +167,7 @@ namespace Nokia.Music.ViewModels.Radio
         public void Init(GroupType groupType, int numberOfMixes)
         {
             this._groupType = groupType;
-            this._numerOfMixes = numberOfMixes;
+            this._numberOfMixes = numberOfMixes;
             this._navigationPageName = NavigationPage.None;
         }
 
@@ -197,14 +197,14 @@ namespace Nokia.Music.ViewModels.Radio
             await this._initiatePlayback.PlayMix(mix).ConfigureAwait(true);
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // This adds another handler on every resume and none is removed here, so repeated
             // resumes clear the caches once per subscription.
             this._userConfig.ConfigurationUpdated += this.OnConfigurationUpdated;
             await this.LoadMixViewModelAsync().ConfigureAwait(continueOnCapturedContext: true);
 
-            await base.ResumeHookAsync(supressNavigation).ConfigureAwait(continueOnCapturedContext: true);
+            await base.ResumeHookAsync(suppressNavigation).ConfigureAwait(continueOnCapturedContext: true);
         }
 
         private void OnConfigurationUpdated(object sender, EventArgs e)
@@ -248,7 +248,7 @@ namespace Nokia.Music.ViewModels.Radio
             }
             else
             {
-                await this._mixGroupsModel.LoadMixGroups(this._groupType, this._numerOfMixes).ConfigureAwait(true);
+                await this._mixGroupsModel.LoadMixGroups(this._groupType, this._numberOfMixes).ConfigureAwait(true);
             }
 
             // If a load throws, this line is never reached and IsLoading stays true.
