@@ -474,9 +474,9 @@ namespace GarvaTo
             base.PauseHook();
         }
 
-		public async override Task ResumeHookAsync(bool supressNavigation = false)
+		public async override Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
 
             PlayerModel.PlayerDetailsChanged += PlayerOnPlayerDetailsChanged;
 

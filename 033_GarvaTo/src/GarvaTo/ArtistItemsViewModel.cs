@@ -564,9 +564,9 @@ namespace GarvaTo
             _artistId = artistId;
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
 
             // Load data only when resuming if existing items do not exist.
             if (ArtistItemsResults == null || ArtistItemsResults.Count == 0)

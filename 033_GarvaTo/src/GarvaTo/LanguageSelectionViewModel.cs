@@ -62,13 +62,13 @@ namespace GarvaTo
         /// <summary>
         /// Sets UI clean state on incoming navigation
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             _selectionSubmitted = false;
             // The base resume and the language loading run at the same time. The change
             // notification waits for both, so the bound list shows the loaded languages.
             await Task.WhenAll(
-                base.ResumeHookAsync(supressNavigation),
+                base.ResumeHookAsync(suppressNavigation),
                 _languages.InitialiseAsync());
 
             RaisePropertyChanged(() => AvailableLanguages);

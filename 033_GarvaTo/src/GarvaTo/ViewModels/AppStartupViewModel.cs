@@ -115,7 +115,7 @@ namespace GarvaTo.ViewModels
             }
         }
 
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // Resume does nothing, so initialisation only runs from InitAsync, accepting terms, or
             // retry.

@@ -332,16 +332,16 @@ namespace GarvaTo.ViewModels
         /// Pairs with PauseHook. Calling it twice without a pause subscribes the handler twice and
         /// replaces the cancellation source without cancelling or disposing the old one.
         /// </summary>
-        public virtual Task ResumeHookAsync(bool supressNavigation = false)
+        public virtual Task ResumeHookAsync(bool suppressNavigation = false)
         {
             this.PlayerDetails.Changed += this.PlayerDetails_Changed;
             this.ShowMiniPlayerIfNeeded();
 
             this._cancelRequest = new CancellationTokenSource();
 
-            // supressNavigation skips only the analytics page registration. Subscription and the
+            // suppressNavigation skips only the analytics page registration. Subscription and the
             // mini player check still run.
-            if (this.NavigationPageName != NavigationPage.UnknownOrMissingPage && !supressNavigation)
+            if (this.NavigationPageName != NavigationPage.UnknownOrMissingPage && !suppressNavigation)
             {
                 OnNavigationPageChanged(this.NavigationPageName);
             }

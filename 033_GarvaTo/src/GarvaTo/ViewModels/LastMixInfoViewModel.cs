@@ -38,12 +38,12 @@ namespace GarvaTo.ViewModels
 
         #region Resume Override
 
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // A null result is passed because this method also has the dialog-callback signature,
             // and the argument is not used.
             DisplayFarewellDialog(null);
-            return base.ResumeHookAsync(supressNavigation);
+            return base.ResumeHookAsync(suppressNavigation);
         }
 
         #endregion

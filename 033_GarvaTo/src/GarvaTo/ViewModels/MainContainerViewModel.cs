@@ -227,11 +227,11 @@ namespace GarvaTo.ViewModels
             ApplicationSettings.BeenThroughFTU = true;
         }
 
-        public async override System.Threading.Tasks.Task ResumeHookAsync(bool supressNavigation = false)
+        public async override System.Threading.Tasks.Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // The base resume runs first; the user details, session event and drawer refresh
             // follow it.
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
 
             UpdateUserInfo();
 

@@ -88,7 +88,7 @@ namespace GarvaTo.ViewModels
             HasTasteProfile = _tasteProfile.HasProfile;
         }
 
-        public async override Task ResumeHookAsync(bool supressNavigation = false)
+        public async override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // Favourites are initialised before loading ends, so the screen shows as loaded only
             // once they are ready.
@@ -100,7 +100,7 @@ namespace GarvaTo.ViewModels
             _tasteProfile.TasteProfileCreated += TasteProfileCreatedOrUpdated;
             _tasteProfile.TasteProfileUpdated += TasteProfileCreatedOrUpdated;
 
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
         }
 
         public override void PauseHook()

@@ -92,11 +92,11 @@ namespace GarvaTo.ViewModels
 		/// Subscribe before the first refresh so a change that arrives during the await is not
 		/// missed; PauseHook removes the handler so a paused menu stops reacting.
 		/// </summary>
-		public override async System.Threading.Tasks.Task ResumeHookAsync(bool supressNavigation = false)
+		public override async System.Threading.Tasks.Task ResumeHookAsync(bool suppressNavigation = false)
 		{
 			PlayerDetails.Changed += OnPlayerDetailsChanged;
 			await RefreshPlayerMenuOptionsFromPlayerDetails(PlayerDetails);
-			await base.ResumeHookAsync(supressNavigation);
+			await base.ResumeHookAsync(suppressNavigation);
 		}
 
 		public override void PauseHook()

@@ -125,7 +125,7 @@ namespace GarvaTo.ViewModels
             this._enhancedLogging = enhancedLogging;
         }
 
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // When this app gets dormant, on resume it is possible to get here at the same time as
             // the auth engine completing its account refresh. In this case there's no auth
@@ -142,7 +142,7 @@ namespace GarvaTo.ViewModels
                 });
 
             // The account check is queued to the UI thread and runs after the base resume returns.
-            return base.ResumeHookAsync(supressNavigation);
+            return base.ResumeHookAsync(suppressNavigation);
         }
 
         public void Init(string deepLink)

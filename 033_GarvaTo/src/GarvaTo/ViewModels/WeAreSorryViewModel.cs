@@ -60,14 +60,14 @@ namespace GarvaTo.ViewModels
 
         #region Resume Override
 
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
 		{
 			// On Win8 no dialog is shown automatically on resume.
 			if (_details.Platform != Platform.Win8)
 			{
 				DisplayFarewellDialog();
 			}
-            return base.ResumeHookAsync(supressNavigation);
+            return base.ResumeHookAsync(suppressNavigation);
         }
 
         #endregion

@@ -121,9 +121,9 @@ namespace Nokia.Music
             };
         }
 
-        public async override Task ResumeHookAsync(bool supressNavigation = false)
+        public async override Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             IsLoading = true;
             // ConfigureAwait(false) lets LoadArtist continue off the calling context, so its
             // property setters may run on a background thread.

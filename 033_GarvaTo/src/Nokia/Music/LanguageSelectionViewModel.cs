@@ -48,13 +48,13 @@ namespace Nokia.Music
             private set;
         }
 
-        public async override Task ResumeHookAsync(bool supressNavigation = false)
+        public async override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             _selectionSubmitted = false;
             // Base resume and language loading run at the same time; the list is announced only
             // after both complete.
             await Task.WhenAll(
-                base.ResumeHookAsync(supressNavigation), 
+                base.ResumeHookAsync(suppressNavigation), 
                 _languages.InitialiseAsync());
 
             RaisePropertyChanged(() => AvailableLanguages);

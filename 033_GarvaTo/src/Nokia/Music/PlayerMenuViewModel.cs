@@ -79,13 +79,13 @@ namespace Nokia.Music
             _storeConfiguration = storeConfiguration;
         }
 
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // Subscribed on resume and removed on pause so the menu only reacts while visible; the
             // direct call fills the title at once instead of waiting for the next change.
             PlayerDetails.Changed += OnPlayerDetailsChanged;
             OnPlayerDetailsChanged(PlayerDetails);
-            return base.ResumeHookAsync(supressNavigation);
+            return base.ResumeHookAsync(suppressNavigation);
         }
         public override void PauseHook()
         {

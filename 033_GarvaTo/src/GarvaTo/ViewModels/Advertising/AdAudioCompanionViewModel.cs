@@ -170,9 +170,9 @@ namespace GarvaTo.ViewModels.Advertising
         /// <summary>
         /// Called when the view is shown
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
 
             // Handlers are attached on every resume and removed in PauseHook; the two must stay
             // paired or each resume would add another subscription and duplicate tracking calls.

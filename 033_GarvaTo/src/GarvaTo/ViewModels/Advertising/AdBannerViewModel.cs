@@ -148,9 +148,9 @@ namespace GarvaTo.ViewModels.Advertising
 			}
 		}
 
-		public override async Task ResumeHookAsync(bool supressNavigation = false)
+		public override async Task ResumeHookAsync(bool suppressNavigation = false)
 		{
-			await base.ResumeHookAsync(supressNavigation);
+			await base.ResumeHookAsync(suppressNavigation);
 
 			_isPaused = false;
 			CheckIfBannerShouldBeVisible();

@@ -105,9 +105,9 @@ namespace GarvaTo.ViewModels.FTU
 
         public OptimisedObservableCollection<FtuSelection<Genre>> Genres { get; private set; }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
 
             RaisePropertyChanged(() => SelectedCount);
             IsLoading = true;

@@ -66,9 +66,9 @@ namespace GarvaTo.ViewModels.Home
             SecondaryItemCommand = new MvxCommand<MixWrapper<HomeItem>>(OnSecondaryItemCommand);
         }
 
-        public async override Task ResumeHookAsync(bool supressNavigation = false)
+        public async override Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation).ConfigureAwait(false);
+            await base.ResumeHookAsync(suppressNavigation).ConfigureAwait(false);
             // The load runs on a background thread, so resuming does not wait for the feed to load
             // or refresh.
             Dispatcher.ToBackground(ResumeCoreAsync);

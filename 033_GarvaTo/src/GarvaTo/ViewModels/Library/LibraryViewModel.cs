@@ -223,7 +223,7 @@ namespace GarvaTo.ViewModels.Library
         /// Items are loaded before the handlers are attached, and the refresh loop is started on a
         /// background thread.
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {   
             await RefreshItems();
             Dispatcher.ToBackground(async () =>
@@ -234,7 +234,7 @@ namespace GarvaTo.ViewModels.Library
             _player.PlayerDetailsChanged += OnPlayerDetailsChanged;
             _librarian.DownloadSongStatusChangedEventHandler += OnLibrarianDownloadSongStatusChanged;
 
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
         }
 
         /// <summary>

@@ -22,13 +22,13 @@ namespace GarvaTo.ViewModels.Payments
         /// <summary>
         /// Refresh the user configuration before resuming
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // Reloads settings before the base resume runs, so anything the base step shows
             // already reflects the purchase.
             await _userConfig.LoadConfigAsync(false);
 
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
         }
     }
 }

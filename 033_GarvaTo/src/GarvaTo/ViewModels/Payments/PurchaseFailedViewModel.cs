@@ -18,13 +18,13 @@ namespace GarvaTo.ViewModels.Payments
         /// <summary>
         /// Refresh the user configuration before resuming
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // Reloads settings before the base resume so a failed purchase leaves no stale
             // subscription state on screen.
             await _userConfig.LoadConfigAsync(false);
 
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
         }
     }
 }

@@ -135,9 +135,9 @@ namespace GarvaTo.ViewModels.Payments
 			base.PauseHook();
 		}
 
-		public override async System.Threading.Tasks.Task ResumeHookAsync(bool supressNavigation = false)
+		public override async System.Threading.Tasks.Task ResumeHookAsync(bool suppressNavigation = false)
 		{
-			await base.ResumeHookAsync(supressNavigation);
+			await base.ResumeHookAsync(suppressNavigation);
 			// The handler is attached again before resuming, so a result that arrives straight
 			// after the resume is still handled.
 			if(_pollingTransactionStatus != null)

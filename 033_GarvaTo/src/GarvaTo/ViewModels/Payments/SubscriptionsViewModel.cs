@@ -189,14 +189,14 @@ namespace GarvaTo.ViewModels.Payments
             ApplicationSettings.HasSignedOut = null;
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // Subscribes on every resume and is removed in PauseHook; resume and pause must stay
             // paired or the handler is attached twice and each update raises twice.
             _userConfig.ConfigurationUpdated += OnConfigurationUpdated;
 
             await _userConfig.LoadConfigAsync(false);
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
         }
 
         public override void PauseHook()

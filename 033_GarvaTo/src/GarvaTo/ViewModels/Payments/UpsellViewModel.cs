@@ -24,14 +24,14 @@ namespace GarvaTo.ViewModels.Payments
         {
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             //Always refresh user config before the screen is shown again
             await UserConfig.LoadConfigAsync();
             // Bindings are refreshed after the config load and before the base resume, so the base
             // hook runs against a view already showing the reloaded settings.
             RaiseAllPropertiesChanged();
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
         }
 
     }

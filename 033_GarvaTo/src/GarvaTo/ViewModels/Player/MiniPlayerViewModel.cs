@@ -30,9 +30,9 @@ namespace GarvaTo.ViewModels.Player
             Logger.Debug(this, "Subscribed to CloseMiniPlayer Message - {0}", _token.Id.ToString());
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             // The timer starts after base resume, and PauseHook stops it, so it does not run while
             // the player is hidden.
             _playPositionTimer.Start();

@@ -60,13 +60,13 @@ namespace GarvaTo.ViewModels.Player
             get { return false; }
         }
 
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // Attached before calling base, and removed in PauseHook, so handlers do not pile up
             // over repeated resumes.
             PlayerModel.PlayerStateChanged += PlayerModelOnPlayerStateChanged;
             UpdateShouldShowSkipback();
-            return base.ResumeHookAsync(supressNavigation);
+            return base.ResumeHookAsync(suppressNavigation);
         }
 
         public override void PauseHook()

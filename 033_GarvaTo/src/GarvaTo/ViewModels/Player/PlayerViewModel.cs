@@ -280,12 +280,12 @@ namespace GarvaTo.ViewModels.Player
             _playerTimer.UpdatingLevels = false;
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // The timer is started before the base resume runs; pausing only clears
             // UpdatingLevels.
             _playerTimer.Start();
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             AttachEventHandlers();
 
             // Handlers are attached before this, so later changes to the offline list also trigger

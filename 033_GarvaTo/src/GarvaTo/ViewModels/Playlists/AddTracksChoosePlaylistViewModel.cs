@@ -19,12 +19,12 @@ namespace GarvaTo.ViewModels.Playlists
         {
         }
 
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // Refresh before the base resume hook so the bound playlist list picks up changes made
             // while this screen was hidden.
             Playlister.Refresh();
-            return base.ResumeHookAsync(supressNavigation);
+            return base.ResumeHookAsync(suppressNavigation);
         }
 
         public GarvaTo.Commands.Command AddTracksToNewPlaylist

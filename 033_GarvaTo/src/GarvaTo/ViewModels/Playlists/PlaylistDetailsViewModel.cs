@@ -126,9 +126,9 @@ namespace GarvaTo.ViewModels.Playlists
             RaisePropertyChanged(() => Songs);
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false) 
+        public override async Task ResumeHookAsync(bool suppressNavigation = false) 
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
 
             // The dialog shows only when at least one current takedown is not yet acknowledged,
             // and acknowledging all of them stops it from showing again on later resumes.

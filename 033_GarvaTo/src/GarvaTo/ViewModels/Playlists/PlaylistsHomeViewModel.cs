@@ -63,10 +63,10 @@ namespace GarvaTo.ViewModels.Playlists
         /// Refreshes the playlister each time the screen resumes, so the list reflects changes made
         /// on other screens before the base resume logic runs.
         /// </summary>
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             _playlister.Refresh();
-            return base.ResumeHookAsync(supressNavigation);
+            return base.ResumeHookAsync(suppressNavigation);
         }
 
         public IMusicCommand<IPlaylist> DisplayPlaylistDetailsCommand

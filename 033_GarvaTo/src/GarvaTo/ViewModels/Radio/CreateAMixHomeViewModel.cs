@@ -133,8 +133,8 @@ namespace GarvaTo.ViewModels.Radio
         /// <summary>
         /// Resumes the hook asynchronous.
         /// </summary>
-        /// <param name="supressNavigation">If set to <c>true</c> supress navigation analytics.</param>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        /// <param name="suppressNavigation">If set to <c>true</c> supress navigation analytics.</param>
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // Need to update offline mix thumbs
             _offlineMixesModel.StatusCalculated += OnDownloadStatusCalculated;
@@ -144,7 +144,7 @@ namespace GarvaTo.ViewModels.Radio
 
             // The list is built only after the base resume completes; IsLoading stays true for the
             // whole time.
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             await UpdateRecentMixesList();
             IsLoading = false;
         }

@@ -212,14 +212,14 @@ namespace GarvaTo.ViewModels.Radio
             await _initiatePlayback.PlayMix(mix, null);
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // The subscription is added on every resume and removed in PauseHook, so pause and
             // resume have to alternate or the handler runs twice.
             _storeConfig.ConfigurationUpdated += OnConfigurationUpdated;
             // The load runs before the base resume.
             await LoadMixViewModelAsync();
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
         }
 
         private void OnConfigurationUpdated(object sender, bool b)

@@ -72,9 +72,9 @@ namespace GarvaTo.ViewModels.Radio
             _initiatePlayback = initiatePlayback;
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             // The stored offline mixes are loaded (once) before the page shows them.
             await _offlineMixesModel.InitialiseAsync();
             // Finished downloads are cleared each time the screen resumes, after the base resume

@@ -173,12 +173,12 @@ namespace GarvaTo.ViewModels.Radio
         /// the load still reach the items. The full status sweep runs after the load to catch
         /// anything that changed while the page was hidden.
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             this._offlineMixesModel.StatusCalculated += this.OnDownloadStatusCalculated;
             this._offlineMixesModel.ProgressCalculated += OnDownloadProgressCalculated;
 
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
 
             // On a later resume this does nothing if the list is already set, unless the group is
             // the recommended one. The recommended list is re-wrapped on every resume.

@@ -274,7 +274,7 @@ namespace GarvaTo.ViewModels.Search
             ShowArtistInfoLink = showArtistInfoLink && !_album.VariousArtists;
         }
 
-        public async override Task ResumeHookAsync(bool supressNavigation = false)
+        public async override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // The first resume fetches details in the background. Later resumes keep the loaded
             // rows and only refresh their download state, because events raised while paused were
@@ -297,7 +297,7 @@ namespace GarvaTo.ViewModels.Search
             _librarian.DownloadSongProgressChangedEventHandler += OnLibrarianDownloadSongProgressChanged;
             _librarian.DownloadAlbumStatusChangedEventHandler += OnLibrarianDownloadAlbumStatusChanged;
 
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
         }
 
         public override void PauseHook()

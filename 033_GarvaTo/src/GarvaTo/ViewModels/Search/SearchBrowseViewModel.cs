@@ -536,7 +536,7 @@ namespace GarvaTo.ViewModels.Search
             base.PauseHook();
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             PlayerDetails.Changed += PlayerOnPlayerDetailsChanged;
             _librarian.DownloadSongStatusChangedEventHandler += this.LibrarianOnDownloadSongStatusChangedEventHandler;
@@ -546,7 +546,7 @@ namespace GarvaTo.ViewModels.Search
             // This runs after re-subscribing. Results whose downloads finished or stopped while
             // paused are reset here.
             UpdateDownloadingItemsState();
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
         }
 
         /// <summary>

@@ -365,11 +365,11 @@ namespace GarvaTo.ViewModels.Settings
         /// The language model must finish initialising before the Languages visibility is raised
         /// and the list is rebuilt, which is why both wait for WhenAll.
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             var tasks = new List<Task>();
             tasks.Add(_language.InitialiseAsync());
-            tasks.Add(base.ResumeHookAsync(supressNavigation));
+            tasks.Add(base.ResumeHookAsync(suppressNavigation));
 
             await Task.WhenAll(tasks);
 

@@ -160,12 +160,12 @@ namespace GarvaTo.ViewModels.Settings
             }
         }
 
-        public override Task ResumeHookAsync(Boolean supressNavigation = false)
+        public override Task ResumeHookAsync(Boolean suppressNavigation = false)
         {
             // Recomputed on every resume, because the account state may have changed while the
             // page was away.
             IsSignedIn = _account.AccountState == AccountState.SignedIn;
-            return base.ResumeHookAsync(supressNavigation);
+            return base.ResumeHookAsync(suppressNavigation);
         }
 
         public IAsyncMusicCommand SignInCommand

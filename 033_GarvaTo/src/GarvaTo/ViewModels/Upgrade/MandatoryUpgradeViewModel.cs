@@ -20,7 +20,7 @@ namespace GarvaTo.ViewModels.Upgrade
         /// <summary>
         /// Resume and pause do nothing, so this screen never navigates away by itself.
         /// </summary>
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             return TaskUtility.NoOperation();
         }

@@ -73,7 +73,7 @@ namespace Nokia.Music.ViewModels
         /// Resuming does nothing here; initialisation is driven only by InitAsync, accepting the
         /// terms, or retry.
         /// </summary>
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             return TaskUtility.NoOperation();
         }

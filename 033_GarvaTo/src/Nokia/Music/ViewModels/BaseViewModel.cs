@@ -250,15 +250,15 @@ namespace Nokia.Music.ViewModels
         /// Must be paired with PauseHook; calling it twice without a pause replaces the token
         /// source without cancelling or disposing the old one.
         /// </summary>
-        public virtual async Task ResumeHookAsync(bool supressNavigation = false)
+        public virtual async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // This CancellationToken allows derived ViewModels to call operations on
             // interfaces like IMusicClient without tracking such tokens in multiple properties.
             _cancelRequest = new CancellationTokenSource();
 
-            if (!supressNavigation)
+            if (!suppressNavigation)
             {
-                // With supressNavigation set, no update handler is attached, so update prompts are
+                // With suppressNavigation set, no update handler is attached, so update prompts are
                 // suppressed for this resume.
                 UpdateEngine.UpdateAvailable += UpdateEngineOnUpdateAvailable;
             }
@@ -270,7 +270,7 @@ namespace Nokia.Music.ViewModels
                 await UpdateEngine.CheckUpdateAsync();
             }
 
-            if (NavigationPageName != NavigationPage.None && !supressNavigation)
+            if (NavigationPageName != NavigationPage.None && !suppressNavigation)
             {
                 OnNavigationPageChanged(NavigationPageName);
             }

@@ -86,7 +86,7 @@ namespace Nokia.Music.ViewModels
             this._settings.PutValue("BeenThroughFTU", true);
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // On an unsupported device the base resume is skipped and the playback position timer
             // is never started; setting AppStartupState is the only effect.
@@ -98,7 +98,7 @@ namespace Nokia.Music.ViewModels
 
             // The base resume finishes before the timer starts, so position updates begin only
             // after base resume work has completed.
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
 
             this._playPositionTimer.Start();
         }

@@ -140,12 +140,12 @@ namespace Nokia.Music.ViewModels
         /// Favourites load before the loading flag clears, so the page never shows as loaded with
         /// favourites still loading.
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             await FavouritesVm.InitialiseAsync();
             HasTasteProfile = this._tasteProfile.HasProfile;
             IsLoading = false;
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
         }
 
         /// <summary>

@@ -98,7 +98,7 @@ namespace Nokia.Music.ViewModels
 
         #endregion
 
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // The check runs on the UI dispatcher without being awaited. The base resume is
             // returned straight away and does not wait for it.
@@ -116,7 +116,7 @@ namespace Nokia.Music.ViewModels
                         }
                     });
 
-            return base.ResumeHookAsync(supressNavigation);
+            return base.ResumeHookAsync(suppressNavigation);
         }
 
         #region Private Methods

@@ -147,9 +147,9 @@ namespace Nokia.Music.ViewModels.Advertising
             }
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
 
             // Subscribed on resume and removed in PauseHook so the handler is attached once per
             // visible period; the image is then set up at once, because no change event may come

@@ -140,9 +140,9 @@ namespace Nokia.Music.ViewModels.Advertising
         /// <summary>
         /// Sets up ad banner
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             _isPaused = false;
 
             if (!_appInit.IsAppInitialised)

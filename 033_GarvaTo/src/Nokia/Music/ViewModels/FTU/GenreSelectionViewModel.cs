@@ -74,9 +74,9 @@ namespace Nokia.Music.ViewModels.FTU
         /// Loads the genres once (a later resume keeps the user's picks) and starts fetching the
         /// user's preferences, which the confirmation needs.
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             this._preferencesTask = Task.Run(async () =>
             {
                 await this._account.ToStateAsync(AccountStateRequirement.Anonymous);

@@ -295,12 +295,12 @@ namespace Nokia.Music.ViewModels.Player
         /// <summary>
         /// Refreshes the screen for when navigating backwards via the hardware back button
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // Started before the base resume so position tracking runs even while the rest of the
             // resume awaits.
             _playerTimer.Start();
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             // Handlers are attached on every resume and detached in PauseHook, so each visible
             // period holds exactly one subscription; attaching without the matching detach would
             // run OnPlayerDetailsChanged and reconnect playback more than once per event.

@@ -74,14 +74,14 @@ namespace Nokia.Music.ViewModels.Radio
         /// <summary>
         /// Used when the application is being resumed, or activated.
         /// </summary>
-        /// <param name="supressNavigation">Indicates if this ViewModel has already been navigated to previously.</param>
+        /// <param name="suppressNavigation">Indicates if this ViewModel has already been navigated to previously.</param>
         /// <returns>A task that can be awaited that will complete used when the application is being resumed, or activated.</returns>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // IsLoading is only cleared after the list update finishes; if either awaited call
             // throws, it stays true.
             this.IsLoading = true;
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             await this.UpdateRecentMixesList();
             this.IsLoading = false;
         }

@@ -63,9 +63,9 @@ namespace Nokia.Music.ViewModels.Radio
             _initiatePlayback = initiatePlayback;
         }
 
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             // Finished downloads are cleared each time the screen resumes, after the base resume
             // logic has run.
             ClearFinishedDownloads();

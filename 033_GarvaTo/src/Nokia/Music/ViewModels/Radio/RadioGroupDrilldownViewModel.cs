@@ -64,9 +64,9 @@ namespace Nokia.Music.ViewModels.Radio
         /// <summary>
         /// Loads the group's mixes the first time the page shows.
         /// </summary>
-        public override async Task ResumeHookAsync(bool supressNavigation = false)
+        public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
-            await base.ResumeHookAsync(supressNavigation);
+            await base.ResumeHookAsync(suppressNavigation);
             if (this.Mixes != null || this.MixGroup == null)
             {
                 return;

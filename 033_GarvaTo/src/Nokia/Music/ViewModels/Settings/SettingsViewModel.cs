@@ -380,15 +380,15 @@ namespace Nokia.Music.ViewModels.Settings
         /// <summary>
         /// Initialises the language model and refreshes the usage data setting on resume.
         /// </summary>
-        /// <param name="supressNavigation">if set to <c>true</c> [supress navigation].</param>
-        public async override Task ResumeHookAsync(bool supressNavigation = false)
+        /// <param name="suppressNavigation">if set to <c>true</c> [supress navigation].</param>
+        public async override Task ResumeHookAsync(bool suppressNavigation = false)
         {
             // The language model and the base resume run at the same time.
             // ShowMixLanguageSelection is raised only after both finish, so it reads the
             // initialised TerritoryLanguages.
             await Task.WhenAll(
                 _language.InitialiseAsync(),
-                base.ResumeHookAsync(supressNavigation));
+                base.ResumeHookAsync(suppressNavigation));
 
             RaisePropertyChanged(() => ShowMixLanguageSelection);
             // Reassigning the property pushes the current analytics value back through the setter

@@ -31,7 +31,7 @@ namespace Nokia.Music.ViewModels.Upgrade
         /// <summary>
         /// This screen has nothing to reload on resume, so it completes at once.
         /// </summary>
-        public override Task ResumeHookAsync(bool supressNavigation = false)
+        public override Task ResumeHookAsync(bool suppressNavigation = false)
         {   
             //do nothing
             return System.Threading.Tasks.TaskUtility.NoOperation();
