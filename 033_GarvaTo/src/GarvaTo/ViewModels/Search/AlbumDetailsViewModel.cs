@@ -651,10 +651,9 @@ namespace GarvaTo.ViewModels.Search
 
         private void OnLibrarianDownloadSongProgressChanged(object sender, LibrarianProgressEventArgs<ISong> progressEventArgs)
         {
-            var librarianStatusEventArgs = progressEventArgs as LibrarianProgressEventArgs<ISong>;
-            if (librarianStatusEventArgs != null)
+            if (progressEventArgs != null)
             {
-                ISong song = librarianStatusEventArgs.Item;
+                ISong song = progressEventArgs.Item;
                 ProductWrapper productWrapper = Tracks.FirstOrDefault(x => x.Details.Id == song.Id);
                 // Only rows that are not yet Completed take progress updates, and unchanged values
                 // are skipped to avoid needless property change notifications. The stored value is

@@ -15,7 +15,7 @@ namespace Nokia.Music.Converters
             // double.Parse throws on an unparsable parameter, read with the invariant culture. With
             // no parameter the factor is -0.05, so 200 becomes -10. A non-double value gives 0.
             double parameterValue = parameter != null ? double.Parse((string)parameter, System.Globalization.CultureInfo.InvariantCulture) : DefaultFactor;
-            return value is double ? (double)value * parameterValue : (double)0;
+            return value is double ? (double)value * parameterValue : 0;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

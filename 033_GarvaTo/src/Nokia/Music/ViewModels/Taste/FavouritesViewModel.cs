@@ -243,7 +243,7 @@ namespace Nokia.Music.ViewModels.Taste
             // that is not already shown is picked. If no such artist exists, nothing is queued.
             MusicItem newArtist = (goBig == false && this.MakeEmpty(Tuple.Create(x, y), this._rand)) ?
                 (MusicItem)(new Artist())
-                : (MusicItem)this.Favourites
+                : this.Favourites
                         .Where(f => f.Thumb200Uri != null)
                         .Where(item => !this.Artists.Any(a => a.NullOrValue(ar => ar.Artist) != null && a.Artist.Id == item.Id))
                         .Random();
@@ -326,7 +326,7 @@ namespace Nokia.Music.ViewModels.Taste
                 // keeps the current layout.
                 if (!this.Artists.AnySafe(x => x.NullOrValue(a => a.Artist.Id) != null))
                 {
-                    await ((IInitialisable)this._favouritiZer).InitialiseAsync();
+                    await this._favouritiZer.InitialiseAsync();
                     await this.PopulateArtists();
                 }
 
