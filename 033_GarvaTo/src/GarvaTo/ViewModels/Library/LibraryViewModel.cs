@@ -260,7 +260,7 @@ namespace GarvaTo.ViewModels.Library
                     var album = Items.OfType<IAlbum>().FirstOrDefault(x => x.Id == song.AlbumId);
                     if (album != null)
                     {
-                        await ToggleAlbumAsync(album).ContinueWith(Task =>
+                        await ToggleAlbumAsync(album).ContinueWith(toggleTask =>
                         {
                             ScrollingIndex = Items.IndexOf(Items.FirstOrDefault(x => x.Id == song.Id));
                             Item = Items.FirstOrDefault(x => x.Id == song.Id);
