@@ -19,7 +19,7 @@ namespace Nokia.Music.Private.Commands
         /// <summary>
         /// The HTTP status code for too many requests.
         /// </summary>
-        private const HttpStatusCode TooManyRequests = (HttpStatusCode)429;
+        private const HttpStatusCode TooManyRequests = HttpStatusCode.TooManyRequests;
 
         /// <summary>
         /// Gets the method this uri content should be posted with.
