@@ -59,20 +59,20 @@ namespace Nokia.Music.Private.Commands
         /// </summary>
         private static List<KeyValuePair<string, string>> ParseJToken(JObject token)
         {
-            List<KeyValuePair<string, string>> item = new List<KeyValuePair<string, string>>();
+            List<KeyValuePair<string, string>> variantsList = new List<KeyValuePair<string, string>>();
             if (null != token)
             {
-                JToken items = token.SelectToken("variants");
-                if (null != items)
+                JToken variantsToken = token.SelectToken("variants");
+                if (null != variantsToken)
                 {
                     // Every value under "variants" must convert to a string, e.g.
                     // {"variants":{"a":"on"}} gives one pair ("a","on").
-                    var dict = JsonConvert.DeserializeObject<Dictionary<string, string>>(items.ToString());
-                    item = dict.ToList();
+                    var variants = JsonConvert.DeserializeObject<Dictionary<string, string>>(variantsToken.ToString());
+                    variantsList = variants.ToList();
                 }
             }
 
-            return item;
+            return variantsList;
         }
     }
 }
