@@ -120,13 +120,13 @@ namespace GarvaTo.ViewModels
 						PlayerModel.SourceChanged();
 					}
 
-                    INotifications _notificationService = Mvx.Resolve<INotifications>();
+                    INotifications notificationService = Mvx.Resolve<INotifications>();
 					var playlistToAddSongTo = playlister.Playlists.FirstOrDefault(x => x.DatabaseId == _selectedPlaylistId);
 
 					// playlistToAddSongTo is not null here because the Any check above matched the
 					// same id.
-					string fileContents = String.Format(Strings.Translation.C_PremiumPlaylistAddConfirmationBody, playlistToAddSongTo.Name);
-					_notificationService.ShowNotification(NotificationType.AddingSongToPlaylist, null, fileContents);
+					string message = String.Format(Strings.Translation.C_PremiumPlaylistAddConfirmationBody, playlistToAddSongTo.Name);
+					notificationService.ShowNotification(NotificationType.AddingSongToPlaylist, null, message);
 				}
 				else
 				{

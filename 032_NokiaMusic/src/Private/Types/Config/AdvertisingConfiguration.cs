@@ -47,16 +47,16 @@ namespace Nokia.Music.Private.Types.Config
         /// <example>Sample array /// <code>{ "triggers": [ "playmix", "pausemix", "skipmix" ] }</code></example>
         private static List<AdTriggerType> ParseArray(JToken item, string jsonField)
         {
-            List<AdTriggerType> adverts = new List<AdTriggerType>();
+            List<AdTriggerType> triggers = new List<AdTriggerType>();
             var rawArray = item.Value<JArray>(jsonField);
             // Empty entries are skipped and unknown trigger names become PlayMix, so the list can
             // hold duplicates.
-            foreach (var advert in from field in rawArray select field.Value<string>() into triggerAsString where !string.IsNullOrEmpty(triggerAsString) select ParseHelper.ParseEnumOrDefault(triggerAsString, AdTriggerType.PlayMix))
+            foreach (var trigger in from field in rawArray select field.Value<string>() into triggerAsString where !string.IsNullOrEmpty(triggerAsString) select ParseHelper.ParseEnumOrDefault(triggerAsString, AdTriggerType.PlayMix))
             {
-                adverts.Add(advert);
+                triggers.Add(trigger);
             }
 
-            return adverts;
+            return triggers;
         }
     }
 }
