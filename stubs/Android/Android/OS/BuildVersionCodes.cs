@@ -4,6 +4,7 @@ namespace Android.OS
     public enum BuildVersionCodes
     {
         Base = 1,
+        Honeycomb = 11,
         IceCreamSandwich = 14,
         IceCreamSandwichMr1 = 15,
         JellyBean = 16,

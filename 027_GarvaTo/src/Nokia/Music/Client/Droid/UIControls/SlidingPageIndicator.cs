@@ -112,7 +112,7 @@ namespace Nokia.Music.Client.Droid.UIControls
 
                     // On 3.0+ the standard UI highlight for touch clicking is an overlay and can be obscured by the ViewPager content
                     // On 3.0+ we apply a state indicator background on the tabs separately using the default layered state list.
-                    if ((int)Build.VERSION.SdkInt >= 11)
+                    if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb)
                     {
                         TypedValue outValue = new TypedValue();
                         context.Theme.ResolveAttribute(Android.Resource.Attribute.SelectableItemBackground, outValue, true);
