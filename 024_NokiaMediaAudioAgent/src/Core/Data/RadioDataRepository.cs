@@ -475,9 +475,10 @@ namespace Nokia.Media.AudioAgent.Core.Data
             using (Context.BeginLock())
             {
                 // Reloads the stations from the store first, so TracksRemaining reflects the
-                // stored value rather than a cached one.
+                // stored value rather than a cached one. An unknown station id gives 0.
                 Context.Refresh(RefreshMode.OverwriteCurrentValues, Context.RadioStations);
-                return QueryRadioStation.Invoke(Context, radioInstanceId).TracksRemaining;
+                var radioStation = QueryRadioStation.Invoke(Context, radioInstanceId);
+                return radioStation != null ? radioStation.TracksRemaining : 0;
             }
         }
 
