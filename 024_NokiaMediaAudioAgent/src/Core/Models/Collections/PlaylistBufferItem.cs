@@ -27,6 +27,7 @@ namespace Nokia.Media.AudioAgent.Core.Models.Collections
             Duration = (int)playlistItem.Duration.TotalSeconds;
             SourceUrl = playlistItem.Source.OriginalString;
             ParentalAdvisory = playlistItem.ParentalAdvisory;
+            Quality = playlistItem.Quality;
         }
 
         public string AlbumName { get; set; }
