@@ -312,10 +312,9 @@ namespace Nokia.Media.AudioAgent.Core.Models.Radio
             }
             else
             {
-                // Other mixes resume from the first matching Playlist history entry. The order of
-                // that entry depends on what the history returns. e.Mix is read without a null
-                // check here.
-                var lastPlayed = _history.Get(UserEventTarget.PlaylistTrack).FirstOrDefault(e => e.Mix.PrivateEquals(Mix));
+                // Other mixes resume from the first matching mix history entry. The order of
+                // that entry depends on what the history returns.
+                var lastPlayed = _history.Get(UserEventTarget.Mix).FirstOrDefault(e => e.Mix != null && e.Mix.PrivateEquals(Mix));
                 if (lastPlayed != null && lastPlayed.Product != null)
                 {
                     return lastPlayed.Product.StationTrackIndex + 1;
