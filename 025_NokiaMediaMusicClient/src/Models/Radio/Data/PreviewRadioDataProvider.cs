@@ -291,8 +291,8 @@ namespace Nokia.Media.MusicClient.Models.Radio.Data
                 new List<string>() { requestData.EntityId }, this._deviceEntitlements.Entitlements.Imei)
                 .ConfigureAwait(false);
 
-            // On a failed response nothing is stored, initialisation is not signalled and the
-            // in-progress flag stays set.
+            // On a failed response nothing is stored and initialisation is not signalled; the
+            // in-progress flag is cleared either way, so a later request can run.
             if (response.Succeeded)
             {
                 var products = response.Result.Products;
@@ -311,9 +311,9 @@ namespace Nokia.Media.MusicClient.Models.Radio.Data
 
                 this.EnqueueRadioTracks(tracks);
                 this.OnInitialised();
-
-                this.RequestRadioTracksInProgress = false;
             }
+
+            this.RequestRadioTracksInProgress = false;
         }
 
         /// <summary>
