@@ -111,7 +111,7 @@ namespace Nokia.Media.MusicClient.Models.Radio.Offline
             // signed-in account, and a current high quality entitlement. Missing any one gives
             // Standard.
             return mix.RadioTracks.Any(x => x.HighQualitySource != null)
-                          && await FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.Anonymous)
+                          && await FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SilentSignIn)
                           && UserEntitlements.HighQualityAudio.Current
                        ? SoundQuality.High
                        : SoundQuality.Normal;
