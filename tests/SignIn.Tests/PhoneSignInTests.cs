@@ -169,6 +169,18 @@ namespace SignIn.Tests
             }
         }
 
+        [Fact]
+        public void TombstonedPasswordsAreEncryptedApartAndReadBack()
+        {
+            // The sign-in pages keep their form in the page state with only the passwords encrypted.
+            var first = new Nokia.Noa.Sdk.UI.ViewModel { SignInNormalPassword = SignInSession.Password };
+            var second = new Nokia.Noa.Sdk.UI.ViewModel { SignInNormalPassword = SignInSession.Password };
+            var restored = new Nokia.Noa.Sdk.UI.ViewModel { SignInNormalPasswordEncrypted = first.SignInNormalPasswordEncrypted };
+
+            Assert.NotEqual(first.SignInNormalPasswordEncrypted, second.SignInNormalPasswordEncrypted);
+            Assert.Equal(SignInSession.Password, restored.SignInNormalPassword);
+        }
+
         /// <summary>Answers every request with 503 and an HTML page.</summary>
         private sealed class UnavailablePage : LocalHttpHost
         {

@@ -26,11 +26,13 @@ namespace Nokia.Noa.Sdk.Core
             using (AesManaged aes = new AesManaged())
             {
                 aes.Key = myKey;
-                aes.IV = aes.Key;
+                aes.GenerateIV();
                 ICryptoTransform encryptor = aes.CreateEncryptor(aes.Key, aes.IV);
 
                 using (MemoryStream ms = new MemoryStream())
                 {
+                    // A fresh IV for each value, written ahead of the ciphertext for Decrypt.
+                    ms.Write(aes.IV, 0, aes.IV.Length);
                     using (var cs = new CryptoStream(ms, encryptor, CryptoStreamMode.Write))
                     {
                         using (var sw = new StreamWriter(cs))
@@ -59,11 +61,12 @@ namespace Nokia.Noa.Sdk.Core
             {
                 using (AesManaged aes = new AesManaged())
                 {
+                    byte[] encryptedBytes = Convert.FromBase64String(encryptedData);
                     aes.Key = myKey;
-                    aes.IV = aes.Key;
+                    aes.IV = encryptedBytes.Take(16).ToArray();
                     ICryptoTransform decryptor = aes.CreateDecryptor(aes.Key, aes.IV);
 
-                    using (MemoryStream ms = new MemoryStream(Convert.FromBase64String(encryptedData)))
+                    using (MemoryStream ms = new MemoryStream(encryptedBytes, 16, encryptedBytes.Length - 16))
                     {
                         using (var cs = new CryptoStream(ms, decryptor, CryptoStreamMode.Read))
                         {
