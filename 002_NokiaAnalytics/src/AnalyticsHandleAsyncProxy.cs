@@ -413,12 +413,20 @@ namespace Nokia.Analytics
             }
 
             // Handle is checked outside the lock, so an event arriving while a flush runs may
-            // either join the queue or go straight to the handle.
+            // either join the queue or go straight to the handle. It is checked again under the
+            // lock, as a flush that has finished meanwhile would leave a queued event unsent.
             if (this.Handle == null)
             {
                 lock (this.proxyLock)
                 {
-                    this.queueEvents.Add(eventData);
+                    if (this.Handle == null)
+                    {
+                        this.queueEvents.Add(eventData);
+                    }
+                    else
+                    {
+                        this.Handle.DoLogEvent(eventData);
+                    }
                 }
             }
             else

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Reflection;
 using System.Threading;
 using Nokia.Analytics;
 using Xunit;
@@ -60,6 +62,37 @@ namespace Analytics.Tests
 
             Assert.NotNull(Backend.ReceivedEvent(screen, "appDeactivated"));
             Assert.NotNull(Backend.ReceivedEvent(screen, "appActivated"));
+        }
+
+        [Fact]
+        public void AnEventLoggedWhileTheHandleArrivesIsSent()
+        {
+            _ = Backend.Accessories;
+            string screen = Backend.NewName("Devices");
+            var source = new AnalyticsHandleAsyncProxy();
+            AnalyticsHandleAsyncInstanceArgs ready = null;
+            var constructed = new ManualResetEventSlim();
+            source.HandleConstructionNotification += e => { ready = e; constructed.Set(); };
+            AnalyticsHandle.BeginGetInstanceAsync("accessories-tests", "DeviceHubAnalytics", "1.0", source);
+            Assert.True(constructed.Wait(TimeSpan.FromSeconds(20)));
+
+            // The event is logged while no handle is there yet; it reaches the queue's lock only
+            // after the handle has come and the queue has been flushed.
+            var proxy = new AnalyticsHandleAsyncProxy();
+            object proxyLock = typeof(AnalyticsHandleAsyncProxy).GetField("proxyLock", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(proxy);
+            var logger = new Thread(() => proxy.LogUserActivity(screen, "late"));
+            lock (proxyLock)
+            {
+                logger.Start();
+                while ((logger.ThreadState & ThreadState.WaitSleepJoin) == 0)
+                {
+                    Thread.Sleep(10);
+                }
+                proxy.HandleConstructed(null, ready);
+            }
+            logger.Join();
+
+            Assert.NotNull(Backend.ReceivedEvent(screen, "late"));
         }
 
         [Fact]
