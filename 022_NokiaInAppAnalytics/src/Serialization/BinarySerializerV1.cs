@@ -87,9 +87,9 @@ namespace Nokia.InAppAnalytics.Serialization
                             else if (ReflectionHelpers.IsDataContract(prop.PropertyType))
                             {
                                 // Writing the whole thing and storing the number of bytes that we have serialized
-                                var result = Serialize(pObject);
+                                var result = pObject != null ? Serialize(pObject) : new byte[0];
                                 // The length prefix lets ReadContract find where the nested object
-                                // ends.
+                                // ends; a null nested object is written as length 0.
                                 bWriter.Write(result.Length);
                                 bWriter.Write(result);
                             }
@@ -375,8 +375,13 @@ namespace Nokia.InAppAnalytics.Serialization
                 throw new ArgumentNullException("propType");
             }
 
-            // Construct the stream to be able to read that specific object
-            long serObjectByteSize = bReader.ReadInt32() + bReader.BaseStream.Position;
+            // Construct the stream to be able to read that specific object; length 0 stands for null
+            int serObjectLength = bReader.ReadInt32();
+            if (serObjectLength == 0)
+            {
+                return null;
+            }
+            long serObjectByteSize = serObjectLength + bReader.BaseStream.Position;
 
             // Read the precise stream with the object, call the deserialize mechanism to reconstruct it
             return Deserialize(bReader, propType, serObjectByteSize);
