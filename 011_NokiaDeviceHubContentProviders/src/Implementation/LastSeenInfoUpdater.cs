@@ -75,14 +75,14 @@ namespace Nokia.DeviceHub.ContentProviders.Implementation
                 var capability = dev.Capabilities.First(capa => capa.Properties.ContainsKey("LastFoundAt"));
                 var lastFoundAt = capability.Properties["LastFoundAt"];
 
-                // Parse the capability information into geocoordinate and last seen time
-                var geocoord = propParser.GetGeocoordinate(lastFoundAt);
-                var lastSeenTime = propParser.GetLastTime(lastFoundAt);
-
-                // Errors from the property parser are not covered here, because GetGeocoordinate
-                // and GetLastTime run before this block.
+                // Errors from the property parser are covered here too, so a malformed value
+                // skips only this device.
                 try
                 {
+                    // Parse the capability information into geocoordinate and last seen time
+                    var geocoord = propParser.GetGeocoordinate(lastFoundAt);
+                    var lastSeenTime = propParser.GetLastTime(lastFoundAt);
+
                     // Initial condition, when no lastseenInfo found in device
                     if (dev.LastSeenInfo == null && dev.PrevLastSeenInfo == null)
                     {
