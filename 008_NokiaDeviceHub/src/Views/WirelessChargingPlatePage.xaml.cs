@@ -151,9 +151,9 @@ namespace Nokia.DeviceHub.Views
 
             NotificationApps notificationApps = new NotificationApps(registryManager,btAddress);
 
-            // InitializationComplete reads _viewModel, which is only assigned after
-            // _model.Initialize() below; this holds only if completion is reported later, not
-            // during that call.
+            // InitializationComplete reads _viewModel, so _model.Initialize() is called below only
+            // after the view model and controls are wired; completion may be reported during that
+            // call.
             _model = new Model(notificationDeviceProvider, device)
             {
                 NotificationAppHandler = notificationApps,
@@ -178,7 +178,6 @@ namespace Nokia.DeviceHub.Views
                     
                 }
             };
-            _model.Initialize();
             _viewModel =
                 new WirelessChargingPlateViewModel(_model)
                 {
@@ -203,6 +202,7 @@ namespace Nokia.DeviceHub.Views
                     _viewModel.SelectNotifierApplication(index, guid);
                    
                 });
+            _model.Initialize();
         }
 
         private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
