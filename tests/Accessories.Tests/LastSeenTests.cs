@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Xunit;
 
 namespace Accessories.Tests
@@ -40,6 +42,45 @@ namespace Accessories.Tests
                 Assert.Contains("RichTextBox LastSeenText: \"", details);
                 Assert.DoesNotContain(" near ", details);
             }
+        }
+
+        [Fact]
+        public void AMalformedLastFoundAtOfOneAccessoryLeavesTheOthersWhereTheyWereLastSeen()
+        {
+            using (var run = new LauncherRun())
+            {
+                PlateOutOfRange(run, "lat=60.1710###long=24.9410");
+                run.MainPage();
+                run.Until(o => LauncherRun.MyDevices(o).Contains("Wireless Charging Plate | not connected | 3 days ago near Harbour"));
+            }
+        }
+
+        [Fact]
+        public void AnOutOfRangePlatesPageShowsItNotConnected()
+        {
+            using (var run = new LauncherRun())
+            {
+                PlateOutOfRange(run, null);
+                run.MainPage();
+                run.Do("tap Wireless Charging Plate");
+                run.ShowUntil("TextBlock ConnectionStatus: \"not connected\"");
+                Assert.DoesNotContain("error:", run.Do("tap LastSeenStackPanel"));
+            }
+        }
+
+        /// <summary>The README's accessories with the charging plate out of range, last seen near Harbour on 13 December,
+        /// and the headset's LastFoundAt replaced unless <paramref name="headsetLastFoundAt"/> is null.</summary>
+        private static void PlateOutOfRange(LauncherRun run, string headsetLastFoundAt)
+        {
+            string folder = Path.GetDirectoryName(run.Environment["DEVICEHUB_ACCESSORIES_LOG"]);
+            var list = JsonNode.Parse(File.ReadAllText(Path.Combine(Path.GetDirectoryName(global::Tests.Shared.LauncherFiles.Find("Accessories")), "accessories.json"))).AsArray();
+            if (headsetLastFoundAt != null) list[0]["Registry"]["LastFoundAt"] = headsetLastFoundAt;
+            list[1]["Connected"] = false;
+            list[1]["InRange"] = false;
+            list[1]["Registry"]["IsConnected"] = "0";
+            list[1]["Registry"]["LastFoundAt"] = "lat=60.1676###long=24.9524###time=13/12/2026 18:00:00";
+            File.WriteAllText(Path.Combine(folder, "plate-away.json"), list.ToJsonString());
+            run.Environment["DEVICEHUB_ACCESSORIES"] = Path.Combine(folder, "plate-away.json");
         }
     }
 }
