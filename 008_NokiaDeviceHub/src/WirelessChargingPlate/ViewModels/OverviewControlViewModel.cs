@@ -101,13 +101,13 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.ViewModels
         /// </summary>
         public void Initialize()
         {
-            this.SetConnectionStatusText();
-            this.SetAdditionalStatusText();
-            // This runs after the two calls above. Any tap action SetLastSeenInfo set during them
-            // is replaced by this empty one until the model next raises PropertyChanged.
+            // This runs before the two calls below, so a tap action SetLastSeenInfo sets during
+            // them replaces this empty one.
             LastSeenTappedAction = () =>
                 {
                 };
+            this.SetConnectionStatusText();
+            this.SetAdditionalStatusText();
         }
 
         /// <summary>
