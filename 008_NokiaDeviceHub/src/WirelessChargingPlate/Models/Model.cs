@@ -150,7 +150,7 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.Models
                 _nightMode = new NightMode(NotificationDevice);
                 _nightMode.PropertyChanged += _nightMode_PropertyChanged;
              }
-            // This needs NotificationDevice and _nightMode to have been set above.
+            // Without a notification device, only the connection state and the apps are read.
             InitializeProperties();
             // Cleared before the callback runs, so the callback sees the finished state.
             IsInitializing = false;
@@ -170,16 +170,20 @@ namespace Nokia.DeviceHub.WirelessChargingPlate.Models
         private void InitializeProperties()
         {
             IsConnected = _device.Status == AvailabilityStatusType.Online || _device.Status == AvailabilityStatusType.Paired;
-            // Uses SetLightBrightness rather than the property, so the level read from the device
-            // is not sent back to it.
-            SetLightBrightness(_notificationDevice.NotificationIndicatorLevel);
-            IsBatteryNotificationEnabled = NotificationDevice.IsBatteryNotificationStatusEnabled;
-            IsApplicationNotificationEnabled = NotificationDevice.IsNotificationStatusEnabled;
+            if (NotificationDevice != null)
+            {
+                // Uses SetLightBrightness rather than the property, so the level read from the device
+                // is not sent back to it.
+                SetLightBrightness(_notificationDevice.NotificationIndicatorLevel);
+                IsBatteryNotificationEnabled = NotificationDevice.IsBatteryNotificationStatusEnabled;
+                IsApplicationNotificationEnabled = NotificationDevice.IsNotificationStatusEnabled;
+            }
             // Until the handler is initialized, NotificationApps stays as it is. An empty list
             // switches app notifications off.
             if (NotificationAppHandler.IsInitialized)
                 NotificationApps = NotificationAppHandler.Current;
-            _nightMode.Initialize();
+            if (_nightMode != null)
+                _nightMode.Initialize();
             OnPropertyChanged("DeviceName");
         }
 
