@@ -49,10 +49,11 @@ namespace Nokia.Entertainment.Music.Client.UserControls
                 // We should load the source image for the playlistitem.
                 _playlistItem = playlistItem;
 
-                // If the item changes again while this awaits, whichever build finishes last sets
-                // Source.
+                // If the item changes again while this awaits, only the build for the current item
+                // sets Source.
                 var source = await BuildImageSource(playlistItem);
-                Source = source;
+                if (playlistItem == _playlistItem)
+                    Source = source;
             }
         }
 
