@@ -1,3 +1,7 @@
+using System;
+using Microsoft.Phone.BackgroundTransfer;
+using Nokia.Media.MusicClient.Models.DownloadWorkflow;
+using Nokia.Utilities.Phone.BackgroundTransfer;
 using Xunit;
 
 namespace PhoneMusic.Tests
@@ -79,6 +83,40 @@ namespace PhoneMusic.Tests
                 Assert.Contains("ListBox DownloadsList\n", downloads);
                 Assert.Contains("items: 0", downloads);
             }
+        }
+
+        // A download of several parts (a mix kept offline) whose part completes without its file (or with an HTML error
+        // page in its place): the part that failed decides whether the rest go on, not the part that was current before.
+        [Fact]
+        public void APartThatCompletesWithoutItsFileIsJudgedByItsOwnFatality()
+        {
+            var mayFail = new DownloadElement { EntityId = "t1", FailIsFatal = false };
+            var mustNotFail = new DownloadElement { EntityId = "t2" };
+            var download = new DownloadParent { EntityId = "m-" + Guid.NewGuid().ToString("N"), IsMultiPartDownload = true, FileType = "mp3" };
+            download.SetUrls(new[] { mayFail, mustNotFail, new DownloadElement { EntityId = "t3" } });
+
+            download.Subscribe(new CompletedTransfer("r1"), mayFail);
+            Assert.Equal(DownloadState.DownloadFinishedButDownloadElementsRemainWithError, download.DownloadState);
+            download.Subscribe(new CompletedTransfer("r2"), mustNotFail);
+            Assert.Equal(DownloadState.DownloadHttpError, download.DownloadState);
+        }
+
+        // A background transfer that has completed (the phone's service reports it so when the element subscribes).
+        private sealed class CompletedTransfer : IBackgroundTransferRequest
+        {
+            public CompletedTransfer(string id) { RequestId = id; }
+            public event BackgroundTransferRequestDelegate TransferProgressChanged { add { } remove { } }
+            public event BackgroundTransferRequestDelegate TransferStatusChanged { add { } remove { } }
+            public long BytesReceived => 100;
+            public Uri DownloadLocation => null;
+            public string RequestId { get; }
+            public Uri RequestUri => null;
+            public int StatusCode => 200;
+            public string Tag => null;
+            public long TotalBytesToReceive => 100;
+            public Exception TransferError => null;
+            public TransferStatus TransferStatus => TransferStatus.Completed;
+            public void Dispose() { }
         }
     }
 }

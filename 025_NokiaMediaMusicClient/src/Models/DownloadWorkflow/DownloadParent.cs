@@ -349,6 +349,9 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
                     SetDownloadState(DownloadState.Downloading, downloadElement);
                     break;
                 case TransferStatus.Completed:
+                    // Set before the state change, as on the error path, so the multi-part rules
+                    // judge a failure by the element that completed.
+                    CurrentDownloadElement = downloadElement;
                     // a file downloaded may not have successfully downloaded and instead a 
                     // special html page is downloaded stating the online location could not be resolved
                     // or we could be missing some metadata
@@ -360,9 +363,6 @@ namespace Nokia.Media.MusicClient.Models.DownloadWorkflow
                     {
                         SetDownloadState(DownloadState.DownloadFinished, downloadElement);                        
                     }
-                    // Set after the state change here, unlike the error path, so the multi-part
-                    // rules read the previous current element.
-                    CurrentDownloadElement = downloadElement;
                     RaiseTransferDownloadElementComplete(downloadElement);
                     break;
                 // Statuses that are not started or unknown are all reported as pending.
