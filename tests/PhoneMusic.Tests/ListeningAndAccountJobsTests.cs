@@ -1,3 +1,10 @@
+using System.Threading.Tasks;
+using Nokia.Media.MusicClient.Models.Account;
+using Nokia.Media.MusicClient.Models.CommonFeatures;
+using Nokia.Media.MusicClient.Models.InitiatePlayback;
+using Nokia.Media.MusicClient.Models.Radio.Artist;
+using Nokia.Music.Features.Account;
+using Nokia.Music.Features.UserOperations;
 using Xunit;
 
 namespace PhoneMusic.Tests
@@ -45,6 +52,27 @@ namespace PhoneMusic.Tests
                 Assert.Contains("Pivot PlayerPivot: \"The Paper Lanterns and Mira Sol\"", player);
                 Assert.Contains("TextBlock PlayStateText: \"Playing\"", player);
             }
+        }
+
+        // The account is ready but the mix does not start (the player model says so): the artist mix reports a failed
+        // play (the creation page's network message, the chosen artists kept), not a started one.
+        [Fact]
+        public void AnArtistMixThatDoesNotStartReportsAFailedPlay()
+        {
+            var account = InterfaceFake<IAccount>.With((name, args) => Task.FromResult(new AuthResult(AuthStatus.Ok)));
+            var operation = InterfaceFake<IUserOperation>.With((name, args) =>
+                name == "get_AccountStateRequirement" ? (object)AccountStateRequirement.Connected : Task.CompletedTask);
+            var seeds = new ArtistRadioSeedModel
+            {
+                FeatureInjection = InterfaceFake<IFeatureInjection>.With((name, args) => account),
+                NmuUserOperationFactory = InterfaceFake<INmuUserOperationFactory>.With((name, args) => operation),
+                InitiatePlaybackModel = InterfaceFake<IInitiatePlaybackModel>.With((name, args) => Task.FromResult(false)),
+            };
+            seeds.Add("Mira Sol");
+
+            string reported = string.Empty;
+            seeds.Play(() => reported += "playing", () => reported += "failed").Wait();
+            Assert.Equal("failed", reported);
         }
 
         [Fact]

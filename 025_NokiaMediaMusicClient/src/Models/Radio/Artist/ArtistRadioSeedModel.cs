@@ -232,7 +232,14 @@ namespace Nokia.Media.MusicClient.Models.Radio.Artist
                     // thread, so callers must dispatch any UI work themselves.
                     var playResult = await this.InitiatePlaybackModel.Play(mix, HistorySettings.RecordAccurately)
                                                .ConfigureAwait(false);
-                    onPlaying();
+                    if (playResult)
+                    {
+                        onPlaying();
+                    }
+                    else
+                    {
+                        onFailedToPlay();
+                    }
                 }
                 else
                 {
