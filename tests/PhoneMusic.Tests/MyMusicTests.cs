@@ -1,3 +1,8 @@
+using System;
+using Nokia.Media.MusicClient.Models.Library;
+using Nokia.Media.MusicClient.Models.Navigation;
+using Nokia.Media.MusicClient.ViewModels.MyMusic;
+using Nokia.Utilities.Phone.Navigation;
 using Xunit;
 
 namespace PhoneMusic.Tests
@@ -74,6 +79,37 @@ namespace PhoneMusic.Tests
                 Assert.DoesNotContain("ThumbsUpButton", player);
                 Assert.DoesNotContain("ShareButton", player);
             }
+        }
+
+        // The playlist page opened with a name that no playlist of the collection has (or with none): the page's check
+        // fails as the artist's and album's do, so a change of the collection leaves the page instead of keeping it
+        // with no playlist.
+        [Theory]
+        [InlineData("Road Trip")]
+        [InlineData(null)]
+        public void APlaylistPageWithNoSuchPlaylistIsLeftWhenTheCollectionChanges(string playlistName)
+        {
+            EventHandler<MediaLibraryEventArgs> libraryChanged = null;
+            string navigation = string.Empty;
+            var playlistPage = new MyMusicPlaylistViewModel
+            {
+                MediaNavigation = InterfaceFake<IMediaNavigation>.With((name, args) => playlistName),
+                MediaLibrary = InterfaceFake<IMediaLibrary>.With((name, args) =>
+                {
+                    libraryChanged = name == "add_LibraryChanged" ? (EventHandler<MediaLibraryEventArgs>)args[0] : libraryChanged;
+                    return null;
+                }),
+                Navigation = InterfaceFake<INavigationModel>.With((name, args) =>
+                {
+                    navigation += name + ";";
+                    return name == "get_CanGoBack" ? (object)true : null;
+                }),
+            };
+            playlistPage.NavigatedTo();
+            Assert.Equal(string.Empty, navigation);
+
+            libraryChanged(null, new MediaLibraryEventArgs(MediaLibraryChangeKind.SongDeleted, null));
+            Assert.Equal("get_CanGoBack;GoBack;", navigation);
         }
     }
 }

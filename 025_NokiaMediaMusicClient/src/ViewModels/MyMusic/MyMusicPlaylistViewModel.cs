@@ -43,14 +43,14 @@ namespace Nokia.Media.MusicClient.ViewModels.MyMusic
         }
 
         /// <summary>
-        /// Always returns true, even when no name is set or no playlist matches; in those cases
-        /// Playlist is left unchanged.
+        /// Returns false when no name is set or no playlist matches; Playlist is then left
+        /// unchanged.
         /// </summary>
         protected override bool RefreshDataAndVerify()
         {
             if (this.MediaNavigation.PlaylistName == null)
             {
-                return true;
+                return false;
             }
 
             IPlaylist playlist = this.MediaLibrary.FindPlaylistByMetaData(this.MediaNavigation.PlaylistName);
@@ -59,7 +59,7 @@ namespace Nokia.Media.MusicClient.ViewModels.MyMusic
                 this.Playlist = playlist;
             }
 
-            return true;
+            return playlist != null;
         }
     }
 }
