@@ -1,8 +1,9 @@
+using System;
 using Xunit;
 
 namespace PhoneMusic.Tests
 {
-    /// <summary>Sign-in: the sign-in SDK's screen with a refused password.</summary>
+    /// <summary>Sign-in: the sign-in SDK's screen with a refused password; a sign-in asked for later, from settings.</summary>
     public class SignInTests
     {
         [Fact]
@@ -19,6 +20,23 @@ namespace PhoneMusic.Tests
                 Assert.Contains("Button SignInButton: \"Sign in\"", refused);
                 Assert.DoesNotContain("Button SignInButton: \"Sign in\" (disabled)", refused);
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.LastShow(output));
+            }
+        }
+
+        [Fact]
+        public void ASignInFromSettingsAfterTheFirstWasCancelledIsLoggedAsPrompted()
+        {
+            using (var collector = new AnalyticsCollector.CollectorServer().Start())
+            using (var phone = new LauncherRun())
+            {
+                phone.Settings["ANALYTICS_COLLECTOR_URL"] = collector.BaseUri.ToString();
+                // "deactivate": the analytics batches go out when the app is put away; the collector is checked after the run.
+                string output = phone.Run("tap ContinueButton\nuntil 60 UserNameTextBox\nback\nuntil 60 AccountButton\ntap AccountButton\nuntil 60 AccountSignInButton\n"
+                    + "tap AccountSignInButton\nuntil 60 UserNameTextBox\ntype UserNameTextBox tester\ntype PasswordMaskedBox Passw0rd!\ntap SignInButton\n"
+                    + "until 60 SubscriptionText: \"Basic\"\ndeactivate\nwait 1");
+
+                Assert.True(collector.WaitForBatch(b => b.Json.Contains("\"SignInState\":\"Prompted\""), TimeSpan.FromSeconds(5)), output);
+                Assert.DoesNotContain(collector.Batches, b => b.Json.Contains("\"SignInState\":\"CredentialFailure\""));
             }
         }
     }

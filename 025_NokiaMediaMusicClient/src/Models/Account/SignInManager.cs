@@ -986,7 +986,7 @@ namespace Nokia.Media.MusicClient.Models.Account
                 case ErrorStatus.E_OK:
                     {
                         result = SignInResult.SignedIn;
-                        this._state = this._userCredentialsPrompted ? SignedInState.CredentialFailure : SignedInState.Silent;
+                        this._state = this._userCredentialsPrompted ? SignedInState.Prompted : SignedInState.Silent;
 
                         this._fallbackAccount = null;
                         // This record is what FetchCachedAccountInfo loads as the fallback account
