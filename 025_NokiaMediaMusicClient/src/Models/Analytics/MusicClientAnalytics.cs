@@ -717,7 +717,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
             // Events are handed to the batcher only when the account can be brought to this state.
             // If the call returns false, the events passed in are not queued anywhere and are
             // lost.
-            if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.SignedOut).ConfigureAwait(false))
+            if (await this.FeatureInjection.AccountInstance.ToStateAsync(AccountStateRequirement.Anonymous).ConfigureAwait(false))
             {
                 if (userEvents != null)
                 {
