@@ -1,4 +1,8 @@
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
+using System;
+using MusicService;
 using Nokia.Media.MusicClient.Models.Account;
 using Nokia.Media.MusicClient.Models.CommonFeatures;
 using Nokia.Media.MusicClient.Models.InitiatePlayback;
@@ -272,6 +276,38 @@ namespace PhoneMusic.Tests
                 Assert.Contains("The sun does not set tonight", player);
                 Assert.Contains("we walk the shore till morning", player);
             }
+        }
+
+        [Fact]
+        public void ALikeAndAStoredStopReachTheUserHistoryOfTheSignedInListenerAsTheyAre()
+        {
+            string data = Path.Combine(Path.GetTempPath(), "phonemusic-history-" + Guid.NewGuid().ToString("N"));
+            using (var service = new MusicServiceHost())
+            using (var phone = new LauncherRun())
+            {
+                service.Start();
+                // The shipped account (tester) is this service's user for the app's sign-in tokens.
+                service.Users.ExternalTokenAccount = token => "5a1d0c3e-7f4b-4e21-9c8a-1b2c3d4e5f60";
+                phone.Settings["MUSIC_API_BASE_URL"] = service.BaseAddress;
+                phone.Settings["XDG_DATA_HOME"] = data;
+                phone.Run(LauncherRun.PassFirstUse);
+                // A history row as the agent's database keeps it (Action 3: the play-stopped action), sent at the next play.
+                string database = Directory.GetFiles(data, "audioagentdatacontext.sdf", SearchOption.AllDirectories).Single();
+                using (var connection = new SQLite.SQLiteConnection(database))
+                {
+                    connection.Execute("INSERT INTO UserHistoryData (Action, DateTime, Target, ProdId) VALUES (3, ?, 'StreamingTrack', 't999')", DateTime.UtcNow.ToString("o"));
+                }
+
+                phone.Run("until 60 MixRadioButton\ntap MixRadioButton\nuntil 60 [0] Guitar Anthems\ntap Guitar Anthems\n" +
+                    "until 60 PlayStateText: \"Playing\"\ntap ThumbsUpButton\nwait 3");
+
+                var history = service.Users.Snapshot().SelectMany(u => u.History).ToList();
+                string Action(string product) => string.Join(" ", history.Where(e => (string)e.SelectToken("product.id") == product).Select(e => (string)e["action"]));
+                Assert.Equal("stop", Action("t999"));
+                Assert.Contains("like", Action("t300").Split(' '));
+            }
+
+            Directory.Delete(data, true);
         }
     }
 }

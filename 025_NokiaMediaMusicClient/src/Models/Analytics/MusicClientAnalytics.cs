@@ -518,7 +518,7 @@ namespace Nokia.Media.MusicClient.Models.Analytics
                     action = UserEventAction.Stop;
                     break;
                 case UserHistoryActionTypes.PlayStopped:
-                    action = UserEventAction.PlayStarted;
+                    action = UserEventAction.Stop;
                     break;
                 case UserHistoryActionTypes.Love:
                     action = UserEventAction.Like;
