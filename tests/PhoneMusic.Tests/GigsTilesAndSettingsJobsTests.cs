@@ -1,5 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
+using MusicService;
+using Nokia.Media.MusicClient.DependencyInjection;
+using Nokia.Media.MusicClient.Models.AppTile;
 using Xunit;
 
 namespace PhoneMusic.Tests
@@ -193,6 +199,22 @@ namespace PhoneMusic.Tests
                 Assert.Contains("/clients/local/versions/?token=local&lang=en&version=1.0.0.0", phone.ErrorOutput);
                 Assert.Contains("Button UpdateButton: \"update available\"", LauncherRun.LastShow(later));
                 Assert.Contains("[launched] MarketplaceDetailTask ContentIdentifier={00000000-0000-0000-0000-000000000025} ContentType=Applications", later);
+            }
+        }
+
+        [Fact]
+        public void TheHistoryTileGetsTheCoversThatAreStillToBeDownloaded()
+        {
+            using (var service = new MusicServiceHost())
+            {
+                service.Start();
+                // Two recently played covers that are not in the image cache yet: each comes when its download ends.
+                var covers = new[] { service.BaseAddress + "images/p200/200x200.png", service.BaseAddress + "images/p205/200x200.png" };
+                var tile = new AppTileModel { ImageCachePipeline = Kernel_ImageCachePipeline.Get(), Serialiser = Kernel_Serialiser.Get() };
+                var streams = (List<MemoryStream>)typeof(AppTileModel).GetMethod("CreateImageStreamsList", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(tile, new object[] { covers });
+
+                Assert.Equal(2, streams.Count);
             }
         }
 

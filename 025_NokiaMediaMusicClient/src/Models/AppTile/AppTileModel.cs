@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using Microsoft.Phone.Shell;
@@ -266,9 +267,11 @@ namespace Nokia.Media.MusicClient.Models.AppTile
         private List<MemoryStream> CreateImageStreamsList(IEnumerable<string> historyList)
         {
             var imageStreamsList = new List<MemoryStream>();
+            using var requestCompleted = new AutoResetEvent(false);
             foreach (var imageSource in historyList.Take(MaxHistoryItems))
             {
-                // The list reflects only callbacks that have run by the time it is returned.
+                // A cover not yet cached completes on another thread: each request is waited for,
+                // so the list holds every cover, in the history's order, when it is returned.
                 ImageCachePipeline.BeginRequest(new ImageCacheRequest { Source = imageSource },
                                                 delegate(IImageCacheResponse response)
                                                     {
@@ -279,8 +282,10 @@ namespace Nokia.Media.MusicClient.Models.AppTile
                                                         {
                                                             imageStreamsList.Add(imageStream);
                                                         }
+                                                        requestCompleted.Set();
                                                     }
                     );
+                requestCompleted.WaitOne();
             }
             return imageStreamsList;
         }
