@@ -1,3 +1,4 @@
+using Nokia.Media.MusicClient.Models.DeeplinkRedirect;
 using Xunit;
 
 namespace PhoneMusic.Tests
@@ -140,6 +141,19 @@ namespace PhoneMusic.Tests
                 Assert.Contains("Guitar Anthems", output.Substring(radio));
                 // A link of another app's protocol just starts the app (the landing page routes home).
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.LastShow(output));
+            }
+        }
+
+        [Fact]
+        public void AStartRedirectedToShowRadioMixesOpensMixRadio()
+        {
+            using (var phone = new LauncherRun())
+            {
+                phone.Run(LauncherRun.PassFirstUse);
+                string output = phone.Run("until 60 [0] Guitar Anthems\nshow", "/Pages/LandingPage.xaml?" + DeeplinkRedirectKeys.RedirectToRadioMixes + "="
+                    + DeeplinkRedirectNavigationModel.ShowRadioMixes);
+
+                Assert.Contains("page: Nokia.Media.MusicClient.Pages.Radio.RadioMixes", LauncherRun.LastShow(output));
             }
         }
 

@@ -6,6 +6,9 @@ namespace Nokia.Media.MusicClient.Models.DeeplinkRedirect
     public enum DeeplinkRedirectType
     {
         None,
-        RadioMix
+        RadioMix,
+
+        // The launch value DeeplinkRedirectNavigationModel.ShowRadioMixes: the radio mixes redirect.
+        ShowRadioMixes = RadioMix
     }
 }
