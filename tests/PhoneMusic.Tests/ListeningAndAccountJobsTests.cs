@@ -1,7 +1,7 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using System;
 using MusicService;
 using Nokia.Media.MusicClient.Models.Account;
 using Nokia.Media.MusicClient.Models.CommonFeatures;
