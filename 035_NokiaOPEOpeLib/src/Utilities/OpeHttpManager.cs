@@ -89,21 +89,30 @@ namespace Nokia.OPE.OpeLib.Utilities
 			var transport = ar.AsyncState as OpeHttpManager;
 			if (transport != null)
 			{
-				// With no form values the request stream is never taken, so no body is sent.
-				if (transport.PostValues.Count > 0)
+				try
 				{
-					using (var postWriter = new StreamWriter(transport._Request.EndGetRequestStream(ar)))
+					// With no form values the request stream is never taken, so no body is sent.
+					if (transport.PostValues.Count > 0)
 					{
-						foreach (var value in transport.PostValues)
+						using (var postWriter = new StreamWriter(transport._Request.EndGetRequestStream(ar)))
 						{
-							// Each pair ends with '&', so "a=1&b=2&" keeps a trailing separator;
-							// only values are URL-encoded, keys are sent as they are.
-							postWriter.Write("{0}={1}&", value.Key, System.Net.HttpUtility.UrlEncode(value.Value));
+							foreach (var value in transport.PostValues)
+							{
+								// Each pair ends with '&', so "a=1&b=2&" keeps a trailing separator;
+								// only values are URL-encoded, keys are sent as they are.
+								postWriter.Write("{0}={1}&", value.Key, System.Net.HttpUtility.UrlEncode(value.Value));
+							}
 						}
 					}
-				}
 
-				transport._Request.BeginGetResponse(BeginResponse, transport);
+					transport._Request.BeginGetResponse(BeginResponse, transport);
+				}
+				catch (Exception ex)
+				{
+					// A request stream that cannot be had completes the request with the exception.
+					transport.OnResponseComplete(new HttpResponseCompleteEventArgs(ar, string.Empty, ex));
+					return;
+				}
 
 				var timeoutInMilliseconds = General.OpeConfig.RequestTimeout;
 				Logger.GetInstance().AddEntry("Starting request timer with the following timeout (in milliseconds): " + timeoutInMilliseconds, "OpeLib/OpeHttpManager-> ");
