@@ -36,7 +36,7 @@ namespace Nokia.OPE.OpeLib.Models.DataTypes.OPE
         /// The card security code for the payment method.
         /// </summary>
         [XmlIgnore]
-        public int? CardSecurityCode { get; set; }
+        public string CardSecurityCode { get; set; }
 
         /// <summary>
         /// String representation of <see cref="CardSecurityCode"/> property
@@ -47,14 +47,13 @@ namespace Nokia.OPE.OpeLib.Models.DataTypes.OPE
         public string CardSecurityCodeString
         {
             // A null CardSecurityCode leaves the cardSecurityCode attribute out of the XML.
-            get { return this.CardSecurityCode.ToXmlString(); }
-            // Because the code is kept as int?, leading zeros in the XML text do not survive a
-            // read and write.
+            get { return this.CardSecurityCode; }
+            // Kept as text, so leading zeros survive a read and write.
             set
             {
                 // Null is ignored, so this setter never clears a security code already held.
                 if (value != null)
-                    CardSecurityCode = value.ToInt32();
+                    CardSecurityCode = value;
             }
         }
 
