@@ -15,7 +15,7 @@ namespace GarvaTo.Features.Utilities.Timers
         /// <summary>
         /// Starts the random timer.
         /// </summary>
-        /// <param name="average">The number of seconds that will on average pass between firings.</param>
+        /// <param name="average">The number of milliseconds that will on average pass between firings.</param>
         /// <param name="deviation">The random deviation from the average time between firings.</param>
         void Start(int average, int deviation);
 
