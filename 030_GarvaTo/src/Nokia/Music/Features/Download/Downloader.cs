@@ -286,6 +286,9 @@ namespace Nokia.Music.Features.Download
                 downloadToProcess.Progress = 1.0;
 
                 Logger.Warning(parent, "Download failed for URL - {0}", downloadToProcess.Uri);
+                // A partly written file is deleted, so that the retry below, or a later queue call,
+                // does not take it for a finished download.
+                await parent._fileOperations.DeleteAsync(downloadToProcess.DownloadPath);
                 // Only this path reaches ReQueueDownload. The timeout, TemporaryFail, WebException
                 // and disk-full branches return before it.
                 await parent.ReQueueDownload(downloadToProcess);
