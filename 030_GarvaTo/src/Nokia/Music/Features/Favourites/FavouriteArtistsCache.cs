@@ -647,7 +647,7 @@ namespace Nokia.Music.Features.Favourites
 
                     // ConvertToCacheItem returns null when the relationship or its Entity is
                     // missing. AddToStorage then does nothing and raises no event.
-                    AddToStorage(this.ConvertToCacheItem(relationship));
+                    await AddToStorage(this.ConvertToCacheItem(relationship));
                  }
             }
             else
@@ -682,7 +682,7 @@ namespace Nokia.Music.Features.Favourites
         /// The item joins the in-memory list only after the local save succeeds. If the save fails,
         /// an addition failure with Storage is raised and the item stays out of the list.
         /// </summary>
-        private async void AddToStorage(FavouriteArtistCacheItem cacheItem)
+        private async Task AddToStorage(FavouriteArtistCacheItem cacheItem)
         {
             if (cacheItem != null)
             {
