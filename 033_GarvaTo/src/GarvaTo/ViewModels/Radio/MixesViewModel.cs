@@ -197,7 +197,7 @@ namespace GarvaTo.ViewModels.Radio
         private void DoMixesInfoCommand(Mix mix)
         {
             // The mix is passed serialised because navigation parameters must be simple values.
-            ShowViewModel<MixInfoViewModel>(new { mixParam = mix.Serialise(), name = NavigationPageName });
+            ShowViewModel<MixInfoViewModel>(new { mix = mix.Serialise(), parentNavigationPageName = NavigationPageName });
         }
 
         private async Task DoOfflineMixCommandAsync(Mix mix)
