@@ -180,7 +180,7 @@ namespace Nokia.Music.ViewModels.Radio
         {
             // The mix is passed in serialised form alongside the navigation source, so the info
             // screen can tell where it was opened from.
-            this.ShowViewModel<MixInfoViewModel>(new { MixData = mix.Serialise(), MixNavigationSource = this.NavigationPageName });
+            this.ShowViewModel<MixInfoViewModel>(new { mix = mix.Serialise(), parentNavigationPageName = this.NavigationPageName });
         }
 
         private async Task DoOfflineMixCommandAsync(Mix mix)
