@@ -73,17 +73,17 @@ namespace Nokia.Music.ViewModels
             {
                 bool beenThroughFtu = this._settings.Value<bool>("BeenThroughFTU");
 
-                // The stored value is read before line 82 overwrites it, so this sees the state
-                // from earlier runs.
+                // The stored value is read before the write below overwrites it, so this sees the
+                // state from earlier runs.
                 if (!beenThroughFtu)
                 {
                     this.ShowViewModel<GenreSelectionViewModel>(true);
                 }
-            }
 
-            // The flag is written on every Init, with or without a redirect, so genre selection is
-            // shown at most once: only on the first Init that carries a non-empty redirect value.
-            this._settings.PutValue("BeenThroughFTU", true);
+                // The flag is written only by an Init that carries a redirect, so genre selection is
+                // shown at most once: on the first Init that carries a non-empty redirect value.
+                this._settings.PutValue("BeenThroughFTU", true);
+            }
         }
 
         public override async Task ResumeHookAsync(bool suppressNavigation = false)
