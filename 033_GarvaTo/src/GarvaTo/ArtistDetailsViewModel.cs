@@ -108,11 +108,6 @@ namespace GarvaTo
             _librarian = librarian;
             _upsellService = upsellService;
             _config = config;
-            // These librarian subscriptions are never removed in the code shown. The librarian
-            // therefore keeps this view model alive and keeps calling its handlers.
-            _librarian.DownloadSongStatusChangedEventHandler += LibrarianOnDownloadSongStatusChangedEventHandler;
-            _librarian.DownloadAlbumStatusChangedEventHandler += LibrarianDownloadAlbumStatusChangedEventHandler;
-            _librarian.DownloadAlbumProgressChangedEventHandler += LibrarianDownloadAlbumProgressChangedEventHandler;
         }
 
         /// <summary>
@@ -467,9 +462,12 @@ namespace GarvaTo
 
         public override void PauseHook()
         {
-            // Unsubscribes while paused so the player event keeps no reference to a hidden page.
-            // ResumeHookAsync subscribes again.
+            // Unsubscribes while paused so the player and librarian events keep no reference to a
+            // hidden page. ResumeHookAsync subscribes again.
             PlayerModel.PlayerDetailsChanged -= PlayerOnPlayerDetailsChanged;
+            _librarian.DownloadSongStatusChangedEventHandler -= LibrarianOnDownloadSongStatusChangedEventHandler;
+            _librarian.DownloadAlbumStatusChangedEventHandler -= LibrarianDownloadAlbumStatusChangedEventHandler;
+            _librarian.DownloadAlbumProgressChangedEventHandler -= LibrarianDownloadAlbumProgressChangedEventHandler;
 
             base.PauseHook();
         }
@@ -479,6 +477,9 @@ namespace GarvaTo
             await base.ResumeHookAsync(suppressNavigation);
 
             PlayerModel.PlayerDetailsChanged += PlayerOnPlayerDetailsChanged;
+            _librarian.DownloadSongStatusChangedEventHandler += LibrarianOnDownloadSongStatusChangedEventHandler;
+            _librarian.DownloadAlbumStatusChangedEventHandler += LibrarianDownloadAlbumStatusChangedEventHandler;
+            _librarian.DownloadAlbumProgressChangedEventHandler += LibrarianDownloadAlbumProgressChangedEventHandler;
 
             // Reloads only when the requested artist differs from the one last loaded
             // successfully, or when no details are held. A failed load leaves _loadedArtistId
