@@ -325,8 +325,8 @@ namespace GarvaTo.ViewModels.Radio
             this.ShowViewModel<MixInfoViewModel>(
                 new
                 {
-                    mixIdBase64 = wrapper.Item.Serialise(),
-                    breadcrumb = this.NavigationPageName
+                    mix = wrapper.Item.Serialise(),
+                    parentNavigationPageName = this.NavigationPageName
                 });
         }
 
