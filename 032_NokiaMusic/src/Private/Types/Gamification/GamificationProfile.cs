@@ -217,8 +217,8 @@ namespace Nokia.Music.Private.Types.Gamification
                 dob = parsedDateOfBirth;
             }
 
-            // Value<int> returns 0 for a missing key, so the nullable counters hold 0 rather than
-            // null after parsing.
+            // Value<int?> returns null for a missing key, so an absent counter stays null rather
+            // than 0.
             return new GamificationProfile
             {
                 Avatar = avatar,
@@ -228,13 +228,13 @@ namespace Nokia.Music.Private.Types.Gamification
                 Gamertag = item.Value<string>(GamertagKey),
                 IsMe = item.Value<bool>(IsMeKey),
                 Participating = item.Value<bool>(ParticipatingKey),
-                Points = item.Value<int>(PointsKey),
-                PointsToNextLevel = item.Value<int>(PointsToNextLevelKey),
-                NextLevelPoints = item.Value<int>(NextLevelPointsKey),
-                LevelPoints = item.Value<int>(LevelPointsKey),
-                Level = item.Value<int>(LevelKey),
-                Plays = item.Value<int>(PlaysKey),
-                Rank = item.Value<int>(RankKey),
+                Points = item.Value<int?>(PointsKey),
+                PointsToNextLevel = item.Value<int?>(PointsToNextLevelKey),
+                NextLevelPoints = item.Value<int?>(NextLevelPointsKey),
+                LevelPoints = item.Value<int?>(LevelPointsKey),
+                Level = item.Value<int?>(LevelKey),
+                Plays = item.Value<int?>(PlaysKey),
+                Rank = item.Value<int?>(RankKey),
                 UserIdHash = item.Value<string>(UserIdHashKey),
                 UserId = item.Value<string>(UserIdKey),
                 Gender = gender,
