@@ -83,15 +83,18 @@ namespace Nokia.Analytics.Internal.Communication
 			var urlToUse = parent.UploadUrl;
 			try
 			{
-				// The timer is created after the stream request starts; the callback checks for
-				// null in case it runs before the timer exists.
-				webRequest.BeginGetRequestStream(HandleDataStreamReady, this);
 				// The 20-second timeout covers only obtaining the request stream;
-				// HandleDataStreamReady cancels it once the stream is ready.
+				// HandleDataStreamReady cancels it once the stream is ready. The timer exists before
+				// the stream request starts, so a callback that runs at once still finds it.
 				requestTimer = ThreadPoolTimer.CreateTimer(onRequestTimeout, TimeSpan.FromSeconds(20));
+				webRequest.BeginGetRequestStream(HandleDataStreamReady, this);
 			}
 			catch (Exception e)
 			{
+				if (requestTimer != null)
+				{
+					requestTimer.Cancel();
+				}
 				// A synchronous failure is reported to the parent at once, as a finished result
 				// carrying the exception.
 				var result = new NetworkResult(webRequest, e);
