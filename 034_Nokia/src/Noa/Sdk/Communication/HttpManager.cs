@@ -117,7 +117,7 @@ namespace Nokia.Noa.Sdk.Communication
 
         /// <summary>
         /// Raised with null after a POST or PUT body has been written, even if the write was
-        /// skipped because AsyncState was not an HttpManager.
+        /// skipped because AsyncState was not an HttpManager or failed.
         /// </summary>
         internal event NoaGenericResponseHandler RequestComplete
         {
@@ -290,14 +290,23 @@ namespace Nokia.Noa.Sdk.Communication
             HttpManager httpManager = ar.AsyncState as HttpManager;
             if (httpManager != null)
             {
-                using (StreamWriter streamwriter = new StreamWriter(httpManager.Request.EndGetRequestStream(ar)))
+                try
                 {
-                    streamwriter.Write(this.RequestContent);
-                }
+                    using (StreamWriter streamwriter = new StreamWriter(httpManager.Request.EndGetRequestStream(ar)))
+                    {
+                        streamwriter.Write(this.RequestContent);
+                    }
 
-                if (!this._requestCancelled)
+                    if (!this._requestCancelled)
+                    {
+                        httpManager.Request.BeginGetResponse(new AsyncCallback(this.BeginResponse), httpManager);
+                    }
+                }
+                catch (Exception ex)
                 {
-                    httpManager.Request.BeginGetResponse(new AsyncCallback(this.BeginResponse), httpManager);
+                    // No request stream (a connection failure, or the timeout's abort) is reported
+                    // as BeginResponse reports a failed or cancelled request.
+                    this.OnResponseComplete(new HttpResponseCompleteEventArgs(ar, string.Empty, this._requestCancelled ? new NetworkUnAvailableException() : ex, new DateTime()));
                 }
             }
 
