@@ -145,10 +145,6 @@ namespace Nokia.Noa.Sdk.Interface
 
             if (!this.isInitialized)
             {
-                // This is set before the arguments are verified. If verification throws,
-                // IsNoaInitialized still reports false, because it also requires a non-empty
-                // consumer key and secret.
-                isInitialized = true;
                 string tempConsumerKey = consumerkey;
                 ClientConfig.ConsumerKey = tempConsumerKey;
                 VerifyStringArgument(tempConsumerKey, "Consumer Key");
@@ -203,6 +199,9 @@ namespace Nokia.Noa.Sdk.Interface
                         throw new DormeVoGenericDiskIOException();
                 }
 
+                // Set only now that the arguments are verified and the store is ready, so an
+                // Initialize that threw is retried in full, handlers included.
+                isInitialized = true;
                 NoaEngine.Instance.LogInCompleted += (errorData, account) =>
                                                       {
                                                           // The in-process flag is cleared before the
