@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
@@ -125,6 +126,32 @@ namespace SignIn.Tests
                     Assert.Equal(ErrorStatus.E_NOT_SIGNED_IN, session.SignIns[1]);
                     Assert.False(session.Noa.IsSignedIn());
                 }
+            }
+        }
+
+        [Fact]
+        public void InitializeRetriedAfterAnEmptyServiceNameSignsIn()
+        {
+            using (var session = new SignInSession())
+            {
+                session.Noa.Close();
+                INoaInterface noa = new NoaInterface();
+                Assert.Throws<ArgumentException>(() => noa.Initialize(SignInSession.ClientKey, SignInSession.ClientSecret, ServerUrl.ServerStaging, string.Empty, new Dictionary<string, string>()));
+                noa.Initialize(SignInSession.ClientKey, SignInSession.ClientSecret, ServerUrl.ServerStaging, "signin-tests-service", new Dictionary<string, string>());
+                ErrorStatus? status = null;
+                noa.SignInResponseEvent += (answer, account) => status = answer;
+
+                try
+                {
+                    noa.SignInWithCredentialsTestOnly("tester", SignInSession.Password);
+                    SignInSession.Pump(() => status.HasValue);
+                }
+                finally
+                {
+                    noa.Close();
+                }
+
+                Assert.Equal(ErrorStatus.E_OK, status);
             }
         }
 
