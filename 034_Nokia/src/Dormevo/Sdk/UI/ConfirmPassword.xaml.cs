@@ -121,9 +121,6 @@ namespace Nokia.Dormevo.Sdk.UI
 
         private void SignInButton_Click(object sender, RoutedEventArgs e)
         {
-            // The handler is attached on every click, even when the password is empty. In that
-            // case no request is sent and the handler is never detached.
-            NoaEngine.Instance.ConfirmPasswordCompleted += new NoaGenericResponseHandler(SignInResponsehandle);
             // With the checkbox checked, the visible TextBox holds the latest input. Copy it back
             // so the PasswordBox is the one value sent.
             if (passwordCheckBox.IsChecked == true)
@@ -140,6 +137,8 @@ namespace Nokia.Dormevo.Sdk.UI
                 // While this flag is true, HandleGoBack swallows the back key, so the user cannot
                 // leave mid-request.
                 m_bOperationInProgress = true;
+                // Attached only when a request is sent; SignInResponsehandle detaches it again.
+                NoaEngine.Instance.ConfirmPasswordCompleted += new NoaGenericResponseHandler(SignInResponsehandle);
                 NoaEngine.Instance.ConfirmPassword(this.password.Password);
                
             }
@@ -300,7 +299,7 @@ namespace Nokia.Dormevo.Sdk.UI
             
             }
             // This unsubscribes with a new delegate built over the same method and target, which
-            // removes the subscription made in SignInButton_Click. Each click subscribes again, so
+            // removes the subscription made in SignInButton_Click. Each request subscribes again, so
             // this removal keeps the handler from running more than once per response.
             NoaEngine.Instance.ConfirmPasswordCompleted -= new NoaGenericResponseHandler(SignInResponsehandle);
         }
