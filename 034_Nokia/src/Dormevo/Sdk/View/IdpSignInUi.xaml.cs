@@ -140,8 +140,8 @@ namespace Nokia.Dormevo.Sdk.View
             ContentRow.Height = new GridLength(_tempHeightOfContentRow);
             
             
-            // The terms link sets this flag even when the keyboard is closed. In that case it has
-            // already launched WeCare, so the next keyboard hide launches it a second time.
+            // Still set only when the terms link was tapped while the keyboard was open; with the
+            // keyboard closed the link has launched WeCare and cleared it.
             if (_IsWeCareTapped)
             {
                 _IsWeCareTapped = false;
@@ -397,11 +397,13 @@ namespace Nokia.Dormevo.Sdk.View
         private void NokiaTermsLink_Click(object sender, RoutedEventArgs e)
         {
             // The flag is set before the check. If the keyboard is open, OnInputPanel_Hiding
-            // launches WeCare after the layout is restored.
+            // launches WeCare after the layout is restored; otherwise it is cleared and WeCare
+            // launched here.
             _IsWeCareTapped = true;
             this.Focus(FocusState.Programmatic);
             if (!_IsKeypadOpen)
             {
+                _IsWeCareTapped = false;
                 _parent.LaunchUi(NoaUiInternal.WeCare, null, null);
             }
         }
