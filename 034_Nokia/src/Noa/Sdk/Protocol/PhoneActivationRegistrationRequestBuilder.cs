@@ -120,13 +120,8 @@ namespace Nokia.Noa.Sdk.Protocol
                 xmlContent.Append("<locationAreaCode>" + NoaEngine.Instance.SimData.LAC + "</locationAreaCode>");
                 xmlContent.Append("<cellId>" + NoaEngine.Instance.SimData.CellId + "</cellId>");
 
-                // User name can be left empty and generated at the backend
-                if (!string.IsNullOrEmpty(m_data.UserName))
-                {
-                    // FillUserInfoForRegistration appends the same username element too, so a
-                    // non-empty UserName appears twice in the body.
-                    xmlContent.Append("<username>" + EscapeXmlText(m_data.UserName) + "</username>");
-                }
+                // User name can be left empty and generated at the backend;
+                // FillUserInfoForRegistration writes it when given.
                 // User data is an optional field and contains information about first name,
                 // last name, country, date of birth and also email id 
                 FillUserInfoForRegistration(ref xmlContent, m_data);
