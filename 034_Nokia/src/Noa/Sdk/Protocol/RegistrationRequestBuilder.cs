@@ -57,13 +57,7 @@ namespace Nokia.Noa.Sdk.Protocol
           throw new ArgumentNullException("Either of the captcha or the serviceTag should be present for signup use case");
         }
 
-        // Username is written here and again in FillUserInfoForRegistration, so a non-empty name
-        // appears twice.
-        if (!string.IsNullOrEmpty(m_data.UserName))
-        {
-          xmlContent.Append("<username>" + XmlText(m_data.UserName) + "</username>");
-        }
-
+        // FillUserInfoForRegistration writes the username, when given, before the user data.
          FillUserInfoForRegistration(ref xmlContent, m_data);
 
          if (m_data.MarketingInfo != null)
