@@ -289,7 +289,7 @@ namespace Nokia.Noa.Sdk.ViewModel
         /// <param name="error">Error data</param> 
         private bool HandleError(ErrorStatus error)
         {
-            // Returns true only for the two credential errors, after queuing a dialog. False
+            // Returns true only for the credential errors, after queuing a dialog. False
             // leaves the error to the caller.
             bool result = true;
             string message = string.Empty;
@@ -298,6 +298,7 @@ namespace Nokia.Noa.Sdk.ViewModel
             {
                 case ErrorStatus.E_NOT_AUTHORIZED:
                 case ErrorStatus.E_INVALID_MESSAGE_FORMAT:
+                case ErrorStatus.E_INVALID_CREDENTIALS:
                     // When partner sign-in options are listed, the incorrect-password text moves
                     // from the message to the title.
                     if (IdpPartnersListCount > 0)
