@@ -86,9 +86,9 @@ namespace Cirrious.MvvmCross.Droid.Support.RecyclerView
 				get { return GetAdapter () as IMvxCustomRecyclerAdapter; }
 				set
 				{
-					base.Adapter = value;
-
 					var previousCustomAdapter = Adapter;
+
+					base.Adapter = value;
 					var newCustomAdapter = value;
 
 					if (ReferenceEquals (newCustomAdapter, previousCustomAdapter)) 
