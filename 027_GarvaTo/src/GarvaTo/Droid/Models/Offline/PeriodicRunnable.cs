@@ -118,8 +118,9 @@ namespace GarvaTo.Droid.Models.Offline
                 {
                     _executor.Execute(item.Value);
                 }
+                // Stopped under the queue lock, so a later post's fresh run is not cancelled.
+                Stop();
             }
-            Stop();
         }
 
         private WrapperRunnable GetOperation(IDownload download, IDownloadingListener[] listeners)

@@ -111,9 +111,10 @@ namespace Nokia.Music.Client.Droid.Models.Offline
 
                 // Each job runs once per post, so further updates need another PostOperation.
                 _queue.Clear();
-            }
 
-            Stop();
+                // Stopped under the queue lock, so a later post's fresh run is not cancelled.
+                Stop();
+            }
         }
 
         private IRunnable GetOperation(Func<IDownload, bool> predicate, IDownloadingListener listener)
