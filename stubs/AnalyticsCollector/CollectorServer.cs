@@ -107,10 +107,6 @@ namespace AnalyticsCollector
 
         public void Dispose()
         {
-            if (listener.IsListening)
-            {
-                listener.Stop();
-            }
             listener.Close();
         }
 

@@ -71,7 +71,7 @@ namespace LocalHttp
             }
 
             this._listener = null;
-            listener.Stop();
+            // Close alone: Stop and then Close would release the port twice, and the second release binds it again.
             listener.Close();
             try
             {
