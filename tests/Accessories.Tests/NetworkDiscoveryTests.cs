@@ -103,6 +103,20 @@ namespace Accessories.Tests
             }
         }
 
+        [Fact]
+        public void ARoundStoppedEarlyLeavesTheNextRoundItsWholeDuration()
+        {
+            var discoverer = new UPnPDiscoveryFactory().BuildDiscoverer();
+            // The first round is stopped at once: its socket is closed, which ends its exchange before its 2 s are up.
+            Assert.True(discoverer.Discover(2000, d => { }, (x, args) => { }));
+            discoverer.Stop();
+            Thread.Sleep(1000);
+
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            Discover(discoverer);
+            Assert.True(watch.ElapsedMilliseconds >= 1900, "the round ended after " + watch.ElapsedMilliseconds + " ms");
+        }
+
         private static string ProbeMatch(int httpPort)
         {
             return "<?xml version=\"1.0\" encoding=\"utf-8\"?>"

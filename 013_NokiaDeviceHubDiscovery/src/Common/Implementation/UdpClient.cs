@@ -201,7 +201,8 @@ namespace Nokia.DeviceHub.Discovery.Common.Implementation
 
         /// <summary>
         /// Guarded by IsBusy so the timer, an error and a failed receive together raise
-        /// SendMessageDone only once.
+        /// SendMessageDone only once. An exchange ended early stops its timer, so the next send can
+        /// start its own.
         /// </summary>
         private void OnSendDone(bool success)
         {
@@ -210,6 +211,7 @@ namespace Nokia.DeviceHub.Discovery.Common.Implementation
                 return;
             }
             IsBusy = false;
+            timer.Stop();
             if (SendMessageDone != null)
             {
                 SendMessageDone(this, new UdpClientDoneEventArgs(success));
