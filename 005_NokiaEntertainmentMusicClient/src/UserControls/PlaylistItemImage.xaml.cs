@@ -50,8 +50,15 @@ namespace Nokia.Entertainment.Music.Client.UserControls
                 _playlistItem = playlistItem;
 
                 // If the item changes again while this awaits, only the build for the current item
-                // sets Source.
-                var source = await BuildImageSource(playlistItem);
+                // sets Source. Artwork of a scheme it can't load shows no image.
+                BitmapImage source = null;
+                try
+                {
+                    source = await BuildImageSource(playlistItem);
+                }
+                catch (NotSupportedException)
+                {
+                }
                 if (playlistItem == _playlistItem)
                     Source = source;
             }
@@ -106,8 +113,8 @@ namespace Nokia.Entertainment.Music.Client.UserControls
                         }
                         else
                         {
-                            // Schemes other than ms-appdata and http/https throw, which propagates
-                            // out of the async void caller.
+                            // Schemes other than ms-appdata and http/https throw; the caller shows no
+                            // image for them.
                             throw new NotSupportedException(string.Format(
                                         "Don't know how to process: {0}", uri.Scheme));
                         }
