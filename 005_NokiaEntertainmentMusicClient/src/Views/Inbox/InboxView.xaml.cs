@@ -66,10 +66,7 @@ namespace Nokia.Entertainment.Music.Client.Views.Inbox
 
         protected override void RemoveEventHandlers()
         {
-            // Assumes the scroll viewer was found; if the template never produced one, this
-            // dereferences null.
-            // (Guarded for the WinRT stand-in, whose GridView has no template and so no scroll
-            // viewer; on Windows the template always has one.)
+            // If the grid's template never produced a scroll viewer, no handler was attached.
             if (this.InboxScrollViewer != null)
             {
                 this.InboxScrollViewer.ViewChanged -= this.ScrollViewerOnViewChanged;
