@@ -17,8 +17,8 @@ namespace Nokia.Noa.Sdk.Core
         private TaskCompletionSource<NoaErrorPrivate> _signInTask = null;
         const int MAX_NO_OF_ATTEMPTS = 3;
         /// <summary>
-        /// Static, so the wrong-password count is shared by every instance and only resets after a
-        /// lock is reported.
+        /// Static, so the wrong-password count is shared by every instance and resets only after a
+        /// lock is reported or a sign-in succeeds.
         /// </summary>
         static int _attemptsCount = 0;
 
@@ -54,6 +54,7 @@ namespace Nokia.Noa.Sdk.Core
                 // and the account compared before that status is passed on.
                 if (signInTask.Task.Status == TaskStatus.RanToCompletion && (signInTask.Task.Result == NoaErrorPrivate.Ok || signInTask.Task.Result == NoaErrorPrivate.TermsNotAccepted))
                 {
+                    _attemptsCount = 0;
                     NoaErrorPrivate error = NoaErrorPrivate.Ok;
                     error = await FetchProfile(signInTask, error);
                     HandleErrorConditions(account, signInTask, error);
