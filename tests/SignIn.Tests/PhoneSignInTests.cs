@@ -197,6 +197,31 @@ namespace SignIn.Tests
         }
 
         [Fact]
+        public void TermsAddressesAnsweredWithACacheLifetimeAmongOtherDirectivesAreRead()
+        {
+            using (var session = new SignInSession())
+            using (var cached = new CachedServicePage())
+            {
+                cached.Start();
+                Environment.SetEnvironmentVariable("NOA_SERVER_URL", cached.BaseAddress);
+                session.Restart();
+                ErrorStatus? status = null;
+                NokiaUrls urls = null;
+                session.Noa.RetrieveNokiaUrlsResponseEvent += (answer, answerUrls) =>
+                {
+                    status = answer;
+                    urls = answerUrls;
+                };
+
+                session.Noa.RetrieveNokiaUrls("GB", "en", URLFormat.URLHtml);
+                SignInSession.Pump(() => status.HasValue);
+
+                Assert.Equal(ErrorStatus.E_OK, status);
+                Assert.NotNull(urls);
+            }
+        }
+
+        [Fact]
         public void TombstonedPasswordsAreEncryptedApartAndReadBack()
         {
             // The sign-in pages keep their form in the page state with only the passwords encrypted.
@@ -206,6 +231,21 @@ namespace SignIn.Tests
 
             Assert.NotEqual(first.SignInNormalPasswordEncrypted, second.SignInNormalPasswordEncrypted);
             Assert.Equal(SignInSession.Password, restored.SignInNormalPassword);
+        }
+
+        /// <summary>Answers every request with the service's terms addresses, cacheable for 5 minutes by this client only.</summary>
+        private sealed class CachedServicePage : LocalHttpHost
+        {
+            protected override Task HandleAsync(HttpListenerContext context)
+            {
+                byte[] body = Encoding.UTF8.GetBytes(SignInService.Replies.Service(this.BaseAddress, "signin-tests-service", "en", "GB", "html"));
+                context.Response.ContentType = "application/xml; charset=utf-8";
+                context.Response.Headers["Cache-Control"] = "max-age=300, private";
+                context.Response.ContentLength64 = body.Length;
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+                return Task.CompletedTask;
+            }
         }
 
         /// <summary>Answers every request with 503 and an HTML page.</summary>

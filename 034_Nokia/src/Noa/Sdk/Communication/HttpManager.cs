@@ -570,8 +570,8 @@ namespace Nokia.Noa.Sdk.Communication
 
         /// <summary>
         /// Returns now plus max-age, e.g. "max-age=300" gives UtcNow + 5 minutes, and now when
-        /// there is no max-age. Only the text after the first "=" is parsed; extra directives such
-        /// as "max-age=300, private" make int.Parse throw.
+        /// there is no max-age. Only the max-age value is parsed, so other directives around it,
+        /// as in "max-age=300, private", are skipped.
         /// </summary>
         private DateTime ExpiryTime(HttpWebResponse response)
         {
@@ -581,8 +581,8 @@ namespace Nokia.Noa.Sdk.Communication
             {
                 if (value.Contains("max-age"))
                 {
-                    string[] cacheSplit = Regex.Split(value, "=");
-                    dt = dt.Add(new TimeSpan(0, 0, int.Parse(cacheSplit[1])));
+                    string[] cacheSplit = Regex.Split(value.Substring(value.IndexOf("max-age")), "[=,]");
+                    dt = dt.Add(new TimeSpan(0, 0, int.Parse(cacheSplit[1].Trim())));
                 }
             }
             return dt;
