@@ -1,11 +1,15 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Text;
+using System.Threading.Tasks;
+using LocalHttp;
 using Nokia.OPE.OpeLib;
 using Nokia.OPE.OpeLib.General;
 using Nokia.OPE.OpeLib.Models;
 using Nokia.OPE.OpeLib.Models.DataTypes.AddCard;
 using Nokia.OPE.OpeLib.RequestInfo;
+using Nokia.OPE.OpeLib.Utilities;
 using Xunit;
 
 namespace Payments.Tests
@@ -141,6 +145,29 @@ namespace Payments.Tests
             Assert.Contains(this._service.Address + "/content/track-7", links);
         }
 
+        [Fact]
+        public void ErrorAnswerOfUnknownLengthIsReadAndPassedOn()
+        {
+            using (var page = new ChunkedPage { Status = 400 })
+            {
+                page.Start();
+
+                var answer = Send(new OpeHttpManager(new Uri(page.BaseAddress), "GET"));
+
+                Assert.IsType<WebException>(answer.Error);
+                Assert.Equal("answered GET", answer.Response);
+            }
+        }
+
+        private static HttpResponseCompleteEventArgs Send(OpeHttpManager manager)
+        {
+            HttpResponseCompleteEventArgs answer = null;
+            manager.ResponseComplete += e => answer = e;
+            manager.Execute();
+            UiThread.RunUntil(() => answer != null);
+            return answer;
+        }
+
         private static Ope NewOpe(string user)
         {
             return new Ope(new TestSsoFactory(user), new TestOpeSettings());
@@ -198,6 +225,22 @@ namespace Payments.Tests
             });
             UiThread.RunUntil(() => status != null);
             return Tuple.Create(response, status.Value);
+        }
+
+        /// <summary>Answers every request with its status and a body of unknown length naming the method.</summary>
+        private sealed class ChunkedPage : LocalHttpHost
+        {
+            public int Status { get; set; }
+
+            protected override Task HandleAsync(HttpListenerContext context)
+            {
+                byte[] body = Encoding.UTF8.GetBytes("answered " + context.Request.HttpMethod);
+                context.Response.StatusCode = this.Status;
+                context.Response.SendChunked = true;
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+                return Task.CompletedTask;
+            }
         }
     }
 }

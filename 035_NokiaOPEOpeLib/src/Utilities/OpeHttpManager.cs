@@ -161,13 +161,19 @@ namespace Nokia.OPE.OpeLib.Utilities
 					var responseText = string.Empty;
 
 					// The error body is read only when the request was not aborted and the server
-					// sent content; otherwise the text stays empty.
-					if (webException.Status != WebExceptionStatus.RequestCanceled && webException.Response != null && webException.Response.ContentLength > 0)
+					// sent content or did not give its length; otherwise the text stays empty.
+					if (webException.Status != WebExceptionStatus.RequestCanceled && webException.Response != null && webException.Response.ContentLength != 0)
 					{
 						var responseStream = webException.Response.GetResponseStream();
-						var responseReader = new StreamReader(responseStream);
+						using (var responseReader = new StreamReader(responseStream))
+						{
+							responseText = responseReader.ReadToEnd();
+						}
+					}
 
-						responseText = responseReader.ReadToEnd();
+					if (webException.Response != null)
+					{
+						webException.Response.Close();
 					}
 
 					// Subscribers always receive a callback, either with the response body or with
