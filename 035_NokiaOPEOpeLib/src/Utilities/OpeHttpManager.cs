@@ -91,7 +91,7 @@ namespace Nokia.OPE.OpeLib.Utilities
 			{
 				try
 				{
-					// With no form values the request stream is never taken, so no body is sent.
+					// With no form values the request stream is taken and closed empty, so no body is sent.
 					if (transport.PostValues.Count > 0)
 					{
 						using (var postWriter = new StreamWriter(transport._Request.EndGetRequestStream(ar)))
@@ -103,6 +103,10 @@ namespace Nokia.OPE.OpeLib.Utilities
 								postWriter.Write("{0}={1}&", value.Key, System.Net.HttpUtility.UrlEncode(value.Value));
 							}
 						}
+					}
+					else
+					{
+						transport._Request.EndGetRequestStream(ar).Close();
 					}
 
 					transport._Request.BeginGetResponse(BeginResponse, transport);
