@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using GarvaTo.Features;
 using GarvaTo.Features.Account;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Database;
+using GarvaTo.Features.Download;
 using GarvaTo.Features.Library;
 using GarvaTo.Features.Library.Types;
 using Nokia.Music;
@@ -120,10 +123,54 @@ namespace FeaturesGarvaTo.Tests
             }
         }
 
+        [Fact]
+        public void DownloadListenersHearOfAFinishedDownloadOnlyWhenItCompletes()
+        {
+            var manager = DispatchProxy.Create<IDownloadManager, Fake>();
+            var listener = DispatchProxy.Create<IDownloadingListener, Fake>();
+            new Downloader(_host, manager).RegisterDownloadListener(listener);
+            var download = new OfflineItemDownload(1, new Uri("http://127.0.0.1/t300"), "t300.part", "t300.mp3") { DownloadStatus = DownloadStatus.Downloading, Progress = 0.5 };
+
+            ((Fake)manager).Raise("UpdateProgressAndStatus", manager, download);
+            Assert.DoesNotContain(((Fake)listener).Calls, call => call.Name == "OnDownloadFinished");
+
+            download.DownloadStatus = DownloadStatus.Downloaded;
+            ((Fake)manager).Raise("DownloadComplete", manager, download);
+            Assert.Single(((Fake)listener).Calls, call => call.Name == "OnDownloadFinished");
+        }
+
         private static Product Track(string id, string name)
         {
             var artist = new Artist { Id = "a100", Name = "The Paper Lanterns" };
             return new Product { Id = id, Name = name, Category = Category.Track, Performers = new[] { artist }, TakenFrom = new Product { Id = "p200", Name = "Lanterns at Dusk", Category = Category.Album, Performers = new[] { artist } } };
+        }
+
+        /// <summary>
+        /// Any interface the layer is given: records the members called with their arguments, keeps
+        /// the handlers added to its events and raises them on request; every call answers the
+        /// default value.
+        /// </summary>
+        public class Fake : DispatchProxy
+        {
+            private readonly Dictionary<string, Delegate> _handlers = new Dictionary<string, Delegate>();
+
+            public List<(string Name, object[] Args)> Calls { get; } = new List<(string Name, object[] Args)>();
+
+            public void Raise(string name, params object[] args)
+            {
+                _handlers[name].DynamicInvoke(args);
+            }
+
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                if (method.Name.StartsWith("add_", StringComparison.Ordinal))
+                {
+                    _handlers[method.Name.Substring(4)] = (Delegate)args[0];
+                }
+
+                Calls.Add((method.Name, args));
+                return method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null;
+            }
         }
 
         /// <summary>

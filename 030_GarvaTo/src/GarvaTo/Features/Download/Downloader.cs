@@ -240,9 +240,6 @@ namespace GarvaTo.Features.Download
         {
             foreach (var listener in Listeners)
             {
-                // Listeners get OnDownloadFinished on every progress or status update, not only on
-                // completion.
-                listener.OnDownloadFinished(download);
                 UpdateProgressOfListenerWithPredicate(listener, download);
             }
         }
@@ -251,6 +248,7 @@ namespace GarvaTo.Features.Download
         {
             foreach (var listener in Listeners)
             {
+                listener.OnDownloadFinished(download);
                 UpdateProgressOfListenerWithPredicate(listener, download);
             }
         }
