@@ -6,11 +6,16 @@ using System.Threading;
 using System.Threading.Tasks;
 using GarvaTo.Features;
 using GarvaTo.Features.Account;
+using GarvaTo.Features.Account.Authentication;
+using GarvaTo.Features.Analytics;
+using GarvaTo.Features.Analytics.Collectors;
 using GarvaTo.Features.ClientSpecific;
 using GarvaTo.Features.Database;
 using GarvaTo.Features.Download;
 using GarvaTo.Features.Library;
 using GarvaTo.Features.Library.Types;
+using GarvaTo.Features.UserHistory;
+using GarvaTo.Features.UserHistory.Schema;
 using Nokia.Music;
 using Nokia.Music.Private.Analytics;
 using Nokia.Music.Private.Types.Playlists;
@@ -137,6 +142,27 @@ namespace FeaturesGarvaTo.Tests
             download.DownloadStatus = DownloadStatus.Downloaded;
             ((Fake)manager).Raise("DownloadComplete", manager, download);
             Assert.Single(((Fake)listener).Calls, call => call.Name == "OnDownloadFinished");
+        }
+
+        [Fact]
+        public void NavigationEventsKeepTheControlsTappedForThemWhileEarlierEventsWait()
+        {
+            var dispatcher = DispatchProxy.Create<IDispatcher, Fake>();
+            var engine = DispatchProxy.Create<IAnalyticsEngine, Fake>();
+            var collector = new NavigationAnalyticsCollector(engine, new AnalyticsSettings(), DispatchProxy.Create<IAuthenticationEngine, Fake>(), new NavigationCurrentPage(), dispatcher);
+
+            // The user taps on through two pages before the background has sent the first event.
+            collector.RegisterPage(NavigationPage.About);
+            collector.RegisterControl(NavigationControl.Artistlink);
+            collector.RegisterPage(NavigationPage.Artistmain);
+            collector.RegisterControl(NavigationControl.Createmixplay);
+            collector.RegisterPage(NavigationPage.Createamix);
+            foreach (var call in ((Fake)dispatcher).Calls)
+            {
+                ((Action)call.Args[0])();
+            }
+
+            Assert.Equal(new[] { "Artistlink", "Createmixplay" }, ((Fake)engine).Calls.Select(call => ((UserEvent)call.Args[0]).SourceControl));
         }
 
         private static Product Track(string id, string name)

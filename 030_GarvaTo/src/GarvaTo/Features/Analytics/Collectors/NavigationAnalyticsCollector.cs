@@ -99,8 +99,8 @@ namespace GarvaTo.Features.Analytics.Collectors
         /// <param name="subPage">The <see cref="NavigationSubPage"/> to register.</param>
         public void RegisterSubpageNavigation(NavigationPage page, NavigationSubPage? subPage)
         {
-            // The queued event sets the sub page once it has run, so it becomes the source sub
-            // page of the next event rather than of this one.
+            // The event sets the sub page as it is queued, so it becomes the source sub page of
+            // the next event rather than of this one.
             ProcessEvent(page, subPage);
         }
 
@@ -111,7 +111,7 @@ namespace GarvaTo.Features.Analytics.Collectors
         public void RegisterSubPage(NavigationSubPage subPage)
         {
             // Only stored: it is used as the source sub page of the next event and cleared once
-            // that event runs.
+            // that event is queued.
             _subPage = subPage;
         }
 
@@ -207,28 +207,46 @@ namespace GarvaTo.Features.Analytics.Collectors
         }
 
         /// <summary>
-        /// Runs on the background through the dispatcher, so registrations made after the call but
-        /// before it runs are included in this event and then cleared by it. With analytics off,
-        /// nothing is sent, the current page is not moved and pending state is kept.
+        /// Runs on the background through the dispatcher; the pending state is taken and cleared on
+        /// the calling thread, so registrations made after the call are kept for the next event.
+        /// With analytics off, nothing is sent, the current page is not moved and pending state is
+        /// kept.
         /// </summary>
         private void ProcessEvent(NavigationPage? page = null, NavigationSubPage? subPage = null)
         {
+            bool enabled = this._settings.MusicAnalyticsEnabled;
+            NavigationSubPage? sourceSubPage = _subPage;
+            NavigationControl? control = _control;
+            string sourceTag = _sourceTag;
+            int? sourceIndex = _sourceIndex;
+            string id = _id;
+
+            if (enabled)
+            {
+                // clear state; a sub page navigated to becomes the source of the next event
+                _subPage = subPage;
+                _control = null;
+                _sourceTag = null;
+                _sourceIndex = null;
+                _id = null;
+            }
+
             _dispatcher.ToBackground(() =>
             {
 
-                if (this._settings.MusicAnalyticsEnabled)
+                if (enabled)
                 {
                     // No event is sent until a first page is known; that first call only sets the
                     // current page below.
-                    if (this.CurrentPage.HasValue && !this.ViolatedNavigationLaw(page, subPage))
+                    if (this.CurrentPage.HasValue && !this.ViolatedNavigationLaw(page, subPage, sourceSubPage, control))
                     {
                         var analyticsInfo = new UserEvent
                         {
                             //source
                             Action = UserEventAction.Navigation,
                             SourcePage = this.CurrentPage.Value.ToString(),
-                            SourceTag = _sourceTag,
-                            TargetId = _id
+                            SourceTag = sourceTag,
+                            TargetId = id
                         };
 
 
@@ -242,25 +260,25 @@ namespace GarvaTo.Features.Analytics.Collectors
                             analyticsInfo.NavigateSubPage = subPage.Value.ToString();
                         }
 
-                        if (_subPage != null)
+                        if (sourceSubPage != null)
                         {
-                            analyticsInfo.SourceSubPage = _subPage.Value.ToString();
+                            analyticsInfo.SourceSubPage = sourceSubPage.Value.ToString();
                         }
 
-                        if (_control != null)
+                        if (control != null)
                         {
-                            analyticsInfo.SourceControl = _control.Value.ToString();
+                            analyticsInfo.SourceControl = control.Value.ToString();
                         }
 
-                        if (_sourceIndex != null)
+                        if (sourceIndex != null)
                         {
-                            analyticsInfo.SourceIndex = _sourceIndex;
+                            analyticsInfo.SourceIndex = sourceIndex;
                         }
 
                         Logger.Info(this, "Navigation Event: Source={0}:{1}:{2} Target={3}:{4}",
                             this.CurrentPage,
-                            _subPage,
-                            _control,
+                            sourceSubPage,
+                            control,
                             page,
                             subPage);
 
@@ -274,13 +292,6 @@ namespace GarvaTo.Features.Analytics.Collectors
                         CurrentPage = page.Value;
                         Logger.Debug(this, "CurrentPage = {0}", CurrentPage);
                     }
-
-                    // clear state; a sub page navigated to becomes the source of the next event
-                    _subPage = subPage;
-                    _control = null;
-                    _sourceTag = null;
-                    _sourceIndex = null;
-                    _id = null;
                 }
             });
         }
@@ -289,17 +300,17 @@ namespace GarvaTo.Features.Analytics.Collectors
         /// True blocks the event. Example: current page Home with no sub page, registering Home
         /// again with no sub page is a self navigation and is blocked.
         /// </summary>
-        private bool ViolatedNavigationLaw(NavigationPage? page, NavigationSubPage? subPage = null)
+        private bool ViolatedNavigationLaw(NavigationPage? page, NavigationSubPage? subPage, NavigationSubPage? sourceSubPage, NavigationControl? control)
         {
-            if (this.CurrentPage == page && _subPage == subPage)
+            if (this.CurrentPage == page && sourceSubPage == subPage)
             {
-                Logger.Warning(this, "Illegal Self page navigation {0} to {1} and sub page navigation {2} to {3}", CurrentPage, page, _subPage, subPage);
+                Logger.Warning(this, "Illegal Self page navigation {0} to {1} and sub page navigation {2} to {3}", CurrentPage, page, sourceSubPage, subPage);
                 return true;
             }
 
             // An endpoint with nothing registered (no target page, sub page or control) would
             // carry no information, so it is blocked.
-            if (page == null && _subPage == null && _control == null)
+            if (page == null && sourceSubPage == null && control == null)
             {
                 Logger.Warning(this, "No current page has been registered");
                 return true;
