@@ -767,10 +767,7 @@ internal void QueueSessionStart(AnalyticsAsyncStartData startData)
 
 internal void QueueSessionStop(string screenName, string stopReason)
 {
-    AnalyticsAsyncStartData asyncStartData = new AnalyticsAsyncStartData(
-        screenName, stopReason, null);
-
-    this.WorkQueue.QueueWorkerSessionStart(asyncStartData);
+    this.WorkQueue.QueueWorkerSessionStop(screenName, stopReason);
 }
 
 /// <summary>

@@ -51,6 +51,19 @@ namespace Analytics.Tests
         }
 
         [Fact]
+        public void AQueuedStopEndsTheSessionWithItsReason()
+        {
+            AnalyticsHandleAsyncProxy proxy = Backend.Accessories;
+            string screen = Backend.NewName("Devices");
+
+            typeof(AnalyticsHandle).GetMethod("QueueSessionStop", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(proxy.Handle, new object[] { screen, "appExit" });
+            proxy.Start(screen); // queued behind the stop
+
+            Assert.NotNull(Backend.ReceivedEvent(screen, "appExit"));
+        }
+
+        [Fact]
         public void ActivationIsLoggedInTheOpenSession()
         {
             AnalyticsHandleAsyncProxy proxy = Backend.Accessories;
