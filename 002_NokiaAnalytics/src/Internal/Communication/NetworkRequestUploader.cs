@@ -106,6 +106,13 @@ namespace Nokia.Analytics.Internal.Communication
 		{
 			// A one-shot timer is cancelled here as well, so its callback does not run again.
 			parentTimer.Cancel();
+			// A cancelled uploader reports nothing; otherwise the pending request is aborted as
+			// Cancel does, so only the timeout is reported.
+			if (isCancelled)
+			{
+				return;
+			}
+			Cancel();
 			var result = new NetworkResult(webRequest, new TimeoutException());
 			parent.HandleChildComplete(this, result);
 		}
@@ -169,7 +176,8 @@ namespace Nokia.Analytics.Internal.Communication
 					webRequest.SetRequestBody(asynchronousResult, compressedData);
 					webRequest.BeginGetResponse(HandleResponseReady);
 					// Only once the response has been requested does reporting pass to
-					// HandleResponseReady; every earlier exit falls through to report below.
+					// HandleResponseReady; every earlier exit falls through to report below,
+					// unless the uploader was cancelled.
 					keepGoing = false;
 				}
 			}
@@ -178,7 +186,7 @@ namespace Nokia.Analytics.Internal.Communication
 				exceptionToReport = e;
 			}
 
-			if (keepGoing)
+			if (keepGoing && !isCancelled)
 			{
 				// The exception may be null here, when the payload bytes were null without any
 				// throw.
