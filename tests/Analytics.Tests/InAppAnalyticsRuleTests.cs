@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Runtime.Serialization;
 using Newtonsoft.Json.Linq;
 using Xunit;
 using InApp = Nokia.InAppAnalytics.Analytics;
@@ -10,6 +12,26 @@ namespace Analytics.Tests
     [Collection("analytics")]
     public class InAppAnalyticsRuleTests
     {
+        [DataContract]
+        public class Names
+        {
+            [DataMember]
+            public List<string> Items { get; set; }
+        }
+
+        [Fact]
+        public void AListWithAnEmptyEntryIsStoredAndReadBack()
+        {
+            object serializer = typeof(InApp).Assembly.GetType("Nokia.InAppAnalytics.Internal.Serialization.NACSerializerFactory")
+                .GetProperty("BinarySerializer").GetValue(null);
+            Type type = serializer.GetType();
+
+            byte[] data = (byte[])type.GetMethod("SerializeRaw").Invoke(serializer, new object[] { new Names { Items = new List<string> { "a", null, "b" } } });
+            var read = (Names)type.GetMethod("Deserialize", new[] { typeof(byte[]), typeof(Type) }).Invoke(serializer, new object[] { data, typeof(Names) });
+
+            Assert.Equal(new[] { "a", null, "b" }, read.Items);
+        }
+
         [Fact]
         public void EventsAreHeldUntilTheBundleIsFullThenSentTogether()
         {

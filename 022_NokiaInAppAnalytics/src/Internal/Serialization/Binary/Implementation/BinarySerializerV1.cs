@@ -108,8 +108,14 @@ namespace Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation
                                     foreach (var val in list)
                                     {
                                         // Each element carries its own type tag, so lists of mixed
-                                        // runtime types read back element by element.
-                                        bWriter.Write(this.SerializationHelper.MapTypeTag(val.GetType()));
+                                        // runtime types read back element by element. A null element
+                                        // carries the list's element type tagged as null, and no value.
+                                        bWriter.Write(this.SerializationHelper.MapTypeTag(val != null ? val.GetType() : generics[0], val,
+                                            BinarySerializationHelpers.ValueValidation.AllowNull));
+                                        if (val == null)
+                                        {
+                                            continue;
+                                        }
                                         if (isContract)
                                         {
                                             var binaryData = this.Serialize(val);
@@ -336,8 +342,13 @@ namespace Nokia.InAppAnalytics.Internal.Serialization.Binary.Implementation
 
                     for (int i = 0; i < length; ++i)
                     {
-                        Type valType = this.SerializationHelper.MapTypeByTag(bReader.ReadInt16());
-                        if (ReflectionHelpers.IsDataContract(valType))
+                        short valTag = bReader.ReadInt16();
+                        Type valType = this.SerializationHelper.MapTypeByTag(valTag);
+                        if (BinarySerializerTagManager.IsNullValue(valTag))
+                        {
+                            collection.Add(null);
+                        }
+                        else if (ReflectionHelpers.IsDataContract(valType))
                         {
                             object element = this.ReadContract(bReader, valType);
                             collection.Add(element);
