@@ -354,10 +354,9 @@ namespace Nokia.InAppAnalytics.Serialization
                         }
 
                         target.Add(Key, BinarySerializationHelpers.ReadPrimative(bReader, itemType));
-                        // The property is set only inside the loop, so with a count of 0 it keeps
-                        // its constructed value.
-                        foundPropWriter.SetValue(output, target, null);
                     } // End dictionary iteration
+
+                    foundPropWriter.SetValue(output, target, null);
                 } //End property type deicison
             } //End iteration on serialized data
 
