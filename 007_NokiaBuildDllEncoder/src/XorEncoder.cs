@@ -60,7 +60,8 @@ namespace Nokia.Build.DllEncoder
 	        Stream inputStream = fileIO.OpenRead(input);
 	        Stream outputStream = fileIO.Create(output);
 			DoXor(inputStream, outputStream);
-
+	        outputStream.Dispose();
+	        inputStream.Dispose();
 		}
 
 		private void DoXor(Stream inputStream, Stream outputStream)
@@ -87,8 +88,6 @@ namespace Nokia.Build.DllEncoder
 				}
 			}
             outputStream.Flush();
-            outputStream.Dispose();
-            inputStream.Dispose();
 		}
 
 		#endregion

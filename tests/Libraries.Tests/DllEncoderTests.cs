@@ -53,5 +53,20 @@ namespace Libraries.Tests
             Assert.NotEqual(original, files.Files["lib.enc"]);
             Assert.Equal(original, files.Files["lib.out"]);
         }
+
+        [Fact]
+        public void TheStreamOverloadLeavesTheCallersStreamsOpen()
+        {
+            var original = Encoding.ASCII.GetBytes("MZ library bytes for packaging");
+            var encoder = new XorEncoder(new MemoryFiles());
+            var encoded = new MemoryStream();
+            var decoded = new MemoryStream();
+
+            encoder.Encode(new MemoryStream(original), encoded);
+            encoded.Position = 0;
+            encoder.Decode(encoded, decoded);
+
+            Assert.Equal(original, decoded.ToArray());
+        }
     }
 }
