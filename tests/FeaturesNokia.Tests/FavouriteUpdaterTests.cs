@@ -1,9 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Net;
+using System.Reflection;
 using System.Threading.Tasks;
+using Nokia.Music;
 using Nokia.Music.Features.Favourites;
 using Nokia.Music.Features.Platform;
+using Nokia.Music.Private.Types.Relationships;
+using Nokia.Music.Types;
 using Xunit;
 
 namespace FeaturesNokia.Tests
@@ -26,6 +31,76 @@ namespace FeaturesNokia.Tests
             Assert.Equal(FavouriteType.UserFavourite, updater.FavouriteType);
             Assert.Equal(new[] { "Blue Harbour " + ArtistRelationshipChangeType.FavouriteAdded }, alerter.Changes);
             Assert.False(updater.FavouriteActionInProgress);
+        }
+
+        [Fact]
+        public async Task RemovingAFavouriteTheServiceAcceptsReportsOneSuccess()
+        {
+            var item = new FavouriteArtistCacheItem("a103", "Blue Harbour", false, new Uri("http://none"), "u1");
+            var cache = new FavouriteArtistsCache(FavouritesService(true), Fake<Nokia.Music.Features.IDispatcher>.With((name, args) => null), FavouriteStorage(item));
+            await cache.Initialize(Fake<IUserId>.With((name, args) => "u1"));
+            var outcomes = new List<string>();
+            cache.RemovalSuccess += (sender, e) => outcomes.Add("removed " + e.CacheItem.Id);
+            cache.RemovalFailure += (sender, e) => outcomes.Add("failed " + e.CacheItem.Id);
+
+            Assert.True(cache.Remove(item));
+
+            Assert.Equal(new[] { "removed a103" }, outcomes);
+        }
+
+        /// <summary>
+        /// The music service with one artist, Blue Harbour (a103), listed as the user's favourite or not: adding a
+        /// relationship by name is answered without the relationship, which the lookups by id or name then give.
+        /// </summary>
+        private static IMusicClient FavouritesService(bool favourited)
+        {
+            var relationship = new RelationshipResponse { IsArtistInCatalogue = true, Relationship = new Relationship { Entity = new Artist { Id = "a103", Name = "Blue Harbour" } } };
+            var notFound = new Response<RelationshipResponse>(HttpStatusCode.NotFound, new InvalidOperationException("norelationship"), null, null);
+            return Fake<IMusicClient>.With((name, args) =>
+            {
+                switch (name)
+                {
+                    case "GetUserRelationshipsAsync":
+                        var listed = favourited ? new List<Relationship> { relationship.Relationship } : new List<Relationship>();
+                        return Task.FromResult(new ListResponse<Relationship>(HttpStatusCode.OK, listed, 0, 40, listed.Count, null));
+                    case "AddRelationshipAsync":
+                        return Task.FromResult(new Response<RelationshipResponse>(HttpStatusCode.OK, relationship, null));
+                    case "AddRelationshipForNameAsync":
+                        return Task.FromResult(new Response<RelationshipResponse>(HttpStatusCode.OK, new RelationshipResponse { IsArtistInCatalogue = true }, null));
+                    case "GetUserRelationshipAsync":
+                        return Task.FromResult((string)args[1] == "a103" ? new Response<RelationshipResponse>(HttpStatusCode.OK, relationship, null) : notFound);
+                    case "GetUserRelationshipForNameAsync":
+                        return Task.FromResult((string)args[1] == "Blue Harbour" ? new Response<RelationshipResponse>(HttpStatusCode.OK, relationship, null) : notFound);
+                }
+
+                throw new NotSupportedException(name);
+            });
+        }
+
+        private static IFavouriteStorageProvider FavouriteStorage(params FavouriteArtistCacheItem[] stored)
+        {
+            return Fake<IFavouriteStorageProvider>.With((name, args) =>
+                name == "GetAsync" ? (object)Task.FromResult(new List<FavouriteArtistCacheItem>(stored)) : Task.FromResult(true));
+        }
+
+        /// <summary>
+        /// An object of an interface whose calls are answered by the test (by the member's name and its arguments).
+        /// </summary>
+        public class Fake<T> : DispatchProxy where T : class
+        {
+            private Func<string, object[], object> _answer;
+
+            public static T With(Func<string, object[], object> answer)
+            {
+                T fake = Create<T, Fake<T>>();
+                ((Fake<T>)(object)fake)._answer = answer;
+                return fake;
+            }
+
+            protected override object Invoke(MethodInfo targetMethod, object[] args)
+            {
+                return _answer(targetMethod.Name.Replace("get_", string.Empty), args);
+            }
         }
 
         /// <summary>

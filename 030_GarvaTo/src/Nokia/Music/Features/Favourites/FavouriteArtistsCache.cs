@@ -500,16 +500,8 @@ namespace Nokia.Music.Features.Favourites
 
             if (response.Succeeded)
             {
-                bool success = await RemoveFromDataStorage(item);
-
-                if (success)
-                {
-                    RaiseRemovalSuccess(item);
-                }
-                else 
-                {
-                    RaiseRemovalFailure(item, FavouriteFailurePointEnum.Storage);
-                }
+                // RemoveFromDataStorage raises the removal success or the Storage failure itself.
+                await RemoveFromDataStorage(item);
             }
             else
             {
