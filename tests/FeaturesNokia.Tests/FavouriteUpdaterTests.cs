@@ -48,6 +48,20 @@ namespace FeaturesNokia.Tests
             Assert.Equal(new[] { "removed a103" }, outcomes);
         }
 
+        [Fact]
+        public async Task AddingByNameLooksUpARelationshipTheServiceLeftOutByName()
+        {
+            var cache = new FavouriteArtistsCache(FavouritesService(false), Fake<Nokia.Music.Features.IDispatcher>.With((name, args) => null), FavouriteStorage());
+            await cache.Initialize(Fake<IUserId>.With((name, args) => "u1"));
+            var outcome = new TaskCompletionSource<string>();
+            cache.AdditionSuccess += (sender, e) => outcome.TrySetResult("added " + e.CacheItem.Id);
+            cache.AdditionFailure += (sender, e) => outcome.TrySetResult("failed " + e.FailurePoint);
+
+            cache.AddByArtistName("Blue Harbour");
+
+            Assert.Equal("added a103", await outcome.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+        }
+
         /// <summary>
         /// The music service with one artist, Blue Harbour (a103), listed as the user's favourite or not: adding a
         /// relationship by name is answered without the relationship, which the lookups by id or name then give.

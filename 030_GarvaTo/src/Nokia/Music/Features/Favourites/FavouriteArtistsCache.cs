@@ -614,7 +614,10 @@ namespace Nokia.Music.Features.Favourites
                     {
                         // If we haven't been get a relationship then do a get to get a full artist response.                        
                         Logger.Instance.WriteLog("FavouriteArtistsCache", "Favourite: Calling GetUserRelationshipAsync");
-                        Response<RelationshipResponse> resp = await _musicClient.GetUserRelationshipAsync(RelationshipTypes.Allow, tempCacheItem.Id);
+                        // An item added by name has no Id, so it is looked up by its name.
+                        Response<RelationshipResponse> resp = !string.IsNullOrEmpty(tempCacheItem.Id)
+                            ? await _musicClient.GetUserRelationshipAsync(RelationshipTypes.Allow, tempCacheItem.Id)
+                            : await _musicClient.GetUserRelationshipForNameAsync(RelationshipTypes.Allow, tempCacheItem.Name);
                         if (resp.Succeeded && resp.Result != null)
                         {
                             // Any status other than 200 is reported as a catalogue failure, even
