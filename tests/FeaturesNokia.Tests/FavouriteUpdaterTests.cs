@@ -62,6 +62,36 @@ namespace FeaturesNokia.Tests
             Assert.Equal("added a103", await outcome.Task.WaitAsync(TimeSpan.FromSeconds(10)));
         }
 
+        [Fact]
+        public async Task AnArtistAddedWhileTheFavouritesAreRefreshedStaysFavourite()
+        {
+            var listingAsked = new TaskCompletionSource<bool>();
+            var listing = new TaskCompletionSource<ListResponse<Relationship>>();
+            IMusicClient service = FavouritesService(false);
+            var refreshing = Fake<IMusicClient>.With((name, args) =>
+            {
+                if (name != "GetUserRelationshipsAsync")
+                {
+                    return typeof(IMusicClient).GetMethod(name).Invoke(service, args);
+                }
+
+                listingAsked.TrySetResult(true);
+                return listing.Task;
+            });
+            var cache = new FavouriteArtistsCache(refreshing, Fake<Nokia.Music.Features.IDispatcher>.With((name, args) => null), FavouriteStorage());
+            await cache.Initialize(Fake<IUserId>.With((name, args) => "u1"));
+            await listingAsked.Task.WaitAsync(TimeSpan.FromSeconds(10));
+            var added = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            cache.AdditionSuccess += (sender, e) => added.TrySetResult(true);
+
+            cache.AddByArtistId("a103");
+            await Task.WhenAny(added.Task, Task.Delay(1000));
+            listing.SetResult(new ListResponse<Relationship>(HttpStatusCode.OK, new List<Relationship>(), 0, 40, 0, null));
+            await added.Task.WaitAsync(TimeSpan.FromSeconds(10));
+
+            Assert.Contains(cache, item => item.Id == "a103" && item.Visible);
+        }
+
         /// <summary>
         /// The music service with one artist, Blue Harbour (a103), listed as the user's favourite or not: adding a
         /// relationship by name is answered without the relationship, which the lookups by id or name then give.

@@ -301,10 +301,15 @@ namespace Nokia.Music.Features.Favourites
 
         private async Task AddByArtistIdInternal(string artistId, bool isAsync)
         {
+            // The list is read and changed under _semaphoreService, which a service refresh holds
+            // while it reads and replaces the list.
+            await _semaphoreService.WaitAsync();
+
             //Check already in Favourites
             if (_cacheItems.Count(x => x.Id == artistId) > 0)
             {
                 Logger.Instance.WriteLog("FavouriteArtistsCache", "AddByArtistId: Cached item for artistId {0} exists, returning", artistId);
+                _semaphoreService.Release();
                 return;
             }
 
@@ -320,6 +325,7 @@ namespace Nokia.Music.Features.Favourites
                 // No change notification is raised for the placeholder, so bound views are not
                 // told about it. Count and the indexer still include it.
                 _cacheItems.Add(cacheItem);
+                _semaphoreService.Release();
 
                 // The batch path awaits Favourite so items are sent one after another. The
                 // single-add path returns without waiting.
@@ -331,6 +337,10 @@ namespace Nokia.Music.Features.Favourites
                 {
                     FavouriteFireAndForget(cacheItem);
                 }
+            }
+            else
+            {
+                _semaphoreService.Release();
             }
         }
 
@@ -594,7 +604,9 @@ namespace Nokia.Music.Features.Favourites
             }
             
             // remove old temp object
+            await _semaphoreService.WaitAsync();
             _cacheItems.Remove(tempCacheItem);
+            _semaphoreService.Release();
 
             // The placeholder has already been taken out whatever the outcome. On success a new
             // item, built from the service response, is added by AddToStorage.
@@ -687,7 +699,9 @@ namespace Nokia.Music.Features.Favourites
 
                 if (result)
                 {
+                    await _semaphoreService.WaitAsync();
                     _cacheItems.Add(cacheItem);
+                    _semaphoreService.Release();
                     RaiseCollectionChanged();
                     RaiseAdditionSucess(cacheItem);
                 }
