@@ -123,12 +123,6 @@ namespace GarvaTo
             // against TotalItemResults.
             ArtistItemsResults = collectionFactory.Create<ProductWrapper>(OnLoadMoreItemsCommand, () => TotalItemResults);
             ArtistItemsResults.SetDispatcher(Dispatcher);
-
-            // These handlers are attached in the constructor and never removed in this class, so
-            // the librarian keeps this view model reachable.
-            _librarian.DownloadSongStatusChangedEventHandler += LibrarianOnDownloadSongStatusChangedEventHandler;
-            _librarian.DownloadAlbumStatusChangedEventHandler += LibrarianDownloadAlbumStatusChangedEventHandler;
-            _librarian.DownloadAlbumProgressChangedEventHandler += LibrarianDownloadAlbumProgressChangedEventHandler;
         }
 
         /// <summary>
@@ -564,9 +558,30 @@ namespace GarvaTo
             _artistId = artistId;
         }
 
+        public override void PauseHook()
+        {
+            // Unsubscribes while paused so the librarian events keep no reference to a hidden page.
+            // ResumeHookAsync subscribes again.
+            _librarian.DownloadSongStatusChangedEventHandler -= LibrarianOnDownloadSongStatusChangedEventHandler;
+            _librarian.DownloadAlbumStatusChangedEventHandler -= LibrarianDownloadAlbumStatusChangedEventHandler;
+            _librarian.DownloadAlbumProgressChangedEventHandler -= LibrarianDownloadAlbumProgressChangedEventHandler;
+
+            base.PauseHook();
+        }
+
         public override async Task ResumeHookAsync(bool suppressNavigation = false)
         {
             await base.ResumeHookAsync(suppressNavigation);
+
+            _librarian.DownloadSongStatusChangedEventHandler += LibrarianOnDownloadSongStatusChangedEventHandler;
+            _librarian.DownloadAlbumStatusChangedEventHandler += LibrarianDownloadAlbumStatusChangedEventHandler;
+            _librarian.DownloadAlbumProgressChangedEventHandler += LibrarianDownloadAlbumProgressChangedEventHandler;
+
+            // Rows already shown catch up with downloads that moved on while the page was hidden.
+            if (ArtistItemsResults != null)
+            {
+                ArtistItemsResults.UpdateDownloadingProducts(ItemsToShow == AlbumItemsKey ? (ILibraryItem[])_librarian.GetDownloadingAlbums() : _librarian.GetDownloadingSongs());
+            }
 
             // Load data only when resuming if existing items do not exist.
             if (ArtistItemsResults == null || ArtistItemsResults.Count == 0)
