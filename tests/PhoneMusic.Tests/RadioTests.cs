@@ -1,4 +1,7 @@
+using System;
 using System.Text.RegularExpressions;
+using Nokia.Media.AudioAgent.Core.Extensions;
+using Nokia.Media.AudioAgent.Core.Player;
 using Xunit;
 
 namespace PhoneMusic.Tests
@@ -53,6 +56,12 @@ namespace PhoneMusic.Tests
                 Assert.Contains("Dusk Road | The Paper Lanterns | Guitar Anthems", history);
                 Assert.Contains("Paper Heart | The Paper Lanterns | Guitar Anthems", history);
             }
+        }
+
+        [Fact]
+        public void ATrackWithoutTagDataIsNoRadioTrack()
+        {
+            Assert.False(new NokiaAudioTrack { Source = new Uri("http://127.0.0.1/track.mp3") }.IsRadioTrack());
         }
 
         [Fact]

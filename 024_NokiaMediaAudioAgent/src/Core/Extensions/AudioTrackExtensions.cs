@@ -49,7 +49,7 @@ namespace Nokia.Media.AudioAgent.Core.Extensions
 
         public static bool IsRadioTrack(this IAudioTrack track)
         {
-            return track != null && (track.Tag.Type != MusicSourceType.On_Demand_Radio);
+            return track != null && track.Tag != null && (track.Tag.Type != MusicSourceType.On_Demand_Radio);
         }
 
         public static RadioUsageData ToLocalUsageData(this IAudioTrack track, string territory)
