@@ -1,4 +1,11 @@
 using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Nokia.Media.AudioAgent.Core;
+using Nokia.Media.AudioAgent.Core.Player;
+using Nokia.Media.MusicClient.Models.Account;
+using Nokia.Music;
+using Nokia.Music.Features.Account;
 using Xunit;
 
 namespace PhoneMusic.Tests
@@ -20,6 +27,46 @@ namespace PhoneMusic.Tests
                 Assert.Contains("Button SignInButton: \"Sign in\"", refused);
                 Assert.DoesNotContain("Button SignInButton: \"Sign in\" (disabled)", refused);
                 Assert.Contains("page: Nokia.Media.MusicClient.Pages.MainPage", LauncherRun.LastShow(output));
+            }
+        }
+
+        // A token check that waits past the request timeout for another one still running gives up: it does not run beside it.
+        [Fact]
+        public void ATokenCheckThatTimesOutWaitingForAnotherDoesNotRunBesideIt()
+        {
+            int checks = 0;
+            var running = new ManualResetEventSlim();
+            // The first check holds the sign-in state until the test lets it go (signed in).
+            var proxy = InterfaceFake<INokiaAccountProxy>.With((name, args) =>
+            {
+                if (name != "get_IsSignedIn")
+                {
+                    return null;
+                }
+
+                Interlocked.Increment(ref checks);
+                return running.Wait(10000);
+            });
+            var events = InterfaceFake<IPlayerEventsManager>.With((name, args) => InterfaceFake<IBackgroundEvent<OAuthToken>>.With((n, a) => null));
+            var manager = new SignInManager(proxy, events);
+            int timeout = MusicClient.RequestTimeout;
+            MusicClient.RequestTimeout = 200;
+            try
+            {
+                Task<TokenRefreshResult> first = Task.Run(() => manager.CheckTokenRefresh());
+                Assert.True(SpinWait.SpinUntil(() => checks == 1, 5000));
+                Task<TokenRefreshResult> second = Task.Run(() => manager.CheckTokenRefresh());
+
+                Assert.True(second.Wait(5000));
+                Assert.Equal(TokenRefreshResult.NotSet, second.Result);
+                Assert.Equal(1, checks);
+                running.Set();
+                Assert.Equal(TokenRefreshResult.NoRefreshRequired, first.Result);
+            }
+            finally
+            {
+                MusicClient.RequestTimeout = timeout;
+                running.Set();
             }
         }
 

@@ -400,7 +400,11 @@ namespace Nokia.Media.MusicClient.Models.Account
         {
             TokenRefreshResult result = TokenRefreshResult.NoRefreshRequired;
 
-            await this._semaphore.WaitAsync(MusicClient.RequestTimeout);
+            // Another refresh still holding the semaphore after the timeout: nothing is checked here.
+            if (!await this._semaphore.WaitAsync(MusicClient.RequestTimeout))
+            {
+                return TokenRefreshResult.NotSet;
+            }
 
             try
             {
