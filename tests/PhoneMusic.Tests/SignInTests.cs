@@ -4,8 +4,14 @@ using System.Threading.Tasks;
 using Nokia.Media.AudioAgent.Core;
 using Nokia.Media.AudioAgent.Core.Player;
 using Nokia.Media.MusicClient.Models.Account;
+using Nokia.Media.MusicClient.Models.CommonFeatures;
+using Nokia.Media.MusicClient.Models.Environment;
 using Nokia.Music;
 using Nokia.Music.Features.Account;
+using Nokia.Music.Features.Account.SignInStates.Builder;
+using Nokia.Music.Features.Account.Subscriptions;
+using Nokia.Music.Private.Types.Account;
+using Nokia.Music.Private.Types.Config;
 using Xunit;
 
 namespace PhoneMusic.Tests
@@ -68,6 +74,26 @@ namespace PhoneMusic.Tests
                 MusicClient.RequestTimeout = timeout;
                 running.Set();
             }
+        }
+
+        // Unlimited downloads on, not yet activated, an account with no id yet (no current user): the check ends, not activated.
+        [Fact]
+        public void TheNmuCheckWithoutACurrentUserEndsNotActivated()
+        {
+            var account = new Account(InterfaceFake<ISignInStateBuilder>.With((name, args) => null), null, null,
+                InterfaceFake<ISetAccountInfo>.With((name, args) => name == "get_Id" ? string.Empty : null));
+            var nmuSettings = InterfaceFake<INmuSettings>.With((name, args) => name == "get_Activated" ? (object)false : null);
+            var manager = new SignInManager(InterfaceFake<INokiaAccountProxy>.With((name, args) => null),
+                InterfaceFake<IPlayerEventsManager>.With((name, args) => InterfaceFake<IBackgroundEvent<OAuthToken>>.With((n, a) => null)))
+            {
+                FeatureInjection = InterfaceFake<IFeatureInjection>.With((name, args) => account),
+                NmuActivation = InterfaceFake<INmuActivation>.With((name, args) => nmuSettings),
+                StoreSettings = InterfaceFake<IStoreSettings>.With((name, args) =>
+                    new FeatureConfiguration { UnlimitedDownloadsStatus = UnlimitedDownloadsStatus.DrmFree }),
+            };
+            var subscriptions = InterfaceFake<IUserSubscriptions>.With((name, args) => name == "FetchUserSubscriptions" ? Task.FromResult(true) : null);
+
+            Assert.False(manager.TryActivateNmuIfApplicable(subscriptions, true).Result);
         }
 
         [Fact]

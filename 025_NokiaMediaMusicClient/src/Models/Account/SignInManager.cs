@@ -731,12 +731,12 @@ namespace Nokia.Media.MusicClient.Models.Account
                         result = await this.NmuActivation.BeginNmuFlowIfApplicable(this.CurrentUser, subscriptions, this.RequestDeviceEntitlements, this.DoSignInDone);
                     }
 
-                    // Uses the registered device id when there is one, otherwise the IMEI from the
-                    // device entitlements.
-                    await subscriptions.FetchUserSubscriptions(this.CurrentUser.Id, subscriptions.Device != null ? subscriptions.Device.Id : this.DeviceEntitlements.Entitlements.Imei);
-
                     if (this.CurrentUser != null)
                     {
+                        // Uses the registered device id when there is one, otherwise the IMEI from the
+                        // device entitlements.
+                        await subscriptions.FetchUserSubscriptions(this.CurrentUser.Id, subscriptions.Device != null ? subscriptions.Device.Id : this.DeviceEntitlements.Entitlements.Imei);
+
                         // When the fetch yields no subscriptions, the account's own subscription
                         // list is used instead.
                         if (subscriptions.Subscriptions == null || subscriptions.Subscriptions.Count == 0)
