@@ -1,7 +1,16 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Nokia.Media.AudioAgent;
 using Nokia.Media.AudioAgent.Core.Extensions;
 using Nokia.Media.AudioAgent.Core.Player;
+using Nokia.Media.MusicClient.Models.Account;
+using Nokia.Media.MusicClient.Models.InitiatePlayback;
+using Nokia.Media.MusicClient.Models.Radio.DataChargesWarning;
+using Nokia.Media.MusicClient.Models.Radio.Player;
+using Nokia.Music.Types;
 using Xunit;
 
 namespace PhoneMusic.Tests
@@ -79,6 +88,39 @@ namespace PhoneMusic.Tests
                 Assert.Contains("Pivot PlayerPivot: \"play me\"", player);
                 Assert.Contains("TextBlock TrackArtist: \"The Paper Lanterns\"", player);
             }
+        }
+
+        // Play Me online when the session cannot be made valid: the start goes on to build the station, it does not wait forever.
+        [Fact]
+        public void APlayMeStartWhoseSessionIsNotValidGoesOnToItsStation()
+        {
+            bool built = false;
+            Func<string, object[], object> none = (name, args) => null;
+            Func<Type, Func<string, object[], object>, object> fake = (type, answer) =>
+                typeof(InterfaceFake<>).MakeGenericType(type).GetMethod("With").Invoke(null, new object[] { answer });
+            var known = new Dictionary<Type, object>
+            {
+                [typeof(IPlayerEventsManager)] = fake(typeof(IPlayerEventsManager),
+                    (name, args) => fake(typeof(IPlayerEventsManager).GetProperty(name.Substring(4)).PropertyType, none)),
+                [typeof(ISignInManager)] = InterfaceFake<ISignInManager>.With((name, args) =>
+                {
+                    if (name == "EnsureValidAuthenticatedSession")
+                    {
+                        ((Action)args[1])?.Invoke();
+                    }
+
+                    return null;
+                }),
+                [typeof(IPlaylistProviderFactory)] = InterfaceFake<IPlaylistProviderFactory>.With((name, args) => { built = true; return null; }),
+            };
+            var constructor = typeof(PlayerModel).GetConstructors().Single();
+            var player = (PlayerModel)constructor.Invoke(constructor.GetParameters()
+                .Select(p => known.TryGetValue(p.ParameterType, out object given) ? given : fake(p.ParameterType, none)).ToArray());
+            player.RadioDataCharges = InterfaceFake<IRadioDataChargesWarningModel>.With(none);
+
+            Task start = player.PlayRadioStation(new Mix { Name = "play me" }, HistorySettings.RecordAccurately);
+            Task.WhenAny(start, Task.Delay(10000)).Wait();
+            Assert.True(built);
         }
 
         [Fact]

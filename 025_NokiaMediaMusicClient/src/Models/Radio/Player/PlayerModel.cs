@@ -1133,22 +1133,28 @@ namespace Nokia.Media.MusicClient.Models.Radio.Player
         /// </summary>
         private async Task<bool> ClearPlayMeForPlayBack(Mix mix)
         {
-            // ClearPlayMeForPlayBack completes only when the session callback runs. No failure
-            // callback is passed, so the returned task does not complete when that callback is
-            // never invoked.
+            // ClearPlayMeForPlayBack completes when either session callback runs: true once the
+            // dynamic stations are removed, false when the session is not valid or the removal
+            // fails.
             var taskCompletionSource = new TaskCompletionSource<bool>();
 
             // Clear play me if its an unplayable radio type
             Action success = async () =>
             {
                 // The async lambda is an async void Action, so an exception from
-                // RemoveAllDynamicStations never reaches the awaiting caller and the task is never
-                // completed.
-                await CommonDataContext.RemoveAllDynamicStations(_signInManager.CurrentUser.ToUserId());
-                taskCompletionSource.SetResult(true);
+                // RemoveAllDynamicStations is caught here and completes the task with false.
+                try
+                {
+                    await CommonDataContext.RemoveAllDynamicStations(_signInManager.CurrentUser.ToUserId());
+                    taskCompletionSource.SetResult(true);
+                }
+                catch (Exception)
+                {
+                    taskCompletionSource.SetResult(false);
+                }
             };
 
-            _signInManager.EnsureValidAuthenticatedSession(success, null, false);
+            _signInManager.EnsureValidAuthenticatedSession(success, () => taskCompletionSource.SetResult(false), false);
 
             return await taskCompletionSource.Task;
         }
