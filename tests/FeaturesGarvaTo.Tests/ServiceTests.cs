@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using GarvaTo.Features;
@@ -22,6 +21,7 @@ using Nokia.Music.Private.Types.Playlists;
 using Nokia.Music.Private.Types.PrivatePartials;
 using Nokia.Music.Types;
 using SQLite.Net.Platform.XamarinAndroid;
+using Tests.Shared;
 using Xunit;
 
 namespace FeaturesGarvaTo.Tests
@@ -131,25 +131,28 @@ namespace FeaturesGarvaTo.Tests
         [Fact]
         public void DownloadListenersHearOfAFinishedDownloadOnlyWhenItCompletes()
         {
-            var manager = DispatchProxy.Create<IDownloadManager, Fake>();
-            var listener = DispatchProxy.Create<IDownloadingListener, Fake>();
+            var handlers = new Dictionary<string, EventHandler<IDownload>>();
+            var finished = 0;
+            var manager = InterfaceFake<IDownloadManager>.With((name, args) => handlers[name.Replace("add_", string.Empty)] = (EventHandler<IDownload>)args[0]);
+            var listener = InterfaceFake<IDownloadingListener>.With((name, args) => name == "OnDownloadFinished" ? ++finished : null);
             new Downloader(_host, manager).RegisterDownloadListener(listener);
             var download = new OfflineItemDownload(1, new Uri("http://127.0.0.1/t300"), "t300.part", "t300.mp3") { DownloadStatus = DownloadStatus.Downloading, Progress = 0.5 };
 
-            ((Fake)manager).Raise("UpdateProgressAndStatus", manager, download);
-            Assert.DoesNotContain(((Fake)listener).Calls, call => call.Name == "OnDownloadFinished");
+            handlers["UpdateProgressAndStatus"](manager, download);
+            Assert.Equal(0, finished);
 
             download.DownloadStatus = DownloadStatus.Downloaded;
-            ((Fake)manager).Raise("DownloadComplete", manager, download);
-            Assert.Single(((Fake)listener).Calls, call => call.Name == "OnDownloadFinished");
+            handlers["DownloadComplete"](manager, download);
+            Assert.Equal(1, finished);
         }
 
         [Fact]
         public void NavigationEventsKeepTheControlsTappedForThemWhileEarlierEventsWait()
         {
-            var dispatcher = DispatchProxy.Create<IDispatcher, Fake>();
-            var engine = DispatchProxy.Create<IAnalyticsEngine, Fake>();
-            var collector = new NavigationAnalyticsCollector(engine, new AnalyticsSettings(), DispatchProxy.Create<IAuthenticationEngine, Fake>(), new NavigationCurrentPage(), dispatcher);
+            var queued = new List<Action>();
+            var sent = new List<UserEvent>();
+            var collector = new NavigationAnalyticsCollector(InterfaceFake<IAnalyticsEngine>.With((name, args) => { sent.Add((UserEvent)args[0]); return null; }), new AnalyticsSettings(),
+                InterfaceFake<IAuthenticationEngine>.With((name, args) => null), new NavigationCurrentPage(), InterfaceFake<IDispatcher>.With((name, args) => { queued.Add((Action)args[0]); return null; }));
 
             // The user taps on through two pages before the background has sent the first event.
             collector.RegisterPage(NavigationPage.About);
@@ -157,46 +160,15 @@ namespace FeaturesGarvaTo.Tests
             collector.RegisterPage(NavigationPage.Artistmain);
             collector.RegisterControl(NavigationControl.Createmixplay);
             collector.RegisterPage(NavigationPage.Createamix);
-            foreach (var call in ((Fake)dispatcher).Calls)
-            {
-                ((Action)call.Args[0])();
-            }
+            queued.ForEach(action => action());
 
-            Assert.Equal(new[] { "Artistlink", "Createmixplay" }, ((Fake)engine).Calls.Select(call => ((UserEvent)call.Args[0]).SourceControl));
+            Assert.Equal(new[] { "Artistlink", "Createmixplay" }, sent.Select(userEvent => userEvent.SourceControl));
         }
 
         private static Product Track(string id, string name)
         {
             var artist = new Artist { Id = "a100", Name = "The Paper Lanterns" };
             return new Product { Id = id, Name = name, Category = Category.Track, Performers = new[] { artist }, TakenFrom = new Product { Id = "p200", Name = "Lanterns at Dusk", Category = Category.Album, Performers = new[] { artist } } };
-        }
-
-        /// <summary>
-        /// Any interface the layer is given: records the members called with their arguments, keeps
-        /// the handlers added to its events and raises them on request; every call answers the
-        /// default value.
-        /// </summary>
-        public class Fake : DispatchProxy
-        {
-            private readonly Dictionary<string, Delegate> _handlers = new Dictionary<string, Delegate>();
-
-            public List<(string Name, object[] Args)> Calls { get; } = new List<(string Name, object[] Args)>();
-
-            public void Raise(string name, params object[] args)
-            {
-                _handlers[name].DynamicInvoke(args);
-            }
-
-            protected override object Invoke(MethodInfo method, object[] args)
-            {
-                if (method.Name.StartsWith("add_", StringComparison.Ordinal))
-                {
-                    _handlers[method.Name.Substring(4)] = (Delegate)args[0];
-                }
-
-                Calls.Add((method.Name, args));
-                return method.ReturnType.IsValueType && method.ReturnType != typeof(void) ? Activator.CreateInstance(method.ReturnType) : null;
-            }
         }
 
         /// <summary>

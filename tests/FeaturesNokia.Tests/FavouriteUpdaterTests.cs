@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Net;
-using System.Reflection;
 using System.Threading.Tasks;
 using Nokia.Music;
 using Nokia.Music.Features.Favourites;
 using Nokia.Music.Features.Platform;
 using Nokia.Music.Private.Types.Relationships;
 using Nokia.Music.Types;
+using Tests.Shared;
 using Xunit;
 
 namespace FeaturesNokia.Tests
@@ -37,8 +37,8 @@ namespace FeaturesNokia.Tests
         public async Task RemovingAFavouriteTheServiceAcceptsReportsOneSuccess()
         {
             var item = new FavouriteArtistCacheItem("a103", "Blue Harbour", false, new Uri("http://none"), "u1");
-            var cache = new FavouriteArtistsCache(FavouritesService(true), Fake<Nokia.Music.Features.IDispatcher>.With((name, args) => null), FavouriteStorage(item));
-            await cache.Initialize(Fake<IUserId>.With((name, args) => "u1"));
+            var cache = new FavouriteArtistsCache(FavouritesService(true), InterfaceFake<Nokia.Music.Features.IDispatcher>.With((name, args) => null), FavouriteStorage(item));
+            await cache.Initialize(InterfaceFake<IUserId>.With((name, args) => "u1"));
             var outcomes = new List<string>();
             cache.RemovalSuccess += (sender, e) => outcomes.Add("removed " + e.CacheItem.Id);
             cache.RemovalFailure += (sender, e) => outcomes.Add("failed " + e.CacheItem.Id);
@@ -51,8 +51,8 @@ namespace FeaturesNokia.Tests
         [Fact]
         public async Task AddingByNameLooksUpARelationshipTheServiceLeftOutByName()
         {
-            var cache = new FavouriteArtistsCache(FavouritesService(false), Fake<Nokia.Music.Features.IDispatcher>.With((name, args) => null), FavouriteStorage());
-            await cache.Initialize(Fake<IUserId>.With((name, args) => "u1"));
+            var cache = new FavouriteArtistsCache(FavouritesService(false), InterfaceFake<Nokia.Music.Features.IDispatcher>.With((name, args) => null), FavouriteStorage());
+            await cache.Initialize(InterfaceFake<IUserId>.With((name, args) => "u1"));
             var outcome = new TaskCompletionSource<string>();
             cache.AdditionSuccess += (sender, e) => outcome.TrySetResult("added " + e.CacheItem.Id);
             cache.AdditionFailure += (sender, e) => outcome.TrySetResult("failed " + e.FailurePoint);
@@ -68,7 +68,7 @@ namespace FeaturesNokia.Tests
             var listingAsked = new TaskCompletionSource<bool>();
             var listing = new TaskCompletionSource<ListResponse<Relationship>>();
             IMusicClient service = FavouritesService(false);
-            var refreshing = Fake<IMusicClient>.With((name, args) =>
+            var refreshing = InterfaceFake<IMusicClient>.With((name, args) =>
             {
                 if (name != "GetUserRelationshipsAsync")
                 {
@@ -78,8 +78,8 @@ namespace FeaturesNokia.Tests
                 listingAsked.TrySetResult(true);
                 return listing.Task;
             });
-            var cache = new FavouriteArtistsCache(refreshing, Fake<Nokia.Music.Features.IDispatcher>.With((name, args) => null), FavouriteStorage());
-            await cache.Initialize(Fake<IUserId>.With((name, args) => "u1"));
+            var cache = new FavouriteArtistsCache(refreshing, InterfaceFake<Nokia.Music.Features.IDispatcher>.With((name, args) => null), FavouriteStorage());
+            await cache.Initialize(InterfaceFake<IUserId>.With((name, args) => "u1"));
             await listingAsked.Task.WaitAsync(TimeSpan.FromSeconds(10));
             var added = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
             cache.AdditionSuccess += (sender, e) => added.TrySetResult(true);
@@ -100,7 +100,7 @@ namespace FeaturesNokia.Tests
         {
             var relationship = new RelationshipResponse { IsArtistInCatalogue = true, Relationship = new Relationship { Entity = new Artist { Id = "a103", Name = "Blue Harbour" } } };
             var notFound = new Response<RelationshipResponse>(HttpStatusCode.NotFound, new InvalidOperationException("norelationship"), null, null);
-            return Fake<IMusicClient>.With((name, args) =>
+            return InterfaceFake<IMusicClient>.With((name, args) =>
             {
                 switch (name)
                 {
@@ -123,28 +123,8 @@ namespace FeaturesNokia.Tests
 
         private static IFavouriteStorageProvider FavouriteStorage(params FavouriteArtistCacheItem[] stored)
         {
-            return Fake<IFavouriteStorageProvider>.With((name, args) =>
+            return InterfaceFake<IFavouriteStorageProvider>.With((name, args) =>
                 name == "GetAsync" ? (object)Task.FromResult(new List<FavouriteArtistCacheItem>(stored)) : Task.FromResult(true));
-        }
-
-        /// <summary>
-        /// An object of an interface whose calls are answered by the test (by the member's name and its arguments).
-        /// </summary>
-        public class Fake<T> : DispatchProxy where T : class
-        {
-            private Func<string, object[], object> _answer;
-
-            public static T With(Func<string, object[], object> answer)
-            {
-                T fake = Create<T, Fake<T>>();
-                ((Fake<T>)(object)fake)._answer = answer;
-                return fake;
-            }
-
-            protected override object Invoke(MethodInfo targetMethod, object[] args)
-            {
-                return _answer(targetMethod.Name.Replace("get_", string.Empty), args);
-            }
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using Nokia.Media.MusicClient.Models.InitiatePlayback;
 using Nokia.Media.MusicClient.Models.Radio.Artist;
 using Nokia.Music.Features.Account;
 using Nokia.Music.Features.UserOperations;
+using Tests.Shared;
 using Xunit;
 
 namespace PhoneMusic.Tests

@@ -3,6 +3,7 @@ using Nokia.Media.MusicClient.Models.Library;
 using Nokia.Media.MusicClient.Models.Navigation;
 using Nokia.Media.MusicClient.ViewModels.MyMusic;
 using Nokia.Utilities.Phone.Navigation;
+using Tests.Shared;
 using Xunit;
 
 namespace PhoneMusic.Tests

@@ -11,6 +11,7 @@ using Nokia.Media.MusicClient.Models.InitiatePlayback;
 using Nokia.Media.MusicClient.Models.Radio.DataChargesWarning;
 using Nokia.Media.MusicClient.Models.Radio.Player;
 using Nokia.Music.Types;
+using Tests.Shared;
 using Xunit;
 
 namespace PhoneMusic.Tests

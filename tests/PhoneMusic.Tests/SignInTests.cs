@@ -12,6 +12,7 @@ using Nokia.Music.Features.Account.SignInStates.Builder;
 using Nokia.Music.Features.Account.Subscriptions;
 using Nokia.Music.Private.Types.Account;
 using Nokia.Music.Private.Types.Config;
+using Tests.Shared;
 using Xunit;
 
 namespace PhoneMusic.Tests

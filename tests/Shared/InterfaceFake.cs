@@ -1,10 +1,11 @@
 using System;
 using System.Reflection;
 
-namespace PhoneMusic.Tests
+namespace Tests.Shared
 {
     /// <summary>
-    /// An object of an interface of the app whose calls are answered by a test (by the member's name and its arguments).
+    /// An object of an interface of the code under test whose calls are answered by a test (by the member's name and its
+    /// arguments); linked into the test projects that use it.
     /// </summary>
     public class InterfaceFake<T> : DispatchProxy where T : class
     {
