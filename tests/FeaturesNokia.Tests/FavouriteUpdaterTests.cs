@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
 using Nokia.Music;
@@ -90,6 +91,30 @@ namespace FeaturesNokia.Tests
             await added.Task.WaitAsync(TimeSpan.FromSeconds(10));
 
             Assert.Contains(cache, item => item.Id == "a103" && item.Visible);
+        }
+
+        [Fact]
+        public async Task AFavouriteOnAPageTheRefreshCouldNotReadStaysInTheList()
+        {
+            var stored = new FavouriteArtistCacheItem("a103", "Blue Harbour", false, new Uri("http://none"), "u1");
+            var firstPage = new List<Relationship> { new Relationship { Entity = new Artist { Id = "a104", Name = "Grey Field" } } };
+            var paged = InterfaceFake<IMusicClient>.With((name, args) => (int)args[2] == 0
+                ? Task.FromResult(new ListResponse<Relationship>(HttpStatusCode.OK, firstPage, 0, 40, 2, null))
+                : Task.FromResult(new ListResponse<Relationship>(HttpStatusCode.ServiceUnavailable, new InvalidOperationException("unavailable"), null, null)));
+            var cache = new FavouriteArtistsCache(paged, InterfaceFake<Nokia.Music.Features.IDispatcher>.With((name, args) => null), FavouriteStorage(stored));
+            var finished = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            cache.BackgroundStatusChange += (sender, e) =>
+            {
+                if (e.Status == FavouriteBackgroundUpdateStatusEnum.Finished)
+                {
+                    finished.TrySetResult(true);
+                }
+            };
+
+            await cache.Initialize(InterfaceFake<IUserId>.With((name, args) => "u1"));
+            await finished.Task.WaitAsync(TimeSpan.FromSeconds(10));
+
+            Assert.Equal(new[] { "a103", "a104" }, cache.Select(item => item.Id).OrderBy(id => id));
         }
 
         /// <summary>

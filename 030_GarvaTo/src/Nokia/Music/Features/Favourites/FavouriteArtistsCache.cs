@@ -920,21 +920,21 @@ namespace Nokia.Music.Features.Favourites
             // An old favourite is a local item whose Id matches no entity Id in the fetched list.
             oldFavourites.AddRange(_cacheItems.Where(favouriteArtistCacheItem => serviceRelationships.Count(x => x.Entity.Id == favouriteArtistCacheItem.Id) == 0));
 
-            // On a partial fetch only the storage delete is skipped. The in-memory replacement
-            // below still applies, so the list then holds only what was fetched.
+            // On a partial fetch the old favourites may stand on pages never read, so they are
+            // neither deleted from storage nor dropped from memory below.
             if (oldFavourites.Count > 0 && !refreshAdditionOnly)
             {
                 await BatchRemoveDataStore(oldFavourites);
             }
 
             // Only raise change notification if additions or deletions actually occured
-            if (newCacheItems.Count > 0 || oldFavourites.Count > 0)
+            if (newCacheItems.Count > 0 || (oldFavourites.Count > 0 && !refreshAdditionOnly))
             {
                 _cacheItems.Clear();
                 // When anything changed, the list becomes the service's view as converted here,
-                // and any item held only locally drops out of memory. When nothing changed, the
-                // existing list and its instances are kept.
-                _cacheItems = newFavourites.Where(x => x != null).ToList();
+                // and after a full fetch any item held only locally drops out of memory. When
+                // nothing changed, the existing list and its instances are kept.
+                _cacheItems = newFavourites.Where(x => x != null).Concat(refreshAdditionOnly ? oldFavourites : new List<FavouriteArtistCacheItem>()).ToList();
                 RaiseCollectionChanged();
             }
         }
