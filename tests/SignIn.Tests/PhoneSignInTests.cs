@@ -173,51 +173,41 @@ namespace SignIn.Tests
         [Fact]
         public void TermsAddressesAnsweredWithAPlainErrorPageAreReportedAsAnError()
         {
-            using (var session = new SignInSession())
-            using (var unavailable = new UnavailablePage())
-            {
-                // A service behind a proxy that answers every request with its own error page, not an error document.
-                unavailable.Start();
-                Environment.SetEnvironmentVariable("NOA_SERVER_URL", unavailable.BaseAddress);
-                session.Restart();
-                ErrorStatus? status = null;
-                NokiaUrls urls = null;
-                session.Noa.RetrieveNokiaUrlsResponseEvent += (answer, answerUrls) =>
-                {
-                    status = answer;
-                    urls = answerUrls;
-                };
-
-                session.Noa.RetrieveNokiaUrls("GB", "en", URLFormat.URLHtml);
-                SignInSession.Pump(() => status.HasValue);
-
-                Assert.Equal(ErrorStatus.E_UNKNOWN_ERROR, status);
-                Assert.Null(urls);
-            }
+            // A service behind a proxy that answers every request with its own error page, not an error document.
+            NokiaUrls urls;
+            Assert.Equal(ErrorStatus.E_UNKNOWN_ERROR, RetrieveTermsAddressesFrom(new UnavailablePage(), out urls));
+            Assert.Null(urls);
         }
 
         [Fact]
         public void TermsAddressesAnsweredWithACacheLifetimeAmongOtherDirectivesAreRead()
         {
+            NokiaUrls urls;
+            Assert.Equal(ErrorStatus.E_OK, RetrieveTermsAddressesFrom(new CachedServicePage(), out urls));
+            Assert.NotNull(urls);
+        }
+
+        /// <summary>Asks the SDK for the terms addresses from the given page, started as its server.</summary>
+        private static ErrorStatus RetrieveTermsAddressesFrom(LocalHttpHost page, out NokiaUrls urls)
+        {
             using (var session = new SignInSession())
-            using (var cached = new CachedServicePage())
+            using (page)
             {
-                cached.Start();
-                Environment.SetEnvironmentVariable("NOA_SERVER_URL", cached.BaseAddress);
+                page.Start();
+                Environment.SetEnvironmentVariable("NOA_SERVER_URL", page.BaseAddress);
                 session.Restart();
                 ErrorStatus? status = null;
-                NokiaUrls urls = null;
+                NokiaUrls answered = null;
                 session.Noa.RetrieveNokiaUrlsResponseEvent += (answer, answerUrls) =>
                 {
                     status = answer;
-                    urls = answerUrls;
+                    answered = answerUrls;
                 };
 
                 session.Noa.RetrieveNokiaUrls("GB", "en", URLFormat.URLHtml);
                 SignInSession.Pump(() => status.HasValue);
-
-                Assert.Equal(ErrorStatus.E_OK, status);
-                Assert.NotNull(urls);
+                urls = answered;
+                return status.Value;
             }
         }
 

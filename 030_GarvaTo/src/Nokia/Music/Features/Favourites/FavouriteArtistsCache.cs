@@ -934,7 +934,11 @@ namespace Nokia.Music.Features.Favourites
                 // When anything changed, the list becomes the service's view as converted here,
                 // and after a full fetch any item held only locally drops out of memory. When
                 // nothing changed, the existing list and its instances are kept.
-                _cacheItems = newFavourites.Where(x => x != null).Concat(refreshAdditionOnly ? oldFavourites : new List<FavouriteArtistCacheItem>()).ToList();
+                _cacheItems = newFavourites.Where(x => x != null).ToList();
+                if (refreshAdditionOnly)
+                {
+                    _cacheItems.AddRange(oldFavourites);
+                }
                 RaiseCollectionChanged();
             }
         }
